@@ -1,0 +1,450 @@
+/*
+ * Creates, duplicates and retitles sheets in the Revit document, and reports each outcome as an
+ * OperationResult rather than letting Revit errors escape from the create and duplicate paths.
+ * Duplication first captures the reference sheet as a SheetModel through SheetBuilderFactory, then
+ * takes one of two routes. When Revit reports that the sheet can be duplicated with the requested
+ * option, the native ViewSheet.Duplicate is used. Otherwise the sheet is rebuilt: an empty sheet,
+ * then copied detailing and title blocks, then views placed through the layout service.
+ * MultipleDuplicateSheet captures the reference once and reuses it for every settings entry.
+ */
+using System.Collections.Generic;
+using Autodesk.Revit.DB;
+using AlneNex.Revit.DataCollectors;
+using AlneNex.Revit.SheetsAndViews.Errors;
+using AlneNex.Revit.SheetsAndViews.Models;
+using AlneNex.Revit.SheetsAndViews.Results;
+using Markers;
+using System.Threading;
+using System.Linq;
+using System;
+
+namespace AlneNex.Revit.SheetsAndViews;
+
+public class SheetAuthoringService : ISheetAuthoringService
+{
+    /// <summary>
+    /// Shared empty details map passed with every ErrorModel and failure result, so no per-call
+    /// allocation is needed.
+    /// </summary>
+    private static readonly IReadOnlyDictionary<string, object> NoDetails = new Dictionary<string, object>();
+
+    private readonly Document _document;
+    private readonly ISheetLayoutService _layoutService;
+    /// <summary>
+    /// Builds the SheetModel snapshot (title block type and location, detailing ids, viewports)
+    /// that every duplication route reads from.
+    /// </summary>
+    private readonly SheetBuilderFactory _sheetDataCollector;
+
+    public SheetAuthoringService(Document document, ISheetLayoutService layoutService)
+    {
+        _document = document;
+        _layoutService = layoutService;
+        _sheetDataCollector = new SheetBuilderFactory(document);
+    }
+
+    public OperationResult<NewSheetResult> CreateSheet(CreateSheetSettings settings)
+    {
+        try
+        {
+            // A type id of zero or below means no title block, so the sheet is created bare and
+            // the positioning block below is skipped; Uv is then ignored.
+            ElementId titleBlockId = settings.TitleBlockTypeId > 0 ? new ElementId(settings.TitleBlockTypeId) : ElementId.InvalidElementId;
+            var sheet = ViewSheet.Create(_document, titleBlockId);
+            var sheetNumberParam = sheet.get_Parameter(BuiltInParameter.SHEET_NUMBER);
+            var revisionDescriptionParam = sheet.get_Parameter(BuiltInParameter.SHEET_NAME);
+
+            // The results of setting the number and name are only captured, so a failed Set still
+            // ends in Succeed.
+            var wereSetSheetNumber = sheetNumberParam?.Set(settings.SheetNumber) ?? false;
+            var wereSetSheetName = revisionDescriptionParam?.Set(settings.SheetName) ?? false;
+
+            if (titleBlockId != ElementId.InvalidElementId)
+            {
+                if (settings.Uv != null)
+                {
+                    var titleBlockInstance = _document.GetTitleBlock(sheet);
+
+                    if (titleBlockInstance != null)
+                    {
+                        var location = titleBlockInstance.Location;
+                        var newPoint = new XYZ(settings.Uv!.Value.U, settings.Uv!.Value.V, 0);
+
+                        // Moves the title block by the Uv vector, with Z fixed at zero because
+                        // sheets are flat.
+                        var wereMoved = location.Move(newPoint);
+                    }
+                }
+            }
+            
+            var result = NewSheetResult.Create(sheet);        
+
+            return OperationResult<NewSheetResult>.Succeed(result, settings.Id);
+        }
+        catch (Exception exception)
+        {
+            // On any exception the result carries -1 as the sheet id together with the requested
+            // name and number, so callers can tell which request failed.
+            return OperationResult<NewSheetResult>.FailWithException(
+                NewSheetResult.Create(-1, settings.SheetName, settings.SheetNumber), settings.Id,
+                ErrorCode.Unexpected, exception, NoDetails);
+        }
+    }
+
+    public OperationResult<NewSheetResult> DuplicateSheet(long referenceSheetId, DuplicateSheetSettings settings)
+    {
+        var referenceSheet = _document.GetElement(new ElementId(referenceSheetId)) as ViewSheet;
+
+        if (referenceSheet == null)
+            throw new ArgumentException("referenceSheetId does not represent a sheet", nameof(referenceSheetId));
+
+        // The snapshot is taken before any copying, so the duplicate reflects the reference sheet
+        // as it was when this call started.
+        var id = _sheetDataCollector.Create(referenceSheet!);
+
+        return DuplicateSheetWithOptions(id, settings);
+    }
+
+    public OperationResultList<NewSheetResult> MultipleDuplicateSheet(long referenceSheetId, IEnumerable<DuplicateSheetSettings> settingsList, Action<string>? onSheetDuplicated = null, CancellationToken? token = null)
+    {
+        var referenceSheet = _document.GetElement(new ElementId(referenceSheetId)) as ViewSheet;
+
+        if (referenceSheet == null)
+            throw new ArgumentException("referenceSheetId does not represent a sheet", nameof(referenceSheetId));
+
+        var id = _sheetDataCollector.Create(referenceSheet!);
+
+        var results = new List<OperationResult<NewSheetResult>>();
+
+        // Each entry is handled independently: a failure becomes a failed result in the list and
+        // does not stop the remaining entries.
+        foreach (var setting in settingsList)
+        {
+            // Cancellation is checked before each entry and throws OperationCanceledException, so
+            // the results gathered so far are not returned.
+            token?.ThrowIfCancellationRequested();
+
+            var result = DuplicateSheetWithOptions(id, setting);
+
+            results.Add(result);
+
+            // The callback fires after every entry, whether that entry succeeded or failed.
+            onSheetDuplicated?.Invoke(setting.Id);
+        }
+
+        return OperationResultList<NewSheetResult>.Create(results);
+    }
+
+    public OperationResult<ChangeTitleBlockResult> ChangeSheetTitleBlock(long sheetId, long newTitleBlockTypeId)
+    {
+        var sheet = _document.GetElement(new ElementId(sheetId)) as ViewSheet;
+
+        if (sheet == null)
+            throw new ArgumentException("sheetId does not represent a sheet", nameof(sheetId));
+
+        // Unlike the duplicate paths, this method has no try block, so Revit exceptions from the
+        // change reach the caller.
+        var titleBlockType =
+            _document.GetElement(new ElementId(newTitleBlockTypeId)) as FamilySymbol;
+
+        if (titleBlockType == null)
+            throw new ArgumentException("newTitleBlockTypeId does not represent a title block type",
+                nameof(newTitleBlockTypeId));
+
+
+        // if the current title block can take the selected type, change its type in place
+        var currentTitleBlock = _document.GetTitleBlock(sheet);
+
+        if (currentTitleBlock != null)
+        {
+            // An in-place type change keeps the existing instance and its placement. It is tried
+            // only when the instance accepts the new type.
+            if (currentTitleBlock.IsValidType(titleBlockType))
+            {
+                var newSheetTitleBlockTypeId = currentTitleBlock.ChangeTypeId(titleBlockType.Id);
+
+                // The returned id falls back to the existing instance id when ChangeTypeId gives
+                // InvalidElementId.
+                var newTitleBlockId = newSheetTitleBlockTypeId != ElementId.InvalidElementId
+                        ? newSheetTitleBlockTypeId
+                        : currentTitleBlock.Id;
+
+                return OperationResult<ChangeTitleBlockResult>.Succeed(
+                    ChangeTitleBlockResult.Create(sheet.Id.Value, newTitleBlockId.Value));
+            }
+        }
+
+        // Without an old title block the new one goes to the sheet origin with no rotation.
+        var location = new XYZ();
+        var angle = 0.0;
+        if (currentTitleBlock != null)
+        {
+            // The old point and rotation are read before the delete, because the instance is gone
+            // afterwards.
+            var oldLocationPoint = (LocationPoint)currentTitleBlock.Location;
+            location = oldLocationPoint.Point;
+            angle = oldLocationPoint.Rotation;
+
+            var deletedIds = _document.Delete(currentTitleBlock.Id);
+        }
+
+        // Activate is required by Revit before an inactive family symbol can be placed.
+        titleBlockType.Activate();
+
+        var newFamilyInstance = _document.Create.NewFamilyInstance(location, titleBlockType, sheet);
+
+        // NewFamilyInstance places the block unrotated, so the old angle is reapplied about a
+        // vertical axis through the insertion point. For example, a block turned by pi/2 is
+        // rotated back by pi/2 around that point.
+        if (angle != 0)
+        {
+            Line line = Line.CreateBound(location, location + XYZ.BasisZ);
+            ElementTransformUtils.RotateElement(_document, newFamilyInstance.Id, line, angle);
+        }
+
+        return OperationResult<ChangeTitleBlockResult>.Succeed(
+            ChangeTitleBlockResult.Create(sheet.Id.Value, newFamilyInstance.Id.Value));
+    }
+
+    /// <summary>
+    /// Chooses between the native and rebuild routes, and turns any exception from either,
+    /// including a failed option parse, into an Unexpected failure with sheet id -1.
+    /// </summary>
+    private OperationResult<NewSheetResult> DuplicateSheetWithOptions(SheetModel c,
+       Models.DuplicateSheetSettings u)
+    {
+        try
+        {
+            var duplicateSheetOption =
+                ElementExtensions.Parse<SheetDuplicateOption>(u.DuplicateSheetOptions);
+
+            // When Revit refuses the native duplicate for this option, the sheet is rebuilt
+            // element by element instead.
+            if (!c.Sheet.CanBeDuplicated(duplicateSheetOption))
+            {
+                return DuplicateSheet(c, u);
+            }
+
+            return DuplicateSheetOnSameSheetGridWithAllOptions(c, u);
+        }
+        catch (Exception exception)
+        {
+            return OperationResult<NewSheetResult>.FailWithException(
+                NewSheetResult.Create(-1, u.SheetName, u.SheetNumber),
+                u.Id,
+                ErrorCode.Unexpected, exception, NoDetails);
+        }
+    }
+
+    private OperationResult<NewSheetResult> DuplicateSheet(SheetModel c,
+       Models.DuplicateSheetSettings u)
+    {
+        // Empty and detailing options stop before views. Every other option goes through the full
+        // rebuild, which maps it to a view duplicate option.
+        switch (u.DuplicateSheetOptions)
+        {
+            case DuplicateSheetOption.DuplicateEmptySheet:
+                return DuplicateEmptySheet(c, u);
+            case DuplicateSheetOption.DuplicateSheetWithDetailing:
+                return DuplicateSheetWithDetailingOption(c, u);
+            default:
+                return DuplicateSheetWithAllOptions(c, u);
+        }
+    }
+
+    private static DuplicateViewOption ToDuplicateViewOption(AlneNex.Revit.SheetsAndViews.Models.DuplicateSheetOption duplicateSheet)
+    {
+        switch (duplicateSheet)
+        {
+            case Models.DuplicateSheetOption.DuplicateSheetWithViewsOnly:
+                return DuplicateViewOption.Duplicate;
+            case Models.DuplicateSheetOption.DuplicateSheetWithViewsAndDetailing:
+                return DuplicateViewOption.WithDetailing;
+            case Models.DuplicateSheetOption.DuplicateSheetWithViewsAsDependent:
+                return DuplicateViewOption.AsDependent;
+            default:
+                throw new ArgumentOutOfRangeException(nameof(duplicateSheet), "Unknown duplicate sheet option");
+        }
+    }
+
+    private OperationResult<NewSheetResult> DuplicateEmptySheet(SheetModel c,
+        Models.DuplicateSheetSettings u)
+    {
+        // The rebuilt sheet reuses the reference's title block type and its location snapshot.
+        var createSheetSettings = new CreateSheetSettings
+        {
+            SheetName = u.SheetName,
+            SheetNumber = u.SheetNumber,
+            TitleBlockTypeId = c.TitleBlockTypeId.Value,
+            Uv = new UV?(c.TitleBlockLocation)
+        };
+
+        var duplicatedSheetResult = CreateSheet(createSheetSettings);
+        // The CreateSheetSettings above carry no Id, so the caller's request id is written back
+        // onto the result.
+        duplicatedSheetResult.Id = u.Id;
+
+        return duplicatedSheetResult;
+    }
+
+    private OperationResult<NewSheetResult> DuplicateSheetWithDetailingOption(SheetModel c,
+        Models.DuplicateSheetSettings u)
+    {
+        var duplicatedSheetResult = DuplicateEmptySheet(c, u);
+
+        if (!duplicatedSheetResult.IsCompletedSuccessful())
+        {
+            return duplicatedSheetResult;
+        }
+
+        var duplicateSheetId = duplicatedSheetResult.ReturnValue!.NewSheetId;
+        var duplicateSheet = _document.GetElement(new ElementId(duplicateSheetId)) as ViewSheet;
+
+        // The &= below means one failed copy is enough to mark the whole sheet.
+        var copySucceed = c.Sheet.CopyElementsTo(c.DetailingElementIds, duplicateSheet);
+
+        if (!u.SkipTitleBlock)
+        {
+            IList<ElementId> titleBlockIds = c.TitleBlockIds;
+            copySucceed &= c.Sheet.CopyElementsTo(titleBlockIds, duplicateSheet);
+        }
+
+        if (!copySucceed)
+        {
+            // The new sheet is kept and returned; only its status is downgraded.
+            duplicatedSheetResult.Status = OperationStatus.CompletedWithErrors;
+            duplicatedSheetResult.AddNewResult(
+                new ErrorModel(ErrorCode.DuplicateSheet_DuplicateDetailingIssue,
+                    "Failed to copy detail elements to the duplicated sheet", null, NoDetails));
+        }
+
+        return duplicatedSheetResult;
+    }
+
+    private OperationResult<NewSheetResult> DuplicateSheetWithAllOptions(SheetModel c,
+        Models.DuplicateSheetSettings u)
+    {
+        var duplicatedSheetResult = DuplicateSheetWithDetailingOption(c, u);
+
+        if (!duplicatedSheetResult.IsCompletedSuccessful())
+        {
+            return duplicatedSheetResult;
+        }
+
+        var reference = duplicatedSheetResult.ReturnValue!.NewSheetId;
+
+        // The same view settings are used for every viewport. WithDetailing follows CopyDetails,
+        // and AlwaysCreateNewDetailing is always on.
+        var duplicateViewOption = new DuplicateViewSettings
+        {
+            AlwaysCreateNewDetailing = true,
+            DuplicateViewOption = ToDuplicateViewOption(u.DuplicateSheetOptions),
+            WithDetailing = u.CopyDetails
+        };
+
+        List<OperationResult<PlaceViewResult>> duplicatedViewResult;
+
+        IList<Autodesk.Revit.DB.Viewport> scheduleViewports;
+        IList<Autodesk.Revit.DB.Viewport> viewports;
+
+        // When views are duplicated as dependents, legend viewports are left out of the rebuilt
+        // sheet.
+        if (u.DuplicateAsDependent)
+        {
+            var filteredViewports = new List<Autodesk.Revit.DB.Viewport>();
+            filteredViewports.AddRange(c.Viewports.Where(t =>
+                (_document.GetElement(t.ViewId) as View).ViewType != ViewType.Legend));
+
+            scheduleViewports = filteredViewports;
+            viewports = scheduleViewports;
+        }
+        else
+        {
+            viewports = c.Viewports;
+        }
+
+        duplicatedViewResult = new List<OperationResult<PlaceViewResult>>();
+
+        foreach (var viewportToDuplicate in viewports)
+        {
+            // KeepPosition places each duplicated view where the source viewport sat on the
+            // reference sheet.
+            var viewSettings = PlaceViewSettings.CreateBuilder()
+                .FromViewport(viewportToDuplicate)
+                .KeepPosition(true)
+                .WithDuplicateSettings(duplicateViewOption)
+                .Build();
+            var viewReference = _document.GetElement(viewportToDuplicate.ViewId) as View;
+
+            var placeViewResult = _layoutService.PlaceView(reference, viewReference.Id.Value, viewSettings);
+
+            duplicatedViewResult.Add(placeViewResult);
+        }
+
+        // Failures of individual views are folded into one PlacingViewsIssue error rather than one
+        // error per view.
+        if (!duplicatedViewResult.All(placeViewResult => placeViewResult.IsCompletedSuccessful()))
+        {
+            duplicatedSheetResult.Status = OperationStatus.CompletedWithErrors;
+            duplicatedSheetResult.AddNewResult(
+                new ErrorModel(ErrorCode.DuplicateSheet_PlacingViewsIssue,
+                    "Error on placing one or more views on the duplicated sheet", null, NoDetails));
+        }
+
+        return duplicatedSheetResult;
+    }
+
+    private OperationResult<NewSheetResult> DuplicateSheetOnSameSheetGridWithAllOptions(SheetModel c,
+        Models.DuplicateSheetSettings u)
+    {
+        var duplicateSheetOption =
+            ElementExtensions.Parse<SheetDuplicateOption>(u.DuplicateSheetOptions);
+
+        // Revit creates the copy natively. The adjustments below align its contents with what the
+        // rebuild route would produce.
+        var duplicateSheetId = c.Sheet.Duplicate(duplicateSheetOption);
+        var sheet = _document.GetElement(duplicateSheetId) as ViewSheet;
+
+        if (duplicateSheetOption.HasDetailing())
+        {
+            // The native copy brings the title blocks along with the detailing, so they are
+            // deleted afterwards when the caller asked to skip them.
+            if (u.SkipTitleBlock)
+            {
+                using var titleBlocks = sheet.GetTitleBlockIds().GetEnumerator();
+
+                while (titleBlocks.MoveNext())
+                {
+                    var detailingElementId = titleBlocks.Current;
+
+                    var deletedIds = _document.Delete(detailingElementId);
+                }
+            }
+        }
+
+        if (duplicateSheetOption.HasViews())
+        {
+            // Legend viewports are removed from a dependent duplicate, matching the filter in the
+            // rebuild route.
+            if (u.DuplicateAsDependent)
+            {
+                var viewports = sheet.GetViewports()
+                    .Where(t =>
+                        (_document.GetElement(t.ViewId) as View).ViewType == ViewType.Legend).ToList();
+
+                foreach (var viewport in viewports)
+                {
+                    var deletedIds = _document.Delete(viewport.Id);
+                }
+            }
+        }
+
+        // Number and name are applied last, over whatever values Revit gave the copy, and the Set
+        // results do not affect the returned status.
+        var usingNewSheetNumber = sheet.get_Parameter(BuiltInParameter.SHEET_NUMBER)?.Set(u.SheetNumber) ?? false;
+        var usingNewSheetName = sheet.get_Parameter(BuiltInParameter.SHEET_NAME)?.Set(u.SheetName) ?? false;
+
+        return OperationResult<NewSheetResult>.Succeed(
+            NewSheetResult.Create(sheet), u.Id);
+    }
+}

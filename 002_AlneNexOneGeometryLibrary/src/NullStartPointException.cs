@@ -1,0 +1,32 @@
+/*
+ * Signals that neither of a chain's two free endpoints is exactly the start point of a segment, so
+ * the ordering walk has nowhere to begin.
+ */
+using System;
+using System.Runtime.Serialization;
+
+namespace AlneNex.One.GeometryLibrary
+{
+    [Serializable]
+    public class NullStartPointException : Exception
+    {
+        /// <summary>
+        /// The text goes only to ErrorMessage and not to the base Message.
+        /// </summary>
+        public NullStartPointException(string errorMsg)
+        {
+            this.ErrorMessage = errorMsg;
+        }
+
+        protected NullStartPointException(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+        }
+
+        public string ErrorMessage { get; set; }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+        }
+    }
+}

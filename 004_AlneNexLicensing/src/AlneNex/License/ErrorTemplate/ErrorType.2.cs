@@ -1,0 +1,8 @@
+namespace AlneNex.License.ErrorTemplate;
+
+public enum ErrorType
+{
+    Error,
+    Warning,
+    Info
+}

@@ -1,0 +1,11 @@
+namespace AlneNex.Licensing.Contracts;
+
+public interface ILicense
+{
+    int DaysRemaining();
+    bool IsValid();
+    void SetExternalLicense(object externalLicense);
+    object GetExternalLicense();
+    bool IsExpired();
+    bool IsTrial();
+}

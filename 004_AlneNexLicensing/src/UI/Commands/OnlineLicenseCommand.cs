@@ -1,0 +1,27 @@
+/*
+ * When run, sends the bare ModelTypes.Login value through the messenger for any listening
+ * recipient to act on. CanExecute is not overridden here, so it comes from BaseCommand.
+ */
+using System.Threading.Tasks;
+using AlneNex.Licensing.UI.Models;
+
+namespace AlneNex.Licensing.UI.Commands;
+
+/// <summary>
+/// Represents the "Online License" command.
+/// </summary>
+public class OnlineLicenseCommand : BaseCommand, IOnlineLicenseCommand
+{
+    private readonly IMessenger _messenger;
+
+    public OnlineLicenseCommand(IBaseCommandHelper baseCommandHelper, IMessenger messenger) : base(baseCommandHelper)
+    {
+        _messenger = messenger;
+    }
+
+    public override async Task ExecuteCommandAsync(object? parameter)
+    {
+        // The enum value itself is the message; the returned task is already complete.
+        _messenger.Send(ModelTypes.Login);
+    }
+}

@@ -1,0 +1,9 @@
+namespace AlneNex.Licensing.UI.Models
+{
+    public class CloseMessage
+    {
+        public CloseMessage()
+        {
+        }
+    }
+}

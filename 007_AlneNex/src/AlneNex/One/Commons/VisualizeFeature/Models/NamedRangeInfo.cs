@@ -1,0 +1,92 @@
+/*
+ * Describes a workbook named range. Built-in names carry the "_xlnm." prefix: DisplayName holds
+ * the name without it, and Name puts it back. Equality and hashing use DisplayName only, so two
+ * entries with the same display name match in sets and dictionaries whatever their IsBuiltIn flag.
+ */
+using System;
+
+namespace AlneNex.One.Commons.VisualizeFeature.Models
+{
+    public class NamedRangeInfo
+    {
+        private string _displayName;
+        private bool _isBuiltIn;
+        private string _extension;
+
+        public NamedRangeInfo()
+        {
+            _extension = "_xlnm.";
+        }
+
+        public bool IsBuiltIn
+        {
+            get => _isBuiltIn;
+            set => _isBuiltIn = value;
+        }
+
+        public string DisplayName
+        {
+            get => _displayName;
+            // IsBuiltIn must be set first, because the prefix is stripped only at assignment. With
+            // IsBuiltIn true, "_xlnm.Print_Area" is stored as "Print_Area", and Name returns
+            // "_xlnm.Print_Area".
+            set
+            {
+                if (IsBuiltIn)
+                {
+                    _displayName = value.Replace(Extension, "");
+                }
+                else
+                {
+                    _displayName = value;
+                }
+            }
+        }
+
+        public string Name
+        {
+            get
+            {
+                if (IsBuiltIn)
+                    return Extension + DisplayName;
+                else
+                    return DisplayName;
+            }
+        }
+
+        public string Extension
+        {
+            get => _extension;
+            private set => _extension = value;
+        }
+
+        public override bool Equals(object obj)
+        {
+            if (obj == null || this.GetType() != obj.GetType())
+            {
+                return false;
+            }
+
+            var info = (NamedRangeInfo)obj;
+            return this.DisplayName == info.DisplayName;
+        }
+
+        /// <summary>
+        /// A null DisplayName hashes to 0. Any exception is passed to WriteProblemAsync without
+        /// awaiting, and 0 is returned.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            try
+            {
+                if (DisplayName != null)
+                    return DisplayName.GetHashCode();
+            }
+            catch (Exception ex)
+            {
+                _ = ex.WriteProblemAsync();
+            }
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+/*
+ * Pairs a Revit StorageType with a value kept as a string. Both are plain settable properties with
+ * no conversion.
+ */
+using Autodesk.Revit.DB;
+
+namespace AlneNex.One.FamilyReviser.Models
+{
+    public class ParameterValue
+    {
+        private StorageType type;
+        private string value;
+
+        public ParameterValue()
+        {
+        }
+
+        public StorageType Type { get => type; set => type = value; }
+        public string Value { get => value; set => this.value = value; }
+    }
+}

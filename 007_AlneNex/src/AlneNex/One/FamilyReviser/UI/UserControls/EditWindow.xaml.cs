@@ -1,0 +1,79 @@
+/*
+ * Shows the edit tab and links the family grid's selected rows to the view model through a
+ * selection behaviour added in code. The first Initialize call creates the view model from the
+ * document, parent window and this control and makes it the DataContext; later calls reuse it, so
+ * state persists across tab switches. ClearCache forwards to that view model and logs any failure.
+ */
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using Autodesk.Revit.UI;
+using AlneNex.One.Commons.Helpers;
+using AlneNex.One.FamilyReviser.Models;
+using AlneNex.One.FamilyReviser.ViewModels;
+using AlneNex.One.UIBehaviours.Behaviors;
+using Microsoft.Xaml.Behaviors;
+
+namespace AlneNex.One.FamilyReviser.UI.UserControls
+{
+    /// <summary>
+    /// Interaction logic for EditWindow.xaml
+    /// </summary>
+    public partial class EditWindow : UserControl
+    {
+        public EditWindow()
+        {
+            InitializeComponent();
+            Behaviors.FamilyInfoSelectionBehavior selectionBehavior = new Behaviors.FamilyInfoSelectionBehavior();
+            // The binding has no source, so the SelectedItems path resolves against the view model
+            // once Initialize sets it as DataContext.
+            BindingOperations.SetBinding(selectionBehavior, DataGridSelectionBehavior<FamilyTypeInfo>.SelectedItemsProperty, new Binding("SelectedItems"));
+            Interaction.GetBehaviors(familyDataGrid).Add(selectionBehavior);
+        }
+        //Declarations
+        private bool _initialized;
+        private EditWindowViewModel _ev;
+
+        //Methods
+        public void Initialize(UIDocument uidoc, Window parent)
+        {
+            Logger.LogJB("Initialize");
+            // Guarded so repeated tab selections do not replace the view model and lose its state.
+            if (!_initialized)
+            {
+                _ev = new EditWindowViewModel(uidoc, parent, this);
+                DataContext = _ev;
+                _initialized = true;
+            }
+            Logger.LogJE("Initialize");
+        }
+
+        
+        public void ClearCache()
+        {
+            {
+                try
+                {
+                    // The view model is null if the edit tab was never opened, in which case there
+                    // is nothing to clear.
+                    _ev?.ClearCache();
+                }
+                catch (Exception ex)
+                {
+                    Logger.LogError(ex, LogHelper.GetFileName(), nameof(ClearCache));
+                }
+            }
+        }
+
+
+        
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            // Loaded can fire again each time the tab's content is shown, so the window's view
+            // model initialization runs on every load.
+            Window.GetWindow(this).GetViewModel().InitializeViewModel();
+            this.NotifyLoaded();
+        }
+    }
+}

@@ -1,0 +1,319 @@
+/*
+ * Runs a background pass over a list of family type entries while a small progress window is
+ * shown, and edits that list in place. Once the window loads, a worker thread groups every placed
+ * instance by type id. For each entry it works out which known workset the instances share,
+ * records the instance ids and whether any of them lie in the active view, and flags entries it
+ * cannot place. It then appends an entry for each model group on a known workset and removes the
+ * flagged entries. Progress updates and the final close go through the Dispatcher, and closing the
+ * window early sets the cancel flag that the worker checks between items.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using Autodesk.Revit.DB;
+using AlneNex.One.Commons.WindowControl;
+using AlneNex.One.FamilyReviser.Models;
+using AlneNex.One.Revit;
+using AlneNex.Revit.DataCollectors;
+
+namespace AlneNex.One.FamilyReviser.UI.UserControls
+{
+    public partial class WorksetsWait : AlneNexWindow
+    {
+        #region  private fields
+        /// <summary>
+        /// Set only by CloseWhenDone, so the Closed handler can tell a normal finish from the
+        /// window being closed early.
+        /// </summary>
+        private bool completed;
+        /// <summary>
+        /// Read by the worker thread before each entry, instance and group, and set from the UI
+        /// thread when the window closes before the work is done.
+        /// </summary>
+        private bool isCancelled;
+        private List<FamilyTypeInfo> familyTypeInfos;
+        #endregion
+
+        #region  public constructors
+        public WorksetsWait(List<FamilyTypeInfo> worksetListOfFamilyTypeInfo)
+        {
+            // The list is kept by reference, not copied, so the caller's list receives the group
+            // entries and loses the flagged ones.
+            familyTypeInfos = worksetListOfFamilyTypeInfo;
+            InitializeComponent();
+        }
+        #endregion
+
+        #region  public properties
+        public bool IsCancelled
+        {
+            get => isCancelled;
+            set => isCancelled = value;
+        }
+        public List<FamilyTypeInfo> WorksetListOfFamilyTypeInfo
+        {
+            get => familyTypeInfos;
+            set => familyTypeInfos = value;
+        }
+        #endregion
+
+        #region  event handlers
+        private void Window_Loaded(object sender, System.Windows.RoutedEventArgs e)
+        {
+            percentLabel.Content = FRStrings.L_Progress + " 0%";
+            // The work runs on its own thread so the window keeps drawing. That thread reaches the
+            // controls only through Dispatcher.Invoke.
+            new System.Threading.Thread(DoWork).Start();
+        }
+        #endregion
+
+        #region  private methods
+        /// <summary>
+        /// Returns every element of class G in the document, used below for Group.
+        /// </summary>
+        private List<G> CollectElements<G>(Document document) =>
+            new FilteredElementCollector(document).OfClass(typeof(G)).Cast<G>().ToList();
+        private void DoWork()
+        {
+            var processed = 0;
+            int total = this.familyTypeInfos.Count;
+            // Progress is reported every step entries. With 25 entries step is 2, giving updates
+            // at 2, 4 … 24 and 25. With fewer than 10 entries step is 10, which processed never
+            // reaches, so only the final update at processed == total fires.
+            int step = total < 10 ? 10 : total / 10;
+            ICollection<ElementId> viewElementIds = FRData.VisibleWorksetIds;
+            // With a valid active view, the view test uses that view's non-type elements instead
+            // of FRData.VisibleWorksetIds.
+            if (FRData.ActiveViewId != ElementId.InvalidElementId)
+            {
+                viewElementIds = new FilteredElementCollector(FRData.VisibleDocument, FRData.ActiveViewId).WhereElementIsNotElementType().ToElementIds();
+            }
+            // Built once, so each entry finds its placed instances by type id with a dictionary
+            // lookup instead of running a collector per type.
+            var instancesByType = new FilteredElementCollector(FRData.VisibleDocument).WhereElementIsNotElementType().ToElements().GroupBy(a => a.GetTypeId().Value).ToDictionary(a => a.Key, a => a.ToList());
+            foreach (var info in familyTypeInfos)
+            {
+                if (isCancelled)
+                    break;
+                try
+                {
+                    ElementId targetId = new ElementId(info.TargetElementId);
+                    List<Element> elements;
+                    // Diagram entries are checked through the target element itself rather than
+                    // through its instances.
+                    if (info.IsTypeEditorDiagram)
+                    {
+                        elements = new List<Element>();
+                        elements.Add(FRData.VisibleDocument.GetElement(targetId));
+                    }
+                    else if (instancesByType.ContainsKey(info.TargetElementId))
+                    {
+                        elements = instancesByType[info.TargetElementId];
+                    }
+                    else
+                    {
+                        // A type with no placed instance is flagged for removal, and the finally
+                        // block still counts it toward progress.
+                        info.IsTypeEditorFamily = true;
+                        continue;
+                    }
+                    // worksetId comes from the first instance whose workset parameter is assigned,
+                    // and sameWorkset turns false once a later one differs. Instances with a
+                    // missing or unassigned parameter are skipped and affect neither.
+                    bool sameWorkset = true;
+                    int worksetId = -1;
+                    var noKnownWorkset = true;
+                    var first = true;
+                    foreach (var element in elements)
+                    {
+                        if (isCancelled)
+                            break;
+                        Parameter worksetParameter = element.get_Parameter(BuiltInParameter.ELEM_PARTITION_PARAM);
+                        if (worksetParameter != null && !worksetParameter.IsUnassignedParameter())
+                        {
+                            var elementWorksetId = worksetParameter.AsInteger();
+                            if (first)
+                            {
+                                worksetId = elementWorksetId;
+                                first = false;
+                            }
+                            else if (elementWorksetId != worksetId)
+                                sameWorkset = false;
+                            var found = false;
+                            foreach (var workset in WorksetInfo.Worksets)
+                            {
+                                // Entries named " " are excluded here and in the lookups below,
+                                // which is the name given to the mixed-workset placeholder.
+                                if (workset.Name != " " && workset.Id == elementWorksetId)
+                                {
+                                    found = true;
+                                    noKnownWorkset = false;
+                                    break;
+                                }
+                            }
+                            // An instance on a workset outside the known list ends the scan of
+                            // this type, so its later instances are neither recorded nor checked
+                            // against the view.
+                            if (!found)
+                                break;
+                            info.ParameterList.Add(element.Id.Value);
+                            var added = info.UniqueInstanceIds.Add(element.Id.Value);
+                            // IgnoreInPhase becomes true as soon as any recorded instance is among
+                            // the view element ids.
+                            if (!info.IgnoreInPhase && viewElementIds != null)
+                                if (viewElementIds.Contains(element.Id))
+                                    info.IgnoreInPhase = true;
+                        }
+                    }
+                    if (noKnownWorkset)
+                        info.IsTypeEditorFamily = true;
+                    // If no instance had an assigned workset, sameWorkset is still true and
+                    // worksetId is -1, so the entry is flagged unless a known workset has that id.
+                    if (sameWorkset)
+                    {
+                        var matched = false;
+                        foreach (var workset in WorksetInfo.Worksets)
+                        {
+                            if (workset.Name != " " && workset.Id == worksetId)
+                            {
+                                info.ParentWorkset = workset;
+                                matched = true;
+                                break;
+                            }
+                        }
+                        if (!matched)
+                            info.IsTypeEditorFamily = true;
+                    }
+                    else
+                    {
+                        // Instances split across worksets get a placeholder parent named " ",
+                        // which the workset lookups in this method never match.
+                        var mixedWorkset = new WorksetInfo();
+                        mixedWorkset.Name = " ";
+                        info.ParentWorkset = mixedWorkset;
+                    }
+                    info.CorrespondingWorksetName = info.GetModelWhereIsWorkset();
+                    info.UpdateState = UpdateStates.None;
+                    // No recorded instance also flags the entry, for example when the first
+                    // assigned instance was on an unknown workset.
+                    if (info.ParameterList.Count == 0)
+                    {
+                        info.IsTypeEditorFamily = true;
+                        continue;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    // A failure on one entry is logged and skipped. The finally block still runs,
+                    // so progress keeps counting.
+                    Logger.Instance.LogError(ex);
+                    continue;
+                }
+                finally
+                {
+                    processed++;
+                    if (processed % step == 0 || processed == total)
+                    {
+                        // With total 25 and processed 10, percent is 10 * 100 / 25 = 40. Invoke
+                        // blocks the worker until the UI thread has set the bar.
+                        int percent = processed * 100 / total;
+                        this.Dispatcher.Invoke(() => UpdateProgress(percent));
+                    }
+                }
+            }
+            // The copy is taken before groups are appended, so only type entries are checked for
+            // removal, and the removal loop does not iterate the list it changes.
+            List<FamilyTypeInfo> snapshot = new List<FamilyTypeInfo>();
+            snapshot.AddRange(familyTypeInfos);
+            foreach (var group in CollectElements<Group>(FRData.VisibleDocument))
+            {
+                if (isCancelled)
+                    break;
+                var groupInfo = new FamilyTypeInfo();
+                // Every group entry shares this category and points at the group element itself,
+                // keyed by its id.
+                CategoryInfo category = new CategoryInfo(0, "Groups", true, false, true);
+                groupInfo.Category = category;
+                groupInfo.TargetElementId = group.Id.Value;
+                var keyValues = new List<long>();
+                keyValues.Add(groupInfo.TargetElementId);
+                groupInfo.DocumentKeyValues = keyValues;
+                groupInfo.TypeName = group.Name;
+                groupInfo.DataSourceName = LinkDataTypes.ExternalFile;
+                groupInfo.CompoundStructureKey_Category.Value = group.Id.Value;
+                groupInfo.CompoundStructureKey_Category.Name = "Group - " + group.Name;
+                var inWorkset = false;
+                Parameter groupWorksetParameter = group.get_Parameter(BuiltInParameter.ELEM_PARTITION_PARAM);
+                // A group is added only when its workset parameter is assigned and matches a known
+                // workset; otherwise it is dropped.
+                if (groupWorksetParameter != null)
+                {
+                    if (!groupWorksetParameter.IsUnassignedParameter())
+                    {
+                        var groupWorksetId = groupWorksetParameter.AsInteger();
+                        foreach (var workset in WorksetInfo.Worksets)
+                        {
+                            if (workset.Name != " " && workset.Id == groupWorksetId)
+                            {
+                                inWorkset = true;
+                                groupInfo.ParentWorkset = workset;
+                                groupInfo.CorrespondingWorksetName = workset;
+                                break;
+                            }
+                        }
+                        if (inWorkset)
+                        {
+                            if (!groupInfo.IgnoreInPhase && viewElementIds != null)
+                            {
+                                if (viewElementIds.Contains(group.Id))
+                                {
+                                    groupInfo.IgnoreInPhase = true;
+                                }
+                            }
+                        }
+                    }
+                }
+                if (inWorkset)
+                {
+                    groupInfo.UpdateState = UpdateStates.None;
+                    familyTypeInfos.Add(groupInfo);
+                }
+            }
+            foreach (var info in snapshot)
+            {
+                if (info.IsTypeEditorFamily)
+                {
+                    // This still runs after cancellation, so entries flagged so far are removed
+                    // from the caller's list either way.
+                    var removed = familyTypeInfos.Remove(info);
+                }
+            }
+            // A cancelled run means the window is already closed, so no close is sent.
+            if (!isCancelled)
+            {
+                this.Dispatcher.Invoke(() => CloseWhenDone());
+            }
+        }
+        private void CloseWhenDone()
+        {
+            // Set before Close so the Closed handler sees a normal finish and leaves IsCancelled
+            // false.
+            completed = true;
+            Close();
+        }
+        private void UpdateProgress(int percent)
+        {
+            progressBar.Value = percent;
+            percentLabel.Content = FRStrings.L_Progress + " " + percent + "%";
+        }
+        private void AlneNexWindow_Closed(object sender, EventArgs e)
+        {
+            // Any close before the worker finishes asks it to stop at its next check. The step in
+            // progress is not interrupted.
+            if (!completed)
+                IsCancelled = true;
+        }
+        #endregion
+    }
+}

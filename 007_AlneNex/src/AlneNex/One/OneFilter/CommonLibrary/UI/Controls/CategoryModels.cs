@@ -1,0 +1,35 @@
+/*
+ * Discipline numbering and the contract for a category row in a filterable list, with its name,
+ * check state, filter-pass flag, type tags and numeric id.
+ */
+using System.Collections.Generic;
+
+namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
+{
+    /// <summary>
+    /// Values start at 1, so 0 matches no member.
+    /// </summary>
+    public enum Disciplines
+    {
+        Architecture = 1,
+        Structure = 2,
+        Mechanical = 3,
+        Electrical = 4,
+        Piping = 5,
+        Infrastructure = 6,
+        General = 7
+    }
+
+    public interface ICategoryViewModel
+    {
+        string Name { get; set; }
+
+        bool IsSelected { get; set; }
+
+        bool FilterPassed { get; set; }
+
+        List<string> CategoryType { get; set; }
+
+        long CategoryId { get; set; }
+    }
+}

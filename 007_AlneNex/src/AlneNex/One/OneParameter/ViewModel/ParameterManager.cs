@@ -1,0 +1,474 @@
+/*
+ * Applies bulk edits to one chosen parameter across the selected element view models, then writes
+ * the edited values into the model. AddPrefix, AddSuffix, ReplaceParameter and ClearParameter only
+ * change the in-memory value held by each ElementVM. ApplyParameterChanges is the later step that
+ * pushes those values into the document inside one transaction. An empty parameter definition
+ * routes writes through the family manager type by type; otherwise values go to instance
+ * parameters or to each element's type. Instance writes first check grouped elements and may stop
+ * if the user declines the warning, and every loop shares one progress callback.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using Autodesk.Revit.DB;
+using AlneNex.One.OneParameter.Enums;
+using AlneNex.One.OneParameter.Helpers;
+using AlneNex.One.Revit.Extensions;
+using AlneNex.One.Revit.GroupHelper;
+using AlneNex.Tracker;
+using Support;
+using ValueType = AlneNex.One.OneParameter.Enums.ValueType;
+
+namespace AlneNex.One.OneParameter.ViewModel;
+
+public class ParameterManager
+{
+    private readonly Window _window;
+    private readonly ViewModelOneParameter _viewModel;
+    private readonly Document _document;
+    /// <summary>
+    /// Reporting interval for the progress bar, and it must be nonzero because every loop computes
+    /// i % _progressValue. For example, with 10 and 25 elements, progress fires at i = 0, 10 and
+    /// 20.
+    /// </summary>
+    private readonly int _progressValue;
+    /// <summary>
+    /// Called late-bound with the current loop index as its only argument; when it is null, the ?.
+    /// calls simply skip reporting.
+    /// </summary>
+    private readonly Delegate _updateProgressBar;
+
+    /// <summary>
+    /// Captures the window, document and progress delegate from the view model once, so every later
+    /// call works against these same references.
+    /// </summary>
+    public ParameterManager(ViewModelOneParameter viewModel, int progressValue)
+    {
+        _viewModel = viewModel;
+        _window = viewModel.GetMainWindow();
+        _document = viewModel.GetDocument();
+        _updateProgressBar = viewModel.GetApiUpdateProgressBarDelegate();
+        _progressValue = progressValue;
+    }
+
+    /// <summary>
+    /// Only the view-model values change here; nothing reaches the document until
+    /// ApplyParameterChanges runs.
+    /// </summary>
+    public void AddPrefix(string prefix)
+    {
+        var selectedElements = _viewModel.GetElementVms();
+
+        for (var i = 0; i < selectedElements.Count; i++)
+        {
+            selectedElements[i].PrependValue(prefix);
+
+            if (i % _progressValue == 0)
+            {
+                _updateProgressBar?.DynamicInvoke(i);
+            }
+        }
+    }
+
+    public void AddSuffix(string suffix)
+    {
+        var selectedElements = _viewModel.GetElementVms();
+
+        for (var i = 0; i < selectedElements.Count; i++)
+        {
+            selectedElements[i].AppendValue(suffix);
+
+            if (i % _progressValue == 0)
+            {
+                _updateProgressBar?.DynamicInvoke(i);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Each ElementVM does its own matching, and the search text, replacement and both options are
+    /// passed through unchanged.
+    /// </summary>
+    public void ReplaceParameter(string searchedValue, string replacingValue, ReplaceOption replaceOption, bool toggleOption)
+    {
+        var selectedElements = _viewModel.GetElementVms();
+
+        for (var i = 0; i < selectedElements.Count; i++)
+        {
+            selectedElements[i].ReplaceValue(searchedValue, replacingValue, replaceOption, toggleOption);
+
+            if (i % _progressValue == 0)
+            {
+                _updateProgressBar?.DynamicInvoke(i);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The group check runs before the transaction opens, so declining the group warning returns
+    /// without starting anything. Any exception is logged and not rethrown, and in that case LogEnd
+    /// is not called.
+    /// </summary>
+    public void ApplyParameterChanges()
+    {
+        var selectedElements = _viewModel.GetElementVms();
+
+        try
+        {
+            Logger.LogStart();
+
+            GroupHandler groupHandler = null;
+
+            // Group handling applies only to a non-empty definition with an Instance source, so
+            // type and family-manager writes leave groupHandler null.
+            if (!_viewModel.GetSelectedParameterDefinition().IsEmpty)
+            {
+                if (_viewModel.GetSelectedParameterSource() == ParameterSource.Instance)
+                {
+                    if (!GetGroupHandler(selectedElements, out groupHandler))
+                    {
+                        Logger.LogEnd();
+                        return;
+                    }
+                }
+            }
+
+            using (var transaction = new Transaction(_document, "OneParameter-ApplyChanges"))
+            {
+                var failureHandlingOptions = transaction.GetFailureHandlingOptions();
+                // The preprocessor is attached before Start so that it covers every change made in
+                // this transaction.
+                failureHandlingOptions.SetFailuresPreprocessor(new FailurePreprocessor2());
+                transaction.SetFailureHandlingOptions(failureHandlingOptions);
+
+                transaction.Start();
+
+                // An empty definition sends the values through the family manager instead of
+                // through element parameters.
+                if (_viewModel.GetSelectedParameterDefinition().IsEmpty)
+                {
+                    ClearParameters(selectedElements);
+                }
+                else
+                {
+                    // A source other than Instance or Type matches no case, so the transaction
+                    // commits with nothing written.
+                    switch (_viewModel.GetSelectedParameterSource())
+                    {
+                        case ParameterSource.Instance:
+
+                            ApplyInstanceChanges(selectedElements, groupHandler);
+                            break;
+
+                        case ParameterSource.Type:
+
+                            ApplyTypeChanges(selectedElements);
+                            break;
+                    }
+                }
+
+                transaction.Commit();
+            }
+
+            Logger.LogEnd();
+        }
+        catch (Exception exception)
+        {
+            Logger.LogError(exception);
+        }
+    }
+
+    /// <summary>
+    /// FamilyManager.Set writes to whichever type is current, so each element is matched to a
+    /// family type by TypeName and that type is made current first. Elements with no matching type
+    /// are skipped, and they also skip the progress report. The original current type is restored
+    /// after the loop.
+    /// </summary>
+    private void ClearParameters(List<ElementVM> selectedElements)
+    {
+        var familyManager = _document.FamilyManager;
+        var currentType = familyManager.CurrentType;
+        var types = familyManager.Types.OfType<FamilyType>().ToList();
+
+        for (var i = 0; i < selectedElements.Count; ++i)
+        {
+            var matchingType = types.FirstOrDefault(familyType => familyType.Name == selectedElements[i].TypeName);
+
+            if (matchingType is null)
+            {
+                continue;
+            }
+
+            var selectedParameterDefinition = _viewModel.GetSelectedParameterDefinition();
+
+            // This must come before the Set calls below, or the value would land on the previously
+            // current type.
+            familyManager.CurrentType = matchingType;
+
+            var familyParameter = ParameterHelper.FindFamilyParameter(selectedParameterDefinition);
+            var stringValue = selectedElements[i].GetString();
+
+            switch (selectedParameterDefinition.GetValueType())
+            {
+                case ValueType.String:
+                    familyManager.Set(familyParameter, stringValue);
+
+                    // This is necessary because 'Set' command doesn't change the remote value without a regeneration.
+                    selectedElements[i].SetString(stringValue);
+                    break;
+
+                case ValueType.Number:
+                    // A string that does not parse as a number is skipped silently, leaving that
+                    // type's value unchanged.
+                    if (ValueStringConverter.TryConvertToDouble(stringValue, out var doubleValue))
+                    {
+                        var intValue = UnitHelper.ConvertToInfoDoubleValue(familyParameter, doubleValue);
+
+                        familyManager.Set(familyParameter, intValue);
+
+                        // This is necessary because 'Set' command doesn't change the remote value without a regeneration.
+                        selectedElements[i].SetString(stringValue);
+                    }
+                    break;
+            }
+
+            if (i % _progressValue == 0)
+            {
+                _updateProgressBar?.DynamicInvoke(i);
+            }
+        }
+
+        // The user's original current type is restored only when the loop finishes without
+        // throwing.
+        familyManager.CurrentType = currentType;
+    }
+
+    /// <summary>
+    /// Returns true to continue and false to abort. It collects which selected elements are grouped
+    /// and removes headers; if nothing grouped remains, it proceeds. Otherwise it ungroups the
+    /// members of the affected groups and lets ShowWarnings decide.
+    /// </summary>
+    private bool GetGroupHandler(List<ElementVM> selectedElements, out GroupHandler groupHandler)
+    {
+        groupHandler = new GroupHandler(_window);
+        var collector = _document.GetGroupedElements();
+        // View models with no model element are left out, so they never count as grouped.
+        var elementIds = selectedElements
+            .Where(x => x.GetElement() is not null)
+            .Select(x => x.GetElement().GetId().GetIdValue())
+            .ToList();
+
+        groupHandler.CollectGroupedElements(collector, elementIds);
+
+        if (groupHandler.GetAllGroupedElements().Count == 0)
+        {
+            return true;
+        }
+
+        /* If headers selected, then there will still be more elements than selected. We need to check if selected elements
+         * are the only group members (if not, then the warning will appear).
+         */
+        var allElements = GetSelectedElements(selectedElements, groupHandler);
+
+        // The ids passed in are the grouped, non-header selected elements that actually carry the
+        // chosen parameter.
+        groupHandler.RemoveHeaders(allElements);
+
+        if (groupHandler.GetAllGroupedElements().Count == 0)
+        {
+            return true;
+        }
+
+        // A set gives constant-time lookups while filtering every collector entry by group key.
+        var groupIds = new HashSet<long>(groupHandler.GetAllGroupedElements());
+
+        // This is necessary because some groups can have overlapping elements according to the Revit API's collector.
+        groupHandler.UnGroupElements(collector
+            .Where(x => groupIds.Contains(x.Key))
+            .SelectMany(x => x.Value)
+            .Distinct()
+            .ToList());
+
+        return groupHandler.ShowWarnings();
+    }
+
+    /// <summary>
+    /// Keeps only ids that are valid, appear among the grouped elements, have the chosen parameter
+    /// and are not header parameters. The set drops duplicates when one element appears in several
+    /// view models.
+    /// </summary>
+    private List<long> GetSelectedElements(List<ElementVM> selectedElements, GroupHandler groupHandler)
+    {
+        var elements = new HashSet<long>();
+        var parameterDefinition = _viewModel.GetSelectedParameterDefinition();
+
+        foreach (var elementVm in selectedElements)
+        {
+            var element = elementVm.GetElement();
+
+            if (element is null || element.GetId() == Constants.InvalidElementId)
+            {
+                continue;
+            }
+
+            var elementId = element.GetId().GetIdValue();
+
+            if (!groupHandler.GetAllGroupedElements().Contains(elementId))
+            {
+                continue;
+            }
+
+            var parameter = ParameterHelper.FindParameter(element, parameterDefinition);
+
+            if (parameter is null || groupHandler.IsHeader(parameter))
+            {
+                continue;
+            }
+
+            elements.Add(elementId);
+        }
+
+        return elements.ToList();
+    }
+
+    /// <summary>
+    /// The handler's transaction is created once, and only if grouped elements remain. While it
+    /// exists, elements whose id is a header are skipped but still report progress, so the bar
+    /// stays in step with the index.
+    /// </summary>
+    private void ApplyInstanceChanges(List<ElementVM> selectedElements, GroupHandler groupHandler)
+    {
+        if (groupHandler is not null)
+        {
+            if (groupHandler.GetAllGroupedElements().Count > 0)
+            {
+                if (!groupHandler.IsTransactionCreated())
+                {
+                    groupHandler.CreateTransaction(_document);
+                }
+            }
+        }
+
+        for (var i = 0; i < selectedElements.Count; i++)
+        {
+            if (groupHandler is not null)
+            {
+                if (groupHandler.IsTransactionCreated())
+                {
+                    if (selectedElements[i].GetElement() is not null)
+                    {
+                        if (groupHandler.GetHeaders().Contains(selectedElements[i].GetElement().GetId().GetIdValue()))
+                        {
+                            if (i % _progressValue == 0)
+                            {
+                                _updateProgressBar?.DynamicInvoke(i);
+                            }
+
+                            continue;
+                        }
+                    }
+                }
+            }
+
+            ApplyInstanceChange(selectedElements[i].GetElement(), selectedElements[i]);
+
+            if (i % _progressValue == 0)
+            {
+                _updateProgressBar?.DynamicInvoke(i);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes each element's view-model string to that element's type element; a type id that
+    /// resolves to no element is skipped.
+    /// </summary>
+    private void ApplyTypeChanges(List<ElementVM> selectedElements)
+    {
+        var appliedTypes = new List<ElementId>();
+        var count = selectedElements.Count;
+
+        for (var i = 0; i < count; i++)
+        {
+            var typeId = selectedElements[i].GetElement().GetTypeId();
+
+            if (!appliedTypes.Contains(typeId))
+            {
+                var type = _document.GetElement(typeId);
+
+                if (type is not null)
+                {
+                    ApplyInstanceChange(type, selectedElements[i]);
+                }
+            }
+
+            if (i % _progressValue == 0)
+            {
+                _updateProgressBar?.DynamicInvoke(i);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Shared by both the instance and the type paths. A missing or read-only parameter is left
+    /// untouched. After a successful write, the view model's string is set again to the same value.
+    /// </summary>
+    private void ApplyInstanceChange(Element element, ElementVM elementVm)
+    {
+        var parameterDefinition = _viewModel.GetSelectedParameterDefinition();
+        var parameter = ParameterHelper.FindParameter(element, parameterDefinition);
+
+        if (parameter is null || parameter.IsReadOnly)
+        {
+            return;
+        }
+
+        switch (parameterDefinition.GetValueType())
+        {
+            case ValueType.String:
+
+                // String values go through SetValueString, while numbers below are parsed and
+                // unit-converted before Set, and text that cannot be parsed is skipped.
+                if (parameter.SetValueString(elementVm.GetString()))
+                {
+                    // This is necessary because 'SetValueString()' command doesn't change the remote value without a regeneration.
+                    elementVm.SetString(elementVm.GetString());
+                }
+                break;
+
+            case ValueType.Number:
+
+                if (ValueStringConverter.TryConvertToDouble(elementVm.GetString(), out var doubleValue))
+                {
+                    var intValue = UnitHelper.ConvertToInfoDoubleValue(parameter, doubleValue);
+
+                    if (parameter.Set(intValue))
+                    {
+                        // This is necessary because 'Set()' command doesn't change the remote value without a regeneration.
+                        elementVm.SetString(elementVm.GetString());
+                    }
+                }
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Like the prefix and suffix edits, this empties only the in-memory values;
+    /// ApplyParameterChanges must run to write them into the document.
+    /// </summary>
+    public void ClearParameter()
+    {
+        var selectedElements = _viewModel.GetElementVms();
+
+        for (var i = 0; i < selectedElements.Count; i++)
+        {
+            selectedElements[i].SetValue(string.Empty);
+
+            if (i % _progressValue == 0)
+            {
+                _updateProgressBar?.DynamicInvoke(i);
+            }
+        }
+    }
+}

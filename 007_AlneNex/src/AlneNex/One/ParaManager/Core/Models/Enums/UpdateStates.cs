@@ -1,0 +1,17 @@
+/*
+ * ParaManager change states: the same order as ReOrdering's, with UpdateType added at 5.
+ */
+using System;
+
+namespace AlneNex.One.ParaManager.Core.Models.Enums;
+
+[Serializable]
+public enum UpdateStates
+{
+    ToCreate,
+    ToDelete,
+    ToDuplicate,
+    Existing,
+    Modified,
+    UpdateType
+}

@@ -1,0 +1,17 @@
+/*
+ * Discipline entry that adds nothing to PredefinedElementBase beyond a public parameterless
+ * constructor.
+ */
+using AlneNex.One.ParaManager.Core.Base;
+
+namespace AlneNex.One.ParaManager.Models
+    {
+    public class DisciplineInfo : PredefinedElementBase
+        {
+
+        public DisciplineInfo()
+            {
+
+            }
+        }
+    }

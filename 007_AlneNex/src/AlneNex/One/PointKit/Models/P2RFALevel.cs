@@ -1,0 +1,44 @@
+/*
+ * Plain data holder for a level: its element id, an offset and a name. LevelId starts as
+ * Constants.InvalidElementId, so an unset level can be told apart from a real one.
+ */
+using Autodesk.Revit.DB;
+using AlneNex.One.Revit.Extensions;
+
+namespace AlneNex.One.PointKit.Models
+{
+    public class P2RFALevel
+    {
+        private double offset;
+        private string name;
+        private ElementId levelId = Constants.InvalidElementId;
+
+        public P2RFALevel()
+        {
+
+        }
+
+        public ElementId LevelId
+        {
+            get => levelId;
+            set => levelId = value;
+        }
+
+        public double Offset
+        {
+            get => offset;
+            set => offset = value;
+        }
+
+        public string Name
+        {
+            get => name;
+            set => name = value;
+        }
+
+
+    }
+
+
+
+}

@@ -1,0 +1,11 @@
+/*
+ * QuickViews severity, which adds Info at 2 to Error and Warning.
+ */
+namespace AlneNex.One.QuickViews.Helpers;
+
+public enum ErrorType
+{
+    Error,
+    Warning,
+    Info
+}

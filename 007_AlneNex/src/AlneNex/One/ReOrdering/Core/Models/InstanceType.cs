@@ -1,0 +1,32 @@
+/*
+ * Lowest grouping node, holding Instance children under a family. Its category name comes from two
+ * levels up.
+ */
+using AlneNex.One.ReOrdering.Core.Interfaces;
+using AlneNex.One.ReOrdering.Core.Models.Base;
+
+namespace AlneNex.One.ReOrdering.Core.Models;
+
+public class InstanceType : BaseElement, INavigatorItem
+{
+    #region Public Properties
+
+    public string CategoryName => Parent?.Parent?.Name;
+
+    #endregion Public Properties
+
+    #region Public Methods
+
+    public void ClearSelectionAndActiveView()
+    {
+        // Both flags are reset on every child, and any child that isn't an Instance makes the Cast
+        // throw.
+        Childrens.Cast<Instance>().ToList().ForEach(i =>
+        {
+            i.IsSelected = false;
+            i.IsInActiveView = false;
+        });
+    }
+
+    #endregion Public Methods
+}

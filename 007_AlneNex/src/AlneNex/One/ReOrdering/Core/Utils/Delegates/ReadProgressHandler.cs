@@ -1,0 +1,6 @@
+/*
+ * Progress callback that takes a single integer percent.
+ */
+namespace AlneNex.One.ReOrdering.Core.Utils.Delegates;
+
+public delegate void ReadProgressHandler(int percent);

@@ -1,0 +1,326 @@
+/*
+ * Backs the apply-to-views dialog. Init loads the document's views as ViewElement rows, builds a
+ * view-type list headed by the all option, and wraps the rows in a filtered, sorted collection
+ * view. SearchTextFilter decides which rows show from the chosen type, the search text and the
+ * hide-unticked flag, and stores that result on each row; SelectAllViews and the status text rely
+ * on it. Apply passes the instances and the ticked rows to a progress window, then closes this
+ * dialog.
+ */
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using Autodesk.Revit.UI;
+using AlneNex.One.Commons.Enums;
+using AlneNex.One.Commons.Models;
+using AlneNex.One.Commons.UI.UserControls;
+using AlneNex.One.Commons.ViewModels;
+using AlneNex.One.Commons.VisualizeFeature.Models;
+using AlneNex.One.ReOrdering.Core.DI.Interfaces;
+using AlneNex.One.ReOrdering.Core.Models;
+using AlneNex.One.ReOrdering.Core.VisualizeFeature.Utilities;
+using AlneNex.One.UIBehaviours.Extensions;
+using Support;
+
+namespace AlneNex.One.ReOrdering.Core.ViewModels;
+
+public class ApplyToViewsViewModel : ViewModelBase
+{
+    private readonly Autodesk.Revit.DB.Document M;
+    private readonly UIDocument P;
+    /// <summary>
+    /// Instances given to the constructor, passed unchanged to the progress window in Apply.
+    /// </summary>
+    private readonly IEnumerable<Instance> IS;
+    private ICollectionView _viewsView;
+    private ObservableCollection<ViewElement> _views;
+    private ObservableCollection<SelectionNamedItem> _viewTypes;
+    private string _searchText;
+    private SelectionNamedItem _selectedViewType;
+    private string _statusText;
+    private IList<ViewElement> _selectedViews;
+    private bool _hideUnselectedViews;
+
+    /// <summary>
+    /// P and M must be set before Init, which reads the views from M.
+    /// </summary>
+    public ApplyToViewsViewModel(IEnumerable<Instance> instances, Window window)
+    {
+        Window = window;
+        P = UIDocumentProvider.GetUIDocument();
+        M = P.Document;
+        IS = instances;
+        Init();
+    }
+
+    /// <summary>
+    /// A new ActionCommand is built on every read of this property.
+    /// </summary>
+    public CommandBase ApplyCommand => new ActionCommand(Apply);
+
+    public ICollectionView ViewsView
+    {
+        get => _viewsView;
+        set
+        {
+            _viewsView = value;
+            OnPropertyChanged(() => ViewsView);
+        }
+    }
+
+    public ObservableCollection<ViewElement> Views
+    {
+        get => _views;
+        set
+        {
+            _views = value;
+            OnPropertyChanged(() => Views);
+        }
+    }
+
+    public IList<ViewElement> SelectedViews
+    {
+        get => _selectedViews;
+        set
+        {
+            _selectedViews = value;
+            OnPropertyChanged(() => SelectedViews);
+        }
+    }
+
+    public ObservableCollection<SelectionNamedItem> ViewTypes
+    {
+        get => _viewTypes;
+        set
+        {
+            _viewTypes = value;
+            OnPropertyChanged(() => ViewTypes);
+        }
+    }
+
+    /// <summary>
+    /// Changing the type, the search text or the hide flag does not refresh the list by itself. The
+    /// filter only runs again on RefreshViews.
+    /// </summary>
+    public SelectionNamedItem SelectedViewType
+    {
+        get => _selectedViewType;
+        set
+        {
+            _selectedViewType = value;
+            OnPropertyChanged(() => SelectedViewType);
+        }
+    }
+
+    public string SearchText
+    {
+        get => _searchText;
+        set
+        {
+            _searchText = value;
+            OnPropertyChanged(() => SearchText);
+        }
+    }
+
+    public string StatusText
+    {
+        get => _statusText;
+        set
+        {
+            _statusText = value;
+            OnPropertyChanged(() => StatusText);
+        }
+    }
+
+    public bool HideUnselectedViews
+    {
+        get => _hideUnselectedViews;
+        set
+        {
+            _hideUnselectedViews = value;
+            OnPropertyChanged(() => HideUnselectedViews);
+        }
+    }
+
+    private void Init()
+    {
+        Logger.Current.BeginMethod();
+        var viewsFromDb = CategorySorting.GetViews(M)
+            .Select(G => new ViewElement(G))
+            .ToList();
+
+        // The ordinal sort fixes the order of the underlying list. The SortDescription added below
+        // sorts the displayed rows by Name again.
+        viewsFromDb.Sort((a, b) => String.CompareOrdinal(a.Name, b.Name));
+        var viewTypes = viewsFromDb.Select(G => G.ViewTypeName.ToSelectionNameItem()).Distinct(new SelectionItemComparer2()).ToList();
+        viewTypes.Sort((a, b) => String.CompareOrdinal(a.DisplayName, b.DisplayName));
+        // The all option is inserted after sorting, so it always sits first and becomes the
+        // initial selection.
+        viewTypes.Insert(0, PreferencesManager.AllText.ToSelectionNameItem());
+        Views = viewsFromDb.ToObservableCollection();
+        ViewsView = CollectionViewSource.GetDefaultView(Views);
+        ViewsView.SortDescriptions.Add(new SortDescription(nameof(ViewElement.Name), ListSortDirection.Ascending));
+        // The filter is set while SelectedViewType is still null. The RefreshViews call below runs
+        // it again once the all option is selected.
+        ViewsView.Filter = SearchTextFilter;
+        ViewTypes = viewTypes.ToObservableCollection();
+        SelectedViewType = ViewTypes.First();
+
+        RefreshViews();
+        SetStatusBarText();
+        Logger.Current.EndMethod();
+    }
+
+    private void Apply()
+    {
+        Logger.Current.BeginMethod();
+        // When no row is ticked, the user only sees a message and nothing is sent.
+        if (Views.Any(G => G.IsChecked))
+        {
+
+            var colorApplyProgress = ContainerHolder.Container.GetService<IApplyColorToViewsProgress>(false);
+            colorApplyProgress.Prepare(IS);
+            colorApplyProgress.SetOverride(Views
+                .Where(G => G.IsChecked)
+                .ToList());
+            // This dialog closes before the progress window shows, so the progress window takes
+            // this dialog's owner and centres on it.
+            colorApplyProgress.Owner = Window.Owner;
+            colorApplyProgress.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            colorApplyProgress.FilterMode = PreferencesManager.Instance.FilterMode;
+            Window.Close();
+            colorApplyProgress.ShowForm();
+        }
+        else
+            MessageWindow.Show(strings.SelectViewsToApplyText, Window, 250);
+
+        Logger.Current.EndMethod();
+    }
+
+    [BindableMethod("RefreshViews")]
+    public void RefreshViews() => ViewsView.Refresh();
+    /// <summary>
+    /// Only rows that the filter last marked visible change state, so hidden rows keep their ticks.
+    /// For example, with 3 of 10 rows shown, select-all ticks just those 3.
+    /// </summary>
+    public void SelectAllViews(bool ischecked)
+    {
+        foreach (var item in Views.Where(G => G != null && G.Visibility))
+        {
+            item.IsChecked = ischecked;
+        }
+
+        SetStatusBarText();
+    }
+
+    [BindableMethod("SearchTextChanged")]
+    public void SearchTextChanged(WatermarkTextBox searchBox, DataGrid dg)
+    {
+        if (dg.SelectedItem != null)
+        {
+            SearchText = searchBox.Text;
+            RefreshViews();
+        }
+    }
+
+    [BindableMethod("ViewChecked")]
+    public void ViewChecked(object sender)
+    {
+        // The sender must be a CheckBox. Its state is copied to every highlighted row, so ticking
+        // one of several highlighted rows ticks them all; an indeterminate state counts as
+        // unticked.
+        var cb = (CheckBox)sender;
+        foreach (var item in SelectedViews)
+            if (item != null)
+                item.IsChecked = cb.IsChecked.GetValueOrDefault();
+
+        SetStatusBarText();
+    }
+
+    private void SetStatusBarText()
+    {
+        if (ViewsView != null)
+        {
+            // The view yields only rows that pass the filter, so both counts cover visible rows,
+            // for example 12 shown with 4 ticked.
+            var visible = ViewsView.Cast<ViewElement>();
+            var isSelected = visible.Count(G => G.IsChecked);
+            StatusText = string.Format(strings.ViewsStatusText, visible.Count(), isSelected);
+        }
+    }
+
+    public bool SearchTextFilter(object o)
+    {
+        var e = (ViewElement)o;
+        var visiblestate = true;
+        var search = SearchText;
+        if (SelectedViewType?.Name != PreferencesManager.AllText)
+        {
+            visiblestate = false;
+            if (e.ViewTypeName == (SelectedViewType == null ? string.Empty : SelectedViewType.Name))
+                visiblestate = true;
+        }
+
+        if (visiblestate)
+        {
+            // The name test is a case-sensitive ordinal substring match: "Level" matches "Level 1"
+            // but not "level 1".
+            if (!search.IsNullOrWhiteSpace())
+                visiblestate = e.Name.Contains(search);
+        }
+
+        if (visiblestate)
+        {
+            if (HideUnselectedViews)
+            {
+                if (!e.IsChecked)
+                    visiblestate = false;
+            }
+        }
+
+        // Storing the result on the row lets SelectAllViews act only on the rows that are shown.
+        e.Visibility = visiblestate;
+        return visiblestate;
+    }
+
+    [BindableMethod("ContextMenuOpening")]
+    public void ContextMenuOpening(ContextMenuEventArgs e)
+    {
+        // The source element must have a context menu whose first item is a MenuItem. Its header
+        // switches between singular and plural wording by the selection count.
+        var menu = (MenuItem)((FrameworkElement)e.Source).ContextMenu.Items[0];
+        if (SelectedViews.Count > 1)
+            menu.Header = strings.HideViewsText;
+        else
+            menu.Header = strings.HideViewText;
+
+        // Marking the event handled stops the menu from opening while the window reports busy.
+        if (Window.IsBusy())
+            e.Handled = true;
+    }
+
+    [BindableMethod("OpenView")]
+    public void OpenView()
+    {
+        if (SelectedViews != null)
+        {
+            // Opening more than 10 views needs a yes first; 10 or fewer open without asking.
+            if (SelectedViews.Count > 10)
+                if (!MessageWindow.Confirm(strings.OpenMultipleViewsConfirmation, Window, 260, MessageBoxButtons.YesNo))
+                    return;
+
+            var selectedViews = SelectedViews;
+            foreach (var item in selectedViews)
+            {
+                // Rows without a View are skipped. Each remaining row gets its own view-change
+                // request on P.
+                if (item.View != null)
+                    P.RequestViewChange(item.View);
+            }
+        }
+    }
+}

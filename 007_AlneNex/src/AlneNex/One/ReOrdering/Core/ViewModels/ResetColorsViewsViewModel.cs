@@ -1,0 +1,270 @@
+/*
+ * Lists the active document's views so the user can check them, with one filter that combines view
+ * type, a name search and a checked-only toggle. The filter also writes each view's IsVisible, and
+ * select-all relies on that flag, so it changes only the rows the grid currently shows. LoadData
+ * builds the view list, the type choices and the collection view once, from the constructor. The
+ * status text counts all views and the checked ones, and is recomputed after check changes. Apply
+ * passes the checked views to a progress window, closes this window, then starts the run.
+ */
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Visual;
+using Autodesk.Revit.UI;
+using AlneNex.One.Commons.Enums;
+using AlneNex.One.Commons.Interfaces.Services;
+using AlneNex.One.Commons.Models;
+using AlneNex.One.Commons.Services;
+using AlneNex.One.Commons.UI.UserControls;
+using AlneNex.One.Commons.VisualizeFeature.Models;
+using AlneNex.One.Commons.ViewModels;
+using AlneNex.One.Licensing.FeatureRestrictions;
+using AlneNex.One.ReOrdering.Core.DI;
+using AlneNex.One.ReOrdering.Core.DI.Interfaces;
+using AlneNex.One.ReOrdering.Core.Models;
+using AlneNex.One.UIBehaviours.Extensions;
+using Support;
+using MenuItem = System.Windows.Controls.MenuItem;
+namespace AlneNex.One.ReOrdering.Core.ViewModels;
+public class ResetColorsViewsViewModel : ViewModelBase
+{
+    private readonly Document _Document;
+    private readonly UIDocument _UIDocument;
+    private ICollectionView _viewsView;
+    private ObservableCollection<ViewElement> _views;
+    private ObservableCollection<SelectionNamedItem> _viewTypes;
+    private string _searchText;
+    private SelectionNamedItem _selectedViewType;
+    private string _statusText;
+    private IList<ViewElement> _selectedViews;
+    private bool _hideUnselectedViews;
+    /// <summary>
+    /// The document has to be fetched before LoadData, because LoadData reads the views from it.
+    /// </summary>
+    public ResetColorsViewsViewModel(Window window)
+    {
+        SetView(this, window);
+        _UIDocument = UIService.GetUIDocument();
+        _Document = _UIDocument.GetDocumentFromUIDocument();
+        LoadData();
+    }
+    public CommandBase ApplyCommand => new CommandBase(Apply, WindowPredicateHolder.CanExecute);
+    public ICollectionView ViewsView
+    {
+        get => _viewsView;
+        set
+        {
+            _viewsView = value;
+            OnPropertyChanged(() => ViewsView);
+        }
+    }
+    public ObservableCollection<ViewElement> Views
+    {
+        get => _views;
+        set
+        {
+            _views = value;
+            OnPropertyChanged(() => Views);
+        }
+    }
+    public IList<ViewElement> SelectedViews
+    {
+        get => _selectedViews;
+        set
+        {
+            _selectedViews = value;
+            OnPropertyChanged(() => SelectedViews);
+        }
+    }
+    public ObservableCollection<SelectionNamedItem> ViewTypes
+    {
+        get => _viewTypes;
+        set
+        {
+            _viewTypes = value;
+            OnPropertyChanged(() => ViewTypes);
+        }
+    }
+    public SelectionNamedItem SelectedViewType
+    {
+        get => _selectedViewType;
+        set
+        {
+            _selectedViewType = value;
+            OnPropertyChanged(() => SelectedViewType);
+        }
+    }
+    public string SearchText
+    {
+        get => _searchText;
+        set
+        {
+            _searchText = value;
+            OnPropertyChanged(() => SearchText);
+        }
+    }
+    public string StatusText
+    {
+        get => _statusText;
+        set
+        {
+            _statusText = value;
+            OnPropertyChanged(() => StatusText);
+        }
+    }
+    public bool HideUnselectedViews
+    {
+        get => _hideUnselectedViews;
+        set
+        {
+            _hideUnselectedViews = value;
+            OnPropertyChanged(() => HideUnselectedViews);
+        }
+    }
+    private void LoadData()
+    {
+        var viewList = _Document.GetViews().Select(a => a.GetViewElement()).ToList();
+        viewList.Sort((a, b) => string.Compare(a.Name, b.Name));
+        // One entry per type name as judged by SelectionItemComparer2, so ten floor plans add a
+        // single choice to the list.
+        var viewTypes = viewList.Select(a => new SelectionNamedItem(a.ViewTypeName))
+            .Distinct(new SelectionItemComparer2())
+            .ToList();
+        viewTypes.Sort((a, b) => string.Compare(a.Name, b.Name));
+        viewTypes.Insert(0, new(GlobalConstants.All));
+        Views = viewList.ToObservableCollection();
+        ViewsView = CollectionViewSource.GetDefaultView(Views);
+        ViewsView.SortDescriptions.Add(new("Name", ListSortDirection.Ascending));
+        ViewsView.Filter = SearchTextFilter;
+        ViewTypes = viewTypes.ToObservableCollection();
+        SelectedViewType = ViewTypes.First();
+        // Re-runs the filter now that the type is chosen, so every view's IsVisible matches what
+        // the grid shows.
+        RefreshViews();
+        SetStatusText();
+    }
+    private void Apply()
+    {
+        LogParent(Assembly.GetExecutingAssembly());
+        // With nothing checked, only a message is shown and this window stays open.
+        if (Views.Any(a => a.IsChecked))
+        {
+            var progress = ContainerHolder.Container.GetService<IApplyColorToViewsProgress>();
+            progress.ColoredElementsChecked = true;
+            progress.SetColoredElementsIds(Views.Where(a => a.IsChecked).ToList());
+            // Owner is read from this window before it is closed on the next lines.
+            progress.Owner = Window.Owner;
+            progress.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            Window.Close();
+            progress.Apply();
+        }
+        else { DialogService.ShowMessage(GlobalStrings.NoChangesToApply, Window, 250); }
+        LogEnd(Assembly.GetExecutingAssembly());
+    }
+    [BindableMethod(nameof(RefreshViews))]
+    public void RefreshViews() { ViewsView.Refresh(); }
+    public void SelectAllViews(bool ischecked)
+    {
+        // Only views the filter left visible are changed; for example, with a search of "Level",
+        // select-all checks only views whose names contain it, and hidden views keep their state.
+        foreach (var item in Views.Where(a => a is not null && a.IsVisible))
+        {
+            item.IsChecked = ischecked;
+        }
+        SetStatusText();
+    }
+    [BindableMethod(nameof(SearchTextChanged))]
+    public void SearchTextChanged(WatermarkTextBox searchBox, DataGrid dg)
+    {
+        // The search takes effect only once the grid has an item source.
+        if (dg.ItemsSource is not null)
+        {
+            SearchText = searchBox.Text;
+            RefreshViews();
+        }
+    }
+    [BindableMethod(nameof(ViewChecked))]
+    public void ViewChecked(object sender)
+    {
+        var checkBox = sender as CheckBox;
+        foreach (var item in SelectedViews)
+        {
+            if (item is not null)
+                item.IsChecked = checkBox.IsChecked ?? false;
+        }
+        SetStatusText();
+    }
+    private void SetStatusText()
+    {
+        if (ViewsView is not null)
+        {
+            // SourceCollection ignores the filter, so with 40 views of which 5 are checked, the
+            // text is formatted with 40 and 5 whatever the grid shows.
+            var views = ViewsView.SourceCollection.Cast<ViewElement>();
+            var coloredViews = views.Count(a => a.IsChecked);
+            StatusText = string.Format(GlobalStrings.SelectViewsColored, views.Count(), coloredViews);
+        }
+    }
+    public bool SearchTextFilter(object o)
+    {
+        var view = o.Cast<ViewElement>();
+        var result = true;
+        // With a specific type chosen, a view passes only when its type name matches that choice.
+        if ((SelectedViewType?.Name).NotEqual(GlobalConstants.All))
+        {
+            result = false;
+            if (view.ViewTypeName.Equal(SelectedViewType is { } viewType ? viewType.Name : TextValueHolder.Text))
+                result = true;
+        }
+        // string.Contains is ordinal and case-sensitive, so a search of "level" does not match
+        // "Level 1".
+        if (result && !SearchText.IsNullOrEmpty()) result = view.Name.Contains(SearchText);
+        // The filter runs only on refresh, so unchecking a view while this toggle is on does not
+        // hide it until the next refresh.
+        if (result && HideUnselectedViews) result = view.IsChecked;
+        // Stored on the item so SelectAllViews can tell which rows are on screen.
+        view.IsVisible = result;
+        return result;
+    }
+    [BindableMethod(nameof(ContextMenuOpening))]
+    public void ContextMenuOpening(ContextMenuEventArgs e)
+    {
+        var menu = (MenuItem)((FrameworkElement)e.Source).ContextMenu.Items[0];
+        // The first menu item's header follows how many rows are selected.
+        if (SelectedViews.Count > 1)
+            menu.Header = "Open Views";
+        else
+            menu.Header = "Open View";
+        if (FeatureRestriction.IsRestricted(Window))
+        {
+            // Marking the event handled stops the menu from opening while the feature is
+            // restricted.
+            e.Handled = true;
+        }
+    }
+    [BindableMethod(nameof(OpenView))]
+    public void OpenView()
+    {
+        if (SelectedViews is not null)
+        {
+            // More than ten views ask for confirmation first; answering no opens none of them.
+            if (SelectedViews.Count > 10)
+            {
+                if (!DialogService.ShowMessage(GlobalStrings.OpenManyViewsConfirmation, Window, 260, MessageBoxButtons.YesNo))
+                { return; }
+            }
+            foreach (var item in SelectedViews)
+            {
+                // Rows without a View are skipped, and each one that has a View is opened and
+                // activated in turn.
+                if (item.View is not null) _UIDocument.OpenAndActivateView(item.View);
+            }
+        }
+    }
+}

@@ -1,0 +1,42 @@
+/*
+ * Renders ProjectInformation parameters in bold and every other CustomValueType in regular weight;
+ * converting back leaves the source untouched.
+ */
+using System;
+using System.Globalization;
+using System.Windows;
+using AlneNex.One.ReOrdering.Core.Models.Enums;
+using AlneNex.One.Commons.Logger;
+using System.Windows.Data;
+
+namespace AlneNex.One.ReOrdering.UI.Converters
+{
+    public class SelectionParameterTypeToFontWeightConverter : IValueConverter
+    {
+        public SelectionParameterTypeToFontWeightConverter() { }
+
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            try
+            {
+                // The unboxing cast throws for null or for a value that is not a CustomValueType;
+                // the exception is logged, and the fallback below gives Regular.
+                if ((CustomValueType)value == CustomValueType.ProjectInformation)
+                {
+                    return FontWeights.Bold;
+                }
+                else
+                {
+                    return FontWeights.Regular;
+                }
+            }
+            catch (Exception e)
+            {
+                Logger.Error(this, e);
+            }
+            return FontWeights.Regular;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => Binding.DoNothing;
+    }
+}

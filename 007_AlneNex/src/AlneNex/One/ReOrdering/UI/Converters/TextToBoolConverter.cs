@@ -1,0 +1,41 @@
+/*
+ * Reports whether a bound value is non-empty text; converting back does nothing.
+ */
+using System;
+using System.Globalization;
+using System.Windows.Data;
+using AlneNex.One.Commons.Logger;
+
+namespace AlneNex.One.ReOrdering.UI.Converters
+{
+    public sealed class TextToBoolConverter : IValueConverter
+    {
+        public TextToBoolConverter()
+            : base()
+        { }
+
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            try
+            {
+                // Null, a non-string value or the empty string all yield false, and only a string
+                // with at least one character, even a single space, yields true.
+                if (value is string valueStr)
+                {
+                    if (valueStr != String.Empty)
+                    {
+                        return true;
+                    }
+                }
+                return false;
+            }
+            catch (Exception e)
+            {               
+                Logger.Error(this, e);
+            }
+            return true;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => Binding.DoNothing;
+    }
+}

@@ -1,0 +1,22 @@
+/*
+ * Dialog contracts; IYesNoDialog redeclares WindowStartupLocation and Width with new so callers
+ * holding the interface can set them.
+ */
+using System.Windows;
+using AlneNex.One.SheetGen.DI.Enums;
+using AlneNex.One.SheetGen.Models.Titleblock;
+
+namespace AlneNex.One.SheetGen.DI.Interfaces
+{
+    public interface IConfirmClearCache:IDialog
+    {
+
+    }
+    public interface IYesNoDialog:IDialog
+    {
+        string Message { get; set; }
+        new WindowStartupLocation WindowStartupLocation { get; set; }
+        new double Width { get; set; }
+
+    }
+}

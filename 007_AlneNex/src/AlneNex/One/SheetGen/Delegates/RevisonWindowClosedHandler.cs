@@ -1,0 +1,6 @@
+/*
+ * Parameterless callback for the revision window closing.
+ */
+namespace AlneNex.One.SheetGen.Delegates;
+
+public delegate void RevisonWindowClosedHandler();

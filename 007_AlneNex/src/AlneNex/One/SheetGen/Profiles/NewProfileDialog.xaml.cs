@@ -1,0 +1,34 @@
+/*
+ * Dialog that asks for a profile name and a description. Cancel closes it.
+ */
+using AlneNex.One.Commons.Helpers;
+using AlneNex.One.Commons.WindowControl;
+using AlneNex.One.SheetGen.DI.Interfaces;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace AlneNex.One.SheetGen.Profiles;
+/// <summary>
+/// Interaction logic for NewProfileDialog.xaml
+/// </summary>
+public partial class NewProfileDialog : AlneNexWindow, INewProfile
+{
+    public NewProfileDialog()
+    {
+        InitializeComponent();
+    }
+
+    /// <summary>
+    /// The focus call waits for Loaded because the text box must be in a shown window before it can
+    /// take keyboard focus.
+    /// </summary>
+    private void Window_Loaded(object sender, RoutedEventArgs e)
+    {
+        NameTextBox.Focus();
+    }
+
+    private void btnCancel_Click(object sender, RoutedEventArgs e)
+    {
+        this.Close();
+    }
+}

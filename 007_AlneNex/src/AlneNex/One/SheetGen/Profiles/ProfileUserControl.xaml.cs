@@ -1,0 +1,65 @@
+/*
+ * Shows the profile picker in a view-manager or sheet-manager screen. The Source property sets
+ * which profiles service becomes the DataContext. It is read only once, when the control loads.
+ */
+using AlneNex.One.SheetGen.Services;
+using AlneNex.One.Commons.Helpers;
+using AlneNex.One.SheetGen.ViewModels.MainWindow;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
+using System.Windows.Input;
+
+namespace AlneNex.One.SheetGen.Profiles;
+/// <summary>
+/// Interaction logic for ProfileUserControl.xaml
+/// </summary>
+public partial class ProfileUserControl : UserControl
+{
+    public ProfileUserControl()
+    {
+        InitializeComponent();
+    }
+
+    /// <summary>
+    /// The default is SheetManager, so a control with no Source set gets the view-transfer profiles
+    /// service.
+    /// </summary>
+    public static readonly DependencyProperty SourceProperty =
+        DependencyProperty.Register(
+            "Source",
+            typeof(FeatureSource),
+            typeof(ProfileUserControl),
+            new UIPropertyMetadata(FeatureSource.SheetManager)
+        );
+
+    public FeatureSource Source
+    {
+        get { return (FeatureSource)GetValue(SourceProperty); }
+        set { SetValue(SourceProperty, value); }
+    }
+
+    /// <summary>
+    /// Marking the wheel event handled while the list is closed stops scrolling from changing the
+    /// chosen profile. When the list is open, the wheel scrolls it.
+    /// </summary>
+    private void cmbProfiles_MouseWheel(object sender, MouseWheelEventArgs e)
+    {
+        e.Handled = !((ComboBox)sender).IsDropDownOpen;
+    }
+
+    private void UserControl_Loaded(object sender, RoutedEventArgs e)
+    {
+        // The hosting window's view model is initialised before the DataContext is set, and in
+        // this order.
+        Window.GetWindow(this).GetViewModel().InitializeViewModel();
+
+        this.NotifyLoaded();
+
+        // Only ViewManager picks the comparator service. Every other value falls through to
+        // ViewTransferProfilesService.
+        DataContext = (Source == FeatureSource.ViewManager) ?
+            new ParameterComparatorProfilesService() as ProfilesService :
+            new ViewTransferProfilesService();
+    }
+}

@@ -1,0 +1,83 @@
+/*
+ * Gathers report rows into one shared ReportingService instance and exports them to a spreadsheet.
+ * After Init subscribes, every Report published under the ReportingService context is appended to
+ * the singleton's Reports, and Dispose unsubscribes. ExportToExcel picks the row type from the
+ * first item of ReportSource.
+ */
+using System.Collections.Generic;
+using System.Linq;
+using AlneNex.One.Commons.Models;
+using AlneNex.One.Commons.ViewModels;
+using AlneNex.One.SheetGen.Messaging;
+using AlneNex.One.SheetGen.Models;
+using Support;
+
+namespace AlneNex.One.SheetGen.Services;
+
+public class ReportingService : BaseReportsViewModel
+{
+    private static ReportingService s_sgInstance;
+
+    protected ReportingService(List<Report> reports, System.Type reportType) : base(reports, reportType)
+    {
+        WindowWidth = 850;
+    }
+
+    public static ReportingService Instance
+    {
+        get
+        {
+            if (s_sgInstance == null)
+            {
+                // Starts empty with SGReport as the report type; UpdateColumnsForType can switch
+                // the column headers later.
+                s_sgInstance = new ReportingService(new List<Report>(), typeof(SGReport));
+            }
+
+            return s_sgInstance;
+        }
+    }
+    
+    public void Init()
+    {
+        EventAggregator.Instance.Subscribe<Report>(this, onReportRow, Context.ReportingService);
+    }
+
+    public void UpdateColumnsForType(System.Type reportType)
+    {
+        // Column headers are taken from the given type's public properties.
+        UpdateColumnHeaders(reportType.GetProperties());
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        EventAggregator.Instance.Unsubscribe<Report>(this, Context.ReportingService);
+    }
+
+    private void onReportRow(Report report)
+    {
+        // Rows are added to Instance rather than this, so they always land in the singleton.
+        Instance.Reports.Add(report);
+    }
+    
+    /// <summary>
+    /// Generate Report
+    /// </summary>
+    public override void ExportToExcel()
+    {
+        // Only the first item's exact runtime type is compared and the whole source is cast to it;
+        // any other type exports nothing.
+        if (ReportSource.First().GetType() == typeof(SGReport))
+        {
+            ExcelGeneration.Generate(ReportSource.Cast<SGReport>());
+        }
+        else if (ReportSource.First().GetType() == typeof(FailedViewReport))
+        {
+            ExcelGeneration.Generate(ReportSource.Cast<FailedViewReport>());
+        }
+        else if (ReportSource.First().GetType() == typeof(FailedSheetReport))
+        {
+            ExcelGeneration.Generate(ReportSource.Cast<FailedSheetReport>());
+        }
+    }
+}

@@ -1,0 +1,65 @@
+/*
+ * Links a placeholder-sheet grid to a cell-edit handler taken from a service container. Starting
+ * an edit sets the view model's IsEditingSheet flag. Ending one passes the grid, the event and a
+ * number-source delegate to the handler, applies the result and clears the flag. The number source
+ * joins placeholder sheets with existing sheets, so an edited number is checked against both.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using Support;
+
+namespace AlneNex.One.SheetGen.UI.Controls;
+
+public partial class PlaceholdersControl
+{
+    private readonly ISheetCellEditHandler<PlaceholderSheet> _sheetsRepository;
+    private PlaceholdersViewModel2 _viewModel;
+
+    private PlaceholdersViewModel2 ViewModel
+    {
+        // Read from DataContext on first use and then cached; a later DataContext change is not
+        // seen here.
+        get => _viewModel ??= (PlaceholdersViewModel2)DataContext;
+    }
+
+    public PlaceholdersControl()
+    {
+        InitializeComponent();
+        this.Loaded += PlaceholdersControl_Loaded;
+
+        _sheetsRepository = ContainerHolder.SecondaryContainer.GetService<ISheetCellEditHandler<PlaceholderSheet>>(false);
+    }
+
+    private void dgSheets_BeginningEdit(object sender, DataGridBeginningEditEventArgs e)
+    {
+        if (ViewModel != null) ViewModel.IsEditingSheet = true;
+    }
+
+    private void dgSheets_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
+    {
+        EditValidationResult result =
+            this._sheetsRepository.ExecuteDataGridCellEditEndingEventHandler(this.SheetsGrid,
+                e, GetAvailableSheetNumbers);
+
+        this.SheetsGrid.ApplyEditResult(this.dgSheets_CellEditEnding, result);
+        if (ViewModel != null) ViewModel.IsEditingSheet = false;
+    }
+
+    private IEnumerable<ISheetModel> GetAvailableSheetNumbers()
+    {
+        // A null view model or sheet list gives an empty sequence, so the joined result is never
+        // null.
+        var placeholderSheets = ViewModel?.Sheets?.Cast<ISheetModel>() ?? Array.Empty<ISheetModel>();
+        var existingSheets = PlaceholdersViewModel2.GetExistedSheetsInfo()?.Cast<ISheetModel>() ?? Array.Empty<ISheetModel>();
+        return placeholderSheets.Concat(existingSheets);
+    }
+
+    private void PlaceholdersControl_Loaded(object sender, RoutedEventArgs e)
+    {
+        Holder1924.InitializeViewModel(SharedInstance131.GetViewModel(Window.GetWindow(this)));
+        StaticHolder054.NotifyLoaded(this);
+    }
+}

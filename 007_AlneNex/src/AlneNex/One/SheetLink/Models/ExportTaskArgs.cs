@@ -1,0 +1,14 @@
+/*
+ * Task-finished arguments carrying an exported file path and whether to open it.
+ */
+using AlneNex.One.SheetLink.Core;
+
+namespace AlneNex.One.SheetLink.Models
+{
+    public class ExportTaskArgs : ITaskFinishedArgs
+    {
+        public string FilePath { get; set; }
+
+        public bool OpenFile { get; set; }
+    }
+}

@@ -1,0 +1,105 @@
+/*
+ * Numbers the display names of parameters about to be exported so that repeated names stay
+ * distinct. AssignUniqueNames first records each parameter in the manager's
+ * ExportedOtherParameterNames. If the comparer already finds an equal entry there, the row takes
+ * the index stored under that name instead. It then groups the rows by display name, numbers the
+ * rows still at index 0, and writes each new number back to the cached entry with that name.
+ */
+using AlneNex.One.Commons.Interfaces.Commons;
+using AlneNex.One.SheetLink.Enums;
+using Support;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace AlneNex.One.SheetLink.Models
+{
+    public class ParamNameGroupUniqueHandler
+    {
+        private string name;
+        private long id;
+        private OtherParamTypes otherParamType;
+        private string storageType;
+        private string fieldType;
+        /// <summary>
+        /// Zero means no number yet; only rows still at zero are numbered in the second pass.
+        /// </summary>
+        private int paramNameGroupIndex = 0;
+        public string Name { get => name; set => name = value; }
+        public long Id { get => id; set => id = value; }
+        public OtherParamTypes OtherParamType { get => otherParamType; set => otherParamType = value; }
+        
+        public string StorageType { get => storageType; set => storageType = value; }
+        public string FieldType { get => fieldType; set => fieldType = value; }
+        public int ParamNameGroupIndex { get => paramNameGroupIndex; set => paramNameGroupIndex = value; }
+
+        internal static void AssignUniqueNames(ParameterManagerBase _this, List<RevitParameter> to_be_added_params)
+        {
+            foreach (var row in to_be_added_params)
+            {
+                var param = new ParamNameGroupUniqueHandler
+                {
+                    ParamNameGroupIndex = row.GetDisplayNameIndex(),
+                    Name = row.GetDisplayName(),
+                    Id = row.GetParameterId(),
+                    OtherParamType = row.GetOtherParamType(),
+                    StorageType = row.GetStorageType(),
+                    FieldType = row.GetFieldType()
+                };
+                // ExportedOtherParameterNames lives on the manager, so entries recorded in earlier
+                // calls still affect this one.
+                if (!_this.ExportedOtherParameterNames.Contains(param, new GroupUniqueComparer()))
+                {
+                    _this.ExportedOtherParameterNames.Add(param);
+                }
+                else
+                {
+                    // Find matches by Name alone and takes the first cached entry; if none has
+                    // that name, the row keeps its own index.
+                    var v = _this.ExportedOtherParameterNames.Find(x => x.Name == param.Name);
+                    if (v != null)
+                    {
+                        param.ParamNameGroupIndex = v.ParamNameGroupIndex;
+                        row.SetDisplayNameIndex(v.ParamNameGroupIndex);
+                    }
+                }
+
+
+            }
+
+            var q = to_be_added_params.GroupBy(x => x.GetDisplayName()).ToDictionary(x => x.Key, y => y.ToList());
+            foreach (var row in q)
+            {
+                int paramNameID = 1;
+                var p = row.Value;
+                // Example: three rows named Area with indices 0, 0 and 2 give a maximum of 2, so
+                // numbering starts at 3. A single row always starts at 1.
+                if (p.Count > 1)
+                {
+                    p = row.Value.OrderBy(x => x.GetDisplayNameIndex()).ToList();
+                    paramNameID = p.Max(x => x.GetDisplayNameIndex());
+                    paramNameID++;
+                }
+
+                // Rows that already carry a nonzero index keep it; in the example, the two zero
+                // rows become 3 and 4.
+                p = p.Where(x => x.GetDisplayNameIndex() == 0).ToList();
+
+                foreach (var innerRow in p)
+                {
+                    innerRow.SetDisplayNameIndex(paramNameID);
+                    // When several rows share a name, this first matching entry is overwritten
+                    // each time, so it ends up holding the last number assigned.
+                    var k = _this.ExportedOtherParameterNames.Find(x => x.Name == innerRow.GetDisplayName());
+
+                    if (k != null)
+                    {
+                        k.ParamNameGroupIndex = innerRow.GetDisplayNameIndex();
+                    }
+                    paramNameID++;
+                }
+            }
+        }
+
+      
+    }
+}

@@ -1,0 +1,96 @@
+/*
+ * Shows messages, exceptions and lists of align reports to the user in modal windows owned by the
+ * window passed to the constructor. Exception reports pass the message, the stack trace and up to
+ * three levels of inner-exception messages to an error window. Report lists open a reports window
+ * that also receives the plug-in's report file name.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using AlneNex.One.Commons.UI.Windows;
+using AlneNex.One.ViewAligner.Interfaces;
+
+namespace AlneNex.One.ViewAligner.Services;
+
+public class ReportingService : IReportingService
+{
+	private readonly Window ownerWindow;
+
+	private readonly string pluginName;
+
+	private readonly string reportFileName;
+
+	public ReportingService(Window window, string pluginName, string fileName)
+	{
+		ownerWindow = window;
+		this.pluginName = pluginName;
+		reportFileName = fileName;
+	}
+
+	public void Report(string message)
+	{
+		bool dialogResult = MessageBoxExtensions.ShowCustomMessage(message, ownerWindow);
+	}
+
+	/// <summary>
+	/// Inner messages deeper than the third level are not shown, and a missing level is passed as
+	/// an empty string. For example, an exception with a single inner exception yields that inner
+	/// message followed by two empty strings.
+	/// </summary>
+	public void Report(Exception ex)
+	{
+		string message = ex.Message;
+		string stackTrace = ex.StackTrace;
+		string value;
+		if (ex.InnerException == null)
+		{
+			value = "";
+		}
+		else
+		{
+			value = ex.InnerException.Message;
+		}
+		
+		string value2;
+		if (ex.InnerException?.InnerException == null)
+		{
+			value2 = "";
+		}
+		else
+		{
+			value2 = ex.InnerException.InnerException.Message;
+		}
+		
+		string value3;
+		if (ex.InnerException?.InnerException?.InnerException == null)
+		{
+			value3 = "";
+		}
+		else
+		{
+			value3 = ex.InnerException.InnerException.InnerException.Message;
+		}
+		
+		ErrorWindow errorWindow = BaseErrorWindow.GetErrorWindow(message, stackTrace, value, value2, value3, pluginName);
+		errorWindow.TakeControlOver(ownerWindow);
+		bool? dialogResult = errorWindow.ShowDialog();
+	}
+
+	/// <summary>
+	/// An empty list opens no window. Each report is cast to the Report type that the reports
+	/// window takes.
+	/// </summary>
+	public void Report(List<AlignReport> reports, string title)
+	{
+		if (reports.Count == 0)
+		{
+			return;
+		}
+
+		ReportsWindow reportsForm = AlneNex.One.Commons.UI.Windows.ReportsWindow.GetReportsForm(reports.Cast<AlneNex.One.Commons.Models.Report>().ToList(), AlneNex.One.Revit.Extensions.Mode.GetCurrentMode(Assets.ModeTitles), reportFileName, 1005);
+		reportsForm.Title = title;
+		reportsForm.TakeControlOver(ownerWindow);
+		bool? dialogResult = reportsForm.ShowDialog();
+	}
+}

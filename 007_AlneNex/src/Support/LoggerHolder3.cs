@@ -1,0 +1,11 @@
+/*
+ * Provides one shared, settable Logger created with fixed names.
+ */
+using AlneNex.One.Commons.Logs;
+
+namespace Support;
+
+internal static class LoggerHolder3
+{
+    internal static Logger LoggerInstance { get; set; } = new Logger("AlneNexOne", "SheetGen");
+}

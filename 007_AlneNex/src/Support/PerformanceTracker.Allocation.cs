@@ -1,0 +1,10 @@
+namespace Support
+{
+    internal partial class PerformanceTracker
+    {
+    }
+
+    internal partial class StepTracker
+    {
+    }
+}

@@ -1,0 +1,23 @@
+/*
+ * Treats two SelectionNamedItem values as equal when their Id values match. It hashes on Id, so
+ * sets and Distinct agree with Equals.
+ */
+using AlneNex.One.ReOrdering.Core.Models;
+using System.Collections.Generic;
+
+namespace Support
+{
+    internal class SelectionItemComparer2 : IEqualityComparer<SelectionNamedItem>
+    {
+        public bool Equals(SelectionNamedItem x, SelectionNamedItem y)
+        {
+            return x.Id == y.Id;
+        }
+
+        public int GetHashCode(SelectionNamedItem obj)
+        {
+            return obj.Id.GetHashCode();
+        }
+
+    }
+}

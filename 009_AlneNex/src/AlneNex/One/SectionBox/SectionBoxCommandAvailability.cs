@@ -1,0 +1,8 @@
+/*
+ * Availability stub with no members, relying entirely on its ProxyAvailability base.
+ */
+using AlneNex.Loader.Runtime;
+
+namespace AlneNex.One.SectionBox;
+
+public sealed class SectionBoxCommandAvailability : ProxyAvailability;

@@ -1,0 +1,10 @@
+/*
+ * Manual-transaction stub forwarded to the add-in's DiRoots.One.SheetGen.MainCommand.
+ */
+using Autodesk.Revit.Attributes;
+using AlneNex.Loader.Runtime;
+
+namespace AlneNex.One.SheetGen;
+
+[Transaction(TransactionMode.Manual)]
+public sealed class MainCommand : ProxyExternalCommand;

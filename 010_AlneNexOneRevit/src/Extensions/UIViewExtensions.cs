@@ -1,0 +1,10 @@
+/*
+ * Declares an empty static extension class that adds no methods.
+ */
+using Autodesk.Revit.DB;
+
+namespace AlneNex.One.Revit.Extensions;
+
+public static class UIViewExtensions
+{
+}

@@ -1,0 +1,177 @@
+/*
+ * Writes workbook models to Excel files through Syncfusion XlsIO. Export walks each model workbook
+ * and opens a fresh Excel engine for it. It creates one sheet per model worksheet, with the same
+ * names, and hands each pair to EditWorkSheet. EditWorkSheet writes the cells, merges ranges and
+ * applies fitting and filters. ExportWarnings is the one-call path: it turns report rows into cell
+ * ranges, runs that export and returns ExportSuccessful.
+ */
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using AlneNex.One.Commons.Interfaces;
+using Syncfusion.XlsIO;
+using AlneNex.One.Commons.Models.Exceptions;
+
+namespace AlneNex.One.Commons.Models
+{
+    /// <inheritdoc />
+    public class SyncfusionExcel : ExcelBase, IExcelExporter
+    {
+        /// <inheritdoc />
+        public SyncfusionExcel(Workbook workbook, bool closeWorkbook = true)
+        {
+            // The single workbook is wrapped in a list so both constructors feed the same Export
+            // loop.
+            Workbooks = new List<Workbook>();
+            Workbooks.Add(workbook);
+            CloseWorkbook = closeWorkbook;
+        }
+
+        /// <inheritdoc />
+        public SyncfusionExcel(List<Workbook> workbooks, bool closeWorkbook = true)
+        {
+            Workbooks = new List<Workbook>();
+            Workbooks.AddRange(workbooks);
+            CloseWorkbook = closeWorkbook;
+        }
+
+        /// <inheritdoc />
+        public void Export()
+        {
+            try
+            {
+                foreach (Workbook dWorkbook in Workbooks)
+                {
+                    // Each workbook gets its own engine, disposed at the end of its iteration, so
+                    // nothing is shared between files.
+                    using (var excelEngine = new ExcelEngine())
+                    {
+                        //Instantiate the excel application object
+                        var application = excelEngine.Excel;
+                        application.DefaultVersion = ExcelVersion.Excel2013;
+                        //A new workbook is created
+                        var definedStyles = new List<string>();
+                        definedStyles.AddRange(dWorkbook.Worksheets.Select(d => d.Name));
+                        // Sheets are created up front in model order, so the index counter below
+                        // pairs the nth Syncfusion sheet with the nth model worksheet.
+                        var twbTitle = application.Workbooks.Create(definedStyles.ToArray());
+
+                        var style = twbTitle.Styles.Add("Default Style");
+                        var sheetIndex = 0;
+                        foreach (Worksheet dw in dWorkbook.Worksheets)
+                        {
+                            var worksheet = twbTitle.Worksheets[sheetIndex];
+                            sheetIndex++;
+                            EditWorkSheet(worksheet, dw);
+                        }
+
+                        // Without a file name the built workbook is closed unsaved, so no file is
+                        // produced for it.
+                        if (!string.IsNullOrEmpty(dWorkbook.FileName))
+                        {
+                            twbTitle.SaveAs(dWorkbook.FileName);
+                        }
+                        else
+                        {
+                            twbTitle.Close();
+                        }
+                    }
+                }
+                // Success is set only after every workbook has been saved or closed without an
+                // exception.
+                ExportSuccessful = true;
+            }
+            catch (IOException e)
+            {
+                // An IOException, for example a target file already open elsewhere, is shown to
+                // the user and leaves ExportSuccessful as it was.
+                NotificationHelper.Alert(e.Message);
+            }
+            catch (Exception exc)
+            {
+                // Any other failure is logged and marks the export as failed.
+                Logger.LogError(this, exc.ConditionalStackTrace());
+                ExportSuccessful = false;
+            }
+        }
+
+        /// <inheritdoc />
+        public void AddWorkSheet(IWorkbook workbook, Worksheet dWorksheet)
+        {
+            var tworkSheetTitle = workbook.Worksheets.Create(dWorksheet.Name);
+            EditWorkSheet(tworkSheetTitle, dWorksheet);
+        }
+
+        /// <inheritdoc />
+        public void EditWorkSheet(IWorksheet worksheet, Worksheet dWorksheet)
+        {
+            // Row and column numbers are used as given, one-based as Syncfusion expects, and the
+            // style is applied even when the cell gets no content.
+            for (int i = 1; i <= dWorksheet.DataSource.Count; i++)
+            {
+                var twrkCellHdr = dWorksheet.DataSource[i - 1];
+                var tRange = worksheet.Range[twrkCellHdr.Row, twrkCellHdr.Col];
+                tRange.CellStyleName = twrkCellHdr.StyleName;
+                // A non-empty Value wins over a hyperlink, and a cell with neither keeps only its
+                // style.
+                if (!string.IsNullOrEmpty(twrkCellHdr.Value))
+                {
+                    tRange.Text = twrkCellHdr.Value;
+                }
+                else if (twrkCellHdr.Hyperlink != null)
+                {
+                    var hyperlink = worksheet.HyperLinks.Add(tRange);
+                    hyperlink.Type = HyperLinkType.Url;
+                    hyperlink.Address = twrkCellHdr.Hyperlink.Address;
+                    hyperlink.TextToDisplay = twrkCellHdr.Hyperlink.TextToDisplay;
+                }
+            }
+
+            // Merging runs after all cells are written, and each merge spans from the start row
+            // and column to LastRow and LastColumn.
+            foreach (var dMergeRange in dWorksheet.MergeRanges)
+            {
+                worksheet.Range[dMergeRange.RowNumber, dMergeRange.ColumnNumber, dMergeRange.LastRow,
+                    dMergeRange.LastColumn].Merge();
+            }
+
+            if (dWorksheet.AutoFitRow)
+            {
+                worksheet.UsedRange.AutofitRows();
+                // Each row gets 20 pixels more than its fitted height, from row 1 up to the row
+                // count; for example, a 15-pixel row becomes 35 pixels.
+                for (var i = 1; i <= worksheet.Rows.Count(); i++)
+                {
+                    var rowHeight = worksheet.GetRowHeightInPixels(i);
+                    worksheet.SetRowHeightInPixels(i, rowHeight + 20);
+                }
+            }
+
+            if (dWorksheet.AutoFitColumn)
+            {
+                worksheet.UsedRange.AutofitColumns();
+            }
+
+            // The FreezePanes flag turns on an autofilter over the used range.
+            if (dWorksheet.FreezePanes)
+            {
+                worksheet.AutoFilters.FilterRange = worksheet.UsedRange;
+            }
+        }
+
+        public static bool ExportWarnings(List<Report> reportInfo, List<ReportColumn> columns, string filePath, string worksheetName="Issues")
+        {
+            var workbook = new Workbook(filePath);
+            var worksheet = new Worksheet(worksheetName);
+            worksheet.ActiveCell = true;
+            worksheet.AutoFitClmnWidth = true;
+            worksheet.AutoFitRow = true;
+            workbook.Worksheets.Add(worksheet);
+            worksheet.DataSource = Report.ConvertToRange(reportInfo, columns);
+            var excelExporter = new SyncfusionExcel(workbook);
+            excelExporter.Export();
+            return excelExporter.ExportSuccessful;
+        }
+    }
+}
