@@ -1,10 +1,11 @@
 /*
  * Unwrap and RethrowUnwrapped both take an error from reflected code past its
  * TargetInvocationException wrapper; Unwrap returns it for inspection, while RethrowUnwrapped
- * sends it through Enumerator.Capture to Stitcher.Throw.
+ * rethrows it with its original stack trace.
  */
 using System;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 
 namespace AddinHost
 {
@@ -14,20 +15,20 @@ namespace AddinHost
         // Rethrow the exception without the TargetInvocationException wrapper.
         public static void RethrowUnwrapped(Exception exception)
         {
-            // The exception is unwrapped first, so Stitcher.Throw receives the captured inner
-            // error rather than the wrapper.
-            Stitcher.Throw(Enumerator.Capture(Unwrapper.Unwrap(exception)));
+            // The exception is unwrapped first, so the captured inner error is thrown rather than
+            // the wrapper.
+            ExceptionDispatchInfo.Capture(Unwrap(exception)).Throw();
         }
 
         // If the exception is a TargetInvocationException, return the inner exception.
         public static Exception Unwrap(Exception exception)
         {
             // Both conditions are needed: a wrapper with no inner exception has nothing to unwrap.
-            if (ReflectionExceptions.AsTargetInvocation(exception) is TargetInvocationException invocation &&
-                    Executor.GetInnerException(invocation) != null)
+            if (exception is TargetInvocationException invocation &&
+                    invocation.InnerException != null)
             {
                 // Unwrap the TargetInvocationException
-                return Unwrapper.Unwrap(Executor.GetInnerException(invocation));
+                return Unwrap(invocation.InnerException);
             }
             // Exceptions that are not wrappers, or wrappers without an inner exception, come back
             // unchanged.

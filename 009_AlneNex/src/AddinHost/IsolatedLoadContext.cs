@@ -34,8 +34,8 @@ internal sealed partial class IsolatedLoadContext : AssemblyLoadContext
     private readonly IEnumerable<string> isolatedCustomAssemblyFileNames = [
         "Microsoft.Xaml.Behaviors",
         "Syncfusion*",
-        "DiRoots.Licensing.*",
-        "DiRoots.Licensing",
+        "AlneNex.Licensing.*",
+        "AlneNex.Licensing",
         "Microsoft.Xaml.Behaviors.DiRoots"
     ];
 

@@ -11,8 +11,8 @@ namespace AlneNex.Loader.Runtime
     public abstract class ProxyAvailability : IExternalCommandAvailability
     {
         /// <summary>
-        /// Protected, so instances exist only as subclasses, and each subclass instance is the
-        /// value handed to Registrar.Resolve when availability is checked.
+        /// Protected, so instances exist only as subclasses, and each subclass's type names the
+        /// add-in class that answers when availability is checked.
         /// </summary>
         protected ProxyAvailability()
         {
@@ -22,9 +22,8 @@ namespace AlneNex.Loader.Runtime
         public bool IsCommandAvailable(UIApplication applicationData, CategorySet selectedCategories)
         {
             // Delegates the decision entirely: the Revit application and selected categories pass
-            // through unchanged to Matcher.IsAvailable, alongside whatever Registrar.Resolve
-            // returns for this instance.
-            return Matcher.IsAvailable(Registrar.Resolve(this), applicationData, selectedCategories);
+            // through unchanged to the add-in class with this stub's full name.
+            return HostBridge.IsCommandAvailable(GetType(), applicationData, selectedCategories);
         }
     }
 }

@@ -1,0 +1,21 @@
+// Revit API stand-in (host program): Revit's message box. Nothing is shown here; each message is
+// written to standard error and kept in Shown so that a caller can see what Revit would have shown.
+using System;
+using System.Collections.Generic;
+
+namespace Autodesk.Revit.UI
+{
+    public enum TaskDialogResult { None = 0, Ok = 1, Cancel = 2, Retry = 4, Yes = 6, No = 7, Close = 8, CommandLink1 = 1001, CommandLink2 = 1002, CommandLink3 = 1003, CommandLink4 = 1004 }
+
+    public class TaskDialog
+    {
+        public static List<string> Shown { get; } = new List<string>();
+
+        public static TaskDialogResult Show(string title, string mainInstruction)
+        {
+            Shown.Add(title + ": " + mainInstruction);
+            Console.Error.WriteLine("[TaskDialog] " + title + ": " + mainInstruction);
+            return TaskDialogResult.Close;
+        }
+    }
+}
