@@ -1,0 +1,44 @@
+// Replacement for Microsoft.Xaml.Behaviors (outside library, not served): the attached Behaviors and Triggers collections of an element.
+using System.Windows;
+
+namespace Microsoft.Xaml.Behaviors
+{
+    public static class Interaction
+    {
+        private static readonly DependencyProperty BehaviorsProperty = DependencyProperty.RegisterAttached(
+            "ShadowBehaviors", typeof(BehaviorCollection), typeof(Interaction), new FrameworkPropertyMetadata(OnCollectionChanged));
+
+        private static readonly DependencyProperty TriggersProperty = DependencyProperty.RegisterAttached(
+            "ShadowTriggers", typeof(TriggerCollection), typeof(Interaction), new FrameworkPropertyMetadata(OnCollectionChanged));
+
+        /// <summary>The element's behaviors, made (and attached to it) on first use.</summary>
+        public static BehaviorCollection GetBehaviors(DependencyObject obj)
+        {
+            var behaviors = (BehaviorCollection)obj.GetValue(BehaviorsProperty);
+            if (behaviors == null)
+            {
+                behaviors = new BehaviorCollection();
+                obj.SetValue(BehaviorsProperty, behaviors);
+            }
+            return behaviors;
+        }
+
+        /// <summary>The element's triggers, made (and attached to it) on first use.</summary>
+        public static TriggerCollection GetTriggers(DependencyObject obj)
+        {
+            var triggers = (TriggerCollection)obj.GetValue(TriggersProperty);
+            if (triggers == null)
+            {
+                triggers = new TriggerCollection();
+                obj.SetValue(TriggersProperty, triggers);
+            }
+            return triggers;
+        }
+
+        private static void OnCollectionChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
+        {
+            (args.OldValue as IAttachedObject)?.Detach();
+            (args.NewValue as IAttachedObject)?.Attach(obj);
+        }
+    }
+}
