@@ -16,6 +16,7 @@ namespace Syncfusion.XlsIO
     public interface IWorkbooks : IEnumerable<IWorkbook>
     {
         int Count { get; }
+        IWorkbook this[int index] { get; }
         IWorkbook Create();
         IWorkbook Create(int sheetsQuantity);
         IWorkbook Create(string[] names);
@@ -45,6 +46,7 @@ namespace Syncfusion.XlsIO
         public ExcelVersion DefaultVersion { get; set; } = ExcelVersion.Excel2016;
         public IWorkbooks Workbooks => this;
         public int Count => Books.Count;
+        public IWorkbook this[int index] => Books[index];
 
         // A new workbook has three sheets, as in Excel.
         public IWorkbook Create() => Create(3);

@@ -28,6 +28,7 @@ namespace Syncfusion.XlsIO
         void AutofitRow(int row);
         void AutofitColumn(int column);
         void Activate();
+        void Move(int index);
     }
 
     public interface IHyperLinks
@@ -106,6 +107,7 @@ namespace Syncfusion.XlsIO
         public void AutofitRow(int row) => X.Row(row).AdjustToContents();
         public void AutofitColumn(int column) => X.Column(column).AdjustToContents();
         public void Activate() => Book.ActiveSheetIndex = Index;
+        public void Move(int index) => X.Position = index + 1;
 
         public IHyperLinks HyperLinks => this;
         int IHyperLinks.Count => X.Hyperlinks.Count();
