@@ -16,6 +16,7 @@ namespace Syncfusion.XlsIO
         int ActiveSheetIndex { get; set; }
         ExcelVersion Version { get; set; }
         bool ReadOnly { get; }
+        void SetActiveSheet(int index);
         void Save();
         void SaveAs(string fileName);
         void SaveAs(Stream stream);
@@ -109,6 +110,8 @@ namespace Syncfusion.XlsIO
                 X.Worksheet(value + 1).SetTabActive().SetTabSelected();
             }
         }
+
+        public void SetActiveSheet(int index) => ActiveSheetIndex = index;
 
         public void Save()
         {

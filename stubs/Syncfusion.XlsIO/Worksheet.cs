@@ -29,6 +29,7 @@ namespace Syncfusion.XlsIO
         void AutofitColumn(int column);
         void Activate();
         void Move(int index);
+        bool IsRowEmpty(int row);
     }
 
     public interface IHyperLinks
@@ -108,6 +109,7 @@ namespace Syncfusion.XlsIO
         public void AutofitColumn(int column) => X.Column(column).AdjustToContents();
         public void Activate() => Book.ActiveSheetIndex = Index;
         public void Move(int index) => X.Position = index + 1;
+        public bool IsRowEmpty(int row) => X.Row(row).IsEmpty(XLCellsUsedOptions.Contents);
 
         public IHyperLinks HyperLinks => this;
         int IHyperLinks.Count => X.Hyperlinks.Count();
