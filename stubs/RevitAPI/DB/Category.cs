@@ -1,9 +1,47 @@
-// Revit API stand-in (host program): an element category.
+// Revit API stand-in (host program): an element category; the built-in ones live in document.Settings.Categories.
+using System.Linq;
+using System.Text.RegularExpressions;
+
 namespace Autodesk.Revit.DB
 {
     public class Category : APIObject
     {
-        public ElementId Id { get; set; } = ElementId.InvalidElementId;
-        public string Name { get; set; } = string.Empty;
+        /// <summary>Stand-in: a category (usually made by Categories for a built-in category or by NewSubcategory).</summary>
+        public Category(ElementId id, string name, CategoryType categoryType = CategoryType.Model)
+        {
+            Id = id;
+            Name = name;
+            CategoryType = categoryType;
+        }
+
+        public ElementId Id { get; }
+        public string Name { get; set; }
+        public CategoryType CategoryType { get; set; }
+        public Category Parent { get; internal set; }
+        public CategoryNameMap SubCategories { get; } = new CategoryNameMap();
+        public BuiltInCategory BuiltInCategory => System.Enum.IsDefined(typeof(BuiltInCategory), Id.Value) ? (BuiltInCategory)Id.Value : BuiltInCategory.INVALID;
+        public bool AllowsBoundParameters { get; set; } = true;
+        public bool CanAddSubcategory { get; set; } = true;
+        public bool IsCuttable { get; set; }
+        public bool IsTagCategory => Name.EndsWith("Tags");
+        public bool IsVisibleInUI { get; set; } = true;
+        public bool HasMaterialQuantities { get; set; }
+        public Color LineColor { get; set; } = new Color(0, 0, 0);
+        public Material Material { get; set; }
+        public int? GetLineWeight(GraphicsStyleType graphicsStyleType) => 1;
+        public GraphicsStyle GetGraphicsStyle(GraphicsStyleType graphicsStyleType) => null;
+
+        public static Category GetCategory(Document document, BuiltInCategory categoryId) => document.Settings.Categories.get_Item(categoryId);
+        public static Category GetCategory(Document document, ElementId categoryId) =>
+            document.Settings.Categories.Cast<Category>().SelectMany(c => new[] { c }.Concat(c.SubCategories.Cast<Category>())).FirstOrDefault(c => c.Id == categoryId);
+        public static bool IsBuiltInCategory(ElementId categoryId) => categoryId != null && categoryId.Value < -1;
+        public static BuiltInCategory GetBuiltInCategory(ElementId categoryId) => (BuiltInCategory)categoryId.Value;
+
+        /// <summary>The display name Revit gives a built-in category: the enum name without OST_, words split.</summary>
+        internal static string DisplayName(BuiltInCategory category) =>
+            Regex.Replace(category.ToString().Replace("OST_", string.Empty).Replace("_", " "), "(?<=[a-z])(?=[A-Z])", " ");
+
+        public override bool Equals(object obj) => obj is Category c && c.Id == Id;
+        public override int GetHashCode() => Id.GetHashCode();
     }
 }

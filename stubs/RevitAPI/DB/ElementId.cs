@@ -8,6 +8,8 @@ namespace Autodesk.Revit.DB
         public static readonly ElementId InvalidElementId = new ElementId(-1L);
         public ElementId(long id) { Value = id; }
         public ElementId(int id) { Value = id; }
+        public ElementId(BuiltInCategory id) { Value = (long)id; }
+        public ElementId(BuiltInParameter id) { Value = (long)id; }
         public long Value { get; }
         public int IntegerValue => (int)Value;
         public int CompareTo(ElementId other) => Value.CompareTo(other?.Value ?? long.MinValue);
@@ -17,5 +19,9 @@ namespace Autodesk.Revit.DB
         public override string ToString() => Value.ToString();
         public static bool operator ==(ElementId a, ElementId b) => a is null ? b is null : a.Equals(b);
         public static bool operator !=(ElementId a, ElementId b) => !(a == b);
+        public static bool operator <(ElementId a, ElementId b) => a.CompareTo(b) < 0;
+        public static bool operator >(ElementId a, ElementId b) => a.CompareTo(b) > 0;
+        public static bool operator <=(ElementId a, ElementId b) => a.CompareTo(b) <= 0;
+        public static bool operator >=(ElementId a, ElementId b) => a.CompareTo(b) >= 0;
     }
 }

@@ -1,0 +1,5 @@
+// Revit API stand-in (host program): how two geometries meet.
+namespace Autodesk.Revit.DB
+{
+    public enum SetComparisonResult { LeftEmpty = 2, RightEmpty = 4, BothEmpty = 6, Disjoint = 8, Overlap = 16, Subset = 32, Superset = 64, Equal = 128 }
+}

@@ -1,0 +1,10 @@
+// Revit API stand-in (host program): the settings of a document (its categories).
+namespace Autodesk.Revit.DB
+{
+    public class Settings : APIObject
+    {
+        private readonly Document document;
+        internal Settings(Document document) { this.document = document; }
+        public Categories Categories { get; } = new Categories();
+    }
+}

@@ -1,0 +1,14 @@
+// Revit API stand-in (host program): the base of rooms, spaces and areas.
+using System.Collections.Generic;
+
+namespace Autodesk.Revit.DB
+{
+    public class SpatialElement : Element
+    {
+        public string Number { get; set; } = string.Empty;
+        public double Area { get; set; }
+        public double Perimeter { get; set; }
+        public Level Level => Document?.GetElement(LevelId) as Level;
+        public IList<IList<BoundarySegment>> GetBoundarySegments(SpatialElementBoundaryOptions options) => new List<IList<BoundarySegment>>();
+    }
+}

@@ -1,0 +1,5 @@
+// Revit API stand-in (host program): how a parameter keeps its value.
+namespace Autodesk.Revit.DB
+{
+    public enum StorageType { None = 0, Integer = 1, Double = 2, String = 3, ElementId = 4 }
+}
