@@ -34,8 +34,16 @@ namespace Autodesk.Revit.DB
         public static Category GetCategory(Document document, BuiltInCategory categoryId) => document.Settings.Categories.get_Item(categoryId);
         public static Category GetCategory(Document document, ElementId categoryId) =>
             document.Settings.Categories.Cast<Category>().SelectMany(c => new[] { c }.Concat(c.SubCategories.Cast<Category>())).FirstOrDefault(c => c.Id == categoryId);
-        public static bool IsBuiltInCategory(ElementId categoryId) => categoryId != null && categoryId.Value < -1;
-        public static BuiltInCategory GetBuiltInCategory(ElementId categoryId) => (BuiltInCategory)categoryId.Value;
+        public static bool IsBuiltInCategory(ElementId categoryId) => categoryId != null && System.Enum.IsDefined(typeof(BuiltInCategory), categoryId.Value) && categoryId.Value != -1;
+        public static bool IsBuiltInCategory(ForgeTypeId categoryTypeId) => GetBuiltInCategory(categoryTypeId) != BuiltInCategory.INVALID;
+        public static ForgeTypeId GetBuiltInCategoryTypeId(BuiltInCategory categoryId) =>
+            new ForgeTypeId("autodesk.revit.category.family:" + categoryId.ToString().Replace("OST_", string.Empty) + "-1.0.0");
+        public static BuiltInCategory GetBuiltInCategory(ForgeTypeId categoryTypeId)
+        {
+            foreach (BuiltInCategory bic in System.Enum.GetValues(typeof(BuiltInCategory)))
+                if (bic != BuiltInCategory.INVALID && GetBuiltInCategoryTypeId(bic) == categoryTypeId) return bic;
+            return BuiltInCategory.INVALID;
+        }
 
         /// <summary>The display name Revit gives a built-in category: the enum name without OST_, words split.</summary>
         internal static string DisplayName(BuiltInCategory category) =>

@@ -43,6 +43,15 @@ namespace Autodesk.Revit.DB
 
         public SetComparisonResult Intersect(Curve curve) => Intersect(curve, out _);
 
+        public CurveIntersectResult Intersect(Curve curve, CurveIntersectResultOption resultOption)
+        {
+            var result = Intersect(curve, out IntersectionResultArray points);
+            var overlaps = new System.Collections.Generic.List<CurveOverlapPoint>();
+            if (points != null)
+                foreach (IntersectionResult p in points) overlaps.Add(new CurveOverlapPoint(p.XYZPoint, Project(p.XYZPoint).Parameter, curve.Project(p.XYZPoint).Parameter));
+            return new CurveIntersectResult(result, overlaps);
+        }
+
         public SetComparisonResult Intersect(Curve curve, out IntersectionResultArray resultArray)
         {
             resultArray = null;

@@ -9,6 +9,7 @@ namespace Autodesk.Revit.DB
         public virtual string FamilyName { get; set; } = string.Empty;
         public bool CanBeDeleted { get; set; } = true;
         public bool CanBeRenamed { get; set; } = true;
+        public bool CanBeCopied { get; set; } = true;
         /// <summary>Stand-in: the group that Document.GetDefaultElementTypeId looks for.</summary>
         public ElementTypeGroup TypeGroup { get; set; } = ElementTypeGroup.None;
 

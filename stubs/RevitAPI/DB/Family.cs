@@ -7,6 +7,7 @@ namespace Autodesk.Revit.DB
     public class Family : Element
     {
         public Category FamilyCategory { get; set; }
+        public ElementId FamilyCategoryId => FamilyCategory?.Id ?? ElementId.InvalidElementId;
         public bool IsEditable { get; set; } = true;
         public bool IsInPlace { get; set; }
         public bool IsUserCreated { get; set; } = true;

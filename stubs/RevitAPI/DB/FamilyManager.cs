@@ -19,6 +19,7 @@ namespace Autodesk.Revit.DB
         public IList<FamilyParameter> GetParameters() => parameters.ToList();
         public FamilyParameter get_Parameter(string name) => parameters.FirstOrDefault(p => p.Definition.Name == name);
         public FamilyParameter get_Parameter(BuiltInParameter parameterId) => parameters.FirstOrDefault(p => p.Definition is InternalDefinition d && d.BuiltInParameter == parameterId);
+        public FamilyParameter get_Parameter(System.Guid guid) => parameters.FirstOrDefault(p => p.IsShared && p.GUID == guid);
         public FamilyParameter get_Parameter(Definition definition) => parameters.FirstOrDefault(p => p.Definition.Name == definition?.Name);
 
         public FamilyType NewType(string typeName)

@@ -12,6 +12,7 @@ namespace Autodesk.Revit.DB
         public double Accuracy { get; set; } = 0.01;
         public ForgeTypeId GetUnitTypeId() => UnitTypeIdValue;
         public void SetUnitTypeId(ForgeTypeId unitTypeId) { UnitTypeIdValue = unitTypeId; }
+        public bool CanHaveSymbol() => UnitTypeIdValue != UnitTypeId.FeetFractionalInches && UnitTypeIdValue != UnitTypeId.MetersCentimeters && UnitTypeIdValue != UnitTypeId.General;
         public ForgeTypeId GetSymbolTypeId() => SymbolTypeIdValue;
         public void SetSymbolTypeId(ForgeTypeId symbolTypeId) { SymbolTypeIdValue = symbolTypeId; }
     }

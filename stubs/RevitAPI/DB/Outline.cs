@@ -22,6 +22,12 @@ namespace Autodesk.Revit.DB
             MinimumPoint.X <= other.MaximumPoint.X + tolerance && other.MinimumPoint.X <= MaximumPoint.X + tolerance &&
             MinimumPoint.Y <= other.MaximumPoint.Y + tolerance && other.MinimumPoint.Y <= MaximumPoint.Y + tolerance &&
             MinimumPoint.Z <= other.MaximumPoint.Z + tolerance && other.MinimumPoint.Z <= MaximumPoint.Z + tolerance;
+        public void Scale(double factor)
+        {
+            var center = (MinimumPoint + MaximumPoint) / 2;
+            MinimumPoint = center + (MinimumPoint - center) * factor;
+            MaximumPoint = center + (MaximumPoint - center) * factor;
+        }
         public double GetDiagonalLength() => MinimumPoint.DistanceTo(MaximumPoint);
     }
 }

@@ -29,6 +29,10 @@ namespace Autodesk.Revit.DB
         public bool IsSurfaceForegroundPatternVisible { get; private set; } = true;
         public ViewDetailLevel DetailLevel { get; private set; } = ViewDetailLevel.Undefined;
 
+        public ElementId ProjectionLinePatternId { get; private set; } = ElementId.InvalidElementId;
+        public ElementId CutLinePatternId { get; private set; } = ElementId.InvalidElementId;
+        public OverrideGraphicSettings SetProjectionLinePatternId(ElementId linePatternId) { ProjectionLinePatternId = linePatternId; return this; }
+        public OverrideGraphicSettings SetCutLinePatternId(ElementId linePatternId) { CutLinePatternId = linePatternId; return this; }
         public OverrideGraphicSettings SetProjectionLineColor(Color color) { ProjectionLineColor = color; return this; }
         public OverrideGraphicSettings SetCutLineColor(Color color) { CutLineColor = color; return this; }
         public OverrideGraphicSettings SetSurfaceForegroundPatternColor(Color color) { SurfaceForegroundPatternColor = color; return this; }

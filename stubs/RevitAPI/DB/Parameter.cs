@@ -48,11 +48,9 @@ namespace Autodesk.Revit.DB
         public bool UserModifiable { get; set; } = true;
         public bool IsInformational { get; set; }
         public bool HasValue => value != null;
-        /// <summary>Stand-in: the text AsValueString gives; when not set it is made from the value.</summary>
-        public string ValueString { get; set; }
 
         internal Parameter Copy() => new Parameter((InternalDefinition)Definition, StorageType, value, Id)
-        { GUID = GUID, IsReadOnly = IsReadOnly, UserModifiable = UserModifiable, ValueString = ValueString };
+        { GUID = GUID, IsReadOnly = IsReadOnly, UserModifiable = UserModifiable };
 
         public string AsString() => StorageType == StorageType.String ? value as string : null;
         public int AsInteger() => StorageType == StorageType.Integer && value is int i ? i : 0;
@@ -62,7 +60,6 @@ namespace Autodesk.Revit.DB
         public string AsValueString() => AsValueString(null);
         public string AsValueString(FormatOptions options)
         {
-            if (ValueString != null) return ValueString;
             if (value == null) return StorageType == StorageType.String ? null : string.Empty;
             switch (StorageType)
             {
@@ -106,7 +103,6 @@ namespace Autodesk.Revit.DB
             if (document != null && Element.Id != ElementId.InvalidElementId) document.EnsureModifiable();
             var old = value;
             value = Normalize(newValue);
-            ValueString = null;
             if (document != null) { document.IsModified = true; document.RecordUndo(() => value = old); }
             return true;
         }

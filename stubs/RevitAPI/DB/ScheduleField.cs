@@ -14,6 +14,12 @@ namespace Autodesk.Revit.DB
         public double GridColumnWidth { get; set; } = 1.0 / 12;
         private string Name { get; }
         public string GetName() => Name;
+        /// <summary>Stand-in: the data type of the field's values.</summary>
+        public ForgeTypeId SpecTypeId { get; set; } = new ForgeTypeId();
+        public ForgeTypeId GetSpecTypeId() => SpecTypeId;
+        private FormatOptions formatOptions = new FormatOptions { UseDefault = true };
+        public FormatOptions GetFormatOptions() => formatOptions;
+        public void SetFormatOptions(FormatOptions options) { formatOptions = options; }
         public SchedulableField GetSchedulableField() => new SchedulableField(FieldType, ParameterId) { Name = Name };
     }
 }

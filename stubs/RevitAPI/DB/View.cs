@@ -48,7 +48,7 @@ namespace Autodesk.Revit.DB
         public ICollection<ElementId> GetDependentViewIds() => Document?.AllElements.OfType<View>().Where(v => v.PrimaryViewId == Id).Select(v => v.Id).ToList() ?? new List<ElementId>();
         public bool IsViewValidForTemplateCreation() => !IsTemplate;
         public bool IsValidViewTemplate(ElementId templateId) => Document?.GetElement(templateId) is View v && v.IsTemplate;
-        public ICollection<ElementId> GetTemplateParameterIds() => new List<ElementId>();
+        public IList<ElementId> GetTemplateParameterIds() => new List<ElementId>();
         public ICollection<ElementId> GetNonControlledTemplateParameterIds() => new List<ElementId>();
         public void SetNonControlledTemplateParameterIds(ICollection<ElementId> newSet) { }
         public void ApplyViewTemplateParameters(View otherView) { }
@@ -166,6 +166,12 @@ namespace Autodesk.Revit.DB
         public void SetFilterOverrides(ElementId filterElementId, OverrideGraphicSettings settings) { AddFilter(filterElementId); filterOverrides[filterElementId] = settings; }
         public bool IsFilterEnabled(ElementId filterElementId) => filters.Contains(filterElementId);
         public void SetIsFilterEnabled(ElementId filterElementId, bool enable) { if (enable) AddFilter(filterElementId); }
+
+        private readonly Dictionary<ElementId, RevitLinkGraphicsSettings> linkOverrides = new Dictionary<ElementId, RevitLinkGraphicsSettings>();
+        public RevitLinkGraphicsSettings GetLinkOverrides(ElementId linkId) => linkOverrides.TryGetValue(linkId, out var s) ? s : new RevitLinkGraphicsSettings();
+        public void SetLinkOverrides(ElementId linkId, RevitLinkGraphicsSettings settings) { linkOverrides[linkId] = settings; }
+        public void RemoveLinkOverrides(ElementId linkId) { linkOverrides.Remove(linkId); }
+        public IList<TransformWithBoundary> GetModelToProjectionTransforms() => new List<TransformWithBoundary> { new TransformWithBoundary(Transform.Identity) };
 
         public IList<ElementId> GetPlacementsOnSheets() => new List<ElementId>();
         internal override bool DependsOn(Element element) => element is View v && PrimaryViewId == v.Id;

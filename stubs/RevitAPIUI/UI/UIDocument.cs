@@ -29,7 +29,7 @@ namespace Autodesk.Revit.UI
                 else Document.ActiveView = value;
             }
         }
-        public View ActiveGraphicalView => ActiveView;
+        public View ActiveGraphicalView { get => ActiveView; set => ActiveView = value; }
 
         /// <summary>Ids the last ShowElements call showed (the host would zoom to them).</summary>
         public List<ElementId> ShownElementIds { get; } = new List<ElementId>();
