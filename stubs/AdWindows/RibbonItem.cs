@@ -1,5 +1,4 @@
 // AdWindows stand-in (host program, Autodesk.Windows ribbon): an item of the ribbon.
-using System.Windows.Controls;
 using System.Windows.Media;
 
 namespace Autodesk.Windows
@@ -14,7 +13,6 @@ namespace Autodesk.Windows
         public bool ShowText { get; set; } = true;
         public bool ShowImage { get; set; } = true;
         public RibbonItemSize Size { get; set; } = RibbonItemSize.Standard;
-        public Orientation Orientation { get; set; } = Orientation.Vertical;
         public bool IsVisible { get; set; } = true;
         public bool IsEnabled { get; set; } = true;
         public ImageSource Image { get; set; }

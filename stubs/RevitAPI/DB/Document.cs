@@ -6,9 +6,10 @@
 //   wall.AddParameter(new Parameter(BuiltInParameter.ALL_MODEL_MARK, StorageType.String, "A1"));
 // Document.Add gives the element its Id and UniqueId and ties it (and its parameters) to the document; the creation
 // methods of the API (ViewSheet.Create, Document.Create.NewGroup, ...) call it too.
-// Changes go through transactions as in Revit: Parameter.Set and Document.Delete outside a started Transaction throw
-// ModificationOutsideTransactionException; RollBack (of a transaction, sub-transaction or group) undoes the parameter
-// values set, the elements added and the elements deleted since its start.
+// Changes go through transactions as in Revit: Parameter.Set, FamilyManager.Set, Document.Delete, NewFamilyInstance and
+// ElementTransformUtils outside a started Transaction throw ModificationOutsideTransactionException (Document.Add and the
+// other creation methods don't, so a test can build its model first). RollBack (of a transaction, sub-transaction or
+// group) undoes the parameter values set, the elements added, moved and deleted since its start.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -74,7 +75,6 @@ namespace Autodesk.Revit.DB
             byUniqueId[element.UniqueId] = element;
             IsModified = true;
             RecordUndo(() => Remove(element));
-            element.OnAdded();
             return element;
         }
 

@@ -39,13 +39,22 @@ namespace Autodesk.Revit.DB
         /// <summary>Stand-in helper: gives the element a parameter (replacing one of the same name) and returns it.</summary>
         public Parameter AddParameter(Parameter parameter)
         {
-            parameters.RemoveAll(p => p.Definition.Name == parameter.Definition.Name && (parameter.IsShared ? p.GUID == parameter.GUID : true) && p.Id == parameter.Id);
+            parameters.RemoveAll(p => SameParameter(p, parameter));
             parameter.Element = this;
             parameters.Add(parameter);
             return parameter;
         }
 
-        internal virtual void OnAdded() { }
+        // One parameter per built-in parameter, per shared GUID, and per name among the others.
+        private static bool SameParameter(Parameter a, Parameter b)
+        {
+            var ba = (a.Definition as InternalDefinition)?.BuiltInParameter ?? BuiltInParameter.INVALID;
+            var bb = (b.Definition as InternalDefinition)?.BuiltInParameter ?? BuiltInParameter.INVALID;
+            if (ba != BuiltInParameter.INVALID || bb != BuiltInParameter.INVALID) return ba == bb;
+            if (a.IsShared || b.IsShared) return a.GUID == b.GUID;
+            return a.Definition.Name == b.Definition.Name;
+        }
+
         internal virtual bool DependsOn(Element element) => false;
 
         public ParameterSet Parameters { get { var set = new ParameterSet(); foreach (var p in parameters) set.Insert(p); return set; } }

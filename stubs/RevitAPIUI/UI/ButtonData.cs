@@ -7,7 +7,8 @@ namespace Autodesk.Revit.UI
     {
         protected ButtonData(string name, string text) : base(name) { Text = text; }
         public string Text { get; set; }
-        public ImageSource Image { get; set; }
-        public ImageSource LargeImage { get; set; }
+        internal object ImageObject, LargeImageObject;
+        public ImageSource Image { get => (ImageSource)ImageObject; set => ImageObject = value; }
+        public ImageSource LargeImage { get => (ImageSource)LargeImageObject; set => LargeImageObject = value; }
     }
 }

@@ -5,8 +5,8 @@ namespace Autodesk.Revit.UI
     {
         public DockPosition DockPosition { get; set; } = DockPosition.Tabbed;
         public DockablePaneId TabBehind { get; set; }
-        public System.Windows.Rect FloatingRectangle { get; set; }
-        public void SetFloatingRectangle(Rectangle rect) { FloatingRectangle = new System.Windows.Rect(rect.Left, rect.Top, rect.Right - rect.Left, rect.Bottom - rect.Top); }
+        public Rectangle FloatingRectangle { get; set; }
+        public void SetFloatingRectangle(Rectangle rect) { FloatingRectangle = rect; }
     }
 
     public enum DockPosition { Top = 56, Left = 59, Right = 60, Bottom = 57, Tabbed = 62, Floating = 63 }

@@ -5,8 +5,14 @@ namespace Autodesk.Revit.UI
 {
     public abstract class RibbonButton : RibbonItem
     {
-        private ImageSource image, largeImage;
-        public ImageSource Image { get => image; set { image = value; if (Mirror != null) Mirror.Image = value; } }
-        public ImageSource LargeImage { get => largeImage; set { largeImage = value; if (Mirror != null) Mirror.LargeImage = value; } }
+        internal object ImageObject, LargeImageObject;
+        public ImageSource Image { get => (ImageSource)ImageObject; set { ImageObject = value; if (Mirror != null) Mirror.Image = value; } }
+        public ImageSource LargeImage { get => (ImageSource)LargeImageObject; set { LargeImageObject = value; if (Mirror != null) Mirror.LargeImage = value; } }
+
+        internal void MirrorImages()
+        {
+            Mirror.Image = (ImageSource)ImageObject;
+            Mirror.LargeImage = (ImageSource)LargeImageObject;
+        }
     }
 }

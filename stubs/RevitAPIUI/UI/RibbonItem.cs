@@ -13,7 +13,8 @@ namespace Autodesk.Revit.UI
         public string ItemText { get; set; }
         public string ToolTip { get => toolTip; set { toolTip = value; if (mirror != null) mirror.ToolTip = value; } }
         public string LongDescription { get; set; } = string.Empty;
-        public ImageSource ToolTipImage { get; set; }
+        internal object ToolTipImageObject;
+        public ImageSource ToolTipImage { get => (ImageSource)ToolTipImageObject; set => ToolTipImageObject = value; }
         public bool Enabled { get => enabled; set { enabled = value; if (mirror != null) mirror.IsEnabled = value; } }
         public bool Visible { get => visible; set { visible = value; if (mirror != null) mirror.IsVisible = value; } }
         public abstract RibbonItemType ItemType { get; }
@@ -36,9 +37,9 @@ namespace Autodesk.Revit.UI
             item.Panel = panel;
             item.toolTip = data.ToolTip;
             item.LongDescription = data.LongDescription;
-            item.ToolTipImage = data.ToolTipImage;
+            item.ToolTipImageObject = data.ToolTipImageObject;
             item.help = data.GetContextualHelp();
-            if (data is ButtonData button && item is RibbonButton rb) { item.ItemText = button.Text; rb.Image = button.Image; rb.LargeImage = button.LargeImage; }
+            if (data is ButtonData button && item is RibbonButton rb) { item.ItemText = button.Text; rb.ImageObject = button.ImageObject; rb.LargeImageObject = button.LargeImageObject; }
             return item;
         }
 
@@ -46,7 +47,7 @@ namespace Autodesk.Revit.UI
         {
             mirror = this is PulldownButton ? new Autodesk.Windows.RibbonSplitButton() : new Autodesk.Windows.RibbonButton();
             mirror.Id = id; mirror.Name = Name; mirror.Text = ItemText; mirror.ToolTip = ToolTip;
-            if (this is RibbonButton rb) { mirror.Image = rb.Image; mirror.LargeImage = rb.LargeImage; }
+            if (this is RibbonButton rb && (rb.ImageObject != null || rb.LargeImageObject != null)) rb.MirrorImages();
             return mirror;
         }
 
