@@ -9,7 +9,7 @@ public static partial class LicenseChecker
     public static int DaysRemaining(IServiceProvider serviceProvider)
     {
         var licenseManager = serviceProvider.GetService<ILicenseManager>();
-        int? daysRemaining = licenseManager!.LicenseState.DaysRemaining;
+        int? daysRemaining = licenseManager!.GetLicense()?.DaysRemaining();
         return daysRemaining ?? -1;
     }
 
@@ -22,7 +22,7 @@ public static partial class LicenseChecker
     public static bool IsTrial(IServiceProvider serviceProvider)
     {
         var licenseManager = serviceProvider.GetService<ILicenseManager>();
-        return licenseManager!.LicenseState.IsTrial;
+        return licenseManager!.GetLicense()?.IsTrial() == true;
     }
 
     public static bool IsLicenseValid(string pluginName)
@@ -41,12 +41,12 @@ public static partial class LicenseChecker
     {
         var serviceProvider = LicenseLoader.GetServicePoviderByName(pluginName);
         var configuration = serviceProvider.GetService<Configuration>();
-        if (configuration!.ShowDaysRemaining)
+        if (configuration!.CanShowDaysRemaining)
         {
             if (IsTrial(serviceProvider))
             {
                 ShowDaysRemaining(serviceProvider);
-                configuration.ShowDaysRemaining = false;
+                configuration.CanShowDaysRemaining = false;
             }
         }
     }

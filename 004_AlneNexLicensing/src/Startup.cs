@@ -61,7 +61,7 @@ namespace AlneNex.Licensing
             try
             {
                 // Initialize the license system properly
-                var license = licenseManager.License;
+                var license = licenseManager.GetLicense();
             }
             catch (Exception ex)
             {
@@ -110,7 +110,7 @@ namespace AlneNex.Licensing
         {
             foreach (var assembly in assemblies)
             {
-                foreach (var type in assembly.GetTypes()
+                foreach (var type in LoadableTypes(assembly)
                              .Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericType)
                              .Where(t => t.GetInterfaces().Any()))
                 {
@@ -122,6 +122,22 @@ namespace AlneNex.Licensing
             }
 
             return services;
+        }
+
+        /// <summary>
+        /// The assembly's types; where the desktop (WPF) runtime is missing, the windows and
+        /// controls can't load and only the other types are given.
+        /// </summary>
+        private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                return ex.Types.Where(t => t != null);
+            }
         }
 
         /// <summary>
@@ -153,7 +169,7 @@ namespace AlneNex.Licensing
                     _pluginServiceProviders.GetOrAdd(productName,
                         _ => new Lazy<IServiceProvider>(() =>
                         {
-                            LocalizationProvider.Initialize(languageCode);
+                            LocalizationProvider.InitOnce(languageCode);
 
                             // Create new service collection
                             var services = ConfigureServices<TLoginWindow>(loggerService);

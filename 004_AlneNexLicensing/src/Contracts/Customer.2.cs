@@ -49,10 +49,10 @@ namespace AlneNex.Licensing.Contracts
 
                 // Clearing first drops an error left by an earlier address, so a corrected value
                 // no longer shows as wrong.
-                _ = ClearErrors("Email");
+                ClearErrors("Email");
                 if (!Validate("Email", value))
                 {
-                    _ = AddError("Email", "Email is required", ErrorType.Error);
+                    AddError("Email", "Email is required", ErrorType.Error);
                 }
             }
         }
@@ -122,7 +122,7 @@ namespace AlneNex.Licensing.Contracts
                 string pattern = @"^[^@\s]+@[^@\s]+\.[^@\s]+$";
                 // An empty address counts as valid, so the error appears only for text that is
                 // present but malformed.
-                result = Regex.IsMatch(Email, pattern) || IsStringEmpty(Email);
+                result = Regex.IsMatch(Email, pattern) || string.IsNullOrEmpty(Email);
             }
 
             return result;

@@ -35,8 +35,8 @@ namespace AlneNex.Licensing.UI.Commands
             {
                 // Cleared first so text from an earlier failed attempt does not remain.
                 model.Message = string.Empty;
-                this.licenseManager.Customer.SetCustomerEmail(model.UserName);
-                ILicense? license = this.licenseManager.License;
+                this.licenseManager.Initialize(model.UserName);
+                ILicense? license = this.licenseManager.GetLicense();
                 string filePath = this.LicenseFilePath();
                 // The file prompt comes before the license check, so a file must be picked even
                 // when a license already exists. Cancelling returns with only the cleared Message
@@ -44,10 +44,10 @@ namespace AlneNex.Licensing.UI.Commands
                 if (string.IsNullOrEmpty(filePath)) return;
                 if (license == null)
                 {
-                    license =  await this.licenseManager.ActivateAsync(filePath);
+                    license = this.licenseManager.ActivateOffline(filePath);
                 }
                 // With an existing license, activation is skipped and IsSuccess becomes true at
-                // once; a null result from ActivateAsync sets it false and sends nothing.
+                // once; a null result from ActivateOffline sets it false and sends nothing.
                 model.IsSuccess = license != null;
                 model.License = license;
                 if (model.IsSuccess)
@@ -65,6 +65,11 @@ namespace AlneNex.Licensing.UI.Commands
                 throw;
             }
         }
+
+        /// <summary>
+        /// The offline form starts empty, so there is nothing to prepare.
+        /// </summary>
+        public Task InitializeAsync(OfflineLicenseModel model) => Task.CompletedTask;
 
         /// <summary>
         /// Returns the chosen path, or an empty string when the dialog closes without a choice;

@@ -2,6 +2,8 @@ using AlneNex.Licensing.Contracts;
 using AlneNex.Licensing.UI.Models;
 using AlneNex.Licensing.UI.Services;
 using LicenseSpring;
+using Customer = AlneNex.Licensing.Contracts.Customer;
+using ILicenseManager = AlneNex.Licensing.Contracts.ILicenseManager;
 using System;
 using System.Threading.Tasks;
 
@@ -54,8 +56,8 @@ namespace AlneNex.Licensing.UI.Commands
                 return false;
             }
 
-            if (customer.IsAnonymous() ||
-                customer.IsEmptyNameAndSurname())
+            if (string.IsNullOrWhiteSpace(customer.FirstName) ||
+                string.IsNullOrWhiteSpace(customer.LastName))
             {
                 return false;
             }
@@ -74,7 +76,7 @@ namespace AlneNex.Licensing.UI.Commands
 
         public override async Task ExecuteCommandAsync(object? parameter)
         {
-            _logService.LogDebug();
+            _logService.Enter();
 
             try
             {
@@ -84,31 +86,31 @@ namespace AlneNex.Licensing.UI.Commands
                 {
                     // We should never end up here
 
-                    _logService.LogError("Empty mail address");
+                    _logService.Info("Empty mail address");
                 }
                 else
                 {
-                    _licenseManager.ResetSettings(model.Customer.Email);
+                    _licenseManager.Initialize(model.Customer.Email);
 
-                    ILicenseId number = _licenseManager.GetTrialLicense(model.Customer);
+                    ILicenseId number = _licenseManager.ActivateTrial(model.Customer);
 
-                    model.Password = number.Password;
+                    string password = number.Password;
 
-                    this._logService.LogError($"Trial Requesting mail: {model.Customer.Email}");
-                    this._logService.LogError($"Trial returned for: {number.LicenseId}");
+                    this._logService.Info($"Trial Requesting mail: {model.Customer.Email}");
+                    this._logService.Info($"Trial returned for: {number.User}");
 
-                    if (model.Customer.Email == number.LicenseId)
+                    if (model.Customer.Email == number.User)
                     {
-                        this._logService.LogError($"The trial has already been used on this machine.");
+                        this._logService.Info($"The trial has already been used on this machine.");
                     }
 
                     if (string.IsNullOrWhiteSpace(number.Password))
                     {
-                        this._logService.LogError($"Password is empty");
+                        this._logService.Info($"Password is empty");
                     }
 
-                    if (!string.IsNullOrWhiteSpace(model.Password) &&
-                        String.Equals(model.Customer.Email, number.LicenseId))
+                    if (!string.IsNullOrWhiteSpace(password) &&
+                        String.Equals(model.Customer.Email, number.User))
                     {
                         _messenger.Send(ModelTypes.TrialSuccess);
                     }
@@ -120,10 +122,10 @@ namespace AlneNex.Licensing.UI.Commands
             }
             catch (Exception exp)
             {
-                _logService.LogError(exp);
+                _logService.Error(exp);
             }
 
-            _logService.LogDebug();
+            _logService.Exit();
         }
 
         #endregion

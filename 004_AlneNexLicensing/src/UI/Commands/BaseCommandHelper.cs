@@ -33,7 +33,7 @@ namespace AlneNex.Licensing.UI.Commands
             }
             catch (Exception exp)
             {
-                this._logService.LogError(exp);
+                this._logService.Error(exp);
             }
             finally
             {

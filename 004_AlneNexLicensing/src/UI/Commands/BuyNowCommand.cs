@@ -37,7 +37,7 @@ namespace AlneNex.Licensing.UI.Commands
         /// <param name="parameter">Parameter supplied by the command</param>
         public async override Task ExecuteCommandAsync(object? parameter)
         {
-            string link = $"https://vendor.example/{_configuration.Name}/upgrade-to-premium";
+            string link = $"https://vendor.example/{_configuration.ProductName}/upgrade-to-premium";
 
             ProcessStartInfo? infoStart = new ProcessStartInfo();
             infoStart.FileName = link;
@@ -45,7 +45,7 @@ namespace AlneNex.Licensing.UI.Commands
 
             Process? procStart = Process.Start(infoStart);
 
-            _messenger.Send(CloseMessage.Instance);
+            _messenger.Send(new CloseMessage());
         }
 
         #endregion

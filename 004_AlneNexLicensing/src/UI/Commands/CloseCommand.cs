@@ -36,7 +36,7 @@ namespace AlneNex.Licensing.UI.Commands
         /// <param name="parameter">Parameter supplied by the command</param>
         public async override Task ExecuteCommandAsync(object? parameter)
         {
-            _messenger.Send(CloseMessage.Instance);
+            _messenger.Send(new CloseMessage());
         }
 
         #endregion

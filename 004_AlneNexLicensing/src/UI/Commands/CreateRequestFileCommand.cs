@@ -1,4 +1,5 @@
 using AlneNex.Licensing.Contracts;
+using AlneNex.Licensing.Language;
 using AlneNex.Licensing.UI.Models;
 using Microsoft.Win32;
 using System.Threading.Tasks;
@@ -39,24 +40,24 @@ namespace AlneNex.Licensing.UI.Commands
 
             model.ErrorMessage = string.Empty;
 
-            if (string.IsNullOrWhiteSpace(model.LicenseKey) ||
-               string.IsNullOrEmpty(model.LicenseId))
+            if (string.IsNullOrWhiteSpace(model.UserName) ||
+               string.IsNullOrEmpty(model.Password))
             {
-                model.ErrorMessage = LicenseCore.Instance.GetString("EnterLicenseKey");
+                model.ErrorMessage = LangDictCommon.EnterValidUsernameAndPassword;
 
                 return;
             }
 
-            _licenseManager.ResetSettings(model.LicenseId);
+            _licenseManager.Initialize(model.UserName);
 
             ILicense license = _licenseManager.GetLicense();
 
             string fileName = this.GetFileName();
 
-            if (!license.IsPremium())
+            if (license?.IsValid() != true)
             {
-                _licenseManager.WriteOfflineRequestFile(model.LicenseKey,
-                                                        fileName);
+                _licenseManager.CreateRequestFileCommand(model.Password,
+                                                         fileName);
             }
         }
 
@@ -66,7 +67,7 @@ namespace AlneNex.Licensing.UI.Commands
 
             SaveFileDialog saveFileDialog = new SaveFileDialog()
             {
-                Filter = LicenseCore.Instance.GetString("Request") + " (*.req)|*.req",
+                Filter = LangDictCommon.RequestFile + " (*.req)|*.req",
                 DefaultExt = "req",
                 AddExtension = true,
             };
@@ -75,7 +76,7 @@ namespace AlneNex.Licensing.UI.Commands
 
             if (isSuccess == true)
             {
-                fileName = saveFileDialog.SafeFileName;
+                fileName = saveFileDialog.FileName;
             }
 
             return fileName;

@@ -2,8 +2,12 @@ using AlneNex.Licensing.Contracts;
 using AlneNex.Licensing.UI.Models;
 using AlneNex.Licensing.UI.Services;
 using LicenseSpring;
+using Configuration = AlneNex.Licensing.Contracts.Configuration;
+using ILicense = AlneNex.Licensing.Contracts.ILicense;
+using ILicenseManager = AlneNex.Licensing.Contracts.ILicenseManager;
 using System;
 using System.Threading.Tasks;
+using AlneNex.Licensing.Language;
 
 namespace AlneNex.Licensing.UI.Commands
 {
@@ -47,7 +51,7 @@ namespace AlneNex.Licensing.UI.Commands
 
             LoginModel? model = (LoginModel?)parameter;
 
-            if (!string.IsNullOrWhiteSpace(model.LicenseKey))
+            if (!string.IsNullOrWhiteSpace(model.UserName))
             {
                 return !string.IsNullOrWhiteSpace(model.Password);
             }
@@ -65,7 +69,7 @@ namespace AlneNex.Licensing.UI.Commands
         /// <param name="parameter">Parameter supplied by the command</param>
         public async override Task ExecuteCommandAsync(object? parameter)
         {
-            _logService.LogDebug();
+            _logService.Enter();
 
             LoginModel? model = (LoginModel?)parameter;
 
@@ -76,26 +80,26 @@ namespace AlneNex.Licensing.UI.Commands
                 if (!string.IsNullOrEmpty(model.Password) &&
                     !string.IsNullOrWhiteSpace(model.Password))
                 {
-                    if (!string.IsNullOrEmpty(model.LicenseKey))
+                    if (!string.IsNullOrEmpty(model.UserName))
                     {
-                        _licenseManager.ResetSettings(model.LicenseKey);
+                        _licenseManager.Initialize(model.UserName);
 
                         ILicense license = _licenseManager.GetLicense();
 
-                        if (!license.IsPremium())
+                        if (license?.IsValid() != true)
                         {
-                            license = _licenseManager.GetTrialLicense(model.Password);
+                            license = _licenseManager.ActivateLicense(model.Password);
                         }
 
-                        model.IsTrialUsingPremiumKey = license.IsPremium();
+                        model.IsSuccess = license?.IsValid() == true;
 
-                        model.Load(license);
+                        model.License = license;
                     }
                 }
 
-                if (model.HasOnlyMessage())
+                if (model.IsSuccess)
                 {
-                    _messenger.Send(CloseMessage.Instance);
+                    _messenger.Send(new CloseMessage());
                 }
                 else
                 {
@@ -104,17 +108,17 @@ namespace AlneNex.Licensing.UI.Commands
             }
             catch (LicenseNotFoundException lnfe)
             {
-                model.ErrorMessage = $"{string.Format(LicenseCore.Instance.GetString("NoLicenseFound"), _configuration.Name)}{LicenseCore.Instance.GetString("PleaseEnterAnotherLicenseKey")}";
-                this._logService.LogError(lnfe);
+                model.ErrorMessage = string.Format(LangDictCommon.LicenseIsNotValidFor, _configuration.ProductName);
+                this._logService.Error(lnfe);
             }
             catch (TrialLicenseExpiredException tlee)
             {
-                this._logService.LogError(tlee);
+                this._logService.Error(tlee);
                 _messenger.Send(ModelTypes.TrialExpired);
             }
             catch (LicenseExpiredException le)
             {
-                this._logService.LogError(le);
+                this._logService.Error(le);
                 _messenger.Send(ModelTypes.TrialExpired);
             }
             catch (LicenseActivationException lae)
@@ -129,15 +133,15 @@ namespace AlneNex.Licensing.UI.Commands
                 }
                 else
                 {
-                    model.ErrorMessage = lae.GetMessage();
+                    model.ErrorMessage = lae.Message;
                 }
-                this._logService.LogError(lae);
+                this._logService.Error(lae);
             }
             catch (Exception exp)
             {
-                if (Equals(exp.GetMessage(),
+                if (Equals(exp.Message,
                           "license_user_activated_max_times") ||
-                    Equals(exp.GetMessage(),
+                    Equals(exp.Message,
                           "license_activated_max_times"))
                 {
                     ResetTrialMessage(model,
@@ -145,19 +149,19 @@ namespace AlneNex.Licensing.UI.Commands
                 }
                 else
                 {
-                    model.ErrorMessage = exp.GetMessage();
+                    model.ErrorMessage = exp.Message;
                 }
-                this._logService.LogError(exp);
+                this._logService.Error(exp);
             }
 
-            _logService.LogDebug();
+            _logService.Exit();
         }
 
 
         private void ResetTrialMessage(LoginModel model,
                                        Exception exp)
         {
-            model.ErrorMessage = $"{LicenseCore.Instance.GetString("TrialHasExhausted")}{LicenseCore.Instance.GetString("PleaseEnterAnotherLicenseKey")}";
+            model.ErrorMessage = LangDictCommon.MaxActivationWarning;
         }
 
         #endregion

@@ -1,5 +1,6 @@
 using AlneNex.License.ErrorTemplate;
 using AlneNex.Licensing.Contracts;
+using AlneNex.Licensing.Language;
 using System.Text.RegularExpressions;
 
 namespace AlneNex.Licensing.UI.Models
@@ -42,7 +43,7 @@ namespace AlneNex.Licensing.UI.Models
 
                 if (!Validate(nameof(UserName), value))
                 {
-                    AddError(nameof(UserName), Properties.Resources.EmailInvalid, ErrorType.Error);
+                    AddError(nameof(UserName), LangDictCommon.EnterValidEmail, ErrorType.Error);
                 }
             }
         }

@@ -1,6 +1,6 @@
 /*
  * Sign-in view model: it exposes one LoginModel that PasswordControl and SignInUserControl write
- * Name into, holds the injected commands, and builds the display strings from the configuration
+ * Password into, holds the injected commands, and builds the display strings from the configuration
  * once, in the constructor.
  */
 using AlneNex.Licensing.Contracts;
@@ -41,9 +41,9 @@ namespace AlneNex.Licensing.UI.ViewModels
             ProductVersion = "RoomFinish";
             OfflineLicenseCommand = offlineLicenseCommand;
             // Name and version joined by a space, e.g. "Tool" and "2.1" give "Tool 2.1"; Title
-            // joins platform name and version the same way.
+            // joins the host product's name and version the same way.
             ProductName = $"{configuration.ProductName} {configuration.ProductVersion}";
-            Title = $"{configuration.PlatformName} {configuration.PlatformVersion}";
+            Title = $"{configuration.MainProductName} {configuration.RevitVersion}";
         }
 
         public string ProductVersion { get => productVersion; set => productVersion = value; }

@@ -138,6 +138,20 @@ namespace AlneNex.Licensing.UI.ViewModels
             _logService.Exit();
         }
 
+        public object LoginMenuItem => ModelTypes.Login;
+
+        public object LogOutMenuItem => ModelTypes.SignOut;
+
+        public object TrialMenuItem => ModelTypes.TrialWarring;
+
+        public void UpdateShowLoginMessage(object menuItem)
+        {
+            if (menuItem is ModelTypes modelType)
+            {
+                UpdateViewModel(modelType);
+            }
+        }
+
         public MainModel Model
         {
             get

@@ -4,6 +4,7 @@
  * InitializeAsync(null) in the background before it stores the license.
  */
 using AlneNex.Licensing.Contracts;
+using AlneNex.Licensing.Language;
 using AlneNex.Licensing.UI.Commands;
 
 namespace AlneNex.Licensing.UI.ViewModels
@@ -32,15 +33,15 @@ namespace AlneNex.Licensing.UI.ViewModels
         }
 
         /// <summary>
-        /// Joins the localized TrialRemainingText string, a space and the Days part of
-        /// license.TrialRemaining; with 5 days left the text ends in " 5". It needs a license, so
-        /// only instances built with the DI constructor can supply it.
+        /// Fills the localized TrialLeft text with the licence's remaining days; with 5 days left
+        /// it reads "Your Trial Has 5 Days Left!". It needs a license, so only instances built
+        /// with the DI constructor can supply it.
         /// </summary>
         public string DaysLeft
         {
             get
             {
-                return $"{this.LocalizationManager.GetString("TrialRemainingText")} {license.TrialRemaining.Days}";
+                return string.Format(LangDictCommon.TrialLeft, license.DaysRemaining());
             }
         }
 

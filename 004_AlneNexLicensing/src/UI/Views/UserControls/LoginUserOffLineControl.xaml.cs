@@ -16,7 +16,7 @@ namespace AlneNex.Licensing.UI.Views.UserControls
 
             if (mainViewModel != null)
             {
-                mainViewModel.LicenseKeyFile = string.Empty;
+                mainViewModel.Model.Password = string.Empty;
             }
         }
     }

@@ -121,7 +121,7 @@ namespace AlneNex.Licensing.UI.Views.UserControls
 
         /// <summary>
         /// The offline licence view model is tested first, so a DataContext implementing both
-        /// interfaces gets only LicenseKey set; any other DataContext, including null, is left
+        /// interfaces gets only its Password set; any other DataContext, including null, is left
         /// untouched.
         /// </summary>
         private void WaterMarkSearch(string text)
@@ -130,11 +130,11 @@ namespace AlneNex.Licensing.UI.Views.UserControls
 
             if (wPFContent is IOfflineLicenseViewModel offlineLicenseViewModel)
             {
-                offlineLicenseViewModel.Model.LicenseKey = text;
+                offlineLicenseViewModel.Model.Password = text;
             }
             else if (wPFContent is ILoginViewModel loginViewModel)
             {
-                loginViewModel.Model.Name = text;
+                loginViewModel.Model.Password = text;
             }
         }
 

@@ -1,5 +1,5 @@
 /*
- * Sign-in view code that opens its hyperlinks through the shell and empties the login model's Name
+ * Sign-in view code that opens its hyperlinks through the shell and empties the login model's Password
  * each time the control loads.
  */
 using AlneNex.Licensing.UI.ViewModels;
@@ -31,11 +31,11 @@ namespace AlneNex.Licensing.UI.Views.UserControls
         private void BaseUserControl_Loaded(object sender, RoutedEventArgs e)
         {
             // The cast is to the concrete LoginViewModel, so any other DataContext or null leaves
-            // Name unchanged.
+            // Password unchanged.
             var dataContext = DataContext as LoginViewModel;
             if (dataContext != null)
             {
-                dataContext.Model.Name = string.Empty;
+                dataContext.Model.Password = string.Empty;
             }
         }
     }
