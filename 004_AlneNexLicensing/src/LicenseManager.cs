@@ -79,11 +79,8 @@ public class LicenseManager : ILicenseManager
     public void Logout()
     {
         _logger.Enter();
-        if (!_isInitialized)
-        {
-            Initialize();
-        }
-
+        // The SDK serves one product at a time: point it at this plugin's before clearing.
+        Initialize(_userName);
         _manager.ClearLocalStorage();
         _license.SetExternalLicense(null);
         _userName = null;
@@ -112,12 +109,7 @@ public class LicenseManager : ILicenseManager
     /// <summary>Reads the licence kept on this machine again.</summary>
     public ILicense LocalCheck()
     {
-        if (!_isInitialized)
-        {
-            Initialize();
-        }
-
-        _license.SetExternalLicense(_manager.CurrentLicense());
+        Initialize(_userName);
         return GetLicense();
     }
 
