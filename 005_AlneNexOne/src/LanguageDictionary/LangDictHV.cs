@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Security.Principal;
 using System.Windows;
 using static AlneNex.One.LanguageDictionary.LangCore;
-using static AlneNex.One.LanguageDictionary.LangCommon;
+using static AlneNex.One.LanguageDictionary.LangDictCommon;
 
 namespace AlneNex.One.LanguageDictionary
 {

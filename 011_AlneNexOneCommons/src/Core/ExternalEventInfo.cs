@@ -32,6 +32,13 @@ namespace AlneNex.One.Commons.Core
         }
 
         /// <summary>
+        /// The unit's name, which is also the name of the transaction it opens.
+        /// </summary>
+        public string GetName() => TransactionName;
+
+        public void SetName(string name) => TransactionName = name;
+
+        /// <summary>
         /// Called with the host UI application.
         /// </summary>
         public abstract void Execute(UIApplication app);

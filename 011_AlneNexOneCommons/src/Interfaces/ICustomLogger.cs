@@ -51,6 +51,62 @@ namespace AlneNex.One.Commons.Interfaces
         );
 
         /// <summary>
+        /// Logs a message at info level.
+        /// </summary>
+        void Log(string message,
+            [CallerFilePath] string sourceFilePath = "",
+            [CallerMemberName] string memberName = ""
+        );
+
+        /// <summary>
+        /// Logs an <see cref="Exception"/> at error level.
+        /// </summary>
+        void Log(Exception ex,
+            [CallerFilePath] string sourceFilePath = "",
+            [CallerMemberName] string memberName = ""
+        );
+
+        /// <summary>
+        /// Logs an <see cref="Exception"/> at error level.
+        /// </summary>
+        void LogError(Exception ex,
+            [CallerFilePath] string sourceFilePath = "",
+            [CallerMemberName] string memberName = ""
+        );
+
+        /// <summary>
+        /// Logs an <see cref="Exception"/> at fatal level.
+        /// </summary>
+        void Fatal(Exception ex,
+            [CallerFilePath] string sourceFilePath = "",
+            [CallerMemberName] string memberName = ""
+        );
+
+        /// <summary>
+        /// Logs a warning message.
+        /// </summary>
+        void Warning(string message,
+            [CallerFilePath] string sourceFilePath = "",
+            [CallerMemberName] string memberName = ""
+        );
+
+        /// <summary>
+        /// Logs an <see cref="Exception"/> at debug level.
+        /// </summary>
+        void Debug(Exception ex,
+            [CallerFilePath] string sourceFilePath = "",
+            [CallerMemberName] string memberName = ""
+        );
+
+        /// <summary>
+        /// Logs info messages; a failure to log is swallowed.
+        /// </summary>
+        void TryLogInfo(string message,
+            [CallerFilePath] string sourceFilePath = "",
+            [CallerMemberName] string memberName = ""
+        );
+
+        /// <summary>
         /// Gets the NLog folder.
         /// </summary>
         /// <returns>The path to the NLog folder.</returns>

@@ -42,6 +42,7 @@ namespace AlneNex.One.Commons.Logs
         {
             // The current configuration must already exist and contain a FileTarget named
             // jsonFile. That target object is renamed and retargeted in place.
+            LogConfiguration.EnsureJsonTarget();
             LoggingConfiguration config = NLog.LogManager.Configuration;
             var jsonTarget = config.FindTargetByName<FileTarget>("jsonFile");
             var newConfig = LogManager.Configuration ?? new LoggingConfiguration();
@@ -162,6 +163,48 @@ namespace AlneNex.One.Commons.Logs
             }
 
             _logger.Log(log);
+        }
+
+        public void Log(string message, [CallerFilePath] string sourceFilePath = "", [CallerMemberName] string memberName = "")
+        {
+            Info(message, sourceFilePath, memberName);
+        }
+
+        public void Log(Exception ex, [CallerFilePath] string sourceFilePath = "", [CallerMemberName] string memberName = "")
+        {
+            Error(ex, sourceFilePath, memberName);
+        }
+
+        public void LogError(Exception ex, [CallerFilePath] string sourceFilePath = "", [CallerMemberName] string memberName = "")
+        {
+            Error(ex, sourceFilePath, memberName);
+        }
+
+        public void Fatal(Exception ex, [CallerFilePath] string sourceFilePath = "", [CallerMemberName] string memberName = "")
+        {
+            Error(ex, sourceFilePath, memberName);
+        }
+
+        public void Warning(string message, [CallerFilePath] string sourceFilePath = "", [CallerMemberName] string memberName = "")
+        {
+            string location = sourceFilePath.GetFileNameFromPathWithOutExtension() + "." + memberName;
+            _logger.Log(new LogEventInfo { Level = LogLevel.Warn, Message = message + "(" + location + ")" });
+        }
+
+        public void Debug(Exception ex, [CallerFilePath] string sourceFilePath = "", [CallerMemberName] string memberName = "")
+        {
+            string location = sourceFilePath.GetFileNameFromPathWithOutExtension() + "." + memberName;
+            _logger.Log(new LogEventInfo { Level = LogLevel.Debug, Message = ex.ToString() + "(" + location + ")" });
+        }
+
+        public void TryLogInfo(string message, [CallerFilePath] string sourceFilePath = "", [CallerMemberName] string memberName = "")
+        {
+            try
+            {
+                Info(message, sourceFilePath, memberName);
+            }
+            catch (Exception)
+            { }
         }
 
         private static string GetSourceFromExceptionSafe(Exception d)

@@ -13,6 +13,7 @@ namespace AlneNex.One.Commons.Models
         private bool _isRichText;
         private List<ExcelRichText> _excelRichTextCollection;
         private string _numberformat;
+        private ExcelHyperlink _hyperlink;
 
         public Range(bool hasStyle = true)
         {
@@ -32,5 +33,6 @@ namespace AlneNex.One.Commons.Models
         public bool IsRichText { get => _isRichText; set => _isRichText = value; }
         public List<ExcelRichText> ExcelRichTextCollection { get => _excelRichTextCollection; set => _excelRichTextCollection = value; }
         public string Numberformat { get => _numberformat; set => _numberformat = value; }
+        public ExcelHyperlink Hyperlink { get => _hyperlink; set => _hyperlink = value; }
     }
 }

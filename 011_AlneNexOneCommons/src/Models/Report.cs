@@ -27,12 +27,12 @@ namespace AlneNex.One.Commons.Models
                 // Skipped columns do not advance col, so exported columns sit side by side; with
                 // the second of three columns skipped, the other two land in columns 1 and 2.
                 if (rc.SkipOnExport) continue;
-                res.Add(new Range(isHeader: true)
+                res.Add(new Range(true)
                 {
                     Value = rc.Name,
                     StyleName = "AlneNexHeaderStyle",
-                    Row = row,
-                    Col = col
+                    RowIndex = row,
+                    ColumnIndex = col
                 });
                 col++;
             }
@@ -49,8 +49,8 @@ namespace AlneNex.One.Commons.Models
                     res.Add(new Range(true)
                     {
                         Value = (rc.Property.GetValue(r) ?? "").ToString(),
-                        Row = ri,
-                        Col = col
+                        RowIndex = ri,
+                        ColumnIndex = col
                     });
                     col++;
                 }

@@ -9,7 +9,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Controls;
 using AlneNex.One.Commons.Attributes;
-using AlneNex.One.Commons.Localization;
+using AlneNex.One.Commons.Helpers.Localization;
 
 namespace AlneNex.One.Commons.Models
 {
@@ -92,7 +92,7 @@ namespace AlneNex.One.Commons.Models
                 {
                     Name = n,
                     Property = p,
-                    Width = new DataGridLength(a.ColumnWidth, a.DataGridUnitType),
+                    Width = new DataGridLength(a.Width, a.UnitType),
                     PropertyName = p.Name,
                     SkipOnDisplay = a.SkipOnDisplay,
                     SkipOnExport = a.SkipOnExport,
@@ -110,7 +110,7 @@ namespace AlneNex.One.Commons.Models
         /// </summary>
         private static string GetName(ReportAttribute report)
         {
-            string n = report.LanguageKey;
+            string n = report.DisplayName;
             if (CommonData.LI18N.ContainsKey(n))
             {
                 n = CommonData.LI18N[n].ToString();

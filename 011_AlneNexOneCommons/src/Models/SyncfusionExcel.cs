@@ -3,12 +3,14 @@
  * and opens a fresh Excel engine for it. It creates one sheet per model worksheet, with the same
  * names, and hands each pair to EditWorkSheet. EditWorkSheet writes the cells, merges ranges and
  * applies fitting and filters. ExportWarnings is the one-call path: it turns report rows into cell
- * ranges, runs that export and returns ExportSuccessful.
+ * ranges, runs that export and returns IsSuccess.
  */
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.Helpers;
 using AlneNex.One.Commons.Interfaces;
 using Syncfusion.XlsIO;
 using AlneNex.One.Commons.Models.Exceptions;
@@ -68,9 +70,9 @@ namespace AlneNex.One.Commons.Models
 
                         // Without a file name the built workbook is closed unsaved, so no file is
                         // produced for it.
-                        if (!string.IsNullOrEmpty(dWorkbook.FileName))
+                        if (!string.IsNullOrEmpty(dWorkbook.FilePath))
                         {
-                            twbTitle.SaveAs(dWorkbook.FileName);
+                            twbTitle.SaveAs(dWorkbook.FilePath);
                         }
                         else
                         {
@@ -80,19 +82,19 @@ namespace AlneNex.One.Commons.Models
                 }
                 // Success is set only after every workbook has been saved or closed without an
                 // exception.
-                ExportSuccessful = true;
+                IsSuccess = true;
             }
             catch (IOException e)
             {
                 // An IOException, for example a target file already open elsewhere, is shown to
-                // the user and leaves ExportSuccessful as it was.
+                // the user and leaves IsSuccess as it was.
                 NotificationHelper.Alert(e.Message);
             }
             catch (Exception exc)
             {
                 // Any other failure is logged and marks the export as failed.
-                Logger.LogError(this, exc.ConditionalStackTrace());
-                ExportSuccessful = false;
+                GeneralFunction.GetService<ICustomLogger>()?.Log(exc);
+                IsSuccess = false;
             }
         }
 
@@ -108,10 +110,10 @@ namespace AlneNex.One.Commons.Models
         {
             // Row and column numbers are used as given, one-based as Syncfusion expects, and the
             // style is applied even when the cell gets no content.
-            for (int i = 1; i <= dWorksheet.DataSource.Count; i++)
+            for (int i = 1; i <= dWorksheet.Cells.Count; i++)
             {
-                var twrkCellHdr = dWorksheet.DataSource[i - 1];
-                var tRange = worksheet.Range[twrkCellHdr.Row, twrkCellHdr.Col];
+                var twrkCellHdr = dWorksheet.Cells[i - 1];
+                var tRange = worksheet.Range[twrkCellHdr.RowIndex, twrkCellHdr.ColumnIndex];
                 tRange.CellStyleName = twrkCellHdr.StyleName;
                 // A non-empty Value wins over a hyperlink, and a cell with neither keeps only its
                 // style.
@@ -130,13 +132,13 @@ namespace AlneNex.One.Commons.Models
 
             // Merging runs after all cells are written, and each merge spans from the start row
             // and column to LastRow and LastColumn.
-            foreach (var dMergeRange in dWorksheet.MergeRanges)
+            foreach (var dMergeRange in dWorksheet.MergeCells)
             {
-                worksheet.Range[dMergeRange.RowNumber, dMergeRange.ColumnNumber, dMergeRange.LastRow,
-                    dMergeRange.LastColumn].Merge();
+                worksheet.Range[dMergeRange.StartRow, dMergeRange.StartColumn, dMergeRange.EndRow,
+                    dMergeRange.EndColumn].Merge();
             }
 
-            if (dWorksheet.AutoFitRow)
+            if (dWorksheet.AutofitRows)
             {
                 worksheet.UsedRange.AutofitRows();
                 // Each row gets 20 pixels more than its fitted height, from row 1 up to the row
@@ -148,13 +150,13 @@ namespace AlneNex.One.Commons.Models
                 }
             }
 
-            if (dWorksheet.AutoFitColumn)
+            if (dWorksheet.AutofitColumns)
             {
                 worksheet.UsedRange.AutofitColumns();
             }
 
-            // The FreezePanes flag turns on an autofilter over the used range.
-            if (dWorksheet.FreezePanes)
+            // The AutoFilter flag turns on an autofilter over the used range.
+            if (dWorksheet.AutoFilter)
             {
                 worksheet.AutoFilters.FilterRange = worksheet.UsedRange;
             }
@@ -165,13 +167,13 @@ namespace AlneNex.One.Commons.Models
             var workbook = new Workbook(filePath);
             var worksheet = new Worksheet(worksheetName);
             worksheet.ActiveCell = true;
-            worksheet.AutoFitClmnWidth = true;
-            worksheet.AutoFitRow = true;
+            worksheet.AutofitColumns = true;
+            worksheet.AutofitRows = true;
             workbook.Worksheets.Add(worksheet);
-            worksheet.DataSource = Report.ConvertToRange(reportInfo, columns);
+            worksheet.Cells = Report.ConvertToRange(reportInfo, columns);
             var excelExporter = new SyncfusionExcel(workbook);
             excelExporter.Export();
-            return excelExporter.ExportSuccessful;
+            return excelExporter.IsSuccess;
         }
     }
 }

@@ -15,6 +15,7 @@ namespace AlneNex.One.Commons.Models
         private MergeRange _autoFilterRange;
         private Workbook _excelWorkbook;
         private bool _hidden;
+        private bool _activeCell;
 
         public Worksheet(string name)
         {
@@ -36,5 +37,6 @@ namespace AlneNex.One.Commons.Models
         public MergeRange AutoFilterRange { get => _autoFilterRange; set => _autoFilterRange = value; }
         public Workbook ExcelWorkbook { get => _excelWorkbook; set => _excelWorkbook = value; }
         public bool Hidden { get => _hidden; set => _hidden = value; }
+        public bool ActiveCell { get => _activeCell; set => _activeCell = value; }
     }
 }
