@@ -16,7 +16,7 @@ namespace AlneNex.One.UIBehaviours.Extensions
     {
         public static Window FindWindow(this object viewModel)
         {
-            var application = Application.Current;
+            var application = System.Windows.Application.Current;
             if (application == null) return null;
             return application.Windows.Cast<Window>().FirstOrDefault(w => ReferenceEquals(w.DataContext, viewModel));
         }
