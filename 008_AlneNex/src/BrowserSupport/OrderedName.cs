@@ -6,6 +6,10 @@ namespace BrowserSupport;
 
 internal struct OrderedName
 {
+  public OrderedName() : this(string.Empty, -1, string.Empty)
+  {
+  }
+
   public OrderedName(string name, int order, string? parentName)
   {
     Name = name;

@@ -1,6 +1,7 @@
 /*
  * Orders strings naturally, so "Level 2" sorts before "Level 10".
  */
+using System;
 using System.Collections.Generic;
 
 namespace BrowserSupport;
@@ -9,6 +10,6 @@ internal class StringLogicalComparer : IComparer<string>
 {
   public int Compare(string x, string y)
   {
-    return NativeMethods.StrCmpLogicalW(x, y);
+    return OperatingSystem.IsWindows() ? NativeMethods.StrCmpLogicalW(x, y) : LogicalStringOrder.Compare(x, y);
   }
 }

@@ -3,6 +3,8 @@
  * GetOrderedParameters, the properties-palette order, and the unordered path uses the Parameters
  * set; both drop read-only parameters.
  */
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 
 namespace AlneNex.One.Revit.Extensions;

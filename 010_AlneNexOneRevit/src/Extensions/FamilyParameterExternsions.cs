@@ -5,6 +5,7 @@
  * to UnitUtils, so ConvertToInternalUnits reverses ConvertFromInternalUnits for the same
  * parameter.
  */
+using System;
 using Autodesk.Revit.DB;
 
 namespace AlneNex.One.Revit.Extensions;

@@ -3,6 +3,8 @@
  * by the rounding accuracy, the document's digit-grouping character, and a .NET custom numeric
  * format string built from a UnitOption.
  */
+using System;
+using System.Linq;
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.Constants;
 

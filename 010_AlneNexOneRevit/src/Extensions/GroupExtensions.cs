@@ -5,7 +5,10 @@
  * expansion helpers are iterators, so document lookups happen only when the result is enumerated,
  * while the null checks in ExpandByGroupMode run at once.
  */
+using System;
+using System.Collections.Generic;
 using Autodesk.Revit.DB;
+using AlneNex.One.Revit.Enums;
 
 namespace AlneNex.One.Revit.Extensions;
 

@@ -5,6 +5,9 @@
  * They turn types and groups into labels through LabelUtils, and they convert parameter values to
  * and from internal units the same way the family parameter helpers do.
  */
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.Constants;
 using AlneNex.One.Commons.Extensions;

@@ -6,6 +6,7 @@
  * GetDiscipline or, from GetAllDiscipline, the discipline that UnitUtils reports.
  * DisciplineType.GetNameFor supplies every name, from either a constant or a ForgeTypeId.
  */
+using System;
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.Constants;
 

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI.Selection;
+using AlneNex.One.Revit.Enums;
 
 namespace AlneNex.One.Revit.Extensions;
 
@@ -37,7 +38,7 @@ public static class SelectionExtensions
         {
             var _element = document.GetElement(id1);
             // IMPORTANT: Note the groupMode parameter
-            if (groupMode == GroupSelectionMode.Ungroup && _element is Group _group)
+            if (groupMode == GroupSelectionMode.ExpandMembers && _element is Group _group)
             {
                 var _children = _group.GetMemberIds().Select(id2 => document.GetElement(id2));
                 foreach (var _child in _children)

@@ -6,6 +6,7 @@
  * calls and logs them through the optional logger. It then falls back to a default: the raw
  * number, false or 0. The only exception is ParseValue, which rethrows when throwOnError is set.
  */
+using System;
 using Autodesk.Revit.DB;
 
 namespace AlneNex.One.Revit.Services;

@@ -43,6 +43,14 @@ namespace Autodesk.Revit.DB
 
         public SetComparisonResult Intersect(Curve curve) => Intersect(curve, out _);
 
+        public CurveIntersectResult Intersect(Curve curve, CurveIntersectResultOption resultOption)
+        {
+            var result = Intersect(curve, out IntersectionResultArray array);
+            var overlaps = new System.Collections.Generic.List<CurveOverlapPoint>();
+            if (array != null) foreach (IntersectionResult r in array) overlaps.Add(new CurveOverlapPoint(r.XYZPoint));
+            return new CurveIntersectResult(result, overlaps);
+        }
+
         public SetComparisonResult Intersect(Curve curve, out IntersectionResultArray resultArray)
         {
             resultArray = null;

@@ -46,7 +46,7 @@ namespace Autodesk.Revit.DB
         }
 
         internal virtual void OnAdded() { }
-        internal virtual bool DependsOn(Element element) => false;
+        internal virtual bool DependsOn(Element element) => OwnerViewId != ElementId.InvalidElementId && element.Id == OwnerViewId;
 
         public ParameterSet Parameters { get { var set = new ParameterSet(); foreach (var p in parameters) set.Insert(p); return set; } }
         public ParameterMap ParametersMap { get { var map = new ParameterMap(); foreach (var p in parameters) if (!map.Contains(p.Definition.Name)) map.Insert(p.Definition.Name, p); return map; } }

@@ -30,6 +30,6 @@ namespace Autodesk.Revit.DB
             if (Document?.GetElement(typeId) is FamilySymbol s) symbol = s;
             return typeId;
         }
-        internal override bool DependsOn(Element element) => element == symbol || element == SuperComponent;
+        internal override bool DependsOn(Element element) => element == symbol || element == SuperComponent || base.DependsOn(element);
     }
 }

@@ -20,6 +20,7 @@ namespace Autodesk.Revit.DB
         public bool IsReporting { get; set; }
         public string Formula { get; internal set; }
         public ParameterSet AssociatedParameters { get; } = new ParameterSet();
+        public ForgeTypeId GetDataType() => Definition.GetDataType();
         public ForgeTypeId GetUnitTypeId() => Definition.GetDataType() == SpecTypeId.Length ? UnitTypeId.Feet : UnitTypeId.General;
     }
 }

@@ -14,6 +14,11 @@ namespace Autodesk.Revit.DB
         public double GridColumnWidth { get; set; } = 1.0 / 12;
         private string Name { get; }
         public string GetName() => Name;
+        /// <summary>Stand-in: the spec of the field's values and the field's own format options.</summary>
+        public ForgeTypeId Spec { get; set; } = SpecTypeId.Number;
+        public FormatOptions FormatOptions { get; set; } = new FormatOptions { UseDefault = true };
+        public ForgeTypeId GetSpecTypeId() => Spec;
+        public FormatOptions GetFormatOptions() => FormatOptions;
         public SchedulableField GetSchedulableField() => new SchedulableField(FieldType, ParameterId) { Name = Name };
     }
 }

@@ -33,7 +33,7 @@ namespace Autodesk.Revit.DB
         public bool CropBoxActive { get; set; }
         public bool CropBoxVisible { get; set; }
         public BoundingBoxXYZ CropBox { get; set; } = new BoundingBoxXYZ();
-        public Outline Outline { get; set; } = new Outline(new XYZ(0, 0, 0), new XYZ(1, 1, 0));
+        public BoundingBoxUV Outline { get; set; } = new BoundingBoxUV(0, 0, 1, 1);
         public XYZ Origin { get; set; } = XYZ.Zero;
         public XYZ ViewDirection { get; set; } = XYZ.BasisZ;
         public XYZ RightDirection { get; set; } = XYZ.BasisX;

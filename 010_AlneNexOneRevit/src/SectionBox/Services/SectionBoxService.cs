@@ -1,12 +1,15 @@
 /*
  * Fits a 3D view's section box around chosen elements. Execute settles the element list, falling
- * back to the current selection, and reads the buffer from the active add-in settings.
+ * back to the current selection, and reads the buffer from SectionBoxSettings.Current.
  * ProcessOperation then optionally duplicates the view, filters the elements, builds a box, sets
  * it in a transaction, activates the view and zooms to it. A single element with a location curve
  * gets a box oriented along that curve; otherwise the box is axis-aligned around all elements.
  * sectionBox.Buffer pads every side, while the buffer field sets a minimum extent per axis.
  * Failures surface as SelectionException.
  */
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using AlneNex.One.Revit;
@@ -49,7 +52,7 @@ public class SectionBoxService
         ProcessElements();
         // Must be assigned before ProcessOperation, because both box builders call
         // AdjustBoundingBoxMinMax, which reads this field.
-        buffer = app.ActiveAddInId.GetActiveAddInApp().ActiveSectionBoxSettings().Buffer;
+        buffer = SectionBoxSettings.Current.Buffer;
         ProcessOperation(doc);
     }
 
@@ -129,7 +132,7 @@ public class SectionBoxService
         uiDoc!.ActiveGraphicalView = sectionBox.SelectedView;
         // Fix overlay panel make the view fit to the screen like press Shift + F or Shift + Z
         UIView? activeUIView = uiDoc.GetOpenUIViews().FirstOrDefault(GetActiveUIView);
-        // Both corners are mapped through the box transform into model space, so the zoom centre
+        // Both corners are mapped through the box transform into model space, so the zoom rectangle
         // is right for an oriented box; for the axis-aligned box the transform is the default
         // identity.
         XYZ min = boundingBox.Transform.OfPoint(boundingBox.Min);
@@ -140,7 +143,7 @@ public class SectionBoxService
         {
             return;
         }
-        activeUIView.ZoomAndCenterRectangle(sectionBox.SelectedView, (min + max) / 2.0, 0);
+        activeUIView.ZoomAndCenterRectangle(min, max);
     }
 
     private BoundingBoxXYZ GetBoundingBoxForDependentElements()
@@ -152,8 +155,8 @@ public class SectionBoxService
 
         // Each corner is pushed outward by sectionBox.Buffer on every axis; for example, a buffer
         // of 1 moves (0,0,0) to (-1,-1,-1).
-        XYZ min = result.Item1.Max().Subtract(new XYZ(sectionBox.Buffer, sectionBox.Buffer, sectionBox.Buffer));
-        XYZ max = result.Item2.Min().Add(new XYZ(sectionBox.Buffer, sectionBox.Buffer, sectionBox.Buffer));
+        XYZ min = result.Item1.Min().Subtract(new XYZ(sectionBox.Buffer, sectionBox.Buffer, sectionBox.Buffer));
+        XYZ max = result.Item2.Max().Add(new XYZ(sectionBox.Buffer, sectionBox.Buffer, sectionBox.Buffer));
 
         AdjustBoundingBoxMinMax(ref min, ref max);
 

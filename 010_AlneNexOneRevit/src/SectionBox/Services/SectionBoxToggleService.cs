@@ -3,9 +3,9 @@
  * VIEWER_BOUND_ACTIVE parameter. The active view must be a View3D; otherwise the cast throws
  * before any transaction starts.
  */
+using System;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using Autodesk.Revit.Utility;
 using AlneNex.One.Revit.SectionBox.Enums;
 
 namespace AlneNex.One.Revit.SectionBox.Services;

@@ -2,6 +2,9 @@
  * Contract for applying a reference view's scope box to many target views, with an optional
  * per-view callback and cancellation token.
  */
+using System;
+using System.Collections.Generic;
+using System.Threading;
 using AlneNex.Revit.SheetsAndViews.Results;
 
 using View = Autodesk.Revit.DB.View;

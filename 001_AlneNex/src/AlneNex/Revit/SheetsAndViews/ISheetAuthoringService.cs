@@ -2,6 +2,9 @@
  * Contract for creating sheets, duplicating a reference sheet once or many times, and swapping a
  * sheet's title block, all addressed by long element ids.
  */
+using System;
+using System.Collections.Generic;
+using System.Threading;
 using AlneNex.Revit.SheetsAndViews.Models;
 using AlneNex.Revit.SheetsAndViews.Results;
 

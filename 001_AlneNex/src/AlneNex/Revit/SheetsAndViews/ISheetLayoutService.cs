@@ -3,6 +3,9 @@
  * and checking near-alignment within a tolerance. Batch methods return per-item result lists and
  * take optional callbacks and cancellation.
  */
+using System;
+using System.Collections.Generic;
+using System.Threading;
 using AlneNex.Revit.SheetsAndViews.Models;
 using AlneNex.Revit.SheetsAndViews.Results;
 

@@ -6,6 +6,10 @@
  * that converts most failures into failed results. Batch methods check the optional cancellation
  * token before each target and invoke the progress callback after each one.
  */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
 using AlneNex.Revit.SheetsAndViews.Errors;
 using AlneNex.Revit.SheetsAndViews.Models;
 using AlneNex.Revit.SheetsAndViews.Results;

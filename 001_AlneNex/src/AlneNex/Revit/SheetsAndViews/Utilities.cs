@@ -8,6 +8,8 @@
  * duplicate-option fallback walks the fixed chain AsDependent, WithDetailing, Duplicate until the
  * view accepts one.
  */
+using System;
+using System.Linq;
 using Autodesk.Revit.DB;
 using AlneNex.Revit.DataCollectors;
 using AlneNex.Revit.SheetsAndViews.Models;

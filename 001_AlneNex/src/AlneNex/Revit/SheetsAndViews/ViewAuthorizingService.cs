@@ -4,6 +4,7 @@
  * thrown to the caller, and an option the view refuses becomes a failed result. Any exception
  * during duplication or renaming also becomes a failed result holding the exception.
  */
+using System;
 using Autodesk.Revit.DB;
 using AlneNex.Revit.DataCollectors;
 using AlneNex.Revit.SheetsAndViews.Errors;

@@ -51,7 +51,7 @@ namespace AlneNex.Revit.DataCollectors
         }
 
         /// <summary>
-        /// Returns top-level entries: items stored under keys with Index -1 come first, followed by
+        /// Returns top-level entries: items stored under keys with Order -1 come first, followed by
         /// the folders at depth 0.
         /// </summary>
         public BrowserTree GetBrowserTree(IEnumerable<TView> views)
@@ -65,7 +65,7 @@ namespace AlneNex.Revit.DataCollectors
             {
                 var viewFolders = this._browserOrganization.GetFolderItems(element.Id);
                 // First-level folders are attached under this node only when it is not null.
-                var parent = InstanceHolder16.CachedFolderNode;
+                var parent = (FolderNode)null;
                 var compareKeyIndex = new OrderedName();
 
                 for (var i = 0; i < viewFolders.Count; i++)
@@ -83,7 +83,7 @@ namespace AlneNex.Revit.DataCollectors
                     // land in one folder object.
                     if (!folders.TryGetValue(compareKeyIndex, out current))
                     {
-                        current = RevitBrowserFolderInfo.Create(folder);
+                        current = new FolderNode(folder);
                         folders.Add(compareKeyIndex, current);
                     }
 
@@ -91,9 +91,9 @@ namespace AlneNex.Revit.DataCollectors
                     {
                         // Stops a folder from being added to its parent again each time another
                         // view passes through it.
-                        if (!parent.Nodes.Contains(current))
+                        if (!parent.Children.Contains(current))
                         {
-                            parent.Nodes.Add(current);
+                            parent.Children.Add(current);
                         }
                     }
 
@@ -106,7 +106,7 @@ namespace AlneNex.Revit.DataCollectors
                 {
                     if (!folders.ContainsKey(compareKeyIndex))
                     {
-                        folders.Add(compareKeyIndex, RevitBrowserFolderInfo.Create(InstanceHolder53.CachedFolderItem));
+                        folders.Add(compareKeyIndex, new FolderNode(ElementNamesUtils.DummyFolderInfo));
                     }
                 }
 
@@ -132,19 +132,19 @@ namespace AlneNex.Revit.DataCollectors
                 var sortOrderDictionary = sortOrder.Select((x, i) => new { view = x, index = i }).ToDictionary(k => k.view, v => v.index);
                 var list = elementWrappers.OrderBy(x => sortOrderDictionary[x.TypedValue]).ToList();
 
-                folders[keyIndex].Nodes.AddRange(list);
+                folders[keyIndex].Children.AddRange(list);
             }
 
             // Only depth-0 folders become roots; deeper ones are reached through their parents'
-            // Nodes lists.
-            var list1 = folders.Where(x => x.Key.Index == 0).OrderBy(x => x.Key.Name, this._comparer).Select(x => x.Value).ToList();
+            // Children lists.
+            var list1 = folders.Where(x => x.Key.Order == 0).OrderBy(x => x.Key.Name, this._comparer).Select(x => x.Value).ToList();
 
             foreach (var folderNode in list1)
             {
                 AddSublevel(folderNode);
             }
 
-            return new BrowserTree(folders.Where(x => x.Key.Index == -1).SelectMany(x => x.Value.Nodes).ToList().Concat(list1).ToList());
+            return new BrowserTree(folders.Where(x => x.Key.Order == -1).SelectMany(x => x.Value.Children).ToList().Concat(list1).ToList());
         }
 
         /// <summary>
@@ -157,14 +157,14 @@ namespace AlneNex.Revit.DataCollectors
 
         public bool IsViewVisibleInBrowser(long elementId)
         {
-            return this._browserOrganization.IncludesElement(new ElementId(elementId));
+            return this._browserOrganization.AreFiltersSatisfied(new ElementId(elementId));
         }
 
         public IList<TView> OrderViews(IList<TView> views)
         {
             // The sort key is the parameter's display string, compared as text and not as a
             // number.
-            var sortingParam = (BuiltInParameter)this._browserOrganization.SortingParameter.Value;
+            var sortingParam = (BuiltInParameter)this._browserOrganization.SortingParameterId.Value;
             // The two listed parameter ids take the opposite direction from all other parameters
             // in both branches below.
             var flag = (long)sortingParam == -1005150L || (long)sortingParam == -1007402L;
@@ -190,7 +190,7 @@ namespace AlneNex.Revit.DataCollectors
         /// </summary>
         private void AddSublevel(IBrowserNode x)
         {
-            var list = x.Nodes.Where(n => !n.IsHidden).ToList().OrderBy(n => n.Name, this._comparer).ToList();
+            var list = x.Children.Where(n => !(n is FolderNode f && f.IsDummyFolder)).ToList().OrderBy(n => n.Name, this._comparer).ToList();
 
             foreach (var node in list)
             {
@@ -203,8 +203,8 @@ namespace AlneNex.Revit.DataCollectors
                 return;
             }
 
-            x.Nodes.Clear();
-            x.Nodes.AddRange(list);
+            x.Children.Clear();
+            x.Children.AddRange(list);
         }
 
         /// <summary>
@@ -212,7 +212,7 @@ namespace AlneNex.Revit.DataCollectors
         /// </summary>
         private bool IsViewVisibleInBrowser(TView x)
         {
-            return this._browserOrganization.IncludesElement(x.Id);
+            return this._browserOrganization.AreFiltersSatisfied(x.Id);
         }
     }
 
@@ -228,7 +228,7 @@ namespace AlneNex.Revit.DataCollectors
         /// </summary>
         protected override BrowserOrganization GetBrowserOrganization(Document document)
         {
-            return document.Browser.Organizations.Views;
+            return BrowserOrganization.GetCurrentBrowserOrganizationForViews(document);
         }
     }
 
@@ -244,7 +244,7 @@ namespace AlneNex.Revit.DataCollectors
         /// </summary>
         protected override BrowserOrganization GetBrowserOrganization(Document document)
         {
-            return document.Browser.Organizations.Sheets;
+            return BrowserOrganization.GetCurrentBrowserOrganizationForSheets(document);
         }
     }
 
@@ -260,7 +260,7 @@ namespace AlneNex.Revit.DataCollectors
         /// </summary>
         protected override BrowserOrganization GetBrowserOrganization(Document document)
         {
-            return document.Browser.Organizations.Schedules;
+            return BrowserOrganization.GetCurrentBrowserOrganizationForSchedules(document);
         }
     }
 }

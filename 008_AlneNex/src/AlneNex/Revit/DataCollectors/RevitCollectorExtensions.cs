@@ -6,6 +6,9 @@
  * schedule or sheet, then matched by owner id or view id. Every method takes an optional predicate
  * that the shared Filter helper applies last. Results stay lazy except where a list is built.
  */
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Electrical;
 

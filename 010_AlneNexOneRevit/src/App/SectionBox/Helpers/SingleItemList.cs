@@ -5,6 +5,8 @@
  * and every member that would change the list throws NotSupportedException. Enumeration goes
  * through a private enumerator that yields the value once.
  */
+using System;
+using System.Collections.Generic;
 using System.Collections;
 
 namespace App.SectionBox.Helpers;

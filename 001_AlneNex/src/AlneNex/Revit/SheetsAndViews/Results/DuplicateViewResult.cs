@@ -3,6 +3,7 @@
  * results can be found in lists by content. The service's invalid-option failure carries -1 as the
  * duplicate id.
  */
+using System;
 namespace AlneNex.Revit.SheetsAndViews.Results;
 
 public sealed class DuplicateViewResult : IEquatable<DuplicateViewResult>

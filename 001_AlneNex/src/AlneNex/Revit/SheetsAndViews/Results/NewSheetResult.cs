@@ -3,6 +3,7 @@
  * names and numbers compared by ordinal string equality, and the hash combines the same three
  * values so equal results hash alike.
  */
+using System;
 namespace AlneNex.Revit.SheetsAndViews.Results;
 
 public sealed class NewSheetResult : IEquatable<NewSheetResult>

@@ -6,6 +6,9 @@
  * a dictionary context, which builds the error from code, message, exception and context, and the
  * FailWithException overloads derive the message from the exception and then call Fail.
  */
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using AlneNex.Revit.SheetsAndViews.Errors;
 
 namespace AlneNex.Revit.SheetsAndViews.Results;

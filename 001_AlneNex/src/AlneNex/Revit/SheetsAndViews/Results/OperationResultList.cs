@@ -4,6 +4,8 @@
  * empty list is successful. The single-parameter subclass fixes the result type to
  * OperationResult<T>.
  */
+using System.Collections.Generic;
+using System.Linq;
 using System.Collections.ObjectModel;
 using AlneNex.Revit.SheetsAndViews.Errors;
 

@@ -3,6 +3,7 @@
  * all three ids, so two results with the same ids are interchangeable as keys or in lookups such
  * as OperationResultList.GetResult.
  */
+using System;
 namespace AlneNex.Revit.SheetsAndViews.Results;
 
 public sealed class PlaceViewResult : IEquatable<PlaceViewResult>

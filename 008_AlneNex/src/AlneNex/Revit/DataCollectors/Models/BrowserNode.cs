@@ -4,6 +4,7 @@
  * leaves. Names are set by the subclass constructors through the protected setter, and a null
  * folder value gets an empty name.
  */
+using System.Collections.Generic;
 using Autodesk.Revit.DB;
 
 namespace AlneNex.Revit.DataCollectors.Models;

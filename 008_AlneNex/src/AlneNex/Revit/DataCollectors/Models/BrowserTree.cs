@@ -2,6 +2,8 @@
  * Holds the top-level browser nodes, copied into a list at construction, and flattens every leaf
  * beneath them depth-first.
  */
+using System.Collections.Generic;
+using System.Linq;
 namespace AlneNex.Revit.DataCollectors.Models;
 
 public class BrowserTree
