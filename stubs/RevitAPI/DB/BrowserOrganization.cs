@@ -11,8 +11,8 @@ namespace Autodesk.Revit.DB
     {
         private static readonly Dictionary<(Document, string), BrowserOrganization> current = new Dictionary<(Document, string), BrowserOrganization>();
 
-        /// <summary>Stand-in: the parameters whose values give the folder levels, outermost first.</summary>
-        public List<BuiltInParameter> GroupBy { get; } = new List<BuiltInParameter>();
+        /// <summary>Stand-in: the names of the parameters whose values give the folder levels, outermost first.</summary>
+        public List<string> GroupBy { get; } = new List<string>();
         /// <summary>Stand-in: which elements the browser shows (null: all).</summary>
         public Func<Element, bool> Filter { get; set; }
         public ElementId SortingParameterId { get; set; } = new ElementId(BuiltInParameter.VIEW_NAME);
@@ -22,7 +22,7 @@ namespace Autodesk.Revit.DB
         {
             var element = Document?.GetElement(elementId);
             if (element == null) return new List<FolderItemInfo>();
-            return GroupBy.Select(p => element.get_Parameter(p)).Where(p => p != null)
+            return GroupBy.Select(element.LookupParameter).Where(p => p != null)
                 .Select(p => new FolderItemInfo(p.Id, p.StorageType == StorageType.String ? p.AsString() : p.AsValueString())).ToList();
         }
 
