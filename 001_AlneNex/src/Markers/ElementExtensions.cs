@@ -10,10 +10,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Electrical;
+using AlneNex.Revit.DataCollectors;
 
 namespace Markers;
 
-internal static class ElementExtensions
+internal static partial class ElementExtensions
 {
     public static long AsValue(this ElementId elementId) => elementId.Value;
 
@@ -128,11 +129,11 @@ internal static class ElementExtensions
     public static IEnumerable<ElementId> GetScheduleInstancesBySheet(
         this ViewSheet sheet)
     {
-        var viewsScheduleIds = sheet.GetAllPlacedInstances()
+        var viewsScheduleIds = sheet.CollectScheduleSheetInstancesBySheet()
             .ToList()
             .OfType<ScheduleSheetInstance>()
             .ToList();
-        var panelScheduleIds = sheet.GetSchedulesById()
+        var panelScheduleIds = sheet.CollectPanelScheduleSheetInstancesBySheet()
             .ToList()
             .OfType<PanelScheduleSheetInstance>()
             .ToList();

@@ -44,7 +44,7 @@ namespace Markers
                 {
                     if (this.SheetTitleBlock != null)
                     {
-                        this._blockMinPoint = this.SheetTitleBlock.Location2D(activeView: this.Sheet).MinPoint;
+                        this._blockMinPoint = this.SheetTitleBlock.get_BoundingBox(this.Sheet)?.Min;
                     }
                 }
 

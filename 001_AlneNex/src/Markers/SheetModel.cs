@@ -7,6 +7,7 @@
  * center cache their fallback values for good.
  */
 using Autodesk.Revit.DB;
+using AlneNex.Revit.SheetsAndViews;
 using AlneNex.Revit.SheetsAndViews.Models;
 using System;
 using System.Collections.Generic;
@@ -66,10 +67,10 @@ namespace Markers
         }
         public UV TitleBlockCenter
         {
-            // Computed once from the title block's location point through ToPoint2d; with no title
+            // Computed once from the title block's location point through ToUV; with no title
             // block it caches (0, 0). The cast throws if the title block's Location is not a
             // LocationPoint.
-            get => this._titleBlockCenter ?? (this._titleBlockCenter = this.TitleBlock != null ? ((LocationPoint)this.TitleBlock.Location).Point.ToPoint2d() : new UV()).Value;
+            get => this._titleBlockCenter ?? (this._titleBlockCenter = this.TitleBlock != null ? ((LocationPoint)this.TitleBlock.Location).Point.ToUV() : new UV()).Value;
         }
         public IList<Viewport> PlacedViewports
         {

@@ -39,15 +39,15 @@ internal class SheetBuilderFactory(Document document)
         // in the viewport category.
         var sheetElement = new SheetModel(sheet)
         {
-            TitleBlock = () => document.GetTitleBlockForSheet(sheet),
-            Viewports = () => sheet.GetAllViewports()
+            TitleBlockLoader = () => document.GetTitleBlockForSheet(sheet),
+            PlacedViewportsLoader = () => sheet.GetAllViewports()
                 .Select(document.GetElement)
                 .Cast<Viewport>()
                 .Where(viewport => document.IsValidRevitEntity<Viewport>(
                     viewport.Id, BuiltInCategory.OST_Viewports))
                 .ToList(),
-            Schedules = () => sheet.GetScheduleInstancesBySheet().ToList(),
-            Detailing = () => sheet.GetSheetDetailingElements().ToList()
+            ScheduleInstancesLoader = () => sheet.GetScheduleInstancesBySheet().ToList(),
+            DetailElementsLoader = () => sheet.GetSheetDetailingElements().ToList()
         };
 
         return sheetElement;

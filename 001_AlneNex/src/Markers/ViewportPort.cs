@@ -3,6 +3,7 @@
  * each from the Revit API on first read.
  */
 using Autodesk.Revit.DB;
+using AlneNex.Revit.SheetsAndViews;
 
 namespace Markers
 {
@@ -19,6 +20,6 @@ namespace Markers
         /// Cached after the first read, so it does not follow later moves of the viewport.
         /// </summary>
         public Transform ProjectionToSheetTransform => this._projectionToSheetTransform ?? (this._projectionToSheetTransform = this.PortElementAsT.GetProjectionToSheetTransform());
-        public Transform ModelToProjectionTransform => this._modelToProjectionTransform ?? (this._modelToProjectionTransform = this.PortElementAsT.GetModelToProjectionTransform());
+        public Transform ModelToProjectionTransform => this._modelToProjectionTransform ?? (this._modelToProjectionTransform = this.View.GetViewModelToProjectionTransform());
     }
 }

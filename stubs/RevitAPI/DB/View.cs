@@ -61,12 +61,14 @@ namespace Autodesk.Revit.DB
         }
 
         // Duplication
-        public bool CanViewBeDuplicated(ViewDuplicateOption duplicateOption) => !IsTemplate && ViewType != ViewType.DrawingSheet && ViewType != ViewType.ProjectBrowser && ViewType != ViewType.SystemBrowser;
+        public bool CanViewBeDuplicated(ViewDuplicateOption duplicateOption) => !IsTemplate && ViewType != ViewType.DrawingSheet && ViewType != ViewType.ProjectBrowser && ViewType != ViewType.SystemBrowser
+            && (duplicateOption != ViewDuplicateOption.AsDependent || PrimaryViewId == ElementId.InvalidElementId && ViewType != ViewType.Legend && ViewType != ViewType.DraftingView);
 
         public ElementId Duplicate(ViewDuplicateOption duplicateOption)
         {
             if (!CanViewBeDuplicated(duplicateOption)) throw new Exceptions.InvalidOperationException("The view cannot be duplicated.");
             var copy = (View)CloneElement();
+            if (copy.get_Parameter(BuiltInParameter.VIEWPORT_SHEET_NUMBER) != null) copy.AddParameter(new Parameter(BuiltInParameter.VIEWPORT_SHEET_NUMBER, StorageType.String, string.Empty));
             copy.Name = UniqueCopyName(duplicateOption == ViewDuplicateOption.AsDependent ? "Dependent on " + Name : Name + " Copy 1");
             if (duplicateOption == ViewDuplicateOption.AsDependent) copy.PrimaryViewId = Id;
             Document.Add(copy);
@@ -167,6 +169,16 @@ namespace Autodesk.Revit.DB
         public bool IsFilterEnabled(ElementId filterElementId) => filters.Contains(filterElementId);
         public void SetIsFilterEnabled(ElementId filterElementId, bool enable) { if (enable) AddFilter(filterElementId); }
 
+        /// <summary>Model to projection: coordinates along the view's right, up and view directions, measured from its origin.</summary>
+        public IList<TransformWithBoundary> GetModelToProjectionTransforms()
+        {
+            var inverse = Transform.Identity;
+            inverse.BasisX = new XYZ(RightDirection.X, UpDirection.X, ViewDirection.X);
+            inverse.BasisY = new XYZ(RightDirection.Y, UpDirection.Y, ViewDirection.Y);
+            inverse.BasisZ = new XYZ(RightDirection.Z, UpDirection.Z, ViewDirection.Z);
+            inverse.Origin = new XYZ(-RightDirection.DotProduct(Origin), -UpDirection.DotProduct(Origin), -ViewDirection.DotProduct(Origin));
+            return new List<TransformWithBoundary> { new TransformWithBoundary(inverse) };
+        }
         public IList<ElementId> GetPlacementsOnSheets() => new List<ElementId>();
         internal override bool DependsOn(Element element) => element is View v && PrimaryViewId == v.Id;
     }

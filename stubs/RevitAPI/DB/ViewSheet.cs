@@ -42,6 +42,8 @@ namespace Autodesk.Revit.DB
 
         public static ViewSheet Create(Document document, ElementId titleBlockTypeId)
         {
+            if (titleBlockTypeId != null && titleBlockTypeId != ElementId.InvalidElementId && !(document.GetElement(titleBlockTypeId) is FamilySymbol))
+                throw new Exceptions.ArgumentException("titleBlockTypeId is not a title block type.", nameof(titleBlockTypeId));
             var sheet = document.Add(new ViewSheet { Category = Category.GetCategory(document, BuiltInCategory.OST_Sheets) });
             var number = document.AllElements.OfType<ViewSheet>().Count();
             while (document.AllElements.OfType<ViewSheet>().Any(s => s != sheet && s.SheetNumber == "A" + number)) number++;

@@ -33,6 +33,8 @@ namespace Autodesk.Revit.DB
         public static Viewport Create(Document document, ElementId viewSheetId, ElementId viewId, XYZ point)
         {
             if (!CanAddViewToSheet(document, viewSheetId, viewId)) throw new Exceptions.ArgumentException("The view cannot be added to the sheet.");
+            // As in Revit, the view then reports the number of the sheet it is placed on.
+            document.GetElement(viewId).AddParameter(new Parameter(BuiltInParameter.VIEWPORT_SHEET_NUMBER, StorageType.String, ((ViewSheet)document.GetElement(viewSheetId)).SheetNumber));
             return document.Add(new Viewport { SheetId = viewSheetId, ViewId = viewId, OwnerViewId = viewSheetId, boxCenter = point, Category = Category.GetCategory(document, BuiltInCategory.OST_Viewports) });
         }
 

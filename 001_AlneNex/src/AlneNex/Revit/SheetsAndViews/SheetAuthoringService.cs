@@ -10,6 +10,7 @@
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using AlneNex.Revit.DataCollectors;
+using AlneNex.Revit.SheetsAndViews.Builders;
 using AlneNex.Revit.SheetsAndViews.Errors;
 using AlneNex.Revit.SheetsAndViews.Models;
 using AlneNex.Revit.SheetsAndViews.Results;
@@ -23,7 +24,7 @@ namespace AlneNex.Revit.SheetsAndViews;
 public class SheetAuthoringService : ISheetAuthoringService
 {
     /// <summary>
-    /// Shared empty details map passed with every ErrorModel and failure result, so no per-call
+    /// Shared empty details map passed with every ErrorInfo and failure result, so no per-call
     /// allocation is needed.
     /// </summary>
     private static readonly IReadOnlyDictionary<string, object> NoDetails = new Dictionary<string, object>();
@@ -48,7 +49,7 @@ public class SheetAuthoringService : ISheetAuthoringService
         try
         {
             // A type id of zero or below means no title block, so the sheet is created bare and
-            // the positioning block below is skipped; Uv is then ignored.
+            // the positioning block below is skipped; TitleBlockCenter is then ignored.
             ElementId titleBlockId = settings.TitleBlockTypeId > 0 ? new ElementId(settings.TitleBlockTypeId) : ElementId.InvalidElementId;
             var sheet = ViewSheet.Create(_document, titleBlockId);
             var sheetNumberParam = sheet.get_Parameter(BuiltInParameter.SHEET_NUMBER);
@@ -61,23 +62,23 @@ public class SheetAuthoringService : ISheetAuthoringService
 
             if (titleBlockId != ElementId.InvalidElementId)
             {
-                if (settings.Uv != null)
+                if (settings.TitleBlockCenter != null)
                 {
-                    var titleBlockInstance = _document.GetTitleBlock(sheet);
+                    var titleBlockInstance = _document.GetTitleBlockForSheet(sheet);
 
                     if (titleBlockInstance != null)
                     {
                         var location = titleBlockInstance.Location;
-                        var newPoint = new XYZ(settings.Uv!.Value.U, settings.Uv!.Value.V, 0);
+                        var newPoint = new XYZ(settings.TitleBlockCenter!.Value.U, settings.TitleBlockCenter!.Value.V, 0);
 
-                        // Moves the title block by the Uv vector, with Z fixed at zero because
+                        // Moves the title block by the TitleBlockCenter vector, with Z fixed at zero because
                         // sheets are flat.
                         var wereMoved = location.Move(newPoint);
                     }
                 }
             }
             
-            var result = NewSheetResult.Create(sheet);        
+            var result = SheetResultFactory.CreateNewSheetResult(sheet);        
 
             return OperationResult<NewSheetResult>.Succeed(result, settings.Id);
         }
@@ -86,7 +87,7 @@ public class SheetAuthoringService : ISheetAuthoringService
             // On any exception the result carries -1 as the sheet id together with the requested
             // name and number, so callers can tell which request failed.
             return OperationResult<NewSheetResult>.FailWithException(
-                NewSheetResult.Create(-1, settings.SheetName, settings.SheetNumber), settings.Id,
+                new NewSheetResult(-1, settings.SheetName, settings.SheetNumber), settings.Id,
                 ErrorCode.Unexpected, exception, NoDetails);
         }
     }
@@ -132,7 +133,7 @@ public class SheetAuthoringService : ISheetAuthoringService
             onSheetDuplicated?.Invoke(setting.Id);
         }
 
-        return OperationResultList<NewSheetResult>.Create(results);
+        return new OperationResultList<NewSheetResult>(results);
     }
 
     public OperationResult<ChangeTitleBlockResult> ChangeSheetTitleBlock(long sheetId, long newTitleBlockTypeId)
@@ -153,13 +154,13 @@ public class SheetAuthoringService : ISheetAuthoringService
 
 
         // if the current title block can take the selected type, change its type in place
-        var currentTitleBlock = _document.GetTitleBlock(sheet);
+        var currentTitleBlock = _document.GetTitleBlockForSheet(sheet);
 
         if (currentTitleBlock != null)
         {
             // An in-place type change keeps the existing instance and its placement. It is tried
             // only when the instance accepts the new type.
-            if (currentTitleBlock.IsValidType(titleBlockType))
+            if (currentTitleBlock.CanChangeToType(titleBlockType))
             {
                 var newSheetTitleBlockTypeId = currentTitleBlock.ChangeTypeId(titleBlockType.Id);
 
@@ -170,7 +171,7 @@ public class SheetAuthoringService : ISheetAuthoringService
                         : currentTitleBlock.Id;
 
                 return OperationResult<ChangeTitleBlockResult>.Succeed(
-                    ChangeTitleBlockResult.Create(sheet.Id.Value, newTitleBlockId.Value));
+                    new ChangeTitleBlockResult(sheet.Id.Value, newTitleBlockId.Value));
             }
         }
 
@@ -203,7 +204,7 @@ public class SheetAuthoringService : ISheetAuthoringService
         }
 
         return OperationResult<ChangeTitleBlockResult>.Succeed(
-            ChangeTitleBlockResult.Create(sheet.Id.Value, newFamilyInstance.Id.Value));
+            new ChangeTitleBlockResult(sheet.Id.Value, newFamilyInstance.Id.Value));
     }
 
     /// <summary>
@@ -216,7 +217,7 @@ public class SheetAuthoringService : ISheetAuthoringService
         try
         {
             var duplicateSheetOption =
-                ElementExtensions.Parse<SheetDuplicateOption>(u.DuplicateSheetOptions);
+                ElementExtensions.Parse<SheetDuplicateOption>(u.DuplicateOption);
 
             // When Revit refuses the native duplicate for this option, the sheet is rebuilt
             // element by element instead.
@@ -230,7 +231,7 @@ public class SheetAuthoringService : ISheetAuthoringService
         catch (Exception exception)
         {
             return OperationResult<NewSheetResult>.FailWithException(
-                NewSheetResult.Create(-1, u.SheetName, u.SheetNumber),
+                new NewSheetResult(-1, u.SheetName, u.SheetNumber),
                 u.Id,
                 ErrorCode.Unexpected, exception, NoDetails);
         }
@@ -241,7 +242,7 @@ public class SheetAuthoringService : ISheetAuthoringService
     {
         // Empty and detailing options stop before views. Every other option goes through the full
         // rebuild, which maps it to a view duplicate option.
-        switch (u.DuplicateSheetOptions)
+        switch (u.DuplicateOption)
         {
             case DuplicateSheetOption.DuplicateEmptySheet:
                 return DuplicateEmptySheet(c, u);
@@ -276,13 +277,13 @@ public class SheetAuthoringService : ISheetAuthoringService
             SheetName = u.SheetName,
             SheetNumber = u.SheetNumber,
             TitleBlockTypeId = c.TitleBlockTypeId.Value,
-            Uv = new UV?(c.TitleBlockLocation)
+            TitleBlockCenter = c.TitleBlockCenter
         };
 
         var duplicatedSheetResult = CreateSheet(createSheetSettings);
-        // The CreateSheetSettings above carry no Id, so the caller's request id is written back
+        // The CreateSheetSettings above carry their own Id, so the caller's request id is written back
         // onto the result.
-        duplicatedSheetResult.Id = u.Id;
+        duplicatedSheetResult.CorrelationId = u.Id;
 
         return duplicatedSheetResult;
     }
@@ -292,30 +293,30 @@ public class SheetAuthoringService : ISheetAuthoringService
     {
         var duplicatedSheetResult = DuplicateEmptySheet(c, u);
 
-        if (!duplicatedSheetResult.IsCompletedSuccessful())
+        if (!duplicatedSheetResult.IsSuccess)
         {
             return duplicatedSheetResult;
         }
 
-        var duplicateSheetId = duplicatedSheetResult.ReturnValue!.NewSheetId;
+        var duplicateSheetId = duplicatedSheetResult.Value!.SheetId;
         var duplicateSheet = _document.GetElement(new ElementId(duplicateSheetId)) as ViewSheet;
 
         // The &= below means one failed copy is enough to mark the whole sheet.
-        var copySucceed = c.Sheet.CopyElementsTo(c.DetailingElementIds, duplicateSheet);
+        var copySucceed = c.Sheet.CopyElementsToView(c.DetailElements, duplicateSheet);
 
         if (!u.SkipTitleBlock)
         {
-            IList<ElementId> titleBlockIds = c.TitleBlockIds;
-            copySucceed &= c.Sheet.CopyElementsTo(titleBlockIds, duplicateSheet);
+            IList<ElementId> titleBlockIds = c.Sheet.GetTitleBlockIds().ToList();
+            copySucceed &= c.Sheet.CopyElementsToView(titleBlockIds, duplicateSheet);
         }
 
         if (!copySucceed)
         {
             // The new sheet is kept and returned; only its status is downgraded.
             duplicatedSheetResult.Status = OperationStatus.CompletedWithErrors;
-            duplicatedSheetResult.AddNewResult(
-                new ErrorModel(ErrorCode.DuplicateSheet_DuplicateDetailingIssue,
-                    "Failed to copy detail elements to the duplicated sheet", null, NoDetails));
+            duplicatedSheetResult.Error =
+                new ErrorInfo(ErrorCode.DuplicateSheet_DuplicateDetailingIssue,
+                    "Failed to copy detail elements to the duplicated sheet", null, NoDetails);
         }
 
         return duplicatedSheetResult;
@@ -326,20 +327,19 @@ public class SheetAuthoringService : ISheetAuthoringService
     {
         var duplicatedSheetResult = DuplicateSheetWithDetailingOption(c, u);
 
-        if (!duplicatedSheetResult.IsCompletedSuccessful())
+        if (!duplicatedSheetResult.IsSuccess)
         {
             return duplicatedSheetResult;
         }
 
-        var reference = duplicatedSheetResult.ReturnValue!.NewSheetId;
+        var reference = duplicatedSheetResult.Value!.SheetId;
 
-        // The same view settings are used for every viewport. WithDetailing follows CopyDetails,
-        // and AlwaysCreateNewDetailing is always on.
+        // The same view settings are used for every viewport: the duplicate option follows the sheet
+        // option, and the names come from the sheet settings' view name generator.
         var duplicateViewOption = new DuplicateViewSettings
         {
-            AlwaysCreateNewDetailing = true,
-            DuplicateViewOption = ToDuplicateViewOption(u.DuplicateSheetOptions),
-            WithDetailing = u.CopyDetails
+            DuplicateOption = ToDuplicateViewOption(u.DuplicateOption),
+            NameGenerator = u.DuplicateViewNameGenerator
         };
 
         List<OperationResult<PlaceViewResult>> duplicatedViewResult;
@@ -349,10 +349,10 @@ public class SheetAuthoringService : ISheetAuthoringService
 
         // When views are duplicated as dependents, legend viewports are left out of the rebuilt
         // sheet.
-        if (u.DuplicateAsDependent)
+        if (u.DuplicateOption == Models.DuplicateSheetOption.DuplicateSheetWithViewsAsDependent)
         {
             var filteredViewports = new List<Autodesk.Revit.DB.Viewport>();
-            filteredViewports.AddRange(c.Viewports.Where(t =>
+            filteredViewports.AddRange(c.PlacedViewports.Where(t =>
                 (_document.GetElement(t.ViewId) as View).ViewType != ViewType.Legend));
 
             scheduleViewports = filteredViewports;
@@ -360,35 +360,35 @@ public class SheetAuthoringService : ISheetAuthoringService
         }
         else
         {
-            viewports = c.Viewports;
+            viewports = c.PlacedViewports;
         }
 
         duplicatedViewResult = new List<OperationResult<PlaceViewResult>>();
 
         foreach (var viewportToDuplicate in viewports)
         {
-            // KeepPosition places each duplicated view where the source viewport sat on the
-            // reference sheet.
-            var viewSettings = PlaceViewSettings.CreateBuilder()
+            // FromViewport places each duplicated view where the source viewport sat on the
+            // reference sheet, and the auto-duplicate lets a view already placed there be copied.
+            var viewSettings = new PlaceViewSettingsBuilder()
                 .FromViewport(viewportToDuplicate)
-                .KeepPosition(true)
-                .WithDuplicateSettings(duplicateViewOption)
+                .EnableAutoDuplicate()
+                .WithDuplicateViewSettings(duplicateViewOption)
                 .Build();
             var viewReference = _document.GetElement(viewportToDuplicate.ViewId) as View;
 
-            var placeViewResult = _layoutService.PlaceView(reference, viewReference.Id.Value, viewSettings);
+            var placeViewResult = _layoutService.PlaceViewOnSheet(reference, viewReference.Id.Value, viewSettings);
 
             duplicatedViewResult.Add(placeViewResult);
         }
 
         // Failures of individual views are folded into one PlacingViewsIssue error rather than one
         // error per view.
-        if (!duplicatedViewResult.All(placeViewResult => placeViewResult.IsCompletedSuccessful()))
+        if (!duplicatedViewResult.All(placeViewResult => placeViewResult.IsSuccess))
         {
             duplicatedSheetResult.Status = OperationStatus.CompletedWithErrors;
-            duplicatedSheetResult.AddNewResult(
-                new ErrorModel(ErrorCode.DuplicateSheet_PlacingViewsIssue,
-                    "Error on placing one or more views on the duplicated sheet", null, NoDetails));
+            duplicatedSheetResult.Error =
+                new ErrorInfo(ErrorCode.DuplicateSheet_PlacingViewsIssue,
+                    "Error on placing one or more views on the duplicated sheet", null, NoDetails);
         }
 
         return duplicatedSheetResult;
@@ -398,7 +398,7 @@ public class SheetAuthoringService : ISheetAuthoringService
         Models.DuplicateSheetSettings u)
     {
         var duplicateSheetOption =
-            ElementExtensions.Parse<SheetDuplicateOption>(u.DuplicateSheetOptions);
+            ElementExtensions.Parse<SheetDuplicateOption>(u.DuplicateOption);
 
         // Revit creates the copy natively. The adjustments below align its contents with what the
         // rebuild route would produce.
@@ -426,9 +426,9 @@ public class SheetAuthoringService : ISheetAuthoringService
         {
             // Legend viewports are removed from a dependent duplicate, matching the filter in the
             // rebuild route.
-            if (u.DuplicateAsDependent)
+            if (u.DuplicateOption == Models.DuplicateSheetOption.DuplicateSheetWithViewsAsDependent)
             {
-                var viewports = sheet.GetViewports()
+                var viewports = sheet.CollectViewportsBySheet()
                     .Where(t =>
                         (_document.GetElement(t.ViewId) as View).ViewType == ViewType.Legend).ToList();
 
@@ -445,6 +445,6 @@ public class SheetAuthoringService : ISheetAuthoringService
         var usingNewSheetName = sheet.get_Parameter(BuiltInParameter.SHEET_NAME)?.Set(u.SheetName) ?? false;
 
         return OperationResult<NewSheetResult>.Succeed(
-            NewSheetResult.Create(sheet), u.Id);
+            SheetResultFactory.CreateNewSheetResult(sheet), u.Id);
     }
 }

@@ -44,11 +44,11 @@ public partial class SheetLayoutService : ISheetLayoutService
         Action<long>? onViewAlignProcessed = null,
         CancellationToken? cancellationToken = default)
     {
-        // The reference goes through FindOrThrow. Targets go through Create, so each target's
+        // The reference and the targets go through Create, and each target's
         // suitability is judged later by the per-item align step, which records a failure instead
         // of stopping the batch.
         var finder = new PlaceViewResolver(this.Document);
-        var referenceView = finder.FindOrThrow(referenceId);
+        var referenceView = finder.Create(referenceId);
         // The list is built before any alignment work, so a null target sequence throws before
         // anything is moved.
         var targetIdList = targetIds?.ToList()
@@ -78,8 +78,8 @@ public partial class SheetLayoutService : ISheetLayoutService
         out AlignmentMode? alignMode)
     {
         var finder = new PlaceViewResolver(this.Document);
-        var referenceView = finder.FindOrThrow(referenceId);
-        var targetView = finder.FindOrThrow(targetId);
+        var referenceView = finder.Create(referenceId);
+        var targetView = finder.Create(targetId);
 
         if (IsModelCoordinateAligned(referenceView, targetView, tolerance))
         {
@@ -104,8 +104,8 @@ public partial class SheetLayoutService : ISheetLayoutService
         AlignmentMode alignMode)
     {
         var finder = new PlaceViewResolver(this.Document);
-        var referenceView = finder.FindOrThrow(referenceId);
-        var targetView = finder.FindOrThrow(targetId);
+        var referenceView = finder.Create(referenceId);
+        var targetView = finder.Create(targetId);
 
         // This does the same tests as AreViewsAlmostAligned but runs only the requested mode, so
         // it can return false for a pair that the other mode would accept.
@@ -219,7 +219,7 @@ public partial class SheetLayoutService : ISheetLayoutService
             cancellationToken?.ThrowIfCancellationRequested();
             results.Add(AlignViewTitle(referenceViewport, targetViewport));
             // The callback runs for every valid target, whether its alignment succeeded or failed.
-            onTitleAlignProcessed?.Invoke(targetViewport.Id.AsLong());
+            onTitleAlignProcessed?.Invoke(targetViewport.Id.AsValue());
         }
 
         return results.ToResultList();
@@ -235,7 +235,7 @@ public partial class SheetLayoutService : ISheetLayoutService
         // port are handled alike: both produce a single InvalidReference failure and no target is
         // processed.
         var referencePort = CanAlignByModelCoordinate(referenceView)
-            ? referenceView.GetViewportPort()
+            ? (referenceView as ViewportPort)
             : null;
 
         if (referencePort is null)
@@ -243,11 +243,11 @@ public partial class SheetLayoutService : ISheetLayoutService
             return new[]
             {
                 OperationResult<long>.Fail(
-                    referenceView.GetId(),
+                    referenceView.PortElementId,
                     ErrorCode.AlignView_InvalidReferenceForMode,
                     "The reference view is not valid to operate aligning view",
                     null,
-                    referenceView.GetProperties()),
+                    ArgsFactory.CreateArgs(referenceView)),
             }.ToResultList();
         }
 
@@ -257,13 +257,13 @@ public partial class SheetLayoutService : ISheetLayoutService
         var referenceModelOrigin = new ADB.XYZ(0, 0, 0);
         // delta is where the model origin appears on the reference's sheet. It is computed once
         // and reused for every target.
-        var delta = referenceModelOrigin.MapToSheet(referencePort.Origin, referencePort.OriginOffset);
+        var delta = referenceModelOrigin.MapFromModelToSheetCoordinates(referencePort.ModelToProjectionTransform, referencePort.ProjectionToSheetTransform);
 
         foreach (var targetView in targetViews)
         {
             cancellationToken?.ThrowIfCancellationRequested();
             results.Add(this.AlignViewByModelCoordinate(targetView, referenceModelOrigin, delta));
-            onViewAlignProcessed?.Invoke(targetView.GetId());
+            onViewAlignProcessed?.Invoke(targetView.PortElementId);
         }
 
         return results.ToResultList();
@@ -283,7 +283,7 @@ public partial class SheetLayoutService : ISheetLayoutService
         {
             cancellationToken?.ThrowIfCancellationRequested();
             results.Add(this.AlignViewByView(referenceView, targetView));
-            onViewAlignProcessed?.Invoke(targetView.GetId());
+            onViewAlignProcessed?.Invoke(targetView.PortElementId);
         }
 
         return results.ToResultList();
@@ -297,17 +297,17 @@ public partial class SheetLayoutService : ISheetLayoutService
         // Targets that cannot align by model coordinates, or that have no port, fail with
         // NotApplicableForMode while the rest of the batch goes on.
         var targetPort = CanAlignByModelCoordinate(targetView)
-            ? targetView.GetViewportPort()
+            ? (targetView as ViewportPort)
             : null;
 
         if (targetPort is null)
         {
             return OperationResult<long>.Fail(
-                targetView.GetId(),
+                targetView.PortElementId,
                 ErrorCode.AlignView_NotApplicableForMode,
                 "The view is not valid to operate aligning view",
                 null,
-                targetView.GetProperties());
+                ArgsFactory.CreateArgs(targetView));
         }
 
         try
@@ -315,21 +315,21 @@ public partial class SheetLayoutService : ISheetLayoutService
             // This is the target's own sheet position of the model origin. For example, if the
             // reference maps the origin to (1.0, 0.5) and the target maps it to (1.2, 0.4), the
             // two points differ by (0.2, -0.1).
-            var modelOrigin = referenceModelOrigin.MapToSheet(targetPort.Origin, targetPort.OriginOffset);
+            var modelOrigin = referenceModelOrigin.MapFromModelToSheetCoordinates(targetPort.ModelToProjectionTransform, targetPort.ProjectionToSheetTransform);
 
             // The target's current sheet point and the reference's sheet point are both passed in,
             // the target's point first and the reference's second.
-            this.Document.MoveToModelOrigin(targetView.Element, modelOrigin, delta);
+            this.Document.MoveElementIn2D(targetView.PortElement, modelOrigin, delta);
 
-            return OperationResult<long>.Succeed(targetView.GetId());
+            return OperationResult<long>.Succeed(targetView.PortElementId);
         }
         catch (Exception ex)
         {
             return OperationResult<long>.FailWithException(
-                targetView.GetId(),
+                targetView.PortElementId,
                 ErrorCode.AlignView_Exception,
                 ex,
-                targetView.GetProperties());
+                ArgsFactory.CreateArgs(targetView));
         }
     }
 
@@ -341,17 +341,17 @@ public partial class SheetLayoutService : ISheetLayoutService
         {
             // Schedule and panel schedule instances are not Viewports, so they fail this mode
             // whether they are the reference or the target.
-            var referenceViewport = referenceView.Element as ADB.Viewport;
-            var targetViewport = targetView.Element as ADB.Viewport;
+            var referenceViewport = referenceView.PortElement as ADB.Viewport;
+            var targetViewport = targetView.PortElement as ADB.Viewport;
 
             if (referenceViewport is null || targetViewport is null)
             {
                 return OperationResult<long>.Fail(
-                    targetView.GetId(),
+                    targetView.PortElementId,
                     ErrorCode.AlignView_NotApplicableForMode,
                     "Viewport placement alignment only supports Viewport elements",
                     null,
-                    targetView.GetProperties());
+                    ArgsFactory.CreateArgs(targetView));
             }
 
             var referencePlan = referenceView.View as ADB.ViewPlan;
@@ -380,15 +380,15 @@ public partial class SheetLayoutService : ISheetLayoutService
                     targetViewport);
             }
 
-            return OperationResult<long>.Succeed(targetView.GetId());
+            return OperationResult<long>.Succeed(targetView.PortElementId);
         }
         catch (Exception ex)
         {
             return OperationResult<long>.FailWithException(
-                targetView.GetId(),
+                targetView.PortElementId,
                 ErrorCode.AlignView_Exception,
                 ex,
-                targetView.GetProperties());
+                ArgsFactory.CreateArgs(targetView));
         }
     }
 
@@ -404,15 +404,15 @@ public partial class SheetLayoutService : ISheetLayoutService
             return false;
         }
 
-        // This test derives sheet points through ToSheetPoint on the viewport, whereas the
-        // alignment itself goes through GetViewportPort.
-        var referencePoint = ADB.XYZ.Zero.ToSheetPoint(referenceView.Element as ADB.Viewport);
-        var targetPoint = ADB.XYZ.Zero.ToSheetPoint(targetView.Element as ADB.Viewport);
+        // This test derives sheet points through MapFromModelToSheetCoordinates on the viewport,
+        // whereas the alignment itself goes through the viewport port's transforms.
+        var referencePoint = ADB.XYZ.Zero.MapFromModelToSheetCoordinates(referenceView.PortElement as ADB.Viewport);
+        var targetPoint = ADB.XYZ.Zero.MapFromModelToSheetCoordinates(targetView.PortElement as ADB.Viewport);
 
         // Only X and Y are compared, so Z never affects the result. Both axes must be within
         // tolerance as judged by IsAlmostEqualTo.
-        return referencePoint.X.IsAlmostEqualTo(targetPoint.X, tolerance)
-            && referencePoint.Y.IsAlmostEqualTo(targetPoint.Y, tolerance);
+        return referencePoint.X.IsAlmostEqual(targetPoint.X, tolerance)
+            && referencePoint.Y.IsAlmostEqual(targetPoint.Y, tolerance);
     }
 
     private static bool IsViewportAligned(
@@ -428,7 +428,7 @@ public partial class SheetLayoutService : ISheetLayoutService
         ADB.Electrical.PanelScheduleView view,
         PlaceViewSettings settings)
     {
-        var origin = settings.Origin.AsXyz();
+        var origin = settings.Center.ToXYZ();
         // The panel schedule instance is created without a point, so the origin is set afterward.
         // ViewportRotation in the settings is ignored for panel schedules.
         var instance = ADB.Electrical.PanelScheduleSheetInstance.Create(
@@ -436,7 +436,7 @@ public partial class SheetLayoutService : ISheetLayoutService
         instance.Origin = origin;
 
         return OperationResult<PlaceViewResult>.Succeed(
-            instance.AsPlaceViewResult(),
+            SheetResultFactory.CreatePlaceViewResult(instance),
             settings.ToString());
     }
 
@@ -445,16 +445,16 @@ public partial class SheetLayoutService : ISheetLayoutService
         ADB.ViewSchedule view,
         PlaceViewSettings settings)
     {
-        var origin = settings.Origin.AsXyz();
+        var origin = settings.Center.ToXYZ();
         var instance = ADB.ScheduleSheetInstance.Create(
             this.Document, sheet.Id, view.Id, origin);
 
         // ViewportRotation.None leaves the instance's default rotation. Any other value is
         // converted to the Revit enum of the same kind.
-        if (settings.ViewportRotation != ViewportRotation.None)
+        if (settings.Rotation != ViewOnSheetRotation.None)
         {
             var viewportRotation = ElementExtensions.Parse<ADB.ViewportRotation>(
-                    settings.ViewportRotation);
+                    settings.Rotation);
             instance.Rotation = viewportRotation;
         }
 
@@ -462,7 +462,7 @@ public partial class SheetLayoutService : ISheetLayoutService
         // whatever rotation was applied.
         instance.Point = origin;
         return OperationResult<PlaceViewResult>.Succeed(
-            instance.AsPlaceViewResult(),
+            SheetResultFactory.CreatePlaceViewResult(instance),
             settings.ToString());
     }
 
@@ -471,56 +471,56 @@ public partial class SheetLayoutService : ISheetLayoutService
         ADB.View view,
         PlaceViewSettings settings)
     {
-        var sheetId = sheet.Id.AsLong();
-        var viewId = view.Id.AsLong();
+        var sheetId = sheet.Id.AsValue();
+        var viewId = view.Id.AsValue();
 
         // Legends skip this check and may be placed again directly. Any other view that is already
         // on a sheet is either rejected or duplicated.
         if (view.ViewType != ADB.ViewType.Legend
             && view.IsPlacedOnSheet())
         {
-            // These settings are built before the CopyViewTemplate check, so they are created even
+            // These settings are built before the AutoDuplicateIfPlaced check, so they are created even
             // on the path that returns AlreadyPlaced.
-            var duplicateSettings = settings.AsDuplicateViewSettings();
+            var duplicateSettings = settings.DuplicateViewSettings;
 
-            // When CopyViewTemplate is off, an already placed view is refused with
+            // When AutoDuplicateIfPlaced is off, an already placed view is refused with
             // PlaceView_AlreadyPlaced and nothing is created.
-            if (!settings.CopyViewTemplate)
+            if (!settings.AutoDuplicateIfPlaced)
             {
                 return OperationResult<PlaceViewResult>.Fail(
                     new PlaceViewResult(-1, viewId, sheetId), settings.ToString(),
                     ErrorCode.PlaceView_AlreadyPlaced, null, null);
             }
 
-            var result = this.viewService.DuplicateViewAndMatch(
-                view.Id.AsLong(), duplicateSettings);
+            var result = this.viewService.DuplicateView(
+                view.Id.AsValue(), duplicateSettings);
 
-            if (!result.IsSuccessful)
+            if (!result.IsSuccess)
             {
                 // The failed result keeps the duplication's inner details, and id -1 marks that no
                 // placement was made.
                 var failed = new OperationResult<PlaceViewResult>();
-                failed.SetValue(new PlaceViewResult(-1, viewId, sheetId));
-                failed.SetStatus(OperationStatus.Failed);
-                failed.UpdateSafely(result.Inner);
+                failed.Value = new PlaceViewResult(-1, viewId, sheetId);
+                failed.Status = OperationStatus.Failed;
+                failed.Error = result.Error;
 
                 return failed;
             }
 
-            // From here on the duplicate, found by its UniqueId, is the view that gets placed. The
+            // From here on the duplicate, found by its id, is the view that gets placed. The
             // original view is left where it was.
             view = (this.Document.GetElement(
-                result.Value.UniqueId) as ADB.View)!;
+                new ADB.ElementId(result.Value.DuplicatedViewId)) as ADB.View)!;
         }
 
-        var viewOrigin = settings.Origin.AsXyz();
+        var viewOrigin = settings.Center.ToXYZ();
 
         var viewport = ADB.Viewport.Create(
             this.Document, sheet.Id, view.Id, viewOrigin);
 
-        if (settings.LabelOffset is UV labelOffset)
+        if (settings.LabelLineOffset is UV labelOffset)
         {
-            viewport.LabelOffset = labelOffset.AsXyz();
+            viewport.LabelOffset = labelOffset.ToXYZ();
         }
 
         // A line length of zero or less is ignored, and the viewport keeps its default length.
@@ -530,10 +530,10 @@ public partial class SheetLayoutService : ISheetLayoutService
                 viewport.LabelLineLength = lineLength;
         }
 
-        if (settings.ViewportRotation != ViewportRotation.None)
+        if (settings.Rotation != ViewOnSheetRotation.None)
         {
             var viewportRotation = ElementExtensions.Parse<ADB.ViewportRotation>(
-                    settings.ViewportRotation);
+                    settings.Rotation);
             viewport.Rotation = viewportRotation;
             // The box center is set again after rotating, so the rotated viewport stays centered
             // on the requested origin.
@@ -551,7 +551,7 @@ public partial class SheetLayoutService : ISheetLayoutService
                 // The viewport has already been created at this point and stays on the sheet. The
                 // result therefore carries it, but with errors and the type left unchanged.
                 return OperationResult<PlaceViewResult>.CompleteWithErrors(
-                    viewport.AsPlaceViewResult(), settings.ToString(),
+                    SheetResultFactory.CreatePlaceViewResult(viewport), settings.ToString(),
                     ErrorCode.PlaceView_InvalidViewportType, null);
             }
 
@@ -559,14 +559,14 @@ public partial class SheetLayoutService : ISheetLayoutService
         }
 
         return OperationResult<PlaceViewResult>.Succeed(
-            viewport.AsPlaceViewResult(), settings.ToString());
+            SheetResultFactory.CreatePlaceViewResult(viewport), settings.ToString());
     }
 
     private static OperationResult<long> AlignViewTitle(
         ADB.Viewport referenceViewport,
         ADB.Viewport targetViewport)
     {
-        var viewId = targetViewport.Id.AsLong();
+        var viewId = targetViewport.Id.AsValue();
 
         try
         {
@@ -584,7 +584,7 @@ public partial class SheetLayoutService : ISheetLayoutService
                 viewId,
                 ErrorCode.AlignTitle_Exception,
                 ex,
-                targetViewport.GetProperties());
+                ArgsFactory.CreateArgs(targetViewport));
         }
     }
 }

@@ -318,7 +318,7 @@ public static class Utilities
     /// Z is set to zero, the plane that sheet positions use.
     /// </summary>
     public static XYZ ToXYZ(this Models.UV uv)
-        => new(uv.X, uv.Y, 0D);
+        => new(uv.U, uv.V, 0D);
 
     /// <summary>
     /// Unrecognized enum values map to None rather than throwing; the conversions below follow the

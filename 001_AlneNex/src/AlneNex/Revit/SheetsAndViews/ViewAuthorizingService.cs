@@ -29,14 +29,14 @@ public class ViewAuthorizingService : IViewAuthorizingService
         long viewId,
         DuplicateViewSettings settings)
     {
-        if (document.GetElement(viewId.ToElementId()).AsView<View>() is not { } view)
+        if (document.GetElement(viewId.AsElementId()).AsView<View>() is not { } view)
         {
             throw new ArgumentException("viewId does not represent a view", nameof(viewId));
         }
 
-        var opt = ElementExtensions.Parse<ViewDuplicateOption>(settings.Option);
+        var opt = ElementExtensions.Parse<ViewDuplicateOption>(settings.DuplicateOption);
 
-        if (settings.IsRequireValidDuplicateOptions)
+        if (settings.UseValidDuplicateOptionIfInvalid)
         {
             // The fallback's boolean is discarded because the check below catches the case where
             // no option on the chain was accepted.
@@ -46,7 +46,7 @@ public class ViewAuthorizingService : IViewAuthorizingService
         if (!view.CanViewBeDuplicated(opt))
         {
             return OperationResult<DuplicateViewResult>
-                .Fail(new DuplicateViewResult(viewId, -1L), settings.CorrelationId,
+                .Fail(new DuplicateViewResult(viewId, -1L), settings.Id,
                     ErrorCode.DuplicateView_InvalidDuplicateOpt);
         }
 
@@ -58,23 +58,23 @@ public class ViewAuthorizingService : IViewAuthorizingService
 
             var duplicateView = document.GetElement(duplicateViewId).AsView<View>();
 
-            if (settings.Name is not null)
+            if (settings.NameGenerator is not null)
             {
-                // The name is a format string with the source view's name as {0}; for example "{0}
-                // Copy" on "Level 1" gives "Level 1 Copy". A failed rename does not fail the
-                // operation.
-                _ = duplicateView.TrySetName(string.Format(settings.Name, view.Name));
+                // The generator is given the source view's name; for example name => name + " Copy"
+                // on "Level 1" gives "Level 1 Copy". A blank name is not applied and does not fail
+                // the operation.
+                _ = duplicateView.Rename(settings.NameGenerator(view.Name));
             }
 
             return OperationResult<DuplicateViewResult>
-                .Succeed(new DuplicateViewResult(viewId, duplicateViewId.Value()), settings.CorrelationId);
+                .Succeed(new DuplicateViewResult(viewId, duplicateViewId.Value), settings.Id);
         }
         catch (Exception e)
         {
             return OperationResult<DuplicateViewResult>
                 .FailWithException(
-                    new DuplicateViewResult(viewId, duplicateViewId.Value()),
-                    settings.CorrelationId,
+                    new DuplicateViewResult(viewId, duplicateViewId.Value),
+                    settings.Id,
                     ErrorCode.DuplicateView_Exception,
                     e);
         }

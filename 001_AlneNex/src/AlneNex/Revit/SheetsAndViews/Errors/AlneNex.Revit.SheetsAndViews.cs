@@ -129,19 +129,19 @@ namespace AlneNex.Revit.SheetsAndViews.Builders
 
         public CreateSheetSettingsBuilder WithSheetName(string name)
         {
-            _settings.Name = name;
+            _settings.SheetName = name;
             return this;
         }
 
         public CreateSheetSettingsBuilder WithSheetNumber(string number)
         {
-            _settings.Number = number;
+            _settings.SheetNumber = number;
             return this;
         }
 
         public CreateSheetSettingsBuilder WithTitleBlockTypeId(long titleBlockId)
         {
-            _settings.TitleBlockId = titleBlockId;
+            _settings.TitleBlockTypeId = titleBlockId;
             return this;
         }
 
@@ -153,7 +153,7 @@ namespace AlneNex.Revit.SheetsAndViews.Builders
 
         public CreateSheetSettingsBuilder WithTitleBlockCenter(XYZ center)
         {
-            _settings.TitleBlockCenter = new UV(center);
+            _settings.TitleBlockCenter = center.ToUV();
             return this;
         }
 
@@ -171,8 +171,8 @@ namespace AlneNex.Revit.SheetsAndViews.Builders
                 throw new Exception("Provided element is not a title block.");
             }
 
-            _settings.TitleBlockId = titleBlock.GetTypeId().AsValue();
-            _settings.TitleBlockCenter = new UV(((LocationPoint)titleBlock.Location).Point);
+            _settings.TitleBlockTypeId = titleBlock.GetTypeId().AsValue();
+            _settings.TitleBlockCenter = ((LocationPoint)titleBlock.Location).Point.ToUV();
             return this;
         }
 
@@ -185,7 +185,7 @@ namespace AlneNex.Revit.SheetsAndViews.Builders
 
         public PlaceViewSettingsBuilder WithCenter(XYZ center)
         {
-            _settings.Center = new UV(center);
+            _settings.Center = center.ToUV();
             return this;
         }
 
@@ -196,12 +196,12 @@ namespace AlneNex.Revit.SheetsAndViews.Builders
         }
 
         /// <summary>
-        /// Converts the Revit rotation enum to the model rotation through ToDto; the other overload
+        /// Converts the Revit rotation enum to the model rotation through ToViewOnSheetRotation; the other overload
         /// stores a model rotation as given.
         /// </summary>
         public PlaceViewSettingsBuilder WithRotation(ViewportRotation rotation)
         {
-            _settings.Rotation = rotation.ToDto();
+            _settings.Rotation = rotation.ToViewOnSheetRotation();
             return this;
         }
 
@@ -219,7 +219,7 @@ namespace AlneNex.Revit.SheetsAndViews.Builders
 
         public PlaceViewSettingsBuilder WithLabelLineOffset(XYZ offset)
         {
-            _settings.LabelLineOffset = new UV(offset);
+            _settings.LabelLineOffset = offset.ToUV();
             return this;
         }
 
@@ -243,9 +243,9 @@ namespace AlneNex.Revit.SheetsAndViews.Builders
         public PlaceViewSettingsBuilder FromViewport(Viewport viewport)
         {
             _settings.ViewportTypeId = viewport.GetTypeId().AsValue();
-            _settings.Center = new UV(viewport.GetBoxCenter());
-            _settings.Rotation = viewport.Rotation.ToDto();
-            _settings.LabelLineOffset = new UV(viewport.LabelOffset);
+            _settings.Center = viewport.GetBoxCenter().ToUV();
+            _settings.Rotation = viewport.Rotation.ToViewOnSheetRotation();
+            _settings.LabelLineOffset = viewport.LabelOffset.ToUV();
             _settings.LabelLineLength = viewport.LabelLineLength;
             return this;
         }
@@ -255,12 +255,12 @@ namespace AlneNex.Revit.SheetsAndViews.Builders
         /// </summary>
         public PlaceViewSettingsBuilder EnableAutoDuplicate(bool enable = true)
         {
-            _settings.AutoDuplicateView = enable;
+            _settings.AutoDuplicateIfPlaced = enable;
             return this;
         }
 
         /// <summary>
-        /// Stores the duplicate settings apart from the AutoDuplicateView flag, which only
+        /// Stores the duplicate settings apart from the AutoDuplicateIfPlaced flag, which only
         /// EnableAutoDuplicate sets.
         /// </summary>
         public PlaceViewSettingsBuilder WithDuplicateViewSettings(

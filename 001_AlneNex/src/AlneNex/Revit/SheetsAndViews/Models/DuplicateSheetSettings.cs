@@ -17,6 +17,7 @@ namespace AlneNex.Revit.SheetsAndViews.Models
         private DuplicateSheetOption _duplicateOption;
         private Boolean _skipSchedules;
         private Boolean _skipLegends;
+        private Boolean _skipTitleBlock;
         /// <summary>
         /// Takes a view name and returns the name for its duplicate; it stays null until a caller
         /// assigns it.
@@ -34,6 +35,7 @@ namespace AlneNex.Revit.SheetsAndViews.Models
         public DuplicateSheetOption DuplicateOption { get => this._duplicateOption; set => this._duplicateOption = value; }
         public Boolean SkipSchedules { get => this._skipSchedules; set => this._skipSchedules = value; }
         public Boolean SkipLegends { get => this._skipLegends; set => this._skipLegends = value; }
+        public Boolean SkipTitleBlock { get => this._skipTitleBlock; set => this._skipTitleBlock = value; }
         public Func<String, String> DuplicateViewNameGenerator { get => this._duplicateViewNameGenerator; set => this._duplicateViewNameGenerator = value; }
     }
 }

@@ -61,7 +61,7 @@ public class OperationResult<T>
             Value = value,
             Status = OperationStatus.CompletedWithErrors,
             CorrelationId = correlationId,
-            Error = ErrorFactory.Create(errorCode, message)
+            Error = new ErrorInfo(errorCode, message)
         };
     }
 
@@ -78,7 +78,7 @@ public class OperationResult<T>
             Value = value,
             Status = OperationStatus.Failed,
             CorrelationId = correlationId,
-            Error = ErrorFactory.Create(errorCode, message, exception, context)
+            Error = new ErrorInfo(errorCode, message, exception, context)
         };
     }
 
@@ -125,7 +125,7 @@ public class OperationResult<T>
     {
         // The inner exception's message is preferred, and the outer one's is used only when there
         // is no inner exception; the full outer exception is still passed on to the error.
-        var message = exception.InnerException?.GetExceptionMessage() ?? exception.GetExceptionMessage();
+        var message = exception.InnerException?.Message ?? exception.Message;
 
         return Fail(value, correlationId, errorCode, message, exception, context);
     }
