@@ -1,7 +1,4 @@
-// Revit API stand-in (host program): how the project browser groups and sorts views, sheets or schedules.
-// A test builds one with GroupBy (folder levels, each a parameter) and Filter (what the browser shows), then
-// makes it current for the document with SetCurrent.
-using System;
+// Revit API stand-in (host program): how the project browser groups views, sheets or schedules into folders.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -9,37 +6,39 @@ namespace Autodesk.Revit.DB
 {
     public class BrowserOrganization : Element
     {
-        private static readonly Dictionary<(Document, string), BrowserOrganization> current = new Dictionary<(Document, string), BrowserOrganization>();
-
-        /// <summary>Stand-in: the names of the parameters whose values give the folder levels, outermost first.</summary>
-        public List<string> GroupBy { get; } = new List<string>();
-        /// <summary>Stand-in: which elements the browser shows (null: all).</summary>
-        public Func<Element, bool> Filter { get; set; }
+        /// <summary>Stand-in: what this organisation is for.</summary>
+        public BrowserOrganizationType Type { get; set; } = BrowserOrganizationType.Views;
+        /// <summary>Stand-in: the parameters that make the folder levels, outermost first.</summary>
+        public List<ElementId> FolderParameterIds { get; } = new List<ElementId>();
+        /// <summary>Stand-in: the organisation in force for its type in its document.</summary>
+        public bool IsCurrent { get; set; }
         public ElementId SortingParameterId { get; set; } = new ElementId(BuiltInParameter.VIEW_NAME);
         public SortingOrder SortingOrder { get; set; } = SortingOrder.Ascending;
 
+        public bool AreFiltersSatisfied(ElementId elementId) => IncludesElement(elementId);
+        public bool IncludesElement(ElementId elementId) => Document?.GetElement(elementId) is View;
+
+        /// <summary>One folder per folder parameter: the parameter and the element's value of it.</summary>
         public IList<FolderItemInfo> GetFolderItems(ElementId elementId)
         {
             var element = Document?.GetElement(elementId);
             if (element == null) return new List<FolderItemInfo>();
-            return GroupBy.Select(element.LookupParameter).Where(p => p != null)
-                .Select(p => new FolderItemInfo(p.Id, p.StorageType == StorageType.String ? p.AsString() : p.AsValueString())).ToList();
+            return FolderParameterIds.Select(id =>
+            {
+                var p = element.GetOrderedParameters().FirstOrDefault(x => x.Id == id);
+                return new FolderItemInfo(id, p == null ? string.Empty : (p.StorageType == StorageType.String ? p.AsString() : p.AsValueString()) ?? string.Empty);
+            }).ToList();
         }
 
-        public bool AreFiltersSatisfied(ElementId elementId) => Document?.GetElement(elementId) is Element e && (Filter == null || Filter(e));
+        public static BrowserOrganization GetCurrentBrowserOrganizationForViews(Document document) => Current(document, BrowserOrganizationType.Views);
+        public static BrowserOrganization GetCurrentBrowserOrganizationForSheets(Document document) => Current(document, BrowserOrganizationType.Sheets);
+        public static BrowserOrganization GetCurrentBrowserOrganizationForSchedules(Document document) => Current(document, BrowserOrganizationType.Schedules);
 
-        /// <summary>Stand-in helper: makes this organization the current one for its kind ("Views", "Sheets" or "Schedules").</summary>
-        public void SetCurrent(string kind) { current[(Document, kind)] = this; }
-
-        public static BrowserOrganization GetCurrentBrowserOrganizationForViews(Document document) => GetCurrent(document, "Views");
-        public static BrowserOrganization GetCurrentBrowserOrganizationForSheets(Document document) => GetCurrent(document, "Sheets");
-        public static BrowserOrganization GetCurrentBrowserOrganizationForSchedules(Document document) => GetCurrent(document, "Schedules");
-
-        private static BrowserOrganization GetCurrent(Document document, string kind)
-        {
-            if (!current.TryGetValue((document, kind), out var organization))
-                (organization = document.Add(new BrowserOrganization { Name = "All" })).SetCurrent(kind);
-            return organization;
-        }
+        private static BrowserOrganization Current(Document document, BrowserOrganizationType type) =>
+            document.AllElements.OfType<BrowserOrganization>().FirstOrDefault(b => b.Type == type && b.IsCurrent)
+            ?? document.AllElements.OfType<BrowserOrganization>().FirstOrDefault(b => b.Type == type)
+            ?? document.Add(new BrowserOrganization { Type = type, IsCurrent = true, Name = "all" });
     }
+
+    public enum BrowserOrganizationType { Views = 0, Sheets = 1, Schedules = 2 }
 }

@@ -45,9 +45,10 @@ namespace Autodesk.Revit.DB
 
         public CurveIntersectResult Intersect(Curve curve, CurveIntersectResultOption resultOption)
         {
-            var result = Intersect(curve, out IntersectionResultArray array);
+            var result = Intersect(curve, out IntersectionResultArray points);
             var overlaps = new System.Collections.Generic.List<CurveOverlapPoint>();
-            if (array != null) foreach (IntersectionResult r in array) overlaps.Add(new CurveOverlapPoint(r.XYZPoint));
+            if (points != null)
+                foreach (IntersectionResult p in points) overlaps.Add(new CurveOverlapPoint(p.XYZPoint, Project(p.XYZPoint).Parameter, curve.Project(p.XYZPoint).Parameter));
             return new CurveIntersectResult(result, overlaps);
         }
 

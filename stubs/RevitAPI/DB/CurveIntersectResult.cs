@@ -1,21 +1,14 @@
-// Revit API stand-in (host program): where two curves meet, as Curve.Intersect(curve, option) reports it.
+// Revit API stand-in (host program): the result of intersecting two curves.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public enum CurveIntersectResultOption { Simple = 0, Detailed = 1 }
-
-    public class CurveOverlapPoint
+    public class CurveIntersectResult : APIObject
     {
-        internal CurveOverlapPoint(XYZ point) { Point = point; }
-        public XYZ Point { get; }
-    }
-
-    public class CurveIntersectResult
-    {
-        private readonly IList<CurveOverlapPoint> overlaps;
-        internal CurveIntersectResult(SetComparisonResult result, IList<CurveOverlapPoint> overlaps) { Result = result; this.overlaps = overlaps; }
+        private readonly List<CurveOverlapPoint> overlaps;
+        internal CurveIntersectResult(SetComparisonResult result, List<CurveOverlapPoint> overlaps) { Result = result; this.overlaps = overlaps; }
         public SetComparisonResult Result { get; }
-        public IList<CurveOverlapPoint> GetOverlaps() => overlaps;
+        public IList<CurveOverlapPoint> GetOverlaps() => overlaps.ToList();
     }
 }

@@ -1,9 +1,9 @@
-// Revit API stand-in (host program): one folder of the project browser path of an element.
+// Revit API stand-in (host program): a folder of the project browser: the grouping parameter and its value.
 namespace Autodesk.Revit.DB
 {
     public class FolderItemInfo : APIObject
     {
-        public FolderItemInfo(ElementId elementId, string folderName) { ElementId = elementId; Name = folderName; }
+        public FolderItemInfo(ElementId elementId, string name) { ElementId = elementId; Name = name; }
         public ElementId ElementId { get; }
         public string Name { get; }
     }

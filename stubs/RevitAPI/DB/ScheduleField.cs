@@ -14,11 +14,12 @@ namespace Autodesk.Revit.DB
         public double GridColumnWidth { get; set; } = 1.0 / 12;
         private string Name { get; }
         public string GetName() => Name;
-        /// <summary>Stand-in: the spec of the field's values and the field's own format options.</summary>
-        public ForgeTypeId Spec { get; set; } = SpecTypeId.Number;
-        public FormatOptions FormatOptions { get; set; } = new FormatOptions { UseDefault = true };
-        public ForgeTypeId GetSpecTypeId() => Spec;
-        public FormatOptions GetFormatOptions() => FormatOptions;
+        /// <summary>Stand-in: the data type of the field's values.</summary>
+        public ForgeTypeId SpecTypeId { get; set; } = new ForgeTypeId();
+        public ForgeTypeId GetSpecTypeId() => SpecTypeId;
+        private FormatOptions formatOptions = new FormatOptions { UseDefault = true };
+        public FormatOptions GetFormatOptions() => formatOptions;
+        public void SetFormatOptions(FormatOptions options) { formatOptions = options; }
         public SchedulableField GetSchedulableField() => new SchedulableField(FieldType, ParameterId) { Name = Name };
     }
 }

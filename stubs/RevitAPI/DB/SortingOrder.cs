@@ -1,4 +1,4 @@
-// Revit API stand-in (host program): the order a browser organization sorts its items in.
+// Revit API stand-in (host program): ascending or descending.
 namespace Autodesk.Revit.DB
 {
     public enum SortingOrder { Ascending = 0, Descending = 1 }

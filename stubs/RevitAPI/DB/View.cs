@@ -48,7 +48,7 @@ namespace Autodesk.Revit.DB
         public ICollection<ElementId> GetDependentViewIds() => Document?.AllElements.OfType<View>().Where(v => v.PrimaryViewId == Id).Select(v => v.Id).ToList() ?? new List<ElementId>();
         public bool IsViewValidForTemplateCreation() => !IsTemplate;
         public bool IsValidViewTemplate(ElementId templateId) => Document?.GetElement(templateId) is View v && v.IsTemplate;
-        public ICollection<ElementId> GetTemplateParameterIds() => new List<ElementId>();
+        public IList<ElementId> GetTemplateParameterIds() => new List<ElementId>();
         public ICollection<ElementId> GetNonControlledTemplateParameterIds() => new List<ElementId>();
         public void SetNonControlledTemplateParameterIds(ICollection<ElementId> newSet) { }
         public void ApplyViewTemplateParameters(View otherView) { }
@@ -169,16 +169,12 @@ namespace Autodesk.Revit.DB
         public bool IsFilterEnabled(ElementId filterElementId) => filters.Contains(filterElementId);
         public void SetIsFilterEnabled(ElementId filterElementId, bool enable) { if (enable) AddFilter(filterElementId); }
 
-        /// <summary>Model to projection: coordinates along the view's right, up and view directions, measured from its origin.</summary>
-        public IList<TransformWithBoundary> GetModelToProjectionTransforms()
-        {
-            var inverse = Transform.Identity;
-            inverse.BasisX = new XYZ(RightDirection.X, UpDirection.X, ViewDirection.X);
-            inverse.BasisY = new XYZ(RightDirection.Y, UpDirection.Y, ViewDirection.Y);
-            inverse.BasisZ = new XYZ(RightDirection.Z, UpDirection.Z, ViewDirection.Z);
-            inverse.Origin = new XYZ(-RightDirection.DotProduct(Origin), -UpDirection.DotProduct(Origin), -ViewDirection.DotProduct(Origin));
-            return new List<TransformWithBoundary> { new TransformWithBoundary(inverse) };
-        }
+        private readonly Dictionary<ElementId, RevitLinkGraphicsSettings> linkOverrides = new Dictionary<ElementId, RevitLinkGraphicsSettings>();
+        public RevitLinkGraphicsSettings GetLinkOverrides(ElementId linkId) => linkOverrides.TryGetValue(linkId, out var s) ? s : new RevitLinkGraphicsSettings();
+        public void SetLinkOverrides(ElementId linkId, RevitLinkGraphicsSettings settings) { linkOverrides[linkId] = settings; }
+        public void RemoveLinkOverrides(ElementId linkId) { linkOverrides.Remove(linkId); }
+        public IList<TransformWithBoundary> GetModelToProjectionTransforms() => new List<TransformWithBoundary> { new TransformWithBoundary(Transform.Identity) };
+
         public IList<ElementId> GetPlacementsOnSheets() => new List<ElementId>();
         internal override bool DependsOn(Element element) => element is View v && PrimaryViewId == v.Id;
     }

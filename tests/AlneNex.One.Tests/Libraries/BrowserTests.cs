@@ -18,12 +18,15 @@ public class BrowserTests
         Assert.Equal(new[] { "A1", "a2", "A10", "B" }, names);
     }
 
+    private static readonly Definition Discipline = new Parameter("Discipline", StorageType.String).Definition;
+    private static readonly Definition Level = new Parameter("Level", StorageType.String).Definition;
+
     private static View AddView(Document doc, string name, string discipline = null, string level = null)
     {
         var view = doc.Add(new View { Name = name });
         view.AddParameter(new Parameter(BuiltInParameter.VIEW_NAME, StorageType.String, name));
-        if (discipline != null) view.AddParameter(new Parameter("Discipline", StorageType.String, discipline));
-        if (level != null) view.AddParameter(new Parameter("Level", StorageType.String, level));
+        if (discipline != null) view.AddParameter(new Parameter(Discipline, StorageType.String, discipline));
+        if (level != null) view.AddParameter(new Parameter(Level, StorageType.String, level));
         return view;
     }
 
@@ -32,42 +35,41 @@ public class BrowserTests
     {
         var doc = new Document();
         var organization = BrowserOrganization.GetCurrentBrowserOrganizationForViews(doc);
-        organization.GroupBy.AddRange(new[] { "Discipline", "Level" });
-        organization.Filter = e => e.Name != "Hidden";
+        organization.FolderParameterIds.AddRange(new[] { ((InternalDefinition)Discipline).Id, ((InternalDefinition)Level).Id });
         var views = new[]
         {
             AddView(doc, "Plan 10", "Architectural", "Level 1"),
             AddView(doc, "Plan 2", "Architectural", "Level 1"),
             AddView(doc, "Roof", "Architectural", "Level 10"),
             AddView(doc, "Beam", "Structural", "Level 1"),
-            AddView(doc, "Loose"),
-            AddView(doc, "Hidden", "Architectural", "Level 1"),
+            AddView(doc, "Loose", "", ""),
         };
 
         var tree = new ProjectBrowserServiceForViews(doc).GetBrowserTree(views);
 
-        Assert.Equal(new[] { "Loose", "Architectural", "Structural" }, tree.Nodes.Select(n => n.Name));
+        Assert.Equal(new[] { "", "Architectural", "Structural" }, tree.Nodes.Select(n => n.Name));
         var architectural = tree.Nodes[1];
         Assert.Equal(new[] { "Level 1", "Level 10" }, architectural.Children.Select(n => n.Name));
         Assert.Equal(new[] { "Plan 2", "Plan 10" }, architectural.Children[0].Children.Select(n => n.Name));
         Assert.Single(tree.Nodes[2].Children);
         Assert.Equal(new[] { "Loose", "Plan 2", "Plan 10", "Roof", "Beam" }, tree.GetLeaves().Select(l => l.Name));
-        Assert.Same(views[0], tree.GetLeaves()[2].Value);
+        Assert.Same(views[1], tree.GetLeaves()[1].Value);
     }
 
     [Fact]
-    public void Browser_lookups_by_id_follow_the_organization()
+    public void A_view_outside_every_folder_is_listed_at_the_top()
     {
         var doc = new Document();
-        var organization = BrowserOrganization.GetCurrentBrowserOrganizationForSheets(doc);
-        organization.GroupBy.Add("Discipline");
-        organization.Filter = e => e.Name != "Hidden";
-        var sheet = doc.Add(new ViewSheet { Name = "Hidden" });
-        sheet.AddParameter(new Parameter("Discipline", StorageType.String, "Electrical"));
-        var service = new ProjectBrowserServiceForSheets(doc);
+        var wall = doc.Add(new Element { Name = "Wall" });
+        var views = new[] { AddView(doc, "B"), AddView(doc, "A") };
+        var service = new ProjectBrowserServiceForViews(doc);
 
-        Assert.Equal("Electrical", Assert.Single(service.GetBrowserFolders(sheet.Id.Value)).Name);
-        Assert.False(service.IsViewVisibleInBrowser(sheet.Id.Value));
-        Assert.Empty(service.GetBrowserTree(new[] { sheet }).Nodes);
+        var tree = service.GetBrowserTree(views);
+
+        Assert.All(tree.Nodes, n => Assert.True(n.IsLeaf));
+        Assert.Equal(2, tree.Nodes.Count);
+        Assert.Empty(service.GetBrowserFolders(views[0].Id.Value));
+        Assert.True(service.IsViewVisibleInBrowser(views[0].Id.Value));
+        Assert.False(service.IsViewVisibleInBrowser(wall.Id.Value));
     }
 }

@@ -1,14 +1,14 @@
-// Revit API stand-in (host program): a zone grouping spaces.
+// Revit API stand-in (host program): a zone made of spaces.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Autodesk.Revit.DB.Analysis
 {
     public class GenericZone : Element
     {
-        private readonly HashSet<ElementId> spaceIds = new HashSet<ElementId>();
+        private readonly HashSet<ElementId> spaces = new HashSet<ElementId>();
         public double Area { get; set; }
-        public ISet<ElementId> GetSpaceIds() => new HashSet<ElementId>(spaceIds);
-        /// <summary>Stand-in helper: puts a space into the zone.</summary>
-        public void AddSpace(ElementId spaceId) => spaceIds.Add(spaceId);
+        public ISet<ElementId> GetSpaceIds() => new HashSet<ElementId>(spaces);
+        public void SetSpaceIds(ISet<ElementId> spaceIds) { spaces.Clear(); spaces.UnionWith(spaceIds); }
     }
 }

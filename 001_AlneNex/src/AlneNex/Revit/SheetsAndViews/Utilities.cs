@@ -161,7 +161,7 @@ public static class Utilities
 
         return projectionTransform is null
             ? null
-            : projectionTransform.GetTransform();
+            : projectionTransform.GetModelToProjectionTransform();
     }
 
     private static Transform CreateProjectionTransformFromView(View view)
