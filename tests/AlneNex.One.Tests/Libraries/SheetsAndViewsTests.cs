@@ -155,4 +155,32 @@ public class SheetsAndViewsTests : IDisposable
         Assert.NotEqual(-1L, badType.Value.PortElementId);
         Assert.Throws<ArgumentException>(() => service.PlaceViewOnSheet(notAType.Id.Value, schedule.Id.Value, new PlaceViewSettings()));
     }
+    [Fact]
+    public void A_sheet_is_duplicated_natively_or_rebuilt_when_revit_refuses()
+    {
+        var service = new SheetAuthoringService(doc, LayoutService());
+        var reference = ViewSheet.Create(doc, TitleBlockType().Id);
+        var view = PlanView("Level 1");
+        LayoutService().PlaceViewOnSheet(reference.Id.Value, view.Id.Value, new PlaceViewSettingsBuilder().WithCenter(new XYZ(1, 1, 0)).Build());
+        var settings = new DuplicateSheetSettings { SheetNumber = "A102", SheetName = "Copy", DuplicateOption = DuplicateSheetOption.DuplicateSheetWithViewsOnly };
+
+        var native = service.DuplicateSheet(reference.Id.Value, settings);
+        reference.IsPlaceholder = true;
+        settings.SheetNumber = "A103";
+        settings.DuplicateViewNameGenerator = n => n + " rebuilt";
+        var rebuilt = service.DuplicateSheet(reference.Id.Value, settings);
+
+        foreach (var (result, number) in new[] { (native, "A102"), (rebuilt, "A103") })
+        {
+            Assert.True(result.IsSuccess, result.Error?.ToString());
+            Assert.Equal(settings.Id, result.CorrelationId);
+            var sheet = (ViewSheet)doc.GetElement(new ElementId(result.Value.SheetId));
+            Assert.Equal((number, "Copy"), (sheet.SheetNumber, sheet.Name));
+            var viewport = Assert.Single(doc.AllElements.OfType<Viewport>(), v => v.SheetId == sheet.Id);
+            Assert.NotEqual(view.Id, viewport.ViewId);
+            Assert.True(viewport.GetBoxCenter().IsAlmostEqualTo(new XYZ(1, 1, 0)));
+        }
+        Assert.Equal("Level 1 rebuilt", doc.GetElement(doc.AllElements.OfType<Viewport>().Last().ViewId).Name);
+        Assert.Throws<ArgumentException>(() => service.DuplicateSheet(view.Id.Value, settings));
+    }
 }
