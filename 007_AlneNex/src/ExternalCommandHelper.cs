@@ -26,6 +26,14 @@ public static class ExternalCommandHelper
         return !string.IsNullOrWhiteSpace(addinDirectory) ? addinDirectory : addinAssemblyLocation;
     }
 
+    /// <summary>
+    /// Path of the loader assembly whose proxy classes the ribbon buttons name.
+    /// </summary>
+    public static string GetLoaderAssemblyPath()
+    {
+        return Path.Combine(GetLocation(), LoaderAssemblyNameKey + ".dll");
+    }
+
     private static string LoadMetadataValue(string key)
     {
         var attribute = typeof(ExternalCommandHelper).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().FirstOrDefault(a => a.Key == key)?.Value;

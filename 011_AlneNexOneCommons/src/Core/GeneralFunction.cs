@@ -12,6 +12,7 @@ using System.IO;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Container;
 using AlneNex.One.Commons.Interfaces;
+using AlneNex.One.Commons.WindowControl;
 using Logger = AlneNex.One.Commons.Logs.Logger;
 using NLog;
 
@@ -62,6 +63,11 @@ namespace AlneNex.One.Commons.Core
         {
             if (_plugins.Contains(pluginName)) return;
             _plugins.Add(pluginName);
+
+            var licenseEventHandler = new LicenseEventHandler(pluginName);
+            licenseEventHandler.Subscribe();
+            Container.Unregister<LicenseEventHandler>();
+            Container.RegisterSingleton(licenseEventHandler);
         }
 
         public static void SetStatus(string status)

@@ -60,6 +60,7 @@ namespace AlneNex.One.Commons.Models
                         var twbTitle = application.Workbooks.Create(definedStyles.ToArray());
 
                         var style = twbTitle.Styles.Add("Default Style");
+                        SyncfusionBaseStyle.CreateStyles(twbTitle);
                         var sheetIndex = 0;
                         foreach (Worksheet dw in dWorkbook.Worksheets)
                         {

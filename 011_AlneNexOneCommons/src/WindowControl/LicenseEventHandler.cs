@@ -44,5 +44,13 @@ namespace AlneNex.One.Commons.WindowControl
             LicenceEssentialCommand.LibrarySignOut(this.pluginName);
 
         }
+
+        /// <summary>
+        /// Ends the plugin's part in the sign-in and sign-out events when the host shuts down.
+        /// </summary>
+        public void Finish()
+        {
+            Unsubscribe();
+        }
     }
 }

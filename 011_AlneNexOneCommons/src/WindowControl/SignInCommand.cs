@@ -5,7 +5,7 @@
 using System;
 using System.Windows.Input;
 
-namespace AlneNex.One.Commons.WindowControl
+namespace AlneNex.One.Commons.CommonEvents.SignInEvent
 {
 
     public class SignInCommand : ICommand

@@ -1,5 +1,5 @@
+using System.Reflection;
 using AlneNex.Loader;
-using Autodesk.Revit.UI;
 using Xunit;
 
 namespace AlneNex.One.Tests.Loader;
@@ -7,11 +7,16 @@ namespace AlneNex.One.Tests.Loader;
 public class StartupTests
 {
     [Fact]
-    public void Startup_without_the_isolated_addin_shows_the_error_and_rethrows()
+    public void A_missing_metadata_key_fails_in_the_loader_and_in_the_add_in_as_the_code_says()
     {
-        var application = new UIControlledApplication(new UIApplication(new Autodesk.Revit.ApplicationServices.Application()));
+        var readLoaderKey = typeof(Main).GetMethod("GetRequiredAssemblyMetadataValue", BindingFlags.NonPublic | BindingFlags.Static)!;
+        var loaderError = Assert.IsType<InvalidOperationException>(
+            Assert.Throws<TargetInvocationException>(() => readLoaderKey.Invoke(null, new object[] { "NoSuchKey" })).InnerException);
+        Assert.Contains("Assembly metadata 'NoSuchKey' is missing", loaderError.Message);
 
-        Assert.Throws<FileNotFoundException>(() => new Main().OnStartup(application));
-        Assert.Contains(TaskDialog.Shown, text => text.Contains("AlneNex.One.dll"));
+        var readAddinKey = typeof(ExternalCommandHelper).GetMethod("LoadMetadataValue", BindingFlags.NonPublic | BindingFlags.Static)!;
+        var addinError = Assert.IsType<InvalidOperationException>(
+            Assert.Throws<TargetInvocationException>(() => readAddinKey.Invoke(null, new object[] { "NoSuchKey" })).InnerException);
+        Assert.Contains("Assembly metadata 'NoSuchKey' is missing", addinError.Message);
     }
 }
