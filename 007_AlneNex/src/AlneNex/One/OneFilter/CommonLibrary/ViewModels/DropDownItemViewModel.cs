@@ -2,6 +2,7 @@
  * A drop-down entry with a name, an optional icon loaded from the add-in's embedded images, a
  * width for that icon and a hidden flag.
  */
+using System;
 using BitmapImage = System.Windows.Media.Imaging.BitmapImage;
 
 namespace AlneNex.One.OneFilter.CommonLibrary.ViewModels;
