@@ -8,10 +8,8 @@
  * errors on single items are logged and skipped rather than thrown.
  */
 using Autodesk.Revit.DB;
+using AlneNex.One.FamilyReviser.Enums;
 using AlneNex.One.FamilyReviser.Models;
-using AlneNex.One.LanDict;
-using AlneNex.One.Revit.Extensions;
-using AlneNex.One.Commons.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -63,9 +61,10 @@ partial class ExportTabHelper
         foreach (var symbol in symbols)
         {
             var typeItem = new TreeViewInfo();
-            typeItem.SetItemText(symbol.Name);
-            typeItem.SetElementId(symbol.Id);
-            typeItem.SetIsItemType(true);
+            typeItem.Name = symbol.Name;
+            typeItem.UniqueId = symbol.UniqueId;
+            typeItem.IsType = true;
+            typeItem.IsExportable = true;
 
             // A failure on one symbol is logged and skips only that symbol; if it happens before
             // the type is attached, that type is missing from the tree.
@@ -75,20 +74,22 @@ partial class ExportTabHelper
                 {
                     var family = new TreeViewInfo();
 
-                    family.SetItemText(symbol.Family.Name);
-                    family.SetCategoryTypeText(symbol.Category.CategoryType.ToString());
-                    family.SetElementId(symbol.Family.Id);
+                    family.Name = symbol.Family.Name;
+                    family.CategoryType = Enum.Parse<FRCategoryTypes>(symbol.Category.CategoryType.ToString());
+                    family.UniqueId = symbol.Family.UniqueId;
+                    family.IsExportable = true;
 
                     famTemp[symbol.Family.Name] = family;
 
                     // Categories are keyed by this name and not by id, so two categories that give
                     // the same name share one node.
-                    var param2 = getReferences.GetParameterCategoryName(symbol.Category);
+                    var param2 = getReferences.GetParentCategory(symbol.Category);
                     if (!catTemp.ContainsKey(param2))
                     {
                         var category2 = new TreeViewInfo();
-                        category2.SetItemText(param2);
-                        category2.SetIsExpanded(true);
+                        category2.Name = param2;
+                        category2.IsCategory = true;
+                        category2.IsExpanded = true;
 
                         catTemp[param2] = category2;
 
@@ -96,17 +97,18 @@ partial class ExportTabHelper
 
                     }
 
-                    family.SetParentItem(catTemp[param2]);
-                    family.SetParentText(family.GetParentItem().GetItemText());
-                    catTemp[param2].GetChildItems().Add(family);
+                    family.ParentItem = catTemp[param2];
+                    family.CategoryName = family.ParentItem.Name;
+                    catTemp[param2].Children.Add(family);
                 }
 
-                typeItem.SetParentItem(famTemp[symbol.Family.Name]);
-                famTemp[symbol.Family.Name].GetChildItems().Add(typeItem);
+                typeItem.ParentItem = famTemp[symbol.Family.Name];
+                typeItem.CategoryName = typeItem.ParentItem.CategoryName;
+                famTemp[symbol.Family.Name].Children.Add(typeItem);
             }
             catch (Exception ex)
             {
-                ServiceRegistry.GetKeyedService<DiLog>("log").LogError(ex);
+                System.Diagnostics.Trace.WriteLine(ex);
             }
         }
 
@@ -115,16 +117,16 @@ partial class ExportTabHelper
         // and family children are types.
         foreach (var item in catTemp)
         {
-            item.Value.SetChildItems(item.Value.GetChildItems().OrderBy(i => i.GetItemText()).ToList());
+            item.Value.Children = item.Value.Children.OrderBy(i => i.Name).ToList();
         }
 
         foreach (var item in famTemp)
         {
-            item.Value.SetChildItems(item.Value.GetChildItems().OrderBy(i => i.GetItemText()).ToList());
+            item.Value.Children = item.Value.Children.OrderBy(i => i.Name).ToList();
         }
 
         // Each category was added to the root list only once, so sorting it is all that remains.
-        ret = ret.OrderBy(i => i.GetItemText()).ToList();
+        ret = ret.OrderBy(i => i.Name).ToList();
         return ret;
     }
 
@@ -151,20 +153,20 @@ partial class ExportTabHelper
         {
             // Pairing is by display text only: if two families share a name, the first match in
             // the old list wins. New families with no old counterpart are left as they are.
-            var oldParentItem = listOfRootItems1.FirstOrDefault(i => i.GetItemText() == parentItem.GetItemText()); // get the same object with old tree view list
+            var oldParentItem = listOfRootItems1.FirstOrDefault(i => i.Name == parentItem.Name); // get the same object with old tree view list
             if (oldParentItem != null)
             {
-                oldParentItem.SetItemText(parentItem.GetItemText());
-                foreach (var oldChildriItem in parentItem.GetChildItems())
+                oldParentItem.Name = parentItem.Name;
+                foreach (var oldChildriItem in parentItem.Children)
                 {
 
                     // Types inside a paired family are matched the same way, by text within that
                     // family's child list.
-                    var childItem2 = oldParentItem.GetChildItems().FirstOrDefault(i =>
-                        i.GetItemText() == oldChildriItem.GetItemText()); // get the same object with old tree view list
+                    var childItem2 = oldParentItem.Children.FirstOrDefault(i =>
+                        i.Name == oldChildriItem.Name); // get the same object with old tree view list
                     if (childItem2 != null)
                     {
-                        childItem2.SetItemText(oldChildriItem.GetItemText());
+                        childItem2.Name = oldChildriItem.Name;
                     }
                 }
             }
@@ -179,14 +181,14 @@ partial class ExportTabHelper
         // A null list is replaced so the recursive calls have somewhere to collect into; the same
         // list is returned.
         lstOfCustomItems ??= new List<TreeViewInfo>();
-        var childItem = cItem.GetChildItems();
+        var childItem = cItem.Children;
         // A type node contributes its parent family, added only once; for example, three types of
         // one family yield that family a single time.
-        if (cItem.IsItemType())
+        if (cItem.IsType)
         {
-            if (!lstOfCustomItems.Contains(cItem.GetParentItem()))
+            if (!lstOfCustomItems.Contains(cItem.ParentItem))
             {
-                lstOfCustomItems.Add(cItem.GetParentItem());
+                lstOfCustomItems.Add(cItem.ParentItem);
             }
         }
         else if (childItem != null)
@@ -196,7 +198,7 @@ partial class ExportTabHelper
                 // A child with a null child list marks cItem itself as the level to collect. It is
                 // added without a duplicate check, and the loop stops because one such child is
                 // enough.
-                if (item.GetChildItems() != null)
+                if (item.Children != null)
                 {
                     GetAllFamilies(item, lstOfCustomItems, fillterChildrenOnly);
                 }
@@ -221,8 +223,8 @@ partial class ExportTabHelper
         var selIds = uiDoc.Selection.GetElementIds();
         // Only the top-level items and their direct children are cleared; deeper nodes keep their
         // check state.
-        lstOfCustomItems.ForEach(i => i.SetIsChecked(false));
-        lstOfCustomItems.ForEach(i => i.GetChildItems().ForEach(c => c.SetIsChecked(false)));
+        lstOfCustomItems.ForEach(i => i.IsChecked = false);
+        lstOfCustomItems.ForEach(i => i.Children.ForEach(c => c.IsChecked = false));
 
         foreach (var id in selIds)
         {
@@ -231,18 +233,18 @@ partial class ExportTabHelper
             // skipped below.
             var eleTypeTemp = element.GetTypeId();
             ElementType eleType = null;
-            if (!eleTypeTemp.Equals(Constants.InvalidElementId))
+            if (!eleTypeTemp.Equals(ElementId.InvalidElementId))
             {
-                eleType = uiDoc.Document.GetElement(element.GetTypeId()).UnFamilyInstanceForNestedFamily();
+                eleType = uiDoc.Document.GetElement(element.GetTypeId()) as ElementType;
             }
 
-            var eleGroup = element.AttachedParentGroup();
+            var eleGroup = uiDoc.Document.GetElement(element.GroupId) as Group;
             // When the selected element belongs to an attached group, every member of that group
             // is handled instead and the element's own type is not used; for example, selecting
             // one door in a group of three doors passes all three door types.
             if (eleGroup != null)
             {
-                var attachedElementIds = eleGroup.AttachedElementIds();
+                var attachedElementIds = eleGroup.GetMemberIds();
                 foreach (var eid in attachedElementIds)
                 {
                     var ele = uiDoc.Document.GetElement(eid);
@@ -251,9 +253,9 @@ partial class ExportTabHelper
                     // Reset for each member, so a member with no type does not reuse the previous
                     // member's type.
                     eleType = null;
-                    if (!typeIde.Equals(Constants.InvalidElementId))
+                    if (!typeIde.Equals(ElementId.InvalidElementId))
                     {
-                        eleType = uiDoc.Document.GetElement(ele.GetTypeId()).UnFamilyInstanceForNestedFamily();
+                        eleType = uiDoc.Document.GetElement(ele.GetTypeId()) as ElementType;
                     }
 
                     if (eleType is FamilySymbol symbol)
@@ -280,20 +282,20 @@ partial class ExportTabHelper
     public void SetValueToParents(TreeViewInfo cItem)
     {
         // It is a child
-        if (cItem.GetParentItem() != null)
+        if (cItem.ParentItem != null)
         {
             // A parent is flagged when any checked child is partial, and Any over no checked
             // children gives false. The call then repeats one level up.
-            cItem.GetParentItem().SetExportOption(cItem.GetParentItem().GetChildItems().Where(i => i.IsChecked()).Any(i => i.IsPartial()));
+            cItem.ParentItem.ToExport = cItem.ParentItem.Children.Where(i => i.IsChecked).Any(i => i.ToExport);
             // After that, check the family itself
-            SetValueToParents(cItem.GetParentItem());
+            SetValueToParents(cItem.ParentItem);
         }
         else // It is a family
         {
             // At the root the rule becomes All: every checked child must be partial, and with no
             // checked children All gives true. When the upward walk reaches the root, this
             // replaces the value the child step just set with Any.
-            cItem.SetExportOption(cItem.GetChildItems().Where(i => i.IsChecked()).All(i => i.IsPartial()));
+            cItem.ToExport = cItem.Children.Where(i => i.IsChecked).All(i => i.ToExport);
         }
     }
 
@@ -304,9 +306,9 @@ partial class ExportTabHelper
     {
         // Recurses until it reaches a node without a parent, so for a type it returns that type's
         // category node; a root returns itself.
-        if (cItem.GetParentItem() != null)
+        if (cItem.ParentItem != null)
         {
-            return GetParent(cItem.GetParentItem());
+            return GetParent(cItem.ParentItem);
         }
 
         return cItem;
@@ -320,7 +322,7 @@ partial class ExportTabHelper
     {
         // The document is fetched from the service registry at call time instead of using the
         // constructor's one, so it is whichever document is registered under that key now.
-        var selIds = ServiceRegistry.GetKeyedService<Autodesk.Revit.UI.UIDocument>("uiDoc").GetSelectionIds();
+        var selIds = RevitContext.CurrentUiDocument.Selection.GetElementIds();
         return IsSelectionValid(selIds);
     }
 

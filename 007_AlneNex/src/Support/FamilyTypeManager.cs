@@ -16,7 +16,7 @@ using Autodesk.Revit.UI;
 
 using AlneNex.One.FamilyReviser.FamilyReviser.Enums;
 using AlneNex.One.FamilyReviser.Models;
-using AlneNex.Revit;
+using AlneNex.One.LanguageDictionary;
 using ElementId = Autodesk.Revit.DB.ElementId;
 
 namespace Support
@@ -58,11 +58,11 @@ namespace Support
         /// <param name="forWorkset">if set to <c>true</c> [for workset].</param>
         public FamilyTypeManager(UIDocument uidoc, bool forWorkset)
 		{
-            _doc = uidoc.GetDocument();
+            _doc = uidoc.Document;
             _uidoc = uidoc;
             _isWorkSet = forWorkset;
             PrevSelection = new List<ElementId>() ;
-			_cashedCategoryName = LanguageService.Instance.Get("String.PreviouslyHidden");
+			_cashedCategoryName = LangDictFR.Annotation;
 		}
 		/// <summary>
 		/// Leaves _doc, _uidoc and the cache unset, so every method that reads the document, the
@@ -124,9 +124,9 @@ namespace Support
             FamilyTypeInfo.ClearFamilyCache();
 
             // Order by family name, type name, and element ID for consistent presentation
-            result = result.OrderBy(f => f.FamilyName)
-                           .ThenBy(f => f.FamilyType)
-                           .ThenBy(f => f.ElementData)
+            result = result.OrderBy(f => f.FamilyInfo.Name)
+                           .ThenBy(f => f.TypeName)
+                           .ThenBy(f => f.ElementID)
                            .ToList();
 
             // Once stored, the cache makes isEditableOnly take effect only on the call that first
@@ -205,7 +205,7 @@ namespace Support
             return new FilteredElementCollector(doc)
                          .OfClass(typeof(FamilySymbol))
                          .Cast<FamilySymbol>()
-                         .Where(x => !x.Name.IsStringNullOrEmpty())
+                         .Where(x => !string.IsNullOrEmpty(x.Name))
                          .Where(x => !x.Name.Contains("PreviousSelection"))
                          .ToList();
         }
@@ -245,7 +245,7 @@ namespace Support
 
             // Check if this is a top-level category
             if (currentCategory.Parent is null)
-                return currentCategory.GetCategoryName();
+                return currentCategory.Name;
 
             // Recursively walk up to the top-level category
             return GetParentCategory(currentCategory.Parent);
@@ -275,11 +275,11 @@ namespace Support
             var selectedElements = _uidoc.Selection.GetElementIds();
 
             // Reset hidden status before evaluation
-            familyTypes.ForEach(x => x.IsHidden = false);
+            familyTypes.ForEach(x => x.IsSelected = false);
 
             // Create lookup table keyed by each family type's lookup key
             var lookupTable = familyTypes
-                .GroupBy(x => x.LookupKey)
+                .GroupBy(x => x.ElementID)
                 .ToDictionary(y => y.Key, y => y.First());
 
             // The false argument marks this as the selection pass; the active-view overload makes
@@ -302,7 +302,7 @@ namespace Support
 			var selectedElements = _uidoc.Selection.GetElementIds().ToList();
 			var selectedTypeIds = selectedElements.Select(elId => elId.Value).ToList();
 
-			_allFamilyTypes.ToList().ForEach(x => x.IsHidden = false);
+			_allFamilyTypes.ToList().ForEach(x => x.IsSelected = false);
 			// A HashSet gives constant-time membership tests while every entry's instance ids are
 			// scanned against the selection.
 			var buildIn = new HashSet<long>(selectedTypeIds);
@@ -312,12 +312,12 @@ namespace Support
 				// InstanceIds {10, 11, 12} with selection {11, 40} gives CategoryList {11}, and
 				// IsHidden becomes true.
 				var dest = new HashSet<long>();
-				foreach (var categoryId in destFamilyType.InstanceIds.Where(buildIn.Contains))
+				foreach (var categoryId in destFamilyType.ElementsIds.Where(buildIn.Contains))
 				{
 					dest.Add(categoryId);
 				}
-				destFamilyType.CategoryList = dest;
-				destFamilyType.IsHidden = (destFamilyType.CategoryList.Count > 0);
+				destFamilyType.SelectedElements = dest;
+				destFamilyType.IsSelected = (destFamilyType.SelectedElements.Count > 0);
 			}
 			PrevSelection = selectedElements;
 		}
@@ -329,17 +329,17 @@ namespace Support
 		public void GetCategoriesInActiveView(bool isolateEnabled = false)
 		{
 			// Skip if active view isn't valid
-			if (!_doc.IsValidView())
+			if (_doc.ActiveView == null)
 				return;
 
 			// The using declaration disposes the view-scoped collector when the method returns.
-			var actView = _uidoc.GetViewActive();
+			var actView = _uidoc.ActiveView;
 			using var categoriesInView = new FilteredElementCollector(_doc, actView.Id);
 			// Keeps only elements that have a category and pass CategoryExcludedFromSelection,
 			// reduced to their numeric ids.
 			var validElementIds = categoriesInView
-	.ObjectsOfType<Element>()
-	.Where(x => x.Category != null && x.CategoryExcludedFromSelection())
+	.WhereElementIsNotElementType()
+	.Where(x => x.Category != null && x.GetTypeId() != ElementId.InvalidElementId)
 	.Select(x => x.Id.Value)
 	.ToList();
 
@@ -349,9 +349,9 @@ namespace Support
 				// CategoryList is replaced for every entry. An entry whose list stays empty keeps
 				// whatever IsObsolete value it already had, because this overload never sets the
 				// flag to false.
-				destFamilyType.CategoryList = new HashSet<long>(destFamilyType.InstanceIds.Where(id => validElementIds.Contains(id)));
-				if (destFamilyType.CategoryList.Count > 0)
-					destFamilyType.IsObsolete = true;
+				destFamilyType.SelectedElements = new HashSet<long>(destFamilyType.ElementsIds.Where(id => validElementIds.Contains(id)));
+				if (destFamilyType.SelectedElements.Count > 0)
+					destFamilyType.IsInActiveView = true;
 			}
 		}
 		/// <summary>
@@ -361,22 +361,22 @@ namespace Support
 		public void GetCategoriesInActiveView(List<FamilyTypeInfo> familyTypes)
 		{
 			// Skip if active view isn't valid
-			if (!_doc.IsValidView())
+			if (_doc.ActiveView == null)
 				return;
 
-			var actView = _uidoc.GetViewActive();
+			var actView = _uidoc.ActiveView;
 			// Unlike the other overload, every entry is reset to false before the view is scanned,
 			// so only entries matched in this pass can end up set.
-			familyTypes.ForEach(x => x.IsObsolete = false);
+			familyTypes.ForEach(x => x.IsInActiveView = false);
 			// GroupBy followed by First keeps one entry for each LookupKey, so duplicate keys
 			// cannot make ToDictionary throw; the later duplicates are simply never matched.
 			var lookupTable = familyTypes
-		.GroupBy(x => x.LookupKey)
+		.GroupBy(x => x.ElementID)
 		.ToDictionary(y => y.Key, y => y.First());
 			using var categoriesInView = new FilteredElementCollector(_doc, actView.Id);
 			var ids = categoriesInView
-	.ObjectsOfType<Element>()
-	.Where(x => x.Category != null && x.CategoryExcludedFromSelection())
+	.WhereElementIsNotElementType()
+	.Where(x => x.Category != null && x.GetTypeId() != ElementId.InvalidElementId)
 	.Select(x => x.Id)
 	.ToList();
 			foreach (var id in ids)

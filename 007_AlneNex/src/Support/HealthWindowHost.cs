@@ -8,7 +8,7 @@ using AlneNex.One.FamilyReviser.ViewModels;
 
 namespace Support
 {
-    internal class HealthWindowHost
+    internal partial class HealthWindowHost
     {
         #region Private & Readonly Fields
 

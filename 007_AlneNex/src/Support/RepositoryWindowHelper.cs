@@ -8,8 +8,6 @@ using System.IO;
 using System.Reflection;
 using System.Xml.Serialization;
 using AlneNex.One.FamilyReviser.Models;
-using AlneNex.One.LanDict;
-using AlneNex.One.Commons.Helpers;
 
 namespace Support;
 
@@ -36,7 +34,7 @@ class RepositoryWindowHelper
         }
         catch (Exception ex)
         {
-            ServiceRegistry.GetKeyedService<DiLog>("log").LogError(ex);
+            System.Diagnostics.Trace.WriteLine(ex);
         }
 
         return val;
@@ -68,7 +66,7 @@ class RepositoryWindowHelper
         }
         catch (Exception ex)
         {
-            ServiceRegistry.GetKeyedService<DiLog>("log").LogError(ex);
+            System.Diagnostics.Trace.WriteLine(ex);
         }
     }
 }

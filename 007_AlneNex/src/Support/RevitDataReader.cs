@@ -10,9 +10,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using AlneNex.One.FamilyReviser.Enums;
 using AlneNex.One.FamilyReviser.Models;
-using AlneNex.One.FamilyReviser.Utils;
-using AlneNex.One.Revit;
-using AlneNex.One.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,17 +47,17 @@ namespace Support
             var wkcf = new FilteredWorksetCollector(doc);
             // OfKind applies the kind filter to wkcf itself, so the loop below walks the filtered
             // collector rather than the unused UserModeWorksets variable.
-            var UserModeWorksets = wkcf.OfKind(WorksetKind.ViewWorkset);
+            var UserModeWorksets = wkcf.OfKind(WorksetKind.UserWorkset);
             foreach (Workset wset in wkcf)
             {
                 WorksetInfo wko = new WorksetInfo();
                 wko.Name = wset.Name;
-                wko.IsCurrent = wset.IsCurrent;
+                wko.IsDefaultWorkset = wset.IsDefaultWorkset;
                 wko.IsEditable = wset.IsEditable;
                 wko.IsOpen = wset.IsOpen;
-                wko.IsWorksetVisibleByDefault = wset.IsVisibleByDefault;
-                wko.IsVisibleInAllViews = wset.IsVisibleInAllViews;
-                wko.Owner = wset.Owner;
+                wko.IsVisibleByDefault = wset.IsVisibleByDefault;
+                wko.Id = wset.Id.IntegerValue;
+                wko.OwnerUser = wset.Owner;
 
                 worksets.Add(wko);
             }
@@ -296,47 +293,47 @@ namespace Support
             // The BuiltInParameter is given as a raw enum value cast from an integer; each later
             // entry follows the same three steps.
             tmp1.BuiltInParameter = (BuiltInParameter)(-1002001);
-            tmp1.ParameterStorageType = StorageType.String;
-            tmp1.DisplayName = ParameterNameHelper.GetNameFromBuiltInParameter(tmp1.Parameter);
+            tmp1.StorageType = StorageType.String;
+            tmp1.Name = LabelUtils.GetLabelFor(tmp1.BuiltInParameter);
             paramList.Add(tmp1);
 
             tmp1 = new CommonParameter();
             tmp1.BuiltInParameter = (BuiltInParameter)(-1010103);
-            tmp1.ParameterStorageType = StorageType.String;
-            tmp1.DisplayName = ParameterNameHelper.GetNameFromBuiltInParameter(tmp1.Parameter);
+            tmp1.StorageType = StorageType.String;
+            tmp1.Name = LabelUtils.GetLabelFor(tmp1.BuiltInParameter);
             paramList.Add(tmp1);
 
             tmp1 = new CommonParameter();
             tmp1.BuiltInParameter = (BuiltInParameter)(-1140422);
-            tmp1.ParameterStorageType = StorageType.String;
-            tmp1.DisplayName = ParameterNameHelper.GetNameFromBuiltInParameter(tmp1.Parameter);
+            tmp1.StorageType = StorageType.String;
+            tmp1.Name = LabelUtils.GetLabelFor(tmp1.BuiltInParameter);
             paramList.Add(tmp1);
 
 
             tmp1 = new CommonParameter();
             tmp1.BuiltInParameter = (BuiltInParameter)(-1010108);
-            tmp1.ParameterStorageType = StorageType.String;
-            tmp1.DisplayName = ParameterNameHelper.GetNameFromBuiltInParameter(tmp1.Parameter);
+            tmp1.StorageType = StorageType.String;
+            tmp1.Name = LabelUtils.GetLabelFor(tmp1.BuiltInParameter);
             paramList.Add(tmp1);
 
             tmp1 = new CommonParameter();
             tmp1.BuiltInParameter = (BuiltInParameter)(-1010109);
-            tmp1.ParameterStorageType = StorageType.String;
-            tmp1.DisplayName = ParameterNameHelper.GetNameFromBuiltInParameter(tmp1.Parameter);
+            tmp1.StorageType = StorageType.String;
+            tmp1.Name = LabelUtils.GetLabelFor(tmp1.BuiltInParameter);
             paramList.Add(tmp1);
 
 
             tmp1 = new CommonParameter();
             tmp1.BuiltInParameter = (BuiltInParameter)(-1010105);
-            tmp1.ParameterStorageType = StorageType.String;
-            tmp1.DisplayName = ParameterNameHelper.GetNameFromBuiltInParameter(tmp1.Parameter);
+            tmp1.StorageType = StorageType.String;
+            tmp1.Name = LabelUtils.GetLabelFor(tmp1.BuiltInParameter);
             paramList.Add(tmp1);
 
 
             tmp1 = new CommonParameter();
             tmp1.BuiltInParameter = (BuiltInParameter)(-1001405);
-            tmp1.ParameterStorageType = StorageType.String;
-            tmp1.DisplayName = ParameterNameHelper.GetNameFromBuiltInParameter(tmp1.Parameter);
+            tmp1.StorageType = StorageType.String;
+            tmp1.Name = LabelUtils.GetLabelFor(tmp1.BuiltInParameter);
             paramList.Add(tmp1);
 
 

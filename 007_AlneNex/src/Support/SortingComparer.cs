@@ -26,13 +26,13 @@ namespace Support
         /// </summary>
         public int Compare(object x, object y)
         {
-            return (_direction ? 1 : -1) * (((RepositoryInfo)x).Description
-                               .CompareTo(((RepositoryInfo)y).Description));
+            return (_direction ? 1 : -1) * (((RepositoryInfo)x).RepositoryName
+                               .CompareTo(((RepositoryInfo)y).RepositoryName));
         }
         public int Compare(RepositoryInfo x, RepositoryInfo y)
         {
-            return (_direction ? 1 : -1) * (((RepositoryInfo)x).Description
-                               .CompareTo(((RepositoryInfo)y).Description));
+            return (_direction ? 1 : -1) * (((RepositoryInfo)x).RepositoryName
+                               .CompareTo(((RepositoryInfo)y).RepositoryName));
         }
     }
     internal class FamilyTypeInfoComparer : IComparer, IComparer<FamilyTypeInfo>
@@ -50,13 +50,13 @@ namespace Support
         /// </summary>
         public int Compare(object x, object y)
         {
-            return (_direction ? 1 : -1) * (((FamilyTypeInfo)x).FamilyTypeInfoName
-                               .CompareTo(((FamilyTypeInfo)y).FamilyTypeInfoName));
+            return (_direction ? 1 : -1) * (((FamilyTypeInfo)x).FamilyInfo.Name
+                               .CompareTo(((FamilyTypeInfo)y).FamilyInfo.Name));
         }
         public int Compare(FamilyTypeInfo x, FamilyTypeInfo y)
         {
-            return (_direction ? 1 : -1) * (((FamilyTypeInfo)x).FamilyTypeInfoName
-                               .CompareTo(((FamilyTypeInfo)y).FamilyTypeInfoName));
+            return (_direction ? 1 : -1) * (((FamilyTypeInfo)x).FamilyInfo.Name
+                               .CompareTo(((FamilyTypeInfo)y).FamilyInfo.Name));
         }
     }
 }

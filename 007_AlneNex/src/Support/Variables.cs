@@ -5,6 +5,7 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using AlneNex.One.FamilyReviser.Models;
+using AlneNex.One.LanguageDictionary;
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
@@ -66,7 +67,7 @@ namespace Support
 
         public bool IsSelectionAvailable() 
         {
-            return IsSelectionAvailableCore(_uiDoc);
+            return _uiDoc.Selection.GetElementIds().Count > 0;
         }
 
 		/// <summary>
@@ -76,9 +77,9 @@ namespace Support
 		/// </summary>
 		public bool SearchInProperties(FamilyTypeInfo fInfo, string textToSearch, bool isCaseSentive, string SelectedOption)
 		{
-			String stringToSearch = SelectedOption == WhereToSearch.ActualFamily ? fInfo.ActualFamily.FamilyToString() : fInfo.FamilyToString();
+			String stringToSearch = SelectedOption == LangDictFR.FamilyName ? fInfo.FamilyInfo.Name : fInfo.TypeName;
 			if (isCaseSentive) return stringToSearch.Contains(textToSearch);
-			return StringUtility.ContainsIgnoreCase(stringToSearch, textToSearch);
+			return stringToSearch.IndexOf(textToSearch, StringComparison.OrdinalIgnoreCase) >= 0;
 		}
 
 		/// <summary>
@@ -98,12 +99,12 @@ namespace Support
 			// throws InvalidCastException.
 			foreach (FamilyTypeInfo item in items)
             {
-				if (SelectedOption == WhereToSearch.ActualFamily && processedFamilies.Contains(item.ActualFamily.FamilyId))
+				if (SelectedOption == LangDictFR.FamilyName && processedFamilies.Contains(item.FamilyInfo.ElementId))
                 {
 					continue;
 				}
 
-				processedFamilies.Add(item.ActualFamily.FamilyId);
+				processedFamilies.Add(item.FamilyInfo.ElementId);
 				itemsSource.Add(item);
 			}
 

@@ -5,6 +5,7 @@ namespace Autodesk.Revit.DB
     {
         INVALID = -1,
         ALL_MODEL_MARK = -1001203,
+        ALL_MODEL_TYPE_COMMENTS = -1010103,
         ELEM_PARTITION_PARAM = -1002067,
         RELATED_LEVEL_PARAM = -1007105,
         ROOM_NAME = -1006917,

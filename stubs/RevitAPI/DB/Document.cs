@@ -135,8 +135,15 @@ namespace Autodesk.Revit.DB
         public bool Close(bool saveModified) { IsValidObject = false; return true; }
         public void Save() { IsModified = false; }
         public void Save(SaveOptions options) { IsModified = false; }
-        public void SaveAs(string filepath) { PathName = filepath; Title = System.IO.Path.GetFileNameWithoutExtension(filepath); IsModified = false; }
-        public void SaveAs(string filepath, SaveAsOptions options) => SaveAs(filepath);
+        public void SaveAs(string filepath) => SaveAs(filepath, new SaveAsOptions());
+        /// <summary>Stand-in: writes a small file at the path (the document's title), as Revit writes the document there.</summary>
+        public void SaveAs(string filepath, SaveAsOptions options)
+        {
+            if (System.IO.File.Exists(filepath) && !options.OverwriteExistingFile)
+                throw new Exceptions.InvalidOperationException("The file already exists.");
+            System.IO.File.WriteAllText(filepath, Title);
+            PathName = filepath; Title = System.IO.Path.GetFileNameWithoutExtension(filepath); IsModified = false;
+        }
 
         /// <summary>Opens a family for editing: a family document whose OwnerFamily is the family (kept between calls).</summary>
         public Document EditFamily(Family family)

@@ -6,6 +6,7 @@
 using AlneNex.One.Commons;
 using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.Commons.Models;
+using AlneNex.One.LanguageDictionary;
 using Support;
 using System.Collections.Generic;
 using System.Linq;
@@ -71,7 +72,7 @@ namespace AlneNex.One.FamilyReviser.Models
             catList = catList.Distinct(new CategoryInfoComparer()).OrderBy(item => item.Name).ToList();
             // The default entry always comes first, with Id 1, so an empty input list returns only
             // that entry.
-            catList.Insert(0, new CategoryInfo(1, InstanceGeneratorService.DefaultCategoryName, false, false, true));
+            catList.Insert(0, new CategoryInfo(1, LangDictFR.AllCategories, false, false, true));
             return catList;
         }
 

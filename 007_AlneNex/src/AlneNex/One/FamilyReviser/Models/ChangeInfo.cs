@@ -31,14 +31,14 @@ namespace AlneNex.One.FamilyReviser.Models
         {
             UpdateState = changeInfo.UpdateState;
             ErrorReason = changeInfo.ErrorReason;
-            ToolTipMessage = changeInfo.ToolTipMessage;
+            Message = changeInfo.Message;
         }
 
         #endregion
 
         #region Public Properties
 
-        public string ToolTipMessage { get => _toolTipMessage; set { _toolTipMessage = value; OnPropertyChanged(); } }
+        public string Message { get => _toolTipMessage; set { _toolTipMessage = value; OnPropertyChanged(); } }
         public UpdateStates UpdateState { get => _updateState; set { _updateState = value; OnPropertyChanged(); } }
         /// <summary>
         /// Unlike the other two properties, this one raises no PropertyChanged, so a binding to it
@@ -56,6 +56,11 @@ namespace AlneNex.One.FamilyReviser.Models
         /// </summary>
         public bool HasError()
             => UpdateState == UpdateStates.Error;
+
+        /// <summary>
+        /// True while the name differs from the model's, waiting to be written.
+        /// </summary>
+        public bool IsPropertyChanged => UpdateState == UpdateStates.Modified;
 
         /// <summary>
         /// Leaves ToolTipMessage unchanged.

@@ -13,15 +13,15 @@ public class CommonParameter
     public CommonParameter()
     {
         // Starts as INVALID, so a new instance does not point at a real built-in parameter.
-        this.BuiltinParameterInfo = BuiltInParameter.INVALID;
+        this.BuiltInParameter = BuiltInParameter.INVALID;
     }
 
     public string Name { get; set; }
 
-    public BuiltInParameter BuiltinParameterInfo { get; set; }
-    public StorageType Type { get; set; }
+    public BuiltInParameter BuiltInParameter { get; set; }
+    public StorageType StorageType { get; set; }
 
-    public bool IsNumber() => this.Type is StorageType.Integer or StorageType.Double;
+    public bool IsNumber() => this.StorageType is StorageType.Integer or StorageType.Double;
 
     public bool IsDefault() => this.Name is "(none)" or "Common-AngleNone";
 }

@@ -24,7 +24,7 @@ namespace AlneNex.One.FamilyReviser.Models
         public CustomFamilyInfo(CustomFamilyInfo fInfo)
         {
             Name = fInfo.Name;
-            Id = fInfo.Id;
+            ElementId = fInfo.ElementId;
         }
 
         public CustomFamilyInfo()
@@ -35,7 +35,7 @@ namespace AlneNex.One.FamilyReviser.Models
 
         #region Public Properties
 
-        public long Id { get => _id; set => _id = value; }
+        public long ElementId { get => _id; set => _id = value; }
         public string Name { get => _name; set { _name = value; OnPropertyChanged(); } }
 
         #endregion
@@ -46,7 +46,7 @@ namespace AlneNex.One.FamilyReviser.Models
         /// Duplicates are removed by CustomFamilyInfoComparer before sorting; for example, three
         /// types drawn from two families give two entries, and an empty list gives an empty result.
         /// </summary>
-        internal static List<CustomFamilyInfo> FromFamilyTypes(List<FamilyTypeInfo> srcList) => srcList.Select(i => i.Family).ToList().Distinct(new CustomFamilyInfoComparer()).OrderBy(item => item.Name).ToList();
+        internal static List<CustomFamilyInfo> FromFamilyTypes(List<FamilyTypeInfo> srcList) => srcList.Select(i => i.FamilyInfo).ToList().Distinct(new CustomFamilyInfoComparer()).OrderBy(item => item.Name).ToList();
 
         #endregion
 

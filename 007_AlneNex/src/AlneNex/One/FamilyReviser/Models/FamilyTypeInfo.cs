@@ -14,6 +14,7 @@ using System.Text.RegularExpressions;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.FamilyReviser.Enums;
 using AlneNex.One.FamilyReviser.FamilyReviser.Models;
+using AlneNex.One.FamilyReviser.Properties;
 
 namespace AlneNex.One.FamilyReviser.Models
 {
@@ -60,8 +61,8 @@ namespace AlneNex.One.FamilyReviser.Models
                 {
                     // The state is recomputed from display names on every change, so assigning a
                     // workset that displays the same as OriginalWorkset returns the row to None.
-                    UpdateState = WorksetHelper.GetWorksetNameForDisplay(OriginalWorkset) !=
-                              WorksetHelper.GetWorksetNameForDisplay(worksetInfo) ?
+                    UpdateState = WorksetStore.GetWorksetNameForDisplay(OriginalWorkset) !=
+                              WorksetStore.GetWorksetNameForDisplay(worksetInfo) ?
                         UpdateStates.Modified : UpdateStates.None;
                     OnPropertyChanged("Workset");
                 }
@@ -71,7 +72,7 @@ namespace AlneNex.One.FamilyReviser.Models
         /// <summary>
         /// Evaluated on every read, so each binding access calls WorksetHelper again.
         /// </summary>
-        public List<WorksetInfo> Worksets => WorksetHelper.GetEditableWorksets();
+        public List<WorksetInfo> Worksets => WorksetStore.GetEditableWorksets();
 
         /// <summary>
         /// Counts SelectedElements, not ElementsIds.
@@ -140,6 +141,11 @@ namespace AlneNex.One.FamilyReviser.Models
         public bool IsInActiveView { get => isInActiveView; set => isInActiveView = value; }
         public WorksetInfo OriginalWorkset { get => originalWorkset; set => originalWorkset = value; }
         public bool IsSelected { get => isSelected; set => isSelected = value; }
+
+        /// <summary>
+        /// True when the family name or the type name of this row waits to be written to the model.
+        /// </summary>
+        public bool IsPropertyChanged => FamilyChangeInfo.IsPropertyChanged || TypeChangeInfo.IsPropertyChanged;
 
         /// <summary>
         /// Joins the shared family cache, so the family name decides which CustomFamilyInfo this
@@ -226,12 +232,12 @@ namespace AlneNex.One.FamilyReviser.Models
                 if (string.Equals(fInfo.FamilyInfo.Name, newName))
                 {
                     FamilyChangeInfo.UpdateState = UpdateStates.None;
-                    FamilyChangeInfo.Message = MessageStringsHelper.SuccessfullyChanged;
+                    FamilyChangeInfo.Message = Resources.SuccessfullyChanged;
                 }
                 else
                 {
                     FamilyChangeInfo.UpdateState = UpdateStates.Modified;
-                    FamilyChangeInfo.Message = MessageStringsHelper.GetMessage(MessageStringsHelper.FamilyNameChanged,
+                    FamilyChangeInfo.Message = string.Format(Resources.FamilyNameChanged,
                        oldName, newName);
                 }
                 // FamilyInfo is the shared cached object, so this renames the family on every row
@@ -290,7 +296,7 @@ namespace AlneNex.One.FamilyReviser.Models
             if (string.Equals(newName, ""))
             {
                 FamilyChangeInfo.ErrorReason = ErrorReasons.EmptyFamilyName;
-                FamilyChangeInfo.Message = MessageStringsHelper.EmptyFamilyName;
+                FamilyChangeInfo.Message = Resources.EmptyFamilyName;
                 FamilyChangeInfo.UpdateState = UpdateStates.Error;
             }
             else if (newName.EndsWith(" "))
@@ -298,14 +304,14 @@ namespace AlneNex.One.FamilyReviser.Models
                 // A trailing space reuses the EmptyFamilyName reason with its own message. Leading
                 // spaces are not checked.
                 FamilyChangeInfo.ErrorReason = ErrorReasons.EmptyFamilyName;
-                FamilyChangeInfo.Message = MessageStringsHelper.EndsWithEmptyCharacter;
+                FamilyChangeInfo.Message = Resources.EndsWithEmptyCharacter;
                 FamilyChangeInfo.UpdateState = UpdateStates.Error;
             }
             else if (!IsClash(newName, allFamilyTypes) || !IsClash(newName, currentFamilyTypes))
             {
                 FamilyChangeInfo.ErrorReason = ErrorReasons.None;
                 FamilyChangeInfo.UpdateState = UpdateStates.None;
-                FamilyChangeInfo.Message = MessageStringsHelper.SuccessfullyChanged;
+                FamilyChangeInfo.Message = Resources.SuccessfullyChanged;
             }
         }
 
@@ -324,8 +330,8 @@ namespace AlneNex.One.FamilyReviser.Models
                     if (string.Equals(fInfo.FamilyInfo.Name, newName, StringComparison.CurrentCultureIgnoreCase))
                     {
                         FamilyChangeInfo.ErrorReason = ErrorReasons.DuplicateFamilyName;
-                        FamilyChangeInfo.Message = MessageStringsHelper.GetMessage
-                            (MessageStringsHelper.SameFamilyName, newName);
+                        FamilyChangeInfo.Message = string.Format
+                            (Resources.SameFamilyName, newName);
                         FamilyChangeInfo.UpdateState = UpdateStates.Error;
                         doesFamilyNameClash = true;
                         break;
@@ -372,7 +378,7 @@ namespace AlneNex.One.FamilyReviser.Models
                 // unchanged.
                 if (fInfo == null)
                 {
-                    Trace.WriteLine.Msg(string.Concat(TypeName, " in ", FamilyInfo.Name, " is not found"));
+                    System.Diagnostics.Trace.WriteLine(string.Concat(TypeName, " in ", FamilyInfo.Name, " is not found"));
                     return;
                 }
                 // When the new name equals the original, TypeName is not assigned. It is set only
@@ -380,14 +386,14 @@ namespace AlneNex.One.FamilyReviser.Models
                 if (string.Equals(fInfo.TypeName, newName))
                 {
                     TypeChangeInfo.UpdateState = UpdateStates.None;
-                    TypeChangeInfo.Message = MessageStringsHelper.SuccessfullyChanged;
+                    TypeChangeInfo.Message = Resources.SuccessfullyChanged;
                 }
                 else
                 {
                     TypeName = newName;
                     TypeChangeInfo.UpdateState = UpdateStates.Modified;
                     TypeChangeInfo.Message =
-                        MessageStringsHelper.GetMessage(MessageStringsHelper.TypeNameChanged, fInfo.TypeName, newName);
+                        string.Format(Resources.TypeNameChanged, fInfo.TypeName, newName);
                 }
             }
         }
@@ -397,20 +403,20 @@ namespace AlneNex.One.FamilyReviser.Models
             if (string.Equals(newName, ""))
             {
                 TypeChangeInfo.ErrorReason = ErrorReasons.EmptyTypeName;
-                TypeChangeInfo.Message = MessageStringsHelper.EmptyTypeName;
+                TypeChangeInfo.Message = Resources.EmptyTypeName;
                 TypeChangeInfo.UpdateState = UpdateStates.Error;
             }
             else if (newName.EndsWith(" "))
             {
                 TypeChangeInfo.ErrorReason = ErrorReasons.EmptyTypeName;
-                TypeChangeInfo.Message = MessageStringsHelper.EndsWithEmptyCharacter;
+                TypeChangeInfo.Message = Resources.EndsWithEmptyCharacter;
                 TypeChangeInfo.UpdateState = UpdateStates.Error;
             }
             else if (!IsClashType(newName, allFamilyTypes) || !IsClashType(newName, currentFamilyTypes))
             {
                 TypeChangeInfo.ErrorReason = ErrorReasons.None;
                 TypeChangeInfo.UpdateState = UpdateStates.None;
-                TypeChangeInfo.Message = MessageStringsHelper.SuccessfullyChanged;
+                TypeChangeInfo.Message = Resources.SuccessfullyChanged;
             }
         }
 
@@ -429,7 +435,7 @@ namespace AlneNex.One.FamilyReviser.Models
                         {
                             TypeChangeInfo.ErrorReason = ErrorReasons.DuplicateTypeName;
                             TypeChangeInfo.Message =
-                                MessageStringsHelper.GetMessage(MessageStringsHelper.SameTypeName, newName);
+                                string.Format(Resources.SameTypeName, newName);
                             TypeChangeInfo.UpdateState = UpdateStates.Error;
                             doesTypeNameClash = true;
 

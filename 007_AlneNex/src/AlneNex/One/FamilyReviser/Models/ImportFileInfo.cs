@@ -88,13 +88,27 @@ namespace AlneNex.One.FamilyReviser.Models
             }
         }
 
-        public bool IsSelected
+        public bool IsChecked
         {
             get => isSelected; set
             {
                 isSelected = value;
-                OnPropertyChanged("IsSelected");
+                OnPropertyChanged("IsChecked");
             }
         }
+
+        /// <summary>
+        /// Category of the family, read from the file when the repository is scanned.
+        /// </summary>
+        public string Category { get; set; }
+
+        /// <summary>
+        /// Two entries are the same file when their paths match, so a rescanned folder finds the
+        /// entries already listed.
+        /// </summary>
+        public static bool operator ==(ImportFileInfo a, ImportFileInfo b) => ReferenceEquals(a, b) || (a is not null && b is not null && string.Equals(a.FilePath, b.FilePath));
+        public static bool operator !=(ImportFileInfo a, ImportFileInfo b) => !(a == b);
+        public override bool Equals(object obj) => obj is ImportFileInfo f && this == f;
+        public override int GetHashCode() => FilePath?.GetHashCode() ?? 0;
     }
 }

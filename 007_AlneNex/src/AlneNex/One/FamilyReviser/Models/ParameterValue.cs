@@ -15,7 +15,11 @@ namespace AlneNex.One.FamilyReviser.Models
         {
         }
 
-        public StorageType Type { get => type; set => type = value; }
+        public StorageType StorageType { get => type; set => type = value; }
         public string Value { get => value; set => this.value = value; }
+        /// <summary>
+        /// The parameter the value was read from; null when the element has none of that name.
+        /// </summary>
+        public Parameter Parameter { get; set; }
     }
 }

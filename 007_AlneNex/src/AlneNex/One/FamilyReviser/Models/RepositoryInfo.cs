@@ -20,7 +20,11 @@ namespace AlneNex.One.FamilyReviser.Models
         bool _isSelectedImport;
         string _location;
         string _repositoryName;
-        Visibility _visibility;
+        /// <summary>
+        /// Kept as the enumeration's number, so the entry can be built and read without loading
+        /// the WPF assembly that defines Visibility.
+        /// </summary>
+        int _visibility;
         /// <summary>
         /// Defaults to true, so the parameterless and folder-path constructors start selected.
         /// </summary>
@@ -60,14 +64,23 @@ namespace AlneNex.One.FamilyReviser.Models
                 OnPropertyChanged("IsSelected");
             }
         }
-        public bool IsSelectedImport
+        public bool IsChecked
         {
             get => _isSelectedImport; set
             {
                 _isSelectedImport = value;
-                OnPropertyChanged("IsSelectedImport");
+                OnPropertyChanged("IsChecked");
             }
         }
+        /// <summary>
+        /// Whether the import tree shows this repository's check box; the import tab's search
+        /// sets it.
+        /// </summary>
+        public bool IsCheckVisible { get; set; } = true;
+        /// <summary>
+        /// Category names whose families the export tab assigns to this repository first.
+        /// </summary>
+        public List<string> Categories { get; set; } = new List<string>();
         public string Location
         {
             get => _location; set
@@ -87,9 +100,9 @@ namespace AlneNex.One.FamilyReviser.Models
         public bool EnableBrowse { get; set; }
         public Visibility Visibility
         {
-            get => _visibility; set
+            get => (Visibility)_visibility; set
             {
-                _visibility = value;
+                _visibility = (int)value;
                 OnPropertyChanged("Visibility");
             }
         }
@@ -116,7 +129,7 @@ namespace AlneNex.One.FamilyReviser.Models
             }
             catch(Exception ex)
             {
-                Trace.WriteLine.Msg(ex);
+                System.Diagnostics.Trace.WriteLine(ex);
             }
 
             return backupFolder;
@@ -124,7 +137,7 @@ namespace AlneNex.One.FamilyReviser.Models
 
         internal static string GenerateUniqueRepositoryName(List<RepositoryInfo> cRepositoryGridItemsSource, string folderPath)
         {
-            string result = Path.GetFileName(Utils.Remove(folderPath, Path.DirectorySeparatorChar));
+            string result = Path.GetFileName(folderPath.TrimEnd(Path.DirectorySeparatorChar));
             // An empty name leads to 'Repository 01', 'Repository 02' and so on, taking the first
             // name not equal, case-sensitively, to any entry's RepositoryName. D2 pads to at least
             // two digits, so 7 gives '07' and 100 gives '100'. A name taken from the folder is
@@ -181,6 +194,15 @@ namespace AlneNex.One.FamilyReviser.Models
             }
             return childRepository;
         }
+
+        /// <summary>
+        /// Two entries are the same repository when they point at the same folder, so a reloaded
+        /// entry matches the one it replaces.
+        /// </summary>
+        public static bool operator ==(RepositoryInfo a, RepositoryInfo b) => ReferenceEquals(a, b) || (a is not null && b is not null && string.Equals(a.Location, b.Location));
+        public static bool operator !=(RepositoryInfo a, RepositoryInfo b) => !(a == b);
+        public override bool Equals(object obj) => obj is RepositoryInfo r && this == r;
+        public override int GetHashCode() => Location?.GetHashCode() ?? 0;
 
         internal void AddToTreeView(TreeViewInfo treeViewInfo)
         {

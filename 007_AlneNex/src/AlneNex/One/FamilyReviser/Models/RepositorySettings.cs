@@ -5,7 +5,6 @@
  */
 using AlneNex.One.Commons.Models;
 using AlneNex.One.FamilyReviser.Interfaces;
-using AlneNex.One.FamilyReviser.Services;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -41,14 +40,14 @@ namespace AlneNex.One.FamilyReviser.Models
 			{
 				try
 				{
-					if (Directory.Exists(ri.FolderPath))
+					if (Directory.Exists(ri.Location))
 					{
-						ri.RepoList = GetRepoRecursively(ri.FolderPath, 0);
+						ri.Children = GetRepoRecursively(ri.Location, 0);
 					}
 				}
 				catch (Exception ex)
 				{
-					"GetRepositoryByDepth".RemoteLog(ex);
+					System.Diagnostics.Trace.WriteLine(ex);
 				}
 			}
 			return RepoList;
@@ -68,10 +67,10 @@ namespace AlneNex.One.FamilyReviser.Models
 			for (int i = 0; i < folderpaths.Length; i++)
 			{
 				var RepoInfo = new RepositoryInfo(folderpaths[i]);
-				RepoInfo.RepoList = GetRepoRecursively(RepoInfo.FolderPath, depthIndex + 1);
+				RepoInfo.Children = GetRepoRecursively(RepoInfo.Location, depthIndex + 1);
 				// Keeping parents that have kept children means a plain folder stays in the tree
 				// when one of its descendants is a sub-repository.
-				if (RepoInfo.IsSubRepository || RepoInfo.RepoList.Count > 0) mylist.Add(RepoInfo);
+				if ((RepoInfo.IsValid() && RepoInfo.HasFamily()) || RepoInfo.Children.Count > 0) mylist.Add(RepoInfo);
 			}
 			return mylist;
 		}

@@ -54,7 +54,7 @@ namespace AlneNex.One.FamilyReviser.Models
 		public bool IsChecked
 		{
 			get { return _isChecked; }
-			set { _isChecked = value; NotifyPropertyChanged("IsChecked"); }
+			set { _isChecked = value; OnPropertyChanged("IsChecked"); }
 		}
 
 		public List<String> Evaluations
@@ -72,7 +72,7 @@ namespace AlneNex.One.FamilyReviser.Models
 			set
 			{
 				_firstParameter = value;
-				NotifyPropertyChanged("FirstParameter");
+				OnPropertyChanged("FirstParameter");
 			}
 		}
 
@@ -86,7 +86,7 @@ namespace AlneNex.One.FamilyReviser.Models
 			set
 			{
 				_firstParameterEvaluation = value;
-				NotifyPropertyChanged("FirstParameterEvaluation");
+				OnPropertyChanged("FirstParameterEvaluation");
 			}
 		}
 
@@ -103,7 +103,7 @@ namespace AlneNex.One.FamilyReviser.Models
 			set
 			{
 				_secondParameter = value;
-				NotifyPropertyChanged("SecondParameter");
+				OnPropertyChanged("SecondParameter");
 			}
 		}
 
@@ -118,7 +118,7 @@ namespace AlneNex.One.FamilyReviser.Models
 			{
 
 				_secondParameterEvaluation = value;
-				NotifyPropertyChanged("SecondParameterEvaluation");
+				OnPropertyChanged("SecondParameterEvaluation");
 			}
 		}
 
@@ -194,12 +194,12 @@ namespace AlneNex.One.FamilyReviser.Models
             var result = false;
             if (this.FirstParameter?.Name != null)
             {
-                if (!this.FirstParameter.IsSpecialParameter())
+                if (!this.FirstParameter.IsDefault())
                 {
                     var parameterValue = reader.GetParameterValue(elementId, this.FirstParameter.Name);
                     if (parameterValue?.Parameter != null && parameterValue.Parameter.StorageType != StorageType.None)
                     {
-                        var value = this.FirstParameterValue.IsNullOrEmptyTrimmed() ? "" : this.FirstParameterValue;
+                        var value = string.IsNullOrWhiteSpace(this.FirstParameterValue) ? "" : this.FirstParameterValue;
                         result = reader.CompareParameterValue(parameterValue, value, this.FirstParameterEvaluation);
                     }
                     return result;
@@ -219,12 +219,12 @@ namespace AlneNex.One.FamilyReviser.Models
             var result = false;
             if (this.SecondParameter?.Name != null)
             {
-                if (!this.SecondParameter.IsSpecialParameter())
+                if (!this.SecondParameter.IsDefault())
                 {
                     var parameterValue = reader.GetParameterValue(elementId, this.SecondParameter.Name);
                     if (parameterValue?.Parameter != null && parameterValue.Parameter.StorageType != StorageType.None)
                     {
-                        var value = this.SecondParameterValue.IsNullOrEmptyTrimmed() ? "" : this.SecondParameterValue;
+                        var value = string.IsNullOrWhiteSpace(this.SecondParameterValue) ? "" : this.SecondParameterValue;
                         result = reader.CompareParameterValue(parameterValue, value, this.SecondParameterEvaluation);
                     }
                     return result;

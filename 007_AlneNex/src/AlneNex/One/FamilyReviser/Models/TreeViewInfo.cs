@@ -42,7 +42,7 @@ namespace AlneNex.One.FamilyReviser.Models
         /// </summary>
         public TreeViewInfo()
         {
-            Visibility = Visibility.Visible;
+            _visibility = (int)Visibility.Visible;
             Children = new List<TreeViewInfo>();
             IsEnabled = true;
         }
@@ -63,18 +63,22 @@ namespace AlneNex.One.FamilyReviser.Models
 
         private bool _IsSelectedInView;
 
-        public bool IsSelectedInView
+        public bool HasFamilyParameters
         {
             get { return _IsSelectedInView; }
-            set { _IsSelectedInView = value; NotifyPropertyChanged("IsSelectedInView"); }
+            set { _IsSelectedInView = value; OnPropertyChanged("HasFamilyParameters"); }
         }
 
-        private Visibility _visibility;
+        /// <summary>
+        /// Kept as the enumeration's number, so the node can be built and read without loading
+        /// the WPF assembly that defines Visibility.
+        /// </summary>
+        private int _visibility;
 
-        public Visibility Visibility
+        public Visibility IsVisible
         {
-            get { return _visibility; }
-            set { _visibility = value; NotifyPropertyChanged("Visibility"); }
+            get { return (Visibility)_visibility; }
+            set { _visibility = (int)value; OnPropertyChanged("IsVisible"); }
         }
 
         /// <summary>
@@ -102,14 +106,14 @@ namespace AlneNex.One.FamilyReviser.Models
         public String DisplayName
         {
             get { return _displayName; }
-            set { _displayName = value; NotifyPropertyChanged("DisplayName"); }
+            set { _displayName = value; OnPropertyChanged("DisplayName"); }
         }
         private bool _isChecked;
 
         public bool IsChecked
         {
             get { return _isChecked; }
-            set { _isChecked = value; NotifyPropertyChanged("IsChecked"); }
+            set { _isChecked = value; OnPropertyChanged("IsChecked"); }
         }
 
         private bool _IsCheckedinGrid;
@@ -117,24 +121,39 @@ namespace AlneNex.One.FamilyReviser.Models
         public bool IsCheckedinGrid
         {
             get { return _IsCheckedinGrid; }
-            set { _IsCheckedinGrid = value; NotifyPropertyChanged("IsCheckedinGrid"); }
+            set { _IsCheckedinGrid = value; OnPropertyChanged("IsCheckedinGrid"); }
         }
 
         private RepositoryInfo _RepoInfo;
 
-        public RepositoryInfo RepoInfo
+        public RepositoryInfo SelectedRepository
         {
             get { return _RepoInfo; }
-            set { _RepoInfo = value; NotifyPropertyChanged("RepoInfo"); }
+            set { _RepoInfo = value; OnPropertyChanged("SelectedRepository"); }
         }
 
         private ObservableCollection<RepositoryInfo> _RepoInfos;
 
-        public ObservableCollection<RepositoryInfo> RepoInfos
+        public ObservableCollection<RepositoryInfo> Repositories
         {
             get { return _RepoInfos; }
-            set { _RepoInfos = value; NotifyPropertyChanged("RepoInfos"); }
+            set { _RepoInfos = value; OnPropertyChanged("Repositories"); }
         }
+
+        /// <summary>
+        /// Set by the export tab's filters to what the tree and grid display after a pass.
+        /// </summary>
+        public bool IsIncluded { get; set; }
+        /// <summary>
+        /// Marks a grid row to be saved to its repository when the export runs.
+        /// </summary>
+        public bool ToExport { get; set; }
+        /// <summary>
+        /// Family and type nodes of editable families; category nodes stay false.
+        /// </summary>
+        public bool IsExportable { get; set; }
+        public String Summary { get; set; }
+        public String FullName => CategoryName + "\\" + Name;
 
     }
 

@@ -21,6 +21,8 @@ using AlneNex.One.FamilyReviser.Models;
 using AlneNex.One.FamilyReviser.UI.UserControls;
 using AlneNex.One.UIBehaviours.Extensions;
 using AlneNex.One.FamilyReviser.Handlers;
+using AlneNex.One.LanguageDictionary;
+using AlneNex.One.Revit.Comparers;
 using Support;
 using System;
 using System.Collections.Generic;
@@ -55,7 +57,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// source on a first update, every rename call receives it, and ClearCache sets it back to
         /// null.
         /// </summary>
-        internal static List<FamilyTypeInfo> OriginalListOfFamilyTypeInfo { get; set; }
+        internal static List<FamilyTypeInfo> OriginalListOfFamilyTypeInfo { get => FamilyReviserData.OriginalFamilyTypes; set => FamilyReviserData.OriginalFamilyTypes = value; }
         /// <summary>
         /// Rows as collected from the model. Null means UpdateData collects again on its next call,
         /// which ReloadTab and a successful model update rely on.
@@ -91,7 +93,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _enableType = value;
-                OnPropertyChanged(() => nameof(EnableType));
+                OnPropertyChanged(nameof(EnableType));
             }
         }
         public bool EnableOption
@@ -100,7 +102,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _enableOption = value;
-                OnPropertyChanged(() => nameof(EnableOption));
+                OnPropertyChanged(nameof(EnableOption));
             }
         }
         /// <summary>
@@ -113,7 +115,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _textSearch = value;
-                OnPropertyChanged(() => nameof(TextSearch));
+                OnPropertyChanged(nameof(TextSearch));
             }
         }
         /// <summary>
@@ -126,7 +128,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _selectedValue = value;
-                OnPropertyChanged(() => nameof(SelectedValue));
+                OnPropertyChanged(nameof(SelectedValue));
             }
         }
         /// <summary>
@@ -140,7 +142,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _selectedOption = value;
-                OnPropertyChanged(() => nameof(SelectedOption));
+                OnPropertyChanged(nameof(SelectedOption));
             }
         }
         /// <summary>
@@ -154,7 +156,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _selectedType = value;
-                OnPropertyChanged(() => nameof(SelectedType));
+                OnPropertyChanged(nameof(SelectedType));
             }
         }
         /// <summary>
@@ -168,7 +170,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _elementsOption = value;
-                OnPropertyChanged(() => nameof(ElementsOption));
+                OnPropertyChanged(nameof(ElementsOption));
             }
         }
         /// <summary>
@@ -181,7 +183,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _familyInfoList = value;
-                OnPropertyChanged(() => nameof(FamilyInfoList));
+                OnPropertyChanged(nameof(FamilyInfoList));
             }
         }
         public ObservableCollection<FRCategoryTypes> CategoryType
@@ -190,7 +192,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _categoryType = value;
-                OnPropertyChanged(() => nameof(CategoryType));
+                OnPropertyChanged(nameof(CategoryType));
             }
         }
         public ObservableCollection<string> FamilyTypeOptions
@@ -199,7 +201,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _familyTypeOptions = value;
-                OnPropertyChanged(() => nameof(FamilyTypeOptions));
+                OnPropertyChanged(nameof(FamilyTypeOptions));
             }
         }
         public ObservableCollection<string> LoadableSystemOptions
@@ -208,7 +210,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _loadableSystemOptions = value;
-                OnPropertyChanged(() => nameof(LoadableSystemOptions));
+                OnPropertyChanged(nameof(LoadableSystemOptions));
             }
         }
 
@@ -232,7 +234,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _focusedRow = value;
-                OnPropertyChanged(() => nameof(FocusedRow));
+                OnPropertyChanged(nameof(FocusedRow));
             }
         }
         /// <summary>
@@ -245,7 +247,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _textFindSearch = value;
-                OnPropertyChanged(() => nameof(TextFindSearch));
+                OnPropertyChanged(nameof(TextFindSearch));
             }
         }
         public string TextReplaceSearch
@@ -254,7 +256,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _textReplaceSearch = value;
-                OnPropertyChanged(() => nameof(TextReplaceSearch));
+                OnPropertyChanged(nameof(TextReplaceSearch));
             }
         }
         /// <summary>
@@ -268,7 +270,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _enableToggleButton = value;
-                OnPropertyChanged(() => nameof(EnableToggleButton));
+                OnPropertyChanged(nameof(EnableToggleButton));
             }
         }
 
@@ -278,7 +280,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _enableFindNext = value;
-                OnPropertyChanged(() => nameof(EnableFindNext));
+                OnPropertyChanged(nameof(EnableFindNext));
             }
         }
         public bool EnableFindAll
@@ -287,7 +289,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _enableFindAll = value;
-                OnPropertyChanged(() => nameof(EnableFindAll));
+                OnPropertyChanged(nameof(EnableFindAll));
             }
         }
         public bool EnableReplaceNext
@@ -296,7 +298,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _enableReplaceNext = value;
-                OnPropertyChanged(() => nameof(EnableReplaceNext));
+                OnPropertyChanged(nameof(EnableReplaceNext));
             }
         }
         public bool EnableReplaceAll
@@ -305,7 +307,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _enableReplaceAll = value;
-                OnPropertyChanged(() => nameof(EnableReplaceAll));
+                OnPropertyChanged(nameof(EnableReplaceAll));
             }
         }
         /// <summary>
@@ -318,7 +320,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _selectedItems = value;
-                OnPropertyChanged(() => nameof(SelectedItems));
+                OnPropertyChanged(nameof(SelectedItems));
             }
         }
         /// <summary>
@@ -331,7 +333,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _textPrefix = value;
-                OnPropertyChanged(() => nameof(TextPrefix));
+                OnPropertyChanged(nameof(TextPrefix));
             }
         }
         public string TextSuffix
@@ -340,7 +342,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _textSuffix = value;
-                OnPropertyChanged(() => nameof(TextSuffix));
+                OnPropertyChanged(nameof(TextSuffix));
             }
         }
         public bool EnablePrefixSelected
@@ -349,7 +351,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _enablePrefixSelected = value;
-                OnPropertyChanged(() => nameof(EnablePrefixSelected));
+                OnPropertyChanged(nameof(EnablePrefixSelected));
             }
         }
         public bool EnablePrefixAll
@@ -358,7 +360,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _enablePrefixAll = value;
-                OnPropertyChanged(() => nameof(EnablePrefixAll));
+                OnPropertyChanged(nameof(EnablePrefixAll));
             }
         }
         public bool EnableSuffixSelected
@@ -367,7 +369,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _enableSuffixSelected = value;
-                OnPropertyChanged(() => nameof(EnableSuffixSelected));
+                OnPropertyChanged(nameof(EnableSuffixSelected));
             }
         }
         public bool EnableSuffixAll
@@ -376,7 +378,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _enableSuffixAll = value;
-                OnPropertyChanged(() => nameof(EnableSuffixAll));
+                OnPropertyChanged(nameof(EnableSuffixAll));
             }
         }
         protected ObservableCollection<ExportActionViewModel> _exportActions;
@@ -414,9 +416,9 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         private bool _enableUndo = false;
         private bool _enableUpdate = true;
 
-        public bool EnableUpdate { get => _enableUpdate; set { _enableUpdate = value; OnPropertyChanged(() => nameof(EnableUpdate)); } }
+        public bool EnableUpdate { get => _enableUpdate; set { _enableUpdate = value; OnPropertyChanged(nameof(EnableUpdate)); } }
 
-        public bool EnableUndo { get => _enableUndo; set { _enableUndo = value; OnPropertyChanged(() => nameof(EnableUndo)); } }
+        public bool EnableUndo { get => _enableUndo; set { _enableUndo = value; OnPropertyChanged(nameof(EnableUndo)); } }
         /// <summary>
         /// Each read of these properties creates a new command whose can-execute test returns true.
         /// </summary>
@@ -453,10 +455,10 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             TextFindSearch = "";
             TextReplaceSearch = "";
             ExportActions = new ObservableCollection<ExportActionViewModel> {
-                new ExportActionViewModel(r.ClearText, "", 0, ExportAction.None, true),
-                new ExportActionViewModel(r.ExportExcel, "excel", 20, ExportAction.Excel, false),
-                new ExportActionViewModel(r.ExportCsv, "excel", 20, ExportAction.Csv, false),
-                new ExportActionViewModel(r.ImportExcel, "ImportExcel", 20, ExportAction.ImportExcel, false),
+                new ExportActionViewModel(LangDictFR.Clear, "", 0, ExportAction.None, true),
+                new ExportActionViewModel(LangDictFR.ExportToExcel, "excel", 20, ExportAction.Excel, false),
+                new ExportActionViewModel(LangDictFR.EleIdsToCSV, "excel", 20, ExportAction.Csv, false),
+                new ExportActionViewModel(LangDictFR.ImportExcel, "ImportExcel", 20, ExportAction.ImportExcel, false),
             };
             // The neutral entry is selected first; ExportActionChanged restores this same choice
             // after each action.
@@ -494,10 +496,10 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         private void FillOptions()
         {
             List<string> loadableSystemOptions = new List<string>();
-            loadableSystemOptions.Add(r.FamilyOption);
-            loadableSystemOptions.Add(r.AnnotationOption);
-            loadableSystemOptions.Add(r.InformationOption);
-            loadableSystemOptions.Add(r.ProjectText);
+            loadableSystemOptions.Add(LangDictFR.LoadableFamilies);
+            loadableSystemOptions.Add(LangDictFR.SystemFamilies);
+            loadableSystemOptions.Add(LangDictFR.ModelGroups);
+            loadableSystemOptions.Add(LangDictFR.Assemblies);
             LoadableSystemOptions = new ObservableCollection<string>(loadableSystemOptions);
 
             List<FRCategoryTypes> categoryTypes = new List<FRCategoryTypes>();
@@ -508,8 +510,8 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             CategoryType = new ObservableCollection<FRCategoryTypes>(categoryTypes);
 
             List<string> familyTypeOptions = new List<string>();
-            familyTypeOptions.Add(r.FamilyNameOption);
-            familyTypeOptions.Add(r.TypeNameOption);
+            familyTypeOptions.Add(LangDictFR.FamilyName);
+            familyTypeOptions.Add(LangDictFR.TypeName);
             FamilyTypeOptions = new ObservableCollection<string>(familyTypeOptions);
 
             SelectedValue = LoadableSystemOptions.First();
@@ -533,11 +535,11 @@ namespace AlneNex.One.FamilyReviser.ViewModels
 
             if (ElementsOption == 2)
             {
-                _familyTypeManager.FilterByActiveView(FamilyInfoList);
+                _familyTypeManager.GetCategoriesInActiveView(FamilyInfoList);
             }
             else if (ElementsOption == 3)
             {
-                _familyTypeManager.FilterBySelection(FamilyInfoList);
+                _familyTypeManager.GetSelectedFamiliesinView(FamilyInfoList);
             }
             // Refresh errors are only printed to debug output, so the filter and footer below are
             // still reapplied.
@@ -583,7 +585,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             else if (ElementsOption == 3)
             {
                 var selElements = _uiDocument.Selection.GetElementIds().ToList();
-                IList<Autodesk.Revit.DB.ElementId> selectedIds = _familyTypeManager.SelectedElementIds;
+                IList<Autodesk.Revit.DB.ElementId> selectedIds = _familyTypeManager.PrevSelection;
                 // A null id list means the manager has recorded no selection yet, which also
                 // forces a refilter; otherwise the two id lists are compared by SetEquals with
                 // ElementIdComparer.
@@ -624,10 +626,10 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             if (FullListOfFamilyTypeInfo == null)
             {
-                FullListOfFamilyTypeInfo = _familyTypeManager.CollectFamilyTypes(false);
+                FullListOfFamilyTypeInfo = _familyTypeManager.GetAllFamilyTypes(false);
                 // Selection filtering runs on the freshly collected full list before any clone is
                 // taken from it.
-                _familyTypeManager.FilterBySelection(FullListOfFamilyTypeInfo);
+                _familyTypeManager.GetSelectedFamiliesinView(FullListOfFamilyTypeInfo);
             }
 
             if (source == null)
@@ -654,7 +656,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             if (ComboBoxModelInstance is null)
             {
                 ComboBoxModelInstance = new ComboBoxViewModel();
-                ComboBoxModelInstance.Items = _categoryInfo.GetCategoryInfos(allValues, true).Cast<IComboxItemModel>().ToList();
+                ComboBoxModelInstance.Items = _categoryInfo.GetCategoryList(allValues, true).Cast<IComboxItemModel>().ToList();
                 CollectionViewSource.GetDefaultView(ComboBoxModelInstance.Items).Filter = CategoryFilter;
             }
             CollectionViewSource.GetDefaultView(allValues).Filter = TextFilter;
@@ -676,24 +678,24 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             {
                 result = true;
             }
-            else if (SelectedValue == r.FamilyOption)
+            else if (SelectedValue == LangDictFR.LoadableFamilies)
             {
-                result = !dataRow.IsAnnotationCategory && !dataRow.IsInternalCategory && !dataRow.IsProjectCategory;
+                result = !dataRow.IsSystemCategory && !dataRow.IsModelGroupCategory && !dataRow.IsAssemblyCategory;
             }
-            else if (SelectedValue == r.AnnotationOption)
+            else if (SelectedValue == LangDictFR.SystemFamilies)
             {
-                result = dataRow.IsAnnotationCategory;
+                result = dataRow.IsSystemCategory;
             }
-            else if (SelectedValue == r.InformationOption)
+            else if (SelectedValue == LangDictFR.ModelGroups)
             {
-                result = dataRow.IsInternalCategory;
+                result = dataRow.IsModelGroupCategory;
             }
-            else if (SelectedValue == r.ProjectText)
+            else if (SelectedValue == LangDictFR.Assemblies)
             {
-                result = dataRow.IsProjectCategory;
+                result = dataRow.IsAssemblyCategory;
             }
 
-            dataRow.IsVisibleCategory = result;
+            dataRow.PassedFilter = result;
             return result;
         }
         /// <summary>
@@ -712,9 +714,9 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             foreach (CategoryInfo cat in ComboBoxModelInstance.Items)
             {
                 // A null IsChecked counts as unchecked.
-                if ((cat.IsChecked ?? false) && cat.IsVisibleCategory)
+                if ((cat.IsChecked ?? false) && cat.PassedFilter)
                 {
-                    filteredIds.Add(cat.CategoryIntType);
+                    filteredIds.Add(cat.Id);
                 }
             }
 
@@ -725,14 +727,14 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             }
             else if (ElementsOption == 3)
             {
-                result = item.IsInSelection;
+                result = item.IsSelected;
             }
             else result = true;
 
             if (result)
             {
                 result = false;
-                if (filteredIds.Contains(item.FamilyCategory.CategoryIntType))
+                if (filteredIds.Contains(item.Category.Id))
                 {
                     result = true;
                 }
@@ -743,7 +745,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 //Cross check FRCategoryTypes filter
                 if (SelectedType != FRCategoryTypes.All)
                 {
-                    if (item.CategoryType == SelectedType)
+                    if (item.FamilyCategoryType == SelectedType)
                     {
                         result = true;
                     }
@@ -756,7 +758,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 // asked with the text and SelectedOption.
                 if (!string.IsNullOrWhiteSpace(TextSearch))
                 {
-                    if (_familyGridSearch.FindSearchCategoriesItemPart(item, TextSearch, false, SelectedOption))
+                    if (_familyGridSearch.SearchInProperties(item, TextSearch, false, SelectedOption))
                     {
                         result = true;
                     }
@@ -767,7 +769,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 }
             }
             // Written even when false, so a row that drops out loses its earlier mark.
-            item.IsSearchResult = result;
+            item.PassedFilter = result;
 
             return result;
         }
@@ -783,18 +785,18 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             // Returns before any change when the grid has no selected item.
             if (dg?.SelectedItem is null) return;
 
-            if (SelectedValue == r.FamilyOption)
+            if (SelectedValue == LangDictFR.LoadableFamilies)
             {
                 SelectedType = FRCategoryTypes.All;
                 EnableType = true;
-                SelectedOption = r.FamilyNameOption;
+                SelectedOption = LangDictFR.FamilyName;
                 EnableOption = true;
                 dg.Columns[0].IsReadOnly = false;
             }
             else
             {
                 EnableType = false;
-                SelectedOption = r.TypeNameOption;
+                SelectedOption = LangDictFR.TypeName;
                 EnableOption = false;
                 dg.Columns[0].IsReadOnly = true;
             }
@@ -805,7 +807,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             // The combo view is refreshed first so CategoryFilter updates IsVisibleCategory before
             // TextFilter reads it; the combo's selection is then cleared.
             CollectionViewSource.GetDefaultView(ComboBoxModelInstance.Items).Refresh();
-            ComboBoxModelInstance.SelectedItems = null;
+            ComboBoxModelInstance.SelectedIndex = -1;
             CollectionViewSource.GetDefaultView(FamilyInfoList).Refresh();
 
             SetStatus();
@@ -1005,7 +1007,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// </summary>
         private bool IsHighlightRow(FamilyTypeInfo row, string text, bool matchCase)
         {
-            string comparedValue = SelectedOption == r.FamilyNameOption ? row.Family.Name : row.TypeName;
+            string comparedValue = SelectedOption == LangDictFR.FamilyName ? row.FamilyInfo.Name : row.TypeName;
 
             return matchCase ? comparedValue == text : comparedValue.ToUpper() == text.ToUpper();
         }
@@ -1015,7 +1017,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             // Marking the event handled stops characters that Checking reports as forbidden from
             // reaching the text box.
-            if (Checking.CheckIfStringContainsForbiddenChar(e.Text, false, null))
+            if (CheckIfStringContainsForbiddenChar(e.Text, false, null))
                 e.Handled = true;
         }
 
@@ -1041,7 +1043,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             // isSelected false.
             PreChange();
 
-            foreach (FamilyTypeInfo dataRow in _familyGridSearch.ListOfHighLightedRows(dataGrid, SelectedOption, false))
+            foreach (FamilyTypeInfo dataRow in _familyGridSearch.FetchGridItems(dataGrid, SelectedOption, false))
             {
                 ReplaceValue(dataRow);
             }
@@ -1066,13 +1068,13 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             var nameModificationWay = NameModificationWays.Replace;
             if (!EnableToggleButton) nameModificationWay = NameModificationWays.ForceReplace;
-            if (SelectedOption == r.FamilyNameOption)
+            if (SelectedOption == LangDictFR.FamilyName)
             {
-                row.ModifyName(TextFindSearch, TextReplaceSearch, nameModificationWay, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
+                row.ChangeFamilyName(TextFindSearch, TextReplaceSearch, nameModificationWay, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
             }
             else
             {
-                row.ModifyTypeName(TextFindSearch, TextReplaceSearch, nameModificationWay, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
+                row.ChangeTypeName(TextFindSearch, TextReplaceSearch, nameModificationWay, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
             }
         }
 
@@ -1194,14 +1196,14 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             {
                 textToCheck = TextSuffix;
             }
-            if (Checking.CheckIfStringContainsForbiddenChar(textToCheck, true, null))
+            if (CheckIfStringContainsForbiddenChar(textToCheck, true, null))
             {
                 return;
             }
             else
             {
                 PreChange();
-                foreach (FamilyTypeInfo dataRow in _familyGridSearch.ListOfHighLightedRows(dataGrid, SelectedOption, isSelected))
+                foreach (FamilyTypeInfo dataRow in _familyGridSearch.FetchGridItems(dataGrid, SelectedOption, isSelected))
                 {
                     Modify(dataRow, nameModificationWays);
                 }
@@ -1213,26 +1215,26 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// </summary>
         private void Modify(FamilyTypeInfo row, NameModificationWays nameModificationWays)
         {
-            if (SelectedOption == r.FamilyNameOption)
+            if (SelectedOption == LangDictFR.FamilyName)
             {
                 if (nameModificationWays == NameModificationWays.Prefix)
                 {
-                    row.ModifyName("", TextPrefix, nameModificationWays, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
+                    row.ChangeFamilyName("", TextPrefix, nameModificationWays, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
                 }
                 else
                 {
-                    row.ModifyName("", TextSuffix, nameModificationWays, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
+                    row.ChangeFamilyName("", TextSuffix, nameModificationWays, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
                 }
             }
             else
             {
                 if (nameModificationWays == NameModificationWays.Prefix)
                 {
-                    row.ModifyTypeName("", TextPrefix, nameModificationWays, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
+                    row.ChangeTypeName("", TextPrefix, nameModificationWays, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
                 }
                 else
                 {
-                    row.ModifyTypeName("", TextSuffix, nameModificationWays, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
+                    row.ChangeTypeName("", TextSuffix, nameModificationWays, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
                 }
             }
         }
@@ -1317,7 +1319,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
 
             // Text containing a forbidden character cancels the edit, so the cell keeps its
             // earlier value.
-            if (Checking.CheckIfStringContainsForbiddenChar(editedTextBox.Text, true, null))
+            if (CheckIfStringContainsForbiddenChar(editedTextBox.Text, true, null))
             {
                 e.Cancel = true;
                 dg.CancelEdit();
@@ -1326,7 +1328,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             }
 
             //Only modify the element if the value has changed.
-            bool isFamilyChanged = e.Column.DisplayIndex == 0 && editedTextBox.Text != ft.Family.Name;
+            bool isFamilyChanged = e.Column.DisplayIndex == 0 && editedTextBox.Text != ft.FamilyInfo.Name;
             bool isTypeChanged = e.Column.DisplayIndex == 1 && editedTextBox.Text != ft.TypeName;
             if (!(isFamilyChanged | isTypeChanged))
                 return;
@@ -1335,20 +1337,20 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             PreChange();
             if (e.Column.DisplayIndex == 0)
             {
-                string oldName = ft.Family.Name;
-                ft.ModifyName(oldName, editedTextBox.Text, NameModificationWays.Replace, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
+                string oldName = ft.FamilyInfo.Name;
+                ft.ChangeFamilyName(oldName, editedTextBox.Text, NameModificationWays.Replace, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
                 ft.UpdateFamilyNameOnError(oldName);
             }
             else if (e.Column.DisplayIndex == 1)
             {
                 string oldName = ft.TypeName;
-                ft.ModifyTypeName(oldName, editedTextBox.Text, NameModificationWays.Replace, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
+                ft.ChangeTypeName(oldName, editedTextBox.Text, NameModificationWays.Replace, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
                 ft.UpdateFamilyNameOnError(oldName);
             }
 
             // When the row records a pending change, the grid edit is cancelled so the binding
             // does not write the edited text box value over what the rename logic set.
-            if (ft.FamilyNameChange?.IsPropertyChanged == true || ft.TypeNameChange?.IsPropertyChanged == true)
+            if (ft.FamilyChangeInfo?.IsPropertyChanged == true || ft.TypeChangeInfo?.IsPropertyChanged == true)
             {
                 e.Cancel = true;
                 dg.CancelEdit();
@@ -1359,7 +1361,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         [BindableMethod(nameof(DatagridPreviewTextInput))]
         public void DatagridPreviewTextInput(System.Windows.Input.TextCompositionEventArgs e)
         {
-            if (Checking.CheckIfStringContainsForbiddenChar(e.Text, false, null))
+            if (CheckIfStringContainsForbiddenChar(e.Text, false, null))
                 e.Handled = true;
         }
 
@@ -1387,7 +1389,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                         FamilyTypeReports.ExportToExcel(_uiDocument.Document, selectedItems, true);
                         break;
                     case ExportAction.ImportExcel:
-                        WindowHelper.ShowLoadingModal(r.LoadingBoardText, Parent, 400);
+                        FamilyReviserModeless.MessageBoxShow(LangDictFR.ImportExcelWarningMessage, LangDictFR.ImportExcel, MessageBoxButton.OK, MessageBoxImage.Information);
                         PreChange();
                         FamilyTypeReports.ImportFromExcel(selectedItems, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
                         break;
@@ -1397,7 +1399,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             }
             else if (SelectedExportAction.Action != ExportAction.None)
             {
-                WindowHelper.ShowModal(r.NoChangedElementsText);
+                FamilyReviserModeless.MessageBoxShow(LangDictFR.NoChangesFound, Parent?.Title, MessageBoxButton.OK, MessageBoxImage.Information);
             }
             // Unconditional, so the combo returns to the neutral entry after every pick.
             SelectedExportAction = ExportActions.First();
@@ -1453,28 +1455,28 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             // Locks the tab and disables Undo until UpdateModelCompleted, which also removes the
             // two callbacks subscribed below.
             IsEnabled = false;
-            SetModeless(true);
+            CanCancel = true;
             EnableUndo = false;
 
             // The handler receives the working list as mapped by FamilyTypeInfo.MapIndexToType.
             Dictionary<FamilyTypeInfo, FamilyTypeInfo> updatedItems = FamilyTypeInfo.MapIndexToType(FamilyInfoList);
             // Reset here because OnCancel sets it and ModelUpdatingCompleted reads it to decide
             // whether to show the retry message.
-            UpdateModelEvent.Handler.IsCanceled = false;
-            UpdateModelEvent.Handler.ProcessProgressChange += UpdateModelProgressChanged;
-            UpdateModelEvent.Handler.ProcessCompleted += UpdateModelCompleted;
-            UpdateModelEvent.Handler.UpdatedItems = updatedItems;
+            EditEventHandler.Instance.IsCancelled = false;
+            EditEventHandler.Instance.ProcessProgressChange += UpdateModelProgressChanged;
+            EditEventHandler.Instance.ProcessCompleted += UpdateModelCompleted;
+            EditEventHandler.Instance.UpdatedItems = updatedItems;
 
             // This action queues the request of UpdateModel without blocking the process
             // given that this request requires an active revit doc
-            Autodesk.Revit.UI.ExternalEventRequest externalEventRequest = UpdateModelEvent.ExtEvent.Raise();
+            Autodesk.Revit.UI.ExternalEventRequest externalEventRequest = EditEventHandler.ExternalEvent.Raise();
         }
 
         internal override void OnCancel()
         {
             // Only raises the flag on the shared handler; ModelUpdatingCompleted reads it to skip
             // the retry message.
-            UpdateModelEvent.Handler.IsCanceled = true;
+            EditEventHandler.Instance.IsCancelled = true;
         }
 
         #endregion
@@ -1494,13 +1496,13 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             // Unsubscribes first so a later UpdateModel does not get this run's callbacks twice.
             // It then shows the result on the UI thread, unlocks the tab and reenables Undo.
-            UpdateModelEvent.Handler.ProcessProgressChange -= UpdateModelProgressChanged;
-            UpdateModelEvent.Handler.ProcessCompleted -= UpdateModelCompleted;
+            EditEventHandler.Instance.ProcessProgressChange -= UpdateModelProgressChanged;
+            EditEventHandler.Instance.ProcessCompleted -= UpdateModelCompleted;
             Parent.Dispatcher.Invoke(() => ModelUpdatingCompleted(cur));
             Parent.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
-            UpdateModelEvent.Handler.UpdatedItems = null;
+            EditEventHandler.Instance.UpdatedItems = null;
             IsEnabled = true;
-            SetModeless(false);
+            CanCancel = false;
             EnableUndo = true;
         }
 
@@ -1512,7 +1514,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         private void ModelUpdatingCompleted(bool isUpdateSucceeded)
         {
             ProgressValue = 100;
-            ProgressText = r.UpdatingProgressText + " 100%";
+            ProgressStatus = LangDictFR.Modifying + " 100%";
 
             if (isUpdateSucceeded)
             {
@@ -1520,21 +1522,34 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 FullListOfFamilyTypeInfo = null;
                 foreach (FamilyTypeInfo item in FamilyInfoList)
                 {
-                    item.FamilyNameChange.Reset();
-                    item.TypeNameChange.Reset();
+                    item.FamilyChangeInfo.Reset();
+                    item.TypeChangeInfo.Reset();
                 }
                 UpdateData(true, FamilyInfoList);
                 UndoCache.Clear();
                 EnableUndo = false;
-                WindowHelper.ShowMessageModal(r.CompletionModelText, Parent, 250, MessageBoxButtons.Ok);
+                FamilyReviserModeless.MessageBoxShow(LangDictFR.ChangesApplied, Parent?.Title, MessageBoxButton.OK, MessageBoxImage.Information);
             }
-            else if (!UpdateModelEvent.Handler.IsCanceled)
+            else if (!EditEventHandler.Instance.IsCancelled)
             {
-                WindowHelper.ShowMessageModal(r.TryOneMoreText, Parent, 250, MessageBoxButtons.Ok);
+                FamilyReviserModeless.MessageBoxShow(r.TryOneMoreText, Parent?.Title, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
 
             ProgressValue = 0;
-            ProgressText = r.UpdatingProgressText + " 0%";
+            ProgressStatus = LangDictFR.Modifying + " 0%";
+        }
+
+        /// <summary>
+        /// Revit refuses these characters in family and type names. With showMessage the user is
+        /// told which ones they are.
+        /// </summary>
+        private bool CheckIfStringContainsForbiddenChar(string text, bool showMessage, object owner)
+        {
+            const string forbidden = "\\:{}[]|;<>?`~";
+            bool found = text != null && text.IndexOfAny(forbidden.ToCharArray()) >= 0;
+            if (found && showMessage)
+                FamilyReviserModeless.MessageBoxShow(r.ForbiddenCharacters + " " + forbidden, Parent?.Title, MessageBoxButton.OK, MessageBoxImage.Warning);
+            return found;
         }
 
         /// <summary>
@@ -1544,7 +1559,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             // Releases the static original snapshot shared by every instance; UpdateData sets it
             // again on its next first update.
-            Cache.Clear(OriginalListOfFamilyTypeInfo);
+            FamilyTypeInfo.ClearFamilyCache();
             OriginalListOfFamilyTypeInfo = null;
         }
 
@@ -1562,7 +1577,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             {
                 selectedItemsNumber = SelectedItems.Count;
             }
-            TextProgressStatus = string.Format(r.TextProgressStatus, FamilyInfoList?.Count(_ => _.IsPropertyChanged == true) ?? 0, selectedItemsNumber);
+            StatusText = string.Format(LangDictFR.EditTabStatusMsg, FamilyInfoList?.Count(_ => _.IsPropertyChanged == true) ?? 0, selectedItemsNumber);
         }
         #endregion
         #endregion

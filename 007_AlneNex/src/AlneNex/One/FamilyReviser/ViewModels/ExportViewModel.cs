@@ -21,13 +21,15 @@ using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.Services;
 using AlneNex.One.FamilyReviser.Enums;
+using AlneNex.One.FamilyReviser.Handlers;
+using AlneNex.One.Commons.Helpers;
 using AlneNex.One.FamilyReviser.Interfaces;
 using AlneNex.One.FamilyReviser.Models;
 using AlneNex.One.FamilyReviser.Properties;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.FamilyReviser.UI.UserControls;
 using AlneNex.One.UIBehaviours.Extensions;
 using Support;
-using MessageBox = AlneNex.One.Commons.Services.MessageBox;
 using Window = System.Windows.Window;
 
 namespace AlneNex.One.FamilyReviser.ViewModels
@@ -102,7 +104,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// </summary>
         public ExportViewModel(UIDocument uidoc, Window parent, ExportWindow userControl)
         {
-            Log.GetLogger().LogMethodStart();
+            LogHelper.Logger.Enter();
             this.uidoc = uidoc;
             this.userCont = userControl;
             this.Parent = parent;
@@ -110,13 +112,13 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             repositoryHelper = new RepositoryWindowHelper();
             ElementsOption = 1;
             List<string> plusCatList = new List<string>();
-            plusCatList.Add(Strings.Families);
-            plusCatList.Add(Strings.Categories);
+            plusCatList.Add(LangDictFR.Families);
+            plusCatList.Add(LangDictFR.ByCategories);
             TypeSelection = new List<string>(plusCatList);
             TypeSelected = TypeSelection.First();
             List<string> tmpExportDisplayFormats = new List<string>();
-            tmpExportDisplayFormats.Add(Strings.Folder_Path);
-            tmpExportDisplayFormats.Add(Strings.Repository);
+            tmpExportDisplayFormats.Add(LangDictFR.Location);
+            tmpExportDisplayFormats.Add(LangDictFR.RepositoryName);
             DisplayFormats = new List<string>(tmpExportDisplayFormats);
             SelectedDisplayFormat= DisplayFormats.First();
             List<FRCategoryTypes> categories = new List<FRCategoryTypes>();
@@ -127,7 +129,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             CategoryFilter = new List<FRCategoryTypes>(categories);
             TypeCategory = CategoryFilter.First();
             CatsSearchTextChanged();
-            Log.GetLogger().LogMethodEnd();
+            LogHelper.Logger.Exit();
         }
 
         /// <summary>
@@ -141,7 +143,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             get { return _hideUncheckedCatsChecked; }
             // The setter only raises the change; the tree filter reads this flag on its next
             // refresh, for example through RefreshCategories.
-            set { _hideUncheckedCatsChecked = value; OnPropertyChanged(() => HideUncheckedCatsChecked, "HideUncheckedCatsChecked"); }
+            set { _hideUncheckedCatsChecked = value; OnPropertyChanged(nameof(HideUncheckedCatsChecked)); }
         }
         public int ElementsOption
         {
@@ -151,7 +153,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 this._elementsOption = value;
-                OnPropertyChanged(() => nameof(ElementsOption), "ElementsOption");
+                OnPropertyChanged(nameof(ElementsOption));
             }
         }
         public bool EnableCombo
@@ -160,7 +162,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 this._enableCombo = value;
-                OnPropertyChanged(() => nameof(EnableCombo), "EnableCombo");
+                OnPropertyChanged(nameof(EnableCombo));
             }
         }
 
@@ -170,7 +172,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 this._enableUpdate = value;
-                OnPropertyChanged(() => nameof(EnableUpdate), "EnableUpdate");
+                OnPropertyChanged(nameof(EnableUpdate));
             }
         }
 
@@ -180,7 +182,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 this._typeSelection = value;
-                OnPropertyChanged(() => nameof(TypeSelection), "TypeSelection");
+                OnPropertyChanged(nameof(TypeSelection));
             }
         }
 
@@ -190,7 +192,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 this._dataGridSource = value;
-                OnPropertyChanged(() => nameof(DataGridSource), "DataGridSource");
+                OnPropertyChanged(nameof(DataGridSource));
             }
         }
 
@@ -200,7 +202,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 this._typeSelected = value;
-                OnPropertyChanged(() => nameof(TypeSelected), "TypeSelected");
+                OnPropertyChanged(nameof(TypeSelected));
             }
         }
 
@@ -210,7 +212,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 this._categoryFilter = value;
-                OnPropertyChanged(() => nameof(CategoryFilter), "CategoryFilter");
+                OnPropertyChanged(nameof(CategoryFilter));
             }
         }
 
@@ -220,7 +222,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 this._typeCategory = value;
-                OnPropertyChanged(() => nameof(TypeCategory), "TypeCategory");
+                OnPropertyChanged(nameof(TypeCategory));
             }
         }
 
@@ -234,7 +236,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 this._treeViewCollection = value;
-                OnPropertyChanged(() => nameof(TreeViewCollection), "TreeViewCollection");
+                OnPropertyChanged(nameof(TreeViewCollection));
             }
         }
 
@@ -244,7 +246,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 this._categoriesSearchText = value;
-                OnPropertyChanged(() => nameof(CategoriesSearchText), "CategoriesSearchText");
+                OnPropertyChanged(nameof(CategoriesSearchText));
             }
         }
 
@@ -254,7 +256,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 this._textSearch = value;
-                OnPropertyChanged(() => nameof(TextSearch), "TextSearch");
+                OnPropertyChanged(nameof(TextSearch));
             }
         }
 
@@ -284,7 +286,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 this._selectedItems = value;
-                OnPropertyChanged(() => nameof(SelectedItems), "SelectedItems");
+                OnPropertyChanged(nameof(SelectedItems));
             }
         }
 
@@ -308,12 +310,12 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// </summary>
         public void Init()
         {
-            Log.GetLogger().LogMethodStart();
-            RepositorySettings rs = repositoryHelper.ReadSettings();
-            _repositories = rs.Repositories;
+            LogHelper.Logger.Enter();
+            RepositorySettings rs = repositoryHelper.GetSetting();
+            _repositories = rs.RepoList;
             _repositorySettings = rs;
             ExportListOfFamilyTypes(true, true);
-            Log.GetLogger().LogMethodEnd();
+            LogHelper.Logger.Exit();
         }
 
         /// <summary>
@@ -327,10 +329,10 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             List<TreeViewInfo> tmpListOfFamilyTypeInfo;
             if (checkStatus)
             {
-                var plusGetListOfFamilyTypeInfo = exportHelper.GetElementsInfo(uidoc, true, false);
+                var plusGetListOfFamilyTypeInfo = exportHelper.GetListFamilyTypeInfo(uidoc, true, false);
                 if (ExporterFullListOfFamilyTypeInfo != null)
                 {
-                    exportHelper.UpdateElementInfo(ExporterFullListOfFamilyTypeInfo, plusGetListOfFamilyTypeInfo);
+                    exportHelper.RetainOldChoices(ExporterFullListOfFamilyTypeInfo, plusGetListOfFamilyTypeInfo);
                 }
                 else
                 {
@@ -338,12 +340,12 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                     List<TreeViewInfo> plusCategories = new List<TreeViewInfo>();
                     foreach (TreeViewInfo o in plusGetListOfFamilyTypeInfo)
                     {
-                        exportHelper.CollectChildren(o, plusCategories, false);
+                        exportHelper.GetAllFamilies(o, plusCategories, false);
                     }
 
                     // Reached only on the first build; later builds rely on UpdateElementInfo
                     // instead.
-                    exportHelper.AddCategories(uidoc, plusCategories);
+                    exportHelper.GetSelectedFamiliesInViewExport(uidoc, plusCategories);
                 }
             }
 
@@ -377,8 +379,8 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             if (IsRepositoryChanged)
             {
                 IsRepositoryChanged = false;
-                RepositorySettings rs = repositoryHelper.ReadSettings();
-                _repositories = rs.Repositories;
+                RepositorySettings rs = repositoryHelper.GetSetting();
+                _repositories = rs.RepoList;
                 _repositorySettings = rs;
                 if (DataGridSource != null)
                     AssignRepositories(DataGridSource);
@@ -399,9 +401,9 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 var tmpListOfGeneratedFamilyTypeInfo = new List<TreeViewInfo>();
                 foreach (var info in ExporterFullListOfFamilyTypeInfo)
                 {
-                    exportHelper.CollectChildren(info, tmpListOfGeneratedFamilyTypeInfo, false);
+                    exportHelper.GetAllFamilies(info, tmpListOfGeneratedFamilyTypeInfo, false);
                 }
-                exportHelper.AddCategories(uidoc, tmpListOfGeneratedFamilyTypeInfo);
+                exportHelper.GetSelectedFamiliesInViewExport(uidoc, tmpListOfGeneratedFamilyTypeInfo);
             }
             TreeViewCollection.Refresh();
             if (DataGridSource != null)
@@ -476,7 +478,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 .ForEach(n => n.IsIncluded = found);
             tmpTreeViewInfo.IsIncluded = found;
             if (found)
-                exportHelper.RefreshParent(tmpTreeViewInfo);
+                exportHelper.SetValueToParents(tmpTreeViewInfo);
             // Only a search-driven refresh touches expansion here: clearing the search collapses
             // the node, and a search expands it only when some child is visible.
             if (_isCatsSearchAction)
@@ -502,7 +504,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         private bool CategoryFilter_Involving_Cat(TreeViewInfo treeViewElement)
         {
             bool found = true;
-            var tmpList = exportHelper.CollectChildren(treeViewElement, null, false);
+            var tmpList = exportHelper.GetAllFamilies(treeViewElement, null, false);
             if (ElementsOption == 2)
             {
                 tmpList = tmpList.Where(i => i.HasFamilyParameters).ToList();
@@ -583,7 +585,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             }
 
             if (found)
-                exportHelper.RefreshParent(treeViewElement);
+                exportHelper.SetValueToParents(treeViewElement);
             treeViewElement.IsIncluded = found;
             if (_isCatsSearchAction)
             {
@@ -644,7 +646,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             bool found = false;
             if (!HideUncheckedCatsChecked)
                 return true;
-            var tmpFamilies = exportHelper.CollectChildren(treeViewElement, null, false);
+            var tmpFamilies = exportHelper.GetAllFamilies(treeViewElement, null, false);
             var tmpCheckedFamilies = new List<TreeViewInfo>();
             foreach (var family in tmpFamilies)
             {
@@ -733,8 +735,8 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 bool? dialogResult = repositoryWindow.ShowDialog();
                 if (dialogResult.GetValueOrDefault())
                 {
-                    RepositorySettings rs = repositoryHelper.ReadSettings();
-                    _repositories = rs.Repositories;
+                    RepositorySettings rs = repositoryHelper.GetSetting();
+                    _repositories = rs.RepoList;
                     _repositorySettings = rs;
                     if (DataGridSource != null)
                         AssignRepositories(DataGridSource);
@@ -742,7 +744,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             }
             catch (Exception ex)
             {
-                Log.GetLogger().LogError(ex);
+                LogHelper.Logger.Error(ex);
             }
         }
 
@@ -759,7 +761,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             foreach (TreeViewInfo item in userCont.familyDataGrid.Items)
                 tmpGridItems.Add(item);
             bool changed = false;
-            var tmpItems = exportHelper.CollectChildren(tInfo, null, true);
+            var tmpItems = exportHelper.GetAllFamilies(tInfo, null, true);
             if (tInfo.IsChecked)
             {
                 foreach (var info in tmpItems)
@@ -813,7 +815,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                         summary = summary + child.Name + ",";
                 summary = summary.TrimEnd(',');
                 info.Summary = summary;
-                if (SelectedDisplayFormat == Strings.Folder_Path)
+                if (SelectedDisplayFormat == LangDictFR.Location)
                     info.DisplayName = info.Name;
                 else
                     info.DisplayName = info.FullName;
@@ -828,7 +830,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 EnableCombo = true;
                 SetStatus();
             }
-            exportHelper.RefreshParent(tInfo);
+            exportHelper.SetValueToParents(tInfo);
             // The button states follow the rows the grid control shows after the update: any row
             // enables both, no rows disables both.
             if (userCont.familyDataGrid.Items.Count > 0)
@@ -858,7 +860,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 if (treeItem.Repositories != null && treeItem.Repositories.Count != 0)
                     tmpRepositoryInfo = treeItem.Repositories[0];
                 else
-                    tmpRepositoryInfo = new RepositoryInfo(true, Strings.Default, RepositoryViewModel.GetRepositoryFolder());
+                    tmpRepositoryInfo = new RepositoryInfo(true, Resources.Default, RepositoryViewModel.GetRepositoryFolder());
                 var tmpList = new List<RepositoryInfo>(_repositories);
                 tmpList.Insert(0, tmpRepositoryInfo);
                 var currentRepository = treeItem.SelectedRepository;
@@ -866,13 +868,13 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 if (currentRepository == null)
                 {
                     treeItem.SelectedRepository =
-                        treeItem.Repositories.FirstOrDefault(r => r.Categories.Any(c => c == treeItem.Category))
+                        treeItem.Repositories.FirstOrDefault(r => r.Categories.Any(c => c == treeItem.CategoryName))
                         ?? treeItem.Repositories.FirstOrDefault();
                 }
                 else
                 {
                     treeItem.SelectedRepository =
-                        treeItem.Repositories.FirstOrDefault(r => r.Name == currentRepository.Name);
+                        treeItem.Repositories.FirstOrDefault(r => r.RepositoryName == currentRepository.RepositoryName);
                 }
             }
         }
@@ -898,7 +900,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 return false;
             bool found = true;
             if (!string.IsNullOrEmpty(TextSearch))
-                found = (SelectedDisplayFormat == Strings.Folder_Path ? tmpTreeViewInfo.Name : tmpTreeViewInfo.FullName)
+                found = (SelectedDisplayFormat == LangDictFR.Location ? tmpTreeViewInfo.Name : tmpTreeViewInfo.FullName)
                     .Contains(TextSearch);
             if (found)
                 if (ElementsOption == 2)
@@ -917,7 +919,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             if (ExporterCurrentListOfFamilyTypeInfo == null)
                 return;
             ICollectionView tempList;
-            if (TypeSelected == Strings.Families)
+            if (TypeSelected == LangDictFR.Families)
                 tempList = CollectionViewSource.GetDefaultView(ExporterCurrentListOfFamilyTypeInfo);
             else
                 tempList = CollectionViewSource.GetDefaultView(ExporterCurrentListOfFamilyTypeInfo
@@ -951,11 +953,11 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             if (repo == null)
                 return;
             foreach (var info in SelectedItems.ToList())
-                if (repo.Name == Strings.Default)
+                if (repo.RepositoryName == Resources.Default)
                     info.SelectedRepository = info.Repositories.FirstOrDefault();
                 else
                     info.SelectedRepository =
-                        info.Repositories.FirstOrDefault(r => r.Name == repo.Name);
+                        info.Repositories.FirstOrDefault(r => r.RepositoryName == repo.RepositoryName);
         }
 
         /// <summary>
@@ -987,8 +989,8 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             if (dg.SelectedItems.Count == 1)
             {
                 var tmpTreeViewInfo = (TreeViewInfo)dg.SelectedItems[0];
-                if (tmpTreeViewInfo.SelectedRepository != null && tmpTreeViewInfo.SelectedRepository.FilePath != "")
-                    tmpDefault = tmpTreeViewInfo.SelectedRepository.FilePath;
+                if (tmpTreeViewInfo.SelectedRepository != null && tmpTreeViewInfo.SelectedRepository.Location != "")
+                    tmpDefault = tmpTreeViewInfo.SelectedRepository.Location;
                 else
                     tmpDefault = RepositoryViewModel.GetRepositoryFolder();
             }
@@ -998,12 +1000,12 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             }
 
             var tmpOption = new FolderDiaglogOptions();
-            tmpOption.SelectedPathF = tmpDefault;
-            tmpOption.OwnerF = Parent;
-            var tmpFolderPath = tmpOption.ShowDialog(Log.GetLogger());
+            tmpOption.InitialDirectory = tmpDefault;
+            tmpOption.Window = Parent;
+            var tmpFolderPath = FolderDialogService.Show(tmpOption, LogHelper.Logger);
             if (tmpFolderPath != "")
                 foreach (TreeViewInfo info in dg.SelectedItems)
-                    info.SelectedRepository.FilePath = tmpFolderPath;
+                    info.SelectedRepository.Location = tmpFolderPath;
         }
 
         /// <summary>
@@ -1016,9 +1018,9 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             if (ExporterFullListOfFamilyTypeInfo == null)
                 return;
             foreach (var info in ExporterFullListOfFamilyTypeInfo)
-            foreach (var info3 in exportHelper.CollectChildren(info, null, false))
+            foreach (var info3 in exportHelper.GetAllFamilies(info, null, false))
             {
-                if (SelectedDisplayFormat == Strings.Folder_Path)
+                if (SelectedDisplayFormat == LangDictFR.Location)
                     info3.DisplayName = info3.Name;
                 else
                     info3.DisplayName = info3.FullName;
@@ -1060,8 +1062,8 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         public virtual void UpdateModel()
         {
             EnableUpdate = false;
-            ModelEvents.Instance.ProgressChanged += OnProgressChanged;
-            ModelEvents.Instance.ProgressFinished += OnProgressFinished;
+            ExportEventHandler.Instance.ProgressChanged += OnProgressChanged;
+            ExportEventHandler.Instance.ProgressFinished += OnProgressFinished;
 
             var tmpListSelected = new List<TreeViewInfo>();
             foreach (TreeViewInfo info in userCont.familyDataGrid.Items)
@@ -1071,15 +1073,15 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             if (tmpListSelected.Count > 0)
             {
                 SaveRepositories(tmpListSelected);
-                IsProgressVisible = true;
-                ModelEvents.Instance.IsCanceled = false;
-                ModelEvents.Instance.Items = tmpListSelected;
-                ModelEvents.Instance.RepositorySettings = _repositorySettings;
-                ExternalEventRequest requestId = ModelEvents.ExternalEvent.Raise();
+                IsBusy = true;
+                ExportEventHandler.Instance.IsCancelled = false;
+                ExportEventHandler.Instance.Items = tmpListSelected;
+                ExportEventHandler.Instance.RepositorySettings = _repositorySettings;
+                ExternalEventRequest requestId = ExportEventHandler.ExternalEvent.Raise();
                 return;
             }
 
-            MessageBox.ShowDialog(Strings.Message_Nothing_To_Export, Parent, 250.0, MessageBoxButtons.OK);
+            FamilyReviserModeless.MessageBoxShow(LangDictFR.SelectFamToBeExported, Parent?.Title, MessageBoxButton.OK, MessageBoxImage.Information);
         }
 
         /// <summary>
@@ -1087,7 +1089,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// </summary>
         internal override void OnCancel()
         {
-            ModelEvents.Instance.IsCanceled = true;
+            ExportEventHandler.Instance.IsCancelled = true;
         }
 
         /// <summary>
@@ -1099,8 +1101,8 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             Parent.Dispatcher.Invoke(() =>
             {
-                Progress = percent;
-                ProgressText = message;
+                ProgressValue = percent;
+                ProgressStatus = message;
             });
             Parent.Dispatcher.Invoke(DispatcherPriority.Background, new Action(delegate { }));
         }
@@ -1112,8 +1114,8 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             Parent.Dispatcher.Invoke(() => ExportFinished());
             Parent.Dispatcher.Invoke(DispatcherPriority.Background, new Action(delegate { }));
-            ModelEvents.Instance.ProgressChanged -= OnProgressChanged;
-            ModelEvents.Instance.ProgressFinished -= OnProgressFinished;
+            ExportEventHandler.Instance.ProgressChanged -= OnProgressChanged;
+            ExportEventHandler.Instance.ProgressFinished -= OnProgressFinished;
         }
 
         /// <summary>
@@ -1124,13 +1126,13 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         public void ExportFinished()
         {
             EnableUpdate = true;
-            IsProgressVisible = false;
-            Progress = 100;
-            ProgressText = Strings.Exporting + " 100%";
-            Progress = 0;
-            ProgressText = Strings.Exporting + " 0%";
-            if (!ModelEvents.Instance.IsCanceled)
-                MessageBox.ShowDialog(Strings.Message_Export_Execution, Parent);
+            IsBusy = false;
+            ProgressValue = 100;
+            ProgressStatus = LangDictFR.Export + " 100%";
+            ProgressValue = 0;
+            ProgressStatus = LangDictFR.Export + " 0%";
+            if (!ExportEventHandler.Instance.IsCancelled)
+                FamilyReviserModeless.MessageBoxShow(LangDictFR.FamiliesExportCompleted, Parent?.Title, MessageBoxButton.OK, MessageBoxImage.Information);
         }
 
         /// <summary>
@@ -1150,14 +1152,14 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 {
                     fullCount = tmpList.Count;
                     var tmpFamilies = new List<TreeViewInfo>();
-                    foreach (var family in tmpList.Select(n => exportHelper.GetFamily(n)))
+                    foreach (var family in tmpList.Select(n => exportHelper.GetParent(n)))
                         if (!tmpFamilies.Contains(family))
                             tmpFamilies.Add(family);
                     plusCount = tmpFamilies.Count;
                     count = tmpList.Count(n => n.ToExport);
                 }
             }
-            StatusText = string.Format(Strings.Export_Status, fullCount, plusCount, count);
+            StatusText = string.Format(LangDictFR.ExportStatusMsg, fullCount, plusCount, count);
         }
 
         /// <summary>
@@ -1167,11 +1169,11 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// </summary>
         private void SaveRepositories(List<TreeViewInfo> items)
         {
-            _repositories.ForEach(r => r.Families.Clear());
+            _repositories.ForEach(r => r.AssignedFamiliesIds.Clear());
             items.ForEach(i => i.SelectedRepository.AddToTreeView(i));
-            RepositorySettings rs = repositoryHelper.ReadSettings();
-            rs.Repositories = _repositories;
-            repositoryHelper.SaveSettings(rs);
+            RepositorySettings rs = repositoryHelper.GetSetting();
+            rs.RepoList = _repositories;
+            repositoryHelper.SaveSetting(rs);
         }
     }
 }

@@ -11,6 +11,8 @@ using Autodesk.Revit.UI.Selection;
 using AlneNex.One.Commons.Helpers;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.FamilyReviser.Models;
+using AlneNex.One.FamilyReviser.UI.Windows;
+using r = AlneNex.One.FamilyReviser.Properties.Resources;
 using AlneNex.One.FamilyReviser.UI.UserControls;
 using Support;
 using System;
@@ -42,9 +44,9 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// <param name="healthWindow"></param>
         public HealthWindowViewModel(UIDocument uidoc, Window parent, HealthWindow healthWindow)
         {
-            SharedHolder299.GetLogger().LogMethodStart();
+            LogHelper.Logger.Enter();
             _UIDocument = uidoc;
-            ParentControl = parent;
+            Parent = parent;
             // The collector and runner must exist before Init, because Init collects families with
             // the collector.
             _collector = new FamilyTypeManager(_UIDocument, false);
@@ -55,9 +57,9 @@ namespace AlneNex.One.FamilyReviser.ViewModels
 
             // The progress window and cancel state are created after Init. This works because the
             // handlers Init attaches use them only once an update runs.
-            var parentDialog = WpfHelper.GetParentWindow(parent);
+            var parentDialog = parent as MainWindow;
             _progressWindow = new HealthWindowHost(this, healthWindow, parentDialog);
-            SharedHolder299.GetLogger().LogMethodEnd();
+            LogHelper.Logger.Exit();
         }
         #endregion
         #region Properties
@@ -67,7 +69,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// </summary>
         public CommandBase UpdateModelCommand => new RelayCommand(OnUpdateModelCommand, CanUpdateModelCommand);
         public CommandBase<object> SelectElementsCommand => new RelayCommand<object>(OnSelectElementsCommand, CanSelectElementsCommand);
-        public CommandBase UndoCommand => new RelayCommand(OnUndoChangesCommand, WindowPredicateHolder.CanAlwaysExecute);
+        public CommandBase UndoCommand => new RelayCommand(OnUndoChangesCommand, _ => true);
 
         public List<FamilyTypeInfo> FamilyInfoList
         {
@@ -81,7 +83,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         #region Methods
         private void Init()
         {
-            SharedHolder299.GetLogger().LogMethodStart();
+            LogHelper.Logger.Enter();
             // FamilyInfoList is null on first construction, so families are collected and handlers
             // attached exactly once here.
             if (FamilyInfoList == null)
@@ -89,7 +91,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 CollectFamilies();
                 SubscribeToDocEvents();
             }
-            SharedHolder299.GetLogger().LogMethodEnd();
+            LogHelper.Logger.Exit();
         }
 
         private void SubscribeToDocEvents()
@@ -111,7 +113,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             _progressWindow.UpdateProgress(_progressStepCount);
             // After the final progress update, the cancel state's unmanaged error list is emptied.
-            _notificationHelper.ClearUnmanageErrorList();
+            _notificationHelper.CancelRequested = false;
         }
 
         private void OnCheckingStarted()
@@ -119,19 +121,24 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             // With the counter reset to 0, the progress value is 0 * 100 / 1 = 0 and the text
             // reads 0%.
             _progressStepCount = 0;
-            ExportStepProgress = (double)(_progressStepCount * 100) / 1;
-            ExportProgressText = Strings.AnalyzingFamilies + " 0%";
+            ProgressValue = (double)(_progressStepCount * 100) / 1;
+            ProgressStatus = r.AnalyzingFamilies + " 0%";
             _progressWindow.ShowResults();
         }
 
         private void CollectFamilies()
         {
-            List<FamilySymbol> symbols = _collector.ParseByDocument(_UIDocument.Document, true);
+            List<FamilySymbol> symbols = _collector.GetFamiliesInDocument(_UIDocument.Document, true);
             List<FamilyTypeInfo> familyInfoList = new List<FamilyTypeInfo>();
-            int parsedFamiliesCount = _collector.ParseFamilyLoadOptions(familyInfoList, symbols);
-            _collector.AddInfoToEachFamilyList(familyInfoList);
+            int parsedFamiliesCount = _collector.BuildFamilyTypeInfoList(familyInfoList, symbols);
+            _collector.GetCategoriesInActiveView(familyInfoList);
             // The stored list is the result of CloneAndClearCache on the freshly built list.
             this.FamilyInfoList = FamilyTypeInfo.CloneAndClearCache(familyInfoList);
+        }
+
+        private bool CanSelectElementsCommand(object o)
+        {
+            return o is FamilyTypeInfo row && row.ElementsIds.Count > 0;
         }
 
         private bool CanUpdateModelCommand(object o)
@@ -147,7 +154,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 return;
             }
 
-            _subscriptionHelper.TrySubscribeToDocEvents();
+            _subscriptionHelper.RaiseSubscribeFailures();
         }
 
         public void RaiseUnsubscribeFailures()
@@ -157,7 +164,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 return;
             }
 
-            _subscriptionHelper.TryUnsubscribeToDocEvents();
+            _subscriptionHelper.RaiseUnsubscribeFailures();
         }
 
         private void OnUpdateModelCommand()
@@ -181,19 +188,19 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             List<ElementId> originalIds = new List<ElementId>();
             // The command parameter is mapped to original element ids. SetElementIds replaces the
             // current Revit selection with them.
-            originalIds.AddRange(ElementsMapper.OriginalElementIdsFromMapper(o));
+            originalIds.AddRange(((FamilyTypeInfo)o).ElementsIds.Select(id => new ElementId(id)));
             sel.SetElementIds(originalIds);
         }
 
         internal void ApplyFamilyTypes()
         {
             // Writes the current FamilyInfoList into the document through FamilyTypeReports.
-            FamilyTypeReports.UpdateFamilies(_UIDocument.Document, FamilyInfoList);
+            FamilyTypeReports.ExportToExcel(_UIDocument.Document, FamilyInfoList, false);
         }
 
         private void OnUndoChangesCommand()
         {
-            _notificationHelper.UndoChanges();
+            _notificationHelper.CancelRequested = true;
         }
         #endregion
     }

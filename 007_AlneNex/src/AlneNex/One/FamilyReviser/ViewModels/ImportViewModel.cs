@@ -10,10 +10,12 @@
  */
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Enums;
+using AlneNex.One.Commons.Helpers;
 using AlneNex.One.Commons.Models;
+using AlneNex.One.FamilyReviser.Handlers;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.FamilyReviser.Models;
 using AlneNex.One.FamilyReviser.UI.UserControls;
-using AlneNex.One.FamilyReviser.Utils;
 using AlneNex.One.UIBehaviours.Extensions;
 using Serilog;
 using Support;
@@ -60,14 +62,14 @@ namespace AlneNex.One.FamilyReviser.ViewModels
 
         public ImportViewModel(Window parent, ImportWindow userControl)
         {
-            UC.Logger.Information("{CustomMessage}", "Begin creating import view model.");
+            LogHelper.Logger.Info("Begin creating import view model.");
             _importWindow = userControl;
-            ActiveWindow = parent;
+            Parent = parent;
             // The helper must exist before Init runs, because Init passes it to
             // FileExplorerHelper.GetAllRepositories.
             _repositoryHelper = new RepositoryWindowHelper();
             Init();
-            UC.Logger.Information("{CustomMessage}", "End creating import view model.");
+            LogHelper.Logger.Info("End creating import view model.");
         }
 
         #region Static properties
@@ -87,7 +89,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _repoList = value;
-                OnPropertyChanged(() => nameof(RepoList));
+                OnPropertyChanged(nameof(RepoList));
             }
         }
 
@@ -97,7 +99,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _repoCollection = value;
-                OnPropertyChanged(() => nameof(RepoCollection));
+                OnPropertyChanged(nameof(RepoCollection));
             }
         }
 
@@ -107,7 +109,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _importList = value;
-                OnPropertyChanged(() => nameof(ImportList));
+                OnPropertyChanged(nameof(ImportList));
             }
         }
 
@@ -147,7 +149,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _enableUpdate = value;
-                OnPropertyChanged(() => nameof(EnableUpdate));
+                OnPropertyChanged(nameof(EnableUpdate));
             }
         }
 
@@ -157,7 +159,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _selectedItems = value;
-                NotifyOfPropertyChange(nameof(SelectedItems));
+                OnPropertyChanged(nameof(SelectedItems));
             }
         }
 
@@ -184,17 +186,17 @@ namespace AlneNex.One.FamilyReviser.ViewModels
 
         public void Init()
         {
-            UC.Logger.Information("{CustomMessage}", "Begin initializing data.");
+            LogHelper.Logger.Info("Begin initializing data.");
             // On the first call only the filtered view is created. On later calls the repositories
             // are reloaded and the user's check marks are carried over.
             if (RepoCollection == null)
             {
-                RepoCollection = CollectionViewSource.GetDefaultView(FileExplorerHelper.GetAllRepositories(_repositoryHelper));
+                RepoCollection = CollectionViewSource.GetDefaultView(_repositoryHelper.GetSetting().GetRepositoryByDepth());
                 RepoCollection.Filter = CheckMyRepoItem;
             }
             else
             {
-                var repos = FileExplorerHelper.GetAllRepositories(_repositoryHelper);
+                var repos = _repositoryHelper.GetSetting().GetRepositoryByDepth();
 
                 var currentList = RepoCollection.Cast<RepositoryInfo>().ToList();
                 foreach (var repoInfo in repos)
@@ -224,7 +226,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             }
 
             SetStatus();
-            UC.Logger.Information("{CustomMessage}", "End initializing data.");
+            LogHelper.Logger.Info("End initializing data.");
         }
 
         #region Repository Tab
@@ -242,7 +244,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             string searchString = TextSearchRepo;
             if (!string.IsNullOrWhiteSpace(TextSearchRepo))
             {
-                checkStatus = Regex.IsMatch(GlobalFunctions.GetNameFromPath(repo), searchString);
+                checkStatus = Regex.IsMatch(repo.RepositoryName, searchString);
             }
 
             if (checkStatus)
@@ -251,7 +253,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                     checkStatus = repo.IsChecked;
             }
 
-            if (repo.SubRepositories.Count > 0)
+            if (repo.Children.Count > 0)
             {
                 // The search pass sets each sub-repository's visibility first, so the Any check
                 // below can see which descendants matched.
@@ -260,7 +262,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             
             // Example: with search "Door", a parent named "Library" fails its own match, but its
             // child "Doors" is visible, so the parent is kept.
-            checkStatus = checkStatus || repo.SubRepositories.Any(r => r.VisibilityLevel == Visibility.Visible);
+            checkStatus = checkStatus || repo.Children.Any(r => r.Visibility == Visibility.Visible);
             
             if (_hideRepoToggle)
             {
@@ -271,11 +273,11 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 }
                 else
                 {
-                    repo.IsCheckVisible = repo.SubRepositories.Any(r => r.VisibilityLevel == Visibility.Visible);
+                    repo.IsCheckVisible = repo.Children.Any(r => r.Visibility == Visibility.Visible);
                 }
             }
 
-            if (repo.SubRepositories.Count > 0)
+            if (repo.Children.Count > 0)
             {
                 // Second pass, after checkStatus has been fixed. It sets sub-repository visibility
                 // from checked state and HideUncheckedItems alone, so this repository's return
@@ -294,39 +296,39 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             // Every child is first reset to Visible, so a collapse left from an earlier search
             // does not carry over.
-            repo.SubRepositories.ForEach(r => r.SetVisibilityLevel(Visibility.Visible));
+            repo.Children.ForEach(r => r.Visibility = Visibility.Visible);
             if (_hideRepoToggle)
             {
-                repo.SubRepositories.ForEach(r => r.IsCheckVisible = false);
+                repo.Children.ForEach(r => r.IsCheckVisible = false);
             }
 
-            if(repo.SubRepositories.Count >0)
+            if(repo.Children.Count >0)
             {
-                foreach (var r in repo.SubRepositories)
+                foreach (var r in repo.Children)
                 {
                     var checkStatus2 = true;
                     if (!string.IsNullOrWhiteSpace(text))
                     {
-                        checkStatus2 = Regex.IsMatch(GlobalFunctions.GetNameFromPath(r), text);
+                        checkStatus2 = Regex.IsMatch(r.RepositoryName, text);
                     }
 
                     // Recurses before deciding on r itself, so r's grandchildren already have
                     // their final visibility when the Any check below reads it. The tree is walked
                     // depth-first.
                     RecreateFilterForRepo(r, text);
-                    if (checkStatus2 || r.SubRepositories.Any(t=>t.VisibilityLevel == Visibility.Visible))
+                    if (checkStatus2 || r.Children.Any(t=>t.Visibility == Visibility.Visible))
                     {
-                        r.SetVisibilityLevel(Visibility.Visible); 
+                        r.Visibility = Visibility.Visible; 
                         if (_hideRepoToggle && !string.IsNullOrWhiteSpace(text))
                         {
                             // With the toggle on and a search active, r's checkbox is shown only
                             // when r has a visible child.
-                            r.IsCheckVisible = r.SubRepositories.Any(t => t.VisibilityLevel == Visibility.Visible);
+                            r.IsCheckVisible = r.Children.Any(t => t.Visibility == Visibility.Visible);
                         }
                     }
                     else
                     {
-                        r.SetVisibilityLevel(Visibility.Collapsed);
+                        r.Visibility = Visibility.Collapsed;
                         if (_hideRepoToggle)
                         {
                             r.IsCheckVisible = false;
@@ -341,16 +343,16 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 var checkStatus = true;
                 if (!string.IsNullOrWhiteSpace(text))
                 {
-                    checkStatus = Regex.IsMatch(GlobalFunctions.GetNameFromPath(repo), text);
+                    checkStatus = Regex.IsMatch(repo.RepositoryName, text);
                 }
 
                 if (checkStatus)
                 {
-                    repo.SetVisibilityLevel(Visibility.Visible);
+                    repo.Visibility = Visibility.Visible;
                     return;
                 }
 
-                repo.SetVisibilityLevel(Visibility.Collapsed);
+                repo.Visibility = Visibility.Collapsed;
             }
         }
         
@@ -361,15 +363,15 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             // Same depth-first walk as the search overload, but the test is the checked state.
             // When HideUncheckedItems is off, every node ends up Visible.
-            repo.SubRepositories.ForEach(r => r.SetVisibilityLevel(Visibility.Visible));
+            repo.Children.ForEach(r => r.Visibility = Visibility.Visible);
             if (_hideRepoToggle)
             {
-                repo.SubRepositories.ForEach(r => r.IsCheckVisible = false);
+                repo.Children.ForEach(r => r.IsCheckVisible = false);
             }
 
-            if (repo.SubRepositories.Count > 0)
+            if (repo.Children.Count > 0)
             {
-                foreach (var r in repo.SubRepositories)
+                foreach (var r in repo.Children)
                 {
                     var checkStatus = true;
                     if (HideUncheckedItems)
@@ -378,13 +380,13 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                     }
 
                     RecreateFilterForRepo(r);
-                    if (checkStatus || r.SubRepositories.Any(t => t.VisibilityLevel == Visibility.Visible))
+                    if (checkStatus || r.Children.Any(t => t.Visibility == Visibility.Visible))
                     {
-                        r.SetVisibilityLevel(Visibility.Visible);
+                        r.Visibility = Visibility.Visible;
                     }
                     else
                     {
-                        r.SetVisibilityLevel(Visibility.Collapsed);
+                        r.Visibility = Visibility.Collapsed;
                     }
                 }
             }
@@ -398,11 +400,11 @@ namespace AlneNex.One.FamilyReviser.ViewModels
 
                 if (checkStatus)
                 {
-                    repo.SetVisibilityLevel(Visibility.Visible);
+                    repo.Visibility = Visibility.Visible;
                     return;
                 }
 
-                repo.SetVisibilityLevel(Visibility.Collapsed);
+                repo.Visibility = Visibility.Collapsed;
             }
         }
 
@@ -422,7 +424,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 // The repository settings dialog is modal and owned by the active window. A true
                 // dialog result re-applies the repository filter.
                 var repoView = new Repository();
-                repoView.Owner = ActiveWindow;
+                repoView.Owner = Parent;
                 repoView.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                 var dialogResult = repoView.ShowDialog();
                 if (dialogResult == true)
@@ -434,7 +436,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             {
                 // Exceptions from the dialog are logged and not rethrown, so the view model stays
                 // usable.
-                UC.Logger.Error(ex, "OnPreferenceClick Error");
+                LogHelper.Logger.Error(ex);
             }
         }
 
@@ -459,7 +461,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             var newFileList = new List<ImportFileInfo>();
             // GetFullRepoPath's result takes the parent's checked state, and the parent is put in
             // front, so one check or uncheck covers the whole group.
-            var complexRepoPath = FileExplorerHelper.GetFullRepoPath(parentRepo);
+            var complexRepoPath = parentRepo.GetChildRepo(parentRepo);
             foreach (var repositoryInfo in complexRepoPath)
             {
                 repositoryInfo.IsChecked = parentRepo.IsChecked;
@@ -522,7 +524,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
 
             // Import is enabled only when at least one file passes the current search. IsVisible
             // is written by CheckImportItem.
-            if (ImportList != null && ImportList.Any(t => t.IsVisible))
+            if (ImportList != null && ImportList.Any(t => t.PassedFilter))
             {
                 EnableUpdate = true;
             }
@@ -544,7 +546,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             var checkStatus = false;
             if (!string.IsNullOrWhiteSpace(TextSearch))
             {
-                checkStatus = Regex.IsMatch(fileItem.Category, TextSearch) || Regex.IsMatch(fileItem.FileName, TextSearch) ||
+                checkStatus = Regex.IsMatch(fileItem.Category, TextSearch) || Regex.IsMatch(fileItem.FamilyName, TextSearch) ||
                               Regex.IsMatch(fileItem.FilePath, TextSearch);
             }
             else
@@ -552,7 +554,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
 
             // Side effect: the filter stores its result on the item, and SetStatus and
             // AddRemoveToGrid count visible files from it.
-            fileItem.IsVisible = checkStatus;
+            fileItem.PassedFilter = checkStatus;
             return checkStatus;
         }
 
@@ -562,16 +564,16 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             // Only files that VersionsReaderWriter.Reader marks as valid become import entries,
             // each tagged with its repository and with the category read from the validator.
             var AllFamilies = new List<ImportFileInfo>();
-            var repoPath = GlobalFunctions.ComplexRepoPath(repoInfo);
+            var repoPath = repoInfo.Location;
             // The false argument limits the scan to files directly inside the repository folder.
             var FP = GetAllFamilies(repoPath, false);
             foreach (var e in FP)
             {
-                var validator = VersionsReaderWriter.Reader(e);
-                if (validator.IsValid)
+                var validator = new FileInfo(e);
+                if (validator.Exists)
                 {
                     var panah = new ImportFileInfo(e, repoInfo);
-                    panah.Category = AppTools.GetFamilyCategory(validator);
+                    panah.Category = validator.Directory.Name;
                     AllFamilies.Add(panah);
                 }
             }
@@ -595,7 +597,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 var FilesList = Directory.GetFiles(folder);
                 foreach (var t in FilesList)
                 {
-                    if (Path.GetExtension(t).EqualsCaseIsensitive(".rfa"))
+                    if (string.Equals(Path.GetExtension(t), ".rfa", StringComparison.OrdinalIgnoreCase))
                     {
                         familyList.Add(t);
                     }
@@ -603,7 +605,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             }
             catch (Exception e)
             {
-                UC.Logger.Error(e, "Get All Inside Family Error");
+                LogHelper.Logger.Error(e);
             }
 
             if (recursive)
@@ -653,24 +655,24 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 // Update is disabled and the tab is marked busy for the length of the run.
                 // ImportFinished restores both.
                 EnableUpdate = false; 
-                TabEnabled = true;
-                XMLParser.Instance().IsCancelled = false;
+                IsBusy = true;
+                ImportEventHandler.Instance.IsCancelled = false;
                 // Handlers are attached on every run, and only ImportFinishedFail detaches them.
                 // That keeps a later run from reporting progress twice.
-                XMLParser.Instance().LevelChangedEventHandler += ImportFinishedRun;
-                XMLParser.Instance().LevelChangedEventHandlerFail += ImportFinishedFail;
+                ImportEventHandler.Instance.LevelChangedEventHandler += ImportFinishedRun;
+                ImportEventHandler.Instance.LevelChangedEventHandlerFail += ImportFinishedFail;
                 // Only checked files are sent, whether or not the current search shows them.
                 var filesToBeExported =
                     ImportList.Where(t => t.IsChecked).ToList();
-                XMLParser.Instance().ImporterF(filesToBeExported);
+                ImportEventHandler.Instance.ImporterF(filesToBeExported);
                 // RepositoryModificationRequestHandler's event is raised after ImporterF has
                 // received the file list.
-                var x = RepositoryModificationRequestHandler.ExtEvent.Raise();
+                var x = ImportEventHandler.ExternalEvent.Raise();
             }
             catch (Exception e)
             {
                 // Any failure while starting the import is shown to the user as a message box.
-                var r = MessageBox.Show(CVController.GMD(e));
+                var r = MessageBox.Show(e.Message);
             }
         }
 
@@ -679,7 +681,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             // Sets the parser's shared cancel flag. ImportFinished reads it to skip the completion
             // message.
-            XMLParser.Instance().IsCancelled = true;
+            ImportEventHandler.Instance.IsCancelled = true;
         }
 
         #endregion Abstract functions implementation
@@ -687,41 +689,41 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             // Progress may arrive from a non-UI thread, so the bound values are set through the
             // window's dispatcher.
-            ActiveWindow.Dispatcher.Invoke(() =>
+            Parent.Dispatcher.Invoke(() =>
             {
                 ProgressValue = percent;
-                ProgressText = status;
+                ProgressStatus = status;
             });
             // The empty call at Render priority waits until queued rendering has run, so the
             // progress bar repaints before the importer carries on.
-            ActiveWindow.Dispatcher.Invoke(DispatcherPriority.Render, new Action(delegate { }));
+            Parent.Dispatcher.Invoke(DispatcherPriority.Render, new Action(delegate { }));
         }
 
         private void ImportFinishedFail()
         {
             // Finishing work is done on the UI thread before the handlers are detached.
-            ActiveWindow.Dispatcher.Invoke(new Action(ImportFinished));
-            ActiveWindow.Dispatcher.Invoke(DispatcherPriority.Render, new Action(delegate { }));
-            XMLParser.Instance().LevelChangedEventHandler -= ImportFinishedRun;
-            XMLParser.Instance().LevelChangedEventHandlerFail -= ImportFinishedFail;
+            Parent.Dispatcher.Invoke(new Action(ImportFinished));
+            Parent.Dispatcher.Invoke(DispatcherPriority.Render, new Action(delegate { }));
+            ImportEventHandler.Instance.LevelChangedEventHandler -= ImportFinishedRun;
+            ImportEventHandler.Instance.LevelChangedEventHandlerFail -= ImportFinishedFail;
         }
 
         public void ImportFinished()
         {
             // Ends the busy state and re-enables Update. The bar is shown full and then reset to
             // zero for the next run.
-            TabEnabled = false;
+            IsBusy = false;
             EnableUpdate = true;
             ProgressValue = 100;
-            ProgressText = "正在更新 " + "100%";
+            ProgressStatus = "正在更新 " + "100%";
             // The completion message appears only when the run was not cancelled.
-            if (!XMLParser.Instance().IsCancelled)
+            if (!ImportEventHandler.Instance.IsCancelled)
             {
-                var af = MessageBox.Show(AppTools.LocalizationString("OperationComplete"));
+                var af = MessageBox.Show(LangDictFR.FamiliesImportCompleted);
             }
 
             ProgressValue = 0;
-            ProgressText = "正在更新 " + "0%";
+            ProgressStatus = "正在更新 " + "0%";
         }
 
         //Update total and checked family count
@@ -730,7 +732,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             var count = 0;
             // Only files that pass the current search are counted. Example: 5 visible files, 3
             // checked, gives the TotalFamilies text with 5 and 3.
-            var result = ImportList?.Where(t => t.IsVisible);
+            var result = ImportList?.Where(t => t.PassedFilter);
             var totalFamilyCounts = result?.Count();
             // When ImportList is null the total is null and the checked count stays 0. Both are
             // still passed to the format.
@@ -744,7 +746,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 }
             }
 
-            StatusText = string.Format(AppTools.LocalizationString("TotalFamilies"), totalFamilyCounts, count);
+            StatusText = string.Format(LangDictFR.ImportStatusMsg, totalFamilyCounts, count);
         }
 
         [BindableMethod("OnOpenFolder")]
@@ -752,7 +754,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             // Only the first selected row is used. With no selection the path is null,
             // Directory.Exists returns false, and the alert is shown.
-            var folderLocation = SelectedItems != null && SelectedItems.Count > 0 ? SelectedItems[0].FilePath : null;
+            var folderLocation = SelectedItems != null && SelectedItems.Count > 0 ? SelectedItems[0].Location : null;
             if (Directory.Exists(folderLocation))
             {
                 // Explorer opens only when the path is an existing directory. Any other path falls
@@ -761,7 +763,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 return;
             }
 
-            MessageBox.Show(AppTools.LocalizationString("AlertMessage"));
+            MessageBox.Show(LangDictFR.FolderNotFound);
         }
 
         #endregion Import Tab

@@ -5,12 +5,12 @@
  * ExportComplete forces 100%, can show a notice, then resets to 0% so the model can be used again.
  * Cancel does nothing here unless a subclass overrides OnCancel.
  */
-using AlneNex.Licensing;
 using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.FamilyReviser.Models;
-using AlneNex.Security;
+using AlneNex.One.LanguageDictionary;
+using System.Windows;
 
 namespace AlneNex.One.FamilyReviser.ViewModels
 {
@@ -19,6 +19,38 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         public ProgressModel()
         {
         }
+
+        /// <summary>
+        /// The window that owns this tab; progress callbacks are marshalled to its dispatcher.
+        /// </summary>
+        public Window Parent { get; set; }
+
+        private bool _isEnabled = true;
+        public bool IsEnabled
+        {
+            get => _isEnabled;
+            set
+            {
+                _isEnabled = value;
+                OnPropertyChanged();
+            }
+        }
+
+        private bool _isBusy;
+        /// <summary>
+        /// True while the tab's update runs and its progress is shown.
+        /// </summary>
+        public bool IsBusy
+        {
+            get => _isBusy;
+            set
+            {
+                _isBusy = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public int TabViewIndex { get; set; }
         private double _progressValue;
         public double ProgressValue
         {
@@ -37,7 +69,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// Starts with the same text that ExportComplete writes on reset, so a new model and a
         /// finished one show the same status.
         /// </summary>
-        private string _progressStatus = OnePackPlus.Saving + " 0%";
+        private string _progressStatus = LangDictFR.Modifying + " 0%";
         public string ProgressStatus
         {
             get
@@ -97,15 +129,15 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             switch (state)
             {
                 case UpdateStates.Modified:
-                    verb = OnePackPlus.UpdateModels;
+                    verb = LangDictFR.Modifying;
                     break;
 
                 case UpdateStates.Updated:
-                    verb = OnePackPlus.UpdatingWithValues;
+                    verb = LangDictFR.Updated;
                     break;
             }
 
-            ProgressStatus = OnePackPlus.Saving + " " + percent + "% - " + verb + familyName;
+            ProgressStatus = LangDictFR.Modifying + " " + percent + "% - " + verb + familyName;
         }
 
         /// <summary>
@@ -114,7 +146,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         public void UpdateProgress(int percent, string familyName)
         {
             ProgressValue = percent;
-            ProgressStatus = OnePackPlus.Saving + " " + percent + "% - " + familyName;
+            ProgressStatus = LangDictFR.Modifying + " " + percent + "% - " + familyName;
         }
 
         /// <summary>
@@ -124,19 +156,19 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
 
             ProgressValue = 100;
-            ProgressStatus =  OnePackPlus.Saving + " " + 100 + "%";
+            ProgressStatus =  LangDictFR.Modifying + " " + 100 + "%";
 
 
             // The caller's message goes before the check-worksheet text, and the notice is shown
             // before the reset below runs.
             if (showMessage)
             {
-                var resize = WPrompts.ShowMessage(message + OnePackPlus.PlsChckWSht, GetViewName(), 250d);
+                var resize = FamilyReviserModeless.MessageBoxShow(message + LangDictFR.ChangesApplied, Parent?.Title, MessageBoxButton.OK, MessageBoxImage.Information);
             }
 
             // After the notice, the bar and status return to zero for the next save.
             ProgressValue = 0;
-            ProgressStatus = OnePackPlus.Saving + " " + 0 + "%";
+            ProgressStatus = LangDictFR.Modifying + " " + 0 + "%";
         }
     }
 }

@@ -12,6 +12,7 @@ using AlneNex.One.Commons.Helpers;
 using AlneNex.One.Commons.Services;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.FamilyReviser.Models;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.UIBehaviours.Extensions;
 using Support;
 using System;
@@ -44,6 +45,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         private int _subFoldersDepth;
         private bool _exportByCategory;
         private ObservableCollection<RepositoryInfo> _repositorySource;
+        private readonly Window _parent;
 
         #endregion
 
@@ -52,10 +54,8 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// <param name="parent"></param>
         public RepositoryViewModel(Window parent)
         {
-            ParentControl = parent;
+            _parent = parent;
             _repo = new RepositoryWindowHelper();
-            // Registers this instance with the shared events hub as soon as it is built.
-            EventsHub.Subscribe(this);
         }
 
         #endregion
@@ -118,7 +118,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _selectedItems = value;
-                RaisePropertyChanged("SelectedItems");
+                OnPropertyChanged("SelectedItems");
             }
         }
 
@@ -130,8 +130,8 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             // in-memory edits and the filter already attached.
             if (RepositorySource == null)
             {
-                RepositorySettings settings = _repo.LoadSettings();
-                RepositorySource = new ObservableCollection<RepositoryInfo>(settings.Repositorys);
+                RepositorySettings settings = _repo.GetSetting();
+                RepositorySource = new ObservableCollection<RepositoryInfo>(settings.RepoList);
                 MaximumBackups = settings.MaximumBackups;
                 SubFolderDepth = settings.SubFolderDepth;
                 IsDeleteBackup = settings.IsDeleteBackup;
@@ -175,22 +175,22 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         public void AddNewRepository()
         {
             var init = GetRepositoryFolder();
-            FolderDiaglogOptions openFile = DialogService.GetFolderDiaglogOptions();
-            openFile.Directory = init;
-            openFile.Owner = WpfHelper.GetParentWindow(this);
+            FolderDiaglogOptions openFile = new FolderDiaglogOptions();
+            openFile.InitialDirectory = init;
+            openFile.Window = _parent;
 
-            var dir = DialogService.ShowSelectFolderDialog(openFile, SharedHolder299.GetLogger());
+            var dir = FolderDialogService.Show(openFile, LogHelper.Logger);
             // An empty result from the dialog ends the method with nothing added.
             if (dir == string.Empty) return;
             // The name is generated against the current entries before the duplicate check, so a
             // duplicate path still gets a name that is then discarded.
             var name = RepositoryInfo.GenerateUniqueRepositoryName(RepositorySource.ToList(), dir);
-            var newRepo = new RepositoryInfo { Path = dir, Name = name };
+            var newRepo = new RepositoryInfo { Location = dir, RepositoryName = name };
             // Paths are compared with ordinal, case-sensitive string equality, so the same folder
             // written with different casing or a trailing separator counts as a new entry.
-            if (RepositorySource.Any(repo => repo.Path == newRepo.Path))
+            if (RepositorySource.Any(repo => repo.Location == newRepo.Location))
             {
-                DialogService.ShowMessage(Strings.FindRepo, WpfHelper.GetParentWindow(this), 250d, MessageBoxButtons.OK);
+                FamilyReviserModeless.MessageBoxShow(LangDictFR.MsgRepoAdded, _parent?.Title, MessageBoxButton.OK, MessageBoxImage.Information);
                 return;
             };
             RepositorySource.Add(newRepo);
@@ -204,18 +204,16 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             var comparer = new RepositoryInfoComparer(true);
             var listRepo = RepositorySource.ToList();
             listRepo.Sort(comparer);
-            settings.Repositorys = listRepo;
+            settings.RepoList = listRepo;
             settings.IsDeleteBackup = IsDeleteBackup;
             settings.MaximumBackups = MaximumBackups;
             settings.SubFolderDepth = SubFolderDepth;
             settings.ExportByCategory = ExportByCategory;
             // Settings are written first, and only then are the database repositories, the cache
             // and its change notifications refreshed, in this order.
-            _repo.SaveSettings(settings);
-            DatabaseHelper.UpdateDatabaseRepositories(WpfHelper.GetParentWindow(this), true);
-            DataCaching.Default(WpfHelper.GetParentWindow(this));
-            DataCaching.NotifyChanges(true);
-            DataCaching.NotifyRepositoriesChanged(true);
+            _repo.SaveSetting(settings);
+            ExportViewModel.IsRepositoryChanged = true;
+            ImportViewModel.IsRepositoryChanged = true;
         }
         [BindableMethod("RemoveRepository")]
         public void RemoveRepository()
@@ -224,7 +222,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             // removed.
             if (SelectedItems != null && SelectedItems.Count > 0)
             {
-                if (DialogService.ShowConfirmation(Strings.AreYouSureDelete, WpfHelper.GetParentWindow(this), 250d))
+                if (FamilyReviserModeless.MessageBoxShow(LangDictFR.MsgSureToRemoveRepo, _parent?.Title, MessageBoxButton.YesNo, MessageBoxImage.Question) == System.Windows.MessageBoxResult.Yes)
                 {
                     foreach (var item in SelectedItems)
                     {
@@ -244,9 +242,9 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             if (dg.SelectedItem != null)
             {
                 RepositoryInfo firstItem = (RepositoryInfo)dg.SelectedItem;
-                if (firstItem.Path != null)
+                if (firstItem.Location != null)
                 {
-                    init = firstItem.Path;
+                    init = firstItem.Location;
                 }
                 else
                 {
@@ -257,10 +255,10 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             {
                 init = AppDomain.CurrentDomain.BaseDirectory;
             }
-            FolderDiaglogOptions openFile = DialogService.GetFolderDiaglogOptions();
-            openFile.Directory = init;
-            openFile.Owner = WpfHelper.GetParentWindow(this);
-            var dir = DialogService.ShowSelectFolderDialog(openFile, LoggerHolder2.CustomLogger);
+            FolderDiaglogOptions openFile = new FolderDiaglogOptions();
+            openFile.InitialDirectory = init;
+            openFile.Window = _parent;
+            var dir = FolderDialogService.Show(openFile, LogHelper.Logger);
             if (dir == string.Empty) return;
             // Trimming a trailing separator first keeps the last folder segment, so
             // "C:\Fam\Doors\" gives "Doors" rather than an empty name.
@@ -269,10 +267,10 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             // that name.
             foreach (RepositoryInfo item in dg.Items)
             {
-                if (item.Path != null)
+                if (item.Location != null)
                 {
-                    item.Path = dir;
-                    item.Name = name;
+                    item.Location = dir;
+                    item.RepositoryName = name;
                 }
             }
         }
@@ -290,7 +288,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         public void OnOpenFolder()
         {
             RepositoryInfo cc = (RepositoryInfo)SelectedItems[0];
-            string gg = cc.Path;
+            string gg = cc.Location;
             var Atest = Directory.Exists(gg);
             if (Atest)
             {
@@ -302,7 +300,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             {
                 // A folder that no longer exists on disk shows an alert instead of opening
                 // Explorer.
-                bool av = AlertService.ShowNoSelectionMessage(Strings.FolderNotExist);
+                var av = FamilyReviserModeless.MessageBoxShow(LangDictFR.FolderNotFound, _parent?.Title, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
         #endregion
@@ -322,8 +320,8 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             // "C:\Lib\Doors" but "doors" does not.
             if (!string.IsNullOrWhiteSpace(SearchText))
                 matchesCurrentFilter =
-                    type.Path.Contains(SearchText)
-                    || type.Name.Contains(SearchText);
+                    type.Location.Contains(SearchText)
+                    || type.RepositoryName.Contains(SearchText);
             return matchesCurrentFilter;
         }
 

@@ -13,7 +13,9 @@ using Autodesk.Revit.DB;
 using AlneNex.One.Commons.ComboBoxControl;
 using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.FamilyReviser.Enums;
+using AlneNex.One.Commons.Helpers;
 using AlneNex.One.FamilyReviser.Models;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.UIBehaviours.Extensions;
 using Microsoft.Win32;
 using System;
@@ -41,11 +43,11 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// </summary>
         public void PopulateRules()
         {
-            if (string.IsNullOrEmpty(FamilyReviserSettings.Instance.LastRulesPath) == false)
+            if (string.IsNullOrEmpty(AutoRemember.Instance.FilePath) == false)
             {
-                if (File.Exists(FamilyReviserSettings.Instance.LastRulesPath))
+                if (File.Exists(AutoRemember.Instance.FilePath))
                 {
-                    OpenRules(FamilyReviserSettings.Instance.LastRulesPath, isUserLoad: false);
+                    OpenRules(AutoRemember.Instance.FilePath, isUserLoad: false);
                 }
             }
 
@@ -54,15 +56,15 @@ namespace AlneNex.One.FamilyReviser.ViewModels
 
         /// <summary>
         /// RulesCommonParam is rebuilt from CommonParametersForRules on every call. The combo entry
-        /// matching rule.CommonParameter is then selected, and after that the condition list and
+        /// matching rule.FirstParameter is then selected, and after that the condition list and
         /// the second parameter are filled.
         /// </summary>
         private void PopulateRulesCommonParam(Rule rule)
         {
             RulesCommonParam = new ObservableCollection<CommonParameter>(CommonParametersForRules);
 
-            CommonParameter commonParameter = rule.CommonParameter;
-            string filtername = commonParameter == null ? String.Empty : commonParameter.FilterName;
+            CommonParameter commonParameter = rule.FirstParameter;
+            string filtername = commonParameter == null ? String.Empty : commonParameter.Name;
 
             if (string.IsNullOrEmpty(filtername) == false)
             {
@@ -74,10 +76,10 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 int index = 0;
                 foreach (CommonParameter param in _userControl.categoryComboBox.Items)
                 {
-                    if (string.Equals(param.Name, rule.CommonParameter.Name))
+                    if (string.Equals(param.Name, rule.FirstParameter.Name))
                     {
-                        if (param.StorageType == rule.CommonParameter.StorageType &&
-                            param.BuiltInParameter == rule.CommonParameter.BuiltInParameter)
+                        if (param.StorageType == rule.FirstParameter.StorageType &&
+                            param.BuiltInParameter == rule.FirstParameter.BuiltInParameter)
                             break;
                         else //Parameter name is matched but paramter is not matched therefore
                             index++; //increment the index
@@ -100,7 +102,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             try { PopulateCurrentSelectedRuleCommonParam(rule); }
             catch (Exception e)
             {
-                Logger.Instance.LogError(e);
+                LogHelper.Logger.Error(e);
             }
         }
 
@@ -112,7 +114,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             // The condition choices come from the rule itself, so each rule can offer its own list
             // of operators.
-            RulesContains = new ObservableCollection<string>(rule.ConditionOptions);
+            RulesContains = new ObservableCollection<string>(rule.Evaluations);
             SetCurrentSelectedRuleParam(rule);
         }
         /// <summary>
@@ -121,8 +123,8 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// </summary>
         private void SetCurrentSelectedRuleParam(Rule rule)
         {
-            CommonParameter commonParameter = rule.AndCommonParameter;
-            string filtername = commonParameter == null ? String.Empty : commonParameter.FilterName;
+            CommonParameter commonParameter = rule.SecondParameter;
+            string filtername = commonParameter == null ? String.Empty : commonParameter.Name;
 
             if (string.IsNullOrEmpty(filtername) == false)
             {
@@ -130,10 +132,10 @@ namespace AlneNex.One.FamilyReviser.ViewModels
 
                 foreach (CommonParameter param in _userControl.operatorComboBox.Items)
                 {
-                    if (string.Equals(param.Name, rule.AndCommonParameter.Name))
+                    if (string.Equals(param.Name, rule.SecondParameter.Name))
                     {
-                        if (param.StorageType == rule.AndCommonParameter.StorageType &&
-                            param.BuiltInParameter == rule.AndCommonParameter.BuiltInParameter)
+                        if (param.StorageType == rule.SecondParameter.StorageType &&
+                            param.BuiltInParameter == rule.SecondParameter.BuiltInParameter)
                             break;
                         else //Parameter name is matched but paramter is not matched therefore
                             index++; //increment the index
@@ -151,14 +153,14 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         }
 
         /// <summary>
-        /// Copies rule.Categories onto the check-boxes of the rule category combo, then selects the
+        /// Copies rule.SelectedCategories onto the check-boxes of the rule category combo, then selects the
         /// rule's parameters. The categories must be set before PopulateRulesCommonParam runs,
         /// because of this call order.
         /// </summary>
         private void CheckRuleCategories(Rule rule)
         {
             // The all-categories marker checks every item, including the first one.
-            if (rule.Categories.Contains(Texts.AllCategories))
+            if (rule.SelectedCategories.Contains(LangDictFR.AllCategories))
             {
                 foreach (IComboxItemModel item in ComboBoxModelRuleCategory.Items)
                     item.IsChecked = true;
@@ -171,9 +173,9 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 foreach (IComboxItemModel item in ComboBoxModelRuleCategory.Items)
                 {
                     item.IsChecked = false;
-                    foreach (string categoryName in rule.Categories)
+                    foreach (string categoryName in rule.SelectedCategories)
                     {
-                        if (TextMatcher.Matches(categoryName, item.Name, true))
+                        if (string.Equals(categoryName, item.Name, StringComparison.OrdinalIgnoreCase))
                         {
                             item.IsChecked = true;
                             break;
@@ -199,7 +201,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             bool result = HideUncheckedCatsChecked ? rule.IsChecked : true;
 
             if (result && string.IsNullOrEmpty(TextSearchRules) == false)
-                result = TextMatcher.Contains(rule.Name, TextSearchRules);
+                result = rule.Name.IndexOf(TextSearchRules, StringComparison.OrdinalIgnoreCase) >= 0;
 
             return result;
         }
@@ -217,14 +219,14 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             if (combobox.SelectedItem == null) return;
 
-            CurrentRule.CommonParameter = (CommonParameter)combobox.SelectedItem;
+            CurrentRule.FirstParameter = (CommonParameter)combobox.SelectedItem;
 
-            string custom = "(" + Texts.Custom + ")";
-            if (CurrentRule.CommonParameter.Name == custom)
+            string custom = "(" + LangDictFR.Custom + ")";
+            if (CurrentRule.FirstParameter.Name == custom)
             {
-                if (CurrentRule.CommonParameter.IsNumeric)
+                if (CurrentRule.FirstParameter.IsNumber())
                 {
-                    if (RuleConditions.Parse(CurrentRule.Condition) == FRLogicalConditions.Contains)
+                    if (RuleConditions.Parse(CurrentRule.FirstParameterEvaluation) == FRLogicalConditions.Contains)
                     {
                         SelectedIndex = 0;
                     }
@@ -240,12 +242,12 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         [BindableMethod("RulesContainChanged")]
         public virtual void RulesContainChanged(ComboBox combobox)
         {
-            if (combobox.SelectedItem == null || CurrentRule?.CommonParameter == null) return;
+            if (combobox.SelectedItem == null || CurrentRule?.FirstParameter == null) return;
 
-            if (CurrentRule.CommonParameter.IsNumeric &&
-                RuleConditions.Parse(CurrentRule.Condition) == FRLogicalConditions.Contains)
+            if (CurrentRule.FirstParameter.IsNumber() &&
+                RuleConditions.Parse(CurrentRule.FirstParameterEvaluation) == FRLogicalConditions.Contains)
             {
-                MessageBoxResult result = FamilyReviserModeless.MessageBoxShow($"{CurrentRule.Condition} {Texts.ContainsTooltip}",
+                MessageBoxResult result = FamilyReviserModeless.MessageBoxShow($"{CurrentRule.FirstParameterEvaluation} {LangDictFR.NotValidCompareMsg}",
                     "Invalid comparison", MessageBoxButton.OK, MessageBoxImage.Warning);
                 combobox.SelectedIndex = 0;
             }
@@ -260,14 +262,14 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             if (combobox.SelectedItem == null) return;
 
-            CurrentRule.AndCommonParameter = (CommonParameter)combobox.SelectedItem;
+            CurrentRule.SecondParameter = (CommonParameter)combobox.SelectedItem;
 
-            string custom = "(" + Texts.Custom + ")";
-            if (CurrentRule.AndCommonParameter.Name == custom)
+            string custom = "(" + LangDictFR.Custom + ")";
+            if (CurrentRule.SecondParameter.Name == custom)
             {
-                if (CurrentRule.AndCommonParameter.IsNumeric)
+                if (CurrentRule.SecondParameter.IsNumber())
                 {
-                    if (RuleConditions.Parse(CurrentRule.AndCondition) == FRLogicalConditions.Contains)
+                    if (RuleConditions.Parse(CurrentRule.SecondParameterEvaluation) == FRLogicalConditions.Contains)
                     {
                         combobox.SelectedIndex = 0;
                     }
@@ -282,11 +284,11 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         [BindableMethod("RulesAndContainsChanged")]
         public virtual void RulesAndContainsChanged(ComboBox combobox)
         {
-            if (combobox.SelectedItem == null || CurrentRule?.AndCommonParameter == null) return;
-            if (CurrentRule.AndCommonParameter.IsNumeric &&
-                RuleConditions.Parse(CurrentRule.AndCondition) == FRLogicalConditions.Contains)
+            if (combobox.SelectedItem == null || CurrentRule?.SecondParameter == null) return;
+            if (CurrentRule.SecondParameter.IsNumber() &&
+                RuleConditions.Parse(CurrentRule.SecondParameterEvaluation) == FRLogicalConditions.Contains)
             {
-                MessageBoxResult result = FamilyReviserModeless.MessageBoxShow($"{CurrentRule.AndCondition} {Texts.ContainsTooltip}",
+                MessageBoxResult result = FamilyReviserModeless.MessageBoxShow($"{CurrentRule.SecondParameterEvaluation} {LangDictFR.NotValidCompareMsg}",
                     "Invalid comparison", MessageBoxButton.OK, MessageBoxImage.Warning);
                 combobox.SelectedIndex = 0;
             }
@@ -308,7 +310,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             newrule.Name = Rule.NextAvailableName(RuleItemsSource.Select(rule => rule.Name).ToList());
 
             newrule.IsChecked = false;
-            newrule.Categories.Add(Texts.AllCategories);
+            newrule.SelectedCategories.Add(LangDictFR.AllCategories);
 
             RuleItemsSource.Add(newrule);
 
@@ -341,12 +343,12 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                     // keeps the previous path. Write errors appear in a warning box and are not
                     // rethrown.
                     SavePath(selectPath);
-                    FamilyReviserSettings.Instance.LastRulesPath = dialog.FileName; // Save last path in settings
-                    AlertService.Show(Messages.RulesSaved);
+                    AutoRemember.Instance.FilePath = dialog.FileName; // Save last path in settings
+                    FamilyReviserModeless.MessageBoxShow(LangDictFR.MsgRulesWereSaved, Parent?.Title, MessageBoxButton.OK, MessageBoxImage.Information);
                 }
                 catch (Exception ex)
                 {
-                    MessageBoxResult result1 = FamilyReviserModeless.MessageBoxShow(ex.Message, Texts.ErrorCaption, MessageBoxButton.OK, MessageBoxImage.Warning);
+                    MessageBoxResult result1 = FamilyReviserModeless.MessageBoxShow(ex.Message, LangDictFR.ProblemSavingRules, MessageBoxButton.OK, MessageBoxImage.Warning);
                 }
 
             }
@@ -405,7 +407,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    bool b = AlertService.ShowError(ex.Message, 350d);
+                    var b = FamilyReviserModeless.MessageBoxShow(ex.Message, Parent?.Title, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
 
             }
@@ -437,8 +439,8 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             }
             catch (Exception ex)
             {
-                Logger.Instance.LogError(ex);
-                AlertService.Show(Messages.OpenRulesFailed);
+                LogHelper.Logger.Error(ex);
+                FamilyReviserModeless.MessageBoxShow(LangDictFR.ErrorOccuredWhileReading, Parent?.Title, MessageBoxButton.OK, MessageBoxImage.Warning);
                 return;
             }
 
@@ -448,11 +450,11 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             {
                 if (isUserLoad)
                 {
-                    AlertService.Show(Messages.RulesEmpty);
+                    FamilyReviserModeless.MessageBoxShow(LangDictFR.PleaseSaveNewTemplateMsg, Parent?.Title, MessageBoxButton.OK, MessageBoxImage.Warning);
                 }
                 else
                 {
-                    FamilyReviserSettings.Instance.LastRulesPath = string.Empty;
+                    AutoRemember.Instance.FilePath = string.Empty;
                 }
             }
             else
@@ -467,20 +469,20 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 // list. Names that are not found fall back to the first entry.
                 foreach (var rule in rules.Rules)
                 {
-                    CommonParameter commonParameter = CommonParametersForRules.FirstOrDefault(eR => eR.Name == rule.CommonParameter.Name);
+                    CommonParameter commonParameter = CommonParametersForRules.FirstOrDefault(eR => eR.Name == rule.FirstParameter.Name);
                     if (commonParameter == null)
                         commonParameter = RulesCommonParam.First();
-                    rule.CommonParameter = commonParameter;
+                    rule.FirstParameter = commonParameter;
 
-                    CommonParameter andCommonParameter = CommonParametersForRules.FirstOrDefault(eR => eR.Name == rule.AndCommonParameter.Name);
+                    CommonParameter andCommonParameter = CommonParametersForRules.FirstOrDefault(eR => eR.Name == rule.SecondParameter.Name);
                     if (andCommonParameter == null)
                         andCommonParameter = RulesCommonParam.First();
-                    rule.AndCommonParameter = andCommonParameter;
+                    rule.SecondParameter = andCommonParameter;
                 }
                 // The loaded path is remembered and the editor's CurrentRule is dropped. The old
                 // collection is cleared and replaced with a new one, whose setter raises
                 // PropertyChanged so the grid rebinds, and the filter is attached to the new view.
-                FamilyReviserSettings.Instance.LastRulesPath = path; // Save last path in settings
+                AutoRemember.Instance.FilePath = path; // Save last path in settings
                 CurrentRule = null;
                 RuleItemsSource.Clear();
                 RuleItemsSource = null;
@@ -526,7 +528,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 {
                     foreach (Rule rule in this.SelectedRules)
                     {
-                        Rule newRule = new Rule(rule);
+                        Rule newRule = rule.GetClone();
                         newRule.Name = Rule.NextCopyName(RuleItemsSource.Select(item => item.Name).ToList(), newRule.Name);
 
                         RuleItemsSource.Add(newRule);
@@ -547,7 +549,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 {
                     // Nothing is removed unless the user confirms. The result of Remove is
                     // ignored, so a rule that is not in the list is skipped silently.
-                    if (AlertService.Show(Messages.DeleteRulesConfirm))
+                    if (FamilyReviserModeless.MessageBoxShow(LangDictFR.SureToRemoveRuleMsg, Parent?.Title, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
                     {
                         foreach (Rule rule in this.SelectedRules)
                         {
@@ -581,7 +583,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             }
             catch (Exception ex)
             {
-                Logger.Instance.LogError(ex);
+                LogHelper.Logger.Error(ex);
             }
         }
 
@@ -603,7 +605,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             }
             catch (Exception ex)
             {
-                Logger.Instance.LogError(ex);
+                LogHelper.Logger.Error(ex);
             }
         }
 
@@ -651,22 +653,22 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 CommonParameter commonParameter = (CommonParameter)cmbCommonParam.SelectedValue;
                 foreach (FamilyTypeInfo familyType in WorksetListOfFamilyTypeInfo)
                 {
-                    ElementId typeId = new ElementId(familyType.Id);
+                    ElementId typeId = new ElementId(familyType.ElementID);
                     Parameter parameter = _document.GetElement(typeId).get_Parameter(commonParameter.BuiltInParameter);
                     if (parameter != null)
                     {
-                        ParameterValue value = _documentInfoViewModel.GetParameterValue(_document, parameter);
-                        familyType.ParameterValue = value.DisplayValue;
+                        ParameterValue value = _documentInfoViewModel.GetRevitParameterValue(_document, parameter);
+                        familyType.CommonParameter = value.Value;
                     }
                     else
                     {
-                        familyType.ParameterValue = "";
+                        familyType.CommonParameter = "";
                     }
                 }
             }
             catch (Exception ex)
             {
-                Logger.Instance.LogError(ex);
+                LogHelper.Logger.Error(ex);
             }
 
             dg.Items.Refresh();
@@ -689,10 +691,10 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 {
                     ComboBoxModelRuleCategory = new ComboBoxViewModel();
                     ComboBoxModelRuleCategory.CheckboxClicked += new ComboBoxViewModel.CheckboxClickHandler(OnRuleCategoryClick);
-                    ComboBoxModelRuleCategory.Items = CategoryInfo.GetCategories(WorksetListOfFamilyTypeInfo, true).Cast<IComboxItemModel>().ToList();
+                    ComboBoxModelRuleCategory.Items = CategoryInfo.GetCategoryList(WorksetListOfFamilyTypeInfo, true).Cast<IComboxItemModel>().ToList();
                 }
                 CheckRuleCategories(CurrentRule);
-                ComboBoxModelRuleCategory.SelectedItem = null;
+                ComboBoxModelRuleCategory.SelectedIndex = -1;
             }
         }
 
@@ -712,7 +714,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 {
                     if (string.IsNullOrEmpty(((TextBox)e.EditingElement).Text))
                     {
-                        AlertService.Show(Messages.RuleNameEmpty);
+                        FamilyReviserModeless.MessageBoxShow(LangDictFR.RuleNameCannotEmptyMsg, Parent?.Title, MessageBoxButton.OK, MessageBoxImage.Warning);
                         e.Cancel = true;
                         dataGrid.CancelEdit();
                         dataGrid.CancelEdit();

@@ -13,6 +13,10 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.ComboBoxControl;
 using AlneNex.One.Commons.Extensions;
+using AlneNex.One.Commons.Helpers;
+using AlneNex.One.FamilyReviser.Handlers;
+using AlneNex.One.LanguageDictionary;
+using AlneNex.One.Revit.Comparers;
 using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.FamilyReviser.Models;
@@ -41,7 +45,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _SelectedRules = value;
-                OnPropertyChanged(() => nameof(SelectedRules));
+                OnPropertyChanged(nameof(SelectedRules));
             }
         }
         readonly Document _document;
@@ -103,10 +107,10 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         ///// ------------------------------------------------------------
         public WorkSetViewModel(UIDocument uidoc, Window parent, WorksetWindow userControl)
         {
-            Logger.Instance.TraceEnter();
+            LogHelper.Logger.Enter();
             _document = uidoc.Document;
             _userControl = userControl;
-            this.SetParentWindow(parent);
+            Parent = parent;
             _doc = new FamilyTypeManager(uidoc, true);
             _documentInfoViewModel = new RevitDataReader(_document);
             CategoryInfo = new CategoryInfo();
@@ -116,7 +120,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             TabViewIndex = 1;
             Init();
             _activeViewId = uidoc.ActiveView.Id.Value; //Saving the activ view in the workset window
-            Logger.Instance.TraceExit();
+            LogHelper.Logger.Exit();
         }
 
         /// <summary>
@@ -138,7 +142,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// <summary>
         /// Categories Type for undo
         /// </summary>
-        public List<CategoryInfo> WorksetListOfCategoryInfo
+        public List<CategoryInfo> Categories
         {
             get => _WorksetListOfCategoryInfo;
             set => _WorksetListOfCategoryInfo = value;
@@ -186,7 +190,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _WorkSetList = value;
-                OnPropertyChanged(() => nameof(WorkSetList));
+                OnPropertyChanged(nameof(WorkSetList));
             }
         }
         public string TextSearchRules
@@ -195,7 +199,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _TextSearchRules = value;
-                OnPropertyChanged(() => nameof(TextSearchRules));
+                OnPropertyChanged(nameof(TextSearchRules));
             }
         }
         public string TextSearchWS
@@ -204,7 +208,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _TextSearchWS = value;
-                OnPropertyChanged(() => "TextSearch");
+                OnPropertyChanged(nameof(TextSearchWS));
             }
         }
         /// <summary>
@@ -225,7 +229,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _rulesCommonParam = value;
-                OnPropertyChanged(() => nameof(RulesCommonParam));
+                OnPropertyChanged(nameof(RulesCommonParam));
             }
         }
         public Rule SelectedRule
@@ -234,7 +238,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _SelectedRule = value;
-                OnPropertyChanged(() => nameof(SelectedRule));
+                OnPropertyChanged(nameof(SelectedRule));
             }
         }
         public ObservableCollection<string> RulesContains
@@ -243,7 +247,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _rulesContains = value;
-                OnPropertyChanged(() => nameof(RulesContains));
+                OnPropertyChanged(nameof(RulesContains));
             }
         }
         /// <summary>
@@ -256,7 +260,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _isMachine = value;
-                OnPropertyChanged(() => nameof(IsWorksetsInitialized));
+                OnPropertyChanged(nameof(IsWorksetsInitialized));
             }
         }
         /// <summary>
@@ -268,7 +272,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _EnableUpdate = value;
-                OnPropertyChanged(() => nameof(EnableUpdate));
+                OnPropertyChanged(nameof(EnableUpdate));
             }
         }
         public bool EnableGrid
@@ -277,7 +281,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _EnableGrid = value;
-                OnPropertyChanged(() => nameof(EnableGrid));
+                OnPropertyChanged(nameof(EnableGrid));
             }
         }
         public int ElementsOption
@@ -286,7 +290,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _Element1RLTOption = value;
-                OnPropertyChanged(() => nameof(ElementsOption));
+                OnPropertyChanged(nameof(ElementsOption));
             }
         }
         public int SelectedIndex
@@ -295,7 +299,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _SelectedIndex1 = value;
-                OnPropertyChanged(() => nameof(SelectedIndex));
+                OnPropertyChanged(nameof(SelectedIndex));
             }
         }
 
@@ -315,7 +319,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _SelectedItems = value;
-                OnPropertyChanged(() => nameof(SelectedItems));
+                OnPropertyChanged(nameof(SelectedItems));
             }
         }
         public CommonParameter SelectedParam
@@ -324,7 +328,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             set
             {
                 _SelectedParam = value;
-                OnPropertyChanged(() => nameof(SelectedParam));
+                OnPropertyChanged(nameof(SelectedParam));
             }
         }
         public Stack<FamilyTypeInfo> UndoCache
@@ -358,7 +362,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// </summary>
         void Init()
         {
-            Logger.Instance.TraceEnter();
+            LogHelper.Logger.Enter();
             if (WorksetListOfFamilyTypeInfo == null)
             {
                 if (!IsBusy)
@@ -369,7 +373,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                     InitializeParameters();
                 }
             }
-            Logger.Instance.TraceExit();
+            LogHelper.Logger.Exit();
         }
 
         /// <summary>
@@ -381,11 +385,11 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         void LoadFamilyTypes()
         {
             WorksetStore.Initialize(_documentInfoViewModel.GetWorksets(false));
-            List<FamilyTypeInfo> familyTypes = _doc.GetFamilyTypes(false);
+            List<FamilyTypeInfo> familyTypes = _doc.GetAllFamilyTypes(false);
             WorksetListOfFamilyTypeInfo = FamilyTypeInfo.CloneAndClearCache(familyTypes);
 
             WorksetsWait waitWindow = new WorksetsWait(WorksetListOfFamilyTypeInfo);
-            Window owner = this.GetParentWindow() as Window;
+            Window owner = Parent;
             if (owner != null)
                 waitWindow.Owner = owner;
 
@@ -396,10 +400,10 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                     throw new OperationCanceledException("Process cancelled by user.");
             }
 
-            WorksetListOfFamilyTypeInfo = waitWindow.FamilyTypes;
+            WorksetListOfFamilyTypeInfo = waitWindow.WorksetListOfFamilyTypeInfo;
             PopulateCategories();
             PopulateWorkSetList();
-            _doc.UpdateCache(WorksetListOfFamilyTypeInfo);
+            _doc.ChangeList(WorksetListOfFamilyTypeInfo);
         }
 
         /// <summary>
@@ -408,10 +412,10 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// </summary>
         void PopulateCategories()
         {
-            Categories = CategoryInfo.GetCategories(WorksetListOfFamilyTypeInfo, true);
+            Categories = CategoryInfo.GetCategoryList(WorksetListOfFamilyTypeInfo, true);
             ComboBoxModelCategory = new ComboBoxViewModel();
             ComboBoxModelCategory.CheckboxClicked += new ComboBoxViewModel.CheckboxClickHandler(OnCategoryClick);
-            ComboBoxModelCategory.Items = CategoryInfo.SortCategories(Categories).Cast<IComboxItemModel>().ToList();
+            ComboBoxModelCategory.Items = Categories.Cast<IComboxItemModel>().ToList();
         }
 
         /// <summary>
@@ -440,7 +444,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 SelectedParam = CommonParameters.FirstOrDefault();
 
                 CommonParameter customParameter = new CommonParameter();
-                customParameter.Name = Texts.CustomParameter;
+                customParameter.Name = "(" + LangDictFR.Custom + ")";
                 customParameter.BuiltInParameter = BuiltInParameter.INVALID;
                 customParameter.StorageType = StorageType.String;
                 List<CommonParameter> parameters = CommonParameters.ToList();
@@ -483,9 +487,9 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 result = MatchesRules(familyType, checkedRules);
 
             if (result && !string.IsNullOrEmpty(TextSearchWS))
-                result = TextMatcher.Contains(familyType.Family.Name, TextSearchWS) || TextMatcher.Contains(familyType.Name, TextSearchWS);
+                result = familyType.FamilyInfo.Name.IndexOf(TextSearchWS, StringComparison.OrdinalIgnoreCase) >= 0 || familyType.TypeName.IndexOf(TextSearchWS, StringComparison.OrdinalIgnoreCase) >= 0;
 
-            familyType.IsVisible = result;
+            familyType.PassedFilter = result;
             return result;
         }
 
@@ -502,17 +506,17 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             {
                 bool categoryMatch = false;
                 bool ruleMatch = false;
-                if (rule.Categories.Contains(Texts.AllCategories))
+                if (rule.SelectedCategories.Contains(LangDictFR.AllCategories))
                 {
                     categoryMatch = true;
                 }
-                else if (Categories.Where(c => rule.Categories.Contains(c.Name)).Select(c => c.Id).ToList().Contains(familyType.Category.Id))
+                else if (Categories.Where(c => rule.SelectedCategories.Contains(c.Name)).Select(c => c.Id).ToList().Contains(familyType.Category.Id))
                 {
                     categoryMatch = true;
                 }
 
                 if (categoryMatch)
-                    ruleMatch = rule.EvaluateRule(_documentInfoViewModel, familyType.Id);
+                    ruleMatch = rule.EvaluateRule(_documentInfoViewModel, familyType.ElementID);
 
                 if (categoryMatch & ruleMatch)
                 {
@@ -542,24 +546,24 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             {
                 if (ElementsOption == 1)
                 {
-                    WorksetListOfFamilyTypeInfo = _doc.GetFamilyTypes(false).ToList();
+                    WorksetListOfFamilyTypeInfo = _doc.GetAllFamilyTypes(false).ToList();
                     foreach (FamilyTypeInfo familyType in WorksetListOfFamilyTypeInfo)
-                        familyType.Workset = WorksetStore.Find(familyType.WorksetName);
+                        familyType.Workset = WorksetStore.Find(familyType.OriginalWorkset.Name);
                 }
                 else if (ElementsOption == 2)
                 {
-                    _doc.CollectActiveViewTypes(false);
+                    _doc.GetCategoriesInActiveView(false);
                 }
                 else if (ElementsOption == 3)
                 {
-                    _doc.CollectSelectedTypes();
+                    _doc.GetSelectedForWorset();
                 }
                 PopulateCategories();
                 PopulateWorkSetList();
             }
             catch (Exception ex)
             {
-                Logger.Instance.LogError(ex);
+                LogHelper.Logger.Error(ex);
             }
 
             CollectionViewSource.GetDefaultView(WorkSetList).Refresh();
@@ -581,8 +585,8 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             }
             else if (ElementsOption == 3)
             {
-                IList<Element> selectedElements = FamilyTypeManager.GetSelectedElements(uidoc).ToList();
-                IList<ElementId> cachedIds = _doc.SelectedElementIds;
+                IList<Element> selectedElements = uidoc.Selection.GetElementIds().Select(_document.GetElement).ToList();
+                IList<ElementId> cachedIds = _doc.PrevSelection;
                 bool selectionChanged = cachedIds == null
                     || !EnumerableExtensions.SetEquals(cachedIds, selectedElements.Select(e => e.Id), new ElementIdComparer());
                 if (selectionChanged)
@@ -613,12 +617,12 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             }
             catch (Exception ex)
             {
-                Logger.Instance.LogError(ex);
+                LogHelper.Logger.Error(ex);
             }
         }
 
         /// <summary>
-        /// Rebuilds CurrentRule.Categories from the combo, with item 0 as the all-categories entry.
+        /// Rebuilds CurrentRule.SelectedCategories from the combo, with item 0 as the all-categories entry.
         /// For example, with items [All, Doors, Walls] and only Doors checked, the list becomes
         /// ["Doors"]. With All checked, only its name is stored. The workset list is not
         /// re-filtered here.
@@ -632,18 +636,18 @@ namespace AlneNex.One.FamilyReviser.ViewModels
 
                 if (CurrentRule != null)
                 {
-                    CurrentRule.Categories.Clear();
+                    CurrentRule.SelectedCategories.Clear();
                     bool? allChecked = ComboBoxModelRuleCategory.Items[0].IsChecked;
                     if (allChecked.GetValueOrDefault())
                     {
-                        CurrentRule.Categories.Add(ComboBoxModelRuleCategory.Items[0].Name);
+                        CurrentRule.SelectedCategories.Add(ComboBoxModelRuleCategory.Items[0].Name);
                     }
                     else
                     {
                         foreach (IComboxItemModel item in ComboBoxModelRuleCategory.Items.Skip(1))
                         {
                             if (item.IsChecked == true)
-                                CurrentRule.Categories.Add(item.Name);
+                                CurrentRule.SelectedCategories.Add(item.Name);
                         }
                     }
                 }
@@ -652,7 +656,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             }
             catch (Exception ex)
             {
-                Logger.Instance.LogError(ex);
+                LogHelper.Logger.Error(ex);
             }
         }
 
@@ -668,23 +672,23 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 {
                     foreach (FamilyTypeInfo familyType in WorksetListOfFamilyTypeInfo)
                     {
-                        ElementId typeId = new ElementId(familyType.Id);
-                        Parameter parameter = RevitContext.ActiveUIDocument.Document.GetElement(typeId).get_Parameter(selectedParam.BuiltInParameter);
+                        ElementId typeId = new ElementId(familyType.ElementID);
+                        Parameter parameter = RevitContext.CurrentUiDocument.Document.GetElement(typeId).get_Parameter(selectedParam.BuiltInParameter);
                         if (parameter != null)
                         {
-                            ParameterValue value = _documentInfoViewModel.GetParameterValue(RevitContext.ActiveUIDocument.Document, parameter);
-                            familyType.ParameterValue = value.DisplayValue;
+                            ParameterValue value = _documentInfoViewModel.GetRevitParameterValue(RevitContext.CurrentUiDocument.Document, parameter);
+                            familyType.CommonParameter = value.Value;
                         }
                         else
                         {
-                            familyType.ParameterValue = "";
+                            familyType.CommonParameter = "";
                         }
                     }
                 }
             }
             catch (Exception ex)
             {
-                Logger.Instance.LogError(ex);
+                LogHelper.Logger.Error(ex);
             }
             CollectionViewSource.GetDefaultView(WorkSetList).Refresh();
         }
@@ -709,15 +713,15 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             List<FamilyTypeInfo> changedTypes = new List<FamilyTypeInfo>();
             foreach (FamilyTypeInfo familyType in WorksetListOfFamilyTypeInfo)
             {
-                if (familyType.OriginalWorksetId.IntegerValue != familyType.WorksetId.IntegerValue)
+                if (familyType.Workset != null && familyType.OriginalWorkset.Id != familyType.Workset.Id)
                     changedTypes.Add(familyType);
             }
 
-            ProgressNotifier2.Instance.IsCancelled = false;
-            ProgressNotifier2.Instance.ProgressChanged += new ProgressNotifier2.ProgressHandler(OnProgressChanged);
-            ProgressNotifier2.Instance.Completed += new ProgressNotifier2.CompletedHandler(OnCompleted);
-            ProgressNotifier2.Instance.FamilyTypes = changedTypes;
-            ExternalEventRequest request = UpdateWorksetsHandler.Event.Raise();
+            WorkSetEventHandler.Instance.IsCancelled = false;
+            WorkSetEventHandler.Instance.ProgressChanged += new WorkSetEventHandler.ProgressHandler(OnProgressChanged);
+            WorkSetEventHandler.Instance.Completed += new WorkSetEventHandler.CompletedHandler(OnCompleted);
+            WorkSetEventHandler.Instance.FamilyTypes = changedTypes;
+            ExternalEventRequest request = WorkSetEventHandler.ExternalEvent.Raise();
         }
 
         /// <summary>
@@ -726,7 +730,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// </summary>
         internal override void OnCancel()
         {
-            ProgressNotifier2.Instance.IsCancelled = true;
+            WorkSetEventHandler.Instance.IsCancelled = true;
         }
 
         /// <summary>
@@ -735,8 +739,8 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// </summary>
         private void OnProgressChanged(int percent, string message)
         {
-            this.GetParentWindow().Dispatcher.Invoke(new Action(() => UpdateProgress(percent, message)));
-            object result = this.GetParentWindow().Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
+            Parent.Dispatcher.Invoke(new Action(() => UpdateProgress(percent, message)));
+            object result = Parent.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
         }
 
         /// <summary>
@@ -749,14 +753,14 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             EnableUpdate = true;
             IsBusy = false;
-            this.GetParentWindow().Dispatcher.Invoke(new Action(() => CompleteProgress("", !ProgressNotifier2.Instance.IsCancelled)));
-            object result = this.GetParentWindow().Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
-            ProgressNotifier2.Instance.ProgressChanged -= new ProgressNotifier2.ProgressHandler(OnProgressChanged);
-            ProgressNotifier2.Instance.Completed -= new ProgressNotifier2.CompletedHandler(OnCompleted);
-            if (!ProgressNotifier2.Instance.IsCancelled)
+            Parent.Dispatcher.Invoke(new Action(() => ExportComplete("", !WorkSetEventHandler.Instance.IsCancelled)));
+            object result = Parent.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
+            WorkSetEventHandler.Instance.ProgressChanged -= new WorkSetEventHandler.ProgressHandler(OnProgressChanged);
+            WorkSetEventHandler.Instance.Completed -= new WorkSetEventHandler.CompletedHandler(OnCompleted);
+            if (!WorkSetEventHandler.Instance.IsCancelled)
             {
                 UndoCache.Clear();
-                ProgressNotifier2.Instance.FamilyTypes.ForEach(familyType => familyType.UpdateState = UpdateStates.None);
+                WorkSetEventHandler.Instance.FamilyTypes.ForEach(familyType => familyType.UpdateState = UpdateStates.None);
             }
         }
 
@@ -769,7 +773,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             int selectedCount = 0;
             if (SelectedItems != null)
                 selectedCount = SelectedItems.Count;
-            StatusText = string.Format(Texts.StatusFormat, WorkSetList.Count(familyType => familyType.IsVisible), selectedCount);
+            StatusText = string.Format(LangDictFR.EditTabStatusMsg, WorkSetList.Count(familyType => familyType.PassedFilter), selectedCount);
         }
 
         public void AddToCache(FamilyTypeInfo family)
@@ -786,7 +790,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         public virtual void Undo()
         {
             FamilyTypeInfo family = UndoCache.Pop();
-            family.WorksetId = family.OriginalWorksetId;
+            family.Workset = family.OriginalWorkset;
         }
 
         private bool CanExecute(object parameter)

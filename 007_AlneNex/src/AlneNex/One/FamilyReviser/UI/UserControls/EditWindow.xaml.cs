@@ -38,7 +38,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
         //Methods
         public void Initialize(UIDocument uidoc, Window parent)
         {
-            Logger.LogJB("Initialize");
+            LogHelper.Logger.Enter();
             // Guarded so repeated tab selections do not replace the view model and lose its state.
             if (!_initialized)
             {
@@ -46,7 +46,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
                 DataContext = _ev;
                 _initialized = true;
             }
-            Logger.LogJE("Initialize");
+            LogHelper.Logger.Exit();
         }
 
         
@@ -61,7 +61,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
                 }
                 catch (Exception ex)
                 {
-                    Logger.LogError(ex, LogHelper.GetFileName(), nameof(ClearCache));
+                    LogHelper.Logger.Error(ex);
                 }
             }
         }

@@ -39,7 +39,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
         //Methods
         public void Initialize(UIDocument uidoc, Window parent)
         {
-            Logger.LogJB("Initialize");
+            LogHelper.Logger.Enter();
             // Guarded so re-selecting the tab keeps the existing view model and parent.
             if (!_initialized)
             {
@@ -48,13 +48,13 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
                 DataContext = _ev;
                 _initialized = true;
             }
-            Logger.LogJE("Initialize");
+            LogHelper.Logger.Exit();
         }
 
         //Events
         private void trvFamilyCollapsed(object sender, RoutedEventArgs e)
         {
-            ((TreeView)sender).WrapContainerCollapsed(true);
+            if (e.OriginalSource is TreeViewItem { DataContext: Models.TreeViewInfo info }) info.IsExpanded = false;
         }
 
         private void CheckBox_Click(object sender, RoutedEventArgs e)
@@ -64,7 +64,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
             if (sender is CheckBox chkBox)
             {
                 var model = (Models.TreeViewInfo)chkBox.DataContext;
-                _ev.UpdateCheckBox(model);
+                _ev.AddRemoveToGrid(model);
             }
         }
 
@@ -78,10 +78,10 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
             {
                 var model = (Models.TreeViewInfo)item;
                 // IsChecked == true turns the indeterminate state (null) into false.
-                model.SetCatergary(allFamiliesCheckBox.IsChecked == true);
+                model.ToExport = allFamiliesCheckBox.IsChecked == true;
             }
             // Totals are recomputed once, after every row has been set.
-            _ev.UpdateTotalCheckBox();
+            _ev.SetStatus();
         }
 
         private void ChkSelectAll_OnClick(object sender, RoutedEventArgs e)
@@ -93,10 +93,10 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
                 var model = (Models.TreeViewInfo)item;
                 // Only top-level tree items are visited; SetAllCheck sets the state on the rest of
                 // each branch.
-                model.SetAllCheck(selectAllCheckBox.IsChecked == true);
+                model.IsChecked = selectAllCheckBox.IsChecked == true;
                 // Called inside the loop, once per top-level item, unlike the grid header handler,
                 // which updates once at the end.
-                _ev.UpdateCheckBox(model);
+                _ev.AddRemoveToGrid(model);
             }
         }
 

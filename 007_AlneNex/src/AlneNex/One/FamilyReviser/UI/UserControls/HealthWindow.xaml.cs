@@ -5,14 +5,12 @@
  * when the thumb loads, selecting another row closes it, and unloading disposes the view model.
  */
 using System.ComponentModel;
-using System.Drawing.Imaging;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Input;
 using Autodesk.Revit.UI;
-using AlneNex.One.Commons.UI.Annotations;
 using AlneNex.One.Commons.UI.UserControls;
 using AlneNex.One.FamilyReviser.Models;
 using AlneNex.One.FamilyReviser.ViewModels;
@@ -46,13 +44,11 @@ public partial class HealthWindow
             _isInitialized = true;
         }
 
-        _vm.check_health_info();
+        _vm.UpdateModelCommand.Execute(null);
     }
 
     private void HealthWindow_Loaded(object sender, RoutedEventArgs e)
     {
-        this.GetParentObject();
-        this.ApplyDarkTitlebar();
     }
 
     internal void RefreshFamilyList()
@@ -66,7 +62,7 @@ public partial class HealthWindow
         var fti = ((AlneNex.One.FamilyReviser.Models.FamilyTypeInfo)img.DataContext);
         if (fti != null)
         {
-            if (fti.IconData != null)
+            if (fti.FamilyHealth != null)
             {
                 // The image's top-left corner is converted into this control's coordinates, and
                 // the popup is placed at that X and 400 units above that Y.
@@ -81,7 +77,7 @@ public partial class HealthWindow
 
     private void HealthWindow_Unloaded(object sender, RoutedEventArgs e)
     {
-        _vm?.Dispose();
+        _vm?.RaiseUnsubscribeFailures();
     }
 
     private void dgFamilyList_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -6,11 +6,9 @@
  * boxes for both lists mark every shown item, and the file version then asks the view model to
  * update its recent list.
  */
-using AlneNex.One.Commons.UI.Annotations;
 using AlneNex.One.Commons.UI.UserControls;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.FamilyReviser.Models;
-using AlneNex.One.FamilyReviser.UI.Dialogs;
 using AlneNex.One.FamilyReviser.ViewModels;
 using AlneNex.One.UIBehaviours.Behaviors;
 using Microsoft.Xaml.Behaviors;
@@ -69,7 +67,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
             {
                 RepositoryInfo ri = (RepositoryInfo)repo;
                 ri.IsChecked = true;
-                _vm.DisplayRepoTitle(ri);
+                _vm.AddRemoveToGrid(ri);
             }
         }
 
@@ -82,7 +80,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
             {
                 RepositoryInfo ri = (RepositoryInfo)repo;
                 ri.IsChecked = false;
-                _vm.DisplayRepoTitle(ri);
+                _vm.AddRemoveToGrid(ri);
             }
         }
 
@@ -95,7 +93,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
             if (chkBx != null)
             {
                 RepositoryInfo ri = (RepositoryInfo)chkBx.DataContext;
-                _vm.DisplayRepoTitle(ri);
+                _vm.AddRemoveToGrid(ri);
             }
         }
 
@@ -113,7 +111,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
                 ImportFileInfo ri = (ImportFileInfo)item;
                 ri.IsChecked = true;
             }
-            _vm.AddRecent();
+            _vm.SetStatus();
         }
 
         private void CheckBoxAllUnchecked(object sender, RoutedEventArgs e)
@@ -126,7 +124,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
                 ImportFileInfo ri = (ImportFileInfo)item;
                 ri.IsChecked = false;
             }
-            _vm.AddRecent();
+            _vm.SetStatus();
         }
 
         /// <summary>
@@ -151,8 +149,6 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            this.GetParentObject();
-            this.ApplyDarkTitlebar();
         }
     }
 }

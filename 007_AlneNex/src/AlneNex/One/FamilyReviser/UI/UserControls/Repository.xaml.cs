@@ -6,17 +6,17 @@
  * apostrophe. The two numeric boxes accept only digits as typed and are clamped when they lose
  * focus: the count to 1–999 and the subfolder depth to 0–5.
  */
-using AlneNex.One.Commons.UI.Annotations;
 using AlneNex.One.Commons.UI.UserControls;
 using AlneNex.One.Commons.WindowControl;
-using AlneNex.One.FamilyReviser.Commands;
+using AlneNex.One.Commons.Helpers;
 using AlneNex.One.FamilyReviser.Models;
-using AlneNex.One.FamilyReviser.UI.Dialogs;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.FamilyReviser.ViewModels;
 using AlneNex.One.UIBehaviours.Behaviors;
 using Microsoft.Xaml.Behaviors;
 
 using System;
+using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
@@ -51,12 +51,12 @@ public partial class Repository
             if (chk.IsChecked == true)
             {
                 foreach (var item in repositoryGrid.Items)
-                    ((RepositoryInfo)item).IsEnabled = true;
+                    ((RepositoryInfo)item).IsSelected = true;
             }
             else
             {
                 foreach (var item in repositoryGrid.Items)
-                    ((RepositoryInfo)item).IsEnabled = false;
+                    ((RepositoryInfo)item).IsSelected = false;
             }
         }
     }
@@ -103,9 +103,9 @@ public partial class Repository
                 {
                     if (column.DisplayIndex == 2)
                     {
-                        if (TextBoxExtensions.IsApostrophe(currentTextBox.Text))
+                        if (currentTextBox.Text.Contains('\''))
                         {
-                            bool bl = AlneNexVM.ShowMessageBox(AlneNex.One.FamilyReviser.Properties.Resource.SymbolApostropheCheck);
+                            var bl = FamilyReviserModeless.MessageBoxShow(AlneNex.One.FamilyReviser.Properties.Resources.SymbolApostropheCheck, null, MessageBoxButton.OK, MessageBoxImage.Warning);
                             e.Cancel = true;
                             var cancelCommit = dataGrid.CancelEdit();
                             var cancelEdit = dataGrid.CancelEdit();
@@ -123,18 +123,18 @@ public partial class Repository
     private static bool HasIllegalCharacters(string name, bool showMessage = false)
     {
         bool illegal = false;
-        if (name.IndexOfAny(IllegalName.I) >= 0)
+        if (name.IndexOfAny(Path.GetInvalidPathChars()) >= 0)
         {
             illegal = true;
         }
-        if (name.IndexOfAny(IllegalName.C) >= 0)
+        if (name.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
         {
             illegal = true;
         }
         var xx = illegal & showMessage;
         if (xx)
         {
-            bool bl = AlneNexVM.ShowMessageBox(AlneNex.One.FamilyReviser.Properties.Resource.RepositoryCheck);
+            var bl = FamilyReviserModeless.MessageBoxShow(LangDictFR.MsgNameContainsInvalidPathCharacters, null, MessageBoxButton.OK, MessageBoxImage.Warning);
         }
         return illegal;
     }
@@ -171,19 +171,19 @@ public partial class Repository
         {
             // A parse failure, including an empty box, is only logged; flag1 stays true, so the
             // reset below still applies.
-            Util.ErrorLog(Global.Document, ex);
+            LogHelper.Logger.Error(ex);
         }
 
         if ((numberTextBox.Text == "" | flag1))
         {
-            var x = AlneNexVM.ShowMessageBox(Properties.Resource.ValueGreaterThanOneTip);
+            var x = FamilyReviserModeless.MessageBoxShow(LangDictFR.MsgEnterIntegerLessThanThousand, Title, MessageBoxButton.OK, MessageBoxImage.Warning);
             numberTextBox.Text = "1";
             return;
         }
             
         if (flag3)
         {
-            var x = AlneNexVM.ShowMessageBox(Properties.Resource.ValueGreaterThanOneTip);
+            var x = FamilyReviserModeless.MessageBoxShow(LangDictFR.MsgEnterIntegerLessThanThousand, Title, MessageBoxButton.OK, MessageBoxImage.Warning);
             numberTextBox.Text = "999";
         }
     }
@@ -209,19 +209,19 @@ public partial class Repository
         }
         catch (Exception ex)
         {
-            Util.ErrorLog(Global.Document, ex);
+            LogHelper.Logger.Error(ex);
         }
 
         if ((subfolderDepthTextBox.Text == "" | flag1))
         {
-            var x = AlneNexVM.ShowMessageBox(Properties.Resource.ValueGreaterThanIsZero);
+            var x = FamilyReviserModeless.MessageBoxShow(LangDictFR.MsgEnterIntegerLessThanFive, Title, MessageBoxButton.OK, MessageBoxImage.Warning);
             subfolderDepthTextBox.Text = "1";
             return;
         }
 
         if (flag3)
         {
-            var x = AlneNexVM.ShowMessageBox(Properties.Resource.ValueGreaterThanIsZero);
+            var x = FamilyReviserModeless.MessageBoxShow(LangDictFR.MsgEnterIntegerLessThanFive, Title, MessageBoxButton.OK, MessageBoxImage.Warning);
             subfolderDepthTextBox.Text = "5";
         }
     }

@@ -8,6 +8,7 @@
  * copied to every row. Sorting on a name column goes through a custom comparer.
  */
 using Autodesk.Revit.UI;
+using AlneNex.One.Commons.Core;
 using AlneNex.One.FamilyReviser.Models;
 using AlneNex.One.FamilyReviser.ViewModels;
 using AlneNex.One.UIBehaviours.Behaviors;
@@ -86,33 +87,33 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
         {
             // The delegate syncs WpfCacheScribe's workset list in place, rather than rebuilding
             // it, and then repairs the grid rows.
-            Globals.Application.EventsApplication.AutoPoster(PostableCommand.Worksets, delegate
+            PostableCommandExternalEventInfo.Raise(PostableCommand.Worksets, delegate
             {
-                var newWorksets = _revitDataReader.GetDbWorkSets(checkStatus: false);
+                var newWorksets = _revitDataReader.GetWorksets(false);
                 // Matching is by integer Id, so if the cache holds ids 1, 2 and 3 and the document
                 // returns 1 and 3, the workset with id 2 is marked for removal.
-                var worksetsForRemoval = WpfCacheScribe.Instance.WorksetInfoList
-                    .Where(item => !newWorksets.Any(s => s.Id.IntegerValue == item.Id.IntegerValue))
+                var worksetsForRemoval = WorksetInfo.Worksets
+                    .Where(item => !newWorksets.Any(s => s.Id == item.Id))
                     .ToList();
-                WpfCacheScribe.Instance.WorksetInfoList.RemoveAll(worksetsForRemoval.Contains);
+                WorksetInfo.Worksets.RemoveAll(worksetsForRemoval.Contains);
                 foreach (var workset in newWorksets)
                 {
                     // A matching cache entry is updated field by field instead of being replaced,
                     // so anything holding that object sees the new name and state.
-                    var itemInList = WpfCacheScribe.Instance.WorksetInfoList.FirstOrDefault(i => i.Id.IntegerValue == workset.Id.IntegerValue);
+                    var itemInList = WorksetInfo.Worksets.FirstOrDefault(i => i.Id == workset.Id);
 
                     if (itemInList != null)
                     {
                         itemInList.Id = workset.Id;
                         itemInList.Name = workset.Name;
-                        itemInList.UniqueId = workset.UniqueId;
-                        itemInList.WorksetForFamilys = workset.WorksetForFamilys;
-                        itemInList.IsChecked = workset.IsChecked;
+                        itemInList.OwnerUser = workset.OwnerUser;
+                        itemInList.IsDefaultWorkset = workset.IsDefaultWorkset;
+                        itemInList.IsEditable = workset.IsEditable;
                         itemInList.IsOpen = workset.IsOpen;
                     }
                     else
                     {
-                        WpfCacheScribe.Instance.WorksetInfoList.Add(workset);
+                        WorksetInfo.Worksets.Add(workset);
                     }
                 }
 
@@ -123,25 +124,10 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
                     .ToList();
                 lstFaimlyInfo4BindingGrid.ForEach(item => item.Workset = item.Worksets.FirstOrDefault());
                 // Runs after the rows are reassigned, so it sees the updated workset on each row.
-                FamilyWorkSetCacheHandler(this, null, EventArgs.Empty);
+                _workSetViewModel.ApplyNewRule();
             });
         }
 
-        /// <summary>
-        /// Exceptions are logged rather than escaping the event handler.
-        /// </summary>
-        private void CustomMessage_Closed(object sender, EventArgs e)
-        {
-            try
-            {
-                this.CloseCurrentMessage();
-                WpfCacheScribe.Instance.BackupWorkSetChanges(worksetFamilyDataGrid);
-            }
-            catch (Exception ex)
-            {
-                Logger.LogError(ex);
-            }
-        }
         /// <summary>
         /// SelectionChanged bubbles up from the cell combos, so only a ComboBox source is handled
         /// here.
@@ -164,8 +150,8 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
                             {
                                 // Matching is by integer Id against each row's own list, so a row
                                 // without that workset is set to null.
-                                item.Workset = item.Worksets.FirstOrDefault(p => p.Id.IntegerValue == selectedWs.Id.IntegerValue);
-                                _workSetViewModel.OnFamilyCategoryChanged(item);
+                                item.Workset = item.Worksets.FirstOrDefault(p => p.Id == selectedWs.Id);
+                                _workSetViewModel.AddToCache(item);
                             }
                         );
                     }
@@ -177,12 +163,12 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
 
         private void chkRuleSelectAllChecked(object sender, RoutedEventArgs e)
         {
-            _workSetViewModel.CheckAllRules(ruleDataGrid);
+            _workSetViewModel.RulesAllChecked(ruleDataGrid);
         }
 
         private void chkRuleSelectAllUnChecked(object sender, RoutedEventArgs e)
         {
-            _workSetViewModel.UnCheckAllRules(ruleDataGrid);
+            _workSetViewModel.RulesAllUnChecked(ruleDataGrid);
         }
 
         private void dgWorkSetFamily_Sorting(object sender, DataGridSortingEventArgs e)

@@ -3,9 +3,9 @@
  * raises the host's external event, then waits for a callback to report the outcome. The OK button
  * stays disabled until that callback runs, and the window closes only on success.
  */
-using AlneNex.One.Commons.UI.Annotations;
 using AlneNex.One.Commons.UI.UserControls;
 using AlneNex.One.Commons.WindowControl;
+using AlneNex.One.FamilyReviser.Handlers;
 using AlneNex.One.FamilyReviser.ViewModels;
 
 using System;
@@ -31,10 +31,10 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
             var isCheck = setAsActiveCheckBox.IsChecked == true;
             // Subscribes on each click; the handler removes itself when called, so subscriptions
             // do not pile up across retries.
-            Global.ModelActivedHanderEvent.Evnet += ModelActivedHandler;
-            Global.ModelActivedHanderEvent.NameText = text;
-            Global.ModelActivedHanderEvent.IsOpenChecked = isCheck;
-            var requestTemp = Global.UpdateExternalEventHandler.Make();
+            WorksetCreateHandler.Instance.Evnet += ModelActivedHandler;
+            WorksetCreateHandler.Instance.NameText = text;
+            WorksetCreateHandler.Instance.IsOpenChecked = isCheck;
+            var requestTemp = WorksetCreateHandler.ExternalEvent.Raise();
 
         }
 
@@ -45,7 +45,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
         /// </summary>
         private void ModelActivedHandler(bool isSuccess, string message)
         {
-            Global.ModelActivedHanderEvent.Evnet -= ModelActivedHandler;
+            WorksetCreateHandler.Instance.Evnet -= ModelActivedHandler;
             this.Dispatcher.Invoke(delegate {
                 MessageHandler(isSuccess, message);
             });
@@ -56,12 +56,12 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
             okButton.IsEnabled = true;
             if (isSuccess)
             {
-                bool x = AlneNexVM.ShowMessageBox(message);
+                var x = FamilyReviserModeless.MessageBoxShow(message, Title, MessageBoxButton.OK, MessageBoxImage.Information);
                 this.Close();
             } 
             else
             {
-                bool x = AlneNexVM.ShowMessageBox(message);
+                var x = FamilyReviserModeless.MessageBoxShow(message, Title, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
         private void btnCancel_Click(object sender, RoutedEventArgs e)

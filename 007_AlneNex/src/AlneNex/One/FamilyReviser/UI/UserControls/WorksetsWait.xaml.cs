@@ -13,9 +13,11 @@ using System.Linq;
 using System.Windows;
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.WindowControl;
+using AlneNex.One.FamilyReviser.Enums;
 using AlneNex.One.FamilyReviser.Models;
-using AlneNex.One.Revit;
-using AlneNex.Revit.DataCollectors;
+using Support;
+using AlneNex.One.Commons.Helpers;
+using AlneNex.One.LanguageDictionary;
 
 namespace AlneNex.One.FamilyReviser.UI.UserControls
 {
@@ -61,7 +63,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
         #region  event handlers
         private void Window_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
-            percentLabel.Content = FRStrings.L_Progress + " 0%";
+            percentLabel.Content = LangDictFR.GatheringAllModelInstancesMsg + " 0%";
             // The work runs on its own thread so the window keeps drawing. That thread reaches the
             // controls only through Dispatcher.Invoke.
             new System.Threading.Thread(DoWork).Start();
@@ -82,40 +84,40 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
             // at 2, 4 … 24 and 25. With fewer than 10 entries step is 10, which processed never
             // reaches, so only the final update at processed == total fires.
             int step = total < 10 ? 10 : total / 10;
-            ICollection<ElementId> viewElementIds = FRData.VisibleWorksetIds;
+            ICollection<ElementId> viewElementIds = FamilyReviserData.VisibleWorksetIds;
             // With a valid active view, the view test uses that view's non-type elements instead
             // of FRData.VisibleWorksetIds.
-            if (FRData.ActiveViewId != ElementId.InvalidElementId)
+            if (RevitContext.ActiveViewID != ElementId.InvalidElementId)
             {
-                viewElementIds = new FilteredElementCollector(FRData.VisibleDocument, FRData.ActiveViewId).WhereElementIsNotElementType().ToElementIds();
+                viewElementIds = new FilteredElementCollector(RevitContext.CurrentUiDocument.Document, RevitContext.ActiveViewID).WhereElementIsNotElementType().ToElementIds();
             }
             // Built once, so each entry finds its placed instances by type id with a dictionary
             // lookup instead of running a collector per type.
-            var instancesByType = new FilteredElementCollector(FRData.VisibleDocument).WhereElementIsNotElementType().ToElements().GroupBy(a => a.GetTypeId().Value).ToDictionary(a => a.Key, a => a.ToList());
+            var instancesByType = new FilteredElementCollector(RevitContext.CurrentUiDocument.Document).WhereElementIsNotElementType().ToElements().GroupBy(a => a.GetTypeId().Value).ToDictionary(a => a.Key, a => a.ToList());
             foreach (var info in familyTypeInfos)
             {
                 if (isCancelled)
                     break;
                 try
                 {
-                    ElementId targetId = new ElementId(info.TargetElementId);
+                    ElementId targetId = new ElementId(info.ElementID);
                     List<Element> elements;
                     // Diagram entries are checked through the target element itself rather than
                     // through its instances.
-                    if (info.IsTypeEditorDiagram)
+                    if (info.IsElement)
                     {
                         elements = new List<Element>();
-                        elements.Add(FRData.VisibleDocument.GetElement(targetId));
+                        elements.Add(RevitContext.CurrentUiDocument.Document.GetElement(targetId));
                     }
-                    else if (instancesByType.ContainsKey(info.TargetElementId))
+                    else if (instancesByType.ContainsKey(info.ElementID))
                     {
-                        elements = instancesByType[info.TargetElementId];
+                        elements = instancesByType[info.ElementID];
                     }
                     else
                     {
                         // A type with no placed instance is flagged for removal, and the finally
                         // block still counts it toward progress.
-                        info.IsTypeEditorFamily = true;
+                        info.ToBeDeleted = true;
                         continue;
                     }
                     // worksetId comes from the first instance whose workset parameter is assigned,
@@ -130,7 +132,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
                         if (isCancelled)
                             break;
                         Parameter worksetParameter = element.get_Parameter(BuiltInParameter.ELEM_PARTITION_PARAM);
-                        if (worksetParameter != null && !worksetParameter.IsUnassignedParameter())
+                        if (worksetParameter != null && worksetParameter.HasValue)
                         {
                             var elementWorksetId = worksetParameter.AsInteger();
                             if (first)
@@ -157,17 +159,17 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
                             // against the view.
                             if (!found)
                                 break;
-                            info.ParameterList.Add(element.Id.Value);
-                            var added = info.UniqueInstanceIds.Add(element.Id.Value);
+                            info.ElementsIds.Add(element.Id.Value);
+                            var added = info.SelectedElements.Add(element.Id.Value);
                             // IgnoreInPhase becomes true as soon as any recorded instance is among
                             // the view element ids.
-                            if (!info.IgnoreInPhase && viewElementIds != null)
+                            if (!info.IsInActiveView && viewElementIds != null)
                                 if (viewElementIds.Contains(element.Id))
-                                    info.IgnoreInPhase = true;
+                                    info.IsInActiveView = true;
                         }
                     }
                     if (noKnownWorkset)
-                        info.IsTypeEditorFamily = true;
+                        info.ToBeDeleted = true;
                     // If no instance had an assigned workset, sameWorkset is still true and
                     // worksetId is -1, so the entry is flagged unless a known workset has that id.
                     if (sameWorkset)
@@ -177,13 +179,13 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
                         {
                             if (workset.Name != " " && workset.Id == worksetId)
                             {
-                                info.ParentWorkset = workset;
+                                info.OriginalWorkset = workset;
                                 matched = true;
                                 break;
                             }
                         }
                         if (!matched)
-                            info.IsTypeEditorFamily = true;
+                            info.ToBeDeleted = true;
                     }
                     else
                     {
@@ -191,15 +193,15 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
                         // which the workset lookups in this method never match.
                         var mixedWorkset = new WorksetInfo();
                         mixedWorkset.Name = " ";
-                        info.ParentWorkset = mixedWorkset;
+                        info.OriginalWorkset = mixedWorkset;
                     }
-                    info.CorrespondingWorksetName = info.GetModelWhereIsWorkset();
+                    info.Workset = info.OriginalWorkset;
                     info.UpdateState = UpdateStates.None;
                     // No recorded instance also flags the entry, for example when the first
                     // assigned instance was on an unknown workset.
-                    if (info.ParameterList.Count == 0)
+                    if (info.ElementsIds.Count == 0)
                     {
-                        info.IsTypeEditorFamily = true;
+                        info.ToBeDeleted = true;
                         continue;
                     }
                 }
@@ -207,7 +209,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
                 {
                     // A failure on one entry is logged and skipped. The finally block still runs,
                     // so progress keeps counting.
-                    Logger.Instance.LogError(ex);
+                    LogHelper.Logger.Error(ex);
                     continue;
                 }
                 finally
@@ -226,7 +228,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
             // removal, and the removal loop does not iterate the list it changes.
             List<FamilyTypeInfo> snapshot = new List<FamilyTypeInfo>();
             snapshot.AddRange(familyTypeInfos);
-            foreach (var group in CollectElements<Group>(FRData.VisibleDocument))
+            foreach (var group in CollectElements<Group>(RevitContext.CurrentUiDocument.Document))
             {
                 if (isCancelled)
                     break;
@@ -235,21 +237,20 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
                 // keyed by its id.
                 CategoryInfo category = new CategoryInfo(0, "Groups", true, false, true);
                 groupInfo.Category = category;
-                groupInfo.TargetElementId = group.Id.Value;
+                groupInfo.ElementID = group.Id.Value;
                 var keyValues = new List<long>();
-                keyValues.Add(groupInfo.TargetElementId);
-                groupInfo.DocumentKeyValues = keyValues;
+                keyValues.Add(groupInfo.ElementID);
+                groupInfo.ElementsIds = keyValues;
                 groupInfo.TypeName = group.Name;
-                groupInfo.DataSourceName = LinkDataTypes.ExternalFile;
-                groupInfo.CompoundStructureKey_Category.Value = group.Id.Value;
-                groupInfo.CompoundStructureKey_Category.Name = "Group - " + group.Name;
+                groupInfo.FamilyCategoryType = FRCategoryTypes.Model;
+                groupInfo.FamilyInfo = new CustomFamilyInfo { ElementId = group.Id.Value, Name = "Group - " + group.Name };
                 var inWorkset = false;
                 Parameter groupWorksetParameter = group.get_Parameter(BuiltInParameter.ELEM_PARTITION_PARAM);
                 // A group is added only when its workset parameter is assigned and matches a known
                 // workset; otherwise it is dropped.
                 if (groupWorksetParameter != null)
                 {
-                    if (!groupWorksetParameter.IsUnassignedParameter())
+                    if (groupWorksetParameter.HasValue)
                     {
                         var groupWorksetId = groupWorksetParameter.AsInteger();
                         foreach (var workset in WorksetInfo.Worksets)
@@ -257,18 +258,18 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
                             if (workset.Name != " " && workset.Id == groupWorksetId)
                             {
                                 inWorkset = true;
-                                groupInfo.ParentWorkset = workset;
-                                groupInfo.CorrespondingWorksetName = workset;
+                                groupInfo.OriginalWorkset = workset;
+                                groupInfo.Workset = workset;
                                 break;
                             }
                         }
                         if (inWorkset)
                         {
-                            if (!groupInfo.IgnoreInPhase && viewElementIds != null)
+                            if (!groupInfo.IsInActiveView && viewElementIds != null)
                             {
                                 if (viewElementIds.Contains(group.Id))
                                 {
-                                    groupInfo.IgnoreInPhase = true;
+                                    groupInfo.IsInActiveView = true;
                                 }
                             }
                         }
@@ -282,7 +283,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
             }
             foreach (var info in snapshot)
             {
-                if (info.IsTypeEditorFamily)
+                if (info.ToBeDeleted)
                 {
                     // This still runs after cancellation, so entries flagged so far are removed
                     // from the caller's list either way.
@@ -305,7 +306,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
         private void UpdateProgress(int percent)
         {
             progressBar.Value = percent;
-            percentLabel.Content = FRStrings.L_Progress + " " + percent + "%";
+            percentLabel.Content = LangDictFR.GatheringAllModelInstancesMsg + " " + percent + "%";
         }
         private void AlneNexWindow_Closed(object sender, EventArgs e)
         {

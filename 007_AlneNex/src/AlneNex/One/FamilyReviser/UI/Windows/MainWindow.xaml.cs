@@ -15,8 +15,9 @@ using System.Windows.Input;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Helpers;
 using AlneNex.One.Commons.WindowControl;
-using AlneNex.One.FamilyReviser.Helpers;
+using AlneNex.One.FamilyReviser.Handlers;
 using AlneNex.One.FamilyReviser.UI.UserControls;
+using AlneNex.One.LanguageDictionary;
 using System.Xml.Serialization;
 using AlneNex.One.FamilyReviser.Models;
 using AlneNex.One.FamilyReviser.ViewModels;
@@ -26,7 +27,7 @@ namespace AlneNex.One.FamilyReviser.UI.Windows
     /// <summary>
     /// Interaction logic for MainWindow.xaml
     /// </summary>
-    public partial class MainWindow : DiRootsWindow
+    public partial class MainWindow : AlneNexWindow
     {
         /// <summary>
         /// The document passed to every tab's Initialize; also queried for family, workshare and
@@ -42,7 +43,7 @@ namespace AlneNex.One.FamilyReviser.UI.Windows
             // of construction.
             CurrentMainWindow = this;
             Title = "";
-            // Fills MainViewModel.AutoRemember before any tab's Initialize can run.
+            // Fills AutoRemember.Instance before any tab's Initialize can run.
             DeserializeAutoRemember();
             // Either condition alone hides the worksets tab: family documents and non-workshared
             // projects have no worksets to assign.
@@ -68,28 +69,28 @@ namespace AlneNex.One.FamilyReviser.UI.Windows
             {
                 primaryButton.Visibility = Visibility.Visible;
                 secondaryButton.Visibility = Visibility.Collapsed;
-                primaryButton.Content = Properties.Resources.B_OPEN;
+                primaryButton.Content = LangDictFR.Export;
                 exportToExcelButton.Visibility = Visibility.Collapsed;
             }
             else if (tabMainControl.SelectedIndex == 1)
             {
                 primaryButton.Visibility = Visibility.Visible;
                 secondaryButton.Visibility = Visibility.Collapsed;
-                primaryButton.Content = Properties.Resources.B_IMPORT;
+                primaryButton.Content = LangDictFR.Import;
                 exportToExcelButton.Visibility = Visibility.Collapsed;
             }
             else if (tabMainControl.SelectedIndex == 2)
             {
                 primaryButton.Visibility = Visibility.Visible;
                 secondaryButton.Visibility = Visibility.Visible;
-                primaryButton.Content = Properties.Resources.B_APPLY;
+                primaryButton.Content = LangDictFR.Apply;
                 exportToExcelButton.Visibility = Visibility.Collapsed;
             }
             else if (tabMainControl.SelectedIndex == 3)
             {
                 primaryButton.Visibility = Visibility.Visible;
                 secondaryButton.Visibility = Visibility.Visible;
-                primaryButton.Content = Properties.Resources.B_APPLY;
+                primaryButton.Content = LangDictFR.Apply;
                 exportToExcelButton.Visibility = Visibility.Collapsed;
             }
             else if (tabMainControl.SelectedIndex == 4)
@@ -98,7 +99,7 @@ namespace AlneNex.One.FamilyReviser.UI.Windows
                 primaryButton.Visibility = Visibility.Visible;
                 secondaryButton.Visibility = Visibility.Collapsed;
                 secondaryButton.Content = Properties.Resources.B_EXPORT_TO_PDF;
-                primaryButton.Content = Properties.Resources.B_RUN;
+                primaryButton.Content = LangDictFR.RunHealthCheck;
                 exportToExcelButton.Visibility = Visibility.Visible;
             }
 
@@ -117,13 +118,6 @@ namespace AlneNex.One.FamilyReviser.UI.Windows
             ImportEventHandler.Instance.IsCancelled = true;
             EditEventHandler.Instance.IsCancelled = true;
             WorkSetEventHandler.Instance.IsCancelled = true;
-            // Health filters are saved only if the health tab is the one selected when the window
-            // closes.
-            if (tabMainControl.SelectedIndex == 4)
-            {
-                var healthViewModel = healthWindow.DataContext as HealthWindowViewModel;
-                healthViewModel?.FilterSettings.SaveViewFilters(Enums.AutoRememberOptions.HealthWindow);
-            }
             editWindow.ClearCache();
             SerializeAutoRemember();
             // Cleared last so the static property never points at a closed window.
@@ -185,7 +179,7 @@ namespace AlneNex.One.FamilyReviser.UI.Windows
             {
                 // Logged rather than rethrown because this runs from window events, where an
                 // exception would reach the UI dispatcher.
-                Logger.LogError(ex, LogHelper.GetFileName(), nameof(RefreshTab));
+                LogHelper.Logger.Error(ex);
             }
         }
 
@@ -193,7 +187,7 @@ namespace AlneNex.One.FamilyReviser.UI.Windows
         {
             // The profile directory is the folder holding the add-in's data file; the settings XML
             // lives beside it.
-            return Path.GetDirectoryName(AddinInfo.GetDataFilePath());
+            return Path.GetDirectoryName(typeof(MainWindow).Assembly.Location);
         }
 
         public bool SerializeAutoRemember()
@@ -209,7 +203,7 @@ namespace AlneNex.One.FamilyReviser.UI.Windows
                 // StreamWriter overwrites any earlier file at this path.
                 using (TextWriter writer = new StreamWriter(rememberXmlPath))
                 {
-                    serializer.Serialize(writer, MainViewModel.AutoRemember, ns);
+                    serializer.Serialize(writer, AutoRemember.Instance, ns);
                     writer.Close();
                 }
                 // True on success, false after logging any failure; the close handler ignores the
@@ -218,7 +212,7 @@ namespace AlneNex.One.FamilyReviser.UI.Windows
             }
             catch (Exception ex)
             {
-                Logger.LogError(ex, LogHelper.GetFileName(), nameof(SerializeAutoRemember));
+                LogHelper.Logger.Error(ex);
                 return false;
             }
         }
@@ -229,7 +223,7 @@ namespace AlneNex.One.FamilyReviser.UI.Windows
             {
                 // Defaults are set first, so a missing file or a failed read still leaves a
                 // non-null AutoRemember.
-                MainViewModel.AutoRemember = new AutoRemember();
+                AutoRemember.Instance = new AutoRemember();
                 var rememberXmlPath = this.GetProfileDirectory() + "\\auto_remember.xml";
                 // No file yet, as on first use, keeps the defaults.
                 if (File.Exists(rememberXmlPath))
@@ -238,13 +232,13 @@ namespace AlneNex.One.FamilyReviser.UI.Windows
                     StreamReader reader = new StreamReader(rememberXmlPath);
                     // Assigned only after deserializing succeeds; if it throws, the defaults from
                     // above remain.
-                    MainViewModel.AutoRemember = (AutoRemember)mySerializer.Deserialize(reader);
+                    AutoRemember.Instance = (AutoRemember)mySerializer.Deserialize(reader);
                     reader.Close();
                 }
             }
             catch (Exception ex)
             {
-                Logger.LogError(ex, LogHelper.GetFileName(), nameof(DeserializeAutoRemember));
+                LogHelper.Logger.Error(ex);
             }
         }
 
@@ -252,13 +246,9 @@ namespace AlneNex.One.FamilyReviser.UI.Windows
         {
             // When the document is not editable the user is asked first; answering no returns
             // before the worksets tab is initialized.
-            if (!_uiDoc.Document.IsEditable())
+            if (_uiDoc.Document.IsReadOnly)
             {
-                if (MessageBoxHelper.Show("Do you want to sync before Reload?", Commons.Enums.MessageBoxButtons.YesNo))
-                {
-                    _uiDoc.Document.EditWorkset("Shared Levels and Grids", "Workset1");
-                }
-                else
+                if (FamilyReviserModeless.MessageBoxShow("Do you want to sync before Reload?", Title, MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
                 {
                     return;
                 }
@@ -273,7 +263,7 @@ namespace AlneNex.One.FamilyReviser.UI.Windows
             }
             catch (Exception ex)
             {
-                Logger.LogError(ex, LogHelper.GetFileName(), nameof(tabWorksets_PreviewMouseLeftButtonDown));
+                LogHelper.Logger.Error(ex);
             }
         }
 

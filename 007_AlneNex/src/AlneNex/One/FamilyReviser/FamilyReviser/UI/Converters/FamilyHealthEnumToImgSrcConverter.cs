@@ -39,7 +39,7 @@ namespace AlneNex.One.FamilyReviser.FamilyReviser.UI.Converters
             string iconUri = "../../../Resources/Images/Status/Valid.png"; // Default to Valid status icon
 
             // Map FamilyHealthStatus to corresponding image URI
-            switch (value.As<FamilyHealthStatus>())
+            switch ((FamilyHealthStatus)value)
             {
                 case FamilyHealthStatus.Valid:
                     iconUri = "../../../Resources/Images/Status/Valid.png";
