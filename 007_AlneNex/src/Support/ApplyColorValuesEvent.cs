@@ -11,14 +11,12 @@ using System.Diagnostics;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons;
-using AlneNex.One.Commons.Constants;
 using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.ReOrdering.Core.Models;
 using AlneNex.One.ReOrdering.Core.Utils.Delegates;
 using AlneNex.One.UIBehaviours.Win32;
-using AlneNex.One.Utils.Extensions;
 
 namespace Support;
 

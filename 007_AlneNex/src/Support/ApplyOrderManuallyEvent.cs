@@ -23,7 +23,13 @@ using System.Windows;
 
 namespace Support
 {
-    internal partial class ApplyOrderManuallyEvent : AlneNex.One.Commons.Core.ExternalEventInfo
+    /// <summary>
+    /// Signature of ApplyOrderManuallyEvent.Changed, raised with the event itself after each pick.
+    /// </summary>
+    internal delegate void MessageHandler(ApplyOrderManuallyEvent orderManuallyEvent);
+
+    internal partial class ApplyOrderManuallyEvent
+ : AlneNex.One.Commons.Core.ExternalEventInfo
     {
         /// <summary>
         /// Raised at the end of every pick that is handled; a pick declined at the viewport

@@ -11,7 +11,7 @@ using AlneNex.One.Commons.Core.Base;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.ReOrdering.Core;
 using AlneNex.One.ReOrdering.MainFeatures.UI.Windows;
-using AlneNex.One.ReOrdering.MainFeatures.ViewModels;
+using AlneNex.One.ReOrdering.Core.ViewModels;
 using AlneNex.One.Revit;
 
 namespace AlneNex.One.ReOrdering;

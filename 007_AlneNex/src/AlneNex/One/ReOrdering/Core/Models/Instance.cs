@@ -152,7 +152,7 @@ public class Instance : BaseElement, IColorable, ILegendItem
 
     private void OnValueModified(object sender, MyEventArgs e)
     {
-        UpdateStates = e.UpdateStates;
+        UpdateStates = e.GetInfo();
     }
 
     #endregion Private Methods

@@ -2,6 +2,8 @@
  * Top node of the tree, with InstanceFamily children and a list of category type strings. Clearing
  * walks through the families and types to reset every instance's selection and active-view flags.
  */
+using System.Collections.Generic;
+using System.Linq;
 using AlneNex.One.ReOrdering.Core.Interfaces;
 using AlneNex.One.ReOrdering.Core.Models.Base;
 
@@ -25,7 +27,7 @@ public class InstanceCategory : BaseElement, INavigatorItem
 
     public void ClearSelectionAndActiveView()
     {
-        Childrens.Cast<InstanceFamily>().ToList().ForEach(f => f.ClearSelectionAndActiveView());
+        Children.Cast<InstanceFamily>().ToList().ForEach(f => f.ClearSelectionAndActiveView());
     }
 
     #endregion Public Methods

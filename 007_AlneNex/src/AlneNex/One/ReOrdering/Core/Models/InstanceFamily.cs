@@ -2,6 +2,8 @@
  * Middle node of the tree, between an InstanceCategory parent and InstanceType children. Its
  * category name is the parent's name, and clearing passes down to each type.
  */
+using System.Collections.Generic;
+using System.Linq;
 using AlneNex.One.ReOrdering.Core.Interfaces;
 using AlneNex.One.ReOrdering.Core.Models.Base;
 
@@ -28,7 +30,7 @@ public class InstanceFamily : BaseElement, INavigatorItem
     public void ClearSelectionAndActiveView()
     {
         // Cast throws if any child isn't an InstanceType.
-        Childrens.Cast<InstanceType>().ToList().ForEach(f => f.ClearSelectionAndActiveView());
+        Children.Cast<InstanceType>().ToList().ForEach(f => f.ClearSelectionAndActiveView());
     }
 
     #endregion Public Methods

@@ -2,6 +2,8 @@
  * Lowest grouping node, holding Instance children under a family. Its category name comes from two
  * levels up.
  */
+using System.Collections.Generic;
+using System.Linq;
 using AlneNex.One.ReOrdering.Core.Interfaces;
 using AlneNex.One.ReOrdering.Core.Models.Base;
 
@@ -21,7 +23,7 @@ public class InstanceType : BaseElement, INavigatorItem
     {
         // Both flags are reset on every child, and any child that isn't an Instance makes the Cast
         // throw.
-        Childrens.Cast<Instance>().ToList().ForEach(i =>
+        Children.Cast<Instance>().ToList().ForEach(i =>
         {
             i.IsSelected = false;
             i.IsInActiveView = false;

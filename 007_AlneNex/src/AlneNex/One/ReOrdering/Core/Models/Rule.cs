@@ -3,12 +3,14 @@
  * text. Each entry supplies the step, a project information parameter, an instance parameter or
  * fixed text, and Separator goes between the non-empty pieces.
  */
-using AlneNex.One.LanDict;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.ReOrdering.Core.Models.Enums;
-using AlneNex.One.Revit.Collectors;
 
 using Support;
 
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
 
@@ -56,7 +58,7 @@ public class Rule
         var result = new Rule();
 
         result.IsValid = false;
-        result.Name = ProductDictionary.ManualLevelUp;
+        result.Name = LangDictRO.None;
 
         return result;
     }
@@ -83,8 +85,9 @@ public class Rule
                 case CustomValueType.ProjectInformation:
                     // Reads the named parameter from the active document's project information
                     // each time the text is built.
-                    str = ParameterText.AsText(ProjectInformationCollector.GetProjectInformation(DocumentCollector.GetActiveDocument())
-                        .LookupParameter(customValue.Value));
+                    str = AppState.ActiveUIDocument.Document.ProjectInformation
+                        .LookupParameter(customValue.Value)?.AsValueString();
+
                     break;
 
                 case CustomValueType.Parameter:

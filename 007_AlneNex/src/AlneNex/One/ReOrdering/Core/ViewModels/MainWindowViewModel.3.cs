@@ -17,8 +17,6 @@ using Autodesk.Revit.UI;
 using AlneNex.One.ReOrdering.Core.Models;
 using AlneNex.One.ReOrdering.Core.Models.Enums;
 using AlneNex.One.ReOrdering.Core.UserControls;
-using AlneNex.One.ReOrdering.Extension;
-using AlneNex.One.SectionBox.Extension;
 using AlneNex.One.SectionBox.Helpers;
 using AlneNex.One.SectionBox.Models.Enums;
 using AlneNex.One.UIBehaviours.Extensions;

@@ -63,15 +63,16 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         /// Backing field of Value; UpdateButtonStates reads it directly, so it must be non-blank
         /// before the calculation and remove buttons can enable.
         /// </summary>
-        private string defaultCategoryId;
+        private string defaultCategoryId = "1";
         /// <summary>
         /// Backing field of Multiplier; UpdateButtonStates also reads it directly.
         /// </summary>
-        private string defaultFamilyId;
+        private string defaultFamilyId = "1";
         /// <summary>
         /// Backing field of Rules.
         /// </summary>
-        private ObservableCollection<Rule> rules;
+        private ObservableCollection<Rule> rules = new ObservableCollection<Rule>();
+
 
         private void CrossingOrder()
         {

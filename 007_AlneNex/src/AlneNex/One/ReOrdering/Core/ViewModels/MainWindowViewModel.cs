@@ -17,7 +17,6 @@ using AlneNex.One.ReOrdering.Core.Models;
 using AlneNex.One.ReOrdering.Core.Models.Enums;
 using AlneNex.One.ReOrdering.Core.Utils;
 using AlneNex.One.ReOrdering.Core.UserControls;
-using AlneNex.One.ReOrdering.Core.Views;
 using AlneNex.Revit.SheetsAndViews;
 using AlneNex.One.ReOrdering.Core.VisualizeFeature.Utilities;
 using System.Windows;
@@ -35,10 +34,7 @@ using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.Commons.Windows;
 using AlneNex.One.Commons.Utils;
 using AlneNex.One.Commons.LegendUtil.Models;
-using AlneNex.One.Commons.VisualizeFeature.Interfaces;
 using AlneNex.One.Commons.VisualizeFeature.UI.Windows;
-using AlneNex.One.ReOrdering.Core.Utils.RevitManager.Tasks;
-using AlneNex.One.ReOrdering.Core.VisualizeFeature.Models.Requests;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -89,13 +85,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         private ObservableCollection<InstanceFamily> families;
         private ObservableCollection<InstanceType> types;
         private ObservableCollection<InstanceCategory> categories2;
-        private IOrderManually manualOrderer;
-        private string prefixText;
-        private string filterText;
         private bool isLoading;
-        private Rule currentRule;
-        private bool isApplying;
-        private bool isCancelled;
         private string lastSearchText;
         private string lastSelectedValue;
         /// <summary>
@@ -118,9 +108,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         private string categoriesExpanderLabel = ReOrderingLanguageProvider.Default.CategoriesExpanderLabel;
         private string applyToViewsLabel = ReOrderingLanguageProvider.Default.ApplyToViewsLabel;
         private string applyColorsLabel = ReOrderingLanguageProvider.Default.ApplyColorsLabel;
-        private string defaultCategoryId = "1";
-        private string defaultFamilyId = "1";
-        private ObservableCollection<Rule> rules = new ObservableCollection<Rule>();
+
 
         /// <summary>
         /// The setup order matters: preferences and ramps are loaded before the navigators are

@@ -10,9 +10,7 @@
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
-using AlneNex.One.ReOrdering.Core.Handlers;
 using AlneNex.One.ReOrdering.Core.Models;
-using AlneNex.One.ReOrdering.Core.Repositories;
 using AlneNex.One.ReOrdering.Core.VisualizeFeature.Utilities;
 using System;
 using System.Collections.ObjectModel;

@@ -6,7 +6,6 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 using System.Windows.Media;
-using AlneNex.One.Commons.Logger;
 
 namespace AlneNex.One.ReOrdering.UI.Converters
 {

@@ -5,7 +5,6 @@
 using System;
 using System.Globalization;
 using AlneNex.One.ReOrdering.UI.Base;
-using AlneNex.One.Commons.Logger;
 
 namespace AlneNex.One.ReOrdering.UI.Converters
 {

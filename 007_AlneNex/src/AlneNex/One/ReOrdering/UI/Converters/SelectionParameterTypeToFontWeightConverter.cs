@@ -6,7 +6,6 @@ using System;
 using System.Globalization;
 using System.Windows;
 using AlneNex.One.ReOrdering.Core.Models.Enums;
-using AlneNex.One.Commons.Logger;
 using System.Windows.Data;
 
 namespace AlneNex.One.ReOrdering.UI.Converters

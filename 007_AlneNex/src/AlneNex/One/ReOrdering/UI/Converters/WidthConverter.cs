@@ -4,7 +4,6 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using AlneNex.One.Commons.Logger;
 
 namespace AlneNex.One.ReOrdering.UI.Converters
 {

@@ -7,13 +7,11 @@
 using AlneNex.One.Commons.UI.UserControls;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.Commons.WindowControl;
-using AlneNex.One.ReOrdering.Core.DI.Containers;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
 using AlneNex.One.ReOrdering.Core.Models;
 using AlneNex.One.ReOrdering.Core.ViewModels;
 using AlneNex.One.ReOrdering.UI.Behaviors;
 using AlneNex.One.UIBehaviours.Behaviors;
-using Logger;
 using Microsoft.Xaml.Behaviors;
 using System.Collections.Generic;
 using System.Windows;

@@ -8,7 +8,6 @@ using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
 using AlneNex.One.ReOrdering.Core.Extensions;
 using AlneNex.One.ReOrdering.Core.Models;
-using AlneNex.One.ReOrdering.Core.ViewModels.Commands;
 using Support;
 using System;
 using System.Collections.Generic;

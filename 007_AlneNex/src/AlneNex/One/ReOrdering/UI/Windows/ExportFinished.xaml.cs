@@ -3,8 +3,6 @@
  * and FilePath, then shows the window.
  */
 using AlneNex.One.Commons.WindowControl;
-using AlneNex.One.Commons.Win32;
-using AlneNex.One.ReOrdering.Core.DI.Containers;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
 using AlneNex.One.ReOrdering.Core.ViewModels;
 using System.Windows;

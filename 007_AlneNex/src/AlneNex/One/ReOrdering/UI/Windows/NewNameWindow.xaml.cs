@@ -2,6 +2,7 @@
  * Asks the user for a new selection name; the caller supplies the view model through SetViewModel
  * before showing the window.
  */
+using AlneNex.Commons.Profiles.UI.ValidationRules;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
 using AlneNex.One.ReOrdering.Core.ViewModels;
@@ -18,6 +19,16 @@ namespace AlneNex.One.ReOrdering.UI.Windows
         {
             DataContext = vm;
         }
+
+        /// <summary>
+        /// The name typed into the view model given through SetViewModel.
+        /// </summary>
+        public string NewName
+        {
+            get => (DataContext as INewSelectionName)?.SelectionName;
+            set { if (DataContext is INewSelectionName vm) vm.SelectionName = value; }
+        }
+
         public NewNameWindow()
         {
             // Sets the owner before the markup loads, as the other windows do.

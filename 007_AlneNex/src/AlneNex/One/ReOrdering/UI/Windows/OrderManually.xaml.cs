@@ -2,11 +2,9 @@
  * Hosts the manual ordering view model, which the caller supplies through SetViewModel.
  */
 using AlneNex.One.Commons.WindowControl;
-using AlneNex.One.ReOrdering.Core.DI.Containers;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
 using AlneNex.One.ReOrdering.Core.ViewModels;
 using AlneNex.One.Revit.Services;
-using Logger;
 
 namespace AlneNex.One.ReOrdering.UI.Windows
 {

@@ -2,7 +2,6 @@
  * Shows a progress bar and a status label for long work that reports through TrackProgress.
  */
 using AlneNex.One.Commons.WindowControl;
-using AlneNex.One.ReOrdering.Core.DI.Containers;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
 using System;
 using System.Windows;

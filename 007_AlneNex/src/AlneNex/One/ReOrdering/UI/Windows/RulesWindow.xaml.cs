@@ -14,7 +14,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using AlneNex.One.Commons.Logger;
 using System.Text.RegularExpressions;
 
 namespace AlneNex.One.ReOrdering.UI.Windows

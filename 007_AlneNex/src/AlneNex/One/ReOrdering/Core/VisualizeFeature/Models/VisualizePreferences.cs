@@ -8,7 +8,6 @@ using System.Windows.Media;
 using System.Runtime.Serialization;
 using System;
 using AlneNex.One.Commons.VisualizeFeature.Models;
-using AlneNex.One.ReOrdering.Services;
 
 namespace AlneNex.One.ReOrdering.Core.VisualizeFeature.Models;
 

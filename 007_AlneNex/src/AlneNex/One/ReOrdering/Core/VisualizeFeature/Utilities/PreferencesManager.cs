@@ -14,7 +14,6 @@ using System.Windows.Media;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.ReOrdering.Core.Models;
 using AlneNex.One.ReOrdering.Core.VisualizeFeature.Models;
-using AlneNex.One.ReOrdering.Services;
 using Support;
 
 namespace AlneNex.One.ReOrdering.Core.VisualizeFeature.Utilities;

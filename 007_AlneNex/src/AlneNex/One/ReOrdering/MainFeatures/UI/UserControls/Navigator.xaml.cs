@@ -3,7 +3,6 @@
  * initializes the host window's view model.
  */
 using AlneNex.One.ReOrdering.Core.ViewModels;
-using AlneNex.WpfControls.FrameworkInfrastructure;
 using System.Windows;
 using System.Windows.Controls;
 
