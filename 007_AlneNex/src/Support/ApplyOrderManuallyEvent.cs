@@ -15,6 +15,8 @@ using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.ReOrdering.Core.Models;
 using AlneNex.One.ReOrdering.Core.Models.Enums;
+using AlneNex.One.ReOrdering.Core.ViewModels;
+
 using AlneNex.One.ReOrdering.Core.Utils.Messaging;
 using System;
 using System.Collections.Generic;
@@ -69,7 +71,7 @@ namespace Support
             // Execute.
             EventAggregator.Instance.Subscribe<string>(this, s => ExecuteApplyOrderByRule(s), Context.RefreshOrderingValue);
             EventAggregator.Instance.Subscribe<Window>(this, d => Abort(d), Context.AbortPickObject);
-            Name = "ReOrdering_OrderManually";
+            TransactionName = "ReOrdering_OrderManually";
             // FirstOrDefault returns null when the document has no solid fill pattern.
             _solidFill = new FilteredElementCollector(doc).OfClass(typeof(FillPatternElement)).Cast<FillPatternElement>().FirstOrDefault(e => e.GetFillPattern().IsSolidFill);
             _overrideComponentPatternTypeId = ElementId.InvalidElementId;
@@ -78,7 +80,7 @@ namespace Support
         public override void Execute(Autodesk.Revit.UI.UIApplication app)
         {
             Reference reference = null;
-            Logger.Current.Begin();
+            Logger?.Enter();
             var document = app.ActiveUIDocument.Document;
 
             var reports = new List<ReportRow>();
@@ -89,7 +91,7 @@ namespace Support
             ISelectionFilter filter = ElementSelectionFilters.FromIds(ids);
 
             // Groups the separate per-pick transactions so they can be merged at the end.
-            var trans = new TransactionGroup(document, Name);
+            var trans = new TransactionGroup(document, TransactionName);
             using (trans)
             {
                 TransactionStatus transGrStatus = trans.Start();
@@ -105,7 +107,7 @@ namespace Support
                         // Blocks until the user clicks an element. Pressing Esc throws
                         // OperationCanceledException, which clears the flag and ends the loop; any
                         // other exception is logged and breaks out directly.
-                        reference = RevitContext.UIDocument.Selection.PickObject(ObjectType.Element, filter, "Please select your component ..");
+                        reference = app.ActiveUIDocument.Selection.PickObject(ObjectType.Element, filter, "Please select your component ..");
                     }
                     catch (Autodesk.Revit.Exceptions.OperationCanceledException)
                     {
@@ -114,16 +116,16 @@ namespace Support
                     }
                     catch (Exception ex)
                     {
-                        Logger.Current.Error(ex);
+                        Logger?.Error(ex);
                         break;
                     }
 
                     var element = document.GetElement(reference.ElementId);
                     var instance = this.Instances.FirstOrDefault(i => i.Id == reference.ElementId.Value);
-                    // With rules checked, the value is built from TotalValue and the picked
-                    // instance; otherwise every pick receives the same fixed Value, e.g. "A-1" on
-                    // each element clicked.
-                    var value = (this.IsRulesChecked) ? this.SelectedRule.BuildValueText(this.TotalValue, instance) : this.Value;
+                    // With rules checked, the rule builds the value around the current number for
+                    // the picked instance; otherwise the pick receives the current TotalValue, e.g.
+                    // "A-1". Changed then steps the number for the next pick.
+                    var value = (this.IsRulesChecked) ? this.SelectedRule.BuildValueText(this.Value, instance) : this.TotalValue;
 
                     // Viewport check
                     bool apply = false;
@@ -133,7 +135,7 @@ namespace Support
                     Viewport viewport = element as Viewport;
                     if (viewport != null)
                     {
-                        if (GroupRules.IsSheetParameter(instance.SupportedParameters))
+                        if (GroupRules.IsSheetParameter(instance.SelectedParameter))
                         {
                             if (GroupRules.HasConflict(document, viewport, value, this.Instances, out string error))
                             {
@@ -141,17 +143,17 @@ namespace Support
                                 // highlighted for this pick.
                                 if (!GroupRules.Confirm(null, new[] { error }))
                                     continue;
-                                if (GroupRules.ApplyOnSheet(document, viewport, instance, value, this.Instances, Name, (this.TotalValue, this.Multiplier, this.Prefix, this.Suffix)))
+                                if (GroupRules.ApplyOnSheet(document, viewport, instance, value, this.Instances, TransactionName, (this.TotalValue, this.Multiplier, this.Prefix, this.Suffix)))
                                 {
                                     // ApplyOnSheet may renumber the other viewports, so every
                                     // viewport instance except the picked one is queued to have
                                     // its value saved after the group commits.
-                                    var updatedShader = this.Instances.Where(i => i.CorrespondingElement is Viewport && i.CorrespondingElement.Id != element.Id);
+                                    var updatedShader = this.Instances.Where(i => i.Element is Viewport && i.Element.Id != element.Id);
                                     foreach (var update in updatedShader)
                                     {
                                         // Skips instances already queued, compared by element id,
                                         // so repeated picks do not add duplicates here.
-                                        if (updatedInstances.All(x => x.CorrespondingElement.Id != update.CorrespondingElement.Id))
+                                        if (updatedInstances.All(x => x.Element.Id != update.Element.Id))
                                             updatedInstances.Add(update);
                                     }
                                     apply = true;
@@ -164,7 +166,7 @@ namespace Support
                     {
                         // Each pick commits its own transaction so the new value and highlight
                         // appear at once, before the next pick.
-                        Transaction trComponent = new Transaction(document, Name);
+                        Transaction trComponent = new Transaction(document, TransactionName);
                         using (trComponent)
                         {
 
@@ -178,11 +180,11 @@ namespace Support
                             TransactionStatus transCMStatus = trComponent.Start();
                             // The parameter is written and the instance queued only when the
                             // current text differs from the new value.
-                            if (element.GetParameterValue(instance.SupportedParameters.Id) != value)
+                            if (instance.SelectedParameter.ReadValue() != value)
                             {
 
                                 updatedInstances.Add(instance);
-                                instance.SupportedParameters.SetValue(value);
+                                instance.SelectedParameter.SetValue(value);
                             }
 
                             ViewOverrideRecord restGraphicsInfo = new ViewOverrideRecord();
@@ -199,7 +201,7 @@ namespace Support
                                 // Nested sub-components of a family instance are saved and
                                 // highlighted as well, so the whole family shows the preview
                                 // color.
-                                this.SetOverrides(instance.CorrespondingElement.Id, document.ActiveView);
+                                this.SetOverrides(instance.Element.Id, document.ActiveView);
 
                                 if (element is FamilyInstance fi)
                                 {
@@ -219,12 +221,12 @@ namespace Support
                             TransactionStatus eResult = trComponent.Commit();
                             // The warning text is read after Commit because failures are processed
                             // while the transaction commits.
-                            if (!string.IsNullOrEmpty(fl.GetReportMessage()))
+                            if (!string.IsNullOrEmpty(fl.Error))
                             {
                                 var r = new ReportRow();
-                                r.ElementName = element.Name;
+                                r.Name = element.Name;
                                 r.ElementId = instance.Id.ToString();
-                                r.Message = fl.GetReportMessage();
+                                r.Message = fl.Error;
                                 reports.Add(r);
                             }
                         }
@@ -235,7 +237,7 @@ namespace Support
                     {
                         // On this path ApplyOnSheet has already written the value, so this
                         // transaction only records and applies the highlight.
-                        Transaction trCompTask = new Transaction(document, Name);
+                        Transaction trCompTask = new Transaction(document, TransactionName);
                         using (trCompTask)
                         {
                             TransactionStatus transCMStatus = trCompTask.Start();
@@ -248,7 +250,7 @@ namespace Support
                                 restGraphicsInfo.StoredGraphics = o;
                                 restGraphicsInfo.ActiveView = document.ActiveView;
                                 restGraphicsList.Add(restGraphicsInfo);
-                                this.SetOverrides(instance.CorrespondingElement.Id, document.ActiveView);
+                                this.SetOverrides(instance.Element.Id, document.ActiveView);
                             }
 
                             TransactionStatus eResult = trCompTask.Commit();
@@ -281,8 +283,8 @@ namespace Support
                     {
                         // Saves the value actually stored in the model, as read back from the
                         // parameter, rather than the text that was requested.
-                        item.SupportedParameters.SaveValue(ParameterValueReader.ReadValue(item.SupportedParameters));
-                        item.Update(UpdateStates.Existing);
+                        item.SelectedParameter.SaveValue(item.SelectedParameter.ReadValue());
+                        item.UpdateStates = UpdateStates.Existing;
                     }
                 }
             }
@@ -290,7 +292,7 @@ namespace Support
             if (reports.Count() > 0)
             {
                 // Reports are cast to the base Report type and listed ungrouped.
-                ReportsWindow reportsWindow = new ReportsWindow(new ReportsWindowOptions(reports.Cast<Report>().ToList(), typeof(ReportRow), 1005), useGroupedListing: false);
+                ReportsWindow reportsWindow = new ReportsWindow(new ReportsViewModel(reports.Cast<Report>().ToList(), typeof(ReportRow), 1005), false);
                 reportsWindow.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                 var result = reportsWindow.ShowDialog();
             }
@@ -298,8 +300,25 @@ namespace Support
             // Unsubscribe
             EventAggregator.Instance.Unsubscribe<string>(this, Context.RefreshOrderingValue);
             EventAggregator.Instance.Unsubscribe<Window>(this, Context.AbortPickObject);
-            Logger.Current.End();
+            Logger?.Exit();
         }
+
+        /// <summary>
+        /// Takes the text shown in the manual-ordering window as the value of the next pick.
+        /// </summary>
+        private void ExecuteApplyOrderByRule(string totalValue)
+        {
+            TotalValue = totalValue;
+        }
+
+        /// <summary>
+        /// Ends the pick loop when the manual-ordering window closes.
+        /// </summary>
+        private void Abort(Window window)
+        {
+            _iteration = false;
+        }
+
 
         /// <summary>
         /// Replaces all view overrides of the element with solid surface and cut foreground fills

@@ -25,8 +25,9 @@ internal class InstanceParameterComparer : IComparer, IComparer<Instance>
 
     public int Compare(Instance x, Instance y)
     {
-        var xParam = x.Parameter?.Value;
-        var yParam = y.Parameter?.Value;
+        var xParam = x.SelectedParameter?.Value;
+        var yParam = y.SelectedParameter?.Value;
+
 
         // A missing parameter or value counts as empty text, which is non-numeric and shorter than
         // any other text.

@@ -11,12 +11,12 @@ namespace Support
     {
         public bool Equals(ParameterInfo x, ParameterInfo y)
         {
-            return x.IdDefinition == y.IdDefinition;
+            return x.Id == y.Id;
         }
 
         public int GetHashCode(ParameterInfo obj)
         {
-            return obj.IdDefinition.GetHashCode();
+            return obj.Id.GetHashCode();
         }
     }
 }

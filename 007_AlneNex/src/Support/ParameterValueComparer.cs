@@ -15,9 +15,9 @@ namespace Support
         {
             Instance item = (Instance)x;
             Instance item2 = (Instance)y;
-            ParameterInfo parameterInfo = item.TransposingItem;
+            ParameterInfo parameterInfo = item.SelectedParameter;
             string text = ((parameterInfo != null) ? parameterInfo.Value : null) ?? "";
-            ParameterInfo parameterInfo2 = item2.TransposingItem;
+            ParameterInfo parameterInfo2 = item2.SelectedParameter;
             return string.Compare(text, ((parameterInfo2 != null) ? parameterInfo2.Value : null) ?? "");
         }
     }

@@ -40,8 +40,9 @@ namespace Support
                 TransactionStatus ts = trans.Start(this.GetName());
                 // If the id does not resolve to a SelectionFilterElement, nothing is written, but
                 // the transaction still commits.
-                SelectionFilterElement sfe = doc.GetElement(this.CurrentSelectionInfo.Id) as SelectionFilterElement;
-                List<ElementId> eles = this.Instances.Select(t => t.ElementId).ToList();
+                SelectionFilterElement sfe = doc.GetElement(new ElementId(this.CurrentSelectionInfo.Id)) as SelectionFilterElement;
+                List<ElementId> eles = this.Instances.Select(t => t.Element.Id).ToList();
+
                 if (sfe != null)
                 {
                     sfe.SetElementIds(eles);

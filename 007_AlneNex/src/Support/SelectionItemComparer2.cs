@@ -11,12 +11,12 @@ namespace Support
     {
         public bool Equals(SelectionNamedItem x, SelectionNamedItem y)
         {
-            return x.Id == y.Id;
+            return x.Name == y.Name;
         }
 
         public int GetHashCode(SelectionNamedItem obj)
         {
-            return obj.Id.GetHashCode();
+            return obj.Name?.GetHashCode() ?? 0;
         }
 
     }

@@ -19,7 +19,8 @@ internal static partial class SequenceNumberFormatter
 
         number += counter;
         string format =
-            $"D{Convert.ToInt32(leadingZero)}";
+            $"D{leadingZero?.ZeroCount ?? 0}";
+
         return number.ToString(format);
     }
 }

@@ -45,10 +45,16 @@ internal sealed class SequenceNumbering
         set => _leadingZero = value;
     }
 
+    /// <summary>
+    /// The rule that builds each value around its number; null numbers between prefix and suffix.
+    /// </summary>
+    public Rule Rule { get; set; }
+
+
     public static SequenceNumbering Create(string value, string multiplier, string prefix, string suffix)
     {
         long result = 1L;
-        if (!multiplier.IsNullOrEmpty())
+        if (!string.IsNullOrEmpty(multiplier))
         {
             // A non-numeric multiplier makes TryParse leave zero, which the next check turns into
             // 1, as it does for zero or negative steps. For example, "abc" or "-2" give a step of

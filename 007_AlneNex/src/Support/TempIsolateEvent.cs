@@ -1,7 +1,7 @@
 /*
  * Clears any temporary hide or isolate in the active view. When isIsolate is set, it then
  * temporarily isolates the elements in lstEles, replacing each group with the elements
- * ReOrderingAppliedStatic.GetListInstanceOfGroup returns for it. Clearing and isolating run in
+ * CategorySorting.GetTypesFromSpace returns for it. Clearing and isolating run in
  * separate transactions, so with isIsolate false the event only restores the full view. All of
  * this, including raising TaskFinished, happens only while the UseTemporaryIsolate setting is on.
  */
@@ -48,7 +48,7 @@ namespace Support
             // listeners cannot wait on it here.
             if (ReOrderingAppliedStatic.Settings.UseTemporaryIsolate)
             {
-                if (view.CanBeTemporarilyIsolated())
+                if (view.IsTemporaryHideIsolateActive())
                 {
                     using (Transaction trans = new Transaction(doc, "ReOrdering_Disable Temporary Isolate"))
                     {
@@ -73,7 +73,8 @@ namespace Support
                             Group group = doc.GetElement(this.lstEles[i]) as Group;
                             if (group != null)
                             {
-                                List<Element> instances = ReOrderingAppliedStatic.GetListInstanceOfGroup(doc, group, true);
+                                List<Element> instances = CategorySorting.GetTypesFromSpace(doc, group.Id);
+
 
                                 targetElements.AddRange(instances.Select(t => t.Id));
                             }

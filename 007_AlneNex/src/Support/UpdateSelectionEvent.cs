@@ -46,17 +46,18 @@ namespace Support
             {
                 TransactionStatus ts = trans.Start(this.GetName());
                 // Only the first flagged entry is deleted. If none is flagged, nothing is removed.
-                SavedSelection current = this.SavedSelections.FirstOrDefault(t => t.IsSelected);
-                List<ElementId> currenteles = this.Instances.Select(t => t.ElementId).ToList();
+                SavedSelection current = this.SavedSelections.FirstOrDefault(t => t.IsChecked);
+                List<ElementId> currenteles = this.Instances.Select(t => t.Element.Id).ToList();
                 //delete element in current
                 if (current != null)
                 {
-                    ICollection<ElementId> deletedEle = doc.Delete(current.Id);
+                    ICollection<ElementId> deletedEle = doc.Delete(new ElementId(current.Id));
                 }
 
                 // The target filter is looked up after the delete, so ids are written only when
                 // CurrentSelectionInfo still names a SelectionFilterElement in the document.
-                SelectionFilterElement sfe = doc.GetElement(this.CurrentSelectionInfo.Id) as SelectionFilterElement;
+                SelectionFilterElement sfe = doc.GetElement(new ElementId(this.CurrentSelectionInfo.Id)) as SelectionFilterElement;
+
                 if (sfe != null)
                 {
                     sfe.SetElementIds(currenteles);

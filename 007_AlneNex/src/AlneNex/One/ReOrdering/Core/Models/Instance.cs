@@ -146,7 +146,38 @@ public class Instance : BaseElement, IColorable, ILegendItem
 
     public string ParameterValue => SelectedParameter?.ModifiedValue ?? SelectedParameter?.Value ?? string.Empty;
 
+    /// <summary>
+    /// True while the selected parameter has a pending edit that differs from its stored value.
+    /// </summary>
+    public bool IsModified => UpdateStates == UpdateStates.Modified;
+
     #endregion Public Properties
+
+    #region Public Methods
+
+    /// <summary>
+    /// Checks or unchecks the row.
+    /// </summary>
+    public void UpdateOrder(bool isSelected) => IsSelected = isSelected;
+
+    /// <summary>
+    /// Empties the selected parameter: an empty text becomes its pending edit.
+    /// </summary>
+    public void ClearValue()
+    {
+        if (SelectedParameter is not null) SelectedParameter.ModifiedValue = string.Empty;
+    }
+
+    /// <summary>
+    /// Drops the pending edit of the selected parameter, so it shows its stored value again.
+    /// </summary>
+    public void ResetValue()
+    {
+        if (SelectedParameter is not null) SelectedParameter.ModifiedValue = SelectedParameter.Value;
+    }
+
+    #endregion Public Methods
+
 
     #region Private Methods
 

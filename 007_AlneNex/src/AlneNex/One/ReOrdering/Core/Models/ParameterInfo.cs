@@ -4,6 +4,7 @@
  * whether the edit now differs from Value. Equality rests on Name and Id only. Clone carries the
  * identity and the evaluator over to another instance, but none of the values.
  */
+using System;
 using Autodesk.Revit.DB;
 
 using AlneNex.One.Commons.Models;
@@ -160,5 +161,44 @@ public class ParameterInfo(
         return result;
     }
 
+    /// <summary>
+    /// The parameter's current text in the model: text as stored, numbers and element ids as
+    /// displayed.
+    /// </summary>
+    internal string ReadValue()
+    {
+        if (Parameter is null) return null;
+        return Parameter.StorageType == StorageType.String ? Parameter.AsString() : Parameter.AsValueString();
+    }
+
+    /// <summary>
+    /// Writes text into the model parameter; this must run inside a transaction. An integer
+    /// parameter takes whole numbers only, and a number parameter takes the text as displayed.
+    /// </summary>
+    internal bool SetValue(string value)
+    {
+        switch (Parameter?.StorageType)
+        {
+            case StorageType.String:
+                return Parameter.Set(value ?? string.Empty);
+            case StorageType.Integer:
+                return int.TryParse(value, out var number) && Parameter.Set(number);
+            case StorageType.Double:
+                return Parameter.SetValueString(value);
+            default:
+                return false;
+        }
+    }
+
+    /// <summary>
+    /// Takes the text the model now holds as the stored value and ends any pending edit.
+    /// </summary>
+    internal void SaveValue(string value)
+    {
+        Value = value;
+        ModifiedValue = value;
+    }
+
     #endregion Public Methods
 }
+

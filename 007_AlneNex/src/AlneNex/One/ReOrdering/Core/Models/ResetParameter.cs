@@ -1,7 +1,10 @@
 /*
  * Serializable parameter reference kept in a rule's ResetParameters.
  */
+using System;
+
 namespace AlneNex.One.ReOrdering.Core.Models;
+
 
 [Serializable]
 public class ResetParameter

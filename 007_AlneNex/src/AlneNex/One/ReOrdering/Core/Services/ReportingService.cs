@@ -27,7 +27,13 @@ namespace AlneNex.One.ReOrdering.Core.Services
         } 
         #endregion
 
+        /// <summary>
+        /// How often per minute the reports window polls for new rows.
+        /// </summary>
+        public int PingsPerMinute { get; set; }
+
         #region SingletonElements
+
 
         internal static ReportingService Instance => _instance ?? (_instance = new ReportingService(new List<Report>(), typeof(FailedParameterReport)));
 
@@ -43,7 +49,7 @@ namespace AlneNex.One.ReOrdering.Core.Services
 
         public void UpdateColumnsForType(Type reportType)
         {
-            UpdateColumns(reportType.GetProperties());
+            Columns = GetColumns(reportType);
         }
         #endregion
 

@@ -12,22 +12,24 @@ using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.Services;
 using AlneNex.One.Commons.ViewModels;
+using AlneNex.One.ReOrdering.Core;
 using AlneNex.One.ReOrdering.Core.Models.Reports;
+using AlneNex.One.ReOrdering.UI.Windows;
 using Support;
 namespace AlneNex.One.ReOrdering.Core.ViewModels;
 public class ReportsViewModel : BaseReportsViewModel, IShowElements
 {
     public ReportsViewModel(List<Report> reports, Type type, int width = 1005) : base(reports, type){
-        SetButtonWidth(width);
+        Width = width;
     }
     public override void ExportToExcel()
     {
-        var docName = PathValidation.GetValidFileName(UIService.GetUIDocument());
+        var docName = PathValidation.GetValidFileName(AppState.ActiveUIDocument);
         var destPath = PathValidation.GetValidFolderPath("", docName, ZqHolder.Value);
         // A null or empty path ends the export before anything is written.
-        if (destPath.IsNullOrEmpty()) return;
-        if (UpdateItemExcel.Export(Reports.ToList(), ItemType, destPath, "Issues"))
-            new OpenExcelFileWindow(destPath).ShowDialog();
+        if (string.IsNullOrEmpty(destPath)) return;
+        if (SyncfusionExcel.ExportWarnings(Reports.ToList(), ReportColumn.GetColumns(ItemType), destPath, "Issues"))
+            new ExportFinished { FilePath = destPath }.ShowDialog();
     }
     public void ShowHighlightedItems(List<Report> selectedItems)
     {
@@ -36,12 +38,14 @@ public class ReportsViewModel : BaseReportsViewModel, IShowElements
             // Cast throws if any selected item is not a ReportInfo; the catch below logs it and
             // nothing is highlighted.
             var reportInfos = selectedItems.Cast<ReportInfo>().ToList();
-            var elementsIds = reportInfos.Select(a => a.ElementId.ToElementId()).ToList();
-            DirectShapeColorChanger.HighLightInRevit(UIService.GetUIDocument().Document, elementsIds);
+            var elementsIds = reportInfos.Select(a => new ElementId(long.Parse(a.ElementId))).ToList();
+            AppState.ActiveUIDocument.Selection.SetElementIds(elementsIds);
+            AppState.ActiveUIDocument.ShowElements(elementsIds);
         }
         catch (Exception e)
         {
-            LogService.LogError(Assembly.GetExecutingAssembly(), e);
+            ReOrderingManager.Logger.Error(e);
+
         }
     }
 }

@@ -37,7 +37,8 @@ namespace AlneNex.One.ReOrdering.Core.Models.Base
                 }
 
                 _isChecked = value;
-                OnNotifyPropertyChanged("IsChecked");
+                OnPropertyChanged("IsChecked");
+
             }
         }
 

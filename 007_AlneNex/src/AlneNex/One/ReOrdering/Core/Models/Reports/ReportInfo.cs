@@ -17,7 +17,8 @@ namespace AlneNex.One.ReOrdering.Core.Models.Reports
         {
             // Every new row starts as a warning, and callers can raise or lower the state
             // afterwards.
-            State = ReportStates.Warning;
+            ReportState = ReportStates.Warning;
+
         }
 
         #endregion
