@@ -55,7 +55,7 @@ namespace Autodesk.Revit.DB
             return a.Definition.Name == b.Definition.Name;
         }
 
-        internal virtual bool DependsOn(Element element) => false;
+        internal virtual bool DependsOn(Element element) => OwnerViewId != ElementId.InvalidElementId && element.Id == OwnerViewId;
 
         public ParameterSet Parameters { get { var set = new ParameterSet(); foreach (var p in parameters) set.Insert(p); return set; } }
         public ParameterMap ParametersMap { get { var map = new ParameterMap(); foreach (var p in parameters) if (!map.Contains(p.Definition.Name)) map.Insert(p.Definition.Name, p); return map; } }

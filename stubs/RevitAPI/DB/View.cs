@@ -33,7 +33,7 @@ namespace Autodesk.Revit.DB
         public bool CropBoxActive { get; set; }
         public bool CropBoxVisible { get; set; }
         public BoundingBoxXYZ CropBox { get; set; } = new BoundingBoxXYZ();
-        public Outline Outline { get; set; } = new Outline(new XYZ(0, 0, 0), new XYZ(1, 1, 0));
+        public BoundingBoxUV Outline { get; set; } = new BoundingBoxUV(0, 0, 1, 1);
         public XYZ Origin { get; set; } = XYZ.Zero;
         public XYZ ViewDirection { get; set; } = XYZ.BasisZ;
         public XYZ RightDirection { get; set; } = XYZ.BasisX;
@@ -61,12 +61,14 @@ namespace Autodesk.Revit.DB
         }
 
         // Duplication
-        public bool CanViewBeDuplicated(ViewDuplicateOption duplicateOption) => !IsTemplate && ViewType != ViewType.DrawingSheet && ViewType != ViewType.ProjectBrowser && ViewType != ViewType.SystemBrowser;
+        public bool CanViewBeDuplicated(ViewDuplicateOption duplicateOption) => !IsTemplate && ViewType != ViewType.DrawingSheet && ViewType != ViewType.ProjectBrowser && ViewType != ViewType.SystemBrowser
+            && (duplicateOption != ViewDuplicateOption.AsDependent || PrimaryViewId == ElementId.InvalidElementId && ViewType != ViewType.Legend && ViewType != ViewType.DraftingView);
 
         public ElementId Duplicate(ViewDuplicateOption duplicateOption)
         {
             if (!CanViewBeDuplicated(duplicateOption)) throw new Exceptions.InvalidOperationException("The view cannot be duplicated.");
             var copy = (View)CloneElement();
+            if (copy.get_Parameter(BuiltInParameter.VIEWPORT_SHEET_NUMBER) != null) copy.AddParameter(new Parameter(BuiltInParameter.VIEWPORT_SHEET_NUMBER, StorageType.String, string.Empty));
             copy.Name = UniqueCopyName(duplicateOption == ViewDuplicateOption.AsDependent ? "Dependent on " + Name : Name + " Copy 1");
             if (duplicateOption == ViewDuplicateOption.AsDependent) copy.PrimaryViewId = Id;
             Document.Add(copy);
