@@ -1,10 +1,17 @@
 /*
  * The add-in's application class: the loader creates it (its full name is the loader's
  * IsolatedApplicationFullClassName) and hands it Revit's start-up and shutdown. After the shared
- * start of AlneNexExternalApplication it switches to the saved interface language and builds the
- * ribbon, whose buttons run the loader's proxy commands.
+ * start of AlneNexExternalApplication it keeps the host's UI application, switches to the saved
+ * interface language, builds the ribbon, whose buttons run the loader's proxy commands, and starts
+ * the licensing of the add-in.
  */
+using AlneNex.Licensing;
+using AlneNex.One.Commons.AppManagement;
+using AlneNex.One.Commons.Helpers;
+using AlneNex.One.Commons.Licensing;
+using AlneNex.One.Commons.Services;
 using AlneNex.One.Commons.ViewModels;
+using AlneNex.One.LanguageDictionary;
 
 namespace AlneNex.One.Commons.Core
 {
@@ -19,8 +26,21 @@ namespace AlneNex.One.Commons.Core
         public override void OnStartup()
         {
             base.OnStartup();
+            RevitService.CurrentUIApplication = GetUIApplication();
             AlneNexOptionVM.ApplySavedLanguage(Application.ControlledApplication.Language);
             AlneNexOneRibbon.Build(Application, ExternalCommandHelper.GetLoaderAssemblyPath());
+            StartLicensing();
+        }
+
+        /// <summary>
+        /// The add-in's licence (one for all its tools, under the plugin name), which every tool's
+        /// command and window asks before its work; its sign-in window is the Commons MainWindow.
+        /// </summary>
+        private void StartLicensing()
+        {
+            LibAppManager.IsUnauthorizedActionsExist = true;
+            Startup.Initialize<MainWindow>(PluginName, PluginName, AlneNexApplication.Version, AlneNexApplication.RevitVersionNumber,
+                loggerService: new LoggerService(), userHostName: AddinHelper.UserName, languageCode: LangValueManager.CurrentCulture);
         }
     }
 }

@@ -1,5 +1,5 @@
 using System;
-using AlneNex.One.Commons.Helpers.Localization;
+using AlneNex.One.LanDict.LanguageDictionary;
 using AlneNex.One.Commons.Models;
 
 namespace AlneNex.One.Commons.Extensions
@@ -9,7 +9,7 @@ namespace AlneNex.One.Commons.Extensions
         public static EnumInfo AsEnumInfo(this object value)
         {
             var enumItem = new EnumInfo();
-            enumItem.Code = (int)value;
+            enumItem.Id = (int)value;
             enumItem.Value = value.ToString();
             enumItem.Text = FindText($"TG-{value.GetType().Name}-{value}");
             return enumItem;
@@ -17,8 +17,7 @@ namespace AlneNex.One.Commons.Extensions
 
         private static string FindText(string key)
         {
-            try { return Localization.LanguageDictionary[key].ToString(); } catch (Exception) { }
-            return string.Empty;
+            return ResourceUtility.GetResourceByKey(key);
         } 
     }
 }

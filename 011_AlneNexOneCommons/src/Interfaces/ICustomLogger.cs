@@ -75,6 +75,14 @@ namespace AlneNex.One.Commons.Interfaces
         );
 
         /// <summary>
+        /// Logs an <see cref="Exception"/> thrown by a method the caller called.
+        /// </summary>
+        void LogMethodCallingException(Exception ex,
+            [CallerFilePath] string sourceFilePath = "",
+            [CallerMemberName] string memberName = ""
+        );
+
+        /// <summary>
         /// Logs an <see cref="Exception"/> at fatal level.
         /// </summary>
         void Fatal(Exception ex,
@@ -105,6 +113,11 @@ namespace AlneNex.One.Commons.Interfaces
             [CallerFilePath] string sourceFilePath = "",
             [CallerMemberName] string memberName = ""
         );
+
+        /// <summary>
+        /// The file the logger writes to.
+        /// </summary>
+        string FileName { get; }
 
         /// <summary>
         /// Gets the NLog folder.

@@ -7,6 +7,7 @@ using AlneNex.One.Commons.ControlExtender;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
+using System.Windows.Media;
 
 namespace AlneNex.One.Commons.License
 {

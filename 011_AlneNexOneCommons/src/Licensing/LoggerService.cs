@@ -2,7 +2,7 @@
  * Forwards licensing UI log calls to whatever ICustomLogger the service locator returns at the
  * moment of each call, so the logger can be registered after this object is created.
  */
-using Application;
+using AlneNex.One.Commons.Core;
 using AlneNex.Licensing.UI.Services;
 using AlneNex.One.Commons.Interfaces;
 using System.Runtime.CompilerServices;
@@ -19,22 +19,22 @@ namespace AlneNex.One.Commons.Licensing
         {
             // The caller file and member are passed on explicitly, so the logged location is the
             // original caller, not this class.
-            ServiceLocator.GetInstance().GetService<ICustomLogger>(false).Enter(sourceFilePath, memberName);
+            GeneralFunction.Container.GetService<ICustomLogger>(false).Enter(sourceFilePath, memberName);
         }
 
         public void Exit([CallerFilePath] string sourceFilePath = "", [CallerMemberName] string memberName = "")
         {
-            ServiceLocator.GetInstance().GetService<ICustomLogger>(false).Exit(sourceFilePath, memberName);
+            GeneralFunction.Container.GetService<ICustomLogger>(false).Exit(sourceFilePath, memberName);
         }
 
         public void Info(string message, [CallerFilePath] string sourceFilePath = "", [CallerMemberName] string memberName = "")
         {
-            ServiceLocator.GetInstance().GetService<ICustomLogger>(false).Info(message, sourceFilePath, memberName);
+            GeneralFunction.Container.GetService<ICustomLogger>(false).Info(message, sourceFilePath, memberName);
         }
 
         public void Error(System.Exception ex, [CallerFilePath] string sourceFilePath = "", [CallerMemberName] string memberName = "")
         {
-            ServiceLocator.GetInstance().GetService<ICustomLogger>(false).Error(ex, sourceFilePath, memberName);
+            GeneralFunction.Container.GetService<ICustomLogger>(false).Error(ex, sourceFilePath, memberName);
         }
     }
 }

@@ -60,6 +60,8 @@ namespace AlneNex.One.Commons.Logs
             _logger = LogManager.GetLogger(loggerName);
         }
 
+        public string FileName => LogManager.Configuration?.FindTargetByName<FileTarget>(_pluginName)?.FileName?.Render(LogEventInfo.CreateNullEvent());
+
         public string GetLogFolder()
         {
             // An existing root folder is used as is. Otherwise the result is LocalApplicationData
@@ -176,6 +178,11 @@ namespace AlneNex.One.Commons.Logs
         }
 
         public void LogError(Exception ex, [CallerFilePath] string sourceFilePath = "", [CallerMemberName] string memberName = "")
+        {
+            Error(ex, sourceFilePath, memberName);
+        }
+
+        public void LogMethodCallingException(Exception ex, [CallerFilePath] string sourceFilePath = "", [CallerMemberName] string memberName = "")
         {
             Error(ex, sourceFilePath, memberName);
         }

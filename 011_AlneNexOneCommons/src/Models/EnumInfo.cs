@@ -38,6 +38,34 @@ namespace AlneNex.One.Commons.Models
             }
         }
 
+        /// <summary>
+        /// The key the item stands for in a list of selected keys.
+        /// </summary>
+        public string Code { get; set; }
+
+        /// <summary>
+        /// The enum value's name (the same as Name).
+        /// </summary>
+        public string Value { get => Name; set => Name = value; }
+
+        /// <summary>
+        /// The enum value's display text (the same as DisplayName).
+        /// </summary>
+        public string Text { get => DisplayName; set => DisplayName = value; }
+
+        /// <summary>
+        /// Whether the item is ticked in a list (the same as IsChecked).
+        /// </summary>
+        public bool? IsSelected
+        {
+            get => IsChecked;
+            set
+            {
+                IsChecked = value;
+                this.OnPropertyChanged(nameof(IsSelected));
+            }
+        }
+
         public bool IsEqual(Enum enumValue)
         {
             return Id == enumValue.GetHashCode();

@@ -15,7 +15,7 @@ using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.HWND;
 using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.Commons.Services;
-using AlneNex.One.Commons.SystemServices.Logger;
+using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.UIUtils.Theming;
 using AlneNex.One.Commons.Utils;
 using AlneNex.One.Commons.Utils.CommonUtils;
@@ -574,7 +574,7 @@ namespace AlneNex.One.Commons.WindowControl
             {
                 // When the lookup returns null, the block is skipped and PluginName, PluginVersion
                 // and Icon keep the values set before loading.
-                var window = SystemServiceLocator.GetService<IWindow>(false);
+                var window = GeneralFunction.Container.GetService<IWindow>(false);
                 if (window != null)
                 {
                     // These overwrite any PluginName and PluginVersion set through SetValues or
@@ -589,7 +589,7 @@ namespace AlneNex.One.Commons.WindowControl
 				// Sets the shared static logger on LibAppManager, so the most recently loaded
 				// window decides it for all code that reads it; this window's own LoggerInstance
 				// is preferred over the located service.
-				LibAppManager.LoggerInstance = this.LoggerInstance ?? SystemServiceLocator.GetService<ICustomLogger>(false);
+				LibAppManager.LoggerInstance = this.LoggerInstance ?? GeneralFunction.Container.GetService<ICustomLogger>(false);
 				// InitializeComponent runs here rather than in the constructor, so named elements
 				// used elsewhere in this class, such as FeedbackMenu in OnButtonStateChanged,
 				// should be reached only after Loaded.
@@ -615,7 +615,7 @@ namespace AlneNex.One.Commons.WindowControl
             {
                 // Failures during loading are swallowed after logging, so the window still shows
                 // with whatever setup completed before the exception.
-                SystemServiceLocator.GetService<ICustomLogger>(false).LogError(ex);
+                GeneralFunction.Container.GetService<ICustomLogger>(false).LogError(ex);
             }
         }
 
@@ -682,7 +682,7 @@ namespace AlneNex.One.Commons.WindowControl
             {
                 // Tries Windows.Window.GetWindow first and falls back to
                 // System.Windows.Window.GetWindow only when that returns null.
-                var parent = Windows.Window.GetWindow(window);
+                var parent = System.Windows.Window.GetWindow(window);
                 if (parent == null)
                     parent = System.Windows.Window.GetWindow(window);
 
@@ -796,7 +796,7 @@ namespace AlneNex.One.Commons.WindowControl
             {
                 // A failure while closing or logging is recorded through the located service
                 // logger only.
-                SystemServiceLocator.GetService<ICustomLogger>(false).LogError(ex);
+                GeneralFunction.Container.GetService<ICustomLogger>(false).LogError(ex);
             }
         }
 
@@ -813,7 +813,7 @@ namespace AlneNex.One.Commons.WindowControl
             {
                 logger.LogError(ex);
             }
-            SystemServiceLocator.GetService<ICustomLogger>(false).LogError(ex);
+            GeneralFunction.Container.GetService<ICustomLogger>(false).LogError(ex);
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

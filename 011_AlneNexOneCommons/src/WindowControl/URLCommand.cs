@@ -82,9 +82,8 @@ namespace AlneNex.One.Commons.WindowControl
                 TaskDialog.Show("Please set values for \"PluginName\" and \"PluginVersion\"", "AlneNex.One.Commons");
             }
 
-            // On .NET Framework, Process.Start with a URL string opens it through the shell's
-            // default handler.
-            Process.Start(URL);
+            // The shell's default handler opens the address (.NET needs UseShellExecute for that).
+            Process.Start(new ProcessStartInfo(URL) { UseShellExecute = true });
         }
     }
 

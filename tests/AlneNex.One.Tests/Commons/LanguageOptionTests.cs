@@ -1,4 +1,5 @@
 using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.Helpers.Localization;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.LanguageDictionary;
 using AlneNex.One.Tests.Start;
@@ -18,6 +19,7 @@ public class LanguageOptionTests
             <system:String x:Key="FR-AllFamilies">Toutes les familles</system:String>
             <system:String x:Key="Common-Cancel">Annuler</system:String>
             <system:String x:Key="SG-PushButtonTooltipSheetGen">Crée des feuilles.</system:String>
+            <system:String x:Key="Common-HelpMenu">Aide</system:String>
         </ResourceDictionary>
         """);
 
@@ -35,6 +37,7 @@ public class LanguageOptionTests
         Assert.Equal("Toutes les familles", LangDictFR.AllFamilies);
         Assert.Equal("Annuler", LangDictCommon.Cancel);
         Assert.Equal("Crée des feuilles.", LangDictSG.PushButtonTooltipSheetGen);
+        Assert.Equal("Aide", LangDictWindow.HelpMenuText);
         Assert.Equal("Selected Families", LangDictFR.SelectedFamilies);
 
         LangValueManager.SetLanguage("en-US");

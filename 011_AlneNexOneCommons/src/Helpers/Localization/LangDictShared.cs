@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using AlneNex.One.LanDict.LanguageDictionary;
 
 namespace AlneNex.One.Commons.Helpers.Localization
 {
@@ -13,12 +14,7 @@ namespace AlneNex.One.Commons.Helpers.Localization
     {
         internal static string Translate(string key, string fallback)
         {
-            try
-            {
-                object value = Localization.LanguageDictionary[key];
-                return value?.ToString() ?? fallback;
-            }
-            catch (Exception) { return fallback; }
+            return ResourceUtility.GetResourceByKey(key, fallback);
         }
 
         #region General

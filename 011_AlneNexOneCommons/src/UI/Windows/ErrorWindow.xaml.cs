@@ -21,6 +21,8 @@ using AlneNex.One.Commons.Helpers;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.Licensing;
 using AlneNex.One.Commons.Interfaces;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.Services;
 using Environment = System.Environment;
 using File = System.IO.File;
 using System.Reflection;
@@ -114,7 +116,7 @@ namespace AlneNex.One.Commons.UI.Windows
         /// </summary>
         private async Task HideUpdateOS()
         {
-            await UpdateWebHelper.InitUpdate(UIApplication.CurrentUIApplication)
+            await UpdateWebHelper.InitUpdate(RevitService.CurrentUIApplication)
                 .ConfigureAwait(true);
 
             if (UpdateWebHelper.IsMonthlyFarvorite)
@@ -141,7 +143,7 @@ namespace AlneNex.One.Commons.UI.Windows
             p.Inlines.Add(new Bold(new Run("Revit Version: ")));
             // The Revit version is read from the current UI application each time the report is
             // rendered, not stored in a field.
-            p.Inlines.Add(new Run(UIApplication.CurrentUIApplication.Application.VersionNumber));
+            p.Inlines.Add(new Run(RevitService.CurrentUIApplication.Application.VersionNumber));
             flowDocument.Blocks.Add(p);
 
             p = new Paragraph();
@@ -210,7 +212,7 @@ namespace AlneNex.One.Commons.UI.Windows
                     // and the plugin name. A missing file is skipped without notice, so the mail
                     // still opens without an attachment.
                     var logPath = Path
-                        .GetDirectoryName(DependencyResolver.GetService<
+                        .GetDirectoryName(GeneralFunction.GetService<
                             ICustomLogger>().FileName).Combine("..\\..", PluginHelpers.PluginName(this)); 
                     if (File.Exists(logPath))
                     {
@@ -240,7 +242,7 @@ namespace AlneNex.One.Commons.UI.Windows
             if (includePluginName)
                 sb.AppendLine($"Plugin Name: {PluginHelpers.PluginName(this)}");
             sb.AppendLine($"Version Build: {PluginHelpers.VersionNumber()}")
-                .AppendLine($"Revit Version: {UIApplication.CurrentUIApplication.Application.VersionNumber}")
+                .AppendLine($"Revit Version: {RevitService.CurrentUIApplication.Application.VersionNumber}")
                 .AppendLine($"Plugin Version: {PluginHelpers.PluginVersion()}")
                 .AppendLine($"Error Name: {m_ErrorName}")
                 .AppendLine($"Error Fullname: {m_FullName}")
@@ -268,7 +270,7 @@ namespace AlneNex.One.Commons.UI.Windows
 
         private void Hyperlink_RevitUpdate(object sender, RequestNavigateEventArgs e)
         {
-            RunURL(PluginConstants.REVIT_UPDATE);
+            RunURL(UrlHelper.GetRevitUpdateLink());
 
             // Marking the event handled stops the hyperlink from navigating by itself after the
             // shell has been asked to open the target.

@@ -5,6 +5,7 @@
  */
 using System.IO;
 using System.Windows;
+using AlneNex.One.Commons.Helpers;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.WindowControl;
 

@@ -163,14 +163,14 @@ namespace AlneNex.One.Commons.UI.Windows
         {
             ShowMessage window1 = new ShowMessage(content, MessageBoxButtons.OK);
             // The owner is set before ShowDialog, which blocks until the dialog closes.
-            window1.SetOwner(window);
+            window1.SetParentWindow(window);
             return window1.ShowDialog().Value;
         }
 
         public static bool Show(string content, DependencyObject window, MessageBoxButtons messageBoxButton)
         {
             ShowMessage window1 = new ShowMessage(content, messageBoxButton);
-            window1.SetOwner(window);
+            window1.SetParentWindow(window);
             return window1.ShowDialog().Value;
         }
         public static bool Show(string content, DependencyObject window, double width)
@@ -182,7 +182,7 @@ namespace AlneNex.One.Commons.UI.Windows
         public static bool Show(string content, DependencyObject window, double width, MessageBoxButtons messageBoxButton)
         {
             ShowMessage window1 = new ShowMessage(content, width, messageBoxButton);
-            window1.SetOwner(window);
+            window1.SetParentWindow(window);
             return window1.ShowDialog().Value;
         }
         public static bool Show(string content, string buttonContent, double width)
@@ -203,7 +203,7 @@ namespace AlneNex.One.Commons.UI.Windows
         public static bool Show(string content, string buttonContent, DependencyObject window, double width, MessageBoxButtons messageBoxButton)
         {
             ShowMessage window1 = new ShowMessage(content, buttonContent, width, messageBoxButton);
-            window1.SetOwner(window);
+            window1.SetParentWindow(window);
             return window1.ShowDialog().Value;
         }
     }
