@@ -6,6 +6,9 @@
  * a dictionary context, which builds the error from code, message, exception and context, and the
  * FailWithException overloads derive the message from the exception and then call Fail.
  */
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using AlneNex.Revit.SheetsAndViews.Errors;
 
 namespace AlneNex.Revit.SheetsAndViews.Results;
@@ -58,7 +61,7 @@ public class OperationResult<T>
             Value = value,
             Status = OperationStatus.CompletedWithErrors,
             CorrelationId = correlationId,
-            Error = ErrorFactory.Create(errorCode, message)
+            Error = new ErrorInfo(errorCode, message)
         };
     }
 
@@ -75,7 +78,7 @@ public class OperationResult<T>
             Value = value,
             Status = OperationStatus.Failed,
             CorrelationId = correlationId,
-            Error = ErrorFactory.Create(errorCode, message, exception, context)
+            Error = new ErrorInfo(errorCode, message, exception, context)
         };
     }
 
@@ -122,7 +125,7 @@ public class OperationResult<T>
     {
         // The inner exception's message is preferred, and the outer one's is used only when there
         // is no inner exception; the full outer exception is still passed on to the error.
-        var message = exception.InnerException?.GetExceptionMessage() ?? exception.GetExceptionMessage();
+        var message = exception.InnerException?.Message ?? exception.Message;
 
         return Fail(value, correlationId, errorCode, message, exception, context);
     }
