@@ -49,6 +49,8 @@ public class StartTests
             if (button.AvailabilityClassName.Length > 0)
                 Assert.True(typeof(ProxyAvailability).IsAssignableFrom(loader.GetType(button.AvailabilityClassName)), button.AvailabilityClassName);
         }
+
+        Assert.Equal(Result.Succeeded, new Main().OnShutdown(application));
     }
 
     [Fact]
