@@ -10,7 +10,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons;
 using AlneNex.One.Commons.Core;
-using AlneNex.One.Commons.LanDictV2;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.OneFilter.CommonLibrary.Models;

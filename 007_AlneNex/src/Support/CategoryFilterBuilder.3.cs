@@ -9,7 +9,6 @@ namespace Support
 {
     internal partial class CategoryFilterBuilder
     {
-        private readonly List<CategoryViewModel> categoryList;
 
         public List<CategoryViewModel> Categories => categoryList;
     }

@@ -7,7 +7,6 @@ using System.Windows;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons;
-using AlneNex.One.Ext;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels;
 

@@ -10,7 +10,6 @@ using AlneNex.One.Commons.Extensions;
 using AlneNex.One.OneFilter.CommonLibrary;
 using AlneNex.One.OneFilter.CommonLibrary.UI.Controls;
 using AlneNex.One.OneFilter.VisualizeFeature;
-using AlneNex.One.OneFilter.VisualizeFeature.DataCollector;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -7,7 +7,6 @@ using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.VisualizeFeature;
 using AlneNex.One.OneFilter.CommonLibrary.Messaging;
-using AlneNex.One.OneFilter.VisualizeFeature.Core;
 
 namespace Support;
 

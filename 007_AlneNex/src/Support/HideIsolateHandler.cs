@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using AlneNex.One.Revit.Enums;
-using AlneNex.One.DataCenter.Helpers;
 using AlneNex.One.Revit;
 using AlneNex.One.OneFilter.SelectionsManager.Enums;
 using AlneNex.One.Revit.Extensions;

@@ -13,7 +13,6 @@ using AlneNex.One.Commons.Extensions;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.OneFilter.CommonLibrary.Models;
-using AlneNex.One.OneFilter.VisualizeFeature.DataCollector;
 using AlneNex.One.UIBehaviours.Win32;
 using System;
 using System.Collections.Generic;

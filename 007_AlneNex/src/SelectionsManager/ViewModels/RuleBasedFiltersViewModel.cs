@@ -16,7 +16,6 @@ using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.OneFilter.CommonLibrary.Messaging;
 using SelectionsManager.ViewModels.Base;
-using SelectionsManager.ViewModels.Base.ChangeResult;
 using SelectionsManager.ViewModels.Interfaces;
 using Support;
 

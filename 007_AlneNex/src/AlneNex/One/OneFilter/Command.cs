@@ -10,7 +10,6 @@ using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Core.Base;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.OneFilter.Enums;
-using AlneNex.One.OneFilter.Views;
 using AlneNex.One.Revit.Extensions;
 using AlneNex.One.Utility.Other;
 using AlneNex.One.Utility.Tracker;

@@ -4,8 +4,10 @@
  * texts, sorts them as text or as numbers according to FilterType, then maps each text back to a
  * stored ParamFilterValue by exact match.
  */
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using AlneNex.One.OneFilter.Enums;
-using AlneNex.One.OneFilter.Json;
 using AlneNex.One.Utility.Other;
 using AlneNex.WpfControls.Editors;
 using Support;

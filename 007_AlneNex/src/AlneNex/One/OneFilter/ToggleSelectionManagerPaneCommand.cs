@@ -8,7 +8,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Core.Base;
 using AlneNex.One.Commons.Models;
-using AlneNex.One.OneFilter.Views;
 using AlneNex.One.OneFilter.Views.Dockable;
 using AlneNex.One.Revit.Extensions;
 using AlneNex.One.Utility.Tracker;

@@ -4,7 +4,6 @@
  */
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.OneFilter.ContainsFeature.ViewModels;
-using AlneNex.One.UIBehaviours.Converters;
 using Syncfusion.UI.Xaml.Grid;
 using Syncfusion.UI.Xaml.Grid.Converter;
 using System.Collections.Generic;

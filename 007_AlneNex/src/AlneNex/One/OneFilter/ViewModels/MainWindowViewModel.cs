@@ -10,13 +10,10 @@
 using Autodesk.Revit.UI;
 using Support;
 using AlneNex.One.Commons.Models;
-using AlneNex.One.OneFilter.CommonLibrary.Loggers;
 using AlneNex.One.OneFilter.CommonLibrary.Messaging;
 using AlneNex.One.OneFilter.CommonLibrary.Models;
 using AlneNex.One.OneFilter.CommonLibrary.ViewModels;
-using AlneNex.One.OneFilter.Extensions;
 using AlneNex.One.OneFilter.UI.Windows;
-using AlneNex.One.Tracker;
 using System;
 using System.Linq;
 using System.Windows;

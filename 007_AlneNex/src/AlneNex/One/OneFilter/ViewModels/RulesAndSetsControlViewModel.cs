@@ -10,11 +10,7 @@ using AlneNex.One.Commons.Extensions;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.OneFilter.CommonLibrary.Messaging;
 using AlneNex.One.OneFilter.CommonLibrary.ViewModels;
-using AlneNex.One.OneFilter.CommonLibrary.Wrappers;
-using AlneNex.One.OneFilter.Extensions;
-using AlneNex.One.OneFilter.FileSerializer;
 using AlneNex.One.OneFilter.Models;
-using AlneNex.One.OneFilter.SelectionsAndRuleFilters.Exporters;
 using System;
 using System.Linq;
 

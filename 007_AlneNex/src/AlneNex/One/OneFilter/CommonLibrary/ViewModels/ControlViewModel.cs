@@ -16,12 +16,10 @@ using BitmapImage = System.Windows.Media.Imaging.BitmapImage;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.OneFilter.CommonLibrary.ExternalEvents;
-using AlneNex.One.OneFilter.CommonLibrary.ExternalEvents.Handlers;
 using AlneNex.One.OneFilter.CommonLibrary.Messaging;
 using AlneNex.One.OneFilter.CommonLibrary.Models;
 using AlneNex.One.OneFilter.CommonLibrary.UI;
 using AlneNex.One.OneFilter.CommonLibrary.UI.Windows;
-using AlneNex.One.OneFilter.CommonLibrary.ViewModels.Commands;
 using Support;
 
 namespace AlneNex.One.OneFilter.CommonLibrary.ViewModels;

@@ -3,6 +3,7 @@
  * through ContainedElementLabels.Create, closes the window, and turns highlighted rows into a
  * Revit selection that is also shown in the view.
  */
+using System.Collections.Generic;
 using System.Collections;
 using System.Collections.ObjectModel;
 using System.Windows;

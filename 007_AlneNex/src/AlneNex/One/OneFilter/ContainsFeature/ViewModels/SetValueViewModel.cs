@@ -6,6 +6,9 @@
  * parameter, attaches the name-and-kind filter to the default collection view and sets Choice to
  * 1.
  */
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Collections.Concurrent;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -13,7 +16,6 @@ using System.Windows;
 using System.Windows.Data;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using AlneNex.One.ApiPatch;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.OneFilter.ContainsFeature.Models;

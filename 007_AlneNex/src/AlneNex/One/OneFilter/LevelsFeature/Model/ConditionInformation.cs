@@ -9,7 +9,6 @@
 #nullable disable
 using System.Collections.Generic;
 using AlneNex.One.Commons.Models;
-using AlneNex.One.Localization;
 using AlneNex.One.OneFilter.Enums;
 
 namespace AlneNex.One.OneFilter.LevelsFeature.Model;

@@ -10,11 +10,8 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using AlneNex.One.Commons.Base;
-using AlneNex.One.Commons.Entity;
 using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Models;
-using AlneNex.One.Commons.Views;
 using AlneNex.One.OneFilter.LevelsFeature.Enums;
 using AlneNex.One.OneFilter.LevelsFeature.Model;
 using AlneNex.One.OneFilter.LevelsFeature.UI.Windows;

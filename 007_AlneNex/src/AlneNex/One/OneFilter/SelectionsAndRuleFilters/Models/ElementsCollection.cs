@@ -6,7 +6,6 @@
  */
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.Models;
-using AlneNex.One.Revit.Exporters;
 using System;
 using System.Collections.Generic;
 using System.Linq;

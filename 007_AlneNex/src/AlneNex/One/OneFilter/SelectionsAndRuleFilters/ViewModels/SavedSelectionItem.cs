@@ -10,11 +10,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.UI;
 using Support;
-using AlneNex.One.OneFilter.ActiveViewCommands;
 using AlneNex.One.OneFilter.CommonLibrary.Messaging;
 using AlneNex.One.OneFilter.CommonLibrary.Models;
-using AlneNex.One.OneFilter.CommonLibrary.Validation;
-using AlneNex.One.OneFilter.DocumentCommands;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels.Base;
 using AlneNex.One.UIBehaviours.Extensions;
 

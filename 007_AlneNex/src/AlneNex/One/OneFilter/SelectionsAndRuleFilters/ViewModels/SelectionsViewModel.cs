@@ -15,7 +15,6 @@ using AlneNex.One.OneFilter.CommonLibrary.Models;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters.Models;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels.Base;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels.Interfaces;
-using AlneNex.One.SectionBox.CommonLibrary.Utils;
 using AlneNex.One.SectionBox.Models.Enums;
 using AlneNex.One.UIBehaviours.Extensions;
 using Support;

@@ -5,7 +5,6 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using AlneNex.One.OneFilter.Localization;
 
 namespace AlneNex.One.OneFilter.UI.Converters
 {

@@ -10,9 +10,8 @@ using System.Windows.Media;
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.LegendUtil.Models.Interfaces;
 using AlneNex.One.Commons.Models;
-using AlneNex.One.Commons.RevitUtils;
 using AlneNex.One.Commons.VisualizeFeature.Models;
-using DiRoots.Tracker;
+using Color = System.Windows.Media.Color;
 
 namespace AlneNex.One.OneFilter.VisualizeFeature.Models
 {

@@ -13,8 +13,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Media;
 using AlneNex.One.Commons;
-using AlneNex.One.Commons.DataAccess;
-using AlneNex.One.Commons.Resources;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.OneFilter.VisualizeFeature.Models;
 using Support;

@@ -25,7 +25,6 @@ using AlneNex.One.OneFilter.Enums;
 using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.Commons.VisualizeFeature.Models;
-using AlneNex.One.Revit.Utils.VisualizeFeature;
 using AlneNex.One.UIBehaviours.Extensions;
 using AlneNex.One.Commons.UI.UserControls;
 using AlneNex.One.LanDict;

@@ -5,7 +5,6 @@
  * The channel is chosen by context and mode, and the window is hidden afterwards.
  */
 using AlneNex.One.Commons.Models;
-using AlneNex.One.Commons.UI.Controls;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.OneFilter.CommonLibrary.Messaging;

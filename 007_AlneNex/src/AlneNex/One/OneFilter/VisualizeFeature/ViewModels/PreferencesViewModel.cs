@@ -14,7 +14,6 @@ using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.Commons.VisualizeFeature.UI.Windows;
 using AlneNex.One.OneFilter.CommonLibrary.Messaging;
 using AlneNex.One.OneFilter.VisualizeFeature.Models;
-using AlneNex.One.OneFilter.VisualizeFeature.Views;
 using AlneNex.One.UIBehaviours.Extensions;
 using Support;
 using System.Collections.ObjectModel;

@@ -15,7 +15,6 @@ using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Helpers;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels.Interfaces;
-using AlneNex.One.Revit.Exporters;
 using AlneNex.One.UIBehaviours.Extensions;
 using Autodesk.Revit.DB.Mechanical;
 
