@@ -1,0 +1,182 @@
+using AlneNex.One.FamilyReviser.Enums;
+using AlneNex.One.Tests.Start;
+using AlneNex.One.FamilyReviser.Handlers;
+using AlneNex.One.FamilyReviser.Models;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Support;
+using Xunit;
+
+namespace AlneNex.One.Tests.FamilyReviser;
+
+[Collection(RevitSession.Name)]
+public class FamilyReviserTests
+{
+    [Fact]
+    public void Export_saves_families_to_the_repository_with_a_backup_and_import_loads_them_back()
+    {
+        var model = new FamilyReviserModel();
+        var folder = FamilyReviserModel.TempFolder();
+        File.WriteAllText(Path.Combine(folder, "Door.rfa"), "old");
+        var tree = new ExportTabHelper(model.UiDoc).GetListFamilyTypeInfo(model.UiDoc, true);
+        var doorNode = tree.SelectMany(c => c.Children).Single(f => f.Name == "Door");
+        doorNode.SelectedRepository = new RepositoryInfo(true, "Repo", folder);
+        var finished = 0;
+        ExportEventHandler.Instance.ProgressFinished += () => finished++;
+        ExportEventHandler.Instance.IsCancelled = false;
+        ExportEventHandler.Instance.Items = new List<TreeViewInfo> { doorNode };
+        ExportEventHandler.Instance.RepositorySettings = new RepositorySettings();
+
+        ExportEventHandler.ExternalEvent.Raise();
+
+        Assert.Equal(1, finished);
+        Assert.Equal("Door", File.ReadAllText(Path.Combine(folder, "Door.rfa")));
+        Assert.Equal("old", File.ReadAllText(Directory.GetFiles(Path.Combine(folder, "zBackup"), "Door_*.rfa").Single()));
+
+        var target = new Document("Project2");
+        model.UiApp.OpenDocument(target);
+        var repository = new RepositoryInfo(true, "Repo", folder);
+        var files = new RepositorySettings { RepoList = { repository } }.RepoList
+            .SelectMany(r => Directory.GetFiles(r.Location, "*.rfa")).Select(f => new ImportFileInfo(f, repository)).ToList();
+        ImportEventHandler.Instance.IsCancelled = false;
+        ImportEventHandler.Instance.ImporterF(files);
+        ImportEventHandler.ExternalEvent.Raise();
+
+        Assert.Contains(target.AllElements.OfType<Family>(), f => f.Name == "Door");
+    }
+
+    [Fact]
+    public void Export_to_a_folder_that_cannot_be_written_skips_that_family_and_still_finishes()
+    {
+        var model = new FamilyReviserModel();
+        var folder = FamilyReviserModel.TempFolder();
+        var blocked = Path.Combine(folder, "blocked");
+        File.WriteAllText(blocked, "a file where the repository folder should be");
+        var tree = new ExportTabHelper(model.UiDoc).GetListFamilyTypeInfo(model.UiDoc, true);
+        var families = tree.SelectMany(c => c.Children).ToList();
+        families.Single(f => f.Name == "Door").SelectedRepository = new RepositoryInfo(true, "Blocked", blocked);
+        families.Single(f => f.Name == "Window").SelectedRepository = new RepositoryInfo(true, "Repo", folder);
+        var finished = 0;
+        ExportEventHandler.Instance.ProgressFinished += () => finished++;
+        ExportEventHandler.Instance.IsCancelled = false;
+        ExportEventHandler.Instance.Items = families;
+        ExportEventHandler.Instance.RepositorySettings = new RepositorySettings();
+
+        ExportEventHandler.ExternalEvent.Raise();
+
+        Assert.Equal(1, finished);
+        Assert.True(File.Exists(Path.Combine(folder, "Window.rfa")));
+        Assert.Equal("a file where the repository folder should be", File.ReadAllText(blocked));
+    }
+
+    [Fact]
+    public void Rename_by_find_and_replace_is_written_to_the_model_and_undo_restores_the_names()
+    {
+        var model = new FamilyReviserModel();
+        var full = new FamilyTypeManager(model.UiDoc, false).GetAllFamilyTypes();
+        FamilyReviserData.OriginalFamilyTypes = full;
+        var current = FamilyTypeInfo.CloneAndClearCache(full);
+        var undoSnapshot = FamilyTypeInfo.CloneAndClearCache(current);
+        var door = current.First(r => r.FamilyInfo.Name == "Door");
+
+        door.ChangeFamilyName("Door", "Gate", NameModificationWays.Replace, full, full, current);
+
+        Assert.All(current.Where(r => r.FamilyInfo.ElementId == model.Door.Id.Value), r => Assert.Equal("Gate", r.FamilyInfo.Name));
+        Assert.Equal(UpdateStates.Modified, door.FamilyChangeInfo.UpdateState);
+        Assert.Contains(undoSnapshot, r => r.FamilyInfo.Name == "Door" && !r.IsPropertyChanged);
+
+        var completed = new List<bool>();
+        EditEventHandler.Instance.ProcessCompleted += completed.Add;
+        EditEventHandler.Instance.IsCancelled = false;
+        EditEventHandler.Instance.UpdatedItems = FamilyTypeInfo.MapIndexToType(current);
+        EditEventHandler.ExternalEvent.Raise();
+
+        Assert.Equal(new[] { true }, completed);
+        Assert.Equal("Gate", model.Door.Name);
+
+        door.ChangeFamilyName("Gate", "Door", NameModificationWays.Replace, full, full, current);
+        Assert.Equal(UpdateStates.None, door.FamilyChangeInfo.UpdateState);
+    }
+
+    [Fact]
+    public void A_rename_to_an_existing_family_name_is_refused_and_not_written()
+    {
+        var model = new FamilyReviserModel();
+        var full = new FamilyTypeManager(model.UiDoc, false).GetAllFamilyTypes();
+        var current = FamilyTypeInfo.CloneAndClearCache(full);
+        var door = current.First(r => r.FamilyInfo.Name == "Door");
+
+        door.ChangeFamilyName("Door", "WINDOW", NameModificationWays.Replace, full, full, current);
+
+        Assert.Equal(UpdateStates.Error, door.FamilyChangeInfo.UpdateState);
+        Assert.Equal(ErrorReasons.DuplicateFamilyName, door.FamilyChangeInfo.ErrorReason);
+        Assert.Equal("Door", door.FamilyInfo.Name);
+        Assert.False(door.IsPropertyChanged);
+    }
+
+    [Fact]
+    public void A_workset_rule_picks_the_matching_types_and_their_instances_move_to_the_chosen_workset()
+    {
+        var model = new FamilyReviserModel();
+        model.Doc.IsWorkshared = true;
+        var walls = Workset.Create(model.Doc, "Walls");
+        var doorsWorkset = Workset.Create(model.Doc, "Doors");
+        foreach (var instance in model.Doc.AllElements.OfType<FamilyInstance>())
+            instance.AddParameter(new Parameter(BuiltInParameter.ELEM_PARTITION_PARAM, StorageType.Integer, walls.Id.IntegerValue));
+        model.Door900.AddParameter(new Parameter(BuiltInParameter.ALL_MODEL_TYPE_COMMENTS, StorageType.String, "Fire"));
+        var reader = new RevitDataReader(model.Doc);
+        WorksetStore.Initialize(reader.GetWorksets(false));
+        var rule = new Rule(true)
+        {
+            FirstParameter = reader.GetCommonParameters().Single(p => p.BuiltInParameter == BuiltInParameter.ALL_MODEL_TYPE_COMMENTS),
+            FirstParameterValue = "fire"
+        };
+        var rows = new FamilyTypeManager(model.UiDoc, false).GetAllFamilyTypes();
+
+        var matching = rows.Where(r => rule.EvaluateRule(reader, r.ElementID)).ToList();
+        matching.ForEach(r => r.Workset = WorksetStore.Find("Doors"));
+        WorkSetEventHandler.Instance.IsCancelled = false;
+        WorkSetEventHandler.Instance.FamilyTypes = matching;
+        WorkSetEventHandler.ExternalEvent.Raise();
+
+        Assert.Equal(new[] { "900" }, matching.Select(r => r.TypeName));
+        int WorksetOf(string typeName) => model.Doc.AllElements.OfType<FamilyInstance>().Single(i => i.Name == typeName)
+            .get_Parameter(BuiltInParameter.ELEM_PARTITION_PARAM).AsInteger();
+        Assert.Equal(doorsWorkset.Id.IntegerValue, WorksetOf("900"));
+        Assert.Equal(walls.Id.IntegerValue, WorksetOf("W1"));
+    }
+
+    [Theory]
+    [InlineData("Not Equals To", "Fire", false)]
+    [InlineData("Contains", "ir", true)]
+    [InlineData("Contains", "IR", false)]
+    public void A_rule_compares_the_parameter_value_by_its_evaluation(string evaluation, string value, bool expected)
+    {
+        var model = new FamilyReviserModel();
+        model.Door900.AddParameter(new Parameter(BuiltInParameter.ALL_MODEL_TYPE_COMMENTS, StorageType.String, "Fire"));
+        var reader = new RevitDataReader(model.Doc);
+        var rule = new Rule(true)
+        {
+            FirstParameter = reader.GetCommonParameters().Single(p => p.BuiltInParameter == BuiltInParameter.ALL_MODEL_TYPE_COMMENTS),
+            FirstParameterEvaluation = evaluation,
+            FirstParameterValue = value
+        };
+
+        Assert.Equal(expected, rule.EvaluateRule(reader, model.Door900.Id.Value));
+    }
+
+    [Fact]
+    public void A_rule_on_a_parameter_the_type_lacks_does_not_match()
+    {
+        var model = new FamilyReviserModel();
+        var reader = new RevitDataReader(model.Doc);
+        var rule = new Rule(true)
+        {
+            FirstParameter = reader.GetCommonParameters().Single(p => p.BuiltInParameter == BuiltInParameter.ALL_MODEL_TYPE_COMMENTS),
+            FirstParameterValue = ""
+        };
+
+        Assert.False(rule.EvaluateRule(reader, model.Door900.Id.Value));
+    }
+
+}
