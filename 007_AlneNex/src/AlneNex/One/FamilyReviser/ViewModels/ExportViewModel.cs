@@ -22,7 +22,7 @@ using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.Services;
 using AlneNex.One.FamilyReviser.Enums;
 using AlneNex.One.FamilyReviser.Handlers;
-using AlneNex.One.Commons.Helpers;
+using AlneNex.One.FamilyReviser.Helpers;
 using AlneNex.One.FamilyReviser.Interfaces;
 using AlneNex.One.FamilyReviser.Models;
 using AlneNex.One.FamilyReviser.Properties;

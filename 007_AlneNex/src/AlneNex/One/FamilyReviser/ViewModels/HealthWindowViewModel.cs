@@ -9,6 +9,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using AlneNex.One.Commons.Helpers;
+using AlneNex.One.FamilyReviser.Helpers;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.FamilyReviser.Models;
 using AlneNex.One.FamilyReviser.UI.Windows;

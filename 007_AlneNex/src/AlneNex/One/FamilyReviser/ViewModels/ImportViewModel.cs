@@ -10,7 +10,7 @@
  */
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Enums;
-using AlneNex.One.Commons.Helpers;
+using AlneNex.One.FamilyReviser.Helpers;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.FamilyReviser.Handlers;
 using AlneNex.One.LanguageDictionary;

@@ -9,6 +9,7 @@
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Helpers;
+using AlneNex.One.FamilyReviser.Helpers;
 using AlneNex.One.Commons.Services;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.FamilyReviser.Models;

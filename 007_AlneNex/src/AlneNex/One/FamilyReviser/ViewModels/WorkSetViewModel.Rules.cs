@@ -13,7 +13,7 @@ using Autodesk.Revit.DB;
 using AlneNex.One.Commons.ComboBoxControl;
 using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.FamilyReviser.Enums;
-using AlneNex.One.Commons.Helpers;
+using AlneNex.One.FamilyReviser.Helpers;
 using AlneNex.One.FamilyReviser.Models;
 using AlneNex.One.LanguageDictionary;
 using AlneNex.One.UIBehaviours.Extensions;

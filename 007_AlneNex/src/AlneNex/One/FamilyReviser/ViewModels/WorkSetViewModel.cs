@@ -13,7 +13,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.ComboBoxControl;
 using AlneNex.One.Commons.Extensions;
-using AlneNex.One.Commons.Helpers;
+using AlneNex.One.FamilyReviser.Helpers;
 using AlneNex.One.FamilyReviser.Handlers;
 using AlneNex.One.LanguageDictionary;
 using AlneNex.One.Revit.Comparers;

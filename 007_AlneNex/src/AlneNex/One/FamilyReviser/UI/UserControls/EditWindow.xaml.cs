@@ -10,6 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Helpers;
+using AlneNex.One.FamilyReviser.Helpers;
 using AlneNex.One.FamilyReviser.Models;
 using AlneNex.One.FamilyReviser.ViewModels;
 using AlneNex.One.UIBehaviours.Behaviors;

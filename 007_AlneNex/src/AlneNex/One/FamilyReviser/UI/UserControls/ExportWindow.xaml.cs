@@ -11,6 +11,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Helpers;
+using AlneNex.One.FamilyReviser.Helpers;
 using AlneNex.One.FamilyReviser.ViewModels;
 using Microsoft.Xaml.Behaviors;
 

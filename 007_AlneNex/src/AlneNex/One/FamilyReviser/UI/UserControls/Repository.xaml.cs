@@ -8,7 +8,7 @@
  */
 using AlneNex.One.Commons.UI.UserControls;
 using AlneNex.One.Commons.WindowControl;
-using AlneNex.One.Commons.Helpers;
+using AlneNex.One.FamilyReviser.Helpers;
 using AlneNex.One.FamilyReviser.Models;
 using AlneNex.One.LanguageDictionary;
 using AlneNex.One.FamilyReviser.ViewModels;

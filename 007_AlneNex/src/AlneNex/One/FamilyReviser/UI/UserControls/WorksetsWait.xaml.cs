@@ -16,7 +16,7 @@ using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.FamilyReviser.Enums;
 using AlneNex.One.FamilyReviser.Models;
 using Support;
-using AlneNex.One.Commons.Helpers;
+using AlneNex.One.FamilyReviser.Helpers;
 using AlneNex.One.LanguageDictionary;
 
 namespace AlneNex.One.FamilyReviser.UI.UserControls

@@ -14,6 +14,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Helpers;
+using AlneNex.One.FamilyReviser.Helpers;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.FamilyReviser.Handlers;
 using AlneNex.One.FamilyReviser.UI.UserControls;
