@@ -9,4 +9,7 @@ namespace Support;
 internal static class ParameterCache2
 {
     private static readonly Dictionary<ElementId, List<Parameter>> DicViewsPrints = new Dictionary<ElementId, List<Parameter>>();
+
+    internal static void Clear() => DicViewsPrints.Clear();
+
 }

@@ -1,6 +1,7 @@
 /*
  * Writes the element ids of the picked instances into the saved selection filter identified by
- * CurrentSelectionInfo, replacing its previous contents, inside one transaction. Instances and
+ * CurrentSelectionInfo (created under its name when it does not exist yet), replacing its previous
+ * contents, inside one transaction. Instances and
  * CurrentSelectionInfo must both be set before the event runs.
  */
 using System.Collections.Generic;
@@ -38,9 +39,10 @@ namespace Support
             using (Transaction trans = new Transaction(doc))
             {
                 TransactionStatus ts = trans.Start(this.GetName());
-                // If the id does not resolve to a SelectionFilterElement, nothing is written, but
-                // the transaction still commits.
-                SelectionFilterElement sfe = doc.GetElement(new ElementId(this.CurrentSelectionInfo.Id)) as SelectionFilterElement;
+                // A selection that does not exist yet is created under its name.
+                SelectionFilterElement sfe = doc.GetElement(new ElementId(this.CurrentSelectionInfo.Id)) as SelectionFilterElement
+                    ?? SelectionFilterElement.Create(doc, this.CurrentSelectionInfo.Name);
+
                 List<ElementId> eles = this.Instances.Select(t => t.Element.Id).ToList();
 
                 if (sfe != null)

@@ -36,12 +36,12 @@ public class Command : ExternalCommandBase
 
     public override Result Execute()
     {
-        var uiDocument = _uiApp.GetActiveUIDocument();
-        ReOrderingManager.Logger.LogMethodStarted();
+        var uiDocument = _uiApp.ActiveUIDocument;
+        ReOrderingManager.Logger.Enter();
         if (RevitController.Instance.UIDocumentMainView == null)
         {
             ReOrderingManager.SetWindow(_uiApp);
-            var mainWindow = MainWindow.Create(uiDocument, uiDocument.GetDocument());
+            var mainWindow = MainWindow.Create(uiDocument, uiDocument.Document);
             // Registering the window before Show is what makes the check above send later runs to
             // Activate.
             RevitController.Instance.SetMainView(mainWindow);
@@ -53,7 +53,8 @@ public class Command : ExternalCommandBase
             RevitController.Instance.UIDocumentMainView.Activate();
         }
 
-        ReOrderingManager.Logger.LogMethodEnded();
+        ReOrderingManager.Logger.Exit();
+
         return Result.Succeeded;
     }
 

@@ -23,6 +23,11 @@ public class InstanceFamily : BaseElement, INavigatorItem
 
     public string CategoryName => Parent?.Name;
 
+    public InstanceCategory Category => Parent as InstanceCategory;
+
+    public IEnumerable<InstanceType> InstanceTypes => Children.Cast<InstanceType>();
+
+
     #endregion Public Properties
 
     #region Public Methods

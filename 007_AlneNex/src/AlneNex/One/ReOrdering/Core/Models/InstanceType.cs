@@ -15,6 +15,11 @@ public class InstanceType : BaseElement, INavigatorItem
 
     public string CategoryName => Parent?.Parent?.Name;
 
+    public InstanceFamily Family => Parent as InstanceFamily;
+
+    public IEnumerable<Instance> Instances => Children.Cast<Instance>();
+
+
     #endregion Public Properties
 
     #region Public Methods

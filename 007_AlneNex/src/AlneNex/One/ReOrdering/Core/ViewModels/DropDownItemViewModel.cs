@@ -27,4 +27,6 @@ public class DropDownItemViewModel
     public BitmapImage? Image => _image;
     public int ImageWidth { get => _imageWidth; set => _imageWidth = value; }
     public bool IsHidden { get => _isHidden; set => _isHidden = value; }
+    public bool IsEnabled { get; set; }
+
 }

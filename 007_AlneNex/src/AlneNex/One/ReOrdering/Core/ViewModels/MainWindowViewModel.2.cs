@@ -12,6 +12,9 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Models;
+using AlneNex.One.Commons.UI.Windows;
+using AlneNex.One.LanguageDictionary;
+using AlneNex.One.Revit;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.ReOrdering.Core.Models;
 using AlneNex.One.ReOrdering.Core.Models.Enums;
@@ -52,7 +55,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
 
                     if (elementIds.Count() > 0)
                     {
-                        OrderingManager.GetInstance().ShowSelectedElements(BindingData.GetInstance().ActiveDoc, elementIds);
+                        AppState.ActiveUIDocument.ShowElements(elementIds);
                     }
                 }
             }
@@ -77,7 +80,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
 
                     if (elementIds.Count() > 0)
                     {
-                        ViewHandler.GetInstance().SelectElements(FindRevitView.GetInstance().GetActiveView(BindingData.GetInstance().ActiveDoc), elementIds);
+                        AppState.ActiveUIDocument.Selection.SetElementIds(elementIds);
                     }
                 }
             }
@@ -95,7 +98,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         {
             if (isIsolated)
             {
-                if (!Statics.StaticFieldsData.GetInstance().AllowLockedView.Contains(FindRevitView.GetInstance().GetActiveView(BindingData.GetInstance().ActiveDoc).ViewType))
+                if (AppState.ActiveUIDocument.ActiveView.CanUseTemporaryVisibilityModes())
                 {
                     // With no filtered rows the method returns before any event is queued, so
                     // isIsolated keeps its value.
@@ -111,8 +114,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                     // neither locked nor reset.
                     if (instances == null || !instances.Any())
                     {
-                        var showResult = HandleWindow.BasicWpfWindow.GetInstance()
-                            .ShowWarningMessage(Statics.StaticFieldsData.GetInstance().IsolateMessage);
+                        var showResult = ShowMessage.Show(LangDictRO.PleaseSelectOneOrMoreElementsToIsolate, Window);
                         return;
                     }
 
@@ -123,24 +125,24 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                     // it cannot miss completion.
                     TempIsolateEvent isolateEvent = new TempIsolateEvent();
 
-                    isolateEvent.SetTaskID(elementsIds.ToList());
-                    isolateEvent.SetLockStatus(true);
+                    isolateEvent.lstEles = elementsIds.ToList();
+                    isolateEvent.isIsolate = true;
                     isolateEvent.TaskFinished += ToggleIsolate;
-                    ExternalEventManager.GetInstance().SetRequest(isolateEvent);
-                    ExternalEventRequest request = ExternalEventManager.ExternalEvent.Raise();
+                    RevitController.Instance.ExternalEventManager.AddRequest(isolateEvent);
+                    ExternalEventRequest request = RevitController.Instance.ExternalEvent.Raise();
 
                     return;
                 }
             }
 
-            // Reset path: SetLockStatus(false) with no ids releases the temporary isolation, and
+            // Reset path: isIsolate false with no ids releases the temporary isolation, and
             // the flag is toggled back when the event finishes.
             var resetView = new TempIsolateEvent();
-            resetView.SetLockStatus(false);
+            resetView.isIsolate = false;
 
             resetView.TaskFinished += ToggleIsolate;
-            ExternalEventManager.GetInstance().SetRequest(resetView);
-            ExternalEventRequest resetRequest = ExternalEventManager.ExternalEvent.Raise();
+            RevitController.Instance.ExternalEventManager.AddRequest(resetView);
+            ExternalEventRequest resetRequest = RevitController.Instance.ExternalEvent.Raise();
         }
 
         /// <summary>
@@ -166,9 +168,9 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             // and colorHandler then repaints every filtered row, not just the edited ones, so
             // colours of rows outside the selection are reapplied too.
             ColorizeRowWindow colorWindow = new ColorizeRowWindow(instances);
-            colorWindow.SetBinding(WindowBinding);
+            colorWindow.Owner = Window;
             var result = colorWindow.ShowDialog();
-            colorHandler.Colorize(FilteredInstances);
+            colorHandler.UpdateAppliedColorSet(FilteredInstances);
         }
 
         /// <summary>
@@ -293,7 +295,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                 {
                     OnDataEntryCheckBoxChanged(false);
                 }
-                UpdateSelectionState();
+                UpdateSelectedStatus();
             }
         }
 
@@ -414,7 +416,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                     return;
                 }
                 currentState = value;
-                AllowActiveView = IsDataGridVisible && currentState == CurrentState.ActiveView;
+                AllowActiveView = DataGridVisibility && currentState == CurrentState.ActiveView;
 
                 OnPropertyChanged(() => ElementsOption);
             }
@@ -564,15 +566,15 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             if (!checkedElements.Any())
             {
                 bool isEmpty = FilteredInstances != null && FilteredInstances.Count == 0;
-                var showResult = HandleWindow.BasicWpfWindow.GetInstance().ShowSnackBarMessage(isEmpty
-                    ? Statics.StaticFieldsData.GetInstance().NoElementsToClearMessage
-                    : Statics.StaticFieldsData.GetInstance().ClearBeforemMessage, WindowBinding, snackbarWaitingPeriod: 250);
+                var showResult = ShowMessage.Show(isEmpty
+                    ? LangDictRO.NoAvailableElementsInCurrentView
+                    : LangDictRO.PleaseSelectAtLeastOneElementClearParaVal, Window, 250);
                 return;
             }
             // Cancel leaves every row untouched. Only OK in the OKCancel box makes the dialog call
             // return true.
-            if (HandleWindow.BasicWpfWindow.GetInstance().ShowMessageBoxDialog(Statics.StaticFieldsData.GetInstance().ClearResetMessage,
-                WindowBinding, 300, Commons.Enums.MessageBoxButtons.OKCancel))
+            if (ShowMessage.Show(LangDictRO.SureToRemoveValueParaInModel,
+                Window, 300, Commons.Enums.MessageBoxButtons.OKCancel))
             {
                 checkedElements.ToList().ForEach(x => x.ClearValue());
                 ApplyModifications();
@@ -595,14 +597,15 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                 .Where(x => x.IsSelected == true && x.IsModified);
 
             ApplyOrderingValueEvent applyEvent = new ApplyOrderingValueEvent();
-            applyEvent.SetObject(selectedElements.ToList());
-            applyEvent.SetBinding(WindowBinding);
-            applyEvent.SetCommandId("ReOrdering_ApplyModifcations");
-            applyEvent.SetTaskData(GetTaskData());
+            applyEvent.Instances = selectedElements.ToList();
+            applyEvent.Window = Window;
+            applyEvent.TransactionName = "ReOrdering_ApplyModifcations";
+            // No numbering: the pending edits themselves are written.
+            applyEvent.Numbering = null;
 
             applyEvent.ApplyFinished += OnApplyFinished;
-            ExternalEventManager.GetInstance().SetRequest(applyEvent);
-            ExternalEventRequest request = ExternalEventManager.ExternalEvent.Raise();
+            RevitController.Instance.ExternalEventManager.AddRequest(applyEvent);
+            ExternalEventRequest request = RevitController.Instance.ExternalEvent.Raise();
         }
 
         /// <summary>
@@ -616,15 +619,15 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             if (!FilteredInstances.Where(x => x.IsSelected == true).Any())
             {
                 bool isEmpty = FilteredInstances != null && FilteredInstances.Count == 0;
-                var showResult = HandleWindow.BasicWpfWindow.GetInstance().ShowSnackBarMessage(isEmpty
-                    ? Statics.StaticFieldsData.GetInstance().NoElementsToApplyMessage
-                    : Statics.StaticFieldsData.GetInstance().NoElementsSelectedMessage, WindowBinding, snackbarWaitingPeriod: 250);
+                var showResult = ShowMessage.Show(isEmpty
+                    ? LangDictRO.NoAvailableElementsInCurrentView
+                    : LangDictRO.PleaseSelectAtLeastOneElementApplyOrder, Window, 250);
                 return false;
             }
             if (!FilteredInstances.Where(x => x.IsModified).Any())
             {
-                var showResult = HandleWindow.BasicWpfWindow.GetInstance().ShowSnackBarMessage(Statics.StaticFieldsData.GetInstance().NoModificationsMessage,
-                    WindowBinding, snackbarWaitingPeriod: 250);
+                var showResult = ShowMessage.Show(LangDictRO.NoChangesFound,
+                    Window, 250);
                 return false;
             }
             return true;
@@ -655,39 +658,41 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             view.Refresh();
             InstancesView = view;
 
-            ChangeTracker.Reset();
+            Instances?.ToList().ForEach(x => x.UpdateStates = UpdateStates.Existing);
             EnableBatchButtons = false;
             EnableOrderButton = false;
             NoOfElements = 0;
             NoOfSelectedElements = 0;
             EnableLineOrderButton = false;
-            foreach (InstanceCategory category in Categories)
+            foreach (InstanceCategory category in FilteredInstanceCategories)
             {
                 category.UpdateOrder(false);
             }
-            FamilyNavigator.IsAllChecked = false;
+            FamilyNavigatorViewModel.IsSelectAllChecked = false;
         }
 
         /// <summary>
         /// Keeps only categories that have at least one instance, and uses an empty set when
-        /// AllCategories is null. The navigators must be built before their IsAllChecked flags are
-        /// set. The three RefreshAsync tasks are started and not awaited, so isLoading goes back to
+        /// InstanceCategories is null. The navigators must be built before their IsSelectAllChecked
+        /// flags are set. The three AllItemsChecked tasks are started and not awaited, so isLoading goes back to
+
         /// false right after they start, and any refresh work that runs later sees it as false.
         /// </summary>
         private void ReloadCategories()
         {
             isLoading = true;
-            IEnumerable<InstanceCategory> categories = AllCategories == null
+            IEnumerable<InstanceCategory> categories = InstanceCategories == null
                 ? Enumerable.Empty<InstanceCategory>()
-                : AllCategories.Where(x => x.Instances.Any());
-            Categories = new ObservableCollection<InstanceCategory>(categories);
+                : InstanceCategories.Where(x => x.Instances.Any());
+            FilteredInstanceCategories = new ObservableCollection<InstanceCategory>(categories);
             BuildNavigators();
-            FamilyNavigator.IsAllChecked = true;
-            _ = FamilyNavigator.RefreshAsync();
-            TypeNavigator.IsAllChecked = true;
-            _ = TypeNavigator.RefreshAsync();
-            ParameterNavigator.IsAllChecked = true;
-            _ = ParameterNavigator.RefreshAsync();
+            FamilyNavigatorViewModel.IsSelectAllChecked = true;
+            _ = FamilyNavigatorViewModel.AllItemsChecked();
+            TypeNavigatorViewModel.IsSelectAllChecked = true;
+            _ = TypeNavigatorViewModel.AllItemsChecked();
+            CategoryNavigatorViewModel.IsSelectAllChecked = true;
+            _ = CategoryNavigatorViewModel.AllItemsChecked();
+
             UpdateExpanderStates();
             isLoading = false;
         }

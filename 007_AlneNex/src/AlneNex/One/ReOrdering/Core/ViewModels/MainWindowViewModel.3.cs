@@ -16,7 +16,11 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using AlneNex.One.ReOrdering.Core.Models;
 using AlneNex.One.ReOrdering.Core.Models.Enums;
+using AlneNex.One.Commons.UI.Windows;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.ReOrdering.Core.UserControls;
+using AlneNex.One.ReOrdering.UI.Windows;
+using AlneNex.One.Revit;
 using AlneNex.One.SectionBox.Helpers;
 using AlneNex.One.SectionBox.Models.Enums;
 using AlneNex.One.UIBehaviours.Extensions;
@@ -127,7 +131,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
 
             IsEnabled = false;
             // Maps each checked type to its instances; a null IsChecked counts as unchecked.
-            var instanceTypes = InstanceTypes?.Where(w => w.IsChecked ?? false)?.ToDictionary(s => s, s => s.Instances);
+            var instanceTypes = InstanceTypes?.Where(w => w.IsChecked)?.ToDictionary(s => s, s => s.Instances);
 
             // The first instance of each checked type stands for that type in the name
             // intersections further down.
@@ -141,15 +145,15 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             // primary-instance search has candidates.
             foreach (var instance in allInstances)
             {
-                if (instance.SelectedSheetNumberParameterName == null || instance.SelectedSheetNumberParameterName.Count < 1)
+                if (instance.SelectedParameter == null)
                 {
-                    ParameterCache2.SetDefaultParameters(instance);
+                    SetDefaultParameters(instance);
                 }
             }
             // The progress window is a WPF window, so it is created, updated and closed only
             // through View's dispatcher.
             ProgressWindow progressWindow = null;
-            View.Dispatcher.Invoke(() =>
+            Window.Dispatcher.Invoke(() =>
             {
                 progressWindow = new ProgressWindow();
                 progressWindow.Show();
@@ -160,7 +164,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             // instances give a step of 12, so the bar moves only when the index reaches 12.
             var showStep = sheetsCount < 20 ? sheetsCount : sheetsCount / 20;
 
-            View.Dispatcher.Invoke(() => progressWindow.LoadingText = ReOrderingConstants.LoadingSheetExtractTitle);
+            Window.Dispatcher.Invoke(() => progressWindow.LabelMessage = LangDictRO.EvaluatingInstanceParaVal);
             foreach (var (_, instances) in instanceTypes)
             {
                 var mainInstance = PickPrimaryInstance(instances);
@@ -169,11 +173,11 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                 {
                     // When more than one instance in a type has several selected names, no layout
                     // is copied for that type and progress simply jumps by the type's size.
-                    if (instances.Count(c => c.SelectedSheetNumberParameterName.Count > 1) > 1)
+                    if (instances.Count(c => c.SelectedParameter == null) > 1)
                     {
                         progressIndex += instances.Count();
                         var progress = progressIndex * 100 / sheetsCount;
-                        View.Dispatcher.Invoke(() => progressWindow.ProgressBarValue = progress);
+                        Window.Dispatcher.Invoke(() => progressWindow.PropagateProgressToView(progress));
                     }
                     else
                     {
@@ -186,15 +190,15 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                             var progress = progressIndex * 100 / sheetsCount;
                             if (progressIndex % showStep == 0)
                             {
-                                View.Dispatcher.Invoke(() => progressWindow.ProgressBarValue = progress);
+                                Window.Dispatcher.Invoke(() => progressWindow.PropagateProgressToView(progress));
                             }
                             progressIndex++;
-                            instance.DisplayParameterValues = new ObservableCollection<ParameterInfo>(mainInstance.DisplayParameterValues.Select(s => instance.DisplayParameterValues.FirstOrDefault(w => w.Name == s.Name) ?? s));
-                            var names = mainInstance.SelectedSheetNumberParameterName.Select(s => s.Name).ToList();
-                            var itemsToSelect = instance.DisplayParameterValues.Where(w => names.Contains(w.Name)).ToList();
+                            instance.ParameterInfoCollection = new ConcurrentBag<ParameterInfo>(mainInstance.ParameterInfoCollection.Select(s => instance.ParameterInfoCollection.FirstOrDefault(w => w.Name == s.Name) ?? s));
+                            var names = new List<string> { mainInstance.SelectedParameter.Name };
+                            var itemsToSelect = instance.ParameterInfoCollection.Where(w => names.Contains(w.Name)).ToList();
                             // The selection is rebuilt by name from the primary's selection, so it
                             // points at the instance's new list entries.
-                            instance.SelectedSheetNumberParameterName = new ObservableCollection<ParameterInfo>(itemsToSelect);
+                            instance.SelectedParameter = itemsToSelect.FirstOrDefault();
                         }
                     }
                 }
@@ -202,8 +206,8 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
 
             // Parameters are the first representative's names, sorted by name, that every
             // representative also has. Representatives [A,B,C] and [B,C,D] give B, C.
-            var orderedParameters = allInstances?.Select(s => s.DisplayParameterValues.OrderBy(o => o.Name)).ToList();
-            var parameterBags = allInstances?.Select(s => new ConcurrentBag<ParameterInfo>(s.DisplayParameterValues)).ToList();
+            var orderedParameters = allInstances?.Select(s => s.ParameterInfoCollection.OrderBy(o => o.Name)).ToList();
+            var parameterBags = allInstances?.Select(s => new ConcurrentBag<ParameterInfo>(s.ParameterInfoCollection)).ToList();
             Parameters = new ObservableCollection<ParameterInfo>(orderedParameters[0]
                 .Where(p => orderedParameters.All(list => list.Any(w => w.Name == p.Name))));
             progressIndex = 1;
@@ -212,13 +216,13 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             var parametersCount = Instances.Count * Parameters.Count;
             showStep = parametersCount < 20 ? parametersCount : parametersCount / 20;
 
-            View.Dispatcher.Invoke(() => progressWindow.LoadingText = ReOrderingConstants.LoadingViewExtractTitle);
+            Window.Dispatcher.Invoke(() => progressWindow.LabelMessage = LangDictRO.CollectingCommonParameters);
 
             foreach (var parameter in Parameters)
             {
                 // Looks at every instance, checked or not, and keeps only those that carry this
                 // parameter name.
-                var instanceParameters = Instances.ToDictionary(s => s, s => s.DisplayParameterValues.FirstOrDefault(w => w.Name == parameter.Name))
+                var instanceParameters = Instances.ToDictionary(s => s, s => s.ParameterInfoCollection.FirstOrDefault(w => w.Name == parameter.Name))
                     .Where(w => w.Value != null).ToList();
                 if (instanceParameters.Count == 0)
                 {
@@ -226,7 +230,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                     // share, which is Instances.Count.
                     progressIndex += parametersCount / Parameters.Count;
                     var progress = progressIndex * 100 / parametersCount;
-                    View.Dispatcher.Invoke(() => progressWindow.ProgressBarValue = progress);
+                    Window.Dispatcher.Invoke(() => progressWindow.PropagateProgressToView(progress));
                     continue;
                 }
 
@@ -235,16 +239,16 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                     var progress = progressIndex * 100 / parametersCount;
                     if (progressIndex % showStep == 0)
                     {
-                        View.Dispatcher.Invoke(() => progressWindow.ProgressBarValue = progress);
+                        Window.Dispatcher.Invoke(() => progressWindow.PropagateProgressToView(progress));
                     }
                     progressIndex++;
                     var parameterInfo = instanceParameter.Value;
                     // Each parameter is passed to its own Refresh callback, if one is set.
-                    parameterInfo?.Refresh?.Invoke(parameterInfo);
+                    parameterInfo?.EvaluateParameter?.Invoke(parameterInfo);
                 }
             }
 
-            View.Dispatcher.Invoke(() => progressWindow.Close());
+            Window.Dispatcher.Invoke(() => progressWindow.Close());
 
             // Uses the same name intersection as Parameters, but draws it from the snapshot bags
             // rather than from the name-sorted lists.
@@ -270,7 +274,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                 // With no shared parameters the view reports no elements, order button
                 // availability is recomputed on the UI thread, and the order button is turned off.
                 HasElements = false;
-                View.Dispatcher.Invoke(() => ViewModelHelper.IsOrderButtonAvailable());
+                Window.Dispatcher.Invoke(() => UpdateButtonStates());
                 if (IsOrderButtonEnabled)
                 {
                     IsOrderButtonEnabled = false;
@@ -288,17 +292,17 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         private static Instance PickPrimaryInstance(IEnumerable<Instance> instances)
         {
             if (instances == null || !instances.Any()) return null;
-            var filtered = instances.Where(w => w.SelectedSheetNumberParameterName != null && w.SelectedSheetNumberParameterName.Count > 0);
+            var filtered = instances.Where(w => w.SelectedParameter != null);
 
             var firstOrDeafult = filtered.FirstOrDefault();
             if (firstOrDeafult != null)
             {
-                var elementId = firstOrDeafult.ElementId;
-                if (ViewModelHelper.IsLinkedElementId(elementId.GetValueOrDefault()))
+                var elementId = firstOrDeafult.Element?.Id;
+                if (firstOrDeafult.Element?.Document?.IsLinked ?? false)
                 {
                     foreach (var instance in filtered)
                     {
-                        if (!instance.SelectedSheetNumberParameterName.IsAllNullOrSpaceString())
+                        if (!string.IsNullOrWhiteSpace(instance.SelectedParameter.Value))
                         {
                             return instance;
                         }
@@ -316,22 +320,22 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         [BindableMethod("SectionBox")]
         public void SectionBox()
         {
-            var uiDocument = AlneNexApplication.ActiveUiDocument;
+            var uiDocument = AppState.ActiveUIDocument;
             var document = uiDocument.Document;
 
             if (Instances == null || Instances.Count < 1)
                 return;
 
-            var instanceTypes = Instances.Where(w => w.IsChecked ?? false);
+            var instanceTypes = Instances.Where(w => w.IsSelected);
             if (!instanceTypes.Any())
             {
-                AlertService.ShowNoSelectionMessage(R.Tooltip_NoElementFound);
+                ShowMessage.Show(LangDictCommon.NoElementsSelected, Window);
                 return;
             }
 
-            var selectedElements = instanceTypes.Select(el => el.GetEl(document)).ToList();
+            var selectedElements = instanceTypes.Select(el => el.Element).ToList();
 
-            PluginEntry.ExecuteSectionBox(nameof(ReOrdering), uiDocument, SectionBoxPluginOpened.FromPlugin, AlneNexApplication.SelectedElements, selectedElements, AlneNexApplication.Settings);
+            SectionBoxManager.ShowSectionBox(nameof(ReOrdering), uiDocument, SectionBoxPluginOpened.FromPlugin, ReOrderingManager.Logger, selectedElements, Window);
         }
 
         /// <summary>
@@ -341,50 +345,50 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         /// </summary>
         private void SaveSelection()
         {
-            var document = AlneNexApplication.ActiveUiDocument.Document;
+            var document = AppState.ActiveUIDocument.Document;
 
             if (Instances == null || Instances.Count < 1)
                 return;
 
-            var instanceTypes = Instances.Where(w => w.IsChecked ?? false);
+            var instanceTypes = Instances.Where(w => w.IsSelected);
             if (!instanceTypes.Any())
             {
-                AlertService.ShowNoSelectionMessage(R.Tooltip_NoElementFound);
+                ShowMessage.Show(LangDictCommon.NoElementsSelected, Window);
                 return;
             }
 
-            var savedSelections = document.GetAllSavedSelection();
-            var filterparams = document.GetAllOfClass<ParameterFilterElement>()?.Select(s => s.Name);
-            var modalView = ViewModelHelper.CreateNewNameWindow(filterparams, savedSelections.Select(ss => ss.Name),
-                AlneNexApplication.Settings);
+            var savedSelections = new FilteredElementCollector(document).OfClass(typeof(SelectionFilterElement)).Select(s => new SavedSelection(s.Name, s.Id.Value)).ToList();
+            var filterparams = new FilteredElementCollector(document).OfClass(typeof(ParameterFilterElement)).Select(s => s.Name);
+            var modalView = new NewSelectionNameViewModel(filterparams, savedSelections.Select(ss => ss.Name));
 
             // The request is built only when CurrentModifier returns true for the dialog.
-            if (PluginHelper.CurrentModifier(modalView))
+            if (modalView.ShowDialog(Window))
             {
-                var savedSelection = new SavedSelection(modalView.SelectedName, -1);
-                if (modalView.SavingMode == SavingMode.Create)
+                // An update writes into the saved selection of that name; a new name creates one.
+                var savedSelection = savedSelections.FirstOrDefault(s => s.Name == modalView.SelectionName) ?? new SavedSelection(modalView.SelectionName, -1);
+                if (modalView.Mode == SavingMode.Save)
                 {
                     var request = new SaveSelectionEvent
                     {
-                        SavedSelection = savedSelection,
+                        CurrentSelectionInfo = savedSelection,
                         Instances = instanceTypes
                     };
-                    AlneNexApplication.ExEventService.RaiseRequest(request);
-                    AlneNexApplication.SaveElementsExternalEvent.Raise();
+                    RevitController.Instance.ExternalEventManager.AddRequest(request);
+                    RevitController.Instance.ExternalEvent.Raise();
                     return;
                 }
                 // An update also carries the existing saved selections; any other saving mode
                 // sends nothing.
-                if (modalView.SavingMode == SavingMode.Update)
+                if (modalView.Mode == SavingMode.Update)
                 {
                     var request = new UpdateSelectionEvent
                     {
-                        SavedSelection = savedSelection,
+                        CurrentSelectionInfo = savedSelection,
                         Instances = instanceTypes,
                         SavedSelections = savedSelections
                     };
-                    AlneNexApplication.ExEventService.RaiseRequest(request);
-                    AlneNexApplication.SaveElementsExternalEvent.Raise();
+                    RevitController.Instance.ExternalEventManager.AddRequest(request);
+                    RevitController.Instance.ExternalEvent.Raise();
                 }
             }
         }
@@ -397,17 +401,17 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         {
             if (!CategorySorting.IsElementsIsolate())
             {
-                ViewModelHelper.CheckOrUncheckRibbonButton(this);
+                IsolateChecked = false;
             }
             else
             {
-                if (AlneNexApplication.ActiveUiDocument.ActiveView.IsIsolateAllowed())
+                if (AppState.ActiveUIDocument.ActiveView.CanUseTemporaryVisibilityModes())
                 {
-                    ViewModelHelper.CheckOrUncheckRibbonButton(this, true);
+                    IsolateChecked = true;
                 }
                 else
                 {
-                    ViewModelHelper.CheckOrUncheckRibbonButton(this);
+                    IsolateChecked = false;
                 }
             }
         }

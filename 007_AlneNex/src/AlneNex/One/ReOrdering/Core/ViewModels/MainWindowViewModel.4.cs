@@ -19,7 +19,12 @@ using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.ReOrdering.Core.Models;
 using AlneNex.One.ReOrdering.Core.Models.Enums;
+using AlneNex.One.Commons.UI.Windows;
+using AlneNex.One.GeometryLibrary;
+using AlneNex.One.LanguageDictionary;
+using AlneNex.One.ReOrdering.Core.Properties;
 using AlneNex.One.ReOrdering.Core.UserControls;
+using AlneNex.One.Revit;
 using AlneNex.One.ReOrdering.Core.Utils;
 using AlneNex.One.ReOrdering.Core.Utils.Delegates;
 using Support;
@@ -41,7 +46,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             // to the same text.
             var dic = new Dictionary<string, object>
             {
-                {Resources.CalledFromFamilyEditorTooltip, FamilyOperationManager.GetIsInFamilyEditor()}
+                {Resources.CalledFromFamilyEditorTooltip, AppState.ActiveUIDocument?.Document?.IsFamilyDocument ?? false}
             };
 
             // Enum members with no case below get no entry.
@@ -50,54 +55,54 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                 switch (val)
                 {
                     case Disciplines.Architecture:
-                        dic.Add(Resources.Architecture, (int)val);
+                        dic.Add(LangDictRO.Architecture, (int)val);
                         break;
                     case Disciplines.Structure:
-                        dic.Add(Resources.Structure, (int)val);
+                        dic.Add(LangDictRO.Structure, (int)val);
                         break;
-                    case Disciplines.ElectricalNotPower:
-                        dic.Add(Resources.ElectricalNotPower, (int)val);
+                    case Disciplines.Electrical:
+                        dic.Add(LangDictRO.Electrical, (int)val);
                         break;
-                    case Disciplines.ElectricalPower:
-                        dic.Add(Resources.ElectricalPower, (int) val);
+                    case Disciplines.General:
+                        dic.Add(LangDictRO.General, (int) val);
                         break;
                     case Disciplines.Mechanical:
-                        dic.Add(Resources.Mechanical, (int)val);
+                        dic.Add(LangDictRO.Mechanical, (int)val);
                         break;
-                    case Disciplines.Sanitary:
-                        dic.Add(Resources.Sanitary, (int)val);
+                    case Disciplines.Piping:
+                        dic.Add(LangDictRO.Piping, (int)val);
                         break;
-                    case Disciplines.Cities:
-                        dic.Add(Resources.Cities, (int)val);
+                    case Disciplines.Infrastructure:
+                        dic.Add(LangDictRO.Infrastructure, (int)val);
                         break;
                 }
             }
 
-            // The predicate keeps a category when some entry value is a Disciplines flag set that
-            // includes the category's discipline. The families and types navigators reach the same
+            // The predicate keeps a category when some entry value is a discipline whose flags
+            // include the category's discipline. The families and types navigators reach the same
             // discipline through Family.Category.
-            var categoriesNavigator = new NavigatorViewModel<InstanceCategory>(Categories, dic, (element, dict) => dict.Any(d => d.Value is Disciplines disciplines && disciplines.HasFlag(element.Discipline)), true);
-            categoriesNavigator.Header = Resources.Categories;
-            categoriesNavigator.SearchHint = Resources.SearchCategories;
-            CategoriesNavigator = categoriesNavigator;
-            CategoriesNavigator.SelectionChangedHandler += OnCategorySelectionChanged;
+            var categoriesNavigator = new NavigatorViewModel<InstanceCategory>(FilteredInstanceCategories, dic, (element, dict) => dict.Any(d => d.Value is int disciplines && ((Disciplines)disciplines).HasFlag(element.Discipline)), true);
+            categoriesNavigator.ContentName = LangDictRO.Categories;
+            categoriesNavigator.HideUnCheckedName = LangDictRO.HideUnCheckedCat;
+            CategoryNavigatorViewModel = categoriesNavigator;
+            CategoryNavigatorViewModel.OnSelectionChanged += OnCategorySelectionChanged;
 
             // Starts empty and is replaced by OnCategorySelectionChanged once categories are
             // selected.
-            Families = new ObservableCollection<InstanceFamily>();
+            InstanceFamilies = new ObservableCollection<InstanceFamily>();
 
-            var familiesNavigator = new NavigatorViewModel<InstanceFamily>(Families, dic, (element, d) => d.Any(v => v.Value is Disciplines disciplines && disciplines.HasFlag(element.Category.Discipline)), false);
-            familiesNavigator.Header = Resources.Families;
-            familiesNavigator.SearchHint = Resources.SearchFamilies;
-            FamiliesNavigator = familiesNavigator;
-            FamiliesNavigator.SelectionChangedHandler += OnFamilySelectionChanged;
+            var familiesNavigator = new NavigatorViewModel<InstanceFamily>(InstanceFamilies, dic, (element, d) => d.Any(v => v.Value is int disciplines && ((Disciplines)disciplines).HasFlag(element.Category.Discipline)), false);
+            familiesNavigator.ContentName = LangDictRO.Families;
+            familiesNavigator.HideUnCheckedName = LangDictRO.HideUnCheckedFam;
+            FamilyNavigatorViewModel = familiesNavigator;
+            FamilyNavigatorViewModel.OnSelectionChanged += OnFamilySelectionChanged;
 
-            Types = new ObservableCollection<InstanceType>();
-            var typesNavigator = new NavigatorViewModel<InstanceType>(Types, dic, (t, d) => d.Any(v => v.Value is Disciplines discipline && discipline.HasFlag(t.Family.Category.Discipline)), false);
-            typesNavigator.Header = Resources.Types;
-            typesNavigator.SearchHint = Resources.SearchTypes;
-            TypesNavigator = typesNavigator;
-            TypesNavigator.SelectionChangedHandler += OnTypeSelectionChangedAsync;
+            InstanceTypes = new ObservableCollection<InstanceType>();
+            var typesNavigator = new NavigatorViewModel<InstanceType>(InstanceTypes, dic, (t, d) => d.Any(v => v.Value is int discipline && ((Disciplines)discipline).HasFlag(t.Family.Category.Discipline)), false);
+            typesNavigator.ContentName = LangDictRO.Types;
+            typesNavigator.HideUnCheckedName = LangDictRO.HideUnCheckedTypes;
+            TypeNavigatorViewModel = typesNavigator;
+            TypeNavigatorViewModel.OnSelectionChanged += OnTypeSelectionChangedAsync;
         }
 
         // ReSharper disable once InconsistentNaming
@@ -152,30 +157,30 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             switch (GetCurrentState())
             {
                 case CurrentState.WholeModel:
-                    Families = FilterFamilies(f => true);
-                    Types = FilterTypes(t => true);
+                    InstanceFamilies = FilterFamilies(f => true);
+                    InstanceTypes = FilterTypes(t => true);
                     break;
                 case CurrentState.ActiveView:
-                    Families = FilterFamilies(f => true);
-                    Types = FilterTypes(e => true);
+                    InstanceFamilies = FilterFamilies(f => true);
+                    InstanceTypes = FilterTypes(e => true);
                     break;
                 case CurrentState.Selection:
-                    Families = FilterFamilies(f => true);
-                    Types = FilterTypes(e => true);
+                    InstanceFamilies = FilterFamilies(f => true);
+                    InstanceTypes = FilterTypes(e => true);
                     break;
             }
 
             UpdateExpanderStates();
             // The filters return new collections, so each navigator must be handed them again to
             // show the change.
-            TypesNavigator.UpdateElements(Types);
-            FamiliesNavigator.UpdateElements(Families);
-            TypesNavigator.UpdateElements(Types);
+            TypeNavigatorViewModel.Items = (InstanceTypes);
+            FamilyNavigatorViewModel.Items = (InstanceFamilies);
+            TypeNavigatorViewModel.Items = (InstanceTypes);
             OnFamilySelectionChanged();
         }
 
         /// <summary>
-        /// Rebuilds Types from the families selected now, refreshes the types navigator, then
+        /// Rebuilds InstanceTypes from the families selected now, refreshes the types navigator, then
         /// passes the change on to the type handler.
         /// </summary>
         private void OnFamilySelectionChanged()
@@ -183,31 +188,31 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             switch (GetCurrentState())
             {
                 case CurrentState.WholeModel:
-                    Types = FilterTypes(t => true);
+                    InstanceTypes = FilterTypes(t => true);
                     break;
                 case CurrentState.ActiveView:
-                    Types = FilterTypes(t => true);
+                    InstanceTypes = FilterTypes(t => true);
                     break;
                 case CurrentState.Selection:
-                    Types = FilterTypes(t => true);
+                    InstanceTypes = FilterTypes(t => true);
                     break;
             }
 
             UpdateExpanderStates();
-            TypesNavigator.UpdateElements(Types);
+            TypeNavigatorViewModel.Items = (InstanceTypes);
             OnTypeSelectionChangedAsync();
         }
 
         private void DeselectAllTypes()
         {
             // Returns before BuildNavigators has run, while the navigator is still null.
-            if (TypesNavigator is null) return;
-            foreach (var instanceType in Types)
+            if (TypeNavigatorViewModel is null) return;
+            foreach (var instanceType in InstanceTypes)
             {
-                instanceType.IsSelected = false;
+                instanceType.IsChecked = false;
             }
 
-            TypesNavigator.UpdateElements(Types);
+            TypeNavigatorViewModel.Items = (InstanceTypes);
             UpdateExpanderStates();
         }
 
@@ -217,12 +222,12 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         /// </summary>
         private void DeselectAllFamilies()
         {
-            if (FamiliesNavigator is null) return;
-            foreach (var instanceFamily in Families)
+            if (FamilyNavigatorViewModel is null) return;
+            foreach (var instanceFamily in InstanceFamilies)
             {
-                instanceFamily.IsSelected = false;   
+                instanceFamily.IsChecked = false;   
             }
-            FamiliesNavigator.UpdateElements(Families);
+            FamilyNavigatorViewModel.Items = (InstanceFamilies);
             UpdateExpanderStates();
         }
 
@@ -231,11 +236,11 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         /// </summary>
         private void DeselectAllCategories()
         {
-            foreach (var instanceCategory in Categories)
+            foreach (var instanceCategory in FilteredInstanceCategories)
             {
-                instanceCategory.IsSelected = false;
+                instanceCategory.IsChecked = false;
             }
-            CategoriesNavigator.UpdateElements(Categories);
+            CategoryNavigatorViewModel.Items = (FilteredInstanceCategories);
             UpdateExpanderStates();
         }
 
@@ -245,8 +250,8 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         /// </summary>
         private ObservableCollection<InstanceFamily> FilterFamilies(Func<InstanceFamily, bool> G)
         {
-            return new ObservableCollection<InstanceFamily>(Categories
-                .Where(c => c.IsSelected)
+            return new ObservableCollection<InstanceFamily>(FilteredInstanceCategories
+                .Where(c => c.IsChecked)
                 .SelectMany(s => s.Families.Where(G))
                 .Cast<InstanceFamily>());
         }
@@ -255,18 +260,18 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         /// </summary>
         private ObservableCollection<InstanceType> FilterTypes(Func<InstanceType, bool> G)
         {
-            return new ObservableCollection<InstanceType>(Families
-                .Where(f => f.IsSelected)
+            return new ObservableCollection<InstanceType>(InstanceFamilies
+                .Where(f => f.IsChecked)
                 .SelectMany(s => s.InstanceTypes.Where(G))
                 .Cast<InstanceType>());
         }
         /// <summary>
-        /// If Types is null, the null-conditional gives null and the result is an empty collection.
+        /// If InstanceTypes is null, the null-conditional gives null and the result is an empty collection.
         /// </summary>
         private ObservableCollection<Instance> FilterInstances(Func<Instance, bool> G)
         {
-            return new ObservableCollection<Instance>(Types?
-                .Where(it => it.IsSelected)
+            return new ObservableCollection<Instance>(InstanceTypes?
+                .Where(it => it.IsChecked)
                 .SelectMany(s => s.Instances.Where(G))
                 .Cast<Instance>() ?? System.Linq.Enumerable.Empty<Instance>());
         }
@@ -278,17 +283,17 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         private void UpdateExpanderStates()
         {
 
-            if (Categories.Any(c => c.IsSelected))
+            if (FilteredInstanceCategories.Any(c => c.IsChecked))
                 IsAnyCategorySelected = true;
             else
                 IsAnyCategorySelected = false;
 
-            if (Families.Where(f => f.IsSelected).Any())
+            if (InstanceFamilies.Where(f => f.IsChecked).Any())
                 IsAnyFamilySelected = true;
             else
                 IsAnyFamilySelected = false;
 
-            if (Types.Where(it => it.IsSelected).Any())
+            if (InstanceTypes.Where(it => it.IsChecked).Any())
                 IsAnyTypeSelected = true;
             else
                 IsAnyTypeSelected = false;
@@ -304,10 +309,10 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         =>  new(OrderByVertices);
 
         public CommandBase OrderByIntersectCommand
-            =>  new(OrderByIntersect);
+            =>  new(CrossingOrder);
 
         public CommandBase OrderManuallyCommand 
-            =>  new(OrderManually);
+            =>  new(OrderFeatures);
 
         public CommandBase ClosestOrderCommand
             =>  new(OrderByClosest);
@@ -333,17 +338,17 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             // TaskFinished, FallbackTaskFinished and PendingAction, the last of these being
             // RunSelectionAsync here.
             ApplyOrderingValueEvent extraingIdRequest = new ApplyOrderingValueEvent();
-            extraingIdRequest.Elements = list;
-            extraingIdRequest.Document = ActiveDocument;
-            extraingIdRequest.operationTag = "ReOrdering_AutoOrder";
-            extraingIdRequest.PropertyData = GetPropertyData();
-            extraingIdRequest.TaskFinished += OnAutoOrderFinished;
-            extraingIdRequest.FallbackTaskFinished += OnOrderingFallback;
-            extraingIdRequest.PendingAction += RunSelectionAsync;
+            extraingIdRequest.Instances = list;
+            extraingIdRequest.Window = Window;
+            extraingIdRequest.TransactionName = "ReOrdering_AutoOrder";
+            extraingIdRequest.Numbering = CreateSequenceNumbering();
+            extraingIdRequest.TaskFinished += OnTaskFinished;
+            extraingIdRequest.FallbackTaskFinished += OnFallbackTaskFinished;
+            extraingIdRequest.ApplyFinished += OnApplyFinished;
             // The request is stored with the handler first and the external event is raised after
             // it, so the handler finds the request when the host runs it.
-            ExternalEvents.RequestHandlerEventHandler.Raise(extraingIdRequest);
-            var request = ExternalEvents.RequestHandlerEvent.Raise();
+            RevitController.Instance.ExternalEventManager.AddRequest(extraingIdRequest);
+            var request = RevitController.Instance.ExternalEvent.Raise();
         }
 
         private void OrderByVertices()
@@ -351,7 +356,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             // Instance states are turned off for the whole operation. Both the early return and
             // the end of the method turn them back on, and since every catch swallows its
             // exception, the last line runs on those paths as well.
-            SetInstanceStates(false);
+            IsEnabled = false;
 
             try
             {
@@ -359,45 +364,45 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                 // OperationCanceledException, which is caught below and ends the command quietly.
                 var nativelinesIds = ReferenceSelectors.GetElementsIds<DetailLine>();
                 IEnumerable<Line> lines =
-                    nativelinesIds.ToList().Select(l => (AppStates.Revit.Document.GetElement(l).Location as LocationCurve)?.Curve).Cast<Line>();
+                    nativelinesIds.ToList().Select(l => (AppState.ActiveUIDocument.Document.GetElement(l).Location as LocationCurve)?.Curve).Cast<Line>();
 
 
-                // Goes on only when there is an active document and it is open in the family
-                // editor; otherwise it returns at once.
-                if (ActiveDocument is null || !FamilyOperationManager.GetIsInFamilyEditor(ActiveDocument))
+                // Goes on only when there is an active project document; in the family editor or
+                // without a document it returns at once.
+                if (ActiveDocument is null || ActiveDocument.IsFamilyDocument)
                 {
-                    SetInstanceStates(true);
+                    IsEnabled = true;
                     return;
                 }
 
-                var geometryLines = GeometryHelper.ConvertToGeometryLines(lines.Select(l => l.Convert()));
+                var geometryLines = lines.Select(ToGeometryLine).GetOrderedOpenConnectedLines().ToList();
                 // Builds one polygon per selected instance, holding the points where the picked
                 // lines cross its vertices.
-                var list = FabricationFilters.GetElementsPolygons(SelectedInstances, IntersectionType.Vertex, lines.ToList());
+                var list = FabricationFilters.FilterByPolygon(SelectedInstances, IntersectionType.Vertex, geometryLines).ToList();
 
                 CheckPolygonValidity(geometryLines, list);
-                // Drops polygons that no line touched, then sorts by the numeric prefix and,
-                // within a prefix, by the X of the first intersection point. For example, (prefix
-                // 1, X 5), (1, 3) and (2, 0) come out as (1, 3), (1, 5), (2, 0).
+                // Drops polygons that no line touched, then sorts by the line segment that reaches
+                // them and, within a segment, by how far along it they are reached. For example,
+                // (segment 1, 0.5), (1, 0.3) and (2, 0) come out as (1, 0.3), (1, 0.5), (2, 0).
                 var ordered = list
-                    .Where(p => p.OrderedIntersectionPoints.Any())
-                    .OrderBy(p => (int)p.Instance.Prefix)
-                    .ThenBy(p => p.OrderedIntersectionPoints.First().X);
+                    .Where(p => p.IsIntersect)
+                    .OrderBy(p => p.IntersectIndex)
+                    .ThenBy(p => p.Parameter);
                 // OrderedInstances keeps this order, and the request below sends the same list.
-                OrderedInstances = new ObservableCollection<Instance>(ordered.Select(FindInstanceForPolygon));
+                OrderedInstances = new ObservableCollection<Instance>(ordered.Select(FindMatchingInstance));
 
                 // Same request pattern as AutoOrder, with a vertex tag and RefreshAsync as the
                 // pending action.
                 ApplyOrderingValueEvent extraingIdRequest = new ApplyOrderingValueEvent();
-                extraingIdRequest.Document = ActiveDocument;
-                extraingIdRequest.Elements = OrderedInstances.ToList();
-                extraingIdRequest.operationTag = "ReOrdering_VertexOrder";
-                extraingIdRequest.PropertyData = GetPropertyData();
-                extraingIdRequest.TaskFinished += OnVertexOrderFinished;
-                extraingIdRequest.FallbackTaskFinished += OnOrderingFallback;
-                extraingIdRequest.PendingAction += RefreshAsync;
-                ExternalEvents.RequestHandlerEventHandler.Raise(extraingIdRequest);
-                var request = ExternalEvents.RequestHandlerEvent.Raise();
+                extraingIdRequest.Window = Window;
+                extraingIdRequest.Instances = OrderedInstances.ToList();
+                extraingIdRequest.TransactionName = "ReOrdering_VertexOrder";
+                extraingIdRequest.Numbering = CreateSequenceNumbering();
+                extraingIdRequest.TaskFinished += OnTaskFinished;
+                extraingIdRequest.FallbackTaskFinished += OnFallbackTaskFinished;
+                extraingIdRequest.ApplyFinished += OnApplyFinished;
+                RevitController.Instance.ExternalEventManager.AddRequest(extraingIdRequest);
+                var request = RevitController.Instance.ExternalEvent.Raise();
             }
             catch (Autodesk.Revit.Exceptions.OperationCanceledException)
             {
@@ -406,18 +411,18 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             {
                 // The geometry exceptions below are handled the same way: each shows its message
                 // through AlertService.
-                bool retry = AlertService.ShowNoSelectionMessage(exception.Message);
+                bool retry = ShowMessage.Show(exception.ErrorMessage, Window);
             }
             catch (AlneNex.One.GeometryLibrary.NullStartPointException exception)
             {
-                bool retry = AlertService.ShowNoSelectionMessage(exception.Message);
+                bool retry = ShowMessage.Show(exception.ErrorMessage, Window);
             }
             catch (AlneNex.One.GeometryLibrary.UnconnectedShapeException exception)
             {
-                bool retry = AlertService.ShowNoSelectionMessage(exception.Message);
+                bool retry = ShowMessage.Show(exception.ErrorMessage, Window);
             }
 
-            SetInstanceStates(true);
+            IsEnabled = true;
         }
 
         #endregion

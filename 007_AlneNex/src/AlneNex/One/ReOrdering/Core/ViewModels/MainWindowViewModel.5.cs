@@ -2,8 +2,9 @@
  * Keeps the chosen rule set as an XML file in the add-in's location folder, filters the instance
  * list by search text, writes original parameter values back to instances, and warns when no
  * instance qualifies. Most private methods are one-line accessors that hand a property of this
- * class or of ViewModelLocator to the window. The shared state is ViewModelLocator's collections,
+ * class to the window. The shared state is the rule and instance collections,
  * InstancesView, the search fields lastSelectedValue and lastSearchText, and manualOrderer.
+
  */
 using System.Collections.Concurrent;
 using System.Collections.ObjectModel;
@@ -16,6 +17,12 @@ using System.Collections;
 using AlneNex.One.ReOrdering.Core.Models.Enums;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.ReOrdering.Core.Models;
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.ReOrdering.Core.UserControls;
 using AlneNex.One.UIBehaviours.Extensions;
 using Support;
@@ -29,11 +36,11 @@ public partial class MainWindowViewModel : ViewModelBase
     /// <summary>
     /// Wraps the rules in a new collection, so later adds or removes on the caller's collection
     /// leave the projected set unchanged; the Rule objects themselves are shared. The assignment
-    /// must come before SaveRules, which serializes ProjectedRules.
+    /// must come before SaveRules, which serializes Rules.
     /// </summary>
     private void ApplyRules(ObservableCollection<Rule> rules)
     {
-        ViewModelLocator!.ProjectedRules = new ObservableCollection<Rule>(rules);
+        Rules = new ObservableCollection<Rule>(rules);
         SaveRules();
     }
 
@@ -44,10 +51,10 @@ public partial class MainWindowViewModel : ViewModelBase
     /// </summary>
     private void SaveRules()
     {
-        var address = AppLocationService.InitializeLocationData();
+        var address = AlneNexApplication.LocalAppDataFolder;
         var fileAddress = Path.Combine(address, Configurations.SelectedRuleFileName);
         Directory.CreateDirectory(Path.GetDirectoryName(fileAddress)!);
-        var result = XMLUtility.SerialiseInfo(ViewModelLocator!.ProjectedRules, fileAddress);
+        var result = XMLUtility.SerialiseInfo(Rules, fileAddress);
     }
 
     /// <summary>
@@ -55,7 +62,7 @@ public partial class MainWindowViewModel : ViewModelBase
     /// </summary>
     private ObservableCollection<Rule> LoadRules()
     {
-        var address = AppLocationService.InitializeLocationData();
+        var address = AlneNexApplication.LocalAppDataFolder;
         var fileAddress = Path.Combine(address, Configurations.SelectedRuleFileName);
         return XMLUtility.DeserialiseInfo<ObservableCollection<Rule>>(fileAddress);
     }
@@ -64,8 +71,8 @@ public partial class MainWindowViewModel : ViewModelBase
 
     #region Command
 
-    public ICommand ClearSearchCommand => DelegateCommand.ActionCommand(ClearSearch);
-    public ICommand SearchCommand => DelegateCommand.ActionCommand(Search);
+    public ICommand ClearSearchCommand => new ActionCommand(ClearSearch);
+    public ICommand SearchCommand => new ActionCommand(Search);
 
     /// <summary>
     /// Backed by lastSelectedValue. The equality check skips PropertyChanged when the text is
@@ -86,7 +93,7 @@ public partial class MainWindowViewModel : ViewModelBase
     [BindableMethod(nameof(SearchTextChanged))]
     public void SearchTextChanged()
     {
-        IsSearched(this);
+        Search();
     }
 
     /// <summary>
@@ -99,7 +106,7 @@ public partial class MainWindowViewModel : ViewModelBase
         // are no instances.
         if (string.IsNullOrEmpty(SearchText) && string.IsNullOrEmpty(lastSearchText)) return;
         if (lastSearchText != null && lastSearchText.Equals(SearchText, StringComparison.OrdinalIgnoreCase)) return;
-        if (ViewModelLocator?.ObservableInstances == null || ViewModelLocator.ObservableInstances.Count <= 0) return;
+        if (Instances == null || Instances.Count <= 0) return;
 
         InstancesView.Refresh();
         // Recorded only after a refresh, so a search that returned early because the list was
@@ -119,9 +126,9 @@ public partial class MainWindowViewModel : ViewModelBase
 
         if (!string.IsNullOrEmpty(SearchText))
         {
-            if (!entity.Category.Name.Contains(SearchText, StringComparison.OrdinalIgnoreCase) &&
-                !entity.FamilyType.Family.Name.Contains(SearchText, StringComparison.OrdinalIgnoreCase) &&
-                !entity.FamilyType.Name.Contains(SearchText, StringComparison.OrdinalIgnoreCase) &&
+            if (!entity.CategoryName.Contains(SearchText, StringComparison.OrdinalIgnoreCase) &&
+                !entity.FamilyName.Contains(SearchText, StringComparison.OrdinalIgnoreCase) &&
+                !entity.TypeName.Contains(SearchText, StringComparison.OrdinalIgnoreCase) &&
                 !(entity.SelectedParameter?.Value?.Contains(SearchText, StringComparison.OrdinalIgnoreCase) ?? false)) return false;
         }
 
@@ -142,27 +149,27 @@ public partial class MainWindowViewModel : ViewModelBase
 
     private ObservableCollection<DropDownItemViewModel> GetDropDownItems()
     {
-        return ViewModelLocator!.LoadDropdownItems();
+        return ResetOverridesActions;
     }
 
     private DropDownItemViewModel GetSelectedDropDownItem()
     {
-        return ViewModelLocator!.SelectedDropdownItem;
+        return SelectedResetOverrideAction;
     }
 
     private ObservableCollection<ColorRamp> GetColorRamps()
     {
-        return ViewModelLocator!.LoadColorRamps();
+        return ColorRamps;
     }
 
     private ColorRamp GetSelectedColorRamp()
     {
-        return ViewModelLocator.CurrentColorRamp;
+        return SelectedColorRamp;
     }
 
     private bool IsFilterActive()
     {
-        return IsProgressbarOperating;
+        return isLoading;
     }
 
     private string GetStatusText()
@@ -172,52 +179,52 @@ public partial class MainWindowViewModel : ViewModelBase
 
     private bool CanEdit()
     {
-        return IsEditingEnabled;
+        return IsDataEntryEnabled;
     }
 
     private bool IsPanelOpen()
     {
-        return IsSidePanelOpen;
+        return IsPanelCalled;
     }
 
     private bool HasChanges()
     {
-        return HasPendingChanges;
+        return Instances?.Any(i => i.IsModified) ?? false;
     }
 
     private bool IsGroupingEnabled()
     {
-        return GroupingEnabled;
+        return IsTypeExpanded;
     }
 
     private bool CanMoveUp()
     {
-        return CanMoveSelectionUp;
+        return EnableLineOrderButton;
     }
 
     private bool IsPending()
     {
-        return IsOperationPending;
+        return !IsEnabled;
     }
 
     private bool IsLocked()
     {
-        return IsOrderLocked;
+        return !EnableOrderButton;
     }
 
     private bool IsExpanded()
     {
-        return IsTreeExpanded;
+        return IsFamilyExpanded;
     }
 
     private bool IsDirty()
     {
-        return HasUnsavedChanges;
+        return IsolateChecked;
     }
 
     private bool IsSelectable()
     {
-        return SelectionEnabled;
+        return IsTypesSelectionEnabled;
     }
 
     private bool GetIsReady()
@@ -227,38 +234,38 @@ public partial class MainWindowViewModel : ViewModelBase
 
     private int GetInstanceCount()
     {
-        return TriangularsNumber;
+        return NoOfElements;
     }
 
     private int GetRuleCount()
     {
-        return TriangularsValuablePolygons;
+        return Rules?.Count ?? 0;
     }
 
     private string GetDisplayName()
     {
-        return TriangularsGeneralAnalysis;
+        return NumberingHeaderName;
     }
 
     private CurrentState GetCurrentState()
     {
-        return ViewModelLocator!.CurrentLastState;
+        return ElementsOption;
     }
 
     private ObservableCollection<ParameterInfo> GetParameters()
     {
         // Returns null when no instance is selected.
-        return ViewModelLocator!.SelectedInstance?.Parameters;
+        return Parameters;
     }
 
     private ParameterInfo GetSelectedParameter()
     {
-        return ViewModelLocator!.SelectedInstance.SelectedParameter;
+        return SelectedParameter;
     }
 
     private bool IsParameterFilterOn()
     {
-        return HasParameter;
+        return SelectedParameter != null;
     }
 
     /// <summary>
@@ -266,32 +273,32 @@ public partial class MainWindowViewModel : ViewModelBase
     /// </summary>
     private bool? GetTriStateFlag()
     {
-        return ViewModelLocator?.NeedsToSortParameters();
+        return IsSelectAllChecked;
     }
 
     private ObservableCollection<Instance> GetInstances()
     {
-        return ViewModelLocator!.SelectedInstanceFamilyType;
+        return FilteredInstances;
     }
 
     private IList GetItems()
     {
-        return ViewModelLocator!.SelectedInstances;
+        return SelectedItems;
     }
 
     private bool IsCollapsed()
     {
-        return AnyInstanceSelected;
+        return IsAnyTypeSelected;
     }
 
     private bool IsSorted()
     {
-        return IsInstanceSelected;
+        return NoOfSelectedElements > 0;
     }
 
     private bool IsValid()
     {
-        return IsSelectionValid;
+        return IsAnyCategorySelected;
     }
 
     /// <summary>
@@ -305,32 +312,32 @@ public partial class MainWindowViewModel : ViewModelBase
 
     private NavigatorViewModel<InstanceCategory> GetCategoryNavigator()
     {
-        return ViewModelLocator!.SelectedInstanceSingleCategoryFilter;
+        return CategoryNavigatorViewModel;
     }
 
     private NavigatorViewModel<InstanceFamily> GetFamilyNavigator()
     {
-        return ViewModelLocator!.SelectedInstanceSingleFamilyFilter;
+        return FamilyNavigatorViewModel;
     }
 
     private NavigatorViewModel<InstanceType> GetTypeNavigator()
     {
-        return ViewModelLocator!.SelectedInstanceSingleTypeFilter;
+        return TypeNavigatorViewModel;
     }
 
     private string GetNameFilter()
     {
-        return ViewModelLocator!.SelectedCategoryFilter;
+        return CategoriesExpanderLabel;
     }
 
     private string OnSelectedInstanceFamilyFilter()
     {
-        return ViewModelLocator!.SelectedFamilyFilter;
+        return FamiliesExpanderLabel;
     }
 
     private string OnSelectedInstanceTypeFilter()
     {
-        return ViewModelLocator!.SelectedTypeFilter;
+        return TypesExpanderLabel;
     }
 
     /// <summary>
@@ -339,7 +346,7 @@ public partial class MainWindowViewModel : ViewModelBase
     /// </summary>
     private void OnManualOrderChanged(object sender, EventArgs e)
     {
-        manualOrderer = ManualOrderHolder.Orderer;
+        manualOrderer = null;
     }
 
     /// <summary>
@@ -349,12 +356,12 @@ public partial class MainWindowViewModel : ViewModelBase
     /// </summary>
     private void UpdateInstanceParameters()
     {
-        foreach (var item in ViewModelLocator!.ObservableInstances)
+        foreach (var item in Instances)
         {
-            if (item.IsFixed || item.IsTagged) continue;
+            if (item.Element.Pinned || item.HasError) continue;
 
-            SetElementProperty.SetParameterValue(item.SelectedParameter, item.SelectedParameter.OriginalValue);
-            UpdateProperties(item, UpdateStates.Existing);
+            item.ResetValue();
+            item.UpdateStates = UpdateStates.Existing;
         }
     }
 
@@ -366,10 +373,10 @@ public partial class MainWindowViewModel : ViewModelBase
     {
         InstancesView.Refresh();
 
-        var instance = ViewModelLocator!.ObservableInstances;
-        if (instance.All(x => !x.IsFixed))
+        var instance = Instances;
+        if (instance.All(x => !x.Element.Pinned))
         {
-            var myResult = MessageBox.Show(TranslationKeys.ELEMENTSHAVEBASEDONTOPOGRAPHY, WindowTitle, 250d, MessageBoxButtons.Ok);
+            var myResult = ShowMessage.Show(TranslationKeys.ELEMENTSHAVEBASEDONTOPOGRAPHY, Window, 250d, MessageBoxButtons.OK);
         }
     }
 
@@ -384,12 +391,12 @@ public partial class MainWindowViewModel : ViewModelBase
     /// </summary>
     private void UpdateCollectionParameters()
     {
-        foreach (var item in ViewModelLocator!.SelectedInstanceFamilyType)
+        foreach (var item in FilteredInstances)
         {
-            if (item.IsFixed || item.IsTagged) continue;
+            if (item.Element.Pinned || item.HasError) continue;
 
-            SetElementProperty.SetParameterValue(item.SelectedParameter, item.SelectedParameter.OriginalValue);
-            UpdateProperties(item, UpdateStates.Existing);
+            item.ResetValue();
+            item.UpdateStates = UpdateStates.Existing;
         }
     }
 
@@ -401,41 +408,41 @@ public partial class MainWindowViewModel : ViewModelBase
     {
         InstancesView.Refresh();
 
-        var instance = ViewModelLocator!.ObservableInstances;
-        if (instance.All(x => !x.IsTagged))
+        var instance = Instances;
+        if (instance.All(x => !x.HasError))
         {
-            var myResult = MessageBox.Show(TranslationKeys.ELEMENTSHAVEBASEDONTOPOGRAPHY, WindowTitle, 250d, MessageBoxButtons.Ok);
+            var myResult = ShowMessage.Show(TranslationKeys.ELEMENTSHAVEBASEDONTOPOGRAPHY, Window, 250d, MessageBoxButtons.OK);
         }
     }
 
     private string GetHeaderText()
     {
-        return ButtonMainText;
+        return CategoriesExpanderLabel;
     }
 
     private string GetTooltipText()
     {
-        return ButtonAllText;
+        return FamiliesExpanderLabel;
     }
 
     private string GetFooterText()
     {
-        return ResultText;
+        return TypesExpanderLabel;
     }
 
     private string GetErrorText()
     {
-        return ErrorText;
+        return ExpanderLabel;
     }
 
     private bool IsEnabledForSearch()
     {
-        return IsSearchEnabled;
+        return IsTypesEnabled;
     }
 
     private bool HasActiveRules()
     {
-        return HasRules;
+        return IsRulesChecked;
     }
 
     /// <summary>
@@ -444,12 +451,12 @@ public partial class MainWindowViewModel : ViewModelBase
     /// </summary>
     private ObservableCollection<Rule> GetRules()
     {
-         return ViewModelLocator.ProjectedRules;
+         return Rules;
     }
 
     private Rule GetSelectedRule()
     {
-        return ViewModelLocator!.SelectedRule;
+        return SelectedRule;
     }
 
     #endregion

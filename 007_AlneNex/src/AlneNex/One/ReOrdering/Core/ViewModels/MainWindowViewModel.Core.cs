@@ -15,6 +15,9 @@ using System.Linq;
 using System.Text;
 using System.Windows;
 using AlneNex.One.Commons.Enums;
+using AlneNex.One.Commons.UI.Windows;
+using AlneNex.One.LanguageDictionary;
+using AlneNex.One.Revit;
 using AlneNex.One.GeometryLibrary;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
 using AlneNex.One.ReOrdering.Core.Models;
@@ -99,17 +102,15 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                     return;
                 }
 
-                var lineList = detailLines.Select(ToGeometryLine).GenerateConnectedLinesWithUnion();
+                var lineList = detailLines.Select(ToGeometryLine).GetOrderedOpenConnectedLines();
 
-                // Keeps instances crossing the closed shape built with Revit's short-curve
-                // tolerance, drops those failing IsPolygonValid, and sorts ascending by
-                // GetPolygonSideCount with ties broken by GetPolygonPerimeter.
+                // Keeps instances the picked path crosses, and sorts them by the path segment
+                // that first crosses them, then by how far along that segment it does.
                 var orderedElements = FabricationFilters.FilterByPolygon(Instances, IntersectionType.Crossing,
-                        ScaleDefaults.MakeClosedShape(lineList,
-                            Tolerances.GetShortCurveTolerance(RevitContext.Application)).ToList())
-                    .Where(IsPolygonValid)
-                    .OrderBy(GetPolygonSideCount)
-                    .ThenBy(GetPolygonPerimeter)
+                        lineList.ToList())
+                    .Where(p => p.IsIntersect)
+                    .OrderBy(p => p.IntersectIndex)
+                    .ThenBy(p => p.Parameter)
                     .ToList();
 
                 // Needs more than two results, so a list of exactly two is left as sorted. If the
@@ -160,7 +161,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                 var applyArgs = new ApplyOrderingValueEvent();
                 applyArgs.Window = Window;
                 applyArgs.Instances = OrderedInstances.ToList();
-                applyArgs.Tag = "ReOrdering_CrossingOrder";
+                applyArgs.TransactionName = "ReOrdering_CrossingOrder";
                 // Numbering captures the current parameter, value, prefix and suffix now, so later
                 // edits in the window do not affect the queued request.
                 applyArgs.Numbering = CreateSequenceNumbering();
@@ -169,15 +170,15 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
 
                 // Handlers are attached before the event is raised, so they are in place when the
                 // handler runs the request.
-                TaskArg.OnCompleted += ReloadAsync;
+                TaskArg.ApplyFinished += OnApplyFinished;
                 TaskArg.TaskFinished += OnTaskFinished;
                 TaskArg.FallbackTaskFinished += OnFallbackTaskFinished;
 
                 // Model changes must run in Revit API context, so the request is queued and the
                 // external event raised; numbering happens after this method returns.
-                ExternalEventHandlerProvider.GetHandler().Enqueue(TaskArg);
+                RevitController.Instance.ExternalEventManager.AddRequest(TaskArg);
 
-                var request = ExternalEventHandlerProvider.GetExternalEvent().Raise();
+                var request = RevitController.Instance.ExternalEvent.Raise();
             }
             catch (Autodesk.Revit.Exceptions.OperationCanceledException)
             {
@@ -186,19 +187,19 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             {
                 // Shape errors show the detail message of their error instance, while any other
                 // exception shows its own Message.
-                var result = AlertService.ShowNoSelectionMessage(e.ErrorInstance.GetDetailMessage());
+                var result = ShowMessage.Show(e.ErrorMessage, Window);
             }
             catch (NullStartPointException e)
             {
-                var result = AlertService.ShowNoSelectionMessage(e.ErrorInstance.GetDetailMessage());
+                var result = ShowMessage.Show(e.ErrorMessage, Window);
             }
             catch (UnconnectedShapeException e)
             {
-                var result = AlertService.ShowNoSelectionMessage(e.ErrorInstance.GetDetailMessage());
+                var result = ShowMessage.Show(e.ErrorMessage, Window);
             }
             catch (Exception e)
             {
-                var result = AlertService.ShowNoSelectionMessage(e.Message);
+                var result = ShowMessage.Show(e.Message, Window);
             }
             IsEnabled = true;
         }
@@ -231,27 +232,27 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
 
                 var _OrderManuallyViewModel = new OrderManuallyViewModel();
 
-                _OrderManuallyViewModel.ParameterName = SelectedParameter;
+                _OrderManuallyViewModel.Multiplier = Multiplier;
                 _OrderManuallyViewModel.Prefix = Prefix;
                 _OrderManuallyViewModel.Value = Value;
                 _OrderManuallyViewModel.Suffix = Suffix;
                 _OrderManuallyViewModel.Instances = Instances;
-                _OrderManuallyViewModel.IsRuleBased = IsRulesChecked;
-                _OrderManuallyViewModel.Rule = SelectedRule;
-                _OrderManuallyViewModel.CloseAction = OnOrderManuallyWindowClose;
+                _OrderManuallyViewModel.IsRulesChecked = IsRulesChecked;
+                _OrderManuallyViewModel.SelectedRule = SelectedRule;
+                _OrderManuallyViewModel.OnClose = OnOrderManuallyWindowClose;
 
-                // In rule mode the preview comes from the selected rule applied to the parameter
-                // name; otherwise it is prefix, parameter name and suffix joined.
+                // In rule mode the preview comes from the selected rule applied to the start
+                // value; otherwise it is prefix, start value and suffix joined.
                 if (IsRulesChecked)
                 {
-                    _OrderManuallyViewModel.PreviewText = SelectedRule.BuildValueText(SelectedParameter, null);
+                    _OrderManuallyViewModel.TotalValue = SelectedRule.BuildValueText(Value, null);
                 }
                 else
                 {
-                    _OrderManuallyViewModel.PreviewText = string.Concat(Prefix, SelectedParameter, Suffix);
+                    _OrderManuallyViewModel.TotalValue = string.Concat(Prefix, Value, Suffix);
                 }
 
-                manualOrderer.ViewModel = _OrderManuallyViewModel;
+                manualOrderer.SetViewModel(_OrderManuallyViewModel);
 
                 manualOrderer.Show();
 
@@ -276,15 +277,13 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             {
                 // Pending edits are applied before reinitializing, so the reload sees them;
                 // failures here are logged instead of shown.
-                PendingChanges.ApplyChanges();
+                if (FilteredInstances?.Any(x => x.IsSelected && x.IsModified) == true) ApplyModifications();
 
                 _ = RunInitializationAsync();
             }
             catch (Exception e_)
             {
-                LoggerProvider.Logger.LogError(e_,
-                    @"Y:\AlneNex.Deploy\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\src\AlneNex.One\ReOrdering\ReOrdering.Core\ViewModels\MainWindow\OrderFeaturesViewModel.cs",
-                    "OnOrderManuallyWindowClose");
+                ReOrderingManager.Logger.LogError(e_);
             }
         }
 
@@ -360,7 +359,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         {
             // Computed on every read from Prefix, SelectedParameter and Suffix, with no backing
             // field.
-            get => GenerateOrderValue(SelectedParameter);
+            get => GenerateOrderValue(SelectedParameter?.Name);
         }
 
         public bool IsRemoveRuleEnabled
@@ -448,7 +447,9 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
 
         internal SequenceNumbering CreateSequenceNumbering()
         {
-            return new SequenceNumbering(SelectedParameter, Value, Prefix, Suffix);
+            var numbering = SequenceNumbering.Create(Value, Multiplier, Prefix, Suffix);
+            numbering.Rule = IsRulesChecked ? SelectedRule : null;
+            return numbering;
         }
 
         /// <summary>
@@ -473,7 +474,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
 
             IsRemoveRuleEnabled = !string.IsNullOrWhiteSpace(defaultCategoryId) &&
                                   !string.IsNullOrWhiteSpace(defaultFamilyId) &&
-                                  State == CurrentState.ActiveView;
+                                  ElementsOption == CurrentState.ActiveView;
 
             if (CanCalculate && IsRulesChecked)
             {
@@ -503,14 +504,14 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         private static string GetParameterValue(Instance element, string parameterName)
         {
             // Name lookup takes the first match; a missing parameter yields an empty string.
-            var parameter = element?.Parameters?.FirstOrDefault(p => p.Name == parameterName);
+            var parameter = element?.AllParameterInfoCollection?.FirstOrDefault(p => p.Name == parameterName);
 
             if (parameter is null) return string.Empty;
 
             // RepeatValue is tried once to fill a null value before it is read again.
-            if (parameter.GetValue() is null) parameter.RepeatValue?.Invoke(parameter);
+            if (parameter.Value is null) parameter.EvaluateParameter?.Invoke(parameter);
 
-            return parameter.GetValue() ?? string.Empty;
+            return parameter.Value ?? string.Empty;
         }
 
         /// <summary>
@@ -520,24 +521,24 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         /// </summary>
         private static string GetParameterValue(Instance element, ResetParameter allowedResetParameter)
         {
-            var parameter = element?.Parameters?.FirstOrDefault(p => p.Name == allowedResetParameter.Name);
+            var parameter = element?.AllParameterInfoCollection?.FirstOrDefault(p => p.Name == allowedResetParameter.Name);
 
             if (parameter != null)
             {
-                if (parameter.GetValue() is null) parameter.RepeatValue?.Invoke(parameter);
+                if (parameter.Value is null) parameter.EvaluateParameter?.Invoke(parameter);
 
-                if (!string.IsNullOrWhiteSpace(parameter.GetValue())) return parameter.GetValue();
+                if (!string.IsNullOrWhiteSpace(parameter.Value)) return parameter.Value;
             }
 
             var revitElement = element?.Element;
 
             if (revitElement == null) return string.Empty;
 
-            var value = FindParameter(revitElement, allowedResetParameter)?.GetDisplayValue();
+            var value = FindParameter(revitElement, allowedResetParameter)?.AsValueString();
 
             if (string.IsNullOrWhiteSpace(value))
             {
-                value = FindParameter(GetElementType(revitElement), allowedResetParameter)?.GetDisplayValue();
+                value = FindParameter(GetElementType(revitElement), allowedResetParameter)?.AsValueString();
             }
 
             return value ?? string.Empty;
@@ -588,9 +589,9 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
 
             Rules = loadedRules ?? new ObservableCollection<Rule>();
 
-            // A default rule is inserted at index 0 when no rule matches IsRuleNotDefined, and the
-            // first rule is then selected.
-            if (Rules.FirstOrDefault(IsRuleNotDefined) == null)
+            // A default rule is inserted at index 0 when no rule is the invalid default one, and
+            // the first rule is then selected.
+            if (Rules.FirstOrDefault(rule => !rule.IsValid) == null)
             {
                 Rules.Insert(0, Rule.CreateDefault());
             }
@@ -601,29 +602,29 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         [BindableMethod("AddRule")]
         public void AddRule()
         {
-            var ruleNames = Rules?.Select(GetRuleDisplayText) ?? Enumerable.Empty<string>();
+            var ruleNames = Rules?.Select(rule => rule.Name) ?? Enumerable.Empty<string>();
 
             var rulesViewModel = new RulesViewModel(ruleNames,
-                AvailableParameters.Select(CreateParameterCustomValue), GetConvertItemsList());
+                Parameters.Select(CreateParameterCustomValue), GetConvertItemsList());
 
             // A null result or a blank name means the dialog produced nothing to add.
-            if (rulesViewModel.Result == null || string.IsNullOrWhiteSpace(rulesViewModel.Result.Name))
+            if (rulesViewModel.OutputRule == null || string.IsNullOrWhiteSpace(rulesViewModel.OutputRule.Name))
                 return;
 
-            // An empty OriginalName means a new rule; otherwise the rule with that name is
-            // replaced, and the replacement is appended at the end of the list.
-            if (rulesViewModel.OriginalName == string.Empty)
+            // A rule saved under a new name is added; one saved as an update replaces the rule of
+            // that name, and the replacement is appended at the end of the list.
+            if (rulesViewModel.Mode != nameof(SavingMode.Update) || Rules.All(rule => rule.Name != rulesViewModel.OutputRule.Name))
             {
-                Rules.Add(rulesViewModel.Result);
+                Rules.Add(rulesViewModel.OutputRule);
             }
             else
             {
-                var removed = Rules.Remove(Rules.First(rule => rule.Name == rulesViewModel.OriginalName));
+                var removed = Rules.Remove(Rules.First(rule => rule.Name == rulesViewModel.OutputRule.Name));
 
-                Rules.Add(rulesViewModel.Result);
+                Rules.Add(rulesViewModel.OutputRule);
             }
 
-            SelectedRule = rulesViewModel.Result;
+            SelectedRule = rulesViewModel.OutputRule;
 
             SaveRules();
         }
@@ -631,10 +632,10 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         [BindableMethod("EditRule")]
         public void EditRule(Rule rule)
         {
-            var ruleNames = Rules?.Select(ResolveRuleText) ?? Enumerable.Empty<string>();
+            var ruleNames = Rules?.Select(rule => rule.Name) ?? Enumerable.Empty<string>();
 
             var rulesViewModel = new RulesViewModel(ruleNames,
-                AvailableParameters.Select(CreateParameterValue), rule, GetConvertItemsList());
+                Parameters.Select(CreateParameterCustomValue), rule, GetConvertItemsList());
 
             // SaveRules runs whatever the dialog outcome.
             SaveRules();
@@ -650,8 +651,8 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             // Ids come only from valid instances, are deduplicated, sorted and joined with commas;
             // a null Instances gives an empty string.
             var elementIds = Instances
-                .Select(GetInstanceId)
-                .Where(IsValidId)
+                .Select(instance => instance.Id)
+                .Where(id => id > 0)
                 .Distinct();
 
             return string.Join(ConstantStringSeparator, elementIds.OrderBy(id => id));
@@ -660,7 +661,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         [BindableMethod("DeleteRule")]
         public void DeleteRule(Rule rule)
         {
-            if (!MessageService.ShowConfirmation(Messages.DeleteRuleQuestion, Window,
+            if (!ShowMessage.Show(LangDictRO.SureToDeleteRule, Window,
                 250d, MessageBoxButtons.YesNo)) return;
 
             // Selection moves to the first rule before removal, and the list is saved only after

@@ -37,6 +37,10 @@ using AlneNex.One.Commons.LegendUtil.Models;
 using AlneNex.One.Commons.VisualizeFeature.UI.Windows;
 using System;
 using System.Linq;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.UI.Windows;
+using AlneNex.One.LanguageDictionary;
+using AlneNex.One.Revit;
 using System.Threading.Tasks;
 using Syncfusion.XlsIO;
 using Support;
@@ -97,7 +101,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         private string expanderText = ">";
         private CurrentState currentState = CurrentState.WholeModel;
         private bool allowActiveView = true;
-        private string defaultViewName = ReOrderingLanguageProvider.Default.DefaultViewNameLabel;
+        private string defaultViewName = LangDictRO.Numbering;
         private bool? hasPendingChanges = false;
         /// <summary>
         /// Holds -1 until the constructor reads the active view's id.
@@ -105,9 +109,9 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         private long activeViewId = -1L;
         private bool canApply = true;
         private bool canReset = true;
-        private string categoriesExpanderLabel = ReOrderingLanguageProvider.Default.CategoriesExpanderLabel;
-        private string applyToViewsLabel = ReOrderingLanguageProvider.Default.ApplyToViewsLabel;
-        private string applyColorsLabel = ReOrderingLanguageProvider.Default.ApplyColorsLabel;
+        private string categoriesExpanderLabel = LangDictRO.SelectCategory;
+        private string applyToViewsLabel = LangDictRO.SelectFamily;
+        private string applyColorsLabel = LangDictRO.SelectType;
 
 
         /// <summary>
@@ -125,7 +129,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             colorHandler = new ColorHandler();
             // The active view id is captured once here; switching views later does not update this
             // field.
-            activeViewId = RevitSession.ActiveUiDocument.ActiveView.Id.Value;
+            activeViewId = AppState.ActiveUIDocument.ActiveView.Id.Value;
             var currentPreferences = PreferencesManager.Instance.LoadPreferences();
             PreferencesManager.Instance.MaterialColorsType = currentPreferences.MaterialColorsType;
             PreferencesManager.Instance.MaxLightness = currentPreferences.MaxLightness;
@@ -136,15 +140,15 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             ColorRamps = new ObservableCollection<ColorRamp>(currentPreferences.ColorRamps);
             // With an empty ramp list, SelectedColorRamp stays null.
             if (ColorRamps.Any()) SelectedColorRamp = ColorRamps.First();
-            DropDownInstanceCategories = new ObservableCollection<InstanceCategory>(instanceCategories);
-            var anyElementSelected = RevitSession.ActiveUiDocument.Selection.GetElementIds().Count > 0;
+            InstanceCategories = new ObservableCollection<InstanceCategory>(instanceCategories);
+            var anyElementSelected = AppState.ActiveUIDocument.Selection.GetElementIds().Count > 0;
             // Only the "this view" entry is explicitly enabled. The other two keep the
             // DropDownItemViewModel default.
             ResetOverridesActions = new ObservableCollection<DropDownItemViewModel>
             {
-                new DropDownItemViewModel(ReOrderingLanguageProvider.Default.ResetOverrideThisViewLabel) { IsEnabled = true },
-                new DropDownItemViewModel(ReOrderingLanguageProvider.Default.ResetOverrideAllViewsLabel),
-                new DropDownItemViewModel(ReOrderingLanguageProvider.Default.ResetOverrideAllViewsAndGroupsLabel)
+                new DropDownItemViewModel(LangDictRO.CurrentView) { IsEnabled = true },
+                new DropDownItemViewModel(LangDictRO.ResetOverrides),
+                new DropDownItemViewModel(LangDictRO.MultipleViews)
             };
             // Starting on the first entry means the dropdown opens on the action that
             // SelectedResetOverrideActionChanged treats as doing nothing.
@@ -153,9 +157,9 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             ConfigureMenuItemVisibility();
             if (anyElementSelected)
             {
-                // When elements are preselected, the category dropdown is narrowed to categories
-                // whose nullable Checked equals true, so null and false both drop out.
-                DropDownInstanceCategories = new ObservableCollection<InstanceCategory>(DropDownInstanceCategories?.Where(t => t.Checked == true));
+                // When elements are preselected, the category list is narrowed to the checked
+                // categories, those holding the preselected elements.
+                InstanceCategories = new ObservableCollection<InstanceCategory>(InstanceCategories?.Where(t => t.IsChecked));
                 CurrentState = CurrentState.Selection;
             }
             else
@@ -168,9 +172,9 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         {
             // Colors are loaded for the current instances before the modal dialog opens. The
             // dialog's result is not used afterwards.
-            colorHandler.LoadColors(SelectedInstances);
+            colorHandler.ApplyLastRandomColorSet(SelectedInstances);
             var preferencesWindow = new PreferencesWindow();
-            ViewHelpers.SetOwner(preferencesWindow, App.RevitWindow);
+            preferencesWindow.Owner = Window;
             preferencesWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             var doOnPreferencesSave = preferencesWindow.ShowDialog();
         }
@@ -180,7 +184,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         {
             // All the work runs inside the Revit task helper so document changes happen in a valid
             // Revit context.
-            await RevitAsyncTasks.GenericRevitTask(async app =>
+            GenericExternalEventInfo.Raise(async app =>
             {
                 // Existing overrides are cleared on every selected instance first. Each ForEach
                 // runs over a ToList snapshot of SelectedInstances.
@@ -212,7 +216,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         {
             // An instance counts as colored only when its FamilyOverriddenColor is not
             // Transparent. Only those instances reach the legend.
-            var instances = SelectedInstances.Where(t => t.FamilyOverriddenColor != ColorWindowsMedia.Transparent).ToList();
+            var instances = SelectedInstances.Where(t => t.Color != System.Windows.Media.Colors.Transparent).ToList();
             if (instances.Any())
             {
                 // Sorting happens before the per-name de-duplication below, so each name keeps its
@@ -323,10 +327,10 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             {
                 // An empty selection asks the user to pick instances. A non-empty selection with
                 // no colored instance reports that a legend cannot be made.
-                IndefiniteProgressWindow.ShowMessage(
+                ShowMessage.Show(
                     SelectedInstances?.Count == 0
-                        ? ReOrderingLanguageProvider.Default.PleaseSelectSomeInstancesLabel
-                        : ReOrderingLanguageProvider.Default.LegendCreationNotPossibleLabel, GetOwnerWindow(), 250);
+                        ? LangDictRO.PleaseSelectAtLeastOneInstanceCreateLegend
+                        : LangDictRO.PleaseSelectAtLeastOneElementCreateLegend, Window, 250);
             }
         }
 
@@ -334,14 +338,14 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         {
             // The filter is a deferred query, so Configure receives the lazily evaluated sequence,
             // not a copy.
-            var instances = SelectedInstances.Where(t => t.FamilyOverriddenColor != ColorWindowsMedia.Transparent);
+            var instances = SelectedInstances.Where(t => t.Color != System.Windows.Media.Colors.Transparent);
             if (instances.Any())
             {
                 // The window comes from the DI container, so each call gets whatever instance the
                 // container provides.
                 var applyToViewsWindow = ContainerHolder.Container.GetService<IApplyToViewsWindow>(false);
-                ViewHelpers.SetOwner(applyToViewsWindow, GetOwnerWindow());
-                applyToViewsWindow.Configure(instances);
+                applyToViewsWindow.Owner = Window;
+                applyToViewsWindow.Instances = instances;
                 applyToViewsWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                 var dialogResult = applyToViewsWindow.ShowDialog();
             }
@@ -349,34 +353,33 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             {
                 // Same message choice as the legend path, except a non-empty but uncolored
                 // selection asks for colors to be set first.
-                IndefiniteProgressWindow.ShowMessage(
+                ShowMessage.Show(
                     SelectedInstances?.Count == 0
-                        ? ReOrderingLanguageProvider.Default.PleaseSelectSomeInstancesLabel
-                        : ReOrderingLanguageProvider.Default.ColorsMustBeSettedBeforeApply, GetOwnerWindow(), 250);
+                        ? LangDictRO.PleaseSelectAtLeastOneInstanceApplyColors
+                        : LangDictRO.PleaseSelectAtLeastOneElementApplyColors, Window, 250);
             }
         }
 
         private void ApplyColorsToViews()
         {
-            var instances = SelectedInstances.Where(t => t.FamilyOverriddenColor != ColorWindowsMedia.Transparent);
+            var instances = SelectedInstances.Where(t => t.Color != System.Windows.Media.Colors.Transparent);
             if (instances.Any())
             {
                 var window = ContainerHolder.Container.GetService<IApplyColorToViewsProgress>(false);
-                window.Configure(instances);
-                // The owner is the root of the owner window chain, not the owner window itself.
-                ViewHelpers.SetOwner(window, ViewHelpers.GetRootWindow(GetOwnerWindow()));
+                window.Instances = instances;
+                // The owner is the main window, the root of the owner window chain.
+                window.Owner = Window;
                 window.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-                // Matching parameters can be changed only when the current preferences use a color
-                // ramp.
-                window.CanModifyMatchParams(PreferencesManager.Instance.UsesColorRamp());
-                window.Execute();
+                // Edges are coloured as the current preferences say.
+                window.VisualizeEdges = PreferencesManager.Instance.VisualizeEdges;
+                window.Apply();
             }
             else
             {
-                IndefiniteProgressWindow.ShowMessage(
+                ShowMessage.Show(
                     SelectedInstances?.Count == 0
-                        ? ReOrderingLanguageProvider.Default.PleaseSelectSomeInstancesLabel
-                        : ReOrderingLanguageProvider.Default.ColorsMustBeSettedBeforeApply, GetOwnerWindow(), 250);
+                        ? LangDictRO.PleaseSelectAtLeastOneInstanceApplyColors
+                        : LangDictRO.PleaseSelectAtLeastOneElementApplyColors, Window, 250);
             }
         }
 
@@ -385,19 +388,19 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             // The same progress window as the apply path is reused in reset mode. It receives no
             // instances and runs immediately.
             var applyProgressWindow = ContainerHolder.Container.GetService<IApplyColorToViewsProgress>(false);
-            applyProgressWindow.ResetOverrides = true;
-            ViewHelpers.SetOwner(applyProgressWindow, ViewHelpers.GetRootWindow(GetOwnerWindow()));
+            applyProgressWindow.IsReset = true;
+            applyProgressWindow.Owner = Window;
             applyProgressWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-            applyProgressWindow.Execute();
+            applyProgressWindow.Apply();
         }
 
         private void ShowApplyToViewsWindow()
         {
             var applyToViewsWindow = ContainerHolder.Container.GetService<IApplyToViewsWindow>(false);
-            ViewHelpers.SetOwner(applyToViewsWindow, GetOwnerWindow());
-            // The reset-all flag puts the dialog in reset mode instead of apply mode, and it is
+            applyToViewsWindow.Owner = Window;
+            // The reset flag puts the dialog in reset mode instead of apply mode, and it is
             // shown modally.
-            applyToViewsWindow.ResetAllViews = true;
+            applyToViewsWindow.IsReset = true;
             applyToViewsWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             applyToViewsWindow.ShowDialog();
 
@@ -409,11 +412,11 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             // The choice is identified by comparing its Name with the localized labels. The "this
             // view" entry matches neither branch and does nothing.
             var action = SelectedResetOverrideAction.Name;
-            if (action.Equals(ReOrderingLanguageProvider.Default.ResetOverrideAllViewsLabel))
+            if (action.Equals(LangDictRO.ResetOverrides))
             {
                 ResetOverrides();
             }
-            else if (action.Equals(ReOrderingLanguageProvider.Default.ResetOverrideAllViewsAndGroupsLabel))
+            else if (action.Equals(LangDictRO.MultipleViews))
             {
                 ShowApplyToViewsWindow();
             }
@@ -426,11 +429,11 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         /// These expression-bodied properties build a new CommandBase on every read, all gated by
         /// Execute.CanExecute.
         /// </summary>
-        public CommandBase ConfigureCommand => new CommandBase(OpenPreferences, Execute.CanExecute);
-        public CommandBase ApplyColorsCommand => new CommandBase(ApplyColorsToViews, Execute.CanExecute);
-        public CommandBase ApplyToViewsCommand => new CommandBase(ApplyToViews, Execute.CanExecute);
-        public CommandBase CreateLegendCommand => new CommandBase(CreateLegend, Execute.CanExecute);
-        public CommandBase ResetOverridesCommand => new CommandBase(ResetOverrides, Execute.CanExecute);
+        public CommandBase ConfigureCommand => new CommandBase(OpenPreferences, CanCommandExecute);
+        public CommandBase ApplyColorsCommand => new CommandBase(ApplyColorsToViews, CanCommandExecute);
+        public CommandBase ApplyToViewsCommand => new CommandBase(ApplyToViews, CanCommandExecute);
+        public CommandBase CreateLegendCommand => new CommandBase(CreateLegend, CanCommandExecute);
+        public CommandBase ResetOverridesCommand => new CommandBase(ResetOverrides, CanCommandExecute);
 
         #endregion
 
@@ -508,14 +511,14 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             }
             // The label and flag follow the view's real temporary hide/isolate state each time the
             // menu opens, so changes made outside the add-in are picked up.
-            if (RevitSession.ActiveUiDocument.ActiveView.IsTemporaryHideIsolateActive())
+            if (AppState.ActiveUIDocument.ActiveView.IsTemporaryHideIsolateActive())
             {
-                IsolateMenuItemLabel = ReOrderingLanguageProvider.Default.DisableIsolateLabel;
+                IsolateMenuItemLabel = LangDictCommon.UnisolateHighlightedElements;
                 isIsolated = false;
             }
             else
             {
-                IsolateMenuItemLabel = ReOrderingLanguageProvider.Default.IsolateLabel;
+                IsolateMenuItemLabel = LangDictCommon.IsolateHighlightedElements;
                 isIsolated = true;
             }
 
@@ -528,26 +531,26 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             {
                 // Only highlighted rows whose Checked flag is set are isolated. Highlighted but
                 // unchecked rows are left out.
-                var ids = SelectedItems.Cast<Instance>().Where(t => t.Checked).Select(t => t.ElementId).ToList();
+                var ids = SelectedItems.Cast<Instance>().Where(t => t.IsSelected).Select(t => t.Element.Id).ToList();
                 var hideHighlightRequest = new TempIsolateEvent();
-                hideHighlightRequest.ElementIds = ids.ToList();
-                hideHighlightRequest.Isolate = true;
+                hideHighlightRequest.lstEles = ids.ToList();
+                hideHighlightRequest.isIsolate = true;
                 hideHighlightRequest.TaskFinished += OnIsolateTaskFinished;
                 // The request is queued first and then the external event is raised, so Revit runs
                 // it later on its own thread; the completion handler fires only when the task
                 // finishes.
-                RevitTaskHandler.GetInstance().AddRequest(hideHighlightRequest);
-                RevitTaskHandler.ExternalEvent.Raise();
+                RevitController.Instance.ExternalEventManager.AddRequest(hideHighlightRequest);
+                RevitController.Instance.ExternalEvent.Raise();
             }
             else
             {
-                // Ending isolation needs no element ids; Isolate set to false alone tells the task
+                // Ending isolation needs no element ids; isIsolate set to false alone tells the task
                 // to clear the temporary isolation.
                 var hideHighlightRequest = new TempIsolateEvent();
-                hideHighlightRequest.Isolate = false;
+                hideHighlightRequest.isIsolate = false;
                 hideHighlightRequest.TaskFinished += OnIsolateTaskFinished;
-                RevitTaskHandler.GetInstance().AddRequest(hideHighlightRequest);
-                RevitTaskHandler.ExternalEvent.Raise();
+                RevitController.Instance.ExternalEventManager.AddRequest(hideHighlightRequest);
+                RevitController.Instance.ExternalEvent.Raise();
             }
         }
 
@@ -559,11 +562,11 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             isIsolated = !isIsolated;
             if (isIsolated)
             {
-                IsolateMenuItemLabel = ReOrderingLanguageProvider.Default.IsolateLabel;
+                IsolateMenuItemLabel = LangDictCommon.IsolateHighlightedElements;
             }
             else
             {
-                IsolateMenuItemLabel = ReOrderingLanguageProvider.Default.DisableIsolateLabel;
+                IsolateMenuItemLabel = LangDictCommon.UnisolateHighlightedElements;
             }
 
             // The instance list is refreshed after every isolate or restore so it matches what the

@@ -3,9 +3,11 @@
  * the grid and builds the view model, which gets a back-reference to the window. The handlers pass
  * check-all clicks to the view model, keep opened expanders in view, sort one column with a custom
  * comparer and run the apply step while the window is hidden. Closing the window also closes
- * WindowHolder2.Window and clears or resets ParameterCache2, CategorySorting and CategoryState2.
+ * the manual-ordering window and clears or resets ParameterCache2, CategorySorting and CategoryState2.
  */
+using Autodesk.Revit.UI;
 using AlneNex.One.Commons.UI.UserControls;
+using AlneNex.One.ReOrdering.Core;
 using AlneNex.One.ReOrdering.Core.Models;
 using AlneNex.One.ReOrdering.Core.ViewModels;
 using AlneNex.One.ReOrdering.UI.Behaviors;
@@ -15,6 +17,8 @@ using Support;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -27,6 +31,41 @@ namespace AlneNex.One.ReOrdering.MainFeatures.UI.Windows;
 public partial class MainWindow
 {
     private readonly MainWindowViewModel _viewModel;
+
+    /// <summary>
+    /// Reads the document's category tree and opens the window on it. The dialogs are registered
+    /// first. Categories holding preselected elements are checked, and so are those elements'
+    /// rows.
+    /// </summary>
+    public static MainWindow Create(UIDocument uiDocument, Autodesk.Revit.DB.Document document)
+    {
+        new StartUp().ConfigureServices();
+        var entryPoint = new TempEntryPoint(uiDocument);
+        var categories = entryPoint.GetCategoriesWithChildren(document);
+        var selected = new HashSet<long>(uiDocument.Selection.GetElementIds().Select(id => id.Value));
+        foreach (var category in categories)
+        {
+            foreach (var instance in category.Instances.Where(i => selected.Contains(i.Id)))
+            {
+                instance.IsSelected = true;
+                category.IsChecked = true;
+            }
+        }
+
+        var window = new MainWindow(categories);
+        AppState.MainWindow = window;
+        return window;
+    }
+
+    /// <summary>
+    /// Visibility of the window's communication area.
+    /// </summary>
+    public Visibility CommunicationVisibility { get; set; }
+
+    /// <summary>
+    /// Visibility of the window's settings button.
+    /// </summary>
+    public Visibility SettingsVisibility { get; set; }
 
     public MainWindow(List<InstanceCategory> instanceCategories)
     {
@@ -44,7 +83,7 @@ public partial class MainWindow
         // The same instance is kept in _viewModel so the event handlers can reach it.
         DataContext = _viewModel = new(instanceCategories)
         {
-            MainWindow = this
+            Window = this
         };
         Closed += MainWindow_Closed;
 
@@ -54,7 +93,7 @@ public partial class MainWindow
 
     private void MainWindow_Closed(object? sender, EventArgs e)
     {
-        WindowHolder2.Window.Close();
+        _viewModel.CloseManualOrderer();
         ParameterCache2.Clear();
         CategorySorting.Reset();
         CategoryState2.Reset();
@@ -145,8 +184,18 @@ public partial class MainWindow
     }
 
     /// <summary>
+    /// Ends any edit in the instance grid, so the apply step sees the values typed.
+    /// </summary>
+    private Task UpdateDataAsML()
+    {
+        InstancesGrid.CommitEdit(DataGridEditingUnit.Row, true);
+        return Task.CompletedTask;
+    }
+
+    /// <summary>
     /// The license result is ignored, and the communication area is always collapsed.
     /// </summary>
+
     protected override void ApplyLicense(bool isLicenseValid) => CommunicationVisibility = Visibility.Collapsed;
 
     private void mainWindow_Loaded(object sender, RoutedEventArgs e)
