@@ -13,7 +13,10 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
+using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Models;
+using AlneNex.One.Commons.UI.Windows;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.Commons.VisualizeFeature.UI.Windows;
 using AlneNex.One.Commons.ViewModels;
@@ -45,6 +48,11 @@ namespace Support
         private bool _previewColor;
         #endregion
 
+        /// <summary>
+        /// The preferences dialog this view model closes.
+        /// </summary>
+        public Window Window { get; }
+
         public PreferencesViewModel2(Window wnd)
         {
             // Both subscriptions belong to this instance and are removed when the window closes.
@@ -54,14 +62,14 @@ namespace Support
 
             // MinLightness runs its setter before MaxLightness is loaded, so ViewString is briefly
             // built with a zero maximum. It is correct once the next line runs.
-            MinLightness = PreferencesManager.Instance.MixL;
-            MaxLightness = PreferencesManager.Instance.MaxL;
+            MinLightness = PreferencesManager.Instance.MinLightness;
+            MaxLightness = PreferencesManager.Instance.MaxLightness;
             VisualizeEdgesChecked = PreferencesManager.Instance.VisualizeEdges;
             PreviewColor = PreferencesManager.Instance.PreviewColor;
             PreviewBrush = PreferencesManager.Instance.PreviewBrush;
             // The collection copies the global list into its own storage. Adding or removing ramps
             // here leaves the global list alone until Apply writes it back.
-            ColorRamps = new ObservableCollection<ColorRamp>(PreferencesManager.Instance.GetGlobalPreferences().ColorRamps);
+            ColorRamps = new ObservableCollection<ColorRamp>(PreferencesManager.Instance.Preferences.ColorRamps);
 
             Window = wnd;
             Window.Closing += UnsubscribeFromMessages;
@@ -202,7 +210,7 @@ namespace Support
             {
                 // The ramp is removed only on an explicit true from the confirmation; false or
                 // null keeps it. A null ramp shows no prompt at all.
-                var messageResult = new MessageWindow().ShowGenericMessage();
+                var messageResult = ShowMessage.Show(LangDictRO.SureToDeleteColorRamp, Window, MessageBoxButtons.YesNo);
 
                 if (messageResult == true)
                 {
@@ -242,13 +250,13 @@ namespace Support
             // values reach other code only through the GlobalPreferencesChanged message.
             var preferences = new VisualizePreferences();
             preferences.ColorRamps = ColorRamps.ToList();
-            preferences.MixL = MinLightness;
-            preferences.MaxL = MaxLightness;
+            preferences.MinLightness = MinLightness;
+            preferences.MaxLightness = MaxLightness;
             preferences.VisualizeEdges = VisualizeEdgesChecked;
             preferences.PreviewColor = PreviewColor;
             preferences.PreviewBrush = PreviewBrush;
 
-            var globalPreferences = PreferencesManager.Instance.GetGlobalPreferences();
+            var globalPreferences = PreferencesManager.Instance.Preferences;
             globalPreferences.ColorRamps = ColorRamps.ToList();
             EventAggregator.Instance.Publish(preferences, Context.GlobalPreferencesChanged);
             Window.Close();
@@ -262,10 +270,11 @@ namespace Support
         }
         private void RampEdited(ColorRamp e)
         {
-            // Only the author and colours are copied onto the stored ramp; every other member of
+            // Only the name and colours are copied onto the stored ramp; every other member of
             // the incoming ramp is ignored.
-            _editedRamp.Author = e.Author;
-            _editedRamp.ColorRampColorsDto = e.ColorRampColorsDto;
+            _editedRamp.Name = e.Name;
+            _editedRamp.Brush = e.Brush;
+
         }
         private void UnsubscribeFromMessages(object sender, System.ComponentModel.CancelEventArgs e)
         {

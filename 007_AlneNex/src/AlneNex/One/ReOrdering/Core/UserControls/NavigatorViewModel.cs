@@ -13,6 +13,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using AlneNex.One.Commons.Extensions;
+using CommunityToolkit.Mvvm.Input;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.ReOrdering.Core.Interfaces;
 using AlneNex.One.UIBehaviours.Extensions;

@@ -23,11 +23,16 @@ public class ColorizeRowViewModel : ViewModelBase
         // Only a single instance seeds the picker with its current XyzColor. With several
         // instances, Color keeps its default.
         if (collections.Count == 1)
-            Color = collections.First().XyzColor;
+            Color = collections.First().Color;
 
         Window = wnd;
         _collections = collections;
     }
+
+    /// <summary>
+    /// The dialog this view model closes when the colour is applied.
+    /// </summary>
+    public Window Window { get; }
 
     public CommandBase ApplyCommand => new ActionCommand(DoApply, DoEvaluateApply);
 
@@ -65,7 +70,7 @@ public class ColorizeRowViewModel : ViewModelBase
         {
             var dbColor = Color;
             // Every instance receives the same colour value.
-            _collections.ForEach(G => G.XyzColor = dbColor);
+            _collections.ForEach(G => G.Color = dbColor);
         }
 
         // The window closes even when there is no list to update.

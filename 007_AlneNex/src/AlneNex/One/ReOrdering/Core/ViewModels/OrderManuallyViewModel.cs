@@ -11,7 +11,9 @@ using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
 using AlneNex.One.ReOrdering.Core.Models;
+using AlneNex.One.ReOrdering.Core.VisualizeFeature.Models;
 using AlneNex.One.ReOrdering.Core.VisualizeFeature.Utilities;
+using AlneNex.One.Revit;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -113,7 +115,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         }
 
         /// <summary>
-        /// Recomputed from Value before every step, and its Id is the pad width that ForwardMethod
+        /// Recomputed from Value before every step, and its ZeroCount is the pad width that ForwardMethod
         /// applies.
         /// </summary>
         public LeadingZero _leadingZero
@@ -145,11 +147,11 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             if (!AutoIncrement) return;
             // The chained assignment stores the stepped value on this view model and copies it
             // back onto the event.
-            orderManuallyEvent.Value = Value = RuleService.ApplyRule(Value, int.Parse(Multiplier ?? "0"), _leadingZero);
+            orderManuallyEvent.Value = Value = SequenceNumberFormatter.GetSequenceNumber(Value, int.Parse(Multiplier ?? "0"), _leadingZero);
 
             if (IsRulesChecked)
             {
-                orderManuallyEvent.TotalValue = TotalValue = SelectedRule.BuildValueText(Value, InstanceHolder.Instance);
+                orderManuallyEvent.TotalValue = TotalValue = SelectedRule.BuildValueText(Value, null);
                 return;
             }
 
@@ -161,11 +163,11 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             _leadingZero = LeadingZero.FromString(Value);
             // The multiplier is negated to step backward, so Multiplier "2" passes -2. Unlike
             // ForwardMethod, Value is not padded before TotalValue is built.
-            Value = RuleService.ApplyRule(Value, -int.Parse(Multiplier ?? "0"), _leadingZero);
+            Value = SequenceNumberFormatter.GetSequenceNumber(Value, -int.Parse(Multiplier ?? "0"), _leadingZero);
 
             if (IsRulesChecked)
             {
-                TotalValue = SelectedRule.BuildValueText(Value, InstanceHolder.Instance);
+                TotalValue = SelectedRule.BuildValueText(Value, null);
                 return;
             }
 
@@ -175,17 +177,17 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         private void ForwardMethod()
         {
             _leadingZero = LeadingZero.FromString(Value);
-            Value = RuleService.ApplyRule(Value, int.Parse(Multiplier ?? "0"), _leadingZero);
+            Value = SequenceNumberFormatter.GetSequenceNumber(Value, int.Parse(Multiplier ?? "0"), _leadingZero);
 
             if (IsRulesChecked)
             {
-                // PadLeft only pads when Value is shorter than Id: with Id 3, "7" becomes "007"
+                // PadLeft only pads when Value is shorter than ZeroCount: with ZeroCount 3, "7" becomes "007"
                 // and "1234" stays as it is.
-                TotalValue = SelectedRule.BuildValueText(Value.PadLeft(_leadingZero.Id, '0'), InstanceHolder.Instance);
+                TotalValue = SelectedRule.BuildValueText(Value.PadLeft(_leadingZero.ZeroCount, '0'), null);
                 return;
             }
 
-            TotalValue = Prefix + Value.PadLeft(_leadingZero.Id, '0') + Suffix;
+            TotalValue = Prefix + Value.PadLeft(_leadingZero.ZeroCount, '0') + Suffix;
         }
 
         private void FinishMethod()
@@ -199,10 +201,10 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         [BindableMethod(nameof(WindowLoaded))]
         public void WindowLoaded()
         {
-            // Each event gets a fresh GUID id and the preference selection color converted to a
-            // host color.
-            var orderManuallyEvent = new ApplyOrderManuallyEvent(Guid.NewGuid().ToString(),
-                PreferencesManager.Instance.SelectionBrush.Color.ToRevitColor());
+            // Each event works on the active document and highlights picks in the preference
+            // preview color converted to a host color.
+            var orderManuallyEvent = new ApplyOrderManuallyEvent(AppState.ActiveUIDocument.Document,
+                (PreferencesManager.Instance.PreviewBrush ?? VisualizePreferences.CreateDefaultBrush()).Color.ToRevitColor());
 
             // Only instances selected at load time are passed, as a snapshot list.
             orderManuallyEvent.Instances = Instances.Where(x => x.IsSelected).ToList();
@@ -220,8 +222,8 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
 
             // Enqueue comes first because Raise asks the host to run the handler in its API
             // context, where it processes the queued event.
-            MainWindowExternalEvent.Handler.Enqueue(orderManuallyEvent);
-            MainWindowExternalEvent.ExternalEvent.Raise();
+            RevitController.Instance.ExternalEventManager.AddRequest(orderManuallyEvent);
+            RevitController.Instance.ExternalEvent.Raise();
         }
     }
 }

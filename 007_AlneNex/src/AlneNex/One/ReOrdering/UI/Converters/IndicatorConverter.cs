@@ -3,6 +3,7 @@
  * item is a member, the second whether the license is valid.
  */
 using System;
+using AlneNex.One.ReOrdering.Core;
 using System.Globalization;
 using System.Windows.Data;
 using System.Windows.Media;
@@ -31,7 +32,7 @@ namespace AlneNex.One.ReOrdering.UI.Converters
             }
             catch (Exception e)
             {
-                Logger.Error(this, e);
+                ReOrderingManager.Logger.Error(e);
             }
             return color;
         }

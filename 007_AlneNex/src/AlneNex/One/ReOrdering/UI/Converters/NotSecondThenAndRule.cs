@@ -3,6 +3,7 @@
  * true, while (true, true) and (false, either) give false.
  */
 using System;
+using AlneNex.One.ReOrdering.Core;
 using System.Globalization;
 using AlneNex.One.ReOrdering.UI.Base;
 
@@ -52,7 +53,7 @@ namespace AlneNex.One.ReOrdering.UI.Converters
             {
                 // Reached when the array is null or empty, or holds a bool first with no second
                 // element; the error is logged and false is returned.
-                Logger.Error(this, e);
+                ReOrderingManager.Logger.Error(e);
                 return false;
             }
         }

@@ -3,6 +3,7 @@
  * converting back leaves the source untouched.
  */
 using System;
+using AlneNex.One.ReOrdering.Core;
 using System.Globalization;
 using System.Windows;
 using AlneNex.One.ReOrdering.Core.Models.Enums;
@@ -31,7 +32,7 @@ namespace AlneNex.One.ReOrdering.UI.Converters
             }
             catch (Exception e)
             {
-                Logger.Error(this, e);
+                ReOrderingManager.Logger.Error(e);
             }
             return FontWeights.Regular;
         }

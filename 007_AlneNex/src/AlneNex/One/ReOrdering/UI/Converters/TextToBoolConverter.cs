@@ -2,6 +2,7 @@
  * Reports whether a bound value is non-empty text; converting back does nothing.
  */
 using System;
+using AlneNex.One.ReOrdering.Core;
 using System.Globalization;
 using System.Windows.Data;
 
@@ -30,7 +31,7 @@ namespace AlneNex.One.ReOrdering.UI.Converters
             }
             catch (Exception e)
             {               
-                Logger.Error(this, e);
+                ReOrderingManager.Logger.Error(e);
             }
             return true;
         }

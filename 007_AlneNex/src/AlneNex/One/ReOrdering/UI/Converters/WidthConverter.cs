@@ -2,6 +2,7 @@
  * Shrinks a bound double width by a fixed 23.0; for example, 200.0 becomes 177.0.
  */
 using System;
+using AlneNex.One.ReOrdering.Core;
 using System.Globalization;
 using System.Windows.Data;
 
@@ -23,7 +24,7 @@ namespace AlneNex.One.ReOrdering.UI.Converters
             }
             catch (Exception e)
             {
-                Logger.Error(this, e);
+                ReOrderingManager.Logger.Error(e);
             }
             return Binding.DoNothing;
         }

@@ -5,6 +5,8 @@
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
 using AlneNex.One.ReOrdering.Core.ViewModels;
+using System.Diagnostics;
+using System.IO;
 using System.Windows;
 
 namespace AlneNex.One.ReOrdering.UI.Windows
@@ -27,7 +29,7 @@ namespace AlneNex.One.ReOrdering.UI.Windows
         /// Raises change notification so text bound to Message updates even after the window is
         /// shown; FilePath raises none.
         /// </summary>
-        public string Message { get => _message; set { _message = value; NotifyPropertyChanged(nameof(Message)); } }
+        public string Message { get => _message; set { _message = value; OnPropertyChanged(nameof(Message)); } }
         public string FilePath { get => _filePath; set => _filePath = value; }
 
         public void SetViewModel(object vm)
@@ -46,7 +48,7 @@ namespace AlneNex.One.ReOrdering.UI.Windows
         /// </summary>
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
-            Os.OpenFolder(_filePath);
+            Process.Start(new ProcessStartInfo(Path.GetDirectoryName(_filePath)) { UseShellExecute = true });
             Close();
         }
     }

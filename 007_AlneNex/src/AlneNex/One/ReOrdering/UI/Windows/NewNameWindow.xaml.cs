@@ -4,6 +4,7 @@
  */
 using AlneNex.Commons.Profiles.UI.ValidationRules;
 using AlneNex.One.Commons.WindowControl;
+using AlneNex.One.ReOrdering.Core;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
 using AlneNex.One.ReOrdering.Core.ViewModels;
 using AlneNex.One.Revit.Services;
@@ -32,7 +33,7 @@ namespace AlneNex.One.ReOrdering.UI.Windows
         public NewNameWindow()
         {
             // Sets the owner before the markup loads, as the other windows do.
-            CreateBackup.AlneNexMainWindow.SetWindowOwner(this);
+            ReOrderingManager.SetWindowOwner(this);
             InitializeComponent();
         }
     }

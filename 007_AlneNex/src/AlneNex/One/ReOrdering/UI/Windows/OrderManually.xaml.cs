@@ -2,6 +2,8 @@
  * Hosts the manual ordering view model, which the caller supplies through SetViewModel.
  */
 using AlneNex.One.Commons.WindowControl;
+using System.Diagnostics;
+using AlneNex.One.ReOrdering.Core;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
 using AlneNex.One.ReOrdering.Core.ViewModels;
 using AlneNex.One.Revit.Services;
@@ -12,10 +14,10 @@ namespace AlneNex.One.ReOrdering.UI.Windows
     {
         public OrderManually()
         {
-            CreateBackup.AlneNexMainWindow.SetWindowOwner(this);
-            Log.StartLogMethod();
+            ReOrderingManager.SetWindowOwner(this);
+            ReOrderingManager.Logger.Enter();
             InitializeComponent();
-            Log.EndLogMethod();
+            ReOrderingManager.Logger.Exit();
         }
         public void SetViewModel(IOrderManuallyViewModel vm)
         {
@@ -29,17 +31,17 @@ namespace AlneNex.One.ReOrdering.UI.Windows
         /// </summary>
         private void StpValue_PreviewMouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            Os.OpenHelpWebsite();
+            Process.Start(new ProcessStartInfo("https://docs.example/docs/reordering-user-guide") { UseShellExecute = true });
         }
 
         private void AlneNexWindow_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
-            // Only the concrete OrderManuallyViewModel gets MoveViewsToUpdateValues on load; any
+            // Only the concrete OrderManuallyViewModel starts picking on load; any
             // other IOrderManuallyViewModel is left as it is.
             var vm = this.DataContext as OrderManuallyViewModel;
             if (vm != null)
             {
-                vm.MoveViewsToUpdateValues();
+                vm.WindowLoaded();
             }
         }
     }

@@ -2,6 +2,8 @@
  * Shows a progress bar and a status label for long work that reports through TrackProgress.
  */
 using AlneNex.One.Commons.WindowControl;
+using AlneNex.One.LanguageDictionary;
+using AlneNex.One.ReOrdering.Core;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
 using System;
 using System.Windows;
@@ -17,11 +19,11 @@ namespace AlneNex.One.ReOrdering.UI.Windows
         private string _labelMessage;
         public ProgressWindow()
         {
-            CreateBackup.AlneNexMainWindow.SetWindowOwner(this);
+            ReOrderingManager.SetWindowOwner(this);
             InitializeComponent();
         }
 
-        public string LabelMessage { get => _labelMessage; set { _labelMessage = value; NotifyPropertyChanged(nameof(LabelMessage)); } }
+        public string LabelMessage { get => _labelMessage; set { _labelMessage = value; OnPropertyChanged(nameof(LabelMessage)); } }
 
         public void TrackProgress(int percent, string additionalInfo = "")
         {
@@ -42,7 +44,7 @@ namespace AlneNex.One.ReOrdering.UI.Windows
             // With percent 40 and additionalInfo "Sheets", the label reads the localized Progress
             // text followed by "40% - Sheets". An empty or whitespace-only additionalInfo leaves
             // only "40%".
-            StatusLabel.Content = DataContainer.Language.Progress + " " + $"{percent}" + "%" + additionalInfo;
+            StatusLabel.Content = LangDictCommon.Processing + " " + $"{percent}" + "%" + additionalInfo;
         }
 
         public void SetViewModel(object vm)
@@ -53,7 +55,7 @@ namespace AlneNex.One.ReOrdering.UI.Windows
         private void wndProgres_Loaded(object sender, RoutedEventArgs e)
         {
             // Shows 0% on load so the label is filled before the first TrackProgress call.
-            StatusLabel.Content = DataContainer.Language.Progress + " 0%";
+            StatusLabel.Content = LangDictCommon.Processing + " 0%";
         }
 
     }

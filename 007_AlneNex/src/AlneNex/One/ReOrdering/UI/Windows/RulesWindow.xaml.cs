@@ -4,6 +4,7 @@
  * SetViewModel as the DataContext, and filters the number box so typed text holds only digits.
  */
 using AlneNex.One.Commons.WindowControl;
+using AlneNex.One.ReOrdering.Core;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
 using AlneNex.One.ReOrdering.Core.Models;
 using AlneNex.One.ReOrdering.UI.Behaviors;
@@ -23,7 +24,7 @@ namespace AlneNex.One.ReOrdering.UI.Windows
         public RulesWindow()
         {
             InitializeComponent();
-            Logger.Enter(this);
+            ReOrderingManager.Logger.Enter();
 
             var usedParametersItemsBehavior = new ParametersListBoxSelectionBehavior<CustomValue>();
             var availableParametersItemsBehavior = new ParametersListBoxSelectionBehavior<CustomValue>();
@@ -45,7 +46,7 @@ namespace AlneNex.One.ReOrdering.UI.Windows
             Interaction.GetBehaviors(UsedParamsListBox).Add(usedParametersItemsBehavior);
             Interaction.GetBehaviors(AvailableParamsListBox).Add(availableParametersItemsBehavior);
 
-            Logger.Exit(this);
+            ReOrderingManager.Logger.Exit();
         }
         public void SetViewModel(ICreateRuleViewModel vm)
         {

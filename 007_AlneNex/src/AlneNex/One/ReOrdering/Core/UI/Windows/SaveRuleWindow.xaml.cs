@@ -23,7 +23,7 @@ public partial class SaveRuleWindow : AlneNexWindow, ISaveRule
     {
         // Reads AppState.MainWindow, so that window must be set before this dialog is created. The
         // language is applied before the markup loads.
-        Utilities.Utilities.LanguageChanged(this, AppState.MainWindow.Language.ToString());
+        Language = AppState.MainWindow.Language;
 
         InitializeComponent();
     }

@@ -47,9 +47,9 @@ public class ColorHandler
 		// Sorting before grouping puts the groups in Category order and the items inside each
 		// group in Name order, which is how items are lined up with list entries.
 		Dictionary<object, List<IColorable>> colorables = items
-														  .OrderBy(colorable => colorable.Category)
+														  .OrderBy(colorable => colorable.CategoryName)
 														  .ThenBy(colorable => colorable.Name)
-														  .GroupBy(colorable => colorable.Category)
+														  .GroupBy(colorable => colorable.CategoryName)
 														  .ToDictionary(
 															  group => group.Key,
 															  group => group.ToList());
@@ -66,7 +66,7 @@ public class ColorHandler
 
 			foreach (IColorable item in colorableGroup.Value)
 			{
-				item.ApplyColor(appliedColor);
+				item.Color = appliedColor;
 				// An entry is added once per item, so the list length equals the item count that
 				// ApplyLastRandomColorSet checks.
 				__hslColors.Add(new HslColor(random, saturation, lightness));
@@ -79,7 +79,7 @@ public class ColorHandler
 		// Replaces the stored set with the items' current colours, one entry per item in
 		// Category-then-Name order, so a later replay reproduces what is shown now.
 		__hslColors = colorables
-					  .OrderBy(colorable => colorable.Category)
+					  .OrderBy(colorable => colorable.CategoryName)
 					  .ThenBy(colorable => colorable.Name)
 					  .Select(FetchStartSet)
 					  .ToList();
@@ -89,9 +89,9 @@ public class ColorHandler
 										bool lightnessChanged = false)
 	{
 		Dictionary<object, List<IColorable>> orderedItems = items
-															.OrderBy(item => item.Category)
+															.OrderBy(item => item.CategoryName)
 															.ThenBy(item => item.Name)
-															.GroupBy(item => item.Category)
+															.GroupBy(item => item.CategoryName)
 															.ToDictionary(
 																group => group.Key,
 																group => group.ToList());
@@ -118,7 +118,7 @@ public class ColorHandler
 						__hslColors
 						.ElementAt(
 							colorableIndex);
-					hsl.Lightness = lightness;
+					hsl.Lighness = lightness;
 
 					__hslColors[colorableIndex] = hsl;
 				}
@@ -143,10 +143,10 @@ public class ColorHandler
 							__hslColors
 							.ElementAt(
 								colorableIndex);
-						lightness = hsl.Lightness;
+						lightness = hsl.Lighness;
 					}
 
-					colorable.ApplyColor(ConvertHslToRgb(hue, saturation, lightness));
+					colorable.Color = ConvertHslToRgb(hue, saturation, lightness);
 					colorableIndex++;
 				}
 			}
@@ -171,7 +171,7 @@ public class ColorHandler
 			HslColor lastRunSlice = hslColor;
 			double lightness = RandomRange(PreferencesManager.Instance.MinLightness,
 										   PreferencesManager.Instance.MaxLightness);
-			lastRunSlice.Lightness = lightness;
+			lastRunSlice.Lighness = lightness;
 			updatedColorList.Add(lastRunSlice);
 		}
 
@@ -184,9 +184,9 @@ public class ColorHandler
 	public async Task ApplyColorRamp(ColorRamp colorRamp, IEnumerable<IColorable> items)
 	{
 		var colorables = items
-						 .OrderBy(colorable => colorable.Category)
+						 .OrderBy(colorable => colorable.CategoryName)
 						 .ThenBy(colorable => colorable.Name)
-						 .GroupBy(colorable => colorable.Category)
+						 .GroupBy(colorable => colorable.CategoryName)
 						 .ToDictionary(group => group.Key, group => group.ToList());
 
 		Color startColor = colorRamp.StartColor, endColor = colorRamp.EndColor;
@@ -220,7 +220,7 @@ public class ColorHandler
 
 			foreach (IColorable colorable in group.Value)
 			{
-				colorable.ApplyColor(gradientColor);
+				colorable.Color = gradientColor;
 			}
 		}
 	}
@@ -233,7 +233,7 @@ public class ColorHandler
 		while (colorables.MoveNext())
 		{
 			IColorable colorable = colorables.Current;
-			colorable.ApplyColor(transparentColor);
+			colorable.Color = transparentColor;
 		}
 
 		// The list keeps its length, with one white entry per old entry, so a replay with the same
@@ -250,9 +250,9 @@ public class ColorHandler
 	public void ApplyTwoColoredColorRamp(ColorRamp ramp, IEnumerable<IColorable> items)
 	{
 		var colorables = items
-						 .OrderBy(colorable => colorable.Category)
+						 .OrderBy(colorable => colorable.CategoryName)
 						 .ThenBy(colorable => colorable.Name)
-						 .GroupBy(colorable => colorable.Category)
+						 .GroupBy(colorable => colorable.CategoryName)
 						 .ToDictionary(group => group.Key, group => group.ToList());
 
 		Color startColor = ramp.StartColor, endColor = ramp.EndColor;
@@ -280,7 +280,7 @@ public class ColorHandler
 			// Index i picks the i-th group in the dictionary's enumeration order.
 			foreach (IColorable item in colorables.Values.ElementAt(i))
 			{
-				item.ApplyColor(gradientColor);
+				item.Color = gradientColor;
 			}
 		}
 	}

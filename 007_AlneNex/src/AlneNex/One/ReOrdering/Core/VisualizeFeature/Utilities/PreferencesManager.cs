@@ -114,7 +114,7 @@ public class PreferencesManager
     {
         Bpreferences = preferences;
         string fileName = Path.Combine(PreferencesDirectory, PreferencesFileName);
-        var result = serializer.Save(fileName, preferences);
+        var result = serializer.SerializeToFile(fileName, preferences);
     }
 
     public VisualizePreferences LoadSavedPreferences()
@@ -123,7 +123,7 @@ public class PreferencesManager
         VisualizePreferences result = default;
         if (File.Exists(fileName))
         {
-            var loaded = serializer.Load(fileName, ref result);
+            var loaded = serializer.DeserializeFromFile(fileName, out result);
             return result;
         }
         // A missing file is reported to Tracker as a FileNotFoundException and gives null, which
