@@ -8,6 +8,8 @@
  * duplicate-option fallback walks the fixed chain AsDependent, WithDetailing, Duplicate until the
  * view accepts one.
  */
+using System;
+using System.Linq;
 using Autodesk.Revit.DB;
 using AlneNex.Revit.DataCollectors;
 using AlneNex.Revit.SheetsAndViews.Models;
@@ -159,7 +161,7 @@ public static class Utilities
 
         return projectionTransform is null
             ? null
-            : projectionTransform.GetTransform();
+            : projectionTransform.GetModelToProjectionTransform();
     }
 
     private static Transform CreateProjectionTransformFromView(View view)
@@ -316,7 +318,7 @@ public static class Utilities
     /// Z is set to zero, the plane that sheet positions use.
     /// </summary>
     public static XYZ ToXYZ(this Models.UV uv)
-        => new(uv.X, uv.Y, 0D);
+        => new(uv.U, uv.V, 0D);
 
     /// <summary>
     /// Unrecognized enum values map to None rather than throwing; the conversions below follow the
