@@ -1,9 +1,10 @@
 /*
- * Closing a window from its own buttons and messages; TryCloseWindow ignores a window that is
- * already closing.
+ * Closing a window from its own buttons and messages (TryCloseWindow ignores a window that is
+ * already closing), and centring a window over a host window given by its handle.
  */
 using System;
 using System.Windows;
+using System.Windows.Interop;
 
 namespace AlneNex.One.Commons.WindowControl
 {
@@ -23,6 +24,12 @@ namespace AlneNex.One.Commons.WindowControl
             catch (InvalidOperationException)
             {
             }
+        }
+
+        public static void CenterOwnerWindow(this Window window, IntPtr ownerHandle)
+        {
+            new WindowInteropHelper(window).Owner = ownerHandle;
+            window.WindowStartupLocation = WindowStartupLocation.CenterOwner;
         }
     }
 }

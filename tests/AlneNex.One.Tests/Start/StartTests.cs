@@ -3,6 +3,7 @@ using System.Runtime.Loader;
 using AlneNex.Loader;
 using AlneNex.Loader.Runtime;
 using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
+using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Xunit;
 
@@ -51,6 +52,22 @@ public class StartTests
         }
 
         Assert.Equal(Result.Succeeded, new Main().OnShutdown(application));
+    }
+
+    [Fact]
+    public void An_availability_class_answers_through_its_loader_proxy()
+    {
+        var (application, _) = NewSession();
+        new Main().OnStartup(application);
+        var uiApplication = new UIApplication(new RevitApplication());
+        var proxy = (IExternalCommandAvailability)Activator.CreateInstance(
+            typeof(Main).Assembly.GetType("AlneNex.One.Commons.Core.AvailableIfModelDocOpened", throwOnError: true)!)!;
+
+        Assert.False(proxy.IsCommandAvailable(uiApplication, new CategorySet()));
+        uiApplication.OpenDocument(new Document("Family1", isFamilyDocument: true));
+        Assert.False(proxy.IsCommandAvailable(uiApplication, new CategorySet()));
+        uiApplication.OpenDocument(new Document("Project1"));
+        Assert.True(proxy.IsCommandAvailable(uiApplication, new CategorySet()));
     }
 
     [Fact]

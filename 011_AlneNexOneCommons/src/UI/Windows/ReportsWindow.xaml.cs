@@ -13,6 +13,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Linq;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.Services;
+using AlneNex.One.Commons.Utils.CommonUtils;
 
 namespace AlneNex.One.Commons.UI.Windows
 {
@@ -31,9 +34,9 @@ namespace AlneNex.One.Commons.UI.Windows
             this.DataContext = this.BaseReportsViewModel;
 
             this.InitializeComponent();
-            this.CenterOwnerWindow(RevitAPI.UiApplication.MainWindowHandle);
+            this.CenterOwnerWindow(RevitService.CurrentUIApplication.MainWindowHandle);
 
-            if (viewModel is ClashDetectionVM)
+            if (viewModel.GetType().Name == "ClashDetectionVM")
             {
                 if (this.reportsGrid.Columns.Count > 0)
                 {
@@ -53,21 +56,21 @@ namespace AlneNex.One.Commons.UI.Windows
                     this.reportsGrid.AutoGenerateColumns = false;
                     foreach (var column in this.BaseReportsViewModel.Columns)
                     {
-                        if (!column.IsVisible)
+                        if (!column.SkipOnDisplay)
                         {
                             var newDataGridColumn = new DataGridTextColumn
                             {
-                                Binding = new Binding(column.Path),
-                                Header = column.Title,
+                                Binding = new Binding(column.PropertyName),
+                                Header = column.Name,
                                 Width = column.Width,
                                 IsReadOnly = true
                             };
 
-                            if (column.Wrap)
+                            if (column.WrapText)
                             {
                                 // Wrapping is applied through a cell style setter so long text
                                 // grows the row height instead of being cut at the column width.
-                                var style = new Style(typeof(DataGridCell));
+                                var style = new System.Windows.Style(typeof(DataGridCell));
                                 style.Setters.Add(new Setter(System.Windows.Controls.TextBlock.TextWrappingProperty, System.Windows.TextWrapping.Wrap));
                                 newDataGridColumn.CellStyle = style;
                             }
@@ -87,19 +90,15 @@ namespace AlneNex.One.Commons.UI.Windows
                 this.AddContextMenu();
             }
 
-            // The license is applied only when one is registered; with none, the window keeps its
-            // default state.
-            if (Interfaces.IoC.TryGetInstance<BaseLicense>() != null)
-            {
-                this.ApplyLicense(Interfaces.IoC.TryGetInstance<BaseLicense>());
-            }
+            // The window shows the add-in's licence state from the start.
+            this.ApplyLicense(this.IsLicenseValid());
         }
 
         private void AddContextMenu()
         {
             this.reportsGrid.ContextMenu = new ContextMenu();
             var menuSelectHighlighted = new MenuItem { Header = "Show Highlighted Elements" };
-            var image = ImageLoader.LoadImage("search.png", "../../Resources/Images/", Interfaces.IoC.ServiceLocator.GetService<Interfaces.ICustomLogger>(false));
+            var image = ImageLoader.LoadImage("search.png", "../../Resources/Images/", GeneralFunction.Container.GetService<Interfaces.ICustomLogger>(false));
             if (image != null)
             {
                 menuSelectHighlighted.Icon = image;
@@ -115,7 +114,7 @@ namespace AlneNex.One.Commons.UI.Windows
                 // Passes every row in the grid's items view, not only the selected ones, and each
                 // row must be a Report or Cast throws. View models without IShowElements make this
                 // a no-op.
-                viewModel.ShowElementsInView(this.reportsGrid.Items.Cast<Report>().ToList());
+                viewModel.ShowHighlightedItems(this.reportsGrid.Items.Cast<Report>().ToList());
             }
         }
 
