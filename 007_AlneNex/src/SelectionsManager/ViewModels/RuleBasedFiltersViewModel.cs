@@ -27,7 +27,7 @@ namespace SelectionsManager.ViewModels
         /// <summary>
         /// Builds a new, always-enabled command on every read of the property.
         /// </summary>
-        public CommandBase TopButtonCommand => new CommandBase(p => ExecuteTopButtonCommand(), p => true);
+        public CommandBase TopButtonCommand => new CommandBase(() => ExecuteTopButtonCommand(), p => true);
 
         public ObservableCollection<ISelectionItem> Items
         {
@@ -37,7 +37,7 @@ namespace SelectionsManager.ViewModels
             set
             {
                 _items = value;
-                RaisePropertyChanged();
+                OnPropertyChanged();
             }
         }
 
@@ -49,7 +49,7 @@ namespace SelectionsManager.ViewModels
             set
             {
                 _isButtonVisible = value;
-                RaisePropertyChanged();
+                OnPropertyChanged();
             }
         }
 

@@ -10,6 +10,7 @@ using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Core.Base;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.OneFilter.Enums;
+using AlneNex.One.OneFilter.UI.Windows;
 using AlneNex.One.Revit.Extensions;
 using AlneNex.One.Utility.Other;
 using AlneNex.One.Utility.Tracker;
@@ -57,7 +58,7 @@ public class Command
         uiApp.GetUiDocument().StoreSelection();
         PluginContext3.Setup(OneFilter.Core.Config.Application.Name);
         ModuleTracker.PushMethodStart(OneFilter.Core.Config.Application.CommandGuid);
-        if (SelectionManager.Instance == null)
+        if (UI_MainWindow.CurrentMainWindow == null)
         {
             var uiDoc = UiDoc;
             CategoryRegistry.InitializePathAndCategoryDictionaries();
@@ -80,13 +81,13 @@ public class Command
 
             // The active element ids seed the new selection form.
             List<ElementId> elementIds = CategoryFilters.GetActiveElementIds(uiDoc);
-            new frmSelectionMgr(uiDoc, elementIds, 0).GetFormInstance();
-            this.ShowForm(SelectionManager.Instance);
-            WindowHandler.AssignHandleWindowAndFocus(SelectionManager.Instance);
+            UI_MainWindow.CurrentMainWindow = new UI_MainWindow(uiDoc, elementIds, 0);
+            this.ShowForm(UI_MainWindow.CurrentMainWindow);
+            WindowHandler.AssignHandleWindowAndFocus(UI_MainWindow.CurrentMainWindow);
         }
         else
         {
-            WindowHandler.ShowForm(SelectionManager.Instance);
+            WindowHandler.ShowForm(UI_MainWindow.CurrentMainWindow);
         }
 
         ModuleTracker.PushMethodEnd(OneFilter.Core.Config.Application.CommandGuid);

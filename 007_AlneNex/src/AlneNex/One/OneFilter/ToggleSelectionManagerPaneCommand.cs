@@ -30,7 +30,7 @@ public class ToggleSelectionManagerPaneCommand
     public override Result Execute()
     {
         ModuleTracker.PushMethodStart(OneFilter.Core.Config.Application.CommandGuid);
-        var paneId = new DockablePaneId(frmSelectionMgr.PaneGuid);
+        var paneId = new DockablePaneId(SelectionsManagerPane.PaneGuid);
         // The lookup can only find a pane that was registered under that same GUID.
         var pane = _uiApp.GetDockablePane(paneId);
 
