@@ -16,7 +16,7 @@ using Microsoft.Xaml.Behaviors;
 
 namespace AlneNex.One.OneFilter.ContainsFeature.UI.Windows;
 
-public partial class ValueBuilderWindow : DiRootsWindow
+public partial class ValueBuilderWindow : AlneNexWindow
 {
     public ValueBuilderWindow(Autodesk.Revit.DB.Document doc, IEnumerable<ElementsContainer> containers)
     {

@@ -14,7 +14,7 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.UI.Windows
     /// <summary>
     /// Interaction logic for CollcetiongElementsProgress.xaml
     /// </summary>
-    public partial class CollcetiongElementsProgress : DiRootsWindow
+    public partial class CollcetiongElementsProgress : AlneNexWindow
     {
         #region Constructor
 
