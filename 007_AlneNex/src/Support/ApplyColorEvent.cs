@@ -11,6 +11,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Models;
+using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.ReOrdering.Core.Models;
 using AlneNex.One.UIBehaviours.Win32;
@@ -51,7 +52,7 @@ namespace Support
             // Cached values
             _doc = doc;
             _errorReports = new List<Report>();
-            _windowInterceptor = new WindowInterceptor(Revit.GetProcess().MainWindowHandle,
+            _windowInterceptor = new WindowInterceptor(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle,
                 new WindowInterceptor.ProcessWindow(InterceptWindow));
             // This takes the first fill pattern in the document that is solid, and its id is used
             // for both surface pattern overrides in Apply.
@@ -198,7 +199,7 @@ namespace Support
                 foreach (var instance in instances.Where(q => q.IsChecked))
                 {
                     List<Element> elements = new List<Element>();
-                    elements.Add(instance._mainRevitElement);
+                    elements.Add(instance.Element);
                     // tempElements refers to the same list as elements, so the AddRange calls
                     // below also grow elements. The main element stays in the list and receives
                     // the override a second time, which changes nothing.
@@ -208,7 +209,7 @@ namespace Support
                     // For this category, elements that pass IsHostElement bring in their dependent
                     // elements, and elements that pass IsIncludedElement are added as well.
                     // Duplicates only repeat the same override.
-                    if (instance.Id == -2000170)
+                    if (instance.CategoryId == -2000170)
                     {
                         var selectedElement = elements.Where(IsHostElement)
                             .SelectMany(element => GetDependentElements(doc, element))
@@ -220,9 +221,9 @@ namespace Support
                     #endregion
 
                     #region Curtain Walls
-                    else if (instance.Id == -2000011)
+                    else if (instance.CategoryId == -2000011)
                     {
-                        if (instance._mainRevitElement is Wall wall)
+                        if (instance.Element is Wall wall)
                         {
                             // Hosted elements are added only for curtain-kind walls. Other walls
                             // get just their own override.
@@ -237,13 +238,13 @@ namespace Support
                     #endregion
 
                     #region InstanceType
-                    else if (instance.Id == -2000095)
+                    else if (instance.CategoryId == -2000095)
                     {
                         List<Element> typeElements = new List<Element>();
 
                         foreach (Element element in tempElements)
                         {
-                            typeElements.AddRange(CategorySorting.GetTypesFromSpace(doc, element.Id, ElementListHolder.ElementList));
+                            typeElements.AddRange(CategorySorting.GetTypesFromSpace(doc, element.Id));
                         }
 
                         // In this branch the list is replaced, so the loop below overrides only
@@ -256,15 +257,15 @@ namespace Support
                     var overrideGraphic = new OverrideGraphicSettings();
                     // Surface colours always use the plain colour. The line colour uses the -0.15f
                     // adjustment only when VisualizeEdges is set.
-                    var color = VisualizeEdges ? GetColor(instance.MaterialTextureByCategory ,-0.15f) : GetColor(instance.MaterialTextureByCategory);
+                    var color = VisualizeEdges ? GetColor(instance.Color ,-0.15f) : GetColor(instance.Color);
                     var graphical1 =
                         overrideGraphic.SetSurfaceForegroundPatternId(_solidFillPattern.Id);
                     var graphical2 =
                         overrideGraphic.SetSurfaceBackgroundPatternId(_solidFillPattern.Id);
                     var graphical3 = overrideGraphic.SetSurfaceForegroundPatternColor(
-                        GetColor(instance.MaterialTextureByCategory));
+                        GetColor(instance.Color));
                     var graphical4 = overrideGraphic.SetSurfaceBackgroundPatternColor(
-                        GetColor(instance.MaterialTextureByCategory));
+                        GetColor(instance.Color));
                     var graphical7 = overrideGraphic.SetProjectionLinePatternId(_invalidGraphicsStyleId);
                     var graphical8 = overrideGraphic.SetProjectionLineColor(color);
                     var graphical9 = overrideGraphic.SetCutLinePatternId(_invalidGraphicsStyleId);
@@ -272,8 +273,8 @@ namespace Support
 
                     // Transparency must be added before the settings are given to the view.
                     // SetElementOverrides takes the settings as they are at the time of the call.
-                    tm.Apply(overrideGraphic, instance.MaterialTextureByCategory);
-                    view.SetElementOverrides(instance._mainRevitElement.Id, overrideGraphic);
+                    tm.SetSurfaceTransparency(overrideGraphic, instance.Color.A);
+                    view.SetElementOverrides(instance.Element.Id, overrideGraphic);
 
                     foreach (var element in tempElements)
                     {
@@ -297,19 +298,19 @@ namespace Support
             {
                 // The exception is logged and not rethrown. tGroupStatus then keeps its earlier
                 // value, usually Uninitialized, so neither branch below runs.
-                Log.Instance.LogError(e);
+                Logger?.LogError(e);
             }
             finally
             {
-                // Only an error or rolled-back status shows the preprocessor's reports. Only a
-                // committed transaction starts the assistant.
+                // Only an error or rolled-back status shows the preprocessor's message. Only a
+                // committed transaction closes the dialogs the interceptor caught.
                 if (tGroupStatus == TransactionStatus.Error || tGroupStatus == TransactionStatus.RolledBack)
                 {
-                    Log.ViewErrorReportsInMessage(fHandler.ErrorReports, 250d);
+                    ShowMessage.Show(fHandler.Error, 250d);
                 }
                 else if (tGroupStatus == TransactionStatus.Committed)
                 {
-                    Assistant.StartAssistant(this, true);
+                    _windowInterceptor.CloseWindowAfterSeconds(0);
                 }
             }
         }
@@ -322,7 +323,7 @@ namespace Support
 
         public override void Execute(UIApplication app)
         {
-            Log.Instance.StartTask();
+            Logger?.Enter();
             // With no chosen views, the active view of the document is coloured instead, and the
             // default count and index of 1 are used.
             if (Views != null && Views.Count > 0)
@@ -336,7 +337,7 @@ namespace Support
                 var tranGrStatus = traGroup.Start();
                 foreach (var view in Views)
                 {
-                    Apply(app, Instances, view.RevitView, Views.Count, index: counter);
+                    Apply(app, Instances, view.Element, Views.Count, index: counter);
                     counter++;
                 }
 
@@ -350,7 +351,7 @@ namespace Support
             // The event fires once, after every view has been processed, including when Apply has
             // logged errors.
             _TaskFinished?.Invoke();
-            Log.Instance.EndTask();
+            Logger?.Exit();
         }
 
         #endregion

@@ -87,6 +87,12 @@ namespace Support
 
         #region ViewModelProperties
 
+        /// <summary>
+        /// True while the lightness range is not a range within 0 to 1.
+        /// </summary>
+        public bool HasErrors => MinLightness < 0 || MaxLightness > 1 || MinLightness > MaxLightness;
+
+
         public ObservableCollection<ColorRamp> ColorRamps
         {
             get => _colorRamps;

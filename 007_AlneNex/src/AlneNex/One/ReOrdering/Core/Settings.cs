@@ -21,3 +21,11 @@ internal static class TranslationKeys
 {
     internal static string ELEMENTSHAVEBASEDONTOPOGRAPHY => nameof(ELEMENTSHAVEBASEDONTOPOGRAPHY);
 }
+
+/// <summary>
+/// The mode the rule dialog reports for an edited rule.
+/// </summary>
+internal static class RuleModes
+{
+    internal static string Edit => nameof(Edit);
+}

@@ -176,7 +176,35 @@ public class Instance : BaseElement, IColorable, ILegendItem
         if (SelectedParameter is not null) SelectedParameter.ModifiedValue = SelectedParameter.Value;
     }
 
+    /// <summary>
+    /// Removes the element's graphic overrides in the document's active view.
+    /// </summary>
+    public void ClearOverriddenGraphics(Document document)
+    {
+        using var transaction = new Transaction(document, "ReOrdering_ClearOverrides");
+        transaction.Start();
+        document.ActiveView.SetElementOverrides(Element.Id, new OverrideGraphicSettings());
+        transaction.Commit();
+    }
+
+    /// <summary>
+    /// Shows the element in its colour in the document's active view.
+    /// </summary>
+    public void ApplyOverride(Document document)
+    {
+        var color = new Autodesk.Revit.DB.Color(Color.R, Color.G, Color.B);
+        var settings = new OverrideGraphicSettings();
+        settings.SetProjectionLineColor(color);
+        settings.SetSurfaceForegroundPatternColor(color);
+        settings.SetCutForegroundPatternColor(color);
+        using var transaction = new Transaction(document, "ReOrdering_PreviewColors");
+        transaction.Start();
+        document.ActiveView.SetElementOverrides(Element.Id, settings);
+        transaction.Commit();
+    }
+
     #endregion Public Methods
+
 
 
     #region Private Methods

@@ -2,6 +2,8 @@
  * Holds zero-padding settings for numbering. FromString fills only ZeroCount and leaves HasZero
  * and Value at their defaults.
  */
+using System;
+
 namespace AlneNex.One.ReOrdering.Core.Models;
 
 public class LeadingZero

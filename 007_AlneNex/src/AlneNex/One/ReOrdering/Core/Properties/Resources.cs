@@ -7,3 +7,13 @@ internal static class Resources
 {
     internal static string CalledFromFamilyEditorTooltip => nameof(CalledFromFamilyEditorTooltip);
 }
+
+/// <summary>
+/// Texts of the colour preferences that no language file holds; each yields its own name.
+/// </summary>
+internal sealed class Lco
+{
+    internal static Lco Instance { get; } = new Lco();
+
+    internal string Templates => nameof(Templates);
+}

@@ -18,6 +18,8 @@ using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.UI.UserControls;
+using AlneNex.One.Commons.UI.Windows;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
@@ -51,7 +53,7 @@ public class ApplyToViewsViewModel : ViewModelBase
     public ApplyToViewsViewModel(IEnumerable<Instance> instances, Window window)
     {
         Window = window;
-        P = UIDocumentProvider.GetUIDocument();
+        P = AppState.ActiveUIDocument;
         M = P.Document;
         IS = instances;
         Init();
@@ -60,6 +62,11 @@ public class ApplyToViewsViewModel : ViewModelBase
     /// <summary>
     /// A new ActionCommand is built on every read of this property.
     /// </summary>
+    /// <summary>
+    /// The dialog this view model closes.
+    /// </summary>
+    public Window Window { get; }
+
     public CommandBase ApplyCommand => new ActionCommand(Apply);
 
     public ICollectionView ViewsView
@@ -148,7 +155,7 @@ public class ApplyToViewsViewModel : ViewModelBase
 
     private void Init()
     {
-        Logger.Current.BeginMethod();
+        ReOrderingManager.Logger.Enter();
         var viewsFromDb = CategorySorting.GetViews(M)
             .Select(G => new ViewElement(G))
             .ToList();
@@ -156,49 +163,50 @@ public class ApplyToViewsViewModel : ViewModelBase
         // The ordinal sort fixes the order of the underlying list. The SortDescription added below
         // sorts the displayed rows by Name again.
         viewsFromDb.Sort((a, b) => String.CompareOrdinal(a.Name, b.Name));
-        var viewTypes = viewsFromDb.Select(G => G.ViewTypeName.ToSelectionNameItem()).Distinct(new SelectionItemComparer2()).ToList();
-        viewTypes.Sort((a, b) => String.CompareOrdinal(a.DisplayName, b.DisplayName));
+        var viewTypes = viewsFromDb.Select(G => new SelectionNamedItem(G.ViewTypeString)).Distinct(new SelectionItemComparer2()).ToList();
+        viewTypes.Sort((a, b) => String.CompareOrdinal(a.Name, b.Name));
         // The all option is inserted after sorting, so it always sits first and becomes the
         // initial selection.
-        viewTypes.Insert(0, PreferencesManager.AllText.ToSelectionNameItem());
-        Views = viewsFromDb.ToObservableCollection();
+        viewTypes.Insert(0, new SelectionNamedItem(LangDictRO.All));
+        Views = new ObservableCollection<ViewElement>(viewsFromDb);
         ViewsView = CollectionViewSource.GetDefaultView(Views);
         ViewsView.SortDescriptions.Add(new SortDescription(nameof(ViewElement.Name), ListSortDirection.Ascending));
         // The filter is set while SelectedViewType is still null. The RefreshViews call below runs
         // it again once the all option is selected.
         ViewsView.Filter = SearchTextFilter;
-        ViewTypes = viewTypes.ToObservableCollection();
+        ViewTypes = new ObservableCollection<SelectionNamedItem>(viewTypes);
         SelectedViewType = ViewTypes.First();
 
         RefreshViews();
         SetStatusBarText();
-        Logger.Current.EndMethod();
+        ReOrderingManager.Logger.Exit();
     }
 
     private void Apply()
     {
-        Logger.Current.BeginMethod();
+        ReOrderingManager.Logger.Enter();
         // When no row is ticked, the user only sees a message and nothing is sent.
-        if (Views.Any(G => G.IsChecked))
+        if (Views.Any(G => G.IsSelected))
         {
 
             var colorApplyProgress = ContainerHolder.Container.GetService<IApplyColorToViewsProgress>(false);
-            colorApplyProgress.Prepare(IS);
-            colorApplyProgress.SetOverride(Views
-                .Where(G => G.IsChecked)
-                .ToList());
+            colorApplyProgress.Instances = IS;
+            colorApplyProgress.Views = Views
+                .Where(G => G.IsSelected)
+                .ToList();
             // This dialog closes before the progress window shows, so the progress window takes
             // this dialog's owner and centres on it.
             colorApplyProgress.Owner = Window.Owner;
             colorApplyProgress.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-            colorApplyProgress.FilterMode = PreferencesManager.Instance.FilterMode;
+            colorApplyProgress.VisualizeEdges = PreferencesManager.Instance.VisualizeEdges;
             Window.Close();
-            colorApplyProgress.ShowForm();
+            colorApplyProgress.Show();
+            colorApplyProgress.Apply();
         }
         else
-            MessageWindow.Show(strings.SelectViewsToApplyText, Window, 250);
+            ShowMessage.Show(LangDictRO.PleaseSelectAtLeastOneViewToApplyColors, Window, 250);
 
-        Logger.Current.EndMethod();
+        ReOrderingManager.Logger.Exit();
     }
 
     [BindableMethod("RefreshViews")]
@@ -209,9 +217,9 @@ public class ApplyToViewsViewModel : ViewModelBase
     /// </summary>
     public void SelectAllViews(bool ischecked)
     {
-        foreach (var item in Views.Where(G => G != null && G.Visibility))
+        foreach (var item in Views.Where(G => G != null && G.PassedFilter))
         {
-            item.IsChecked = ischecked;
+            item.IsSelected = ischecked;
         }
 
         SetStatusBarText();
@@ -236,7 +244,7 @@ public class ApplyToViewsViewModel : ViewModelBase
         var cb = (CheckBox)sender;
         foreach (var item in SelectedViews)
             if (item != null)
-                item.IsChecked = cb.IsChecked.GetValueOrDefault();
+                item.IsSelected = cb.IsChecked.GetValueOrDefault();
 
         SetStatusBarText();
     }
@@ -248,8 +256,8 @@ public class ApplyToViewsViewModel : ViewModelBase
             // The view yields only rows that pass the filter, so both counts cover visible rows,
             // for example 12 shown with 4 ticked.
             var visible = ViewsView.Cast<ViewElement>();
-            var isSelected = visible.Count(G => G.IsChecked);
-            StatusText = string.Format(strings.ViewsStatusText, visible.Count(), isSelected);
+            var isSelected = visible.Count(G => G.IsSelected);
+            StatusText = string.Format(LangDictRO.TotalNumberViewsNSelected, visible.Count(), isSelected);
         }
     }
 
@@ -258,10 +266,10 @@ public class ApplyToViewsViewModel : ViewModelBase
         var e = (ViewElement)o;
         var visiblestate = true;
         var search = SearchText;
-        if (SelectedViewType?.Name != PreferencesManager.AllText)
+        if (SelectedViewType?.Name != LangDictRO.All)
         {
             visiblestate = false;
-            if (e.ViewTypeName == (SelectedViewType == null ? string.Empty : SelectedViewType.Name))
+            if (e.ViewTypeString == (SelectedViewType == null ? string.Empty : SelectedViewType.Name))
                 visiblestate = true;
         }
 
@@ -269,7 +277,7 @@ public class ApplyToViewsViewModel : ViewModelBase
         {
             // The name test is a case-sensitive ordinal substring match: "Level" matches "Level 1"
             // but not "level 1".
-            if (!search.IsNullOrWhiteSpace())
+            if (!string.IsNullOrWhiteSpace(search))
                 visiblestate = e.Name.Contains(search);
         }
 
@@ -277,13 +285,13 @@ public class ApplyToViewsViewModel : ViewModelBase
         {
             if (HideUnselectedViews)
             {
-                if (!e.IsChecked)
+                if (!e.IsSelected)
                     visiblestate = false;
             }
         }
 
         // Storing the result on the row lets SelectAllViews act only on the rows that are shown.
-        e.Visibility = visiblestate;
+        e.PassedFilter = visiblestate;
         return visiblestate;
     }
 
@@ -294,12 +302,12 @@ public class ApplyToViewsViewModel : ViewModelBase
         // switches between singular and plural wording by the selection count.
         var menu = (MenuItem)((FrameworkElement)e.Source).ContextMenu.Items[0];
         if (SelectedViews.Count > 1)
-            menu.Header = strings.HideViewsText;
+            menu.Header = LangDictRO.OpenViews;
         else
-            menu.Header = strings.HideViewText;
+            menu.Header = LangDictRO.OpenViewSingle;
 
         // Marking the event handled stops the menu from opening while the window reports busy.
-        if (Window.IsBusy())
+        if (!Window.IsEnabled)
             e.Handled = true;
     }
 
@@ -310,7 +318,7 @@ public class ApplyToViewsViewModel : ViewModelBase
         {
             // Opening more than 10 views needs a yes first; 10 or fewer open without asking.
             if (SelectedViews.Count > 10)
-                if (!MessageWindow.Confirm(strings.OpenMultipleViewsConfirmation, Window, 260, MessageBoxButtons.YesNo))
+                if (!ShowMessage.Show(LangDictRO.ConfirmTakeLongTime, Window, 260, MessageBoxButtons.YesNo))
                     return;
 
             var selectedViews = SelectedViews;
@@ -318,8 +326,8 @@ public class ApplyToViewsViewModel : ViewModelBase
             {
                 // Rows without a View are skipped. Each remaining row gets its own view-change
                 // request on P.
-                if (item.View != null)
-                    P.RequestViewChange(item.View);
+                if (item.Element != null)
+                    P.RequestViewChange(item.Element);
             }
         }
     }

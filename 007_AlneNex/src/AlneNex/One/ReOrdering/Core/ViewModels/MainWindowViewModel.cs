@@ -226,13 +226,13 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
 
                 // This query is deferred. It runs once for the names below and again if the Update
                 // branch searches it by name.
-                var legendViews = new FilteredElementCollector(RevitSession.ActiveUiDocument.Document)
+                var legendViews = new FilteredElementCollector(AppState.ActiveUIDocument.Document)
                     .OfClass(typeof(View)).Cast<View>().Where(t => t.ViewType == ViewType.Legend);
                 var legendNames = legendViews.Select(t => t.LookupParameter(parameterName).AsString()).ToList();
                 // The existing legend names are handed to the dialog, which reports back a
                 // creation mode, a legend name and its styling choices.
-                var createLegendWindow = new CreateLegendWindow(legendNames, false, RevitSession.Document);
-                ViewHelpers.SetOwner(createLegendWindow, GetOwnerWindow());
+                var createLegendWindow = new CreateLegendWindow(legendNames, false, ReOrderingManager.Logger);
+                createLegendWindow.Owner = Window;
                 createLegendWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
 
                 var dialogResult = createLegendWindow.ShowDialog();
@@ -241,17 +241,17 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                     ExcelEngine excelEngine = ExcelUtils.CreateExcelEngine();
                     // Only the dialog entries keyed "ExcelPseudonym" are copied into this list,
                     // and the list is what is passed on to the workbook.
-                    var excelPseudonym = createLegendWindow.Dictionary.Where(t => t.Key == "ExcelPseudonym").ToList();
+                    var excelPseudonym = createLegendWindow.SelectedItems.Where(t => t.Key == "ExcelPseudonym").ToList();
 
                     List<Instance> sortedInstances = instances;
-                    // Unless the dialog asks to keep excluded parameters, only one instance per
-                    // original-instance name is kept. For example, sorted instances A1, B1 and A2,
-                    // where A1 and A2 share name "A", become A1 and B1, in that order, because
-                    // GroupBy keeps first-occurrence order.
-                    if (!createLegendWindow.AddParameterToExcludedList)
+                    // Unless the dialog asks to itemize instances, only one instance per value is
+                    // kept. For example, sorted instances A1, B1 and A2, where A1 and A2 share
+                    // value "A", become A1 and B1, in that order, because GroupBy keeps
+                    // first-occurrence order.
+                    if (!createLegendWindow.ItemizeInstancesChecked)
                     {
                         var outPuts = new List<Instance>();
-                        foreach (var item in instances.GroupBy(t => t.GetOriginalInstance().GetName()))
+                        foreach (var item in instances.GroupBy(t => t.ParameterValue))
                         {
                             outPuts.Add(item.First());
                         }
@@ -265,20 +265,20 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                         excelPseudonym.Add(new KeyValuePair<string, object>("SortingValue", "SortingValue"));
                     }
 
-                    TextStyleResult result = createLegendWindow.Result;
-                    // The workbook is built from the sorted instances, the header flag and minimum
-                    // and maximum font sizes derived from the dialog's text style result.
-                    bool success = ExcelUtils.GetWorkbook(sortedInstances, excelPseudonym, excelEngine, createLegendWindow.addHeadersValue, ViewHelpers.GetMinFontSize(result), ViewHelpers.GetMaxFontSize(result), out var workbook);
+                    TextStyleResult result = createLegendWindow.TextStyleResult;
+                    // The workbook is built from the sorted instances, the header flag and the content
+                    // and title font sizes of the dialog's text style result.
+                    bool success = ExcelUtils.GetWorkbook(sortedInstances, excelPseudonym, excelEngine, createLegendWindow.IsCustomTextStyle, result.ContentFontSize, result.TitleFontSize, out var workbook);
 
                     ExcelImportOptions importOptions = ExcelUtils.ConstructImportOptions();
-                    importOptions.CellStyle = createLegendWindow.CellStyle;
+                    importOptions.ViewScaleFactor = createLegendWindow.ViewScale;
 
-                    // This list is used when no workbook was produced. Otherwise the drawing
-                    // inputs are rebuilt from the used range of the "Legend" worksheet.
-                    List<DrawingInput> drawingInputs = DrawingInputList.Inputs;
+                    // Without a workbook there is nothing to draw. Otherwise the drawing inputs are
+                    // built from the used range of the "Legend" worksheet.
+                    List<DrawingInput> drawingInputs = null;
                     if (workbook != null)
                     {
-                        drawingInputs = ProgressViewModel.PrepareExcelInput(workbook.Worksheets["Legend"].UsedRange, importOptions, RevitSession.Document);
+                        drawingInputs = ProgressViewModel.PrepareExcelInput(workbook.Worksheets["Legend"].UsedRange, importOptions, AppState.ActiveUIDocument.Document);
                         // The workbook is closed before the engine that created it is disposed
                         // below.
                         workbook.Close();
@@ -290,35 +290,35 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                     {
                         foreach (DrawingInput item in drawingInputs)
                         {
-                            if (item.SheetDataTemplate != null)
+                            if (item.CellFont != null)
                             {
-                                // Each input with a sheet template gets the dark or light
-                                // background from the dialog result, chosen by the template's cell
-                                // style. Inputs without a template keep their background.
-                                item.BackgroundColor = item.SheetDataTemplate.IsDarkCellStyle ? result.DarkBackground : result.LightBackground;
+                                // Each input with a font takes its text style from the dialog
+                                // result: the title style in the first row, the content style
+                                // below it.
+                                item.TextStyleId = item.RowIndex == 1 ? result.TitleTextStyleId : result.ContentTextStyleId;
                             }
                         }
 
-                        View view = ViewState.ActiveView;
+                        View view = AppState.ActiveUIDocument.ActiveView;
                         // Create draws into the active view. Update uses the legend whose Name
                         // matches the dialog's legend name, and gets null when none matches.
-                        switch (createLegendWindow.CreationMode)
+                        switch (createLegendWindow.Mode)
                         {
                             case CreationMode.Create:
-                                view = ViewState.ActiveView;
+                                view = AppState.ActiveUIDocument.ActiveView;
                                 break;
                             case CreationMode.Update:
-                                view = legendViews.FirstOrDefault(t => t.LookupParameter(parameterName).AsString() == createLegendWindow.LegendName);
+                                view = legendViews.FirstOrDefault(t => t.LookupParameter(parameterName).AsString() == createLegendWindow.NewName);
                                 break;
                         }
-                        var completeRibbonMode = createLegendWindow.addHeadersValue;
+                        var completeRibbonMode = createLegendWindow.IsCustomTextStyle;
                         // The progress window is shown modeless, unlike the other dialogs here, so
                         // the method returns while the legend is being drawn.
-                        CreateLegendProgressWindow window = new CreateLegendProgressWindow(RevitSession.ActiveUiDocument, createLegendWindow.CreationMode,
-                            view, (int)importOptions.DivElementWidth, "ReOrdering", completeRibbonMode, RevitSession.Document);
-                        window.Configure(drawingInputs);
-                        window.CanModifyMatchParams(createLegendWindow.UseOverridesColorSource);
-                        ViewHelpers.SetOwner(window, GetOwnerWindow());
+                        CreateLegendProgressWindow window = new CreateLegendProgressWindow(AppState.ActiveUIDocument, createLegendWindow.Mode,
+                            view, createLegendWindow.ViewScale, "ReOrdering", completeRibbonMode, ReOrderingManager.Logger);
+                        window.DrawingInputs = drawingInputs;
+                        window.ViewName = createLegendWindow.NewName;
+                        window.Owner = Window;
                         window.Show();
                     }
                 }

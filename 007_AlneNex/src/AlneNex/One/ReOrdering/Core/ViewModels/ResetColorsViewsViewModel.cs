@@ -21,6 +21,8 @@ using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.Services;
 using AlneNex.One.Commons.UI.UserControls;
+using AlneNex.One.Commons.UI.Windows;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.ReOrdering.Core.DI;
@@ -47,12 +49,17 @@ public class ResetColorsViewsViewModel : ViewModelBase
     /// </summary>
     public ResetColorsViewsViewModel(Window window)
     {
-        SetView(this, window);
-        _UIDocument = UIService.GetUIDocument();
-        _Document = _UIDocument.GetDocumentFromUIDocument();
+        Window = window;
+        _UIDocument = AppState.ActiveUIDocument;
+        _Document = _UIDocument.Document;
         LoadData();
     }
-    public CommandBase ApplyCommand => new CommandBase(Apply, WindowPredicateHolder.CanExecute);
+    /// <summary>
+    /// The dialog this view model closes.
+    /// </summary>
+    public Window Window { get; }
+
+    public CommandBase ApplyCommand => new CommandBase(Apply, _ => true);
     public ICollectionView ViewsView
     {
         get => _viewsView;
@@ -127,20 +134,20 @@ public class ResetColorsViewsViewModel : ViewModelBase
     }
     private void LoadData()
     {
-        var viewList = _Document.GetViews().Select(a => a.GetViewElement()).ToList();
+        var viewList = CategorySorting.GetViews(_Document).Select(a => new ViewElement(a)).ToList();
         viewList.Sort((a, b) => string.Compare(a.Name, b.Name));
         // One entry per type name as judged by SelectionItemComparer2, so ten floor plans add a
         // single choice to the list.
-        var viewTypes = viewList.Select(a => new SelectionNamedItem(a.ViewTypeName))
+        var viewTypes = viewList.Select(a => new SelectionNamedItem(a.ViewTypeString))
             .Distinct(new SelectionItemComparer2())
             .ToList();
         viewTypes.Sort((a, b) => string.Compare(a.Name, b.Name));
-        viewTypes.Insert(0, new(GlobalConstants.All));
-        Views = viewList.ToObservableCollection();
+        viewTypes.Insert(0, new(LangDictRO.All));
+        Views = new ObservableCollection<ViewElement>(viewList);
         ViewsView = CollectionViewSource.GetDefaultView(Views);
         ViewsView.SortDescriptions.Add(new("Name", ListSortDirection.Ascending));
         ViewsView.Filter = SearchTextFilter;
-        ViewTypes = viewTypes.ToObservableCollection();
+        ViewTypes = new ObservableCollection<SelectionNamedItem>(viewTypes);
         SelectedViewType = ViewTypes.First();
         // Re-runs the filter now that the type is chosen, so every view's IsVisible matches what
         // the grid shows.
@@ -149,21 +156,21 @@ public class ResetColorsViewsViewModel : ViewModelBase
     }
     private void Apply()
     {
-        LogParent(Assembly.GetExecutingAssembly());
+        ReOrderingManager.Logger.Enter();
         // With nothing checked, only a message is shown and this window stays open.
-        if (Views.Any(a => a.IsChecked))
+        if (Views.Any(a => a.IsSelected))
         {
             var progress = ContainerHolder.Container.GetService<IApplyColorToViewsProgress>();
-            progress.ColoredElementsChecked = true;
-            progress.SetColoredElementsIds(Views.Where(a => a.IsChecked).ToList());
+            progress.IsReset = true;
+            progress.Views = Views.Where(a => a.IsSelected).ToList();
             // Owner is read from this window before it is closed on the next lines.
             progress.Owner = Window.Owner;
             progress.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             Window.Close();
             progress.Apply();
         }
-        else { DialogService.ShowMessage(GlobalStrings.NoChangesToApply, Window, 250); }
-        LogEnd(Assembly.GetExecutingAssembly());
+        else { ShowMessage.Show(LangDictRO.PleaseSelectAtLeastOneViewToReset, Window, 250); }
+        ReOrderingManager.Logger.Exit();
     }
     [BindableMethod(nameof(RefreshViews))]
     public void RefreshViews() { ViewsView.Refresh(); }
@@ -171,9 +178,9 @@ public class ResetColorsViewsViewModel : ViewModelBase
     {
         // Only views the filter left visible are changed; for example, with a search of "Level",
         // select-all checks only views whose names contain it, and hidden views keep their state.
-        foreach (var item in Views.Where(a => a is not null && a.IsVisible))
+        foreach (var item in Views.Where(a => a is not null && a.PassedFilter))
         {
-            item.IsChecked = ischecked;
+            item.IsSelected = ischecked;
         }
         SetStatusText();
     }
@@ -194,7 +201,7 @@ public class ResetColorsViewsViewModel : ViewModelBase
         foreach (var item in SelectedViews)
         {
             if (item is not null)
-                item.IsChecked = checkBox.IsChecked ?? false;
+                item.IsSelected = checkBox.IsChecked ?? false;
         }
         SetStatusText();
     }
@@ -205,29 +212,29 @@ public class ResetColorsViewsViewModel : ViewModelBase
             // SourceCollection ignores the filter, so with 40 views of which 5 are checked, the
             // text is formatted with 40 and 5 whatever the grid shows.
             var views = ViewsView.SourceCollection.Cast<ViewElement>();
-            var coloredViews = views.Count(a => a.IsChecked);
-            StatusText = string.Format(GlobalStrings.SelectViewsColored, views.Count(), coloredViews);
+            var coloredViews = views.Count(a => a.IsSelected);
+            StatusText = string.Format(LangDictRO.TotalNumberViewsNSelected, views.Count(), coloredViews);
         }
     }
     public bool SearchTextFilter(object o)
     {
-        var view = o.Cast<ViewElement>();
+        var view = (ViewElement)o;
         var result = true;
         // With a specific type chosen, a view passes only when its type name matches that choice.
-        if ((SelectedViewType?.Name).NotEqual(GlobalConstants.All))
+        if (SelectedViewType?.Name != LangDictRO.All)
         {
             result = false;
-            if (view.ViewTypeName.Equal(SelectedViewType is { } viewType ? viewType.Name : TextValueHolder.Text))
+            if (view.ViewTypeString == (SelectedViewType is { } viewType ? viewType.Name : null))
                 result = true;
         }
         // string.Contains is ordinal and case-sensitive, so a search of "level" does not match
         // "Level 1".
-        if (result && !SearchText.IsNullOrEmpty()) result = view.Name.Contains(SearchText);
+        if (result && !string.IsNullOrEmpty(SearchText)) result = view.Name.Contains(SearchText);
         // The filter runs only on refresh, so unchecking a view while this toggle is on does not
         // hide it until the next refresh.
-        if (result && HideUnselectedViews) result = view.IsChecked;
+        if (result && HideUnselectedViews) result = view.IsSelected;
         // Stored on the item so SelectAllViews can tell which rows are on screen.
-        view.IsVisible = result;
+        view.PassedFilter = result;
         return result;
     }
     [BindableMethod(nameof(ContextMenuOpening))]
@@ -239,7 +246,7 @@ public class ResetColorsViewsViewModel : ViewModelBase
             menu.Header = "Open Views";
         else
             menu.Header = "Open View";
-        if (FeatureRestriction.IsRestricted(Window))
+        if (!AlneNex.Licensing.LicenseChecker.IsLicenseValid(Groups.GroupName))
         {
             // Marking the event handled stops the menu from opening while the feature is
             // restricted.
@@ -254,14 +261,14 @@ public class ResetColorsViewsViewModel : ViewModelBase
             // More than ten views ask for confirmation first; answering no opens none of them.
             if (SelectedViews.Count > 10)
             {
-                if (!DialogService.ShowMessage(GlobalStrings.OpenManyViewsConfirmation, Window, 260, MessageBoxButtons.YesNo))
+                if (!ShowMessage.Show(LangDictRO.ConfirmTakeLongTime, Window, 260, MessageBoxButtons.YesNo))
                 { return; }
             }
             foreach (var item in SelectedViews)
             {
                 // Rows without a View are skipped, and each one that has a View is opened and
                 // activated in turn.
-                if (item.View is not null) _UIDocument.OpenAndActivateView(item.View);
+                if (item.Element is not null) _UIDocument.RequestViewChange(item.Element);
             }
         }
     }

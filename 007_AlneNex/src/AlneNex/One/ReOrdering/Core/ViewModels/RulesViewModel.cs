@@ -5,7 +5,7 @@
  * the reset-parameter options and then show the window modally, so construction blocks until the
  * dialog closes. Commands move values between the lists or reorder the used list, and custom text
  * or counters are added straight into the used list. Apply copies the used list, separator and
- * reset choice into LoadedRule, editing the loaded rule in place or asking for a name through a
+ * reset choice into OutputRule, editing the loaded rule in place or asking for a name through a
  * save dialog. When editing, values that match no available item are reported first, and the rule
  * dialog opens only after that reports window closes.
  */
@@ -26,7 +26,9 @@ using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
 using AlneNex.One.ReOrdering.Core.Models;
 using AlneNex.One.ReOrdering.Core.Models.Enums;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.ReOrdering.Core.Models.Reports;
+using AlneNex.One.ReOrdering.Core.Services;
 using AlneNex.One.UIBehaviours.Extensions;
 using Support;
 using Parameter = Autodesk.Revit.DB.Parameter;
@@ -138,7 +140,7 @@ public partial class RulesViewModel : ViewModelBase, ICreateRuleViewModel
         // The window is resolved and parented first, but DataContext is assigned only at the end,
         // once every bound collection exists.
         _window = ContainerHolder.Container.GetService<ICreateRule>(false);
-        _window.SetOwner(UI.ServiceLocator.GetHandle());
+        _window.Owner = AppState.MainWindow;
         _window.WindowStartupLocation = WindowStartupLocation.CenterOwner;
 
         // Project information values are appended after the supplied items; CustomValueFilter
@@ -164,11 +166,11 @@ public partial class RulesViewModel : ViewModelBase, ICreateRuleViewModel
 
         // Reset options are built from all available items, so any Parameter-type value can
         // restart the count.
-        SetResetParameters(itemsSource, ResetParameterList.Default);
+        SetResetParameters(itemsSource, ResetParameterList.Items);
 
         _window.DataContext = this;
 
-        // Blocks until the dialog closes; Apply sets LoadedRule and Mode before closing it.
+        // Blocks until the dialog closes; Apply sets OutputRule and Mode before closing it.
         var result = _window.ShowDialog();
     }
 
@@ -188,10 +190,10 @@ public partial class RulesViewModel : ViewModelBase, ICreateRuleViewModel
         _rulesNames = names;
         _categoryKey = categoryKey;
 
-        LoadedRule = editedRule;
+        OutputRule = editedRule;
 
         _window = ContainerHolder.Container.GetService<ICreateRule>(false);
-        _window.SetOwner(UI.ServiceLocator.GetHandle());
+        _window.Owner = AppState.MainWindow;
         _window.WindowStartupLocation = WindowStartupLocation.CenterOwner;
 
         var itemsSource = items.ToList();
@@ -225,8 +227,8 @@ public partial class RulesViewModel : ViewModelBase, ICreateRuleViewModel
             Reports.Add(new FailedParameterReport
             {
                 ParameterName = pasteLaterName.Value,
-                MessageTitle = Messages.ParameterNotIncluded,
-                State = ReportStates.Warning
+                Warning = LangDictRO.ParameterDoesNotExistsInCategories,
+                ReportState = ReportStates.Warning
             });
 
             pasteLaterName.IsValid = false;
@@ -262,7 +264,7 @@ public partial class RulesViewModel : ViewModelBase, ICreateRuleViewModel
         AvailableView.Filter += CustomValueFilter;
         AvailableView.SortDescriptions.Add(new SortDescription("Value", ListSortDirection.Ascending));
 
-        DefaultFieldSeparator = editedRule.SymbolSeparator;
+        DefaultFieldSeparator = editedRule.Separator;
         ResetCountOnParameterChange = editedRule.ResetCountOnParameterChange;
 
         // The edited rule's reset parameters preselect the matching option.
@@ -277,10 +279,10 @@ public partial class RulesViewModel : ViewModelBase, ICreateRuleViewModel
         {
             // The reports are handed to the shared UI component, which the reports window is built
             // from.
-            ComponentLocator.GetUiComponent().ItemsSource = Reports;
-            var reportWindow = new ReportsWindow((BaseReportsViewModel)ComponentLocator.GetUiComponent(), false);
+            ReportingService.Instance.Reports = Reports;
+            var reportWindow = new ReportsWindow(ReportingService.Instance, false);
 
-            reportWindow.SetOwner(UI.ServiceLocator.GetHandle());
+            reportWindow.Owner = AppState.MainWindow;
             reportWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
 
             reportWindow.Closed += OnReportsWindowClosed;
@@ -302,20 +304,20 @@ public partial class RulesViewModel : ViewModelBase, ICreateRuleViewModel
     /// Each getter returns a new command instance per access; both double-click commands reuse the
     /// handlers of the arrow commands.
     /// </summary>
-    public CommandBase AvailableToUsedCommand => new(AvailableToUsed, WindowPredicateHolder.CanExecute);
-    public CommandBase AvailableDoubleClickCommand => new(AvailableToUsed, WindowPredicateHolder.CanExecute);
-    public CommandBase UsedDoubleClickCommand => new(UsedToAvailable, WindowPredicateHolder.CanExecute);
-    public CommandBase UsedToAvailableCommand => new(UsedToAvailable, WindowPredicateHolder.CanExecute);
-    public CommandBase MoveToBeginningCommand => new(MoveToBeginning, WindowPredicateHolder.CanExecute);
-    public CommandBase MoveUpCommand => new(MoveUp, WindowPredicateHolder.CanExecute);
-    public CommandBase MoveDownCommand => new(MoveDown, WindowPredicateHolder.CanExecute);
-    public CommandBase MoveToEndCommand => new(MoveToEnd, WindowPredicateHolder.CanExecute);
+    public CommandBase AvailableToUsedCommand => new(AvailableToUsed, _ => true);
+    public CommandBase AvailableDoubleClickCommand => new(AvailableToUsed, _ => true);
+    public CommandBase UsedDoubleClickCommand => new(UsedToAvailable, _ => true);
+    public CommandBase UsedToAvailableCommand => new(UsedToAvailable, _ => true);
+    public CommandBase MoveToBeginningCommand => new(MoveToBeginning, _ => true);
+    public CommandBase MoveUpCommand => new(MoveUp, _ => true);
+    public CommandBase MoveDownCommand => new(MoveDown, _ => true);
+    public CommandBase MoveToEndCommand => new(MoveToEnd, _ => true);
     /// <summary>
     /// Apply receives the window as its parameter and is enabled only while the used list is
     /// non-empty.
     /// </summary>
     public CommandBase<Window> ApplyCommand => new(Apply, CanExecuteApply);
-    public CommandBase ReloadCommand => new(Reload, WindowPredicateHolder.CanExecute);
+    public CommandBase ReloadCommand => new(Reload, _ => true);
 
     #endregion Commands
 
@@ -528,7 +530,7 @@ public partial class RulesViewModel : ViewModelBase, ICreateRuleViewModel
 
         _projInfoParameters = new List<CustomValue>();
 
-        var infoParameterNames = ComponentLocator.GetRevitServiceProvider().GetDocument().ProjectInformation.Parameters.Cast<Parameter>().ToList();
+        var infoParameterNames = AppState.ActiveUIDocument.Document.ProjectInformation.Parameters.Cast<Parameter>().ToList();
 
         foreach (Parameter parameter in infoParameterNames.Where(x => !x.IsReadOnly && x.StorageType != StorageType.None && x.StorageType != StorageType.ElementId))
         {
@@ -571,7 +573,7 @@ public partial class RulesViewModel : ViewModelBase, ICreateRuleViewModel
         var matchedResetParameters = usedParameters.Where(x => x.Type == CustomValueType.Parameter && x.Id != 0).GroupBy(x => x.Id).Select(x => x.First()).ToList();
         // Recent entries whose Id matches none of the current parameters are dropped.
         var recentResetParameters = RecentResetStore.GetResetParameterForProjInfo(_categoryKey)
-            .Select(x => matchedResetParameters.FirstOrDefault(y => y.Id == x.ParameterId))
+            .Select(x => matchedResetParameters.FirstOrDefault(y => y.Id == x.Id))
             .Where(x => x is not null).ToList();
 
         var availableResetParameters =
@@ -582,18 +584,18 @@ public partial class RulesViewModel : ViewModelBase, ICreateRuleViewModel
 
         var lrp = (loadedResetParameters ?? Enumerable.Empty<ResetParameter>()).ToList();
 
-        // The none option carries ParameterId 0, an Id that the matched parameters above exclude.
+        // The none option carries Id 0, an Id that the matched parameters above exclude.
         var none = new ResetParameterOption
         {
-            ParameterId = 0,
-            Name = TextValueHolder.Text,
-            DisplayName = Messages.None,
-            GroupName = TextValueHolder.Text
+            Id = 0,
+            Name = null,
+            DisplayName = LangDictCommon.None,
+            GroupName = null
         };
 
         var options = availableResetParameters.Select(item => new ResetParameterOption
         {
-            ParameterId = item.Id,
+            Id = item.Id,
             Name = item.Value,
             GroupName = recentResetParameters.Contains(item) ? "Recent" : "Parameters"
         });
@@ -610,7 +612,7 @@ public partial class RulesViewModel : ViewModelBase, ICreateRuleViewModel
 
         // The first option, in list order, whose Id appears among the loaded reset parameters is
         // selected, so only one is ever chosen; with no match the none option is selected.
-        SelectedResetParam = ResetParamsOptions.FirstOrDefault(x => lrp.Any(y => y.ParameterId == x.ParameterId)) ?? none;
+        SelectedResetParam = ResetParamsOptions.FirstOrDefault(x => lrp.Any(y => y.Id == x.Id)) ?? none;
     }
 
     /// <summary>
@@ -653,8 +655,8 @@ public partial class RulesViewModel : ViewModelBase, ICreateRuleViewModel
         // Selects the none option; when no options exist it falls back to
         // ParameterResetState.ResetOption.
         SelectedResetParam = ResetParamsOptions is null
-            ? ParameterResetState.ResetOption
-            : ResetParamsOptions.FirstOrDefault(x => x.IsNone);
+            ? null
+            : ResetParamsOptions.FirstOrDefault(x => x.IsPlaceholder);
     }
 
     /// <summary>
@@ -752,7 +754,7 @@ public partial class RulesViewModel : ViewModelBase, ICreateRuleViewModel
     public void Apply(Window wnd)
     {
         List<ResetParameter> selectedResetParameters;
-        if (SelectedResetParam is null || SelectedResetParam.IsNone)
+        if (SelectedResetParam is null || SelectedResetParam.IsPlaceholder)
         {
             selectedResetParameters = [];
         }
@@ -763,19 +765,19 @@ public partial class RulesViewModel : ViewModelBase, ICreateRuleViewModel
             var selectedParameter = new ResetParameter
             {
                 Name = SelectedResetParam.Name,
-                ParameterId = SelectedResetParam.ParameterId
+                Id = SelectedResetParam.Id
             };
 
             selectedResetParameters.Add(selectedParameter);
         }
 
         // Editing: the loaded rule is updated in place and keeps its name.
-        if (LoadedRule is not null)
+        if (OutputRule is not null)
         {
-            LoadedRule.CustomValues = UsedParams.ToList();
-            LoadedRule.SymbolSeparator = this.DefaultFieldSeparator;
-            LoadedRule.ResetCountOnParameterChange = ResetCountOnParameterChange;
-            LoadedRule.ResetParameters = selectedResetParameters;
+            OutputRule.CustomValues = UsedParams.ToList();
+            OutputRule.Separator = this.DefaultFieldSeparator;
+            OutputRule.ResetCountOnParameterChange = ResetCountOnParameterChange;
+            OutputRule.ResetParameters = selectedResetParameters;
 
             Mode = RuleModes.Edit;
 
@@ -793,9 +795,9 @@ public partial class RulesViewModel : ViewModelBase, ICreateRuleViewModel
         // an empty name leaves the rule dialog open and stores nothing.
         var dialogSaveRule = ContainerHolder.Container.GetService<ISaveRule>(false);
 
-        dialogSaveRule.Owner = _window.Window;
+        dialogSaveRule.Owner = _window as Window;
 
-        dialogSaveRule.RulesNames = new ObservableCollection<string>(RulesNames.ToList());
+        dialogSaveRule.Names = new ObservableCollection<string>(RulesNames.ToList());
 
         dialogSaveRule.WindowStartupLocation = WindowStartupLocation.CenterOwner;
 
@@ -804,18 +806,18 @@ public partial class RulesViewModel : ViewModelBase, ICreateRuleViewModel
         if (dialogSaveRuleResult is false or null)
             return;
 
-        if (string.IsNullOrEmpty(dialogSaveRule.RuleName))
+        if (string.IsNullOrEmpty(dialogSaveRule.NewName))
             return;
 
         // The new rule takes the same settings as the edit path, plus the chosen name.
         var rule = new Rule();
         rule.CustomValues = UsedParams.ToList();
-        rule.Name = dialogSaveRule.RuleName;
-        rule.SymbolSeparator = DefaultFieldSeparator;
+        rule.Name = dialogSaveRule.NewName;
+        rule.Separator = DefaultFieldSeparator;
         rule.ResetCountOnParameterChange = ResetCountOnParameterChange;
         rule.ResetParameters = selectedResetParameters;
 
-        LoadedRule = rule;
+        OutputRule = rule;
 
         Mode = dialogSaveRule.Mode;
 
@@ -968,7 +970,7 @@ public partial class RulesViewModel : ViewModelBase, ICreateRuleViewModel
     /// </summary>
     private void OnReportsWindowClosed(object sender, EventArgs e)
     {
-        ComponentLocator.GetUiComponent().ItemsSource.Clear();
+        ReportingService.Instance.Reports.Clear();
         Reports.Clear();
         var result = _window.ShowDialog();
     }

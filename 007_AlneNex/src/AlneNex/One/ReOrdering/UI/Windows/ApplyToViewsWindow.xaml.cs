@@ -7,6 +7,8 @@
 using AlneNex.One.Commons.UI.UserControls;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.Commons.WindowControl;
+using AlneNex.One.LanguageDictionary;
+using AlneNex.One.ReOrdering.Core;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
 using AlneNex.One.ReOrdering.Core.Models;
 using AlneNex.One.ReOrdering.Core.ViewModels;
@@ -30,16 +32,16 @@ namespace AlneNex.One.ReOrdering.UI.Windows
         private IEnumerable<Instance> _selectedInstance;
         public ApplyToViewsWindow()
         {
-            CreateBackup.AlneNexMainWindow.SetWindowOwner(this);
+            ReOrderingManager.SetWindowOwner(this);
             InitializeComponent();
-            Log.StartLogMethod();
+            ReOrderingManager.Logger.Enter();
             // The behavior is built in code after InitializeComponent because ViewsGrid only
             // exists once the markup is loaded; its selected items are bound by the path
             // SelectedViews.
             var selectionBehavior = new ViewsSelectionBehavior();
             BindingOperations.SetBinding(selectionBehavior, DataGridSelectionBehavior<ViewElement>.SelectedItemsProperty, new Binding("SelectedViews"));
             Interaction.GetBehaviors(ViewsGrid).Add(selectionBehavior);
-            Log.EndLogMethod();
+            ReOrderingManager.Logger.Exit();
         }
 
         public bool IsReset { get => _isResetSelected; set => _isResetSelected = value; }
@@ -60,11 +62,11 @@ namespace AlneNex.One.ReOrdering.UI.Windows
                 // the two branches must stay in step with wndViews_ContentRendered.
                 if (_isResetSelected)
                 {
-                    (DataContext as ResetColorsViewsViewModel).CheckViewsSelection(checkBox.IsChecked.Value);
+                    (DataContext as ResetColorsViewsViewModel).SelectAllViews(checkBox.IsChecked.Value);
                 }
                 else
                 {
-                    (DataContext as ApplyToViewsViewModel).CheckViewsSelection(checkBox.IsChecked.Value);
+                    (DataContext as ApplyToViewsViewModel).SelectAllViews(checkBox.IsChecked.Value);
                 }
             }
 
@@ -75,13 +77,13 @@ namespace AlneNex.One.ReOrdering.UI.Windows
             if (_isResetSelected)
             {
                 // This replaces any view model passed through SetViewModel. The reset model gets
-                // only this window, while the apply model also gets the window that hosts it.
+                // only this window, while the apply model also gets the instances to colour.
                 DataContext = new ResetColorsViewsViewModel(this);
-                ApplyButton.Content = DataContainer.Language.Cancel;
+                ApplyButton.Content = LangDictCommon.Cancel;
             }
             else
             {
-                DataContext = new ApplyToViewsViewModel(Window.GetWindow(this), this);
+                DataContext = new ApplyToViewsViewModel(Instances, this);
             }
         }
     }

@@ -1,11 +1,13 @@
 /*
  * Shows progress while color overrides are applied to views or reset. A caller sets IsReset,
  * Instances, Views and VisualizeEdges and then calls Apply. Apply hands one request to
- * RevitRequest.Handler and raises the external event. Progress comes back through
+ * the shared external event through RevitController and raises it. Progress comes back through
  * UpdateViewOverOverridesA_OnProgressChanged, and the finish callback closes the window.
  */
 using AlneNex.One.Commons.VisualizeFeature.Models;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
+using AlneNex.One.Revit;
 using AlneNex.One.ReOrdering.Core.Extensions;
 using AlneNex.One.ReOrdering.Core.Models;
 using Support;
@@ -33,7 +35,7 @@ public partial class ApplyingColorProgressWindow : IApplyColorToViewsProgress, I
 
         // This is captured when the window is built, and its Document is the one ApplyColorEvent
         // receives.
-        _uiDoc = AlneNexApp.UIDocument;
+        _uiDoc = AppState.ActiveUIDocument;
     }
 
     public bool IsReset
@@ -46,7 +48,7 @@ public partial class ApplyingColorProgressWindow : IApplyColorToViewsProgress, I
             // unchanged.
             if (_reset)
             {
-                StatusTextBlock.Text = LanguageResources.ResettingOverrides;
+                StatusTextBlock.Text = LangDictRO.ClearingVisibility;
             }
         }
     }
@@ -71,7 +73,7 @@ public partial class ApplyingColorProgressWindow : IApplyColorToViewsProgress, I
 
     private void wndParameterProgres_ContentRendered(object sender, EventArgs e)
     {
-        WindowResizing.ResizeWindowToContent(this);
+        SizeToContent = SizeToContent.WidthAndHeight;
     }
 
     public void Apply()
@@ -83,7 +85,7 @@ public partial class ApplyingColorProgressWindow : IApplyColorToViewsProgress, I
         if (_reset)
         {
             ResetOverridesEvent resetOverridesEvent = new ResetOverridesEvent();
-            resetOverridesEvent.Instances = this.Instances;
+            resetOverridesEvent.Views = this.Views;
 
             resetOverridesEvent.ReadProgress += UpdateViewOverOverridesA_OnProgressChanged;
             // When the task finishes, the bar returns to 0 and the window closes.
@@ -92,10 +94,10 @@ public partial class ApplyingColorProgressWindow : IApplyColorToViewsProgress, I
                 ProgressIndicator.Value = 0;
                 this.Close();
             };
-            RevitRequest.Handler.SetRequest(resetOverridesEvent);
-            _ = RevitRequest.ExternalEvent.Raise();
+            RevitController.Instance.ExternalEventManager.AddRequest(resetOverridesEvent);
+            _ = RevitController.Instance.ExternalEvent.Raise();
             _ = NativeMethods.SetForegroundWindow(Autodesk.Windows.ComponentManager.ApplicationWindow);
-            _ = NativeMethods.NudgeRevit();
+            _ = NativeMethods.SetForegroundWindow(NativeMethods.MainWindowHandle);
         }
         else
         {
@@ -111,10 +113,10 @@ public partial class ApplyingColorProgressWindow : IApplyColorToViewsProgress, I
                 ProgressIndicator.Value = 0;
                 this.Close();
             };
-            RevitRequest.Handler.SetRequest(applyColorEvent);
-            _ = RevitRequest.ExternalEvent.Raise();
+            RevitController.Instance.ExternalEventManager.AddRequest(applyColorEvent);
+            _ = RevitController.Instance.ExternalEvent.Raise();
             _ = NativeMethods.SetForegroundWindow(Autodesk.Windows.ComponentManager.ApplicationWindow);
-            _ = NativeMethods.NudgeRevit();
+            _ = NativeMethods.SetForegroundWindow(NativeMethods.MainWindowHandle);
         }
     }
 
@@ -137,10 +139,10 @@ public partial class ApplyingColorProgressWindow : IApplyColorToViewsProgress, I
         // and "40%".
         if (count == 1)
         {
-            PercentLabel.Content = LanguageResources.Progress + " " + percent + "%";
+            PercentLabel.Content = LangDictCommon.Processing + " " + percent + "%";
             return;
         }
-        PercentLabel.Content = $"[View {index} out of {count}] " + LanguageResources.Progress + percent + "%";
+        PercentLabel.Content = $"[View {index} out of {count}] " + LangDictCommon.Processing + percent + "%";
     }
 
     public void SetViewModel(object vm)
@@ -151,6 +153,6 @@ public partial class ApplyingColorProgressWindow : IApplyColorToViewsProgress, I
     private void wndParameterProgres_Loaded(object sender, RoutedEventArgs e)
     {
         // The label starts at 0% before the first report arrives.
-        PercentLabel.Content = LanguageResources.Progress + " 0%";
+        PercentLabel.Content = LangDictCommon.Processing + " 0%";
     }
 }

@@ -39,6 +39,16 @@ public class VisualizePreferences
     public double MaxLightness { get; set; }
     public bool VisualizeEdges { get; set; }
 
+    /// <summary>
+    /// Which colours the instances take from their materials.
+    /// </summary>
+    public int MaterialColorsType { get; set; }
+
+    /// <summary>
+    /// Whether colours go to every instance rather than to the checked ones.
+    /// </summary>
+    public bool ApplyColorsToAllInstances { get; set; }
+
     [OnDeserializing()]
     private void OnDeserializing(StreamingContext sc)
     {
@@ -61,5 +71,5 @@ public class VisualizePreferences
         PreviewColor = true;
     }
 
-    internal static SolidColorBrush CreateDefaultBrush() => new(UtilityService.ConvertFromRGB(255, 69, 0));
+    internal static SolidColorBrush CreateDefaultBrush() => new(Color.FromRgb(255, 69, 0));
 }

@@ -48,8 +48,8 @@ public class ColorHandler
 		// group in Name order, which is how items are lined up with list entries.
 		Dictionary<object, List<IColorable>> colorables = items
 														  .OrderBy(colorable => colorable.CategoryName)
-														  .ThenBy(colorable => colorable.Name)
-														  .GroupBy(colorable => colorable.CategoryName)
+														  .ThenBy(colorable => colorable.SortingValue)
+														  .GroupBy(colorable => (object)colorable.CategoryName)
 														  .ToDictionary(
 															  group => group.Key,
 															  group => group.ToList());
@@ -80,7 +80,7 @@ public class ColorHandler
 		// Category-then-Name order, so a later replay reproduces what is shown now.
 		__hslColors = colorables
 					  .OrderBy(colorable => colorable.CategoryName)
-					  .ThenBy(colorable => colorable.Name)
+					  .ThenBy(colorable => colorable.SortingValue)
 					  .Select(FetchStartSet)
 					  .ToList();
 	}
@@ -90,8 +90,8 @@ public class ColorHandler
 	{
 		Dictionary<object, List<IColorable>> orderedItems = items
 															.OrderBy(item => item.CategoryName)
-															.ThenBy(item => item.Name)
-															.GroupBy(item => item.CategoryName)
+															.ThenBy(item => item.SortingValue)
+															.GroupBy(item => (object)item.CategoryName)
 															.ToDictionary(
 																group => group.Key,
 																group => group.ToList());
@@ -185,8 +185,8 @@ public class ColorHandler
 	{
 		var colorables = items
 						 .OrderBy(colorable => colorable.CategoryName)
-						 .ThenBy(colorable => colorable.Name)
-						 .GroupBy(colorable => colorable.CategoryName)
+						 .ThenBy(colorable => colorable.SortingValue)
+						 .GroupBy(colorable => (object)colorable.CategoryName)
 						 .ToDictionary(group => group.Key, group => group.ToList());
 
 		Color startColor = colorRamp.StartColor, endColor = colorRamp.EndColor;
@@ -251,8 +251,8 @@ public class ColorHandler
 	{
 		var colorables = items
 						 .OrderBy(colorable => colorable.CategoryName)
-						 .ThenBy(colorable => colorable.Name)
-						 .GroupBy(colorable => colorable.CategoryName)
+						 .ThenBy(colorable => colorable.SortingValue)
+						 .GroupBy(colorable => (object)colorable.CategoryName)
 						 .ToDictionary(group => group.Key, group => group.ToList());
 
 		Color startColor = ramp.StartColor, endColor = ramp.EndColor;

@@ -14,6 +14,7 @@ using System.Windows.Media;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.ReOrdering.Core.Models;
 using AlneNex.One.ReOrdering.Core.VisualizeFeature.Models;
+using AlneNex.One.ReOrdering.Core.Properties;
 using Support;
 
 namespace AlneNex.One.ReOrdering.Core.VisualizeFeature.Utilities;
@@ -67,6 +68,8 @@ public class PreferencesManager
     public string PreferencesDirectory { get => preferencesDirectory; private set => preferencesDirectory = value; }
     public string PreferencesFileName { get => preferencesFileName; private set => preferencesFileName = value; }
     public VisualizePreferences Preferences => Bpreferences;
+    public int MaterialColorsType { get; set; }
+    public bool ApplyColorsToAllInstances { get; set; }
 
     public VisualizePreferences LoadPreferences()
     {
@@ -80,9 +83,9 @@ public class PreferencesManager
             // Three template ramps: the first blends three RGB stops and the other two blend two
             // each.
             var list = new List<ColorRamp>();
-            list.Add(ColorRampHelper.GetNewColorRamp($"{Lco.Instance.Templates} 1", new[] { UtilityService.ConvertFromRGB(241, 199, 120), UtilityService.ConvertFromRGB(159, 221, 58), UtilityService.ConvertFromRGB(11, 191, 221) }));
-            list.Add(ColorRampHelper.GetNewColorRamp($"{Lco.Instance.Templates} 2", new[] { UtilityService.ConvertFromRGB(255, 0, 0), UtilityService.ConvertFromRGB(0, 255, 0) }));
-            list.Add(ColorRampHelper.GetNewColorRamp($"{Lco.Instance.Templates} 3", new[] { UtilityService.ConvertFromRGB(255, 241, 191), UtilityService.ConvertFromRGB(236, 69, 141) }));
+            list.Add(new ColorRamp($"{Lco.Instance.Templates} 1", new[] { Color.FromRgb(241, 199, 120), Color.FromRgb(159, 221, 58), Color.FromRgb(11, 191, 221) }));
+            list.Add(new ColorRamp($"{Lco.Instance.Templates} 2", new[] { Color.FromRgb(255, 0, 0), Color.FromRgb(0, 255, 0) }));
+            list.Add(new ColorRamp($"{Lco.Instance.Templates} 3", new[] { Color.FromRgb(255, 241, 191), Color.FromRgb(236, 69, 141) }));
 
             var defaultPreferences = new VisualizePreferences();
             defaultPreferences.ColorRamps = list;
@@ -126,9 +129,9 @@ public class PreferencesManager
             var loaded = serializer.DeserializeFromFile(fileName, out result);
             return result;
         }
-        // A missing file is reported to Tracker as a FileNotFoundException and gives null, which
+        // A missing file is logged as a FileNotFoundException and gives null, which
         // LoadPreferences handles by building the defaults.
-        Tracker.AddExceptionEvent(new FileNotFoundException(fileName));
+        ReOrderingManager.Logger.Log(new FileNotFoundException(fileName));
         {
             return null;
         }
