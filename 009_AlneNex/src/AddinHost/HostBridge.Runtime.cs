@@ -110,7 +110,7 @@ internal static partial class HostBridge
         public object CreateInstance() => Activator.CreateInstance(ProxyType)!;
 
         public Result InvokeExecute() =>
-            (Result)ProxyType.GetMethod(nameof(IExternalCommand.Execute))!.Invoke(ProxyInstance, Arguments)!;
+            (Result)typeof(IExternalCommand).GetMethod(nameof(IExternalCommand.Execute))!.Invoke(ProxyInstance, Arguments)!;
     }
 
     private sealed partial class AvailabilityState

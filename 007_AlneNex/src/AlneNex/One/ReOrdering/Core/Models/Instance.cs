@@ -24,7 +24,10 @@ public class Instance : BaseElement, IColorable, ILegendItem
     #region Private Fields
 
     private ParameterInfo _selectedParameter;
-    private Color _color;
+    /// <summary>
+    /// The colour as packed ARGB, so the model carries no WPF struct and loads where WPF is absent.
+    /// </summary>
+    private uint _argb;
     private bool _isSelected;
     private bool _isInActiveView;
     private bool _hasError;
@@ -113,13 +116,14 @@ public class Instance : BaseElement, IColorable, ILegendItem
 
     public Color Color
     {
-        get => _color;
+        get => Color.FromArgb((byte)(_argb >> 24), (byte)(_argb >> 16), (byte)(_argb >> 8), (byte)_argb);
         set
         {
-            _color = value;
+            _argb = (uint)value.A << 24 | (uint)value.R << 16 | (uint)value.G << 8 | value.B;
             OnPropertyChanged(nameof(Color));
         }
     }
+
 
     /// <summary>
     /// Example: a ModifiedValue of "B-2" over a Value of "B-1" sorts as "B-2". With no edit it
