@@ -5,12 +5,9 @@
  * changes.
  */
 using Autodesk.Revit.UI;
-using AlneNex.One.Commons.CommonViewModels;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.OneFilter.ContainsFeature.Models;
 using AlneNex.One.OneFilter.ContainsFeature.ViewModels;
-using AlneNex.One.OneFilter.ContainsFeature.Views;
-using AlneNex.One.UIBehaviours.ParameterFilter;
 using Syncfusion.UI.Xaml.Grid;
 using System.Collections.Generic;
 using System.Windows;

@@ -17,7 +17,6 @@ using System.Windows.Markup;
 using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Helpers;
 using AlneNex.One.Commons.Models;
-using AlneNex.One.OneFilter.Configuration;
 using AlneNex.One.OneFilter.Enums;
 using AlneNex.One.OneFilter.Models;
 using System.Windows.Data;

@@ -22,14 +22,11 @@ using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Profiles;
 using AlneNex.One.Commons.UI.Windows;
-using AlneNex.One.Localization.Language;
 using AlneNex.One.OneFilter.CommonLibrary.Models;
-using AlneNex.One.OneFilter.ExternalEvents;
 using AlneNex.One.OneFilter.Models;
 using AlneNex.One.OneFilter.ViewModels;
 using AlneNex.One.OneFilter.UI.Windows;
 using AlneNex.One.SectionBox.Models.Enums;
-using AlneNex.One.SectionBox.UI.Utility;
 using AlneNex.One.OneFilter.Enums;
 using Support;
 

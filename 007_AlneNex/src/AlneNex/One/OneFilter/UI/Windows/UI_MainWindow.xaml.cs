@@ -19,10 +19,8 @@ using Document = Autodesk.Revit.DB.Document;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters.UI.Controls;
 using AlneNex.One.OneFilter.VisualizeFeature.ViewModels;
 using AlneNex.One.OneFilter.UI.Controls;
-using AlneNex.One.OneFilter.Features.ShowNarrowingCatInInstanceDefs.Interfaces;
 using TwoLevel;
 using AlneNex.One.OneFilter.ContainsFeature.ViewModels;
-using AlneNex.One.OneFilter.Commands;
 using Autodesk.Revit.DB;
 using AlneNex.One.OneFilter.VisualizeFeature.UI.Controls;
 using AlneNex.One.OneFilter.Models;
@@ -32,10 +30,6 @@ using AlneNex.One.OneFilter.CommonLibrary.Models;
 using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.OneFilter.ContainsFeature.UI.Controls;
-using AlneNex.One.OneFilter.UI.Models;
-using AlneNex.One.OneFilter.ContainsFeature.Helpers;
-using AlneNex.One.OneFilter.VisualizeFeature.UI.ViewModels;
-using AlneNex.One.Commons.Models.MessageBoxModels;
 using Support;
 
 namespace AlneNex.One.OneFilter.UI.Windows

@@ -6,9 +6,7 @@
  * effect. Selection handlers then rebuild SelectedCategories from items that are both visible and
  * selected, so a refresh must precede that rebuild for it to be current.
  */
-using AlneNex.One.Commons.UI.Controls;
 using AlneNex.One.Commons.UI.UserControls;
-using AlneNex.One.Commons.UI.UserControls.Report;
 using AlneNex.One.OneFilter.CommonLibrary.Models;
 using AlneNex.One.OneFilter.CommonLibrary.RevitLocalization;
 using Support;

@@ -5,7 +5,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using AlneNex.One.Commons.WindowControl;
-using AlneNex.One.OneFilter.CommonLibrary.UI.Settings;
 
 namespace AlneNex.One.OneFilter.CommonLibrary.UI.Windows;
 

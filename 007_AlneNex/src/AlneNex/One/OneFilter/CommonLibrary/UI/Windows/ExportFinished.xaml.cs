@@ -5,7 +5,6 @@
 using System.Diagnostics;
 using System.Windows;
 using AlneNex.One.Commons.WindowControl;
-using AlneNex.One.OneFilter.CommonLibrary.UI.Settings;
 
 namespace AlneNex.One.OneFilter.CommonLibrary.UI.Windows;
 

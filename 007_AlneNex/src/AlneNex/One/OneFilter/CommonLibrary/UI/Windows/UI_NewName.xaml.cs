@@ -11,8 +11,6 @@ using System.Windows.Controls;
 using Autodesk.Revit.DB;
 using AlneNex.Commons.Profiles.UI.ValidationRules;
 using AlneNex.One.Commons.WindowControl;
-using AlneNex.One.OneFilter.CommonLibrary.UI.Settings;
-using AlneNex.One.OneFilter.CommonLibrary.Utils;
 using AlneNex.One.UIBehaviours.Extensions;
 
 

@@ -9,8 +9,6 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using AlneNex.One.Commons.UI.Controls;
-using AlneNex.One.Localization;
 using AlneNex.One.OneFilter.LevelsFeature.Model;
 using AlneNex.One.OneFilter.LevelsFeature.ViewModels;
 

@@ -12,7 +12,6 @@ using Autodesk.Revit.UI;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.OneFilter.VisualizeFeature.Models;
 using AlneNex.One.OneFilter.VisualizeFeature.UI.Behaviours;
-using AlneNex.One.OneFilter.VisualizeFeature.UI.Components.ExpandableTemplateSelector;
 using AlneNex.One.OneFilter.VisualizeFeature.Utilities;
 using AlneNex.One.OneFilter.VisualizeFeature.ViewModels;
 using Microsoft.Xaml.Behaviors;

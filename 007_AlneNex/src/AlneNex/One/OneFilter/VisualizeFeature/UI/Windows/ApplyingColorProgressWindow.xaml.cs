@@ -19,7 +19,6 @@ using AlneNex.One.Commons.VisualizeFeature.UI.Windows;
 using AlneNex.One.OneFilter.CommonLibrary;
 using AlneNex.One.OneFilter.CommonLibrary.Models;
 using AlneNex.One.OneFilter.VisualizeFeature.Models;
-using AlneNex.One.OneFilter.VisualizeFeature.UI.Utilities;
 using AlneNex.One.OneFilter.VisualizeFeature.ViewModels;
 using Support;
 

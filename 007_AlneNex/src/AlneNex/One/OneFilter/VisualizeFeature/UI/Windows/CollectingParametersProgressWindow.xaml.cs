@@ -6,7 +6,6 @@
  */
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.WindowControl;
-using AlneNex.One.OneFilter.VisualizeFeature.Helpers;
 using AlneNex.One.OneFilter.VisualizeFeature.ViewModels;
 using System;
 using System.Collections.Generic;
