@@ -26,12 +26,12 @@ public class ParamFilterValue
 
     internal static void ApplyFilterValues(AutoCompleteTextBox autoCompleteTextBox, List<string> source, FilterTypes filter)
     {
-        autoCompleteTextBox.Provider.ValueEditor.SetAsSource(source, filter);
+        ((ParamValueProvider)autoCompleteTextBox.Provider).SetValues(source, filter);
     }
 
     internal static void ResetAutoComplete(AutoCompleteTextBox autoCompleteTextBox)
     {
-        autoCompleteTextBox.Provider.ValueEditor.RemoveSource();
+        ((ParamValueProvider)autoCompleteTextBox.Provider).Clear();
     }
 
     internal static void SetSelectedItem(AutoCompleteTextBox autoCompleteTextBox, string value)
@@ -42,7 +42,7 @@ public class ParamFilterValue
         {
             // This is an exact, case-sensitive match against the editor's entries, which must be
             // ParamFilterValue items. If several entries are equal, the first one wins.
-            item = ((IEnumerable<ParamFilterValue>)autoCompleteTextBox.Provider.ValueEditor.AutoCompleteValues)
+            item = ((ParamValueProvider)autoCompleteTextBox.Provider).CurrentParmValues
                 .FirstOrDefault(x => x.ParamValue == value);
         }
 

@@ -99,7 +99,7 @@ public class ParamValueProvider : ISuggestionProvider
         foreach (var s in listOfStrings)
         {
             // When several stored values share the same text, the first one is returned each time.
-            var paramValue = CurrentParmValues.FirstOrDefault(a => a.Value == s);
+            var paramValue = CurrentParmValues.FirstOrDefault(a => a.ParamValue == s);
             if (paramValue != null)
             {
                 listOfParmValues.Add(paramValue);

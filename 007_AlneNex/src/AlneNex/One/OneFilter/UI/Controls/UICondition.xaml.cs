@@ -131,7 +131,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             // Saved before the condition list is replaced, so the comparison survives a parameter
             // change when the new type offers it; for example, moving between two text parameters
             // keeps the comparison, while a type without it falls back to the first entry.
-            var previousFilter = CurrentCondition.ParameterValueFilter;
+            var previousFilter = CurrentCondition.LogicalCondition;
             var parameter = ParameterComboBox.SelectedItem as ParameterInfo;
 
             FilterConditionComboBox.IsEnabled = true;
@@ -146,7 +146,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 FilterConditionComboBox.SelectedIndex = 0;
 
             if (ParameterComboBox.SelectedItem != null)
-                CurrentCondition.ParameterInfo = ParameterComboBox.SelectedItem as ParameterInfo;
+                CurrentCondition.FilterParam = ParameterComboBox.SelectedItem as ParameterInfo;
 
             // The handler is detached while the text is emptied so the blank string is not written
             // into CurrentCondition.FilterValue before SetSourceAndSelectedItem restores the saved
@@ -162,7 +162,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         {
             // SelectedValue yields the dictionary value because SelectedValuePath is Value.
             if (FilterConditionComboBox.SelectedItem != null)
-                CurrentCondition.ParameterValueFilter = (ParamValueFilters)FilterConditionComboBox.SelectedValue;
+                CurrentCondition.LogicalCondition = (ParamValueFilters)FilterConditionComboBox.SelectedValue;
         }
 
         /// <summary>
@@ -254,12 +254,12 @@ namespace AlneNex.One.OneFilter.UI.Controls
 
             ParameterInfo selectedParameter = null;
             if (isParamExist)
-                selectedParameter = CurrentCondition.ParameterInfo;
+                selectedParameter = CurrentCondition.FilterParam;
 
             _filterEnabled = false;
             // Read before the reload because reselecting the parameter runs the selection handler,
             // which may replace the comparison with the first entry.
-            var parameterCondition = CurrentCondition.ParameterValueFilter;
+            var parameterCondition = CurrentCondition.LogicalCondition;
 
             LoadParameters();
             _filterEnabled = true;
@@ -296,7 +296,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         {
             // Captured before the editors change, since their change handlers write back into
             // CurrentCondition.FilterValue.
-            var filterValue = CurrentCondition.FilterValue;
+            var filterValue = CurrentCondition.Value;
 
             // Yes/no parameters use the fixed combo; every other type gets the auto-complete box,
             // filled with values collected from the elements.
@@ -356,7 +356,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             {
                 // Rows whose FilterType is None have no real parameter chosen, so they are
                 // excluded from the lost-parameter check.
-                var unavailableParameters = ControlCache.Where(a => a.CurrentCondition.ParameterInfo.FilterType != FilterTypes.None).ToList();
+                var unavailableParameters = ControlCache.Where(a => a.CurrentCondition.FilterParam.FilterType != FilterTypes.None).ToList();
                 unavailableParameters = unavailableParameters.Where(a => !NewParameters.Contains(a.CurrentCondition.ParameterInfo)).ToList();
 
                 // if unavailable parameters exist in new setted elements
@@ -384,11 +384,11 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 }
 
                 // reset controls whose parameter has no filter type
-                foreach (var output in ControlCache.Where(a => a.CurrentCondition.ParameterInfo.FilterType == FilterTypes.None).ToList())
+                foreach (var output in ControlCache.Where(a => a.CurrentCondition.FilterParam.FilterType == FilterTypes.None).ToList())
                     output.ResetFilter(allItems, false);
 
                 // refresh controls whose parameters are still available
-                var availableParams = ControlCache.Where(a => a.CurrentCondition.ParameterInfo.FilterType != FilterTypes.None).ToList();
+                var availableParams = ControlCache.Where(a => a.CurrentCondition.FilterParam.FilterType != FilterTypes.None).ToList();
                 // Contains compares ParameterInfo objects from the old list with those in the new
                 // one, so this relies on their equality.
                 availableParams = availableParams.Where(a => NewParameters.Contains(a.CurrentCondition.ParameterInfo)).ToList();
@@ -420,14 +420,14 @@ namespace AlneNex.One.OneFilter.UI.Controls
             if (ValueTextBox.Visibility == Visibility.Visible)
             {
                 if (ValueTextBox.SelectedItem != null)
-                    CurrentCondition.FilterValue = ValueTextBox.SelectedItem.ToString();
+                    CurrentCondition.Value = ValueTextBox.SelectedItem.ToString();
                 else
-                    CurrentCondition.FilterValue = ValueTextBox.Text;
+                    CurrentCondition.Value = ValueTextBox.Text;
             }
             else
             {
                 if (YesOrNoComboBox.SelectedItem != null)
-                    CurrentCondition.FilterValue = YesOrNoComboBox.SelectedValue == null ? "" : YesOrNoComboBox.SelectedValue.ToString();
+                    CurrentCondition.Value = YesOrNoComboBox.SelectedValue == null ? "" : YesOrNoComboBox.SelectedValue.ToString();
             }
         }
 

@@ -123,17 +123,17 @@ namespace AlneNex.One.OneFilter.UI.Controls
             {
                 var toSet = sets[0];
                 ControlCache[0].LogicalConditionComboBox.SelectedIndex = (int)toSet.LogicalCondition;
-                ControlCache[0]._filterSet.Filters = toSet.Filters;
+                ControlCache[0]._filterSet.FilterConditions = toSet.FilterConditions;
             
                 foreach (var set in sets.Skip(1))
                 {
                     var control = CreateFilterSet(customItems, panel);
                     control.LogicalConditionComboBox.SelectedItem = set.LogicalCondition;
-                    control._filterSet.Filters = set.Filters;
+                    control._filterSet.FilterConditions = set.FilterConditions;
                 }
 
                 foreach (var filterSet in ControlCache)
-                    UICondition.RestoreConditions(SelectedCustomItems, filterSet.ConditionPanel, filterSet._filterSet.Filters);
+                    UICondition.RestoreConditions(SelectedCustomItems, filterSet.ConditionPanel, filterSet._filterSet.FilterConditions);
             }
         }
 
@@ -152,15 +152,15 @@ namespace AlneNex.One.OneFilter.UI.Controls
 
                 // Rebuilt from the rows on each call, so the returned models reflect the current
                 // screen.
-                filter.Filters.Clear();
+                filter.FilterConditions.Clear();
                 foreach (UICondition condition in set.ConditionPanel.Children)
                 {
-                    filter.Filters.Add(condition.CurrentCondition);
+                    filter.FilterConditions.Add(condition.CurrentCondition);
                 }
 
-                if (filter.Filters.Count > 0)
+                if (filter.FilterConditions.Count > 0)
                 {
-                    if (!filter.Filters.All(i => i.ParameterInfo.FilterType == FilterTypes.None))
+                    if (!filter.FilterConditions.All(i => i.ParameterInfo.FilterType == FilterTypes.None))
                         filterSets.Add(filter);
                 }
             }
