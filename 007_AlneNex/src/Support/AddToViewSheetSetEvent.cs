@@ -1,8 +1,8 @@
 /*
  * Fills a view sheet set inside one Revit transaction. Execute finds the first ViewSheetSet in the
- * document that airz accepts and reads its name. It then hands each of that set's views to a call
- * together with a value from this instance, and passes the set's id with the document to a call
- * that returns element ids. Last, it sets the outcome flag from a call given the captured name. A
+ * document with this request's name and reads its name. It then adds each of that set's views to
+ * this request's view set, and deletes the old set from the document. Last, it sets the outcome
+ * flag from saving the current set under the captured name. A
  * failure preprocessor with a window interceptor bound to the main window handle is attached
  * before the transaction starts. Thrown exceptions and rolled-back or errored commits each add a
  * Failed report, and TaskFinished handlers receive the report collection before the transaction is
@@ -59,8 +59,8 @@ namespace Support
         /// </summary>
         public AddToViewSheetSetEvent() : base()
         {
-            System.Diagnostics.Process? process = Support.SingletonHolder1282.debk();
-            mainWindowHandle = Support.NativeWindowHandles.dfgz(process);
+            System.Diagnostics.Process? process = System.Diagnostics.Process.GetCurrentProcess();
+            mainWindowHandle = process.MainWindowHandle;
             reports = new System.Collections.ObjectModel.ObservableCollection<AlneNex.One.Commons.Models.Report>();
         }
 
@@ -84,7 +84,7 @@ namespace Support
                 {
                     previous = current;
                     #region AddHandler
-                    AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler? combined = Support.aaic.cxsz(Support.DelegateCombiner.bmsv(previous, value));
+                    AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler? combined = (AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler)System.Delegate.Combine(previous, value);
                     #endregion
                     // CompareExchange returns the field as it was before the attempt. Example: two
                     // threads both read A; one stores A+B, and the other's swap fails and returns
@@ -102,7 +102,7 @@ namespace Support
                 {
                     previous = current;
                     #region RemoveHandler
-                    AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler? remaining = Support.aaic.cxsz(Support.SingletonHolder1293.cagi(previous, value));
+                    AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler? remaining = (AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler)System.Delegate.Remove(previous, value);
                     #endregion
                     // Uses the same retry rule as the add accessor, so a removal cannot overwrite
                     // a handler that another thread added at the same moment.
@@ -162,104 +162,104 @@ namespace Support
         {
             // Enter marker for Execute. The matching exit marker runs only when nothing escapes
             // the body, and only after the transaction has been disposed.
-            Support.TreeHolder.czkz(Support.wuo.cqjj(), "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\SheetGen\\SheetGen.Core\\Core\\ExternalEvents\\AddToViewSheetSetEvent.cs", "Execute");
-            Document? document = Support.Singleton298.cize(Support.SingletonHolder3104.ccfv(app));
+            Logger?.Enter("Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\SheetGen\\SheetGen.Core\\Core\\ExternalEvents\\AddToViewSheetSetEvent.cs", "Execute");
+            Document? document = app.ActiveUIDocument.Document;
             // Starts at the enum default, Uninitialized, and changes only when the commit call
             // returns. If an exception occurs before commit, the status stays Uninitialized, so
             // the rollback check in finally adds no second report.
             TransactionStatus status = default(Autodesk.Revit.DB.TransactionStatus);
             // The transaction name labels the change in the undo history. The outer finally
             // disposes the transaction on every path, including failures during the setup steps.
-            Transaction? transaction = Support.SingletonHolder1704.cbty(document, "SheetGen_AddToViewSet");
+            Transaction? transaction = new Transaction(document, "SheetGen_AddToViewSet");
             try
             {
                 // Failure options are read from the not-yet-started transaction so that the
                 // preprocessor can be attached to them before the commit.
-                FailureHandlingOptions options = Support.InstanceHolder351.bcwy(transaction);
+                FailureHandlingOptions options = transaction.GetFailureHandlingOptions();
                 FailurePreprocessor2 preprocessor = new FailurePreprocessor2();
-                GroupingContextSetup.crch(preprocessor, "SheetGen_AddToViewSet");
-                // The interceptor watches windows relative to mainWindowHandle, and airy is the
+                preprocessor.TransactionName = "SheetGen_AddToViewSet";
+                // The interceptor watches windows relative to mainWindowHandle, and CloseWindow is the
                 // callback it runs for each window.
-                Support.InstanceHolder0325.criz(preprocessor, Support.wzz.cqvi(mainWindowHandle, new AlneNex.One.UIBehaviours.Win32.WindowInterceptor.ProcessWindow(airy)));
-                FailureHandlingOptions preprocessedOptions = Support.Holder130.bogj(options, preprocessor);
-                Support.FailureOptionsApplier.bxgq(transaction, options);
-                TransactionStatus startStatus = Support.ScheduleCellOption.ctgm(transaction);
+                preprocessor.WindowInterceptor = new AlneNex.One.UIBehaviours.Win32.WindowInterceptor(mainWindowHandle, new AlneNex.One.UIBehaviours.Win32.WindowInterceptor.ProcessWindow(CloseWindow));
+                FailureHandlingOptions preprocessedOptions = options.SetFailuresPreprocessor(preprocessor);
+                transaction.SetFailureHandlingOptions(options);
+                TransactionStatus startStatus = transaction.Start();
                 try
                 {
-                    // The set is looked up fresh on each run. airz decides which sets qualify, and
-                    // when several qualify the first one wins.
-                    Autodesk.Revit.DB.ViewSheetSet viewSheetSet = Support.ViewCacheFilters.aikn<Autodesk.Revit.DB.ViewSheetSet>(document).FirstOrDefault(airz);
+                    // The set is looked up fresh on each run. Sets with this request's name qualify,
+                    // and when several qualify the first one wins.
+                    Autodesk.Revit.DB.ViewSheetSet viewSheetSet = new FilteredElementCollector(document).OfClass(typeof(Autodesk.Revit.DB.ViewSheetSet)).Cast<Autodesk.Revit.DB.ViewSheetSet>().FirstOrDefault(set => set.Name == this.Name);
                     // The name is captured before the set's id is handed to the document call
                     // below, and it is reused as the name for the outcome call.
-                    string viewSheetSetName = Support.SharedHolder266.bjhu(viewSheetSet);
+                    string viewSheetSetName = viewSheetSet.Name;
                     // Manual enumeration in the same shape as foreach: the enumerator is advanced
                     // and read one view at a time, then disposed in finally.
-                    System.Collections.IEnumerator enumerator = Support.StaticHolder015.bynt(Support.SingletonHolder3863.cbce(viewSheetSet));
+                    System.Collections.IEnumerator enumerator = viewSheetSet.Views.GetEnumerator();
                     try
                     {
-                        while (Support.InstanceHolder1212.bdlz(enumerator))
+                        while (enumerator.MoveNext())
                         {
-                            Autodesk.Revit.DB.View? view = Support.aagq.cxqr(Support.StaticHolder108.byvp(enumerator));
+                            Autodesk.Revit.DB.View? view = enumerator.Current as Autodesk.Revit.DB.View;
                             // Views reach this call in enumeration order, each paired with the
                             // same value read from this instance.
-                            bool inserted = Support.nta.bxlq(Support.InstanceHolder2563.bfhr(this), view);
+                            bool inserted = this.Set.Insert(view);
                         }
                     }
                     finally
                     {
                         // Disposal happens only when the conversion yields an IDisposable. The
                         // null check covers enumerators that do not implement it.
-                        System.IDisposable disposable = Support.aajo.cxvm(enumerator);
+                        System.IDisposable disposable = enumerator as System.IDisposable;
                         if (disposable != null)
                         {
-                            Support.Holder3082.bovb(disposable);
+                            disposable.Dispose();
                         }
                     }
                     // Runs only after every view has been handed on, so the loop above still reads
                     // the set before its id goes to the document.
-                    System.Collections.Generic.ICollection<Autodesk.Revit.DB.ElementId>? deletedIds = Support.Holder1314.cxbf(document, Support.InstanceHolder0943.betq(viewSheetSet));
+                    System.Collections.Generic.ICollection<Autodesk.Revit.DB.ElementId>? deletedIds = document.Delete(viewSheetSet.Id);
                     // The next three calls all start from one value read from this instance, and
                     // their order matters: a value is assigned onto it, then this instance's views
                     // are passed in, then the outcome flag is set from a call given the captured
                     // name.
-                    Support.ScheduleVerboseOption.ctlo(Support.InstanceHolder3362.beea(this), Support.SingletonHolder2274.cbyq(Support.InstanceHolder3362.beea(this)));
-                    Support.Holder0402.cwtl(Support.CedarTrellis.bqrk(Support.InstanceHolder3362.beea(this)), Support.InstanceHolder2563.bfhr(this));
-                    Support.ijn.bmct(this, Support.InstanceHolder2044.bved(Support.InstanceHolder3362.beea(this), viewSheetSetName));
+                    this.Setting.CurrentViewSheetSet = this.Setting.InSession;
+                    this.Setting.CurrentViewSheetSet.Views = this.Set;
+                    this.Success = this.Setting.SaveAs(viewSheetSetName);
                     // Commit. The returned status decides whether finally adds a rollback report.
-                    status = Support.Singleton267.ciwk(transaction);
+                    status = transaction.Commit();
                 }
                 catch (System.Exception exception)
                 {
                     // Any exception from the steps above ends here. The outcome flag is set to
                     // false and one Failed report carries the exception's message.
-                    Support.ijn.bmct(this, false);
+                    this.Success = false;
                     System.Collections.ObjectModel.ObservableCollection<AlneNex.One.Commons.Models.Report>? failedReports = reports;
-                    AlneNex.One.SheetGen.Models.FailedSheetSetReport? report = Support.StaticHolder1822.cnvx();
-                    Support.ackh.dbin(report, Support.StaticHolder365.bzqy(this));
-                    Support.hvp.bkzd(report, Support.ExceptionMessageReader.byki(exception));
-                    Support.StaticHolder400.bztz(report, AlneNex.One.Commons.Enums.ReportStates.Failed);
-                    Support.SheetSlot358.cnaj(failedReports, report);
+                    AlneNex.One.SheetGen.Models.FailedSheetSetReport? report = new AlneNex.One.SheetGen.Models.FailedSheetSetReport();
+                    report.SheetSetName = this.Name;
+                    report.Warning = exception.Message;
+                    report.ReportState = AlneNex.One.Commons.Enums.ReportStates.Error;
+                    failedReports.Add(report);
                 }
                 finally
                 {
                     // Runs on every path through the preprocessor before reports are delivered,
                     // including when the body threw.
-                    Support.InstanceHolder2336.csal(Support.SingletonHolder1085.coxi(preprocessor));
+                    preprocessor.WindowInterceptor?.Dispose();
                     // Covers a commit that returns without throwing but ends as RolledBack or
                     // Error. Here the report's message comes from the preprocessor, not from an
                     // exception.
                     if (status == Autodesk.Revit.DB.TransactionStatus.RolledBack ||
                        status == Autodesk.Revit.DB.TransactionStatus.Error)
                     {
-                        Support.ijn.bmct(this, false);
+                        this.Success = false;
                         System.Collections.ObjectModel.ObservableCollection<AlneNex.One.Commons.Models.Report>? failedReports = reports;
-                        AlneNex.One.SheetGen.Models.FailedSheetSetReport? report = Support.StaticHolder1822.cnvx();
+                        AlneNex.One.SheetGen.Models.FailedSheetSetReport? report = new AlneNex.One.SheetGen.Models.FailedSheetSetReport();
                         // The label is a name reached from the same object that received the
                         // views, not the name captured before the loop.
-                        Support.ackh.dbin(report, Support.SharedHolder266.bjhu(Support.absc.czzc(Support.CedarTrellis.bqrk(Support.InstanceHolder3362.beea(this)))));
-                        Support.hvp.bkzd(report, Support.FloorValidator.cvxd(preprocessor));
-                        Support.StaticHolder400.bztz(report, AlneNex.One.Commons.Enums.ReportStates.Failed);
-                        Support.SheetSlot358.cnaj(failedReports, report);
+                        report.SheetSetName = (this.Setting.CurrentViewSheetSet as ViewSheetSet)?.Name;
+                        report.Warning = preprocessor.Error;
+                        report.ReportState = AlneNex.One.Commons.Enums.ReportStates.Error;
+                        failedReports.Add(report);
                     }
                 }
                 // Copying to a local means a handler removed between the null check and the call
@@ -269,7 +269,7 @@ namespace Support
                 {
                     // Handlers get the instance's shared report collection itself, and they run
                     // while the transaction object is still alive.
-                    Support.SharedHolder075.biry(handler, reports);
+                    handler(reports);
                 }
             }
             finally
@@ -278,10 +278,10 @@ namespace Support
                 {
                     // Disposing here also covers failures during setup. In Revit, disposing an
                     // uncommitted transaction rolls it back.
-                    Support.Holder3082.bovb(transaction);
+                    transaction.Dispose();
                 }
             }
-            Support.InstanceHolder33.cjkm(Support.wuo.cqjj(), "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\SheetGen\\SheetGen.Core\\Core\\ExternalEvents\\AddToViewSheetSetEvent.cs", "Execute");
+            Logger?.Exit("Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\SheetGen\\SheetGen.Core\\Core\\ExternalEvents\\AddToViewSheetSetEvent.cs", "Execute");
         }
 
         #endregion

@@ -12,7 +12,6 @@ using AlneNex.One.Commons.Models;
 using AlneNex.One.SheetGen;
 using AlneNex.One.SheetGen.Models;
 using AlneNex.One.SheetGen.Services;
-using AlneNex.One.SheetGen.Services.Managers.Parameters;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -62,8 +61,8 @@ namespace Support
         {
             // Both commands use the window-level CanExecute predicate, so they are enabled and
             // disabled together with the other commands that share it.
-            this._addCustomSeparatorCommand = new CommandBase(AddCustomSeparator, WindowPredicateHolder.CanExecute);
-            this._addCustomFieldCommand = new CommandBase(AddCustomField, WindowPredicateHolder.CanExecute);
+            this._addCustomSeparatorCommand = new CommandBase(AddCustomSeparator, _ => true);
+            this._addCustomFieldCommand = new CommandBase(AddCustomField, _ => true);
         }
 
         /// <summary>
@@ -172,7 +171,7 @@ namespace Support
             SelectionParameter newParameter = new()
             {
                 DisplayName = value,
-                ParameterType = type
+                Type = type
             };
 
             UsedParameters.Add(newParameter);
@@ -186,21 +185,21 @@ namespace Support
         protected override IEnumerable<SelectionParameter> LoadAvailableParameters()
         {
             // Get parameter from both source
-            var sheetParameters = ParametersManagerService.Current
-                .GetParametersForInstanceType<G>(ParameterScope.InstanceSheet);
+            var sheetParameters = ParametersManagerService.Instance
+                .GetParametersForInstanceType<G>(SetActionType.All);
 
-            // withValues: false is passed for the project-bound shared parameters read from the
-            // active document. The combined list is then ordered by ParameterType first and by
+            // The project information parameters of the active document are added. The combined
+            // list is then ordered by Type first and by
             // DisplayName within each type. For example, two entries of one type named 'Zone' and
             // 'Area' come out as 'Area', then 'Zone'.
-            var projectParameters = ParameterDefinitionService.GetProjBoundSharedParameters(DocumentService.RevitDocument,withValues: false);
+            var projectParameters = ParametersManagerService.Instance.AllParameters.Where(p => p.Type == SelectionParameterType.ProjectInformation);
 
             // Combine parameter from both sources
             var combinedParameters = sheetParameters.Concat(projectParameters);
 
             // sort combination from both sources
             return combinedParameters
-                .OrderBy(p => p.ParameterType)
+                .OrderBy(p => p.Type)
                 .ThenBy(p => p.DisplayName);
         }
 
@@ -244,11 +243,11 @@ namespace Support
         public ScopedSheetBase()
         {
             SourceLabel = Holder3482.GetLabel();
-            // Compares G with the type identified by SheetTypeSource.GetTypeHandle(): a match
-            // gives Sheet, and any other item type gives Placeholder.
-            _scope = typeof(G) != Type.GetTypeFromHandle(SheetTypeSource.GetTypeHandle())
-                ? ParametersScope.Placeholder
-                : ParametersScope.Sheet;
+            // Compares G with SheetInfo: a match gives Sheets, and any other item type gives
+            // Placeholders.
+            _scope = typeof(G) != typeof(SheetInfo)
+                ? ParametersScope.Placeholders
+                : ParametersScope.Sheets;
         }
 
         public ParametersScope Scope => _scope;

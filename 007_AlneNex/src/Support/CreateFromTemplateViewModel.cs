@@ -96,7 +96,7 @@ namespace Support
             SheetsCollectionView = CollectionViewSource.GetDefaultView(_templateSheets);
             _ = SheetsCollectionView.Filter = FilterSheets;
             // The label shows the full count, not the count left after filtering.
-            LabelString = $"{Resources.Resources.LandmarkChooseSheets}: {_templateSheets.Count}";
+            LabelString = $"{Labels.LandmarkChooseSheets}: {_templateSheets.Count}";
 
         }
 
@@ -108,7 +108,7 @@ namespace Support
         {
             // If no template has been chosen, a warning is shown and nothing is published.
             if (CreateOptions.Template == null)
-                _ = dialogsService.DisplayWarningMessage(WarningMessageTypes.NoSelectedOption);
+                _ = dialogsService.ShowInfoDialog(Labels.NoSelectedOption);
             else
             {
                 EventAggregator.Instance.Publish<SheetsNewHost>(new SheetsNewHost());
@@ -129,13 +129,12 @@ namespace Support
         {
             if (item is not ISheetModel options) return false;
 
-            // The package name can match too; all three checks are case-sensitive.
+            // Name and number are checked, both case-sensitively.
             if (string.IsNullOrWhiteSpace(SearchText)) return true;
 
             // Predicates.
             return options.Name.Contains(SearchText) 
-                || options.Number.Contains(SearchText) 
-                || options.PackageName.Contains(SearchText);
+                || options.SheetNumber.Contains(SearchText);
         }
 
         private void SendMessage()

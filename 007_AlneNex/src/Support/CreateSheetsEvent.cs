@@ -10,7 +10,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Electrical;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons;
-using AlneNex.One.Commons.Constants;
 using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.Commons.Services;
@@ -19,7 +18,6 @@ using AlneNex.One.SheetGen.Core.Helpers;
 using AlneNex.One.SheetGen.Core.Services;
 using AlneNex.One.SheetGen.Data;
 using AlneNex.One.SheetGen.Services;
-using AlneNex.One.SheetGen.Utility;
 using System;
 using System.Collections.Generic;
 
@@ -96,7 +94,7 @@ internal partial class CreateSheetsEvent : CreateSheetsJob<SheetInfo>
     /// <summary>
     /// Short alias for the creation options object held by the base job.
     /// </summary>
-    ISheetCreationOptions Creator => rvtSheetCreator;
+    ISheetCreationOptions Creator => (ISheetCreationOptions)rvtSheetCreator;
 
     public override void Execute(UIApplication app)
     {
@@ -108,28 +106,28 @@ internal partial class CreateSheetsEvent : CreateSheetsJob<SheetInfo>
             {
                 // A new filtering service is fetched for each run and given to the creator before
                 // ExecuteCore starts.
-                viewTemplateUtils = DocumentAccessProvider.ProjectViewTemplateFilteringService(activeDoc);
-                Creator.SetFilteringService(viewTemplateUtils);
-                Trace.WriteLine(this, "ApplyTemplateVisibilityOptimization is enabled.");
+                viewTemplateUtils = new ViewTemplateUtils(activeDoc);
+                Creator.SetViewTemplateUtils(viewTemplateUtils);
+                logger?.Info("ApplyTemplateVisibilityOptimization is enabled.");
             }
 
             if (UseApiSheetDuplication)
             {
                 // The tracker takes the target sheets and the visibility flag, so both must be set
                 // before Execute runs.
-                sheetCreationTracker = new SheetCreationTracker(TargetSheets, ApplyTemplateVisibility);
+                sheetCreationTracker = new SheetCreationTracker(UseApiSheetDuplication, ApplyTemplateVisibility);
             }
 
-            viewLocationService = DocumentAccessProvider.ViewLocationService(activeDoc);
+            viewLocationService = new ViewLocationService(activeDoc);
             // Runs before ExecuteCore, so the job starts with the cache updated for the current
             // TargetSheets.
-            Create.UpdateViewLocationServiceCache(Creator, TargetSheets);
+            UpdateViewLocationServiceCache(Creator, TargetSheets);
             ExecuteCore(app);
         }
         catch (OperationCanceledException oce)
         {
             // Cancellation ends the run without a dialog; it is only traced.
-            Trace.WriteLine(this, oce);
+            logger?.Error(oce);
         }
         
         catch (Exception e)
@@ -137,11 +135,11 @@ internal partial class CreateSheetsEvent : CreateSheetsJob<SheetInfo>
 
             // Offers a Reset Templates action, with CleanUp and CatchException as its handlers,
             // before the error is traced and shown.
-            var closed = MessageBoxServices.ShowActionDialog(app.ActiveUIDocument.Document, 
+            var closed = ShowActionDialog(app.ActiveUIDocument.Document, 
                 "Reset Templates", CleanUp, CatchException);
-            Trace.WriteLine(this, e);
+            logger?.Error(e);
             // The error message is shown after the reset dialog closes.
-            MessageBoxServices.ShowError(Labels.UnhandledExceptionMessage, e, true);
+            ShowError(AlneNex.One.SheetGen.Labels.UnhandledExceptionMessage, e, true);
         }
 
     }

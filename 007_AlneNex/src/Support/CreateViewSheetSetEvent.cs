@@ -51,8 +51,8 @@ namespace Support
         /// </summary>
         public CreateViewSheetSetEvent() : base()
         {
-            System.Diagnostics.Process? process = Support.SingletonHolder1282.debk();
-            mainWindowHandle = Support.NativeWindowHandles.dfgz(process);
+            System.Diagnostics.Process? process = System.Diagnostics.Process.GetCurrentProcess();
+            mainWindowHandle = process.MainWindowHandle;
             reports = new System.Collections.ObjectModel.ObservableCollection<AlneNex.One.Commons.Models.Report>();
         }
 
@@ -75,7 +75,7 @@ namespace Support
                 {
                     previous = current;
                     #region AddHandler
-                    AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler? combined = Support.aaic.cxsz(Support.DelegateCombiner.bmsv(previous, value));
+                    AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler? combined = (AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler)System.Delegate.Combine(previous, value);
                     #endregion
                     // If the returned value differs from previous, another subscriber got in
                     // first, so the loop recomputes from that newer list.
@@ -92,7 +92,7 @@ namespace Support
                 {
                     previous = current;
                     #region RemoveHandler
-                    AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler? remaining = Support.aaic.cxsz(Support.SingletonHolder1293.cagi(previous, value));
+                    AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler? remaining = (AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler)System.Delegate.Remove(previous, value);
                     #endregion
                     // The same retry rule applies to removal, so concurrent subscribe and
                     // unsubscribe calls both take effect.
@@ -144,64 +144,64 @@ namespace Support
         {
             // Enter marker. The exit marker runs after the transaction is disposed, and is skipped
             // if an exception escapes.
-            Support.TreeHolder.czkz(Support.wuo.cqjj(), "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\SheetGen\\SheetGen.Core\\Core\\ExternalEvents\\CreateViewSheetSetEvent.cs", "Execute");
-            Document? document = Support.Singleton298.cize(Support.SingletonHolder3104.ccfv(app));
+            Logger?.Enter("Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\SheetGen\\SheetGen.Core\\Core\\ExternalEvents\\CreateViewSheetSetEvent.cs", "Execute");
+            Document? document = app.ActiveUIDocument.Document;
             // Remains Uninitialized unless the commit call returns, which keeps an early exception
             // from also triggering the rollback report.
             TransactionStatus status = default(Autodesk.Revit.DB.TransactionStatus);
             // The name given here labels the transaction's undo entry.
-            Transaction? transaction = Support.SingletonHolder1704.cbty(document, "SheetGen_CreateViewSet");
+            Transaction? transaction = new Transaction(document, "SheetGen_CreateViewSet");
             try
             {
-                FailureHandlingOptions options = Support.InstanceHolder351.bcwy(transaction);
+                FailureHandlingOptions options = transaction.GetFailureHandlingOptions();
                 FailurePreprocessor2 preprocessor = new FailurePreprocessor2();
-                GroupingContextSetup.crch(preprocessor, "SheetGen_CreateViewSet");
-                // Binds airy as the per-window callback for windows under the main window handle.
-                Support.InstanceHolder0325.criz(preprocessor, Support.wzz.cqvi(mainWindowHandle, new AlneNex.One.UIBehaviours.Win32.WindowInterceptor.ProcessWindow(aisi)));
-                FailureHandlingOptions preprocessedOptions = Support.Holder130.bogj(options, preprocessor);
+                preprocessor.TransactionName = "SheetGen_CreateViewSet";
+                // Binds CloseWindow as the per-window callback for windows under the main window handle.
+                preprocessor.WindowInterceptor = new AlneNex.One.UIBehaviours.Win32.WindowInterceptor(mainWindowHandle, new AlneNex.One.UIBehaviours.Win32.WindowInterceptor.ProcessWindow(CloseWindow));
+                FailureHandlingOptions preprocessedOptions = options.SetFailuresPreprocessor(preprocessor);
                 // Options are placed on the transaction before it starts, so they are in effect
                 // when it commits.
-                Support.FailureOptionsApplier.bxgq(transaction, options);
-                TransactionStatus startStatus = Support.ScheduleCellOption.ctgm(transaction);
+                transaction.SetFailureHandlingOptions(options);
+                TransactionStatus startStatus = transaction.Start();
                 try
                 {
                     // Both arguments are read from this instance when the event runs, so they must
                     // be set before the event is raised.
-                    Support.SharedInstance092.azpp(this, Support.InstanceHolder2044.bved(Support.Holder1534.cdbc(this), Support.InstanceHolder047.bbxg(this)));
-                    status = Support.Singleton267.ciwk(transaction);
+                    this.Success = this.Setting.SaveAs(this.Name);
+                    status = transaction.Commit();
                 }
                 catch (System.Exception exception)
                 {
                     // The same call as above, given false, so a thrown exception always leaves the
                     // outcome flag false.
-                    Support.SharedInstance092.azpp(this, false);
+                    this.Success = false;
                     System.Collections.ObjectModel.ObservableCollection<AlneNex.One.Commons.Models.Report>? failedReports = reports;
-                    AlneNex.One.SheetGen.Models.FailedSheetSetReport? report = Support.StaticHolder1822.cnvx();
+                    AlneNex.One.SheetGen.Models.FailedSheetSetReport? report = new AlneNex.One.SheetGen.Models.FailedSheetSetReport();
                     // Labelled with the same name value passed to the creating call, so a listener
                     // can match the failure to the requested set.
-                    Support.ackh.dbin(report, Support.InstanceHolder047.bbxg(this));
-                    Support.hvp.bkzd(report, Support.ExceptionMessageReader.byki(exception));
-                    Support.StaticHolder400.bztz(report, AlneNex.One.Commons.Enums.ReportStates.Failed);
-                    Support.SheetSlot358.cnaj(failedReports, report);
+                    report.SheetSetName = this.Name;
+                    report.Warning = exception.Message;
+                    report.ReportState = AlneNex.One.Commons.Enums.ReportStates.Error;
+                    failedReports.Add(report);
                 }
                 finally
                 {
-                    Support.InstanceHolder2336.csal(Support.SingletonHolder1085.coxi(preprocessor));
+                    preprocessor.WindowInterceptor?.Dispose();
                     // Example: if commit returns RolledBack without throwing, this branch adds one
                     // report with a message from the preprocessor. If an exception came before
                     // commit, status is still Uninitialized and only the catch report exists.
                     if (status == Autodesk.Revit.DB.TransactionStatus.RolledBack ||
                        status == Autodesk.Revit.DB.TransactionStatus.Error)
                     {
-                        Support.SharedInstance092.azpp(this, false);
+                        this.Success = false;
                         System.Collections.ObjectModel.ObservableCollection<AlneNex.One.Commons.Models.Report>? failedReports = reports;
-                        AlneNex.One.SheetGen.Models.FailedSheetSetReport? report = Support.StaticHolder1822.cnvx();
+                        AlneNex.One.SheetGen.Models.FailedSheetSetReport? report = new AlneNex.One.SheetGen.Models.FailedSheetSetReport();
                         // This label comes from the object reached through this instance's value,
                         // not from the requested name.
-                        Support.ackh.dbin(report, Support.SharedHolder266.bjhu(Support.absc.czzc(Support.CedarTrellis.bqrk(Support.Holder1534.cdbc(this)))));
-                        Support.hvp.bkzd(report, Support.FloorValidator.cvxd(preprocessor));
-                        Support.StaticHolder400.bztz(report, AlneNex.One.Commons.Enums.ReportStates.Failed);
-                        Support.SheetSlot358.cnaj(failedReports, report);
+                        report.SheetSetName = (this.Setting.CurrentViewSheetSet as ViewSheetSet)?.Name;
+                        report.Warning = preprocessor.Error;
+                        report.ReportState = AlneNex.One.Commons.Enums.ReportStates.Error;
+                        failedReports.Add(report);
                     }
                 }
                 // A local copy guards against a handler being removed between the null check and
@@ -209,7 +209,7 @@ namespace Support
                 AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler? handler = taskFinished;
                 if (handler != null)
                 {
-                    Support.SharedHolder075.biry(handler, reports);
+                    handler(reports);
                 }
             }
             finally
@@ -218,10 +218,10 @@ namespace Support
                 {
                     // Disposing rolls back a transaction that never committed, and also runs when
                     // setup fails.
-                    Support.Holder3082.bovb(transaction);
+                    transaction.Dispose();
                 }
             }
-            Support.InstanceHolder33.cjkm(Support.wuo.cqjj(), "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\SheetGen\\SheetGen.Core\\Core\\ExternalEvents\\CreateViewSheetSetEvent.cs", "Execute");
+            Logger?.Exit("Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\SheetGen\\SheetGen.Core\\Core\\ExternalEvents\\CreateViewSheetSetEvent.cs", "Execute");
         }
 
         #endregion

@@ -68,7 +68,7 @@ namespace Support
                     var (binding, checkbox) = DataGridColumnExtensions.CreateNewDataGridTemplateColumn(i, current_parameter, "BooleanValues", _window, useValueChange: false);
                     updated.Add(binding);
                 }
-                else if (current_parameter.IsTitleBlock)
+                else if (current_parameter.IsTitleBlockBuiltIn())
                 {
                     var (binding, titleBlock) = DataGridColumnExtensions.CreateNewDataGridTemplateColumn(i, current_parameter, "TitleBlocks", _window, useValueChange: true);
                     updated.Add(binding);

@@ -1,11 +1,12 @@
 /*
  * Shows the program's modal dialogs and returns their nullable result. Each window gets its owner
- * through SetOwner, except the info dialog, which goes through WarningWindow's static helper.
+ * through SetOwner, except the info dialog, which goes through the common message window.
  */
 using AlneNex.One.SheetGen;
 using AlneNex.One.SheetGen.Services;
 using AlneNex.One.SheetGen.UI.Windows;
 using System.Windows;
+using ShowMessage = AlneNex.One.Commons.UI.Windows.ShowMessage;
 
 namespace Support
 {
@@ -20,14 +21,14 @@ namespace Support
 
         public bool? ShowInfoDialog(string content)
         {
-            return WarningWindow.ShowWarning(content, DiLan.OK, 250);
+            return ShowMessage.Show(content, 250);
         }
 
         public bool? ShowExportFinishedDialog(string content, string filePath)
         {
             // The message and the file path are set on the window's messge and ftotal members
             // before it is shown.
-            var win = new ExportFinished(){ messge = content, ftotal = filePath };
+            var win = new ExportFinished(){ Message = content, FilePath = filePath };
             SetOwner(win);
             return win.ShowDialog();
         }

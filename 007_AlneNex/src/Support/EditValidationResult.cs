@@ -5,7 +5,6 @@
 using AlneNex.One.Commons.Models;
 using ModelBase=AlneNex.One.Commons.Models.ModelBase;
 using System.Windows.Controls;
-using AlneNex.One.SheetGen.Extensions;
 
 namespace Support;
 

@@ -326,6 +326,14 @@ namespace Support
 
         }
 
+        /// <summary>
+        /// The list commands can run once the window has built the lists.
+        /// </summary>
+        protected virtual bool CanExecuteCommon(object parameter)
+        {
+            return true;
+        }
+
         protected virtual bool CanApplyChanges(object obj)
         {
             return true;

@@ -30,8 +30,8 @@ namespace Support
             => FromTemplateControlViewModel.Initialize(placeholderSheets, selectedSheet);
 
         /// <summary>
-        /// Runs the inner apply command with ValueHolder.Value as its parameter.
+        /// Runs the inner apply command, which takes no parameter.
         /// </summary>
-        private void ApplyAction() => FromTemplateControlViewModel.ApplyCmd.Execute(ValueHolder.Value);
+        private void ApplyAction() => FromTemplateControlViewModel.ApplyCmd.Execute(null);
     }
 }

@@ -20,7 +20,7 @@ internal class PlaceholderSheetCreator : SheetCreatorBase<PlaceholderSheet>, IEm
         Autodesk.Revit.DB.ViewSheet sheetEl = Autodesk.Revit.DB.ViewSheet.CreatePlaceholder(_document);
         // When Revit returns no sheet, the result carries the invalid element id and the model is
         // left unchanged.
-        result.ElementId = sheetEl is null ? Autodesk.Revit.DB.ElementId.InvalidElementId : sheetEl.Id;
+        result.CreatedSheetId = sheetEl is null ? Autodesk.Revit.DB.ElementId.InvalidElementId : sheetEl.Id;
         if (sheetEl is null)
         {
             return result;
@@ -31,9 +31,9 @@ internal class PlaceholderSheetCreator : SheetCreatorBase<PlaceholderSheet>, IEm
 
         this.SetSheetParameters(sheet, sheetEl);
 
-        sheet.Name = sheet.FileName = sheetEl.Name;
+        sheet.Name = sheet.OriginalName = sheetEl.Name;
         sheet.UpdateState = UpdateStates.Updated;
-        sheet.Id = sheet.OriginalId = sheetEl.Id.Value();
+        sheet.SheetId = sheet.OriginalId = sheetEl.Id.Value;
         return result;
     }
 }

@@ -26,7 +26,7 @@ namespace Support
             if (this.cache == null)
             {
                 List<PlaceholderSheet> list = new List<PlaceholderSheet>();
-                list.AddRange(StaticHolder084.bytn(this.dataCollector));
+                list.AddRange(this.dataCollector.CollectPlaceholderSheets());
                 this.cache = list;
             }
             return this.cache;
@@ -34,7 +34,7 @@ namespace Support
 
         public override PlaceholderSheet GetById(string id)
         {
-            return this.cache.FirstOrDefault(sheet => InstanceHolder0605.crlk(sheet) == id);
+            return this.cache.FirstOrDefault(sheet => sheet.SheetId.ToString() == id);
         }
 
         public void AlignCacheToDocument()
@@ -43,15 +43,15 @@ namespace Support
             {
                 return;
             }
-            // Fresh sheets from the source are keyed by their crji value. ToDictionary throws if
+            // Fresh sheets from the source are keyed by their sheet id. ToDictionary throws if
             // two source sheets share a key.
-            Dictionary<long, PlaceholderSheet> dictionary = StaticHolder084.bytn(this.dataCollector).ToDictionary((PlaceholderSheet o) => InstanceHolder0365.crji(o));
+            Dictionary<long, PlaceholderSheet> dictionary = this.dataCollector.CollectPlaceholderSheets().ToDictionary((PlaceholderSheet o) => o.SheetId);
             // A cached sheet counts as stale when its state is not ToAdd and its key is absent
-            // from the fresh set. ToList takes a snapshot, so cdgz can change the cache during the
+            // from the fresh set. ToList takes a snapshot, so Remove can change the cache during the
             // loop without breaking enumeration.
-            foreach (PlaceholderSheet item in this.cache.Where((PlaceholderSheet o) => wwd.cqmt(o) != UpdateStates.ToAdd).Where((PlaceholderSheet e) => !dictionary.ContainsKey(InstanceHolder0365.crji(e))).ToList())
+            foreach (PlaceholderSheet item in this.cache.Where((PlaceholderSheet o) => o.UpdateState != UpdateStates.ToAdd).Where((PlaceholderSheet e) => !dictionary.ContainsKey(e.SheetId)).ToList())
             {
-                Holder2234.cdgz(this, item);
+                this.Remove(item);
             }
         }
     }

@@ -20,6 +20,7 @@ using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.SheetGen.ViewModels;
 using System.Linq;
+using AlneNex.One.SheetGen.Core.Models;
 
 namespace Support
 {
@@ -108,10 +109,10 @@ namespace Support
             var defaultSheet = CreateDefaultSheetInfo();
             // Template choices are sorted by Name, then Number, and the default entry is put in
             // front, so index 0 is always the none choice.
-            SheetInfoList = new List<SheetInfo>(sheetsInfo.OrderBy(p => p.Name).ThenBy(p => p.Number));
+            SheetInfoList = new List<SheetInfo>(sheetsInfo.OrderBy(p => p.Name).ThenBy(p => p.SheetNumber));
             SheetInfoList.Insert(0, defaultSheet);
             // Every row starts with the default entry as its template.
-            _createdOptions = placeholderSheets.Select(ph => new CreateFromPlaceholderOptions { PlaceholderSheet = ph, Template = defaultSheet }).ToList();
+            _createdOptions = placeholderSheets.Select(ph => new CreateFromPlaceholderOptions { Placeholder = ph, Template = defaultSheet }).ToList();
             CreateOptionsCollection = CollectionViewSource.GetDefaultView(_createdOptions);
             CreateOptionsCollection.Filter = FilterSheets;
             CreateOptionsCollection?.Refresh();
@@ -126,11 +127,11 @@ namespace Support
         {
             // Only checked rows are sent, including checked rows that the filter currently hides.
             var selectedOptions = _createdOptions
-                .Where(x => x.Create)
+                .Where(x => x.IsChecked)
                 .ToList();
 
             if (selectedOptions.Count == 0)
-                _ = _dialogsService.DisplayWarningMessage(WarningMessageTypes.NoSelectedOption);
+                _ = _dialogsService.ShowInfoDialog(Labels.NoSelectedOption);
             else
             {
                 // SheetsNewHost always goes out before the option list.
@@ -146,7 +147,7 @@ namespace Support
 
         private void ChangePropertiesForLines(IEnumerable? options, bool value)
         {
-            RunForElements(options, option => option.Create = value);
+            RunForElements(options, option => option.IsChecked = value);
             // The header state and label are recomputed from all rows after the loop, even when
             // only the selected rows changed.
             UpdateAllItemsChecked();
@@ -189,14 +190,14 @@ namespace Support
             if (string.IsNullOrWhiteSpace(SearchText)) return true;
 
             // Predicates.
-            return options.PlaceholderSheet.Name.Contains(SearchText)
-                   || options.PlaceholderSheet.Number.Contains(SearchText);
+            return options.Placeholder.Name.Contains(SearchText)
+                   || options.Placeholder.SheetNumber.Contains(SearchText);
         }
 
         private void UpdateAllItemsChecked()
         {
             // Get the number of checked items.
-            var countChecked = _createdOptions.Where(x => x.Create).Count();
+            var countChecked = _createdOptions.Where(x => x.IsChecked).Count();
             // Get the number of all items.
             var countAll = _createdOptions.Count;
             // With 5 rows, 5 checked gives true, 0 gives false and 3 gives null; an empty list
@@ -218,7 +219,7 @@ namespace Support
         private void DataChanged()
         {
             // With 2 of 7 rows checked, the format string receives 2 and then 7.
-            LabelString = string.Format(Resources.Resources.LandmarkCountOfSelected, _createdOptions.Count(x => x.Create), _createdOptions.Count);
+            LabelString = string.Format(Labels.LandmarkCountOfSelected, _createdOptions.Count(x => x.IsChecked), _createdOptions.Count);
         }
 
         private static SheetInfo CreateDefaultSheetInfo()
@@ -227,11 +228,11 @@ namespace Support
             // initial template.
             return new SheetInfo
             {
-                Id = -1L,
-                Name = Resources.Resources.LandmarkNone,
+                SheetId = -1L,
+                Name = Labels.LandmarkNone,
                 Template = new SheetTemplate
                 {
-                    Name = Resources.Resources.LandmarkNone,
+                    Name = Labels.LandmarkNone,
                     Path = string.Empty
                 }
             };
@@ -256,12 +257,12 @@ namespace Support
 
         private void ChangeIncludedSchedules(bool value)
         {
-            RunForSelectedElements(option => option.IncludeSchedules = value);
+            RunForSelectedElements(option => option.KeepSchedules = value);
         }
 
         private void ChangeIncludedLegends(bool value)
         {
-            RunForSelectedElements(option => option.IncludeLegends = value);
+            RunForSelectedElements(option => option.KeepLegends = value);
         }
 
         private void ChangeTemplateSheetAction(SheetInfo template)

@@ -16,7 +16,6 @@ using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using AlneNex.One;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.SheetGen;
@@ -26,6 +25,8 @@ using AlneNex.One.SheetGen.Models;
 using AlneNex.One.SheetGen.Services;
 using AlneNex.One.SheetGen.ViewModels;
 using AlneNex.One.UIBehaviours.Models;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.Interfaces;
 
 namespace Support;
 
@@ -81,8 +82,8 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
 
     /// <summary>
     /// All collaborators arrive through the constructor; the only shared statics used are
-    /// EventAggregator, ParametersManagerService, SheetsCache, ContainerHolder and
-    /// ExternalEventHandlerProvider.
+    /// EventAggregator, ParametersManagerService, SheetsRepository, ContainerHolder and
+    /// the shared external event.
     /// </summary>
     public PlaceholdersViewModel2(
         UserSelectionContext userSelection,
@@ -295,7 +296,7 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
     {
         if (!_isLoaded)
         {
-            _repository.EnsureSchemasExist();
+            _repository.ClearCache();
             PlaceholderSheets = _repository.GetAll();
             foreach (var sheet in PlaceholderSheets)
             {
@@ -346,13 +347,13 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
         // The creator receives every number already in use, from both the model cache and the
         // placeholders, before it creates anything.
         var numbersCache = GetUsedNumbers();
-        _sheetCreator.InputNumbers = numbersCache;
-        foreach (var sheet in _sheetCreator.Create(numberOfSheets))
+        _sheetCreator.ExistingSheetNumbers = numbersCache;
+        foreach (var sheet in _sheetCreator.Create(new CreateSheetOptions<PlaceholderSheet>(null, numberOfSheets)))
         {
             // New sheets get the same UpdateState handler as the loaded ones; without it their
             // state changes would not be republished.
             sheet.PropertyChanged += PlaceholderSheet_PropertyChanged;
-            _repository.AddOrUpdate(sheet);
+            _repository.Add(sheet);
         }
 
         OnNewSheetsCreationFinished();
@@ -360,7 +361,7 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
 
     private void ExecOpenParamsWindowCmd()
     {
-        var modified = _paramsWindowService.ShowParametersWindow();
+        var modified = _paramsWindowService.ShowWindow();
         // Only an explicit true from the window triggers a refresh; false or null leaves the
         // columns as they are.
         if (modified is true)
@@ -371,16 +372,16 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
 
     private void ExecCreateFromCheckedCmd()
     {
-        if (!PlaceholderSheets.Any(x => x.IsChecked))
+        if (!PlaceholderSheets.Any(x => x.Selected))
         {
-            _dialogsService.ShowMessageDialog(NotificationText.SheetGenSheetsListIsEmpty);
+            _dialogsService.ShowInfoDialog(Labels.SheetGenSheetsListIsEmpty);
         }
         else
         {
             var checkedSheets = new List<PlaceholderSheet>();
             // Takes checked sheets from the full list, including rows hidden by the current search
             // filter.
-            checkedSheets.AddRange(PlaceholderSheets.Where(x => x.IsChecked));
+            checkedSheets.AddRange(PlaceholderSheets.Where(x => x.Selected));
             CreateSheetDuplicate(checkedSheets);
         }
 
@@ -389,7 +390,7 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
 
     private void CreateSheetDuplicate(IList<PlaceholderSheet> selectedSheets)
     {
-        _createWindowsService.ShowCreateSheetFromCtxtWindow(selectedSheets);
+        _createWindowsService.ShowDuplicatePlaceholdersWindow(selectedSheets);
     }
 
     private void ExecOpenDuplicateSheetWindowCmd()
@@ -401,13 +402,13 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
 
     private void ExecDeleteCheckedCmd()
     {
-        if (!PlaceholderSheets.Any(x => x.IsChecked))
+        if (!PlaceholderSheets.Any(x => x.Selected))
         {
-            _dialogsService.ShowMessageDialog(NotificationText.SheetGenSheetsListIsEmpty);
+            _dialogsService.ShowInfoDialog(Labels.SheetGenSheetsListIsEmpty);
         }
         else
         {
-            var checkedSheets = PlaceholderSheets.Where(x => x.IsChecked).ToList();
+            var checkedSheets = PlaceholderSheets.Where(x => x.Selected).ToList();
             DeleteSheets(checkedSheets);
         }
 
@@ -429,7 +430,7 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
             ? "Selected Sheet ?"
             : "All Selected Sheets ?";
 
-        var sheetDeleteDialog = _dialogsService.ShowSheetDeleteDialog(
+        var sheetDeleteDialog = _dialogsService.ShowConfirmDialog(
             "Are you sure you want to delete " + sheetsToTrash);
         if (sheetDeleteDialog is true)
         {
@@ -447,8 +448,8 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
             _deleteSheetsEvent.ExecutionFinished += DeleteSheets_ExecutionFinished;
             // Sets the job as the handler's pending request and raises the external event, so the
             // deletion runs later in the model's API context and not inside this call.
-            ExternalEventHandlerProvider.Handler.SetRequest(_deleteSheetsEvent);
-            ExternalEventHandlerProvider.ExternalEvent.Raise();
+            GeneralFunction.RaiseEvent(RevitApplication.EventHandler, _deleteSheetsEvent);
+            RevitApplication.EventHandler.Raise();
         }
     }
 
@@ -475,7 +476,7 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
             // ExcelImport_ParametersChanged is passed as a callback so the import can rebuild
             // columns and parameter values when it changes the parameter set. Any exception is
             // logged and swallowed, leaving the list as the import left it.
-            if (_excelExportHandler.ExecImportExcelCmd(ExcelImport_ParametersChanged))
+            if (_excelExportHandler.ImportPlaceholdersFromExcel(ExcelImport_ParametersChanged))
             {
                 foreach (var sheet in PlaceholderSheets)
                 {
@@ -490,7 +491,7 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
         }
         catch (Exception e)
         {
-            Log.Current().Error(e, "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\SheetGen\\SheetGen.Core\\ViewModels\\PlaceHoldersViewModel.cs",
+            GeneralFunction.GetService<ICustomLogger>()?.Error(e, "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\SheetGen\\SheetGen.Core\\ViewModels\\PlaceHoldersViewModel.cs",
                 "ExecImportExcelCmd");
         }
     }
@@ -501,10 +502,10 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
         RefreshCmdsState();
         // Reads from the filtered view rather than the full list, so only checked sheets that are
         // visible under the current search are exported.
-        var items = PlaceholderSheetsCollection.Cast<PlaceholderSheet>().Where(x => x.IsChecked).ToList();
+        var items = PlaceholderSheetsCollection.Cast<PlaceholderSheet>().Where(x => x.Selected).ToList();
         if (items.Count == 0)
         {
-            _dialogsService.ShowMessageDialog(NotificationText.SheetGenSheetsListIsEmpty);
+            _dialogsService.ShowInfoDialog(Labels.SheetGenSheetsListIsEmpty);
             return;
         }
 
@@ -536,7 +537,7 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
     {
         foreach (var sheet in PlaceholderSheets)
         {
-            sheet.IsChecked = b;
+            sheet.Selected = b;
         }
 
         NotifySheetsChanged();
@@ -553,7 +554,7 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
         {
             foreach (var sheet in sheets)
             {
-                sheet.IsChecked = b;
+                sheet.Selected = b;
             }
         }
 
@@ -568,11 +569,11 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
     private void DoBatchCommands(Func<IEnumerable<PlaceholderSheet>, bool?> command)
     {
         var items = PlaceholderSheets
-            .Where(x => x.IsChecked)
+            .Where(x => x.Selected)
             .ToList();
         if (items.Count == 0)
         {
-            _dialogsService.ShowMessageDialog(NotificationText.SheetGenSheetsListIsEmpty);
+            _dialogsService.ShowInfoDialog(Labels.SheetGenSheetsListIsEmpty);
         }
         else
         {
@@ -604,8 +605,8 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
         createSheetsJob.Set(sheets);
         createSheetsJob.ProgressChanged += CreateSheets_ProgressChanged;
         createSheetsJob.ExecutionFinished += SheetsJob_ExecutionFinished;
-        ExternalEventHandlerProvider.Handler.SetRequest(createSheetsJob);
-        ExternalEventHandlerProvider.Handler.Raise();
+        GeneralFunction.RaiseEvent(RevitApplication.EventHandler, createSheetsJob);
+        RevitApplication.EventHandler.Raise();
     }
 
     /// <summary>
@@ -661,20 +662,20 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
     /// </summary>
     private void DuplicateSheetWindow_SheetDuplicationRequested(PlaceholderSelection selection)
     {
-        if (selection.NumberOfCopies <= 0)
+        if (selection.NumberToCreate <= 0)
         {
             return;
         }
 
         var usedNumbers = GetUsedNumbers();
-        _sheetCreator.InputNumbers = usedNumbers;
-        var options = selection.Sheets.Select(x => new CreateSheetOptions<PlaceholderSheet>(x, selection.NumberOfCopies));
+        _sheetCreator.ExistingSheetNumbers = usedNumbers;
+        var options = selection.SelectedSheets.Select(x => new CreateSheetOptions<PlaceholderSheet>(x, selection.NumberToCreate));
         foreach (var option in options)
         {
-            foreach (var sheet1 in _sheetCreator.CreateDuplicate(option))
+            foreach (var sheet1 in _sheetCreator.Duplicate(option))
             {
                 sheet1.PropertyChanged += PlaceholderSheet_PropertyChanged;
-                _repository.AddOrUpdate(sheet1);
+                _repository.Add(sheet1);
             }
         }
 
@@ -725,7 +726,7 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
     /// </summary>
     private void BuildColumns(object? o = null)
     {
-        SheetParameters = ParametersManagerService.Instance.GetParametersForInstanceType<PlaceholderSheet>(2);
+        SheetParameters = ParametersManagerService.Instance.GetParametersForInstanceType<PlaceholderSheet>(SetActionType.All);
         RefreshParameters();
     }
 
@@ -733,9 +734,9 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
     {
         var pinned = ParametersManagerService.Instance.PinnedParameters;
 
-        var columns = _gridColumnFactory.BuildColumns(SheetParameters, pinned);
+        var columns = _gridColumnFactory.Build(ColumnCollection, pinned);
 
-        ColumnCollection = columns.ToObservableCollection();
+        ColumnCollection = new ObservableCollection<DataGridColumn>(columns);
     }
 
     /// <summary>
@@ -762,11 +763,11 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
     {
         var list = PlaceholderSheets;
 
-        if (list.All(x => x.IsChecked))
+        if (list.All(x => x.Selected))
         {
             AllItemsChecked = true;
         }
-        else if (list.All(x => !x.IsChecked))
+        else if (list.All(x => !x.Selected))
         {
             AllItemsChecked = false;
         }
@@ -781,8 +782,8 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
     {
         var pinned = ParametersManagerService.Instance.PinnedParameters;
 
-        _sheetsParamsService.PopulateParameters(PlaceholderSheets, pinned);
-        _sheetsParamsService.RefreshTotalsForSheetTypes(PlaceholderSheets, pinned);
+        _sheetsParamsService.EnsureAndPopulate(PlaceholderSheets, pinned);
+        _sheetsParamsService.UpdateSheetParametersList(PlaceholderSheets, pinned);
     }
 
     /// <summary>
@@ -792,8 +793,8 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
     private HashSet<string> GetUsedNumbers()
     {
         var usedNumbers = new HashSet<string>();
-        var allSheets = SheetsCache.Sheets.Cast<ISheetModel>().Union(PlaceholderSheets);
-        foreach (var number in allSheets.Select(x => SheetNameFormatter.Format(x)))
+        var allSheets = SheetsRepository.Sheets.Cast<ISheetModel>().Union(PlaceholderSheets);
+        foreach (var number in allSheets.Select(x => x.SheetNumber))
         {
             usedNumbers.Add(number);
         }
@@ -822,18 +823,18 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
             return true;
         }
 
-        if (StringUtility.Contains(sheet.SheetName, _searchText))
+        if (sheet.Name?.Contains(_searchText) == true)
         {
             return true;
         }
 
-        if (StringUtility.Contains(sheet.SheetNumber, _searchText))
+        if (sheet.SheetNumber?.Contains(_searchText) == true)
         {
             return true;
         }
 
         return sheet.Parameters.Any(
-            sheetSheetParameter => StringUtility.Contains(sheetSheetParameter.Value?.ToString(), SearchText));
+            sheetSheetParameter => sheetSheetParameter.Value?.ToString()?.Contains(SearchText) == true);
     }
 
     private void RefreshCmdsState()
@@ -854,7 +855,7 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
         }
         catch (Exception e)
         {
-            Log.Current().Error(e, "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\SheetGen\\SheetGen.Core\\ViewModels\\PlaceHoldersViewModel.cs", nameof(TryRefreshCollectionView));
+            GeneralFunction.GetService<ICustomLogger>()?.Error(e, "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\SheetGen\\SheetGen.Core\\ViewModels\\PlaceHoldersViewModel.cs", nameof(TryRefreshCollectionView));
         }
     }
 
@@ -884,8 +885,8 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
                 sheet.UpdateState = UpdateStates.Updated;
             }
 
-            sheet.SheetName = sheet.OriginalSheetName ?? sheet.SheetName;
-            sheet.SheetNumber = sheet.OriginalSheetNumber ?? sheet.SheetNumber;
+            sheet.Name = sheet.OriginalName ?? sheet.Name;
+            sheet.SheetNumber = sheet.OriginalNumber ?? sheet.SheetNumber;
         }
     }
 
@@ -897,11 +898,11 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
         // as well.
         if (PlaceholderSheets.All(p => p.UpdateState == UpdateStates.Updated))
         {
-            _dialogsService.ShowMessageDialog("Nothing to update");
+            _dialogsService.ShowInfoDialog("Nothing to update");
             return;
         }
 
-        var result = _dialogsService.ShowConfirmationDialog();
+        var result = _dialogsService.ShowConfirmClearingCacheDialog();
         if (result is true)
         {
             // Clearing the flag makes ExecViewLoadedCmd reload the sheets from the repository and

@@ -111,14 +111,14 @@ namespace Support
             base.OnWindowLoaded();
 
             var schedules = new List<ScheduleForParameters>();
-            schedules.AddRange(ScheduleForParameters.ProcessResources(_dataCollector));
+            schedules.AddRange(_dataCollector.CollectSheetSchedules());
             Schedules = schedules;
 
             // Only schedules whose ids were recorded by an earlier RefreshSchedulesParameters call
             // are visited.
             foreach (var sch in Schedules.Where(IsScheduleWithParameters))
             {
-                var scheduleParams = _dataCollector.CollectSheetScheduleParameters(sch.ScheduleId, Scope == ParametersScope.Placeholders)
+                var scheduleParams = _dataCollector.GetSheetParametersFromSheetSchedule(sch.ScheduleId, Scope == ParametersScope.Placeholders)
                             .ToList();
 
                 // forceAdd is true when none of the still-available parameters equals any of this
@@ -129,7 +129,7 @@ namespace Support
                     return scheduleParams.Any(x => x == par);
                 })) == 0;
 
-                sch.LoadParameters(forceAdd);
+                sch.CheckStatus = forceAdd;
             }
 
             // With an empty list the index is -1, meaning no selection.
@@ -162,10 +162,10 @@ namespace Support
             if (schedule == null)
                 return;
 
-            var scheduleParams = _dataCollector.CollectSheetScheduleParameters(schedule.ScheduleId, Scope == ParametersScope.Placeholders)
+            var scheduleParams = _dataCollector.GetSheetParametersFromSheetSchedule(schedule.ScheduleId, Scope == ParametersScope.Placeholders)
                         .ToList();
 
-            if (schedule.IsChecked)
+            if (schedule.CheckStatus)
             {
                 var matchedParams = AvailableParameters
                 .Where(par => scheduleParams.Any(x => x == par))
@@ -188,7 +188,7 @@ namespace Support
         {
             var ids = new HashSet<long>();
 
-            foreach (var schedule in Schedules.Where(x => x.IsChecked).Select(x => x.ScheduleId))
+            foreach (var schedule in Schedules.Where(x => x.CheckStatus).Select(x => x.ScheduleId))
             {
                 ids.Add(schedule);
             }

@@ -12,7 +12,6 @@ using System.Linq;
 using AlneNex.One.Commons.Enums;
 using AlneNex.One.SheetGen;
 using AlneNex.One.SheetGen.Helpers.Excel;
-using AlneNex.One.SheetGen.Validation;
 
 namespace Support;
 
@@ -59,7 +58,7 @@ internal abstract partial class SheetColumnValidatorBase<T> : IValueValidator wh
             return true;
         
         // The report has no message lines; it only marks a validation error.
-        reports?.Add(new WarningReport { State = ReportStates.ValidationError });
+        reports?.Add(new WarningReport { State = ReportStates.Error });
         
         return false;
     }
@@ -89,7 +88,7 @@ internal abstract partial class SheetColumnValidatorBase<T> : IValueValidator wh
     
     protected WarningReport CreateMissingReport(string columnName)
     {
-        var report = new WarningReport { State = ReportStates.ValidationError };
+        var report = new WarningReport { State = ReportStates.Error };
         
         report.AddLine(Translations.Message_NONEParameterValidationMissing, columnName);
         
@@ -98,7 +97,7 @@ internal abstract partial class SheetColumnValidatorBase<T> : IValueValidator wh
     
     protected WarningReport CreateReadOnlyReport(string value)
     {
-        var report = new WarningReport { State = ReportStates.ValidationError };
+        var report = new WarningReport { State = ReportStates.Error };
         
         report.AddLine(Translations.Message_NONEParameterValidationMissingLookupValue, value);
         

@@ -32,7 +32,7 @@ internal partial class SheetCreationTracker
 
     public void StartTrackingInitProcess()
     {
-        _initTracker = new StepTracker();
+        _initTracker = StepTracker.StartNewTracker();
     }
 
     public void StopTrackingInitProcess()
@@ -42,30 +42,30 @@ internal partial class SheetCreationTracker
             return;
         }
 
-        _initTracker.Measure("Initialization");
+        _initTracker.LogElapsedTime("Initialization");
         _initTracker.Stop();
     }
 
     public void StartTrackingCreateProcess()
     {
-        _createTracker = new StepTracker();
+        _createTracker = StepTracker.StartNewTracker();
     }
 
     public void TrackCreateProcess(SheetCreationResult<SheetInfo> createResult)
     {
         // The label joins sheet number, creation method and success with commas, so it fills the
         // first three columns of the per-sheet table.
-        _createTracker?.Lap($"{createResult.Value.SheetNumber},{createResult.CreationMethod},{createResult.IsSuccess}");
+        _createTracker?.LogElapsedTime($"{createResult.SheetModel.SheetNumber},{createResult.CreationMethod},{createResult.IsSuccess}");
     }
 
     public void StopTrackingCreateProcess()
     {
-        _createTracker?.End();
+        _createTracker?.Stop();
     }
 
     public void StartTrackingRepositionProcess()
     {
-        _repositionTracker = new StepTracker();
+        _repositionTracker = StepTracker.StartNewTracker();
     }
 
     public void StopTrackingRepositionProcess()
@@ -75,8 +75,8 @@ internal partial class SheetCreationTracker
             return;
         }
 
-        _repositionTracker?.Lap("Repositioning Views After Template Reset");
-        _repositionTracker?.End();
+        _repositionTracker?.LogElapsedTime("Repositioning Views After Template Reset");
+        _repositionTracker?.Stop();
     }
 
     public void ExportLoggedData(string fileName)
@@ -85,13 +85,13 @@ internal partial class SheetCreationTracker
 
         // Step values are divided by 1000, so they are treated as milliseconds, and a tracker that
         // was never started contributes 0 s.
-        double initSeconds = (_initTracker?.Steps.Sum(step => step.Value) ?? 0d) / 1000d;
-        double createSeconds = (_createTracker?.Steps.Sum(step => step.Value) ?? 0d) / 1000d;
-        double repositionSeconds = (_repositionTracker?.Steps.Sum(step => step.Value) ?? 0d) / 1000d;
+        double initSeconds = (_initTracker?.OperationTimes.Sum(step => step.Value) ?? 0d) / 1000d;
+        double createSeconds = (_createTracker?.OperationTimes.Sum(step => step.Value) ?? 0d) / 1000d;
+        double repositionSeconds = (_repositionTracker?.OperationTimes.Sum(step => step.Value) ?? 0d) / 1000d;
         double totalSeconds = initSeconds + createSeconds + repositionSeconds;
         // The sheet count is the number of creation steps, and it is passed as the count to every
         // per-sheet average.
-        int sheetCount = _createTracker?.Steps.Count ?? 0;
+        int sheetCount = _createTracker?.OperationTimes.Count ?? 0;
 
         List<string> lines = new List<string>
         {
@@ -118,8 +118,8 @@ internal partial class SheetCreationTracker
 
         // Each step row ends with its time in seconds rounded to 3 places, so 1534 becomes 1.534.
         // With no creation tracker, only the headers are written.
-        IEnumerable<string> stepLines = _createTracker?.Steps
-            .Select(step => string.Join(",", step.Name, Math.Round(step.Value / 1000d, 3)))
+        IEnumerable<string> stepLines = _createTracker?.OperationTimes
+            .Select(step => string.Join(",", step.Description, Math.Round(step.Value / 1000d, 3)))
             ?? Array.Empty<string>();
 
         lines = lines.Concat(stepLines).ToList();

@@ -28,10 +28,10 @@ internal abstract class SheetCreatorBase<T> : ISheetFactory<T> where T : ISheetM
 
     public virtual void SetSheetParameters(T sheet, Autodesk.Revit.DB.ViewSheet rvtSheet)
     {
-        // Only parameters that have no Definition and are not shared are applied, and the two
-        // fixed ids are passed to the setter unchanged.
+        // Only sheet parameters that are not project information and not the title block are
+        // applied, and the two fixed ids are passed to the setter unchanged.
         IEnumerable<ParameterModel> parametersToApply = sheet.Parameters
-            .Where(p => p.Definition is null && !p.IsSharedParameter());
+            .Where(p => p is not ProjectInformationParameterModel && !p.IsSharedParameter());
 
         HashSet<long> entityParamIds = new HashSet<long>
         {

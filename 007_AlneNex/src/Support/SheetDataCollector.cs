@@ -38,15 +38,15 @@ namespace Support
                 {
                     PlaceholderSheet sheet = new PlaceholderSheet
                     {
-                        ArbitraryId = a.Id.Value,
+                        SheetId = a.Id.Value,
                         Name = a.Name,
-                        Number = a.SheetNumber,
+                        SheetNumber = a.SheetNumber,
                         OriginalNumber = a.SheetNumber
                     };
-                    // The Original and Previous values start equal to the current id, number and
+                    // The original and committed values start equal to the current id, number and
                     // name, giving later edits a baseline to compare against.
-                    sheet.OriginalArbitraryId = sheet.ArbitraryId;
-                    sheet.PreviousNumber = sheet.Number;
+                    sheet.OriginalId = sheet.SheetId;
+                    sheet.CommittedNumber = sheet.SheetNumber;
                     sheet.OriginalName = sheet.Name;
                     return sheet;
                 });
@@ -61,7 +61,7 @@ namespace Support
             return items.Where(IsSheetSchedule)
                 .Select(a => new ScheduleForParameters
                 {
-                    IsPlaceholder = false, Name = a.Name, ArbitraryId = a.Id.Value
+                    IsPlaceholder = false, Name = a.Name, ScheduleId = a.Id.Value
                 });
         }
 
@@ -93,11 +93,11 @@ namespace Support
                 
                 // Each match becomes a Schedule-type entry that takes ReadOnly and IsBoolean from
                 // the matched parameter and its name from the schedule column.
-                result.Add(new JsonSelectionParameter
+                result.Add(new SelectionParameter
                 {
                     ScheduleName = viewSchedule.Name,
-                    ParameterName = columnName,
-                    ParameterType = SelectionParameterType.Schedule,
+                    Name = columnName,
+                    Type = SelectionParameterType.Schedule,
                     ReadOnly = parameter.ReadOnly,
                     IsBoolean = parameter.IsBoolean
                 });

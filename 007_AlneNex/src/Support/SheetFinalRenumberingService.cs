@@ -112,7 +112,7 @@ internal partial class SheetFinalRenumberingService : ISheetFinalRenumberingServ
                     foreach (var data in sheetsToRename)
                         data.CurrentNumber = currentNumbersById[data.SheetId];
 
-                    _logger.LogException(ex);
+                    _logger.Error(ex);
                     AddFailedReports(sheetsToRename, ex.Message, reports);
                 }))
         {
@@ -247,7 +247,7 @@ internal partial class SheetFinalRenumberingService : ISheetFinalRenumberingServ
             return new SheetNumberEntry<T>(
                 default(T),
                 viewSheet,
-                viewSheet.Id.ToLong(),
+                viewSheet.Id.Value,
                 viewSheet.Name,
                 viewSheet.SheetNumber!,
                 null,
@@ -263,7 +263,7 @@ internal partial class SheetFinalRenumberingService : ISheetFinalRenumberingServ
         /// </summary>
         private static ParameterModel? GetSheetCollectionParameter(T sheet)
             => sheet.Parameters?
-                .FirstOrDefault(p => p?.AsSelection()?.IsSheetCollection == true || p?.DataType == ParameterDataType.SheetCollection);
+                .FirstOrDefault(p => p?.Parameter?.IsSheetCollection == true || p?.Type == ParameterDataType.SheetCollection);
 
         private static string GetTargetSheetCollection(
             ParameterModel? parameter,
@@ -273,7 +273,7 @@ internal partial class SheetFinalRenumberingService : ISheetFinalRenumberingServ
             // sheet to no collection.
             return parameter == null
                 ? fallbackCollection
-                : GetComparableParameterValue(parameter.AsString()?.CurrentValue ?? string.Empty);
+                : GetComparableParameterValue(parameter.Value?.StringValue ?? string.Empty);
         }
         
         private static string GetCurrentSheetCollection(ViewSheet viewSheet)
@@ -310,8 +310,8 @@ internal partial class SheetFinalRenumberingService : ISheetFinalRenumberingServ
         /// </summary>
         private static string GetComparableParameterValue(string? value)
             => string.Equals(value, "null", StringComparison.OrdinalIgnoreCase)
-               || string.Equals(value, Labels.NotAvailable, StringComparison.OrdinalIgnoreCase)
-               || string.Equals(value, Labels.NotDefined, StringComparison.OrdinalIgnoreCase)
+               || string.Equals(value, AlneNex.One.SheetGen.Labels.NotAvailable, StringComparison.OrdinalIgnoreCase)
+               || string.Equals(value, AlneNex.One.SheetGen.Labels.NotDefined, StringComparison.OrdinalIgnoreCase)
                 ? string.Empty
                 : value ?? string.Empty;
     }

@@ -17,7 +17,7 @@ using AlneNex.One.Revit.Extensions;
 using AlneNex.One.SheetGen;
 using AlneNex.One.SheetGen.Models;
 using AlneNex.One.UIBehaviours.Win32;
-using SheetGen.Services;
+using AlneNex.One.SheetGen.Services;
 
 namespace Support;
 
@@ -57,14 +57,14 @@ internal abstract class SheetDeleterBase<T>(global::Autodesk.Revit.DB.Document d
         {
             // A cancellation throws out of the loop, so sheets already deleted stay deleted but no
             // batch result is returned for them.
-            cancellationManager.ThrowIfCancellationRequested();
+            cancellationManager?.ThrowIfCancellationRequested();
             var deletionResult = DeleteSheet(sheet);
             deletionResults.Add(deletionResult);
         }
 
         var batchResult = new SheetDeletionBatchResult
         {
-            SheetResults = deletionResults
+            Results = deletionResults
         };
 
         return batchResult;
@@ -99,17 +99,17 @@ internal abstract class SheetDeleterBase<T>(global::Autodesk.Revit.DB.Document d
             {
                 // The exception message goes into the result and the model's update state is
                 // restored.
-                deletionResult = sheet.ToDeletionResult(exception.Message, ReportStates.Ok);
+                deletionResult = sheet.ToDeletionResult(exception.Message, ReportStates.Successful);
                 RevertSheetState(sheet);
             }
         );
 
         // Disposing here, after the transaction has finished, limits the dialog closing to this
         // one deletion.
-        warnings.Interceptor.Dispose();
+        warnings.WindowInterceptor.Dispose();
 
         // Return the result of a failed deletion
-        if (deletionResult is not null && !deletionResult.IsSuccess)
+        if (deletionResult is not null && !deletionResult.Success)
             return deletionResult;
 
         // Only a commit counts as a deletion: the state is restored and the warnings the
@@ -120,7 +120,7 @@ internal abstract class SheetDeleterBase<T>(global::Autodesk.Revit.DB.Document d
             // Handle transaction result
             case TransactionStatus.Committed:
                 RevertSheetState(sheet);
-                deletionResult = sheet.ToDeletionResult(warnings.LogWarnings(), ReportStates.Ok);
+                deletionResult = sheet.ToDeletionResult(warnings.Error, ReportStates.Successful);
                 break;
             case TransactionStatus.Uninitialized:
             case TransactionStatus.Started:
@@ -143,7 +143,7 @@ internal abstract class SheetDeleterBase<T>(global::Autodesk.Revit.DB.Document d
         var preprocessor = new FailurePreprocessor2();
         // The interceptor watches the main window handle captured when the deleter was built, and
         // ProcessBwindowEvent is its callback.
-        preprocessor.Interceptor = new WindowInterceptor(_bwindow, ProcessBwindowEvent);
+        preprocessor.WindowInterceptor = new WindowInterceptor(_bwindow, ProcessBwindowEvent);
         return preprocessor;
     }
 

@@ -9,7 +9,7 @@ using AlneNex.One.Commons.Enums;
 using AlneNex.One.Revit.Extensions;
 using AlneNex.One.SheetGen;
 using AlneNex.One.SheetGen.Models;
-using SheetGen.Services;
+using AlneNex.One.SheetGen.Services;
 
 namespace Support;
 
@@ -36,7 +36,7 @@ internal partial class SheetInfoDeleter(Document document) : SheetDeleterBase<Sh
                 sheet.UpdateState = UpdateStates.Updated;
 
                 return sheet.ToDeletionResult("Skip. Active sheet",
-                    ReportStates.Cancelled);
+                    ReportStates.Warning);
             }
         }
 

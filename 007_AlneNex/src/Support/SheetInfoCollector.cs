@@ -2,7 +2,7 @@
  * Holds plain result data. One type records a view comparison: flags for main views, schedules and
  * legends, plus the list of views that differ. The other records one sheet creation: the sheet
  * model, the created sheet's ID and how it was made. A creation result counts as successful only
- * when its created sheet ID is neither InvalidElementId nor ElementIdHolder.Id, so leaving the ID
+ * when its created sheet ID is neither InvalidElementId nor null, so leaving the ID
  * at either value means failure.
  */
 using System.Collections.Generic;
@@ -41,7 +41,7 @@ internal class SheetCreationResult<T>(T sheet) where T : ISheetModel
     ///     Gets a value indicating whether the sheet was created successfully.
     ///     A sheet is deemed successful if its created sheet ID is a valid one.
     /// </summary>
-    public bool IsSuccess => CreatedSheetId != ElementIdHolder.Id && CreatedSheetId != ElementId.InvalidElementId;
+    public bool IsSuccess => CreatedSheetId != null && CreatedSheetId != ElementId.InvalidElementId;
 
     /// <summary>
     ///     Gets or sets the Revit sheet model associated with the result.

@@ -4,7 +4,6 @@
  */
 using AlneNex.One.SheetGen;
 using AlneNex.One.SheetGen.Helpers.Excel;
-using AlneNex.One.SheetGen.Validation;
 
 namespace Support;
 

@@ -64,7 +64,7 @@ internal partial class SheetInfoCreator2 : SheetCreatorBase<SheetInfo>, ISheetCr
             {
                 // This also runs on the early failure return, so a failed or non-committable sheet
                 // never stays in the model, and the sub-transaction is disposed on every path.
-                if (result is null || !result.CanCommit)
+                if (result is null || !result.IsSuccess)
                 {
                     subTransaction.RollBack();
                 }
@@ -79,10 +79,10 @@ internal partial class SheetInfoCreator2 : SheetCreatorBase<SheetInfo>, ISheetCr
 
         // Execution reaches this point only on success, and the remaining steps run after the
         // sub-transaction has closed.
-        var sheetEl = _document.AsElement<Autodesk.Revit.DB.ViewSheet>(result.ElementId);
+        var sheetEl = _document.AsElement<Autodesk.Revit.DB.ViewSheet>(result.CreatedSheetId.Value);
 
         this.SetSheetParameters(sheetInfo, sheetEl);
-        sheetInfo.Name = sheetInfo.FileName = sheetEl.Name;
+        sheetInfo.Name = sheetInfo.OriginalName = sheetEl.Name;
         UpdateSheetDetails(sheetInfo);
         UpdateTitleBlock(sheetEl);
 

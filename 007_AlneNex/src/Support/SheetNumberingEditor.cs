@@ -41,7 +41,7 @@ namespace Support
             this._renumberingService = renumberingService;
             this._placeholderRepository = placeholderRepository;
             // Uses the same window predicate as the inherited separator and field commands.
-            this._addCounterCommand = new CommandBase(AddCounter, WindowPredicateHolder.CanExecute);
+            this._addCounterCommand = new CommandBase(AddCounter, _ => true);
         }
 
         public string? CounterStartingNumber
@@ -67,8 +67,8 @@ namespace Support
                 this.UsedParameters.Add(new CounterParameter
                 {
                     DisplayName = $"Counter (Starting Number: {CounterStartingNumber})",
-                    Counter = CounterStartingNumber,
-                    ParameterType = SelectionParameterType.Counter
+                    StartingNumber = CounterStartingNumber,
+                    Type = SelectionParameterType.Counter
                 });
         }
 
@@ -81,20 +81,20 @@ namespace Support
             // Use the group parameters to build the sheet number request
             BuildSheetNumberRequest request = new
             (
-                SelectionParameters: UsedParameters,
-                Separators: this.DefaultFieldSeparator,
-                UseSeparators: this.DefaultSeparatorChecked
+                parameters: UsedParameters,
+                defaultFieldSeparator: this.DefaultFieldSeparator,
+                includeSeparators: this.DefaultSeparatorChecked
             );
 
             // First, handle regular occurrences
             foreach (ISheetModel sheet in this.ItemsToHandle)
             {
                 // The same request is reused for each sheet, in list order.
-                _renumberingService.ApplyUniqueSheetNumber(sheet, request);
+                _renumberingService.BuildSheetNumber(sheet, request);
             }
 
             // Check if we have any counter parameters in the selection
-            bool hasCounter = UsedParameters.Any(p => p.ParameterType == SelectionParameterType.Counter);
+            bool hasCounter = UsedParameters.Any(p => p.Type == SelectionParameterType.Counter);
             // A single counter entry anywhere in the selection ends the method here, so any equal
             // numbers among the items stay as the first pass left them.
             if (hasCounter) return; // Counter parameters already handle occurrences
@@ -112,7 +112,7 @@ namespace Support
             {
                 // Document sheets and placeholders are combined into one list, which is built once
                 // and only when a duplicate exists.
-                var allSheets = DocumentService.Sheets.Cast<ISheetModel>().Concat(_placeholderRepository.GetAllPlaceholders()).ToList();
+                var allSheets = SheetsRepository.Sheets.Cast<ISheetModel>().Concat(_placeholderRepository.GetAll()).ToList();
 
                 // Apply occurrence numbers to support duplicates
                 foreach (var group in duplicateGroups)
@@ -133,7 +133,7 @@ namespace Support
 
 
                         // Handle duplicates with a custom occurrence number application method
-                        _renumberingService.ApplyOccurrenceNumberIfNeeded(group[i], existingNumbers, ref expectedOccurrenceNumber);
+                        _renumberingService.SetUniqueSheetNumber(group[i], existingNumbers, ref expectedOccurrenceNumber);
                     }
                 }
             }

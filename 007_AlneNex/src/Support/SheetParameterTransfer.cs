@@ -103,7 +103,7 @@ namespace Support
                 {
                     ViewType = selectedParam.ViewType,
                     ViewName = view.ViewName,
-                    DocumentName = DocumentContext.CurrentDocumentName
+                    DocumentName = view.View?.Document?.Title
                 };
 
                 // Each invalid entry goes out as a new ParameterInfo carrying the name and target

@@ -14,7 +14,7 @@ internal partial class SheetParameterValueProvider : ISheetParameterValueProvide
 {
     public string GetValue(ISheetModel sheet, Element? el, SelectionParameter parameter, List<Parameter> rvtParameters)
     {
-        var value = parameter.SelectionParameterType switch
+        var value = parameter.Type switch
         {
             SelectionParameterType.Name => sheet.GetName(),
             SelectionParameterType.Number => sheet.GetNumber(),

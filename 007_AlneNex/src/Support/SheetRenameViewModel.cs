@@ -34,8 +34,8 @@ namespace Support
             _sheetsToRename = sheetsToRename;
             _renamingService = renamingService;
             // Both commands can always execute, whatever the fields hold.
-            ApplyCmd = new CommandBase(OnApplyCmd, () => true);
-            ClearCmd = new CommandBase(OnClearCmd, () => true);
+            ApplyCmd = new CommandBase(OnApplyCmd, _ => true);
+            ClearCmd = new CommandBase(OnClearCmd, _ => true);
         }
 
         /// <summary>
@@ -60,8 +60,8 @@ namespace Support
 
         private void OnApplyCmd()
         {
-            // Arguments go in the order prefix, suffix, replacement text, then the text to find.
-            var req = new RenameRequest(Prefix, Suffix, ReplaceWith, Replace);
+            // Arguments go in the order prefix, suffix, the text to find, then its replacement.
+            var req = new RenameRequest(Prefix, Suffix, Replace, ReplaceWith);
             // The same request is applied to every sheet in list order.
             foreach (var sheet in _sheetsToRename)
                 _renamingService.Rename(sheet, req);

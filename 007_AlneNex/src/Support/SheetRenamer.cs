@@ -40,15 +40,15 @@ namespace Support
             // same parameter list and separator settings.
             BuildNameRequest Request = new
             (
-                Parameters: UsedParameters,
-                Separators: this.DefaultFieldSeparator,
-                UseSeparators: this.DefaultSeparatorChecked
+                parameters: UsedParameters,
+                defaultFieldSeparator: this.DefaultFieldSeparator,
+                includeSeparators: this.DefaultSeparatorChecked
             );
 
             // Items are renamed in list order; each can be typed as ISheetModel because of the
             // constraint on G.
             foreach (ISheetModel ActiveItem in ItemsToHandle)
-                _renamingService.RenameSheet(ActiveItem, Request);
+                _renamingService.BuildName(ActiveItem, Request);
         }
 
     }
@@ -89,9 +89,9 @@ namespace Support
             // Use the group parameters to build the name request
             BuildNameRequest request = new
             (
-                Parameters: UsedParameters,
-                Separators: this.DefaultFieldSeparator,
-                UseSeparators: this.DefaultSeparatorChecked
+                parameters: UsedParameters,
+                defaultFieldSeparator: this.DefaultFieldSeparator,
+                includeSeparators: this.DefaultSeparatorChecked
             );
 
             // Apply the changes selected by the user to the name of views
@@ -99,7 +99,7 @@ namespace Support
             {
                 // Every view is renamed first, so the grouping below reads ViewName only after all
                 // of these calls have run.
-                _renamingService.Rename(viewItem, request);
+                _renamingService.BuildName(viewItem, request);
             }
 
             // Apply most simple occurrence number on the remaining views in each group based on view type and name
@@ -133,7 +133,7 @@ namespace Support
                         existingNames.Add(view.ViewName);
                     }
 
-                    _renamingService.ApplyViewOccurrenceNumberIfNeeded(group[i], existingNames, ref expectedOccurrenceNumber);
+                    _renamingService.SetUniqueViewName(group[i], existingNames, ref expectedOccurrenceNumber);
                 }
             }
         }

@@ -7,7 +7,7 @@
 using System.Collections.Generic;
 using System.Text;
 using Autodesk.Revit.DB;
-using AlneNex.One.Revit.Helpers;
+using AlneNex.One.Revit.Extensions;
 using AlneNex.One.SheetGen;
 using AlneNex.One.SheetGen.Models;
 using AlneNex.One.SheetGen.Services;
@@ -42,21 +42,21 @@ internal partial class SheetRenamingService : ISheetRenamingService
         {
             var parameter = buildNameRequest.Parameters[i];
             var txt = _parameterValueProvider.GetValue(sheet, viewSheet, parameter, viewParameters);
-            if (parameter.SelectionParameterType == SelectionParameterType.DummySeparator)
+            if (parameter.Type == SelectionParameterType.DummySeparator)
             {
                 // With HandleSpaces, a separator first removes the final character built so far,
                 // and it is never given a delimiter itself, so it joins the neighbouring values
                 // directly.
-                if (buildNameRequest.HandleSpaces && sb.Length > 0)
+                if (buildNameRequest.IncludeSeparators && sb.Length > 0)
                     sb.Length--;
             }
-            else if (buildNameRequest.HandleSpaces)
+            else if (buildNameRequest.IncludeSeparators)
             {
                 // The last part and empty values get no delimiter, so blank parameters add nothing
                 // and the final value is appended as is.
                 if (i != buildNameRequest.Parameters.Count - 1)
                     if (!txt.IsNullOrEmpty())
-                        txt = txt.ConcatSpace(buildNameRequest.Delimiter);
+                        txt = txt.ConcatSpace(buildNameRequest.DefaultFieldSeparator);
             }
 
             sb.Append(txt);

@@ -8,7 +8,7 @@
 using System.Collections.Generic;
 using System.Text;
 using Autodesk.Revit.DB;
-using AlneNex.One.Revit.Helpers;
+using AlneNex.One.Revit.Extensions;
 using AlneNex.One.SheetGen;
 using AlneNex.One.SheetGen.Models;
 using AlneNex.One.SheetGen.Services;
@@ -40,10 +40,10 @@ internal partial class SheetRenumberingService : ISheetRenumberingService
             var counter = parameter as CounterParameter;
             if (counter != null)
             {
-                // IndexStart is read then incremented on the request, so every counter part
-                // advances it: Start 1, IndexStart 4, Digits 3 gives "005" and leaves IndexStart
+                // StartingNumberShift is read then incremented on the request, so every counter part
+                // advances it: Start 1, StartingNumberShift 4, Digits 3 gives "005" and leaves StartingNumberShift
                 // at 5; PadLeft never truncates, so 1234 stays "1234".
-                var start = counter.Start + buildNumberRequest.IndexStart++;
+                var start = counter.Start + buildNumberRequest.StartingNumberShift++;
                 txt = start.ToString().PadLeft(counter.Digits, '0');
             }
             else
@@ -51,16 +51,16 @@ internal partial class SheetRenumberingService : ISheetRenumberingService
                 txt = _parameterValueProvider.GetValue(sheet, viewSheet, parameter, viewParameters);
             }
 
-            if (parameter.SelectionParameterType == SelectionParameterType.DummySeparator)
+            if (parameter.Type == SelectionParameterType.DummySeparator)
             {
-                if (buildNumberRequest.HandleSpaces && sb.Length > 0)
+                if (buildNumberRequest.IncludeSeparators && sb.Length > 0)
                     sb.Length--;
             }
-            else if (buildNumberRequest.HandleSpaces)
+            else if (buildNumberRequest.IncludeSeparators)
             {
                 if (i != buildNumberRequest.Parameters.Count - 1)
                     if (!txt.IsNullOrEmpty())
-                        txt = txt.ConcatSpace(buildNumberRequest.Delimiter);
+                        txt = txt.ConcatSpace(buildNumberRequest.DefaultFieldSeparator);
             }
 
             sb.Append(txt);

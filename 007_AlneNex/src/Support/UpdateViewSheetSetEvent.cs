@@ -26,7 +26,7 @@ namespace Support
         #region private members
 
         /// <summary>
-        /// Resolved once when the instance is built, and paired with aist each time Execute
+        /// Resolved once when the instance is built, and paired with CloseWindow each time Execute
         /// attaches an interceptor.
         /// </summary>
         private readonly System.IntPtr mainWindowHandle;
@@ -54,8 +54,8 @@ namespace Support
         public UpdateViewSheetSetEvent() : base()
         {
             // The window handle lookup happens here, once, rather than on every Execute.
-            System.Diagnostics.Process? process = Support.SingletonHolder1282.debk();
-            mainWindowHandle = Support.NativeWindowHandles.dfgz(process);
+            System.Diagnostics.Process? process = System.Diagnostics.Process.GetCurrentProcess();
+            mainWindowHandle = process.MainWindowHandle;
             reports = new System.Collections.ObjectModel.ObservableCollection<AlneNex.One.Commons.Models.Report>();
         }
 
@@ -78,7 +78,7 @@ namespace Support
                 {
                     previous = current;
                     #region AddHandler
-                    AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler? combined = Support.aaic.cxsz(Support.DelegateCombiner.bmsv(previous, value));
+                    AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler? combined = (AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler)System.Delegate.Combine(previous, value);
                     #endregion
                     // Example: if the field changed from A to A+B after previous was read as A,
                     // the swap fails and returns A+B, and the next pass combines onto A+B.
@@ -95,7 +95,7 @@ namespace Support
                 {
                     previous = current;
                     #region RemoveHandler
-                    AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler? remaining = Support.aaic.cxsz(Support.SingletonHolder1293.cagi(previous, value));
+                    AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler? remaining = (AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler)System.Delegate.Remove(previous, value);
                     #endregion
                     // Removal retries under the same rule, so it cannot discard a concurrent
                     // addition.
@@ -161,72 +161,72 @@ namespace Support
         public override void Execute(Autodesk.Revit.UI.UIApplication app)
         {
             // Enter marker. Its exit marker sits inside the outer try, before disposal.
-            Support.TreeHolder.czkz(Support.wuo.cqjj(), "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\SheetGen\\SheetGen.Core\\Core\\ExternalEvents\\UpdateViewSheetSetEvent.cs", "Execute");
-            Document? document = Support.Singleton298.cize(Support.SingletonHolder3104.ccfv(app));
+            Logger?.Enter("Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\SheetGen\\SheetGen.Core\\Core\\ExternalEvents\\UpdateViewSheetSetEvent.cs", "Execute");
+            Document? document = app.ActiveUIDocument.Document;
             // Stays Uninitialized unless commit returns, so an exception before commit produces
             // only the catch report.
             TransactionStatus status = default(Autodesk.Revit.DB.TransactionStatus);
             // Created without a name; the name is supplied when the transaction starts below.
-            Transaction? transaction = TransactionFactory.bhxh(document);
+            Transaction? transaction = new Transaction(document);
             try
             {
-                FailureHandlingOptions options = Support.InstanceHolder351.bcwy(transaction);
+                FailureHandlingOptions options = transaction.GetFailureHandlingOptions();
                 FailurePreprocessor2 preprocessor = new FailurePreprocessor2();
-                GroupingContextSetup.crch(preprocessor, "SheetGen_UpdateViewSet");
-                // aist is the per-window callback for windows under the main window handle.
-                Support.InstanceHolder0325.criz(preprocessor, Support.wzz.cqvi(mainWindowHandle, new AlneNex.One.UIBehaviours.Win32.WindowInterceptor.ProcessWindow(aist)));
-                FailureHandlingOptions preprocessedOptions = Support.Holder130.bogj(options, preprocessor);
+                preprocessor.TransactionName = "SheetGen_UpdateViewSet";
+                // CloseWindow is the per-window callback for windows under the main window handle.
+                preprocessor.WindowInterceptor = new AlneNex.One.UIBehaviours.Win32.WindowInterceptor(mainWindowHandle, new AlneNex.One.UIBehaviours.Win32.WindowInterceptor.ProcessWindow(CloseWindow));
+                FailureHandlingOptions preprocessedOptions = options.SetFailuresPreprocessor(preprocessor);
                 // Starting with this name labels the undo entry. The value returned is the start
                 // result, separate from the commit status tracked in status.
-                TransactionStatus startStatus = Support.SingletonHolder3194.ccgn(transaction, "SheetGen_UpdateViewSet");
+                TransactionStatus startStatus = transaction.Start("SheetGen_UpdateViewSet");
                 try
                 {
                     // Both the name and the id come from a set held by this instance, so the
                     // caller must provide it before raising the event. The name is read first, so
                     // it is still at hand after the id is passed on.
-                    string viewSheetSetName = Support.SharedHolder266.bjhu(Support.ScheduleSettingOption.ctkq(this));
-                    System.Collections.Generic.ICollection<Autodesk.Revit.DB.ElementId>? deletedIds = Support.Holder1314.cxbf(document, Support.InstanceHolder0943.betq(Support.ScheduleSettingOption.ctkq(this)));
+                    string viewSheetSetName = this.VSSet.Name;
+                    System.Collections.Generic.ICollection<Autodesk.Revit.DB.ElementId>? deletedIds = document.Delete(this.VSSet.Id);
                     // These three calls share one value read from this instance and must keep this
                     // order: an assignment onto it, then a value from this instance, then the
                     // outcome call with the captured name.
-                    Support.ScheduleVerboseOption.ctlo(Support.ixl.bngo(this), Support.SingletonHolder2274.cbyq(Support.ixl.bngo(this)));
-                    Support.Holder0402.cwtl(Support.CedarTrellis.bqrk(Support.ixl.bngo(this)), Support.CedarJig.bqqq(this));
-                    Support.Singleton166.cinz(this, Support.InstanceHolder2044.bved(Support.ixl.bngo(this), viewSheetSetName));
+                    this.Setting.CurrentViewSheetSet = this.Setting.InSession;
+                    this.Setting.CurrentViewSheetSet.Views = this.Set;
+                    this.Success = this.Setting.SaveAs(viewSheetSetName);
                     // Commit. Its status feeds the rollback check in finally.
-                    status = Support.Singleton267.ciwk(transaction);
+                    status = transaction.Commit();
                 }
                 catch (System.Exception exception)
                 {
                     // A thrown exception sets the outcome flag to false through the same call used
                     // for the success result.
-                    Support.Singleton166.cinz(this, false);
+                    this.Success = false;
                     System.Collections.ObjectModel.ObservableCollection<AlneNex.One.Commons.Models.Report>? failedReports = reports;
-                    AlneNex.One.SheetGen.Models.FailedSheetSetReport? report = Support.StaticHolder1822.cnvx();
+                    AlneNex.One.SheetGen.Models.FailedSheetSetReport? report = new AlneNex.One.SheetGen.Models.FailedSheetSetReport();
                     // The label is read from this instance, because the name captured inside try
                     // is out of scope here.
-                    Support.ackh.dbin(report, Support.Holder0302.cwsq(this));
-                    Support.hvp.bkzd(report, Support.ExceptionMessageReader.byki(exception));
-                    Support.StaticHolder400.bztz(report, AlneNex.One.Commons.Enums.ReportStates.Failed);
-                    Support.SheetSlot358.cnaj(failedReports, report);
+                    report.SheetSetName = this.Name;
+                    report.Warning = exception.Message;
+                    report.ReportState = AlneNex.One.Commons.Enums.ReportStates.Error;
+                    failedReports.Add(report);
                 }
                 finally
                 {
-                    Support.InstanceHolder2336.csal(Support.SingletonHolder1085.coxi(preprocessor));
+                    preprocessor.WindowInterceptor?.Dispose();
                     // Example: if commit returns Error, this branch adds a Failed report whose
                     // message the preprocessor supplies. If commit returns Committed, no report is
                     // added here.
                     if (status == Autodesk.Revit.DB.TransactionStatus.RolledBack ||
                        status == Autodesk.Revit.DB.TransactionStatus.Error)
                     {
-                        Support.Singleton166.cinz(this, false);
+                        this.Success = false;
                         System.Collections.ObjectModel.ObservableCollection<AlneNex.One.Commons.Models.Report>? failedReports = reports;
-                        AlneNex.One.SheetGen.Models.FailedSheetSetReport? report = Support.StaticHolder1822.cnvx();
+                        AlneNex.One.SheetGen.Models.FailedSheetSetReport? report = new AlneNex.One.SheetGen.Models.FailedSheetSetReport();
                         // This label is a name reached from the value that received the new
                         // content, not the one read before the change.
-                        Support.ackh.dbin(report, Support.SharedHolder266.bjhu(Support.absc.czzc(Support.CedarTrellis.bqrk(Support.ixl.bngo(this)))));
-                        Support.hvp.bkzd(report, Support.FloorValidator.cvxd(preprocessor));
-                        Support.StaticHolder400.bztz(report, AlneNex.One.Commons.Enums.ReportStates.Failed);
-                        Support.SheetSlot358.cnaj(failedReports, report);
+                        report.SheetSetName = (this.Setting.CurrentViewSheetSet as ViewSheetSet)?.Name;
+                        report.Warning = preprocessor.Error;
+                        report.ReportState = AlneNex.One.Commons.Enums.ReportStates.Error;
+                        failedReports.Add(report);
                     }
                 }
                 // Copying to a local keeps a concurrent unsubscribe from leaving a null delegate
@@ -234,18 +234,18 @@ namespace Support
                 AlneNex.One.SheetGen.Delegates.TaskFinishedWithReportsHandler? handler = taskFinished;
                 if (handler != null)
                 {
-                    Support.SharedHolder075.biry(handler, reports);
+                    handler(reports);
                 }
                 // Runs before the transaction is disposed, and is skipped if an exception escapes
                 // the steps above.
-                Support.InstanceHolder33.cjkm(Support.wuo.cqjj(), "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\SheetGen\\SheetGen.Core\\Core\\ExternalEvents\\UpdateViewSheetSetEvent.cs", "Execute");
+                Logger?.Exit("Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\SheetGen\\SheetGen.Core\\Core\\ExternalEvents\\UpdateViewSheetSetEvent.cs", "Execute");
             }
             finally
             {
                 if (transaction != null)
                 {
                     // Disposal runs on every path and rolls back anything left uncommitted.
-                    Support.Holder3082.bovb(transaction);
+                    transaction.Dispose();
                 }
             }
         }

@@ -51,15 +51,15 @@ class ViewManagerViewComparer : IComparer, IComparer<ViewManagerView>
         // A view with no parameter of that title, or with a null value, is treated as the empty
         // string, so it sorts first when ascending.
         var parameterX = ((ViewManagerView)x).Parameters
-            .FirstOrDefault(a => a.Title == _name);
+            .FirstOrDefault(a => a.Parameter?.Name == _name);
 
-        var xValue = parameterX?.StringValue?.Value ?? "";
+        var xValue = parameterX?.Value?.StringValue ?? "";
         xValue = xValue ?? "";
 
         var parameterY = ((ViewManagerView)y).Parameters
-            .FirstOrDefault(a => a.Title == _name);
+            .FirstOrDefault(a => a.Parameter?.Name == _name);
 
-        var yValue = parameterY?.StringValue?.Value ?? "";
+        var yValue = parameterY?.Value?.StringValue ?? "";
         yValue = yValue ?? "";
 
         return ((_direction) ? 1 : -1)
@@ -73,15 +73,15 @@ class ViewManagerViewComparer : IComparer, IComparer<ViewManagerView>
     public int Compare(ViewManagerView x, ViewManagerView y)
     {
         var parameterX = x.Parameters
-            .FirstOrDefault(a => a.Title == _name);
+            .FirstOrDefault(a => a.Parameter?.Name == _name);
 
-        var xValue = parameterX?.StringValue?.Value ?? "";
+        var xValue = parameterX?.Value?.StringValue ?? "";
         xValue = xValue ?? "";
 
         var parameterY = y.Parameters
-            .FirstOrDefault(a => a.Title == _name);
+            .FirstOrDefault(a => a.Parameter?.Name == _name);
 
-        var yValue = parameterY?.StringValue?.Value ?? "";
+        var yValue = parameterY?.Value?.StringValue ?? "";
         yValue = yValue ?? "";
 
         // Example: values "B" and "A" give string.Compare 1. With direction false, this becomes

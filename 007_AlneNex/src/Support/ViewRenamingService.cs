@@ -5,7 +5,7 @@
  * can keep counting from there.
  */
 using Autodesk.Revit.DB;
-using AlneNex.One.Revit.Helpers;
+using AlneNex.One.Revit.Extensions;
 using AlneNex.One.SheetGen;
 using AlneNex.One.SheetGen.Models;
 using AlneNex.One.SheetGen.Services;
@@ -31,21 +31,21 @@ namespace Support
                 // is appended.
                 if (parameter.Type == SelectionParameterType.DummySeparator)
                 {
-                    if (buildNameRequest.UseSeparator && nameBuilder.Length > 0)
+                    if (buildNameRequest.IncludeSeparators && nameBuilder.Length > 0)
                         nameBuilder.Length = nameBuilder.Length - 1;
                 }
-                else if (buildNameRequest.UseSeparator)
+                else if (buildNameRequest.IncludeSeparators)
                 {
                     // Empty values and the last entry get no separator. With separator '-' and
                     // values L1, Plan and A, the name becomes L1-Plan-A.
                     if (i != buildNameRequest.Parameters.Count - 1 && !string.IsNullOrEmpty(value))
-                        value = value + buildNameRequest.Separator;
+                        value = value + buildNameRequest.DefaultFieldSeparator;
                 }
 
                 nameBuilder.Append(value);
             }
 
-            string name = StringUtility.RemoveCharacters(nameBuilder.ToString(), ViewConstants.InvalidViewNameCharacters);
+            string name = nameBuilder.ToString().RemoveChars(ViewConstants.InvalidViewNameCharacters);
             ApplyViewName(view, name);
         }
 
@@ -53,11 +53,11 @@ namespace Support
         {
             // Tries the name, a space and startNumber, then increments until the result is not in
             // existingViewNames. The set is only read here.
-            string name = ComposeNumberedName(view.Name + " ", startNumber);
+            string name = ComposeNumberedName(view.ViewName + " ", startNumber);
             while (existingViewNames.Contains(name))
             {
                 startNumber = startNumber + 1;
-                name = ComposeNumberedName(view.Name + " ", startNumber);
+                name = ComposeNumberedName(view.ViewName + " ", startNumber);
             }
 
             ApplyViewName(view, name);

@@ -8,7 +8,6 @@ using System.Windows.Controls;
 using AlneNex.One.Commons;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.SheetGen.DI.Interfaces;
-using Infra = AlneNex.One.Commons.Infra;
 
 namespace AlneNex.One.SheetGen
 {
@@ -51,7 +50,7 @@ namespace AlneNex.One.SheetGen
 
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
-            Commons.Infra.Helper.OpenFolder(FilePath);
+            System.Diagnostics.Process.Start("explorer.exe", System.IO.Path.GetDirectoryName(FilePath) ?? string.Empty);
             Close();
         }
 

@@ -12,15 +12,13 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.UI;
 using AlneNex.One.disGeneratedServiceProvider;
+using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Core.Base;
-using AlneNex.One.Commons.Extensions.Basic;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.Services;
 using AlneNex.One.SheetGen.Data;
 using AlneNex.One.SheetGen.Models.Interfaces;
 using AlneNex.One.SheetGen.Services;
-using AlneNex.One.SheetGen.Services.Constants;
-using AlneNex.One.SheetGen.UI.Windows.WindowControls._Titleblock;
 using AlneNex.One.SheetGen.Windows.WindowControls;
 using Support;
 
@@ -56,17 +54,19 @@ namespace AlneNex.One.SheetGen
                     // Subscribed before PopulateData and the cancellation event so warnings they
                     // raise are deleted; the finally block removes it again.
                     _uiApp.Application.FailuresProcessing += FilterFailureMessages;
-                    DocumentAccessProvider.Instance.PopulateData(_uiApp);
+                    DocumentAccessProvider.Instance.Init(_uiApp);
+                    SheetsRepository.Load(DocumentAccessProvider.Instance.CurrentDocument);
+                    SheetGenServices.Register(ContainerHolder.SecondaryContainer, DocumentAccessProvider.Instance.CurrentDocument);
 
                     CheckLicense();
                     // Passing false lets GetService return null, so the external event is raised
                     // only when the service resolves.
                     ICancellationManagerService cancellationManager = ContainerHolder.SecondaryContainer.GetService<ICancellationManagerService>(false);
                     if (cancellationManager != null)
-                        GenericAppEvent.ExecuteExternalEvent(cancellationManager);
+                        GenericExternalEventInfo.Raise(_ => cancellationManager.Reset());
 
                     var mw = new MainWindow(ContainerHolder.SecondaryContainer.GetService<IMainWindow>(false));
-                    WindowHelper.SetParentWindowHandle(this, mw);
+                    SetOwner(mw);
                     // Show is modeless, so Execute returns and the finally block unhooks the
                     // filter while the window stays open; later edits from it are not filtered.
                     mw.Show();
@@ -127,7 +127,8 @@ namespace AlneNex.One.SheetGen
                 else
                 {
                     CheckLicense();
-                    DocumentAccessProvider.Instance.PopulateData(_uiApp);
+                    DocumentAccessProvider.Instance.Init(_uiApp);
+                    SheetGenServices.Register(ContainerHolder.SecondaryContainer, DocumentAccessProvider.Instance.CurrentDocument);
                     _ = _uiApp;
                     var thisRevitDoc = _uiApp.ActiveUIDocument;
 
@@ -140,7 +141,7 @@ namespace AlneNex.One.SheetGen
                     // back from the provider, so this order must be kept.
                     mtdServiceProvider.SetService(viewManager);
                     viewManager.InitializeContent();
-                    WindowHelper.SetParentWindowHandle(this, (ViewManager)mtdServiceProvider.GetService<IViewManager>());
+                    SetOwner((ViewManager)mtdServiceProvider.GetService<IViewManager>());
                     ((ViewManager)mtdServiceProvider.GetService<IViewManager>()).Show();
                 }
 

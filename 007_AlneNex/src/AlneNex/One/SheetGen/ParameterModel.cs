@@ -6,7 +6,7 @@
  * cached entry by integer, by element id or by display text. Assigning Value raises OnValueChanged
  * only when an earlier value existed and differs. SetValue(ParameterStringValue) and the copy from
  * another model write the fields directly, so a loaded value counts as unchanged. The text-based
- * overloads mark the owning sheet or view Modified when it was Matched.
+ * overloads mark the owning sheet or view Modified when it was Updated.
  */
 using System;
 using System.Collections.Generic;
@@ -15,7 +15,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.Models;
-using AlneNex.One.Revit.DocumentData;
 using AlneNex.One.Revit.Extensions;
 
 namespace AlneNex.One.SheetGen
@@ -145,6 +144,47 @@ namespace AlneNex.One.SheetGen
         }
 
         public SelectionParameter Parameter { get; set; }
+
+        private bool _isChecked;
+
+        /// <summary>
+        /// Set when the element has no such parameter, so the cell stays locked and shows the fixed
+        /// default.
+        /// </summary>
+        public bool IsChecked
+        {
+            get => _isChecked;
+            set => SetProperty(ref _isChecked, value);
+        }
+
+        /// <summary>
+        /// A model with no parameter and no value, the target of a sheet without a collection.
+        /// </summary>
+        public static ParameterModel Empty => new ParameterModel();
+
+        /// <summary>
+        /// The Revit parameter of the list that this model's parameter names: by id for a built-in
+        /// or element parameter, else by name.
+        /// </summary>
+        public Autodesk.Revit.DB.Parameter Find(List<Autodesk.Revit.DB.Parameter> parameters)
+        {
+            if (Parameter == null)
+                return null;
+            return Parameter.ParameterId != -1
+                ? parameters.FirstOrDefault(p => p.Id.Value == Parameter.ParameterId)
+                : parameters.FirstOrDefault(p => p.Definition?.Name == Parameter.Name);
+        }
+
+        /// <summary>
+        /// Loads this model from the Revit parameter, for a sheet row; the loaded value counts as
+        /// unchanged.
+        /// </summary>
+        public void SetRevitParameter(Autodesk.Revit.DB.Parameter param, SelectionParameter sp, Element sheetView)
+        {
+            ParameterNotFound = param == null && !sp.IsTitleBlockBuiltIn();
+            SetValue(param, sp, sheetView);
+            SetValue(_val);
+        }
 
        
 
@@ -443,7 +483,7 @@ namespace AlneNex.One.SheetGen
 
         /// <summary>
         /// Applies typed or imported text for a sheet. Level association and plain text mark the
-        /// sheet Modified, when it was Matched, only if the text differs. The title block, null and
+        /// sheet Modified, when it was Updated, only if the text differs. The title block, null and
         /// predefined paths assign Value without touching the sheet status.
         /// </summary>
         public void SetValue(string paramValue,ISheetModel sheet)
@@ -458,9 +498,9 @@ namespace AlneNex.One.SheetGen
                     // Unknown text assigns null, because no bool entry matches it.
                     this.Value = ParameterValuesCacheService.BoolValues
                         .FirstOrDefault(a => a.StringValue == paramValue);
-                    if (sheet.Status == UpdateStates.Matched)
+                    if (sheet.UpdateState == UpdateStates.Updated)
                     {
-                        sheet.Status = UpdateStates.Modified;
+                        sheet.UpdateState = UpdateStates.Modified;
                     }
                 }
                 return;
@@ -495,9 +535,9 @@ namespace AlneNex.One.SheetGen
             if ((Value?.StringValue ?? "") != paramValue)
             {
                 Value = new ParameterStringValue { StringValue = paramValue };
-                if (sheet.Status == UpdateStates.Matched)
+                if (sheet.UpdateState == UpdateStates.Updated)
                 {
-                    sheet.Status = UpdateStates.Modified;
+                    sheet.UpdateState = UpdateStates.Modified;
 
                 }
             }
@@ -603,9 +643,9 @@ namespace AlneNex.One.SheetGen
                     if (value != Value?.StringValue)
                     {
                         Value = vt;
-                        if (view.Status == UpdateStates.Matched)
+                        if (view.CurrentState == UpdateStates.Updated)
                         {
-                            view.Status = UpdateStates.Modified;
+                            view.CurrentState = UpdateStates.Modified;
 
                         }
                     }
@@ -633,9 +673,9 @@ namespace AlneNex.One.SheetGen
                 // Editing in place raises no OnValueChanged; only the view status records the
                 // change.
                 Value.StringValue = value;
-                if (view.Status == UpdateStates.Matched)
+                if (view.CurrentState == UpdateStates.Updated)
                 {
-                    view.Status = UpdateStates.Modified;
+                    view.CurrentState = UpdateStates.Modified;
                 }
             }
         }

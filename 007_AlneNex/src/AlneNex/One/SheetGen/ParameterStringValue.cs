@@ -5,7 +5,6 @@
  * adds a group prefix for ordinary id entries.
  */
 using System;
-using AlneNex.One.Revit.DocumentData;
 
 namespace AlneNex.One.SheetGen
 {

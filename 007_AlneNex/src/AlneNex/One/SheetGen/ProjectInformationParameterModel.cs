@@ -2,7 +2,6 @@
  * Adds an UpdateStates Status to a parameter model, so a project information parameter carries its
  * own matched or modified state.
  */
-using AlneNex.One.Revit.SheetsAndViews.Services;
 
 namespace AlneNex.One.SheetGen
 {

@@ -10,5 +10,10 @@ namespace AlneNex.One.SheetGen
         public bool CheckStatus { get; set; }
 
         public long ScheduleId { get; set; }
+
+        /// <summary>
+        /// A schedule of placeholder sheets rather than of sheets.
+        /// </summary>
+        public bool IsPlaceholder { get; set; }
     }
 }

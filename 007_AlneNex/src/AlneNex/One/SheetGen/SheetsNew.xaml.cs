@@ -3,7 +3,6 @@
  * through the shared event aggregator. After rendering, it puts the grid's current row on screen,
  * focuses it and starts editing it.
  */
-using AlneNex.One.Commons.UI.Views;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.SheetGen.Delegates;
 using AlneNex.One.UIBehaviours;

@@ -13,7 +13,6 @@ using System.Windows.Input;
 using System.Windows.Controls;
 using System.Collections.Generic;
 
-using AlneNex.One.SheetGen.StaticHelpers;
 using AlneNex.One.SheetGen.UI.Behaviors;
 using AlneNex.One.SheetGen.DI.Interfaces;
 using AlneNex.One.SheetGen.ViewModels;

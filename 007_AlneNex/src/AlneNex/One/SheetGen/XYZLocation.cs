@@ -20,6 +20,11 @@ namespace AlneNex.One.SheetGen
 
         public double Z { get; set; }
 
+        /// <summary>
+        /// Rotation on the sheet, kept with the position of a placed view.
+        /// </summary>
+        public double Angle { get; set; }
+
 
         /// <summary>
         /// Builds a new Revit XYZ from the current X, Y and Z each call.

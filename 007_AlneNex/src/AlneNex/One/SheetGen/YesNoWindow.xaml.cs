@@ -3,7 +3,6 @@
  * ShowDialog; the cancel button closes without setting DialogResult, which WPF reports as false.
  */
 using System.Windows;
-using AlneNex.One.SheetGen.DI.Enums;
 using AlneNex.One.SheetGen.DI.Interfaces;
 using AlneNex.One.Commons.WindowControl;
 using System.Linq.Expressions;

@@ -7,9 +7,6 @@ using System;
 using System.Xml.Serialization;
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.Models;
-using AlneNex.One.Revit.Managers;
-using AlneNex.One.SheetGen.Comparers;
-using AlneNex.One.SheetGen.Extensions;
 namespace AlneNex.One.SheetGen.Models;
 
 [XmlInclude(typeof(SelectionParameter))]
@@ -33,4 +30,15 @@ public abstract class BaseParameter : ModelBase, IEquatable<BaseParameter>
 public class CounterParameter : SelectionParameter
 {
     public string StartingNumber { get; set; }
+
+    /// <summary>
+    /// The starting number as a number; text that is not one counts as 0.
+    /// </summary>
+    public int Start => int.TryParse(StartingNumber, out var start) ? start : 0;
+
+    /// <summary>
+    /// The width numbers are padded to: the length of the starting number as typed, so "005" gives
+    /// three digits.
+    /// </summary>
+    public int Digits => StartingNumber?.Trim().Length ?? 0;
 }

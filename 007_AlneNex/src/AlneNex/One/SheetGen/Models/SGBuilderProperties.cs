@@ -10,12 +10,7 @@ using System.Windows;
 using Autodesk.Revit.Creation;
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.Models;
-using AlneNex.One.LanDict.LocalizationManager;
-using AlneNex.One.Revit.Essentials;
 using AlneNex.One.Revit.Helpers;
-using AlneNex.One.Revit.Managers;
-using AlneNex.One.Revit.Providers;
-using AlneNex.One.SheetGen.Providers;
 using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace AlneNex.One.SheetGen.Models;

@@ -6,8 +6,6 @@
  */
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.Models;
-using AlneNex.One.SheetGen.Comparers;
-using AlneNex.One.SheetGen.Extensions;
 namespace AlneNex.One.SheetGen.Models;
 
 public class CreateSheetOptions<TSheet> : ModelBase, ICreateSheetOptions where TSheet : ISheetModel

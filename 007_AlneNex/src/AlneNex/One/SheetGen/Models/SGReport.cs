@@ -13,9 +13,7 @@ using Autodesk.Revit.DB;
 using AlneNex.One.Commons.Attributes;
 using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Models;
-using AlneNex.One.LanDict.LocalizationManager;
-using AlneNex.One.Revit.Managers;
-using AlneNex.One.SheetGen.Extensions;
+using AlneNex.One.LanguageDictionary;
 using Syncfusion.XlsIO;
 namespace AlneNex.One.SheetGen.Models;
 
@@ -26,21 +24,17 @@ public class SGReport : SheetGenReport
     private string _warning;
 
     /// <summary>
-    /// Picks the asset by category: the exact text "View Parameter" selects the view-mapping asset,
-    /// and any other text selects the general not-found asset. The localized template then receives
-    /// the parameter name as {0} and the asset's Reference as {1}. Severity is always Warning.
+    /// A parameter-not-found warning: the localized template receives the parameter name as {0},
+    /// and the category names the kind of parameter. The state is always Warning.
     /// </summary>
     internal static SGReport Instance(BaseParameter parameter, string category)
     {
-        var block = category == "View Parameter"
-            ? Product.Assets.FindAssetById(AssetIds.SheetGenMapping_ParameterNotFound_View)
-            : Product.Assets.FindAssetById(AssetIds.SheetGen_ParameterNotFound);
         var sgReport = new SGReport
         {
             ParameterName = parameter.Name,
             ParameterType = category,
-            Severity = ReportStates.Warning,
-            Warning = string.Format(LocalizationManager.GetString(Localization.SGAssignerGuide_WriteBackError), parameter.Name, block.Reference)
+            ReportState = ReportStates.Warning,
+            Warning = string.Format(LangDictReport.ParameterNotFound, parameter.Name)
         };
 
         return sgReport;
@@ -88,13 +82,13 @@ public class SGReport : SheetGenReport
     /// </summary>
     protected override void CreateHeaders(IWorksheet worksheet)
     {
-        worksheet.Range[1, 1].Text = LocalizationManager.GetString(Localization.MyTerms_ParameterName);
+        worksheet.Range[1, 1].Text = LangDictReport.ParameterName;
         worksheet.Range[1, 1].CellStyleName = "AlneNexHeaderStyle";
         worksheet.Range[1, 1].CellStyle.WrapText = true;
-        worksheet.Range[1, 2].Text = LocalizationManager.GetString(Localization.MyTerms_ParameterType);
+        worksheet.Range[1, 2].Text = LangDictReport.ParameterType;
         worksheet.Range[1, 2].CellStyleName = "AlneNexHeaderStyle";
         worksheet.Range[1, 2].CellStyle.WrapText = true;
-        worksheet.Range[1, 3].Text = LocalizationManager.GetString(Localization.MyTerms_Warning);
+        worksheet.Range[1, 3].Text = Labels.Warning;
         worksheet.Range[1, 3].CellStyleName = "AlneNexHeaderStyle";
         worksheet.Range[1, 3].CellStyle.WrapText = true;
     }
@@ -141,13 +135,13 @@ public class FailedViewReport : SheetGenReport
 
     protected override void CreateHeaders(IWorksheet worksheet)
     {
-        worksheet.Range[1, 1].Text = LocalizationManager.GetString(Localization.MyTerms_ViewName);
+        worksheet.Range[1, 1].Text = Labels.ViewName;
         worksheet.Range[1, 1].CellStyleName = "AlneNexHeaderStyle";
         worksheet.Range[1, 1].CellStyle.WrapText = true;
-        worksheet.Range[1, 2].Text = LocalizationManager.GetString(Localization.MyTerms_ViewType);
+        worksheet.Range[1, 2].Text = LangDictReport.ViewType;
         worksheet.Range[1, 2].CellStyleName = "AlneNexHeaderStyle";
         worksheet.Range[1, 2].CellStyle.WrapText = true;
-        worksheet.Range[1, 3].Text = LocalizationManager.GetString(Localization.MyTerms_Warning);
+        worksheet.Range[1, 3].Text = Labels.Warning;
         worksheet.Range[1, 3].CellStyleName = "AlneNexHeaderStyle";
         worksheet.Range[1, 3].CellStyle.WrapText = true;
     }
@@ -200,13 +194,13 @@ public class FailedSheetReport : SheetGenReport
     /// </summary>
     protected override void CreateHeaders(IWorksheet worksheet)
     {
-        worksheet.Range[1, 1].Text = LocalizationManager.GetString(Localization.MyTerms_SheetNumber);
+        worksheet.Range[1, 1].Text = LangDictReport.SheetNumber;
         worksheet.Range[1, 1].CellStyleName = "AlneNexHeaderStyle";
         worksheet.Range[1, 1].CellStyle.WrapText = true;
-        worksheet.Range[1, 2].Text = LocalizationManager.GetString(Localization.MyTerms_SheetName);
+        worksheet.Range[1, 2].Text = LangDictReport.SheetName;
         worksheet.Range[1, 2].CellStyleName = "AlneNexHeaderStyle";
         worksheet.Range[1, 2].CellStyle.WrapText = true;
-        worksheet.Range[1, 3].Text = LocalizationManager.GetString(Localization.MyTerms_Message);
+        worksheet.Range[1, 3].Text = LangDictReport.ErrorMessage;
         worksheet.Range[1, 3].CellStyleName = "AlneNexHeaderStyle";
         worksheet.Range[1, 3].CellStyle.WrapText = true;
     }

@@ -5,8 +5,6 @@
  */
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.Models;
-using AlneNex.One.SheetGen.Comparers;
-using AlneNex.One.SheetGen.Extensions;
 namespace AlneNex.One.SheetGen.Models;
 public class SelectionNamedItem : ModelBase
 {

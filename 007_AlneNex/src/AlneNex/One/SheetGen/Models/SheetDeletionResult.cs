@@ -27,7 +27,7 @@ public sealed class SheetDeletionResult
         get; set;
     }
 
-    public static SheetDeletionResult Failed(ISheetModel sheet, string error, ReportStates state = ReportStates.Failed) =>
+    public static SheetDeletionResult Failed(ISheetModel sheet, string error, ReportStates state = ReportStates.Error) =>
     new()
     {
         Sheet = sheet,
@@ -41,7 +41,7 @@ public sealed class SheetDeletionResult
         {
             Sheet = sheet,
             Success = true,
-            State = ReportStates.NotSet
+            State = ReportStates.Successful
         };
 }
 public sealed class SheetDeletionBatchResult

@@ -19,6 +19,7 @@ public class ViewSheetSetInfo : ModelBase
         // A null set leaves ItemSet and Items null, so callers must handle a name-only entry.
         if (vs is not null)
         {
+            ViewSheetSet = vs;
             ItemSet = vs.Views;
             Items = vs.Views.Cast<View>().Select(v => new VSSetItem(v)).ToList();
         }
@@ -72,6 +73,14 @@ public class ViewSheetSetInfo : ModelBase
     }
 
     public ViewSet ItemSet
+    {
+        get; set;
+    }
+
+    /// <summary>
+    /// The document's set this entry stands for; null for the fixed entries of the filter.
+    /// </summary>
+    public IViewSheetSet ViewSheetSet
     {
         get; set;
     }

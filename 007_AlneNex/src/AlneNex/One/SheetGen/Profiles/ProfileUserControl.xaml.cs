@@ -4,7 +4,6 @@
  */
 using AlneNex.One.SheetGen.Services;
 using AlneNex.One.Commons.Helpers;
-using AlneNex.One.SheetGen.ViewModels.MainWindow;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;

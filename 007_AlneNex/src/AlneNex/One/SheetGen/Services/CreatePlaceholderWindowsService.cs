@@ -7,7 +7,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using AlneNex.One.SheetGen.Commands.DocumentModification.SheetModification;
 using AlneNex.One.SheetGen.UI.Windows;
 using Support;
 
@@ -32,9 +31,9 @@ namespace AlneNex.One.SheetGen.Services
             var allPlaceholders = new List<PlaceholderSheet>();
             // Only composed placeholders are offered, and the selected one is passed to Load
             // together with them.
-            allPlaceholders.AddRange(PlaceholdersRepo.GetAll().Where(composedHolder => composedHolder.IsComposed));
+            allPlaceholders.AddRange(PlaceholdersRepo.GetAll().Where(composedHolder => composedHolder.UpdateState != UpdateStates.ToTrash));
 
-            vm.Load(allPlaceholders, selected);
+            vm.Initialize(allPlaceholders, selected);
 
             var window = new NewPlaceholderWindow();
             window.DataContext = vm;
@@ -53,7 +52,7 @@ namespace AlneNex.One.SheetGen.Services
             var vm = new CreatePlaceholderSheetsViewModel(all);
 
             // The view model is told how many composed placeholders the repository already holds.
-            vm.SetExistingItemsCount(PlaceholdersRepo.GetAll().Count(composedHolder => composedHolder.IsComposed));
+            vm.TotalSheetsCount = (PlaceholdersRepo.GetAll().Count(composedHolder => composedHolder.UpdateState != UpdateStates.ToTrash));
             window.DataContext = vm;
 
             return window;

@@ -4,7 +4,6 @@
  * are static like those of the placeholder service but separate from them.
  */
 using AlneNex.One.SheetGen.UI.Windows;
-using AlneNex.One.SheetGen.Commands.DocumentModification.SheetModification;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -33,17 +32,25 @@ namespace AlneNex.One.SheetGen.Services
             var allSheets = new List<SheetInfo>();
             // Only composed sheets and placeholders are loaded, and selected is passed alongside
             // them.
-            allSheets.AddRange(DocumentModificationService.Instance.AllSheets.Where(sheet => sheet.IsComposed));
+            allSheets.AddRange(SheetsRepository.Sheets.Where(sheet => sheet.UpdateState != UpdateStates.ToTrash));
 
             var allPlaceholders = new List<PlaceholderSheet>();
-            allPlaceholders.AddRange(PlaceholdersRepo.GetAll().Where(comp => comp.IsComposed));
+            allPlaceholders.AddRange(PlaceholdersRepo.GetAll().Where(comp => comp.UpdateState != UpdateStates.ToTrash));
             
-            vm.Load(allSheets, allPlaceholders, selected);
+            vm.Initialize(allSheets, allPlaceholders, selected);
 
             var window = new NewSheetWindow();
             window.DataContext = vm;
 
             return window;
+        }
+
+        /// <summary>
+        /// Sheets are duplicated by creating new ones from the first of them as template.
+        /// </summary>
+        protected override Window CreateDuplicateSheetWindow(IEnumerable<SheetInfo> selected)
+        {
+            return CreateNewSheetWindow(selected.FirstOrDefault());
         }
     }
 }

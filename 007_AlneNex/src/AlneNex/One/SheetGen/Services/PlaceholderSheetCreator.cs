@@ -26,14 +26,14 @@ namespace AlneNex.One.SheetGen.Services
         /// </summary>
         public override IList<PlaceholderSheet> Create(CreateSheetOptions<PlaceholderSheet> createRequest)
         {
-            List<SelectionParameter> parametersForSheetInstanceType = mib.bumk(ParametersManagerService.dgpu);
+            List<SelectionParameter> parametersForSheetInstanceType = ParametersManagerService.Instance.GetParametersForInstanceType<PlaceholderSheet>(SetActionType.Used);
             List<PlaceholderSheet> list = new List<PlaceholderSheet>();
             int num = 1;
-            for (int i = 0; i < kil.bqgq(createRequest); i++)
+            for (int i = 0; i < createRequest.NumberToCreate; i++)
             {
-                string text = RenumberingService.GetSheetNumber(ExistingSheetNumbers, ref num);
-                PlaceholderSheet item = CreatePlaceholderSheet(iev.blst(createRequest), text);
-                ParameterService.AssignNewParametersValues(item, parametersForSheetInstanceType);
+                string text = RenumberingService.GetUniqueSheetNumber(ExistingSheetNumbers, ref num);
+                PlaceholderSheet item = CreatePlaceholderSheet(createRequest.Template, text);
+                ParameterService.EnsureAndPopulate(item, parametersForSheetInstanceType);
                 // Recording the number straight away keeps the next iteration from being given the
                 // same number.
                 ExistingSheetNumbers.Add(text);
@@ -44,16 +44,16 @@ namespace AlneNex.One.SheetGen.Services
 
         public override IList<PlaceholderSheet> Duplicate(CreateSheetOptions<PlaceholderSheet> createRequest)
         {
-            List<SelectionParameter> parametersForSheetInstanceType = mib.bumk(ParametersManagerService.dgpu);
+            List<SelectionParameter> parametersForSheetInstanceType = ParametersManagerService.Instance.GetParametersForInstanceType<PlaceholderSheet>(SetActionType.Used);
             List<PlaceholderSheet> list = new List<PlaceholderSheet>();
             int num = 1;
-            for (int i = 0; i < kil.bqgq(createRequest); i++)
+            for (int i = 0; i < createRequest.NumberToCreate; i++)
             {
-                ISheetModel sourceSheet = iev.blst(createRequest);
+                ISheetModel sourceSheet = createRequest.Template;
                 // Unlike Create, this passes the source sheet's number to the renumbering service.
-                string text = RenumberingService.GetSheetNumberOrEmpty(ExistingSheetNumbers, sourceSheet.SheetNumber, ref num);
+                string text = RenumberingService.GetUniqueDuplicateSheetNumber(ExistingSheetNumbers, sourceSheet.SheetNumber, ref num);
                 PlaceholderSheet placeholderSheet = DuplicatePlaceholderSheet(sourceSheet, text);
-                ParameterService.AssignNewParametersValues(placeholderSheet, parametersForSheetInstanceType);
+                ParameterService.EnsureAndPopulate(placeholderSheet, parametersForSheetInstanceType);
                 // Values are copied after the defaults are assigned, so the source's values
                 // replace the defaults.
                 CopyParameterValues(sourceSheet, placeholderSheet);
@@ -65,65 +65,61 @@ namespace AlneNex.One.SheetGen.Services
 
         /// <summary>
         /// Number and name both start as the new number. With a source, the sheet takes the
-        /// source's Id and number, and the cphh value goes to both cryy and covv. Without a source,
-        /// both receive "Unnamed".
+        /// source's id as its template and the source's number and name as its originals, and the
+        /// source's name becomes its name. Without a source, name and original name are "Unnamed".
         /// </summary>
         private PlaceholderSheet CreatePlaceholderSheet(ISheetModel source, string sheetNumber)
         {
             PlaceholderSheet placeholderSheet = new PlaceholderSheet();
             placeholderSheet.SheetNumber = sheetNumber;
             placeholderSheet.Name = sheetNumber;
-            placeholderSheet.Addendum = UpdateStates.ToAdd;
+            placeholderSheet.UpdateState = UpdateStates.ToAdd;
             PlaceholderSheet val = placeholderSheet;
             if (source != null)
             {
-                val.Id = SingletonHolder1743.cakf(source);
-                SingletonHolder3.coon(val, source.SheetNumber);
-                InstanceHolder2156.cryy(val, SingletonHolder2215.cphh(source));
-                SingletonHolder90.covv(val, SingletonHolder2215.cphh(source));
+                val.TemplateSheetId = source.SheetId;
+                val.OriginalNumber = source.SheetNumber;
+                val.Name = source.Name;
+                val.OriginalName = source.Name;
             }
             else
             {
-                InstanceHolder2156.cryy(val, "Unnamed");
-                SingletonHolder90.covv(val, "Unnamed");
+                val.Name = "Unnamed";
+                val.OriginalName = "Unnamed";
             }
             return val;
         }
 
         /// <summary>
-        /// The source is required here. Only cryy receives the source's cphh value, and covv is not
-        /// called.
+        /// The source is required here. Only the name takes the source's name; the original name is
+        /// left unset.
         /// </summary>
         private PlaceholderSheet DuplicatePlaceholderSheet(ISheetModel source, string sheetNumber)
         {
             PlaceholderSheet placeholderSheet = new PlaceholderSheet();
-            placeholderSheet.Id = SingletonHolder1743.cakf(source);
-            SingletonHolder3.coon(placeholderSheet, fnf.bgbb(source));
+            placeholderSheet.TemplateSheetId = source.SheetId;
+            placeholderSheet.OriginalNumber = source.SheetNumber;
             placeholderSheet.SheetNumber = sheetNumber;
             placeholderSheet.Name = sheetNumber;
-            InstanceHolder2156.cryy(placeholderSheet, SingletonHolder2215.cphh(source));
-            placeholderSheet.Addendum = UpdateStates.ToAdd;
+            placeholderSheet.Name = source.Name;
+            placeholderSheet.UpdateState = UpdateStates.ToAdd;
             return placeholderSheet;
         }
 
         /// <summary>
-        /// Walks the target's parameters and reads each value from the source's matching parameter
-        /// found by oa.aimq. Storage types accepted by crmk go through nw.aimk before being set;
-        /// all others are copied as they are.
+        /// Walks the target's parameters and copies each value from the source's matching
+        /// parameter; parameters the source lacks keep their defaults.
         /// </summary>
         private void CopyParameterValues(ISheetModel source, PlaceholderSheet target)
         {
-            foreach (ParameterModel current in InstanceHolder1846.crwf(target))
+            foreach (ParameterModel current in target.Parameters)
             {
-                ParameterModel val = oa.aimq(source, current, false);
-                if (InstanceHolder0715.crmk(current.StorageType))
+                ParameterModel val = ((SheetModelBase)source).FindParameter(current.Parameter, current is ProjectInformationParameterModel);
+                if (val == null)
                 {
-                    InstanceHolder0315.criw(current, nw.aimk(wzy.cqvf(xda.crcf()), val.GetValue()));
+                    continue;
                 }
-                else
-                {
-                    current.SetValue(val.GetValue());
-                }
+                current.SetValue(val.Value);
             }
         }
     }

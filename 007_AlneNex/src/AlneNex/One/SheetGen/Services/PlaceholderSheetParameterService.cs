@@ -1,10 +1,17 @@
 /*
  * Fills parameters on placeholder sheets: the base class applies the user's selected values first,
- * then placeholders for which both crji and damw give zero or less receive fixed defaults. The
+ * then placeholders with neither a sheet nor a template sheet receive fixed defaults. The
  * defaults table maps built-in parameters to strings built once at type initialization, so its
  * dated entry keeps the value it had then, formatted with the short date pattern "d".
  */
 namespace AlneNex.One.SheetGen.Services;
+
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Globalization;
+using System.Linq;
+using Autodesk.Revit.DB;
 
 /// <summary>
 /// PlaceholderSheetParameterService class
@@ -17,13 +24,13 @@ public class PlaceholderSheetParameterService(Document document) : SheetParamete
     /// <summary>
     /// Default values for plugin-created placeholder sheet parameters.
     /// </summary>
-    public static readonly ReadOnlyDictionary<BuiltInParameter, string> DefaultParameterValues = Support.Singleton342.cjdc(new()
+    public static readonly ReadOnlyDictionary<BuiltInParameter, string> DefaultParameterValues = new(new Dictionary<BuiltInParameter, string>
     {
         [(BuiltInParameter)(-1007407)] = Support.Holder3123.bwwh(),
         [(BuiltInParameter)(-1007408)] = Support.gmy.bids(),
         [(BuiltInParameter)(-1007405)] = Support.dhk.bbiq(),
         [(BuiltInParameter)(-1007404)] = Support.SingletonHolder3944.ccms(),
-        [(BuiltInParameter)(-1006322)] = Support.yna.ctzt().ToString("d", Support.CultureProvider.byle()),
+        [(BuiltInParameter)(-1006322)] = DateTime.Now.ToString("d", CultureInfo.CurrentCulture),
     });
 
     #endregion
@@ -43,7 +50,7 @@ public class PlaceholderSheetParameterService(Document document) : SheetParamete
 
         // Defaults apply only when both values are zero or negative; 0 and -1 qualify, while 5 and
         // 0 do not.
-        if (Support.InstanceHolder0365.crji(sheet) <= 0 && Support.DefaultCaseCache.damw(sheet) <= 0)
+        if (sheet.SheetId <= 0 && sheet.TemplateSheetId <= 0)
             AssignDefaultParameterValues(sheet);
     }
 
@@ -54,22 +61,22 @@ public class PlaceholderSheetParameterService(Document document) : SheetParamete
     public void AssignDefaultParameterValues(PlaceholderSheet sheet)
     {
         // Keeps parameters whose built-in id is a key of DefaultParameterValues, then narrows them
-        // with boek on their value; both queries are lazy and are re-evaluated each time they are
-        // enumerated.
-        var parameters = Support.InstanceHolder1846.crwf(sheet).Where(p => DefaultParameterValues.ContainsKey(Support.ParameterIdHelper.chqo(Support.wvi.cqla(p)))); var filteredParameters = parameters.Where(p => Support.Holder108.boek(Support.SingletonHolder3395.cprn(Support.SingletonHolder3385.cprj(p))));
+        // to those with no value yet; both queries are lazy and are re-evaluated each time they
+        // are enumerated.
+        var parameters = sheet.Parameters.Where(p => p.Parameter != null && DefaultParameterValues.ContainsKey(p.Parameter.Builtin())); var filteredParameters = parameters.Where(p => string.IsNullOrEmpty(p.Value?.StringValue));
 
         // Any() runs the filter once before the loop runs it again.
         if (!filteredParameters.Any()) return;
 
         foreach (var param in filteredParameters)
         {
-            var builtInParameter = Support.ParameterIdHelper.chqo(Support.wvi.cqla(param));
+            var builtInParameter = param.Parameter.Builtin();
             ParameterStringValue value = new();
             // The dictionary lookup cannot miss, because the first filter kept only parameters
             // whose id is a key; the string is wrapped in a fresh ParameterStringValue for each
             // parameter.
-            Support.InstanceHolder3956.csnr(value, DefaultParameterValues[builtInParameter]);
-            Support.InstanceHolder0315.criw(param, value);
+            value.StringValue = DefaultParameterValues[builtInParameter];
+            param.Value = value;
         }
     }
 

@@ -21,7 +21,6 @@ using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.SheetGen.DI.Interfaces;
 using AlneNex.One.SheetGen.Messaging;
 using AlneNex.One.SheetGen.Models;
-using AlneNex.One.SheetGen.Properties;
 using AlneNex.One.UIBehaviours.Extensions;
 using AlneNex.One.UIBehaviours.Models;
 using Microsoft.Win32;

@@ -1,12 +1,15 @@
 /*
  * Populates a SheetInfo's parameters from the user's selection using a source ViewSheet, either
- * the sheet at crji or one reached through the sheet's template. When the source passes crhu and
- * the sheet at damw exists, the sheet-number entry is applied against that existing sheet first
- * and removed from the list; the remaining entries are then applied against the source.
+ * the sheet itself or one reached through the sheet's template. When the source is a placeholder
+ * and the template sheet exists, the sheet-number entry is applied against that existing sheet
+ * first and removed from the list; the remaining entries are then applied against the source.
  */
 namespace AlneNex.One.SheetGen.Services;
 
 using AlneNex.One.Revit.Extensions;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
 
 /// <summary>
 /// SheetInfoParameterService class
@@ -26,26 +29,26 @@ public class SheetInfoParameterService(Document document) : SheetParameterServic
         // Copied so the sheet-number entry can be removed without changing the caller's sequence.
         var selectParams = selectParameters.ToList();
 
-        // When no ViewSheet is found for crji, the template fallback is tried; source may still be
-        // null and is passed on as it is.
-        Autodesk.Revit.DB.ViewSheet? source = Document.AsElement<Autodesk.Revit.DB.ViewSheet>(Support.InstanceHolder0365.crji(sheet))
+        // When no ViewSheet is found for the sheet's own id, the template fallback is tried; source
+        // may still be null and is passed on as it is.
+        Autodesk.Revit.DB.ViewSheet? source = Document.AsElement<Autodesk.Revit.DB.ViewSheet>(sheet.SheetId)
             ?? GetSheetTemplateFallback(sheet)
             ;
 
-        if(source is not null && Support.InstanceHolder0205.crhu(source))
+        if(source is not null && source.IsPlaceholder)
         {
-            Autodesk.Revit.DB.ViewSheet? existingSheet = Document.AsElement<Autodesk.Revit.DB.ViewSheet>(Support.DefaultCaseCache.damw(sheet));
+            Autodesk.Revit.DB.ViewSheet? existingSheet = Document.AsElement<Autodesk.Revit.DB.ViewSheet>(sheet.TemplateSheetId);
             if (existingSheet is not null)
             {
-                // The original sequence is searched, not the copy, and the first entry passing
-                // cpgj is used.
-                SelectionParameter? sheetNoParam = selectParameters.FirstOrDefault(parameter => Support.SingletonHolder2105.cpgj(parameter));
+                // The original sequence is searched, not the copy, and the first sheet number entry
+                // is used.
+                SelectionParameter? sheetNoParam = selectParameters.FirstOrDefault(parameter => parameter.ParameterId == (long)BuiltInParameter.SHEET_NUMBER);
                 if (sheetNoParam is not null)
                 {
                     // Applied alone and against existingSheet rather than source, then removed so
                     // the call below does not apply it again.
-                    Support.InstanceHolder1652.bdpn(this, sheet, existingSheet, [sheetNoParam]);
-                    Support.SingletonHolder1194.cbpt(selectParams, sheetNoParam);
+                    EnsureAndPopulate(sheet, existingSheet, [sheetNoParam]);
+                    selectParams.Remove(sheetNoParam);
                 }
             }
         }
@@ -53,7 +56,7 @@ public class SheetInfoParameterService(Document document) : SheetParameterServic
         // Skipped when the input was empty or held only the entry removed above.
         if (selectParams.Count > 0)
         {
-            Support.InstanceHolder1652.bdpn(this, sheet, source, selectParams);
+            EnsureAndPopulate(sheet, source, selectParams);
         }
     }
 
@@ -63,12 +66,14 @@ public class SheetInfoParameterService(Document document) : SheetParameterServic
     /// <param name="sheet">Sheet</param>
     private Autodesk.Revit.DB.ViewSheet? GetSheetTemplateFallback(SheetInfo sheet)
     {
-        var template = Support.GridResult.cvzh(sheet);
+        var template = sheet.Template;
+        if (template is null)
+            return null;
 
-        // Tries the ViewSheet for the first template value, then the second, and returns null when
-        // neither resolves.
-        return Document.AsElement<Autodesk.Revit.DB.ViewSheet>(Support.nyi.bxwv(template))
-            ?? Document.AsElement<Autodesk.Revit.DB.ViewSheet>(Support.GridFilter.cvyl(template))
+        // Tries the ViewSheet of the template sheet, then of the placeholder, and returns null
+        // when neither resolves.
+        return Document.AsElement<Autodesk.Revit.DB.ViewSheet>(template.TemplateSheetId)
+            ?? Document.AsElement<Autodesk.Revit.DB.ViewSheet>(template.PlaceholderId)
             ;
     }
 

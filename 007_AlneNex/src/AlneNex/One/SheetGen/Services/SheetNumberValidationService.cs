@@ -8,6 +8,9 @@
 namespace AlneNex.One.SheetGen.Services;
 
 using AlneNex.Revit.DataCollectors;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
 
 /// <summary>
 /// Service for validating sheet number uniqueness within a Revit document
@@ -35,18 +38,18 @@ public partial class SheetNumberValidationService(Document document, IPlaceholde
     {
         // Both sources are merged into one list so a single index covers existing sheets and
         // placeholders alike.
-        List<ISheetModel> existingSheets = [.. Support.aerh.dgdm().Cast<ISheetModel>().Concat(Support.umb.clok(_placeholderRepo))];
+        List<ISheetModel> existingSheets = [.. SheetsRepository.Sheets.Cast<ISheetModel>().Concat(_placeholderRepo.GetAll())];
         // Grouping before ToDictionary keeps items that share a number together instead of failing
         // on a repeated key; two existing items numbered the same give one key with a two-item
         // list.
-        var existingByNumber = existingSheets.GroupBy(existing => Support.wqs.cqbh(existing)).ToDictionary(group => group.Key, group => group.ToList());
+        var existingByNumber = existingSheets.GroupBy(existing => existing.SheetNumber).ToDictionary(group => group.Key, group => group.ToList());
         // A set, so a candidate that clashes with several matches is still returned only once.
-        HashSet<ISheetModel> duplicates = Support.SharedInstance271.baey();
+        HashSet<ISheetModel> duplicates = new HashSet<ISheetModel>();
 
         foreach (ISheetModel sheet in sheets)
         {
             // A candidate whose number has no key is skipped without further checks.
-            if (existingByNumber.TryGetValue(Support.Holder3314.cdpy(sheet), out List<ISheetModel>? matches))
+            if (existingByNumber.TryGetValue(sheet.SheetNumber, out List<ISheetModel>? matches))
             {
                 // Only matches that AreSheetInfosDifferent accepts for this candidate reach the
                 // AreDifferent test.
@@ -74,12 +77,12 @@ public partial class SheetNumberValidationService(Document document, IPlaceholde
         // Here the existing side is document ViewSheets, so the ViewSheet overload of AreDifferent
         // is chosen in the loop below.
         var all = document.CollectElements<Autodesk.Revit.DB.ViewSheet>(null);
-        var existingByNumber = all.GroupBy(existing => Support.SharedInstance296.bahc(existing)).ToDictionary(group => group.Key, group => group.ToList());
-        HashSet<ISheetModel> duplicates = Support.SharedInstance271.baey();
+        var existingByNumber = all.GroupBy(existing => existing.SheetNumber).ToDictionary(group => group.Key, group => group.ToList());
+        HashSet<ISheetModel> duplicates = new HashSet<ISheetModel>();
 
         foreach (ISheetModel sheet in sheets)
         {
-            if (existingByNumber.TryGetValue(Support.Holder3314.cdpy(sheet), out List<Autodesk.Revit.DB.ViewSheet>? matches))
+            if (existingByNumber.TryGetValue(sheet.SheetNumber, out List<Autodesk.Revit.DB.ViewSheet>? matches))
             {
                 foreach (var match in matches.Where(shouldMatchCandidate => AreSheetInfosDifferent(sheet, shouldMatchCandidate)))
                 {
@@ -105,25 +108,24 @@ public partial class SheetNumberValidationService(Document document, IPlaceholde
     /// <returns>True if the sheets are to be flagged as duplicates; otherwise false.</returns>
     private static bool AreDifferent(ISheetModel sheetA, ISheetModel sheetB)
     {
-        // When the candidate yields a SheetInfo and the existing item yields a PlaceholderSheet, a
-        // true result from aimx on that pair marks them as the same sheet, so no clash is
-        // reported.
-        SheetInfo? sheetInfoA = Support.aazz.cyvz(sheetA);
+        // When the candidate is a SheetInfo made from the existing PlaceholderSheet, the pair is
+        // the same sheet, so no clash is reported.
+        SheetInfo? sheetInfoA = sheetA as SheetInfo;
         if(sheetInfoA is not null)
         {
-            PlaceholderSheet? sheetInfoB = Support.abgy.czgz(sheetB);
-            if(sheetInfoB is not null && Support.oa.aimx(sheetInfoA, Support.InstanceHolder0365.crji(sheetInfoB)))
+            PlaceholderSheet? sheetInfoB = sheetB as PlaceholderSheet;
+            if(sheetInfoB is not null && IsMadeFromPlaceholder(sheetInfoA, sheetInfoB.SheetId))
             {
                 return false;
             }
         }        
 
-        // Otherwise the pair is flagged when bpbz holds for the two values, or when bnvj of the
-        // existing item is above zero and its state is not NumberModified; && binds tighter than
-        // ||, so the state test applies only to the second branch.
-        if (Support.Holder390.bpbz(Support.InstanceHolder2683.bfis(sheetB), Support.InstanceHolder2683.bfis(sheetA))
-            || Support.Holder2.bnvj(sheetB) > 0
-            && Support.SheetSlot346.cmzf(sheetB) != UpdateStates.NumberModified)
+        // Otherwise the pair is flagged when both are still to be created, or when the existing
+        // item is in the document and is not being renumbered; && binds tighter than ||, so the
+        // state test applies only to the second branch.
+        if (sheetB.UpdateState.IsPendingCreation() && sheetA.UpdateState.IsPendingCreation()
+            || sheetB.SheetId > 0
+            && sheetB.UpdateState != UpdateStates.NumberModified)
         {
             return true;
         }
@@ -138,11 +140,11 @@ public partial class SheetNumberValidationService(Document document, IPlaceholde
     /// <returns>True if the sheets are to be flagged as duplicates; otherwise false.</returns>
     private static bool AreDifferent(ISheetModel sheetA, Autodesk.Revit.DB.ViewSheet sheetB)
     {
-        var sheetInfoA = Support.aazz.cyvz(sheetA);
-        // The candidate is exempt only when it yields a SheetInfo, the document sheet passes crhv,
-        // and aimx holds for that SheetInfo and the sheet's id value; the checks short-circuit
+        var sheetInfoA = sheetA as SheetInfo;
+        // The candidate is exempt only when it is a SheetInfo, the document sheet is a
+        // placeholder, and the SheetInfo is made from that placeholder; the checks short-circuit
         // left to right.
-        if (sheetInfoA is not null && Support.InstanceHolder0205.crhv(sheetB) && Support.oa.aimx(sheetInfoA, Support.ElementIdValueReader.dbyo(Support.InstanceHolder0943.betq(sheetB))))
+        if (sheetInfoA is not null && sheetB.IsPlaceholder && IsMadeFromPlaceholder(sheetInfoA, sheetB.Id.Value))
         {
             return false;
         }
@@ -150,6 +152,18 @@ public partial class SheetNumberValidationService(Document document, IPlaceholde
         // test as in the other overload.
         return true;
     }
+
+    /// <summary>
+    /// A candidate is not compared with itself, nor with the row or sheet of the same element.
+    /// </summary>
+    private static bool AreSheetInfosDifferent(ISheetModel candidate, ISheetModel existing) =>
+        !ReferenceEquals(candidate, existing) && !(candidate.SheetId > 0 && candidate.SheetId == existing.SheetId);
+
+    private static bool AreSheetInfosDifferent(ISheetModel candidate, Autodesk.Revit.DB.ViewSheet existing) =>
+        candidate.SheetId != existing.Id.Value;
+
+    private static bool IsMadeFromPlaceholder(SheetInfo sheet, long placeholderId) =>
+        placeholderId > 0 && sheet.Template?.PlaceholderId == placeholderId;
 
     #endregion
 

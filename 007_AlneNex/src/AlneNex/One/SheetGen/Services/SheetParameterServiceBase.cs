@@ -48,7 +48,7 @@ public class SheetParameterServiceBase<TSheet> : ISheetParameterService<TSheet> 
     {
         // Iterates a copy because the loop removes from sheet.Parameters.
         foreach (var param in sheet.Parameters.ToList())
-            if (!selectParameters.Contains(param))
+            if (!selectParameters.Contains(param.Parameter))
                 sheet.Parameters.Remove(param);
 
         // Sorts by each parameter's index in the selection, matching on selection type and then on
@@ -58,10 +58,10 @@ public class SheetParameterServiceBase<TSheet> : ISheetParameterService<TSheet> 
             .OrderBy(
                 x => selectParameters.FindIndex
                 (
-                    item => item.SelectionParameterType == x.SelectionParameter.SelectionParameterType &&
-                            (x.SelectionParameter.ParameterId == -1
-                                ? x.SelectionParameter.Name.Equals(item.Name)
-                                : x.SelectionParameter.ParameterId == item.ParameterId)))
+                    item => item.Type == x.Parameter.Type &&
+                            (x.Parameter.ParameterId == -1
+                                ? x.Parameter.Name.Equals(item.Name)
+                                : x.Parameter.ParameterId == item.ParameterId)))
             .ToList();
     }
 
@@ -124,10 +124,10 @@ public class SheetParameterServiceBase<TSheet> : ISheetParameterService<TSheet> 
 
                         // Columns match parameters by exact, case-sensitive name; a column with no
                         // such parameter on the sheet is skipped.
-                        var parameter = keyValue.Parameters.FirstOrDefault(p => p.SelectionParameter.Name.Equals(name));
+                        var parameter = keyValue.Parameters.FirstOrDefault(p => p.Parameter.Name.Equals(name));
                         if (parameter == null) continue;
                         var stringValue = new ParameterStringValue();
-                        stringValue.Value = schedule.GetCellText(SectionType.Body, row, col);
+                        stringValue.StringValue = schedule.GetCellText(SectionType.Body, row, col);
                         parameter.SetValue(stringValue);
                     }
                 }
@@ -146,15 +146,15 @@ public class SheetParameterServiceBase<TSheet> : ISheetParameterService<TSheet> 
             : param => param.Find(parameters);
         foreach (var selectParameter in selectParameters)
             if (sheet.FindParameter(selectParameter,
-                    selectParameter.SelectionParameterType == SelectionParameterType.ProjectInformation) == null)
+                    selectParameter.Type == SelectionParameterType.ProjectInformation) == null)
             {
                 ParameterModel parameter;
-                if (selectParameter.SelectionParameterType != SelectionParameterType.ProjectInformation)
+                if (selectParameter.Type != SelectionParameterType.ProjectInformation)
                 {
                     parameter = selectParameter.ToParameter();
                     // Ordinary parameters start with an empty string value, while project
                     // information parameters get no initial value here.
-                    parameter.SetValue(new ParameterStringValue { Value = string.Empty });
+                    parameter.SetValue(new ParameterStringValue { StringValue = string.Empty });
                 }
                 else
                 {

@@ -21,6 +21,11 @@ using AlneNex.One.UIBehaviours.Extensions;
 using AlneNex.One.UIBehaviours.Models;
 using Microsoft.Win32;
 using Support;
+using BrowserSupport;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.Interfaces;
+using AlneNex.One.Commons.UI.Windows;
+using AlneNex.One.SheetGen.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -192,15 +197,15 @@ namespace AlneNex.One.SheetGen.ViewModels
             EventAggregator.Instance.Subscribe<SheetItemCollection<PlaceholderSheet>>(this, HandlePlaceholdersChangedMessage);
             EventAggregator.Instance.Subscribe<CreateSheetOptions<SheetInfo>>(this, HandleCreateMessage);
             EventAggregator.Instance.Subscribe<List<CreateFromPlaceholderOptions>>(this, HandleCreateFromPlaceholderMessage);
-            _mainApplyCommand = new CommandBase(HandleApplyCommand, WindowPredicateHolder.CanExecute);
-            _resetNameAndNumberCmd = new CommandBase(ExecResetNameAndNumber, WindowPredicateHolder.CanExecute);
-            _openParamsWindowCmd = new CommandBase(ExecEditParamsCmd, WindowPredicateHolder.CanExecute);
+            _mainApplyCommand = new CommandBase(HandleApplyCommand, _ => true);
+            _resetNameAndNumberCmd = new CommandBase(ExecResetNameAndNumber, _ => true);
+            _openParamsWindowCmd = new CommandBase(ExecEditParamsCmd, _ => true);
             _parameterCheckChangedCmd = new CommandBase<object>(HandleParamsCheckedChanged);
             // Two commands share one handler, which passes the clicked item, converted to
             // SheetInfo, to the new-sheet context window.
             _openNewSheetWindowCmd = new CommandBase<object>(ExecNewSheetFromCtxtCmd);
             _openNewSheetWindowFromCtxtCmd = new CommandBase<object>(ExecNewSheetFromCtxtCmd, CanOpenNewSheetFromContext);
-            _windowClosedCmd = new CommandBase(ExecWindowClosedCmd, WindowPredicateHolder.CanExecute);
+            _windowClosedCmd = new CommandBase(ExecWindowClosedCmd, _ => true);
 
             ReloadViewModel();
         }
@@ -325,7 +330,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             var sheets = SheetsRepository.Sheets;
             // Sorts the repository list in place by SheetNumber through NaturalComparer before the
             // default view is taken, so the grid opens in that order.
-            sheets.Sort(new NaturalComparer<SheetInfo>(a => a.SheetNumber, true));
+            sheets.Sort((a, b) => new StringLogicalComparer().Compare(a.SheetNumber, b.SheetNumber));
             SheetsView = CollectionViewSource.GetDefaultView(SheetsRepository.Sheets);
             var view = SheetsView;
             // SearchTextFilter decides row visibility for this view from now on; RefreshSheets
@@ -352,10 +357,10 @@ namespace AlneNex.One.SheetGen.ViewModels
 
             if (sheets.Count < 1)
             {
-                _dialogsService.ShowLocalizedInfoMessage("No_Sheets_Selected_Build");
+                _dialogsService.ShowInfoDialog(Labels.No_Sheets_Selected_Build);
                 return;
             }
-            var result = _renamingWindowsService.DisplayRenumberWindow(sheets);
+            var result = _renamingWindowsService.ShowBuildSheetNumberDialog(sheets);
             if (result == true)
             {
                 UpdateStatus();
@@ -372,10 +377,10 @@ namespace AlneNex.One.SheetGen.ViewModels
             var sheets = SheetsRepository.Sheets.Where(a => a.Selected).ToList();
             if (!sheets.Any())
             {
-                _dialogsService.ShowLocalizedInfoMessage("No_Sheets_Selected_Rename");
+                _dialogsService.ShowInfoDialog(Labels.No_Sheets_Selected_Rename);
                 return;
             }
-            var result = _renamingWindowsService.DisplayRenameWindowMulti(sheets);
+            var result = _renamingWindowsService.ShowBuildSheetNameDialog(sheets);
 
             if (result == true)
             {
@@ -392,10 +397,10 @@ namespace AlneNex.One.SheetGen.ViewModels
             var sheets = SheetsRepository.Sheets.Where(a => a.Selected).ToList();
             if (sheets.Count == 0)
             {
-                _dialogsService.ShowLocalizedInfoMessage("No_Sheets_Selected_Rename");
+                _dialogsService.ShowInfoDialog(Labels.No_Sheets_Selected_Rename);
                 return;
             }
-            _renamingWindowsService.DisplayRenameWindowNumber(sheets);
+            _renamingWindowsService.ShowSheetRenamingDialog(sheets);
         }
 
         /// <summary>
@@ -427,7 +432,7 @@ namespace AlneNex.One.SheetGen.ViewModels
 
             if (selectedSheets.Count == 0)
             {
-                _dialogsService.ShowLocalizedInfoMessage("No_Sheets_Selected_Apply");
+                _dialogsService.ShowInfoDialog(Labels.No_Sheets_Selected_Apply);
                 SelectedBatchIndex = 0;
                 return;
             }
@@ -438,7 +443,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             {
                 var yesNoDialog = ContainerHolder.SecondaryContainer.GetService<IYesNoDialog>(false);
                 yesNoDialog.Message = string.Format(Utils.Messages.DeleteSheetsConfirmFormat(), Utils.Messages.SelectedSheetsPlural());
-                yesNoDialog.Owner = WindowFinder.GetOwnerWindow(this);
+                yesNoDialog.Owner = this.FindWindow();
                 var result = yesNoDialog.ShowDialog();
                 if (result == true)
                 {
@@ -458,8 +463,8 @@ namespace AlneNex.One.SheetGen.ViewModels
                 // The bulk duplicate window is shown modeless. This method returns at once, and
                 // OnDuplicatingFinished refreshes the grid when the window reports completion.
                 var settings = ContainerHolder.SecondaryContainer.GetService<IDuplicateSheetBulk>(false);
-                settings.SetUpViewModelNoEdit(selectedSheets);
-                settings.TaskCompleted += OnDuplicatingFinished;
+                settings.TargetSheets = selectedSheets;
+                settings.TaskFinished += OnDuplicatingFinished;
                 settings.Show();
             }
             SelectedBatchIndex = 0;
@@ -499,7 +504,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         {
             if (SelectedTabIndex == 3)
             {
-                PanelSettings.SaveAsync().FireAndForget(ValueHolder.Value);
+                _ = PanelSettings.SaveAsync();
                 return;
             }
             Execute(SheetsRepository.Sheets);
@@ -547,7 +552,7 @@ namespace AlneNex.One.SheetGen.ViewModels
                 if (!HasSheets())
                 {
                     SelectedTabIndex = 0;
-                    _dialogsService.ShowLocalizedInfoMessage("Export_Sheets_Needed");
+                    _dialogsService.ShowInfoDialog(Labels.Export_Sheets_Needed);
                     return;
                 }
             }
@@ -575,7 +580,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         /// </summary>
         private void ExecEditParamsCmd()
         {
-            if (_paramsWindowService.ShowDialog() == true)
+            if (_paramsWindowService.ShowWindow() == true)
             {
                 FillSettings(true);
             }
@@ -587,7 +592,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         /// </summary>
         private void HandleParamsCheckedChanged(object parameterObject)
         {
-            var parameter = parameterObject.CopyOrDefault<SelectionParameter>();
+            var parameter = parameterObject as SelectionParameter;
             if (parameter == null) return;
             var pManager = ParametersManagerService.Instance;
             if (parameter.IsVisible)
@@ -604,7 +609,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         }
         private void ExecNewSheetFromCtxtCmd(object contextItem)
         {
-            _createWindowsService.DisplayNewSheetContextWindow(contextItem.CopyOrDefault<SheetInfo>());
+            _createWindowsService.ShowNewSheetWindow(contextItem as SheetInfo);
         }
         /// <summary>
         /// Pushes the clicked checkbox's new state onto every highlighted row. Checking one row out
@@ -614,13 +619,13 @@ namespace AlneNex.One.SheetGen.ViewModels
         [BindableMethod("SheetChecked")]
         public void SheetChecked(object sender)
         {
-            if (SelectedSheetsListBox is not null)
+            if (SelectedSheets is not null)
             {
-                var chkbox = sender.CopyOrDefault<CheckBox>();
-                var selected = chkbox?.DataContext.CopyOrDefault<SheetInfo>();
+                var chkbox = sender as CheckBox;
+                var selected = chkbox?.DataContext as SheetInfo;
 
                 if (selected is null) return;
-                foreach (SheetInfo s in SelectedSheetsListBox)
+                foreach (SheetInfo s in SelectedSheets)
                 {
                     s.Selected = selected.Selected;
                 }
@@ -634,9 +639,9 @@ namespace AlneNex.One.SheetGen.ViewModels
         /// </summary>
         public void ToggleSheetChecked(bool check)
         {
-            if (SelectedSheetsListBox is not null)
+            if (SelectedSheets is not null)
             {
-                foreach (SheetInfo s in SelectedSheetsListBox)
+                foreach (SheetInfo s in SelectedSheets)
                 {
                     s.Selected = !check;
                 }
@@ -674,8 +679,8 @@ namespace AlneNex.One.SheetGen.ViewModels
                 // Collects modified ProjectInformationParameterModel values from every sheet.
                 // Distinct keeps an equal value that appears on several sheets only once.
                 var allMissingFields = sheets.SelectMany(a =>
-                        a.CustomParameters.OfType<ProjectInformationParameterModel>()
-                            .Where(p => p.UpdateState == UpdateStates.Modified)).Distinct().ToList();
+                        a.Parameters.OfType<ProjectInformationParameterModel>()
+                            .Where(p => p.Status == UpdateStates.Modified)).Distinct().ToList();
 
 
                 // Without missingOnly, the call returns when no sheet is pending creation or
@@ -694,7 +699,7 @@ namespace AlneNex.One.SheetGen.ViewModels
 
                 // Any reported swap failure shows the report window and stops before the job is
                 // set up.
-                var failedReports = _sheetNumberingService.GetSheetNumberSwapFailures(DocumentAccessProvider.Instance.Document, sheets.ToList());
+                var failedReports = _sheetNumberingService.GetSheetNumberSwapFailures(DocumentAccessProvider.Instance.CurrentDocument, sheets.ToList());
 
                 if (failedReports.Count > 0)
                 {
@@ -702,16 +707,16 @@ namespace AlneNex.One.SheetGen.ViewModels
                     return;
                 }
 
-                if (!CreateSheetsEvent.IsSheetNumberFFOk(DocumentAccessProvider.Instance.Document))
+                if (!CreateSheetsEvent.IsSheetNumberFFOk(DocumentAccessProvider.Instance.CurrentDocument))
                 {
                     return;
                 }
                 // Settings are loaded fresh on every call, so the job uses whatever was last saved
                 // rather than a cached copy.
                 var settings = Settings.Load(SettingsStorage.Current);
-                var createSheetsEvent = ContainerHolder.SecondaryContainer.GetService<CreateSheetsJob<SheetInfo>>(false).Event;
-                createSheetsEvent.DbSheets = sheets;
-                createSheetsEvent.AllMissingFields = allMissingFields;
+                var createSheetsEvent = (CreateSheetsEvent)ContainerHolder.SecondaryContainer.GetService<CreateSheetsJob<SheetInfo>>(false);
+                createSheetsEvent.Set(sheets);
+                createSheetsEvent.ProjectInformationToProcess = allMissingFields;
                 createSheetsEvent.SettingsToUse = settings.SheetSettings;
                 createSheetsEvent.SetParams = SheetParameterFormatHelper.BuildParams(settings);
                 createSheetsEvent.MissingOnly = missingOnly;
@@ -719,21 +724,21 @@ namespace AlneNex.One.SheetGen.ViewModels
                 // Sheets whose state is None or ToTrash are left out of the cloud check. If
                 // validation returns false, the handlers are not attached and the event is not
                 // raised.
-                if (RevisionCloudInfo.ValidateRevisionClouds(DocumentAccessProvider.Instance.Document,
-                        sheets.Where(a => a.UpdateState != UpdateStates.None && a.UpdateState != UpdateStates.ToTrash)))
+                if (RevisionCloudInfo.ValidateRevisionClouds(DocumentAccessProvider.Instance.CurrentDocument,
+                        sheets.Where(a => a.UpdateState != UpdateStates.Updated && a.UpdateState != UpdateStates.ToTrash)))
                 {
                     // The handlers are attached before Raise, so progress and completion come back
                     // to this view model once Revit runs the request.
-                    createSheetsEvent.OnCreateSheetsProgress += TaskProgressUpdated;
-                    createSheetsEvent.OnCreateSheetsCompleted += TaskFinishedUpdateAreaParams;
-                    ExternalEventManager.Handler.SetRequest(createSheetsEvent);
-                    ExternalEventManager.Event.Raise();
+                    createSheetsEvent.ProgressChanged += TaskProgressUpdated;
+                    createSheetsEvent.ExecutionFinished += TaskFinishedUpdateAreaParams;
+                    GeneralFunction.RaiseEvent(RevitApplication.EventHandler, createSheetsEvent);
+                    RevitApplication.EventHandler.Raise();
                 }
             }
             catch (Exception ex)
             {
-                Repository.LogErr(Searches.GetRandomCommamd(), ex);
-                PopupUtils.DisplayError(Utils.Messages.ErrorTitle(), ex, true);
+                GeneralFunction.GetService<ICustomLogger>()?.Error(ex);
+                ShowMessage.Show(string.Format("{0}: {1}", Utils.Messages.ErrorTitle(), ex.Message));
             }
 
         }
@@ -773,7 +778,7 @@ namespace AlneNex.One.SheetGen.ViewModels
 
             if (SelectedTabIndex == 2)
             {
-                EventAggregator.Instance.Publish<object>(MessagePayloads.Empty, Context.RefreshRevisions);
+                EventAggregator.Instance.Publish<object>(new object(), Context.RefreshRevisions);
             }
 
             RefreshSheets();
@@ -788,16 +793,16 @@ namespace AlneNex.One.SheetGen.ViewModels
         /// </summary>
         public bool SearchTextFilter(object o)
         {
-            var sheet = o.CopyOrDefault<SheetInfo>();
+            var sheet = o as SheetInfo;
             bool result = true;
-            if (!SearchText.CheckStringNull())
+            if (!string.IsNullOrEmpty(SearchText))
             {
                 // Number and name are compared ignoring case, while the parameter fallback uses
                 // plain Contains, which is case-sensitive. Searching "abc" matches a sheet named
                 // "ABC", but not a parameter whose value is "ABC".
                 if (!sheet.SheetNumber.ContainsIgnoreCase(SearchText) && !sheet.Name.ContainsIgnoreCase(SearchText))
                 {
-                    result = sheet.CustomParameters.Any(a => a.ParameterName.Contains(SearchText) || a.DisplayableValue.Contains(SearchText));
+                    result = sheet.Parameters.Any(a => (a.Parameter?.Name ?? string.Empty).Contains(SearchText) || (a.Value?.DisplayValue ?? string.Empty).Contains(SearchText));
                 }
                 else
                 {
@@ -810,7 +815,7 @@ namespace AlneNex.One.SheetGen.ViewModels
                 {
                     // The first two entries of ViewSheetSets are skipped. When none of the
                     // remaining entries is selected, set membership does not restrict the rows.
-                    var selectedSets = SheetsFilter.Current.ViewSheetSets.Skip(2).Where(a => a.IsSelected).ToList();
+                    var selectedSets = SheetsFilter.Current.ViewSheetSets.Skip(2).Where(a => a.IsChecked).ToList();
                     if (selectedSets.Count > 0)
                     {
                         result = selectedSets.Any(a => IsSheetInSet(a, sheet));
@@ -821,7 +826,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             // false. Sheets in other states, such as ToAdd, stay visible regardless of IsVisible.
             if (!SheetsFilter.Current.ShowToTrash)
             {
-                if (sheet.UpdateState == UpdateStates.Modified || sheet.UpdateState == UpdateStates.None)
+                if (sheet.UpdateState == UpdateStates.Modified || sheet.UpdateState == UpdateStates.Updated)
                 {
                     if (!sheet.IsVisible)
                     {
@@ -854,10 +859,10 @@ namespace AlneNex.One.SheetGen.ViewModels
             var exportSheets = SheetsView.Cast<SheetInfo>().Where(a => a.Selected).ToList();
             if (!exportSheets.Any())
             {
-                _dialogsService.ShowLocalizedInfoMessage("Export_Sheets_Needed");
+                _dialogsService.ShowInfoDialog(Labels.Export_Sheets_Needed);
                 return;
             }
-            _excelExportHandler.ExportToExcel(exportSheets, $"{_doc.GetFileNameNoExtension()} Sheets");
+            _excelExportHandler.ExportToExcel(exportSheets, $"{Path.GetFileNameWithoutExtension(_doc.Title)} Sheets");
         }
         public override void Import()
         {
@@ -886,7 +891,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         {
             try
             {
-                if (_excelExportHandler.ImportFromExcel(fileName, OnImportFinished))
+                if (_excelExportHandler.ImportSheetsFromExcel(fileName, OnImportFinished))
                 {
                     RefreshSheets();
                     UpdateStatus();
@@ -894,7 +899,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             }
             catch (Exception ex)
             {
-                Repository.LogErr(Searches.GetRandomCommamd(), ex);
+                GeneralFunction.GetService<ICustomLogger>()?.Error(ex);
             }
         }
         [BindableMethod("OnKeyDown")]
@@ -903,7 +908,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             if (TogglingSheetsClicked) return;
             // Handles keys only when the sender is the SfDataGrid and the event's Source is the
             // grid itself, so key events whose Source is a child element are ignored.
-            if (sender.CopyOrDefault<SfDataGrid>() != null)
+            if (sender as SfDataGrid != null)
             {
                 if (args.Source == sender)
                 {
@@ -913,9 +918,9 @@ namespace AlneNex.One.SheetGen.ViewModels
                         case Key.Space:
                             TogglingSheetsClicked = true;
                             // The first highlighted row decides the direction. When
-                            // SelectedSheetsListBox is null, false is passed, and
+                            // SelectedSheets is null, false is passed, and
                             // ToggleSheetChecked then does nothing.
-                            ToggleSheetChecked(SelectedSheetsListBox != null && SelectedSheetsListBox.First().Selected);
+                            ToggleSheetChecked(SelectedSheets != null && SelectedSheets.First().Selected);
                             break;
                         case Key.Delete:
                             // Marked handled before deletion, so the grid does not process the
@@ -939,12 +944,12 @@ namespace AlneNex.One.SheetGen.ViewModels
             EventAggregator.Instance.Unsubscribe<ParametersDialogResult>(this);
             EventAggregator.Instance.Unsubscribe<CreateSheetOptions<SheetInfo>>(this);
             EventAggregator.Instance.Unsubscribe<List<CreateFromPlaceholderOptions>>(this);
-            PanelSettings.SavePanelWidthAsync().FireAndForget(ValueHolder.Value);
+            _ = PanelSettings.SavePanelWidthAsync();
         }
         private void HandlePlaceholdersChangedMessage(SheetItemCollection<PlaceholderSheet> message)
         {
             // Recounts the placeholder status line from the items carried by the message.
-            PlaceholdersStatus = GenerateCountStatusString(message.Items);
+            PlaceholdersStatus = GenerateCountStatusString(message.AllItems);
         }
 
         /// <summary>
@@ -964,7 +969,7 @@ namespace AlneNex.One.SheetGen.ViewModels
                                                 a.UpdateState == UpdateStates.ToDuplicate);
             int countMarked = items.Count(a => a.Selected);
 
-            return string.Format(SheetsLowerResources.Status_Format, countAll, countUpdated, countModified, countMissing, countMarked);
+            return string.Format(Labels.Status_Format, countAll, countUpdated, countModified, countMissing, countMarked);
         }
 
         /// <summary>
@@ -975,19 +980,19 @@ namespace AlneNex.One.SheetGen.ViewModels
         [BindableMethod("DuplicateSheet")]
         public void DuplicateSheet()
         {
-            if (SelectedSheetsListBox.Count == 1)
+            if (SelectedSheets.Count == 1)
             {
                 var duplicateWindow = ContainerHolder.SecondaryContainer.GetService<IDuplicateSheet>(false);
-                duplicateWindow.SetUpViewModel(SelectedSheetsListBox.LastOrDefault());
-                duplicateWindow.TaskCompleted += OnDuplicateFinished;
+                duplicateWindow.SelectedSheet = SelectedSheets.LastOrDefault();
+                duplicateWindow.TaskFinished += OnDuplicateFinished;
                 duplicateWindow.Show();
                 return;
             }
-            if (SelectedSheetsListBox.Count > 1)
+            if (SelectedSheets.Count > 1)
             {
                 var bulkWindow = ContainerHolder.SecondaryContainer.GetService<IDuplicateSheetBulk>(false);
-                bulkWindow.SetUpViewModelNoEdit(SelectedSheetsListBox.ToList());
-                bulkWindow.TaskCompleted += OnBulkDuplicateFinished;
+                bulkWindow.TargetSheets = SelectedSheets.ToList();
+                bulkWindow.TaskFinished += OnBulkDuplicateFinished;
                 bulkWindow.Show();
             }
         }
@@ -1000,17 +1005,17 @@ namespace AlneNex.One.SheetGen.ViewModels
         [BindableMethod("DeleteSheet")]
         public void DeleteSheet()
         {
-            var sheetsText = SelectedSheetsListBox.Count <= 1
+            var sheetsText = SelectedSheets.Count <= 1
                 ? Utils.Messages.SelectedSheetSingular()
                 : Utils.Messages.SelectedSheetsPlural();
-            var result = _dialogsService.ShowYesNoDialog(string.Format(Utils.Messages.DeleteSheetsConfirmFormat(), sheetsText));
+            var result = _dialogsService.ShowConfirmDialog(string.Format(Utils.Messages.DeleteSheetsConfirmFormat(), sheetsText));
             if (result == true)
             {
-                foreach (var sheet in SelectedSheetsListBox)
+                foreach (var sheet in SelectedSheets)
                 {
                     sheet.UpdateState = UpdateStates.ToTrash;
                 }
-                Execute(SelectedSheetsListBox.ToList(), true);
+                Execute(SelectedSheets.ToList(), true);
                 RefreshSheets();
                 UpdateStatus();
             }
@@ -1033,18 +1038,18 @@ namespace AlneNex.One.SheetGen.ViewModels
         /// </summary>
         private void HandleCreateMessage(CreateSheetOptions<SheetInfo> options)
         {
-            if (options.NumberOfSheets <= 0 || options.TitleBlock == null)
+            if (options.NumberToCreate <= 0 || options.Template == null)
             {
                 return;
             }
             IList<SheetInfo> createdSheets;
             var existingNumbers = new HashSet<string>();
-            foreach (var number in GetAllSheetModels().Select(a => a.Number))
+            foreach (var number in GetAllSheetModels().Select(a => a.SheetNumber))
             {
                 existingNumbers.Add(number);
             }
-            _sheetCreator.ExistingNumbers = existingNumbers;
-            createdSheets = _sheetCreator.CreateSheets(options);
+            _sheetCreator.ExistingSheetNumbers = existingNumbers;
+            createdSheets = _sheetCreator.Create(options);
             SheetsRepository.Sheets.AddRange(createdSheets);
             RefreshSheets();
         }
@@ -1058,14 +1063,14 @@ namespace AlneNex.One.SheetGen.ViewModels
             // The set of used numbers is built once for the whole batch and passed to the creator
             // before the loop runs.
             var existingNumbers = new HashSet<string>();
-            foreach (var number in GetAllSheetModels().Select(a => a.Number))
+            foreach (var number in GetAllSheetModels().Select(a => a.SheetNumber))
             {
                 existingNumbers.Add(number);
             }
-            _sheetCreator.ExistingNumbers = existingNumbers;
+            _sheetCreator.ExistingSheetNumbers = existingNumbers;
             foreach (var options in optionsList)
             {
-                var createdSheets = _sheetCreator.CreateSheets(options);
+                var createdSheets = _sheetCreator.Create(options);
                 SheetsRepository.Sheets.AddRange(createdSheets);
             }
             RefreshSheets();
@@ -1081,7 +1086,7 @@ namespace AlneNex.One.SheetGen.ViewModels
 
         private void ClearCreatedPlaceholders()
         {
-            _placeholdersRepo.DeleteCreated();
+            _placeholdersRepo.AlignCacheToDocument();
         }
 
         /// <summary>
@@ -1102,8 +1107,8 @@ namespace AlneNex.One.SheetGen.ViewModels
         private void FillSheetParameters()
         {
             var visibleParameters = ParametersManagerService.Instance.VisibleSheetParameters;
-            _sheetsParamsService.SetParameters(SheetsRepository.Sheets, visibleParameters);
-            _sheetsParamsService.SetOriginalValues(SheetsRepository.Sheets, visibleParameters);
+            _sheetsParamsService.EnsureAndPopulate(SheetsRepository.Sheets, visibleParameters);
+            _sheetsParamsService.UpdateSheetParametersList(SheetsRepository.Sheets, visibleParameters);
         }
 
         private void BuildColumns()
@@ -1111,7 +1116,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             var visibleParameters = ParametersManagerService.Instance.VisibleSheetParameters;
             // Columns are built only for the visible parameters, using the grid type defined for
             // this view.
-            GridColumns = _gridColumnFactory.CreateColumns(ColumnsGridType, visibleParameters).ToColumnsCollection();
+            ColumnCollection = new ObservableCollection<DataGridColumn>(_gridColumnFactory.Build(ColumnCollection ?? new ObservableCollection<DataGridColumn>(), visibleParameters));
         }
 
         public ObservableCollection<ViewSheetSetInfo> Sets
@@ -1183,7 +1188,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             IsAccessingPrintManager = true;
             IsAccessingPrintManager = false;
             Sets = new ObservableCollection<ViewSheetSetInfo>(
-                ViewCacheFilters.GetElements<ViewSheetSet>(_doc).Select(a => new ViewSheetSetInfo(a.Name, a)));
+                new FilteredElementCollector(_doc).OfClass(typeof(ViewSheetSet)).Cast<ViewSheetSet>().Select(a => new ViewSheetSetInfo(a.Name, a)));
             SelectedSetToAddTo = Sets.FirstOrDefault();
             _saveSetOptions = new ObservableCollection<BatchAction>(SheetsLower.GetSaveSetOptions());
             _selectedSetOption = _saveSetOptions.First();
@@ -1212,7 +1217,7 @@ namespace AlneNex.One.SheetGen.ViewModels
                 }
                 catch (Exception)
                 {
-                    ViewPin.Show(Utils.Messages.PrintManagerUnavailable(), WindowFinder.GetOwnerWindow(this), 400d);
+                    ShowMessage.Show(Utils.Messages.PrintManagerUnavailable(), this.FindWindow(), 400d);
                     return;
                 }
             }
@@ -1243,8 +1248,8 @@ namespace AlneNex.One.SheetGen.ViewModels
                 if (SelectedSetOption?.Name == Utils.CommandNames.NewSheetSet())
                 {
                     var newSetDialog = ContainerHolder.SecondaryContainer.GetService<INewViewSheetSet>(false);
-                    newSetDialog.Owner = WindowFinder.GetOwnerWindow(this);
-                    newSetDialog.ExistingSets = Sets;
+                    newSetDialog.Owner = this.FindWindow();
+                    newSetDialog.Sets = Sets;
                     var result = newSetDialog.ShowDialog();
                     if (result == true)
                     {
@@ -1252,36 +1257,36 @@ namespace AlneNex.One.SheetGen.ViewModels
                         // set works on the views chosen here.
                         _printManager.PrintRange = PrintRange.Select;
                         var setting = _printManager.ViewSheetSetting;
-                        if (newSetDialog.SaveMode == SetSaveMode.New)
+                        if (newSetDialog.Mode == SavingMode.Save)
                         {
                             // A new set is built on the in-session set: it becomes the current set
                             // and receives the collected views before the create event is queued.
                             setting.CurrentViewSheetSet = setting.InSession;
                             setting.CurrentViewSheetSet.Views = viewSet;
                             var createEvent = new CreateViewSheetSetEvent();
-                            createEvent.SetName = newSetDialog.SetName;
+                            createEvent.Name = newSetDialog.NewName;
                             createEvent.Setting = setting;
                             // The finished handler is built with this event, the setting, the
                             // dialog and the schedule flag, so the result can be reported once
                             // Revit has run the request.
                             createEvent.TaskFinished += CreateViewSheetSetFinishedHandler(createEvent, setting, newSetDialog, containsSchedules);
-                            ExternalEventManager.Handler.SetRequest(createEvent);
-                            ExternalEventManager.Event.Raise();
+                            GeneralFunction.RaiseEvent(RevitApplication.EventHandler, createEvent);
+                            RevitApplication.EventHandler.Raise();
                         }
                         else
                         {
                             // Looks up the document set chosen in the dialog. When none matches,
                             // existingSet is null and is passed on as is.
-                            var existingSet = ViewCacheFilters.GetElements<ViewSheetSet>(_doc)
+                            var existingSet = new FilteredElementCollector(_doc).OfClass(typeof(ViewSheetSet)).Cast<ViewSheetSet>()
                                 .FirstOrDefault(a => IsMatchingSet(a, newSetDialog));
                             var updateEvent = new UpdateViewSheetSetEvent();
-                            updateEvent.SetName = newSetDialog.SetName;
-                            updateEvent.Views = viewSet;
-                            updateEvent.ViewSheetSet = existingSet;
+                            updateEvent.Name = newSetDialog.NewName;
+                            updateEvent.Set = viewSet;
+                            updateEvent.VSSet = existingSet;
                             updateEvent.Setting = setting;
                             updateEvent.TaskFinished += UpdateViewSheetSetFinishedHandler(updateEvent, setting, newSetDialog, containsSchedules);
-                            ExternalEventManager.Handler.SetRequest(updateEvent);
-                            ExternalEventManager.Event.Raise();
+                            GeneralFunction.RaiseEvent(RevitApplication.EventHandler, updateEvent);
+                            RevitApplication.EventHandler.Raise();
                         }
                     }
                 }
@@ -1289,12 +1294,12 @@ namespace AlneNex.One.SheetGen.ViewModels
                 {
                     if (Sets == null || Sets.Count == 0)
                     {
-                        ViewPin.Show(Utils.Messages.NoSheetSetsAvailable(), WindowFinder.GetOwnerWindow(this), 250d);
+                        ShowMessage.Show(Utils.Messages.NoSheetSetsAvailable(), this.FindWindow(), 250d);
                     }
                     else
                     {
                         var addWindow = ContainerHolder.SecondaryContainer.GetService<IAddToViewSheetSetWindow>(false);
-                        addWindow.Owner = WindowFinder.GetOwnerWindow(this);
+                        addWindow.Owner = this.FindWindow();
                         // The window binds to this view model, so its choices land directly in
                         // SelectedSetToAddTo, and its AddToSet button closes it with a true
                         // result.
@@ -1307,19 +1312,19 @@ namespace AlneNex.One.SheetGen.ViewModels
                             var addEvent = new AddToViewSheetSetEvent();
                             // Uses the set picked in the window. Sets was checked to be non-empty
                             // above, and FillSheetSetsFromView selects its first entry.
-                            addEvent.SetName = SelectedSetToAddTo.Name;
-                            addEvent.Views = viewSet;
+                            addEvent.Name = SelectedSetToAddTo.Name;
+                            addEvent.Set = viewSet;
                             addEvent.Setting = setting;
                             addEvent.TaskFinished += AddToViewSheetSetFinishedHandler(addEvent, setting, containsSchedules);
-                            ExternalEventManager.Handler.SetRequest(addEvent);
-                            ExternalEventManager.Event.Raise();
+                            GeneralFunction.RaiseEvent(RevitApplication.EventHandler, addEvent);
+                            RevitApplication.EventHandler.Raise();
                         }
                     }
                 }
             }
             else
             {
-                ViewPin.Show(Utils.Messages.NoSheetsSelectedForSet(), WindowFinder.GetOwnerWindow(this), 250d);
+                ShowMessage.Show(Utils.Messages.NoSheetsSelectedForSet(), this.FindWindow(), 250d);
             }
             SelectedSetActionIndex = 0;
         }
@@ -1356,16 +1361,16 @@ namespace AlneNex.One.SheetGen.ViewModels
             {
                 if (reports.Count > 0)
                 {
-                    EventHandlers.ShowReports(reports, WindowFinder.GetOwnerWindow(this));
+                    _reportsWindowService.ShowWindow(reports);
                     return;
                 }
             }
             if (showInfo)
             {
-                NotificationPopup.Show(infoMessage, 350d);
+                ShowMessage.Show(infoMessage, 350d);
                 return;
             }
-            ViewPin.Show(successMessage, WindowFinder.GetOwnerWindow(this), 250d);
+            ShowMessage.Show(successMessage, this.FindWindow(), 250d);
         }
 
         /// <summary>

@@ -9,19 +9,14 @@
  */
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.UI;
-using AlneNex.One.Commons.Events;
 using AlneNex.One.Commons.Extensions;
 using AlneNex.One.Commons.Helpers;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.UI.Windows;
-using AlneNex.One.Revit.DataCollectors.ViewLevel;
-using AlneNex.One.SheetGen.Commons.SheetDataAddition;
 using AlneNex.One.SheetGen.DI.Interfaces;
 using AlneNex.One.SheetGen.Messaging;
 using AlneNex.One.SheetGen.Models;
 using AlneNex.One.SheetGen.Services;
-using AlneNex.One.SheetGen.Services._SheetCommandsServices.Renumbering;
-using AlneNex.One.SheetGen.Views;
 using AlneNex.One.UIBehaviours.Extensions;
 using Microsoft.Win32;
 using Support;

@@ -163,7 +163,7 @@ namespace AlneNex.One.SheetGen.Core.Helpers
                 return;
             // The duplicate is recorded under the source view, so restoring the source also
             // restores it.
-            View duplicateView = view.DuplicateView();
+            View duplicateView = _doc.GetElement(view.Duplicate(ViewDuplicateOption.Duplicate)) as View;
             ViewTemplateInfo viewTemplateInfo = new ViewTemplateInfo(
                 viewId.getLongValue(),
                 view.ViewTemplateId.getLongValue());
@@ -315,7 +315,7 @@ namespace AlneNex.One.SheetGen.Core.Helpers
         private bool IsViewTemplateSettingOk(View view)
         {
             Parameter parameter = view.get_Parameter(BuiltInParameter.VIEW_TEMPLATE);
-            if (parameter != null && parameter.IsVisible)
+            if (parameter != null && parameter.IsVisible())
             {
                 if (parameter != null)
                 {

@@ -6,6 +6,7 @@
  * RevisionInfo.Add. ValidateRevisionClouds runs that assignment and then prompts.
  */
 using Autodesk.Revit.DB;
+using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.Revit.Extensions;
 using Support;
 using System;
@@ -117,7 +118,7 @@ namespace AlneNex.One.SheetGen.Core.Models
                     {
                         if (!_citem.IsHidden && _citem.IsSelected)
                         {
-                            Revision rev = RevisionFilters.GetRevision(_citem.RevisionId);
+                            Revision rev = doc.GetElement(new ElementId(_citem.RevisionId)) as Revision;
                             currentRevisions.Add(rev.Id);
                         }
                     }
@@ -158,7 +159,7 @@ namespace AlneNex.One.SheetGen.Core.Models
 
                 if (countAdd != null && countAdd > 0)
                 {
-                    if (MessageBoxProvider.JustShow(Messages.RevisionsAddRemoveConfirmation, Commons.Enums.MessageBoxButtons.YesNo))
+                    if (ShowMessage.Show(Labels.RevisionsAddRemoveConfirmation, Commons.Enums.MessageBoxButtons.YesNo))
                     {
                         return true;
 

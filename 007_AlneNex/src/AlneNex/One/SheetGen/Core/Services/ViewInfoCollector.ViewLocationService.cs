@@ -11,8 +11,6 @@ using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Electrical;
 using AlneNex.One.Revit.Extensions;
-using AlneNex.One.SheetGen.SheetGenEnvironment;
-using Revit.SheetsAndViews.Extensions;
 
 namespace AlneNex.One.SheetGen.Core.Services;
 
@@ -82,7 +80,7 @@ public class ViewLocationService(Document document)
         viewInfo.SetLocation(location);
         // Results are cached whatever branch produced them, so later calls for this ID never
         // recompute.
-        _cachedViewLocations[id] = location;
+        _cachedViewLocations[id] = new XYZLocation(location);
     }
 
     /// <summary>

@@ -3,8 +3,6 @@
  * holding the interface can set them.
  */
 using System.Windows;
-using AlneNex.One.SheetGen.DI.Enums;
-using AlneNex.One.SheetGen.Models.Titleblock;
 
 namespace AlneNex.One.SheetGen.DI.Interfaces
 {

@@ -6,7 +6,6 @@
  */
 using System.Collections.Generic;
 using System.Linq;
-using AlneNex.One.SheetGen.Core.Helpers.Excel.Base;
 using Syncfusion.XlsIO;
 
 namespace AlneNex.One.SheetGen.Helpers.Excel;

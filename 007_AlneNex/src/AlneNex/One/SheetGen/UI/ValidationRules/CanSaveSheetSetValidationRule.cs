@@ -23,9 +23,9 @@ namespace AlneNex.One.SheetGen.UI.ValidationRules
             if (valueString is null || valueString.Equals(string.Empty))
             {
                 Properties.CanSave = false;
-                Properties.SaveButtonText = Strings.Save;
+                Properties.SaveButtonText = Labels.Save;
                 Properties.ErrorType = ErrorType.Error;
-                return new ValidationResult(false, Strings.TextBoxProfileConrols_ValidationEmpty);
+                return new ValidationResult(false, Labels.TextBoxProfileConrols_ValidationEmpty);
             }
 
             // Existing names are trimmed and compared case-sensitively with the already trimmed
@@ -33,13 +33,13 @@ namespace AlneNex.One.SheetGen.UI.ValidationRules
             // null sequence throws.
             if (Properties.SheetsSets.Select(shs => shs.Name.Trim()).Contains(valueString))
             {
-                Properties.SaveButtonText = Strings.Update;
+                Properties.SaveButtonText = Labels.Update;
                 Properties.CanSave = true;
                 Properties.ErrorType = ErrorType.Warning;
-                return new ValidationResult(false, Strings.TextBoxProfileConrols_ValidationWarning);
+                return new ValidationResult(false, Labels.TextBoxProfileConrols_ValidationWarning);
             }
 
-            Properties.SaveButtonText = Strings.Save;
+            Properties.SaveButtonText = Labels.Save;
             Properties.CanSave = true;
             return new ValidationResult(true, null);
         }

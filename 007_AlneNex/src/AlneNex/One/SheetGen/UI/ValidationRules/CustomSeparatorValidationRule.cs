@@ -2,6 +2,7 @@
  * Holds a pattern check that accepts only letters, digits, whitespace and commas, with empty text
  * matching too.
  */
+using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Windows.Controls;
 
@@ -14,4 +15,9 @@ public class CustomSeparatorValidationRule : ValidationRule
         Regex regex = new Regex(@"^[a-zA-Z0-9\s,]*$");
         return regex.IsMatch(input);
     }
+
+    public override ValidationResult Validate(object value, CultureInfo cultureInfo) =>
+        IsValidInput(value as string ?? string.Empty)
+            ? ValidationResult.ValidResult
+            : new ValidationResult(false, Labels.InvalidSeparator);
 }

@@ -9,7 +9,7 @@ using AlneNex.One.SheetGen.DI.Interfaces;
 
 namespace AlneNex.One.SheetGen.UI.Windows
 {
-    public partial class AddToViewSheetSetWindow : DiRootsWindow, IAddToViewSheetSetWindow
+    public partial class AddToViewSheetSetWindow : AlneNexWindow, IAddToViewSheetSetWindow
     {
         object IAddToViewSheetSetWindow.DataContext
         {

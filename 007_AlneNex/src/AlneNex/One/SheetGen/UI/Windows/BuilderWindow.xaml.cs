@@ -17,7 +17,7 @@ using AlneNex.One.SheetGen.UI.Behaviors;
 
 namespace AlneNex.One.SheetGen.UI.Windows
 {
-    public partial class BuilderWindow : DiRootsWindow, IBuilderWindow
+    public partial class BuilderWindow : AlneNexWindow, IBuilderWindow
     {
         bool _isNumber = false;
 
@@ -59,7 +59,7 @@ namespace AlneNex.One.SheetGen.UI.Windows
         private void wndValueBuilder_Loaded(object sender, RoutedEventArgs e)
         {
             // The trailing space separates the label text from the content that follows it.
-            this.SummaryLabel.Content = this.IsBuildNumber ? $"{Strings.NoYBuilderAsText} " : $"{Strings.PrefixBuilderAsText} ";
+            this.SummaryLabel.Content = this.IsBuildNumber ? $"{Labels.NoYBuilderAsText} " : $"{Labels.PrefixBuilderAsText} ";
 
             if (!IsBuildNumber)
             {

@@ -7,7 +7,7 @@ using Support;
 
 namespace AlneNex.One.SheetGen.UI.Windows
 {
-    public partial class NewPlaceholderWindow : DiRootsWindow
+    public partial class NewPlaceholderWindow : AlneNexWindow
     {
         public NewPlaceholderWindow()
         {

@@ -7,7 +7,7 @@ using Support;
 
 namespace AlneNex.One.SheetGen.UI.Windows
 {
-    public partial class NewSheetWindow : DiRootsWindow
+    public partial class NewSheetWindow : AlneNexWindow
     {
         public NewSheetWindow()
         {
@@ -30,7 +30,7 @@ namespace AlneNex.One.SheetGen.UI.Windows
         {
             if (isLicenseValid)
             {
-                ((IDiRootsLicenseRequiredWindow)SheetsTab).ApplyLicense(isLicenseValid);
+                (SheetsTab as ILicenseRequiredWindow)?.ApplyLicense(isLicenseValid);
             }
         }
     }

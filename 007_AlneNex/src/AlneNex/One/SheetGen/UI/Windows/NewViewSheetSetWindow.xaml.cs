@@ -18,7 +18,7 @@ using AlneNex.One.SheetGen.UI.ValidationRules;
 
 namespace AlneNex.One.SheetGen.UI.Windows
 {
-    public partial class NewViewSheetSetWindow : DiRootsWindow, INewViewSheetSet
+    public partial class NewViewSheetSetWindow : AlneNexWindow, INewViewSheetSet
     {
         string _nameField;
         ObservableCollection<ViewSheetSetInfo> _availableSets;
@@ -26,7 +26,7 @@ namespace AlneNex.One.SheetGen.UI.Windows
         /// <summary>
         /// A new handler is built on every read. It can always execute and simply runs SaveProfile.
         /// </summary>
-        public CommandBase SaveCommand => new CommandHandler(SaveProfile, () => true);
+        public CommandBase SaveCommand => new CommandBase(SaveProfile, _ => true);
         public string NewName
         {
             get { return _nameField; }
@@ -58,13 +58,13 @@ namespace AlneNex.One.SheetGen.UI.Windows
 
         bool? INewViewSheetSet.ShowDialog() => base.ShowDialog();
         /// <summary>
-        /// Mode follows the button caption: a caption equal to Strings.Save gives Save, and any
+        /// Mode follows the button caption: a caption equal to Labels.Save gives Save, and any
         /// other caption gives Update. The caption must therefore already reflect the current name
         /// before this runs.
         /// </summary>
         public void SaveProfile()
         {
-            if (OkButton.Content.ToString() == Strings.Save)
+            if (OkButton.Content.ToString() == Labels.Save)
                 this.Mode = SavingMode.Save;
             else
                 this.Mode = SavingMode.Update;

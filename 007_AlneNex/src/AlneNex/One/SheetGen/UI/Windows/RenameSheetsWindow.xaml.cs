@@ -9,7 +9,7 @@ using AlneNex.One.SheetGen.DI.Interfaces;
 
 namespace AlneNex.One.SheetGen.UI.Windows
 {
-    public partial class RenameSheetsWindow : DiRootsWindow, IRenameWindow
+    public partial class RenameSheetsWindow : AlneNexWindow, IRenameWindow
     {
         object IRenameWindow.DataContext
         {
@@ -43,9 +43,9 @@ namespace AlneNex.One.SheetGen.UI.Windows
         private void LoadedEvent()
         {
             SheetsGroup.Header =
-                FeatureSource == FeatureSource.Rename
-                    ? DiRootsResources.PageRenamingContextNumberHeader
-                    : DiRootsResources.NewSheetsBuilder;
+                FeatureSource == FeatureSource.SheetList
+                    ? Labels.PageRenamingContextNumberHeader
+                    : Labels.NewSheetsBuilder;
         }
 
         bool? IRenameWindow.ShowDialog() => base.ShowDialog();

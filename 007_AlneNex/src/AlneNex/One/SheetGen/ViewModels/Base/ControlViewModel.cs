@@ -2,7 +2,7 @@
  * Gives the sheet-management screen its shared state and commands: the Revit document handles, the
  * export/import action list, the selected sheets, the grid columns and the search text. Methods
  * marked with BindableMethod are the entry points the screen invokes by name. ClearCache,
- * BatchActionSelectionChanged and OpenHighlightedSheets work on the shared ApplicationContext
+ * BatchActionSelectionChanged and OpenHighlightedSheets work on the shared SheetsRepository
  * sheet list and the Revit document. They then hand off to the virtual Export, Import,
  * RefreshSheets and UpdateStatus hooks, which are empty here and take effect only when a derived
  * view model overrides them.
@@ -20,12 +20,12 @@ using AlneNex.One.SheetGen.Data;
 using AlneNex.One.SheetGen.DI.Interfaces;
 using AlneNex.One.SheetGen.Services;
 using AlneNex.One.SheetGen.ViewModels.Base;
-using AlneNex.One.SheetGen.ViewModels.Windows;
 using AlneNex.One.Commons.Extensions;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.UIBehaviours.Extensions;
 using AlneNex.One.UIBehaviours.Models;
 using Support;
+using AlneNex.One.Commons.UI.Windows;
 
 #endregion
 
@@ -55,10 +55,10 @@ namespace AlneNex.One.SheetGen.ViewModels.Base
 
         public ControlViewModel()
         {
-            _doc = DocumentAccessProvider.Instance.Doc;
-            _uidoc = DocumentAccessProvider.Instance.UIDoc;
+            _doc = DocumentAccessProvider.Instance.CurrentDocument;
+            _uidoc = DocumentAccessProvider.Instance.CurrentUIDocument;
 
-            ExportImportActions = DataGridColumnExtensions.CreateExportImportActions();
+            ExportImportActions = BatchAction.BuildExportList();
             // Preselecting the first entry means SelectedAction is not null when the screen first
             // binds.
             SelectedAction = ExportImportActions.First();
@@ -113,27 +113,27 @@ namespace AlneNex.One.SheetGen.ViewModels.Base
         public void HighlightedSheetsChanged()
         {
             // When the DesableSheetSelect flag is set, selection changes are ignored and
-            // ApplicationContext keeps its previous selection; a null highlight set is ignored the
+            // the selection is kept as it was; a null highlight set is ignored the
             // same way, rather than clearing it.
             if (DisableSheetSelect.DesableSheetSelect) return;
-            if (HighlightedSheets == null) return;
-            ApplicationContext.SelectedSheets = HighlightedSheets.ToList();
+            if (SelectedSheets == null) return;
+            SelectedSheets = SelectedSheets.ToList();
         }
 
         [BindableMethod("ClearCache")]
         public void ClearCache()
         {
-            List<SheetInfo> sheetInfos = ApplicationContext.AllSheetInfos;
+            List<SheetInfo> sheetInfos = SheetsRepository.Sheets;
             // All returns true for an empty list, so an empty sheet list also only shows the
             // ClearCacheViewModel window and changes nothing.
-            if (sheetInfos.All(a => a.UpdateStatus == UpdateStates.Updated))
+            if (sheetInfos.All(a => a.UpdateState == UpdateStates.Updated))
             {
-                ViewPin.ShowView(new ClearCacheViewModel(), WindowFinder.FindWindow(this), 250);
+                ShowMessage.Show(Labels.NothingToClear, this.FindWindow(), 250);
                 return;
             }
 
             IConfirmClearCache confirmClearCache = ContainerHolder.SecondaryContainer.GetService<IConfirmClearCache>(false);
-            confirmClearCache.ShowView(WindowFinder.FindWindow(this));
+            confirmClearCache.ShowView(this.FindWindow());
 
             // Only a completed confirmation continues; a cancelled dialog leaves every cached
             // sheet untouched.
@@ -142,27 +142,27 @@ namespace AlneNex.One.SheetGen.ViewModels.Base
             // Iterates over a ToList copy because sheets are removed from AllSheetInfos inside the
             // loop. Updated sheets are dropped outright, intermediary ones are dropped but
             // remembered, and sheets in any other state stay.
-            foreach (SheetInfo sheetInfo in ApplicationContext.AllSheetInfos.ToList())
+            foreach (SheetInfo sheetInfo in SheetsRepository.Sheets.ToList())
             {
-                if (sheetInfo.UpdateStatus == UpdateStates.Updated)
-                    ApplicationContext.AllSheetInfos.Remove(sheetInfo);
-                else if (sheetInfo.UpdateStatus == UpdateStates.Intermediary)
+                if (sheetInfo.UpdateState == UpdateStates.Updated)
+                    SheetsRepository.Sheets.Remove(sheetInfo);
+                else if (sheetInfo.UpdateState.IsModified())
                 {
                     intermediary.Add(sheetInfo);
-                    ApplicationContext.AllSheetInfos.Remove(sheetInfo);
+                    SheetsRepository.Sheets.Remove(sheetInfo);
                 }
             }
 
             ILoadData loadData = ContainerHolder.SecondaryContainer.GetService<ILoadData>(false);
-            loadData.RefreshFields = true;
+            loadData.ClearCache = true;
             // The removed intermediary sheets are passed in so their parameter data is refreshed
             // before LoadData runs again with RefreshFields set.
-            loadData.RefreshParameterData(intermediary);
-            bool? result = loadData.LoadData();
+            loadData.ModifiedSheets = intermediary;
+            bool? result = loadData.ShowDialog();
 
             // Reloading can change the list order, so it is re-sorted by sheet number with
             // string.Compare before the derived RefreshSheets and UpdateStatus hooks run.
-            ApplicationContext.AllSheetInfos.Sort((a, b) => string.Compare(a.Number, b.Number));
+            SheetsRepository.Sheets.Sort((a, b) => string.Compare(a.SheetNumber, b.SheetNumber));
             RefreshSheets();
             UpdateStatus();
         }
@@ -175,38 +175,38 @@ namespace AlneNex.One.SheetGen.ViewModels.Base
             // EXPORT and IMPORT resource strings; any other header runs neither hook.
             SelectedActionIndex = 0;
 
-            if (actionType == Resources.EXPORT)
+            if (actionType == Labels.Export)
             {
                 Export();
                 return;
             }
 
-            if (actionType == Resources.IMPORT)
+            if (actionType == Labels.Import)
                 Import();
         }
 
         [BindableMethod("OpenHighlightedSheets")]
         public void OpenHighlightedSheets()
         {
-            if(HighlightedSheets != null)
+            if(SelectedSheets != null)
             {
                 // More than ten highlighted sheets need a yes/no confirmation first, because each
                 // one found is opened as a view.
-                if(HighlightedSheets.Count() > 10)
+                if(SelectedSheets.Count() > 10)
                 {
                     IYesNoDialog yesNoDialog = ContainerHolder.SecondaryContainer.GetService<IYesNoDialog>(false);
-                        yesNoDialog.Message = Resources.MORE_THAN_10_SHEETS;
-                        yesNoDialog.Owner = WindowFinder.FindWindow(this);
+                        yesNoDialog.Message = Labels.MORE_THAN_10_SHEETS;
+                        yesNoDialog.Owner = this.FindWindow();
                         yesNoDialog.ShowView(250);
 
                     if (yesNoDialog.IsDialogCompleted == false) return;
                 }
 
-                foreach (SheetInfo sheetInfo in HighlightedSheets)
+                foreach (SheetInfo sheetInfo in SelectedSheets)
                 {
                     // Sheets whose ArbitraryId no longer resolves to a sheet are skipped. When
                     // several are opened, the last one found in the loop is the view left active.
-                    Element element = SheetAndViewCreationHelper.GetExisitingViewSheetById(_doc, sheetInfo.ArbitraryId);
+                    Element element = SheetAndViewCreationHelper.GetExisitingViewSheetById(_doc, sheetInfo.SheetId);
 
                     if (element != null) 
                         new UIDocument(_doc).ActiveView = (View)element;
