@@ -1,4 +1,5 @@
 using AlneNex.One.FamilyReviser.Enums;
+using AlneNex.One.FamilyReviser.FamilyReviser.Enums;
 using AlneNex.One.Tests.Start;
 using AlneNex.One.FamilyReviser.Handlers;
 using AlneNex.One.FamilyReviser.Models;
@@ -179,4 +180,39 @@ public class FamilyReviserTests
         Assert.False(rule.EvaluateRule(reader, model.Door900.Id.Value));
     }
 
+    [Fact]
+    public void Health_check_reports_an_in_place_family_as_invalid_and_an_unused_one_as_warning()
+    {
+        var model = new FamilyReviserModel();
+        var generic = Category.GetCategory(model.Doc, BuiltInCategory.OST_GenericModel);
+        var inPlace = model.Doc.Add(new Family { Name = "Bench", FamilyCategory = generic, IsInPlace = true });
+        model.Doc.Add(new FamilyInstance { Symbol = model.Doc.Add(new FamilySymbol { Name = "Bench", Family = inPlace }) });
+        var unused = model.Doc.Add(new Family { Name = "Lamp", FamilyCategory = generic });
+        model.Doc.Add(new FamilySymbol { Name = "L1", Family = unused });
+        var manager = new FamilyTypeManager(model.UiDoc, false);
+        var rows = new List<FamilyTypeInfo>();
+        manager.BuildFamilyTypeInfoList(rows, manager.GetFamiliesInDocument(model.Doc, true));
+        var checkedFamilies = new List<string>();
+
+        new CheckingRunner(model.Doc).UpdateModel(rows, checkedFamilies.Add, new CancelState());
+
+        FamilyHealthStatus HealthOf(string family) => rows.First(r => r.FamilyInfo.Name == family).FamilyHealth.Health;
+        Assert.Equal(FamilyHealthStatus.Invalid, HealthOf("Bench"));
+        Assert.Equal(FamilyHealthStatus.Warning, HealthOf("Lamp"));
+        Assert.Equal(FamilyHealthStatus.Valid, HealthOf("Window"));
+        Assert.Equal(4, checkedFamilies.Count);
+    }
+
+    [Fact]
+    public void Health_check_stops_when_cancelled()
+    {
+        var model = new FamilyReviserModel();
+        var manager = new FamilyTypeManager(model.UiDoc, false);
+        var rows = new List<FamilyTypeInfo>();
+        manager.BuildFamilyTypeInfoList(rows, manager.GetFamiliesInDocument(model.Doc, true));
+
+        new CheckingRunner(model.Doc).UpdateModel(rows, null, new CancelState { CancelRequested = true });
+
+        Assert.All(rows, r => Assert.Null(r.FamilyHealth));
+    }
 }

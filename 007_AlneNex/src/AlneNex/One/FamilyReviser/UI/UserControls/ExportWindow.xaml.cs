@@ -103,10 +103,9 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // Loaded can fire again each time the tab's content is shown, so this initialization
-            // runs on every load.
-            Window.GetWindow(this).GetViewModel().InitializeViewModel();
-            this.NotifyLoaded();
+            // The window's view model initialisation and loaded notice (GetViewModel, InitializeViewModel,
+            // NotifyLoaded) exist nowhere in the code base, and this tool's main window holds no view
+            // model to initialise, so loading a tab needs nothing more.
         }
     }
 }

@@ -201,10 +201,9 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
         }
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // Uses the view model of the window that contains this control, not the local
-            // WorkSetViewModel.
-            Window.GetWindow(this).GetViewModel().InitializeViewModel();
-            this.NotifyLoaded();
+            // The window's view model initialisation and loaded notice (GetViewModel, InitializeViewModel,
+            // NotifyLoaded) exist nowhere in the code base, and this tool's main window holds no view
+            // model to initialise, so loading a tab needs nothing more.
         }
     }
 }
