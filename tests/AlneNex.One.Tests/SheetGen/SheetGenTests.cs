@@ -4,6 +4,7 @@ using AlneNex.One.SheetGen.Services;
 using Autodesk.Revit.DB;
 using Support;
 using Xunit;
+using PlaceholderSheetCreator = AlneNex.One.SheetGen.Services.PlaceholderSheetCreator;
 
 namespace AlneNex.One.Tests.SheetGen;
 
@@ -185,6 +186,25 @@ public class SheetGenTests : IDisposable
         int number = 1;
         renaming.SetUniqueViewName(row, ["North - Level 1 1", "North - Level 1 2"], ref number);
         Assert.Equal(("North - Level 1 3", 3), (row.ViewName, number));
+    }
+
+    [Fact]
+    public void Clearing_the_cache_reads_the_dropped_rows_again_from_the_document_and_keeps_the_rows_to_create()
+    {
+        var renamed = Row("A101");
+        renamed.Name = "Draft";
+        var toCreate = new SheetInfo { SheetNumber = "A103", Name = "New", UpdateState = UpdateStates.ToAdd };
+        SheetsRepository.Sheets.Add(toCreate);
+        SheetsRepository.Sheets.RemoveAll(s => s.UpdateState == UpdateStates.Updated || s.UpdateState.IsModified());
+        ParametersManagerService.Instance.SetSheetSetActiveParameters([Constants.SheetNumber, Constants.SheetName, DrawnBy]);
+
+        var result = new LoadData(doc, new SheetInfoParameterService(doc)) { ClearCache = true, ModifiedSheets = [renamed] }.ShowDialog();
+
+        Assert.True(result);
+        Assert.Equal(["A103", "A101", "A102"], SheetsRepository.Sheets.Select(s => s.SheetNumber));
+        Assert.Same(toCreate, Row("A103"));
+        Assert.Equal(("Plans", UpdateStates.Updated), (Row("A101").Name, Row("A101").UpdateState));
+        Assert.Equal("JD", Row("A101").Parameters.Single(p => p.Parameter.Equals(DrawnBy)).Value.DisplayValue);
     }
 
     [Fact]

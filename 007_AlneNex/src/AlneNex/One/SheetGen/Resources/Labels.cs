@@ -112,5 +112,21 @@ namespace AlneNex.One.SheetGen
         internal static string NoYBuilderAsText => ResourceManager.GetString(nameof(NoYBuilderAsText), Culture);
 
         internal static string PrefixBuilderAsText => ResourceManager.GetString(nameof(PrefixBuilderAsText), Culture);
+
+        internal static string DuplicateSheets => ResourceManager.GetString(nameof(DuplicateSheets), Culture);
+
+        internal static string DuplicateViews => ResourceManager.GetString(nameof(DuplicateViews), Culture);
+
+        internal static string NumberOfCopies => ResourceManager.GetString(nameof(NumberOfCopies), Culture);
+
+        internal static string PopulateViews => ResourceManager.GetString(nameof(PopulateViews), Culture);
+
+        internal static string KeepLegends => ResourceManager.GetString(nameof(KeepLegends), Culture);
+
+        internal static string KeepSchedules => ResourceManager.GetString(nameof(KeepSchedules), Culture);
+
+        internal static string Ok => ResourceManager.GetString(nameof(Ok), Culture);
+
+        internal static string Cancel => ResourceManager.GetString(nameof(Cancel), Culture);
     }
 }

@@ -2,7 +2,7 @@
  * Gathers report rows into one shared ReportingService instance and exports them to a spreadsheet.
  * After Init subscribes, every Report published under the ReportingService context is appended to
  * the singleton's Reports, and Dispose unsubscribes. ExportToExcel picks the row type from the
- * first item of ReportSource.
+ * first item of Reports.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -20,7 +20,7 @@ public class ReportingService : BaseReportsViewModel
 
     protected ReportingService(List<Report> reports, System.Type reportType) : base(reports, reportType)
     {
-        WindowWidth = 850;
+        Width = 850;
     }
 
     public static ReportingService Instance
@@ -45,8 +45,8 @@ public class ReportingService : BaseReportsViewModel
 
     public void UpdateColumnsForType(System.Type reportType)
     {
-        // Column headers are taken from the given type's public properties.
-        UpdateColumnHeaders(reportType.GetProperties());
+        // The columns are read from the given type's [Report] properties.
+        Columns = GetColumns(reportType);
     }
 
     protected override void Dispose(bool disposing)
@@ -67,17 +67,17 @@ public class ReportingService : BaseReportsViewModel
     {
         // Only the first item's exact runtime type is compared and the whole source is cast to it;
         // any other type exports nothing.
-        if (ReportSource.First().GetType() == typeof(SGReport))
+        if (Reports.First().GetType() == typeof(SGReport))
         {
-            ExcelGeneration.Generate(ReportSource.Cast<SGReport>());
+            ExcelGeneration.Generate(Reports.Cast<SGReport>());
         }
-        else if (ReportSource.First().GetType() == typeof(FailedViewReport))
+        else if (Reports.First().GetType() == typeof(FailedViewReport))
         {
-            ExcelGeneration.Generate(ReportSource.Cast<FailedViewReport>());
+            ExcelGeneration.Generate(Reports.Cast<FailedViewReport>());
         }
-        else if (ReportSource.First().GetType() == typeof(FailedSheetReport))
+        else if (Reports.First().GetType() == typeof(FailedSheetReport))
         {
-            ExcelGeneration.Generate(ReportSource.Cast<FailedSheetReport>());
+            ExcelGeneration.Generate(Reports.Cast<FailedSheetReport>());
         }
     }
 }

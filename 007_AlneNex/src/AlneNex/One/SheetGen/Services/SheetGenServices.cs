@@ -86,6 +86,10 @@ public static class SheetGenServices
         container.RegisterTransient<INewViewSheetSet, NewViewSheetSetWindow>();
         container.RegisterTransient<IAddToViewSheetSetWindow, AddToViewSheetSetWindow>();
         container.RegisterTransient<IExportFinished, ExportFinished>();
+        container.RegisterTransient<IDuplicateSheet, DuplicateSheetWindow>();
+        container.RegisterTransient<IDuplicateSheetBulk, DuplicateSheetWindow>();
+        container.RegisterTransient<IDuplicateView, DuplicateViewWindow>();
+        container.RegisterTransient<ILoadData, LoadData>();
 
         // The screens.
         container.RegisterTransient<IMainWindow>(_ => mtdServiceProvider.GetService<IMainWindow>());

@@ -37,9 +37,9 @@ namespace AlneNex.One.SheetGen.ViewModels
 
             if (dialogResult is true)
             {
-                // ToList takes the selection as it stands when the dialog is confirmed; NDupCnt
+                // ToList takes the selection as it stands when the dialog is confirmed; NumberOfCopies
                 // copies are made of each view in it.
-                DuplicateViews(SelectedViews.ToList(), ViewDuplicateOption.AsDependent, dialog.NDupCnt);
+                DuplicateViews(SelectedViews.ToList(), ViewDuplicateOption.AsDependent, dialog.NumberOfCopies);
             }
         }
         /// <summary>
@@ -56,7 +56,7 @@ namespace AlneNex.One.SheetGen.ViewModels
 
             if (dialogResult is true)
             {
-                DuplicateViews(SelectedViews.ToList(), ViewDuplicateOption.WithDetailing, dialog.NDupCnt);
+                DuplicateViews(SelectedViews.ToList(), ViewDuplicateOption.WithDetailing, dialog.NumberOfCopies);
             }
         }
         /// <summary>
@@ -73,7 +73,7 @@ namespace AlneNex.One.SheetGen.ViewModels
 
             if (dialogResult is true)
             {
-                DuplicateViews(SelectedViews.ToList(), ViewDuplicateOption.Duplicate, dialog.NDupCnt);
+                DuplicateViews(SelectedViews.ToList(), ViewDuplicateOption.Duplicate, dialog.NumberOfCopies);
             }
         }
         #endregion

@@ -369,7 +369,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             }
         }
         /// <summary>
-        /// Template duplication always uses the plain Duplicate option; NDupCnt from the dialog
+        /// Template duplication always uses the plain Duplicate option; NumberOfCopies from the dialog
         /// sets how many copies of each template are made.
         /// </summary>
         private void DuplicateViews(List<ViewManagerView> chosen)
@@ -380,7 +380,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             bool? dialogResult = dialog.ShowDialog();
             if (dialogResult is true)
             {
-                DuplicateViews(chosen, dupType, dialog.NDupCnt);
+                DuplicateViews(chosen, dupType, dialog.NumberOfCopies);
             }
         }
         /// <summary>

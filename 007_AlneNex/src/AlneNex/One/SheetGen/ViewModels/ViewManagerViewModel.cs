@@ -1031,7 +1031,7 @@ namespace AlneNex.One.SheetGen.ViewModels
                 bool? dialogResult = dialog.ShowDialog();
                 if (dialogResult is true)
                 {
-                    DuplicateViews(chosen, dupType, dialog.NDupCnt);
+                    DuplicateViews(chosen, dupType, dialog.NumberOfCopies);
                 }
             }
         }
