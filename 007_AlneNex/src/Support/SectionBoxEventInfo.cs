@@ -14,6 +14,8 @@ using AlneNex.One.Commons.Core;
 using AlneNex.One.Revit;
 using AlneNex.One.Revit.Interfaces;
 using AlneNex.One.Revit.SectionBox.Models;
+using AlneNex.One.Revit.SectionBox.Services;
+using AlneNex.One.Revit.SectionBox.Static.Extensions;
 using AlneNex.One.SectionBox.ExternalEvents;
 using AlneNex.One.SectionBox.Models.Enums;
 using ExternalEventInfo = AlneNex.One.Commons.Core.ExternalEventInfo;
@@ -75,26 +77,26 @@ internal partial class SectionBoxEvent : ExternalEventInfo
 
     public override void Execute(UIApplication app)
     {
-        Logger.StartMethod();
-        var uiDoc = app.GetActiveUIDocument();
-        var doc = uiDoc.GetDocument();
+        Logger.Enter();
+        var uiDoc = app.ActiveUIDocument;
+        var doc = uiDoc.Document;
         var success = false;
         SectionBoxTaskFinishedArgs taskFinishedArgs;
         try
         {
             // LogException is passed as the error callback, and the returned bool decides whether
             // the hide step and duplicate reporting happen.
-            success = doc.ProcessTransaction(TransactionName, () =>
+            success = doc.ProcessTransaction(TransactionNamePrefix, () =>
             {
                 // Any other flag value makes no change inside the transaction.
                 switch (_methodFlag)
                 {
                     case SectionBoxCommand.Create:
-                        _sectionBox.ApplySectionBox();
+                        new SectionBoxService(_sectionBox, _isDuplicate, _duplicatedName, _isIsolated).Execute(app);
                         break;
 
                     case SectionBoxCommand.Toggle:
-                        _sectionBox.ToggleSectionBox();
+                        new SectionBoxToggleService().Execute(app);
                         break;
                 }
             }, LogException);
@@ -104,7 +106,7 @@ internal partial class SectionBoxEvent : ExternalEventInfo
                 // The null check skips hiding when no elements were set on the settings.
                 if (_sectionBox.GetElements() != null)
                 {
-                    uiDoc.HidePanel(TransactionName,
+                    IsolationService.ProcessIsolation(uiDoc, TransactionNamePrefix,
                         _sectionBox.GetElements().Select(e => e.Id).ToList(), _isIsolated);
                 }
             }
@@ -129,7 +131,7 @@ internal partial class SectionBoxEvent : ExternalEventInfo
         }
 
         TaskFinished?.Invoke(taskFinishedArgs);
-        Logger.EndMethod();
+        Logger.Exit();
     }
 
     #endregion Overrides

@@ -32,12 +32,12 @@ internal partial class SettingsService : ISettingsService
 
     public void Load(SectionBoxViewModel viewModel)
     {
-        logger.Entry();
+        logger.Enter();
 
         string path = SettingsFilePath();
         if (!System.IO.File.Exists(path))
         {
-            logger.Message($"No settings file found at '{path}'. The default settings are used.");
+            logger.Info($"No settings file found at '{path}'. The default settings are used.");
             logger.Exit();
             return;
         }
@@ -45,48 +45,48 @@ internal partial class SettingsService : ISettingsService
         SectionBoxDto dto = serializationService.DeserializeFromFile<SectionBoxDto>(path);
         if (dto == null)
         {
-            logger.Message($"The settings file '{path}' could not be read. The default settings are used.");
+            logger.Info($"The settings file '{path}' could not be read. The default settings are used.");
             logger.Exit();
             return;
         }
 
-        logger.Message($"Settings read from '{path}': {Describe(dto)}.");
+        logger.Info($"Settings read from '{path}': {Describe(dto)}.");
 
-        // The view is matched by name, because Save stores SelectedView.Name in ViewUniqueId; with
+        // The view is matched by name, because Save stores SelectedView.Name in ViewName; with
         // no match, the current selection stays.
         ViewInfo matching = viewModel.Views
-            .FirstOrDefault(view => view.Name == dto.ViewUniqueId);
+            .FirstOrDefault(view => view.Name == dto.ViewName);
         if (matching != null)
         {
             viewModel.SelectedView = matching;
         }
         else
         {
-            logger.Message($"The saved view '{dto.ViewUniqueId}' is not available in this document. The view '{viewModel.SelectedView?.Name ?? StringResources.ViewResetNoView}' is kept.");
+            logger.Info($"The saved view '{dto.ViewName}' is not available in this document. The view '{viewModel.SelectedView?.Name ?? StringResources.ViewResetNoView}' is kept.");
         }
 
         // RestoreBuffer sets the number and rewrites the box text from it with the document's
         // formatting.
-        viewModel.RestoreBuffer(dto.Buffer);
-        viewModel.IsolateChecked = dto.IsIsolated;
+        viewModel.RestoreBuffer(dto.BufferInternalUnits);
+        viewModel.IsolateChecked = dto.IsolateChecked;
 
-        logger.Message($"Settings restored: view '{viewModel.SelectedView?.Name ?? StringResources.ViewResetNoView}', buffer '{viewModel.BufferTxt}', isolate '{viewModel.IsolateChecked}'.");
+        logger.Info($"Settings restored: view '{viewModel.SelectedView?.Name ?? StringResources.ViewResetNoView}', buffer '{viewModel.BufferTxt}', isolate '{viewModel.IsolateChecked}'.");
         logger.Exit();
     }
 
     public void Save(SectionBoxViewModel viewModel)
     {
-        logger.Entry();
+        logger.Enter();
 
         string path = SettingsFilePath();
 
         SectionBoxDto dto = new SectionBoxDto
         {
-            ViewUniqueId = viewModel.SelectedView?.Name ?? FallbackViewName(path),
-            Buffer = viewModel.Buffer,
+            ViewName = viewModel.SelectedView?.Name ?? FallbackViewName(path),
+            BufferInternalUnits = viewModel.Buffer,
             IsDuplicate = viewModel.IsDuplicate,
             DuplicateName = viewModel.DuplicateName,
-            IsIsolated = viewModel.IsolateChecked
+            IsolateChecked = viewModel.IsolateChecked
         };
 
         try
@@ -97,7 +97,7 @@ internal partial class SettingsService : ISettingsService
         }
         catch (Exception exception)
         {
-            logger.ErrorCatch(exception);
+            logger.Error(exception);
             logger.Exit();
             return;
         }
@@ -106,11 +106,11 @@ internal partial class SettingsService : ISettingsService
         // folder exists.
         if (serializationService.SerializeToFile(dto, path))
         {
-            logger.Message($"Settings saved to '{path}': {Describe(dto)}.");
+            logger.Info($"Settings saved to '{path}': {Describe(dto)}.");
         }
         else
         {
-            logger.Message($"Failed to save the settings to '{path}'. The folder '{System.IO.Path.GetDirectoryName(path)}' exists: {System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(path))}.");
+            logger.Info($"Failed to save the settings to '{path}'. The folder '{System.IO.Path.GetDirectoryName(path)}' exists: {System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(path))}.");
         }
 
         logger.Exit();

@@ -13,7 +13,7 @@ public sealed class AvailableIfThreeDViewOpened : IExternalCommandAvailability
     public bool IsCommandAvailable(UIApplication applicationData,
         CategorySet selectedCategories)
     {
-        var uiDoc = applicationData.GetActiveUIDocument();
+        var uiDoc = applicationData.ActiveUIDocument;
         var activeView = uiDoc?.ActiveView;
         return activeView?.ViewType == ViewType.ThreeD;
     }

@@ -8,6 +8,7 @@ using Autodesk.Revit.UI;
 using AlneNex.One.Commons;
 using AlneNex.One.Commons.Core.Base;
 using AlneNex.One.Commons.Interfaces;
+using AlneNex.One.Commons.Logs;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.SectionBox.Helpers;
 using AlneNex.One.SectionBox.Models.Enums;
@@ -19,7 +20,7 @@ namespace AlneNex.One.SectionBox.ExternalCommands;
 [Regeneration(RegenerationOption.Manual)]
 public class SectionBoxExternalCommand : ExternalCommandBase
 {
-    private static readonly ICustomLogger _logger = LogFactory.CreateLogger("AlneNexOne", Groups.GroupName);
+    private static readonly ICustomLogger _logger = new Logger("AlneNexOne", Groups.GroupName);
 
     public SectionBoxExternalCommand()
     {

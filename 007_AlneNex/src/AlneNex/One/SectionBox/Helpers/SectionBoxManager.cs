@@ -8,10 +8,12 @@
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons;
 using AlneNex.One.Commons.Container;
+using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.SectionBox.Interfaces;
 using AlneNex.One.SectionBox.Models.Enums;
+using AlneNex.One.SectionBox.Serialization;
 using AlneNex.One.SectionBox.Services;
 using AlneNex.One.SectionBox.UI.Windows;
 using AlneNex.One.SectionBox.ViewModels;
@@ -58,7 +60,7 @@ public static class SectionBoxManager
         else
         {
             UIApplication uiApplication = uiDoc.Application;
-            var wih = DIContainer.Instance.GetService<ActiveDocumentHandler>(false);
+            var wih = GeneralFunction.Container.GetService<ActiveDocumentHandler>(false);
             if (wih != null)
             {
                 wih.SetWindow(uiApplication, _instance, uiDoc.Document);
@@ -70,7 +72,7 @@ public static class SectionBoxManager
 
     private static SectionBoxViewModel PrepareViewModel(string pluginName, UIDocument uiDoc, ICustomLogger logger, List<Element> elements)
     {
-        var settingsService = new SettingsService(GuidProvider.Instance, logger);
+        var settingsService = new SettingsService(new XmlSerializationService(), logger);
 
         var context = new DocumentContext(uiDoc.Application);
         var dataService = new DataService(context);

@@ -4,6 +4,7 @@
  */
 using AlneNex.One.Commons;
 using AlneNex.One.SectionBox.Interfaces;
+using Support;
 
 namespace AlneNex.One.SectionBox.Serialization;
 

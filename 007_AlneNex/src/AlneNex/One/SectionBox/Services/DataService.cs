@@ -8,6 +8,7 @@ using Autodesk.Revit.DB;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.SectionBox.Interfaces;
 using AlneNex.One.SectionBox.Models;
+using AlneNex.One.SectionBox.Operations;
 using System.Collections.ObjectModel;
 using System.Linq;
 
@@ -65,7 +66,12 @@ public class DataService : IDataService
     public string GetActiveViewName()
     {
         // Returns an empty string rather than null when there is no UI document or no active view.
-        return Context.UiDocument?.ActiveView?.Name ?? string.Empty;
+        return Context.ActiveUIDocument?.ActiveView?.Name ?? string.Empty;
+    }
+
+    public bool IsActiveView3D()
+    {
+        return Context.ActiveUIDocument?.ActiveView?.ViewType == ViewType.ThreeD;
     }
     #endregion IDataService
 }

@@ -25,7 +25,7 @@ using AlneNex.One.SectionBox.Operations;
 using AlneNex.One.SectionBox.Settings;
 using AlneNex.One.SectionBox.UI.Windows;
 using AlneNex.One.UIBehaviours.Extensions;
-using WindowCommands = AlneNex.One.Commons.UI.Commands;
+using WindowCommands = AlneNex.One.Commons.UI.Windows.ShowMessage;
 
 namespace AlneNex.One.SectionBox.ViewModels;
 
@@ -68,10 +68,10 @@ public class SectionBoxViewModel : ViewModelBase
         serviceProvider.TaskFinished += ServiceProviderOnTaskFinished;
 
         this.logger = logger;
-        logger.Entry();
+        logger.Enter();
         
-        Unit = service.Unit;
-        Views = service.Views;
+        Unit = service.GetUnitSymbol();
+        Views = service.GetViews();
 
         // The sort applies only to the default view the dialog binds to; Views keeps the service's
         // order, so the fallback below takes the first view in that order, not alphabetically.
@@ -85,7 +85,7 @@ public class SectionBoxViewModel : ViewModelBase
 
         // Buffer is still 0 here, so the box starts with a formatted zero until the settings are
         // loaded.
-        BufferTxt = service.UIDocument.Document.ToFormattedString(Buffer);
+        BufferTxt = service.Context.Document.ToFormattedString(Buffer);
         
         ApplyCommand = new CommandBase<Window>(OnApply, OnCanApply);
         ToggleCommand = new CommandBase(OnToggle, OnCanToggle);
@@ -235,7 +235,7 @@ public class SectionBoxViewModel : ViewModelBase
     {
         if (string.IsNullOrWhiteSpace(BufferTxt)) return null;
         double dummy;
-        return service.UIDocument.Document.TryParseAndConvert(BufferTxt, out dummy, out string errorMessage) ? null : errorMessage;
+        return service.Context.Document.TryParseAndConvert(BufferTxt, out dummy, out string errorMessage) ? null : errorMessage;
     }
 
     /// <summary>
@@ -244,7 +244,7 @@ public class SectionBoxViewModel : ViewModelBase
     /// </summary>
     public void CommitBuffer()
     {
-        var currentDocument = service.UIDocument.Document;
+        var currentDocument = service.Context.Document;
         // Blank or unparsable text leaves Buffer unchanged, and the text is rewritten from Buffer
         // either way: with Buffer at 0.5 and the text "abc", the box goes back to the formatted
         // 0.5.
@@ -258,12 +258,12 @@ public class SectionBoxViewModel : ViewModelBase
 
     public bool TryAddFormulaPrefix(string text, out string prefixedText)
     {
-        return service.UIDocument.Document.TryAddFormulaPrefix(text, out prefixedText);
+        return service.Context.Document.TryAddFormulaPrefix(text, out prefixedText);
     }
 
     public void RevertBuffer()
     {
-        BufferTxt = service.UIDocument.Document.ToFormattedString(Buffer);
+        BufferTxt = service.Context.Document.ToFormattedString(Buffer);
     }
 
     /// <summary>
@@ -278,7 +278,7 @@ public class SectionBoxViewModel : ViewModelBase
 
     private void OnApply(Window window)
     {
-        logger.Entry();
+        logger.Enter();
 
         // Validation comes before CommitBuffer, because CommitBuffer would quietly swap bad text
         // for the old value and Apply would then run with it.
@@ -286,7 +286,7 @@ public class SectionBoxViewModel : ViewModelBase
 
         if (bufferError != null)
         {
-            bool? result = WindowCommands.CloseWindowOk(bufferError, window, 250);
+            bool? result = WindowCommands.Show(bufferError, window, 250);
             logger.Exit();
             return;
         }
@@ -297,12 +297,12 @@ public class SectionBoxViewModel : ViewModelBase
         // provider is called.
         if (IsDuplicate && DuplicateViewImmediate())
         {
-            bool? result = WindowCommands.CloseWindowOk(StringResources.DuplicateViewTitleExist, window, 250);
+            bool? result = WindowCommands.Show(StringResources.DuplicateViewTitleExist, window, 250);
             logger.Exit();
             return;
         }
 
-        serviceProvider.OnTask(service, SelectedView, DuplicateName, IsolateChecked, Buffer);
+        serviceProvider.ApplySectionBox(service, SelectedView, DuplicateName, IsolateChecked, Buffer);
 
         logger.Exit();
     }
@@ -334,7 +334,7 @@ public class SectionBoxViewModel : ViewModelBase
 
     private bool OnCanToggle(object window = null)
     {
-        return service.OnCanToggle;
+        return service.IsActiveView3D();
     }
 
     [BindableMethod("OnWindowClosed")]

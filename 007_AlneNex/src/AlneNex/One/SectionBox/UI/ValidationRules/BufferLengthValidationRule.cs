@@ -5,7 +5,7 @@
 using System.Globalization;
 using System.Windows.Controls;
 using AlneNex.One.SectionBox.ViewModels;
-using WindowCommands = AlneNex.One.Commons.UI.Commands;
+using WindowCommands = AlneNex.One.Commons.UI.Windows.ShowMessage;
 
 namespace AlneNex.One.SectionBox.UI.ValidationRules;
 
