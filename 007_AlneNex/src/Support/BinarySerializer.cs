@@ -6,6 +6,7 @@ using System.Runtime.Serialization.Json;
 
 using AlneNex.One.Commons.Serializers;
 
+#pragma warning disable SYSLIB0011 // BinaryFormatter: kept as written
 namespace Support
 {
     internal class BinarySerializer: ISerializer

@@ -1,6 +1,6 @@
 /*
- * Orders colourable items by the first run of digits in their names and falls back to plain string
- * comparison when either name has none.
+ * Orders colourable items by the first run of digits in their sorting values (as text) and falls
+ * back to plain string comparison when either has none.
  */
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -17,8 +17,8 @@ internal class ColorableComparer : IComparer<IColorable>
     public int Compare(IColorable x, IColorable y)
     {
         Regex regex = new("(\\d+)");
-        var xMatch = regex.Match(x.Name.ToLower());
-        var yMatch = regex.Match(y.Name.ToLower());
+        var xMatch = regex.Match(x.SortingValue.ToString().ToLower());
+        var yMatch = regex.Match(y.SortingValue.ToString().ToLower());
 
         // Used only when both names contain digits. For example, "Level 2" sorts before "Level 10"
         // because 2 < 10, and "A1" ties with "B1".
@@ -30,6 +30,6 @@ internal class ColorableComparer : IComparer<IColorable>
             return xNumber.CompareTo(yNumber);
         }
 
-        return string.Compare(x.Name, y.Name);
+        return string.Compare(x.SortingValue.ToString(), y.SortingValue.ToString());
     }
 }

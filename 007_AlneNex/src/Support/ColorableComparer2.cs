@@ -1,5 +1,5 @@
 /*
- * Orders IColorable items by the text of IdSort, so numbers sort as strings: "10" comes before
+ * Orders IColorable items by the text of their sorting value, so numbers sort as strings: "10" comes before
  * "9".
  */
 using System.Collections.Generic;
@@ -11,7 +11,7 @@ namespace Support
     {
         public int Compare(IColorable x, IColorable y)
         {
-            return string.Compare(x.IdSort.ToString(), y.IdSort.ToString());
+            return string.Compare(x.SortingValue.ToString(), y.SortingValue.ToString());
         }
 
     }

@@ -19,7 +19,7 @@ namespace Support
         public DisableTemporaryIsolateCommand()
         {
             // Kept distinct from the other commands' operation names.
-            OperationName = "OneFilter_DisableTemporaryIsolate";
+            TransactionName = "OneFilter_DisableTemporaryIsolate";
         }
         #endregion
 

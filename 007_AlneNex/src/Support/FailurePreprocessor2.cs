@@ -1,9 +1,8 @@
 /*
  * Revit failure preprocessor that lets transactions with only warnings commit silently and stops
  * at the first real failure. When any error is present, the warnings before it are deleted and its
- * description is stored in Error. If a WindowInterceptor is set, the interceptor and
- * FloorValidator.cvxe(this) are then passed to hys.blfw. Finally Revit is told to wait for user
- * input.
+ * description is stored in Error. If a WindowInterceptor is set, its watch is started for the
+ * failure dialog. Finally Revit is told to wait for user input.
  */
 namespace Support
 {
@@ -66,7 +65,7 @@ namespace Support
                     this.Error = failureMessageAccessor.GetDescriptionText();
                     if (this.WindowInterceptor != null)
                     {
-                        hys.blfw(this.WindowInterceptor, FloorValidator.cvxe(this));
+                        this.WindowInterceptor.Start();
                     }
 
                     return FailureProcessingResult.WaitForUserInput;

@@ -22,7 +22,7 @@ namespace Support
         public IsolateViewCommand()
         {
             // Kept distinct from the other commands' operation names.
-            OperationName = "OneFilter_IsolateView";
+            TransactionName = "OneFilter_IsolateView";
         }
         #endregion
 

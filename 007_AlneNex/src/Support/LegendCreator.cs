@@ -17,6 +17,7 @@ using System.Windows.Media.Media3D;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.Exceptions;
 using Autodesk.Revit.UI;
+using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.Revit.Extensions;
@@ -111,12 +112,12 @@ namespace Support
             {
                 // Any failure is logged as fatal and ends in the invalid id below instead of an
                 // exception.
-                IoCContainer.Instance.GetService<ICustomLogger>().Fatal(ex);
+                GeneralFunction.GetService<ICustomLogger>().Fatal(ex);
             }
 
-            // Callers must check for Constants.InvalidElementId, which is also returned when the
+            // Callers must check for ElementId.InvalidElementId, which is also returned when the
             // template has no legend or the copy yields null.
-            return Constants.InvalidElementId;
+            return ElementId.InvalidElementId;
         }
 
         /// <summary>
@@ -139,12 +140,12 @@ namespace Support
                 // 2, 4 and so on, and count 10 reports 10*100/25 = 40. 7 inputs give 7/10 = 0, so
                 // the step becomes 1.
                 var percentStep = inputCount / 10 == 0 ? 1 : inputCount / 10;
-                var plainModifier = TransparencyModifier.Instance;
+                var plainModifier = new TransparencyModifier();
                 #region TextNotes
 
                 foreach (var input in inputs)
                 {
-                    if (input.Type == InputTypes.Text)
+                    if (input.TypeName == InputTypes.Text)
                     {
                         // count rises only for text, rectangle and line items, so items of other
                         // types add to inputCount but not to count, and the last report can stay
@@ -165,16 +166,16 @@ namespace Support
                             // it is.
                             if (!isCustomStyle)
                             {
-                                var height = input.TextStyle.Height;
-                                var bold = input.TextStyle.Bold;
-                                var italic = input.TextStyle.Italic;
-                                var underline = input.TextStyle.Underline;
-                                var family = input.TextStyle.FontFamily;
+                                var height = input.CellFont.Size;
+                                var bold = input.CellFont.IsBold;
+                                var italic = input.CellFont.IsItalic;
+                                var underline = input.CellFont.IsUnderlined;
+                                var family = input.CellFont.Name;
                                 var styleElement = VisualizationState.GetTextStyle(height, bold, italic, underline, family, _document);
-                                input.Set(styleElement);
+                                input.TextStyleId = styleElement.Id;
                             }
 
-                            var textNote = VisualizationState.DrawTextNote(_document, legendView, input.Content, input);
+                            var textNote = VisualizationState.DrawTextNote(_document, legendView, input.Value, input);
                             // Long notes keep their first 99 characters plus "...", so a
                             // 150-character text becomes 102 characters.
                             if (textNote.Text.Length > 100)
@@ -201,7 +202,7 @@ namespace Support
 
                 foreach (var input in inputs)
                 {
-                    if (input.Type == InputTypes.Rectangle)
+                    if (input.TypeName == InputTypes.Rectangle)
                     {
                         if (count % percentStep == 0)
                         {
@@ -213,13 +214,13 @@ namespace Support
                         {
                             // Each value is divided by 12 on its way to Revit coordinates, which
                             // are in feet.
-                            var x = Convert.ToDouble(input.X) / 12.0;
-                            var y = Convert.ToDouble(input.Y) / 12.0;
-                            var w = Convert.ToDouble(input.Width) / 12.0;
-                            var h = Convert.ToDouble(input.Height) / 12.0;
-                            var regionColor = input.FillColor;
-                            // Width sets the Y position of the outline and half the Height sets
-                            // its X extent. For example, X=24, Y=48, Width=6 and Height=12 give
+                            var x = Convert.ToDouble(input.Point1) / 12.0;
+                            var y = Convert.ToDouble(input.Point2) / 12.0;
+                            var w = Convert.ToDouble(input.Point3) / 12.0;
+                            var h = Convert.ToDouble(input.Point4) / 12.0;
+                            var regionColor = input.FillBackgroundColor;
+                            // Point3 (the width) sets the Y position of the outline and half Point4 (the height) sets
+                            // its X extent. For example, Point1..Point4 = 24, 48, 6 and 12 give
                             // x=2, y=4, w=0.5 and h=1, with corners (2,3.5), (2.5,3.5), (2.5,3)
                             // and (2,3).
                             var curvesPoints = new List<XYZ>()
@@ -262,12 +263,12 @@ namespace Support
                                 filledRegion.SetLineStyleId(startIndex);
                             }
 
-                            if (regionColor.Equals(System.Drawing.Color.Transparent))
+                            if (!regionColor.Equals(System.Drawing.Color.Transparent))
                             {
                                 var graphicsSetting = new OverrideGraphicSettings();
                                 var revitColor = regionColor.ToRevitColor();
                                 graphicsSetting = graphicsSetting.SetSurfaceForegroundPatternColor(revitColor);
-                                plainModifier.AddParameters(graphicsSetting, regionColor);
+                                plainModifier.SetSurfaceTransparency(graphicsSetting, regionColor);
                                 legendView.SetElementOverrides(filledRegion.Id, graphicsSetting);
                             }
 
@@ -279,7 +280,7 @@ namespace Support
 
                         count++;
                     }
-                    else if (input.Type == InputTypes.Line)
+                    else if (input.TypeName == InputTypes.Line)
                     {
                         if (count % percentStep == 0)
                         {
@@ -287,15 +288,15 @@ namespace Support
                             ReadProgress?.Invoke(percent);
                         }
 
-                        // For line items, X and Y hold the start point and Width and Height hold
+                        // For line items, Point1 and Point2 hold the start point and Point3 and Point4 hold
                         // the end point, each divided by 12 like the rectangle values.
-                        var x1 = Convert.ToDouble(input.X) / 12.0;
-                        var y1 = Convert.ToDouble(input.Y) / 12.0;
-                        var x2 = Convert.ToDouble(input.Width) / 12.0;
-                        var y2 = Convert.ToDouble(input.Height) / 12.0;
+                        var x1 = Convert.ToDouble(input.Point1) / 12.0;
+                        var y1 = Convert.ToDouble(input.Point2) / 12.0;
+                        var x2 = Convert.ToDouble(input.Point3) / 12.0;
+                        var y2 = Convert.ToDouble(input.Point4) / 12.0;
                         // Line drawing has no try block, so an exception here leaves CreateLegend
                         // before the final progress and TaskFinished calls.
-                        VisualizationState.DrawLine(new XYZ(x1, y1, 0), new XYZ(x2, y2, 0), input.StrokeColor, legendView, _document);
+                        VisualizationState.DrawLine(new XYZ(x1, y1, 0), new XYZ(x2, y2, 0), input.FillBackgroundColor, legendView, _document);
                         count++;
                     }
                 }

@@ -4,6 +4,7 @@
  */
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
+using AlneNex.One.Revit.Extensions;
 
 namespace Support
 {

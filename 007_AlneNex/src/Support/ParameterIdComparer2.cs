@@ -2,6 +2,7 @@
  * Treats two Revit parameters as equal when their element id values match, and hashes that same
  * long value.
  */
+using System.Collections.Generic;
 using Autodesk.Revit.DB;
 
 namespace Support;

@@ -4,17 +4,16 @@
  */
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons;
-using AlneNex.One.Commons.Globals.Revit;
 using AlneNex.One.Commons.Logs;
 using Autodesk.Revit.DB;
-using AlneNex.One.Revit.Services.Select;
+using System.Collections.Generic;
 
 namespace Support;
 
 internal static class PluginContext2
 {
     private static UIDocument _currentUIDocument;
-    private static Logger _loggerInstance = LogManager.GetLoggerInstance("AlneNexOne", "OneParameter");
+    private static Logger _loggerInstance = new Logger("AlneNexOne", "OneParameter");
     
     internal static Autodesk.Revit.DB.Document ActiveDocument
     {

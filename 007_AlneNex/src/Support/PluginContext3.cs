@@ -40,7 +40,7 @@ namespace Support
         /// <summary>
         /// نمونه کنترل کننده لاگ برای ثبت لاگ ها
         /// </summary>
-        private static AlneNex.One.Commons.Logs.Logger _LoggerInstance = SingletonHolder0954.cbnl("AlneNexOne", "OneFilter");
+        private static AlneNex.One.Commons.Logs.Logger _LoggerInstance = new AlneNex.One.Commons.Logs.Logger("AlneNexOne", "OneFilter");
         #endregion
         #region -----------------< Properties >-----------------
         /// <summary>
@@ -77,7 +77,7 @@ namespace Support
         /// Nothing is cached, so each read reflects whichever document the provider returns at that
         /// moment.
         /// </summary>
-        internal static double DisplayScale { get => InstanceHolder1353.bexd(SharedInstanceHolder063.bsay(ActiveApplicationProvider.cejr().Document)); }
+        internal static double DisplayScale { get => AlneNex.One.Commons.Services.RevitService.CurrentUIApplication.ActiveUIDocument.Document.ActiveView.Scale; }
         #endregion
     }
 }

@@ -14,8 +14,8 @@ internal class ReportRow : AlneNex.One.Commons.Models.Report
 {
     public ReportRow()
     {
-        // Every new row starts in the Success state until a caller sets State to something else.
-        State = ReportStates.Success;
+        // Every new row starts in the Successful state until a caller sets ReportState to something else.
+        ReportState = ReportStates.Successful;
     }
 
     private string _ElementId;

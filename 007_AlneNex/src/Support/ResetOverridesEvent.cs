@@ -61,7 +61,7 @@ namespace Support
 					FailureHandlingOptions failureHandlingOptions = tran.GetFailureHandlingOptions();
 					failurePreprocessor = new FailurePreprocessor2
 					{
-						Name = this.GetName(),
+						TransactionName = this.GetName(),
 						WindowInterceptor = _windowInterceptor
 					};
 					failureHandlingOptions.SetFailuresPreprocessor(failurePreprocessor);
@@ -71,7 +71,7 @@ namespace Support
 					IEnumerable<View> allView;
 					if (Views != null)
 					{
-						allView = Views.Select(v => v.View);
+						allView = Views.Select(v => v.Element);
 					}
 					else
 					{
@@ -157,7 +157,7 @@ namespace Support
 			}
 			catch (Exception ex)
 			{
-				CodeLogHandler.Instance.LogError(LogManager.GetCurrentClassLogger(), ex);
+				NLog.LogManager.GetCurrentClassLogger().Error(ex);
 			}
 			finally
 			{
@@ -165,7 +165,7 @@ namespace Support
 				// preprocessor's dialog. Success is left unchanged in that case.
 				if (ts == TransactionStatus.Error || ts == TransactionStatus.RolledBack)
 				{
-					bool closed = failurePreprocessor.Dialog.WaitForClose(250d);
+					bool closed = failurePreprocessor.WindowInterceptor.WaitForClose(250d);
 				}
 				else if (ts == TransactionStatus.Committed)
 				{

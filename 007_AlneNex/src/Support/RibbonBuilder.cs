@@ -8,7 +8,6 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Helpers;
-using AlneNex.One.Commons.UiHelpers;
 using System.Runtime;
 
 namespace Support

@@ -5,6 +5,7 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
+using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Interfaces;
 
 namespace Support
@@ -32,7 +33,7 @@ namespace Support
             }
             catch (Exception ex)
             {
-                ICustomLogger logger = IoCContainer.Instance.GetService<ICustomLogger>();
+                ICustomLogger logger = GeneralFunction.GetService<ICustomLogger>();
                 logger.Fatal(ex);
             }
 

@@ -20,7 +20,7 @@ namespace Support
 
         public TempIsolateExternalEvent()
         {
-            Name = "ParaManager_Isolate Element";
+            TransactionName = "ParaManager_Isolate Element";
         }
 
         public bool isIsolate

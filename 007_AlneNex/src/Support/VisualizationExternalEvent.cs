@@ -14,6 +14,7 @@ namespace Support
     using AlneNex.One.Commons.Interfaces;
     using AlneNex.One.Commons.VisualizeFeature.Models;
     using System.Collections.Generic;
+    using System.Linq;
 
     internal partial class VisualizationExternalEvent : ExternalEventInfo, IDocumentValidator
     {
@@ -66,19 +67,18 @@ namespace Support
             {
                 transaction.Start(GetName());
                 // This object is passed in before the legend work, and
-                // ValidatorHolder2.DocumentValidator is passed in after it, both inside the same
-                // transaction.
-                SheetSlot417.cnff(jcf.bnqp().GetService<ActiveDocumentHandler>(false), this);
+                // no validator is set after it, both inside the same transaction.
+                GeneralFunction.Container.GetService<ActiveDocumentHandler>(false).DocumentValidator = this;
                 // A preset legend view keeps its existing name; only a newly created view is given
                 // viewName.
                 if (this.UpdatedLegendView != null)
                 {
                     this.legendView = this.UpdatedLegendView;
-                    aliz(this.uiDocument.Document, this.UpdatedLegendView);
+                    this.uiDocument.Document.Delete(new FilteredElementCollector(this.uiDocument.Document, this.UpdatedLegendView.Id).Where(e => e.OwnerViewId == this.UpdatedLegendView.Id).Select(e => e.Id).ToList());
                 }
                 else
                 {
-                    ElementId elementId = acia.dbdy(this.legendCreator);
+                    ElementId elementId = this.legendCreator.CopyLegendView();
                     this.legendView = (this.uiDocument.Document.GetElement(elementId) as View);
                     if (this.legendView != null)
                     {
@@ -93,8 +93,8 @@ namespace Support
 
                 // This call runs even when no legend view was obtained, in which case legendView
                 // is null.
-                hth.bkui(this.legendCreator, this.legendView, this.inputs, this.isCustomStyle);
-                SheetSlot417.cnff(jcf.bnqp().GetService<ActiveDocumentHandler>(false), ValidatorHolder2.DocumentValidator);
+                this.legendCreator.CreateLegend(this.legendView, this.inputs, this.isCustomStyle);
+                GeneralFunction.Container.GetService<ActiveDocumentHandler>(false).DocumentValidator = null;
                 // If any step above throws, the transaction is disposed without being committed,
                 // and Revit rolls back its changes.
                 transaction.Commit();

@@ -3,7 +3,7 @@ using AlneNex.One.Commons.VisualizeFeature.Models;
 
 namespace Support
 {
-    internal static class VisualizationState
+    internal static partial class VisualizationState
     {
 
         internal static List<TextElementToMove> TextElementsToMove { get; set; } = new List<TextElementToMove>();

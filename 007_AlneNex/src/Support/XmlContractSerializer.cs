@@ -1,3 +1,5 @@
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.Commons.Serializers;
 
 using System;
@@ -70,7 +72,7 @@ namespace Support
                 catch (Exception Ex)
                 {
 
-                    LogError.WriteLogFile(Ex);
+                    GeneralFunction.GetService<ICustomLogger>()?.LogError(Ex);
                 }
             }
 
@@ -95,7 +97,7 @@ namespace Support
                 catch (Exception Ex)
                 {
 
-                    LogError.WriteLogFile(Ex);
+                    GeneralFunction.GetService<ICustomLogger>()?.LogError(Ex);
                 }
             }
 

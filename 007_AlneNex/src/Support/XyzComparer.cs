@@ -13,7 +13,7 @@ namespace Support
 
         public bool Equals(XYZ first, XYZ second)
         {
-            return LayoutSettings.Compare(first, second) == 0;
+            return first.IsAlmostEqualTo(second);
         }
 
         public int GetHashCode(XYZ obj)

@@ -15,7 +15,7 @@ namespace AlneNex.One.Revit.Extensions
         /// </summary>
         /// <param name="forgeId">The ForgeTypeId to check.</param>
         /// <returns>True if the ForgeTypeId represents an invalid type; otherwise, false.</returns>
-        public static bool IsInvalidType(this ForgeTypeId forgeId) => forgeId == SpecTypeId.Invalid;
+        public static bool IsInvalidType(this ForgeTypeId forgeId) => forgeId == new ForgeTypeId();
 
         /// <summary>
         /// Checks if the given ForgeTypeId represents a family type.
@@ -29,7 +29,7 @@ namespace AlneNex.One.Revit.Extensions
         /// </summary>
         /// <param name="forgeId">The ForgeTypeId to be checked.</param>
         /// <returns>True if the ForgeTypeId is "autodesk.spec:custom", false otherwise.</returns>
-        public static bool IsCustomType(this ForgeTypeId forgeId) => forgeId == SpecTypeId.CustomSpecId;
+        public static bool IsCustomType(this ForgeTypeId forgeId) => forgeId == new ForgeTypeId("autodesk.spec:custom");
         
         /// <summary>
         /// Converts a string forge ID to a ForgeTypeId object.

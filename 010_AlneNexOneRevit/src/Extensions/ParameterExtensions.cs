@@ -66,12 +66,12 @@ namespace AlneNex.One.Revit.Extensions;
             // Any exception from GetDataType or the string test goes to the optional logger and is
             // swallowed, and the method falls through to an empty string.
             try {
-                var unitType = p.GetDataType().TypeId;
+                var unitType = p.Definition.GetDataType().TypeId;
                 return unitType.Contains(SpecTypeId.String.Text.TypeId) ? unitType : string.Empty;
             }
             catch (Exception ex)
             {
-                logger?.CaptureExceptionDiagnostics(ex);
+                logger?.LogError(ex);
             }
 
             return string.Empty;
@@ -171,7 +171,7 @@ namespace AlneNex.One.Revit.Extensions;
             var internalValue = parameter.AsDouble();
             // Zero returns before the data type is read.
             if (internalValue == 0) return internalValue;
-            var unitId = parameter.GetDataType();
+            var unitId = parameter.Definition.GetDataType();
             // Text parameters come back unconverted; every other data type goes to UnitUtils with
             // the data type id.
             if (unitId != SpecTypeId.String.Text)
@@ -186,7 +186,7 @@ namespace AlneNex.One.Revit.Extensions;
         {
             // Mirrors ConvertFromInternalUnits: zero and text pass through unchanged.
             if (value == 0) return value;
-            var unitId = parameter.GetDataType();
+            var unitId = parameter.Definition.GetDataType();
             if (unitId != SpecTypeId.String.Text)
             {
                  return UnitUtils.ConvertToInternalUnits(value, unitId);

@@ -50,21 +50,21 @@ namespace AlneNex.One.Revit.Extensions;
         /// </summary>
         /// <param name="definition">The definition to check.</param>
         /// <returns>True if the definition is of an invalid type; otherwise, false.</returns>
-        public static bool IsInvalidType(this Definition definition) => definition.GetDataType() == SpecTypeId.Invalid;
+        public static bool IsInvalidType(this Definition definition) => definition.GetDataType() == new ForgeTypeId();
 
         /// <summary>
         /// Determines whether the specified parameter type is a custom type.
         /// </summary>
         /// <param name="parameterType">The parameter type to check.</param>
         /// <returns>True if the parameter type is a custom type; otherwise, false.</returns>
-        public static bool IsCustomType(this string parameterType) => parameterType.ParseParameterType() == SpecTypeId.CustomSpecId;
+        public static bool IsCustomType(this string parameterType) => parameterType.ParseParameterType() == new ForgeTypeId("autodesk.spec:custom");
 
         /// <summary>
         /// Determines if the specified definition is a custom type.
         /// </summary>
         /// <param name="definition">The definition to check.</param>
         /// <returns>True if the specified definition is a custom type; otherwise, false.</returns>
-        public static bool IsCustomType(this Definition definition) => definition.GetDataType() == SpecTypeId.CustomSpecId;
+        public static bool IsCustomType(this Definition definition) => definition.GetDataType() == new ForgeTypeId("autodesk.spec:custom");
         
         /// <summary>
         /// Retrieves the discipline associated with the given parameter type.

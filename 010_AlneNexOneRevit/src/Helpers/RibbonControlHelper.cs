@@ -1,7 +1,7 @@
 /*
  * Adds a panel to a ribbon tab and returns an already registered panel when the tab and panel
  * names match. The registry is a dictionary from tab name to panel name to panel, read by
- * reflection from a non-public static field of ComponentManager. For an existing AdWindows tab, a
+ * reflection from a non-public static field of UIApplication. For an existing AdWindows tab, a
  * new AdWindows panel is wrapped in a Revit RibbonPanel through a non-public constructor,
  * registered and then attached. Otherwise the public API creates both the tab and the panel.
  */
@@ -96,7 +96,7 @@ namespace AlneNex.One.Revit.Helpers
 
         static Dictionary<string, Dictionary<string, RibbonPanel>> GetPanels()
         {
-            return (Dictionary<string, Dictionary<string, RibbonPanel>>)typeof(ComponentManager)
+            return (Dictionary<string, Dictionary<string, RibbonPanel>>)typeof(UIApplication)
             .GetField("m_ItemsNameDictionary", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).GetValue(null);
         }
     }

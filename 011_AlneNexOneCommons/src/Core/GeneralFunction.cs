@@ -27,6 +27,7 @@ namespace AlneNex.One.Commons.Core
         static GeneralFunction()
         {
             Container.RegisterSingleton<ICustomLogger>(c => new Logger(string.Empty, LoggerName));
+            Container.RegisterSingleton(ActiveDocumentHandler.Instance);
         }
 
         public static IoC Container { get; } = new IoC();

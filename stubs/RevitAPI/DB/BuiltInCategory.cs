@@ -21,6 +21,7 @@ namespace Autodesk.Revit.DB
         OST_Views = -2000279,
         OST_TitleBlocks = -2000280,
         OST_TextNotes = -2000300,
+        OST_DetailComponents = -2002000,
         OST_Viewports = -2000510,
         OST_Materials = -2000700,
         OST_GenericAnnotation = -2000150,

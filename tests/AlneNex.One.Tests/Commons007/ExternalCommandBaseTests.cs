@@ -23,6 +23,8 @@ public class ExternalCommandBaseTests
     [Fact]
     public void RefusedLicence_CancelsWithoutRunningTheWork()
     {
+        // The licence is asked under the name licensing was started with, not the tool's own.
+        AlneNex.One.Commons.Core.AlneNexApplication.SetApplication("2025", "AlneNexOne");
         var uiApp = new UIApplication(new Autodesk.Revit.ApplicationServices.Application());
         uiApp.OpenDocument(new Document("Project1"));
         var command = new WorkCommand();
@@ -32,6 +34,7 @@ public class ExternalCommandBaseTests
 
         Assert.Equal(Result.Cancelled, result);
         Assert.False(command.WorkRan);
-        Assert.Contains("Commons007Tool", message);
+        Assert.Contains("AlneNexOne", message);
+        Assert.DoesNotContain("Commons007Tool", message);
     }
 }

@@ -1,9 +1,11 @@
 /*
- * Base control that calls the virtual ApplyLicense with the current license validity on load and
+ * Base control that calls the virtual ApplyLicense with the add-in's license validity on load and
  * again each time the shared LicenseStatusUpdater event fires.
  */
 using System.Windows;
 using System.Windows.Controls;
+using AlneNex.Licensing;
+using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Interfaces;
 using static AlneNex.One.Commons.WindowControl.AlneNexWindow;
 
@@ -17,7 +19,7 @@ namespace AlneNex.One.Commons.UI.UserControls
             this.Unloaded += BaseUserControl_Unloaded;
         }
 
-        protected bool IsLicenseValid => IoC.TryGetInstance<BaseLicense>().IsValidCreating;
+        protected bool IsLicenseValid => LicenseChecker.IsLicenseValid(AlneNexApplication.PluginName);
 
         private void BaseUserControl_Loaded(object sender, RoutedEventArgs e)
         {

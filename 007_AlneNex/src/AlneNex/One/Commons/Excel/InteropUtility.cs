@@ -7,7 +7,6 @@
 using System;
 using System.Reflection;
 using AlneNex.One.Commons.Interfaces;
-using AlneNex.One.Commons.AdvancedModels;
 using System.Data.Common;
 
 namespace AlneNex.One.Commons.Excel
@@ -16,7 +15,7 @@ namespace AlneNex.One.Commons.Excel
     {
         internal static bool SaveExcel(string fileName, ICustomLogger logger)
         {
-            logger.Assert();
+            logger.Enter();
             try
             {
                 // If no Excel ProgID is registered, GetTypeFromProgID returns null, CreateInstance
@@ -51,7 +50,7 @@ namespace AlneNex.One.Commons.Excel
                 logger.LogError(ex);
                 return false;
             }
-            logger.Debrief();
+            logger.Exit();
             return true;
         }
     }

@@ -39,7 +39,7 @@ namespace AlneNex.One.Commons.ExtensibleStorage
             {
                 field = schemaBuilder.AddMapField(propertyInfo.Name, keyType, valueType);
             }
-            bool yy = field.NeedsIndexForMapKeys();
+            bool yy = field.NeedsUnits();
             return field;
 
         }

@@ -25,7 +25,7 @@ namespace AlneNex.One.Commons.Helpers
         public static void LogAssemblyFileVersion(Type type, ICustomLogger logger)
         {
             // Any exception, for example from reflection or path handling, is logged through
-            // TryLogException and not rethrown.
+            // LogError and not rethrown.
             try
             {
                 var typeAssembly = type.Assembly;
@@ -45,7 +45,7 @@ namespace AlneNex.One.Commons.Helpers
             }
             catch (Exception ex)
             {
-                logger.TryLogException(ex);
+                logger.LogError(ex);
             }
         }
 

@@ -3,6 +3,8 @@
  * show a localized warning when it does.
  */
 using AlneNex.One.Commons.Enums;
+using AlneNex.One.Commons.UI.Windows;
+using AlneNex.One.LanguageDictionary;
 
 namespace AlneNex.One.Commons.Helpers
 {
@@ -39,7 +41,7 @@ namespace AlneNex.One.Commons.Helpers
             // the result is returned either way.
             if (invalidCharacter & showErrorMessage)
             {
-                TaskDialogHelper.ShowMessage(LanDictionary.UI.Commons.Commons.txtInvalidChar, MessageBoxButtons.OKCancel);
+                ShowMessage.Show(LangDictCommon.MsgContainSpecialCharacters, MessageBoxButtons.OKCancel);
             }
             return invalidCharacter;
         }

@@ -1,7 +1,9 @@
 /*
  * Builds the tracking configuration and sends usage and exception events through a new
- * AlneNexTracker. Each Track call fetches the TrackerConfig from AlneNexInit.
+ * AlneNexTracker. Each Track call fetches the TrackerConfig from the add-in's container.
  */
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.UI.Windows;
 using AlneNex.Tracker;
 using AlneNex.Tracker.Models;
 using System;
@@ -26,14 +28,14 @@ namespace AlneNex.One.Commons.Helpers
 
         public static void Track(string pluginName)
         {
-            var config = AlneNexInit.Instance.GetService<TrackerConfig>(false);
+            var config = GeneralFunction.Container.GetService<TrackerConfig>(false);
             var tracker = new AlneNexTracker(config);
             tracker.UsageTrack(pluginName);
         }
 
         public static void Track(string pluginName,Exception ex,bool showErrorWindow=true)
         {
-            var config = AlneNexInit.Instance.GetService<TrackerConfig>(false);
+            var config = GeneralFunction.Container.GetService<TrackerConfig>(false);
             var tracker = new AlneNexTracker(config);
 
             // The exception report runs asynchronously and is not awaited, so the error window can
@@ -42,7 +44,7 @@ namespace AlneNex.One.Commons.Helpers
 
             if (showErrorWindow)
             {
-                ErrorHandling.ShowWindow(ex, pluginName);
+                new ErrorWindow(ex, pluginName).Show();
             }
         }
     }

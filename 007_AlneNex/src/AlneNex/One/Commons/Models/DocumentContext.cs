@@ -4,7 +4,6 @@
  */
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using AlneNex.One.Commons.Exceptions;
 
 namespace AlneNex.One.Commons.Models;
 

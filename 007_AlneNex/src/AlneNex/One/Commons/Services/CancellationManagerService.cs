@@ -42,7 +42,7 @@ namespace AlneNex.One.Commons.Services
             forceClosed = false;
             cancellationTokenSource.Cancel();
             cancellationTokenSource.Dispose();
-            cancellationTokenSource = acjr.dbhh;
+            cancellationTokenSource = null;
         }
 
         private CancellationTokenSource TokenSource

@@ -11,9 +11,10 @@ using AlneNex.One.Commons.Helpers;
 using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.Commons.LegendUtil.Models;
 using AlneNex.One.Commons.Models;
-using AlneNex.One.Commons.Visualize;
+using AlneNex.One.Commons.Services;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.Commons.WindowControl;
+using AlneNex.One.LanguageDictionary;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -60,18 +61,18 @@ namespace AlneNex.One.Commons.Windows
         public CreateLegendWindow(List<string> existingNames, bool addCountParameter, ICustomLogger loggerInstance)
         {
             addFamilyParameters = addCountParameter;
-            this.InitializeComponent(loggerInstance);
+            LoggerInstance = loggerInstance;
             // The document comes from the active UI document when one exists, otherwise from the
             // cached Document; LoadTextStyles queries it.
-            if (RevitCacheService.ActiveUIDocument != null)
+            if (RevitService.CurrentUIApplication?.ActiveUIDocument != null)
             {
-                _doc = RevitCacheService.ActiveUIDocument.Document;
+                _doc = RevitService.CurrentUIApplication.ActiveUIDocument.Document;
             }
             else
             {
-                _doc = RevitCacheService.Document;
+                _doc = RevitService.CurrentUIApplication?.Application.Documents.Cast<Document>().FirstOrDefault();
             }
-            LogUtil.LogFunction(LoggerInstance);
+            LoggerInstance?.Enter();
             InitializeComponent();
             SetupDefaults();
             // The Create button's Command binding resolves CreateCommand against this DataContext;
@@ -88,7 +89,7 @@ namespace AlneNex.One.Commons.Windows
             SelectTitleStyle = TextStyles[0];
             SelectContentStyle = TextStyles[0];
 
-            LogUtil.LogFunctionEnd(LoggerInstance);
+            LoggerInstance?.Exit();
         }
 
         #endregion Constructor
@@ -283,7 +284,7 @@ namespace AlneNex.One.Commons.Windows
         {
             // SelectedItems is replaced only when the list closes, not while items are being
             // ticked.
-            SelectedItems = categoryFilter.GetSelectedItems();
+            SelectedItems = categoryFilter.SelectedItems;
         }
 
         private bool CanExecuteOkClick(object G)
@@ -298,10 +299,10 @@ namespace AlneNex.One.Commons.Windows
         {
             // Mode is Create when the button caption equals the localized create label, otherwise
             // Update.
-            Mode = (createButton.Content.ToString() == LanDictionary.UI.Commons.Commons.lblCreate) ? CreationMode.Create : CreationMode.Update;
-            // The chosen styles' numeric ids are wrapped back into ElementIds, so SelectTitleStyle
+            Mode = (createButton.Content.ToString() == LangDictCommon.Create) ? CreationMode.Create : CreationMode.Update;
+            // The chosen styles' numeric ids are wrapped back into ElementIds (with their spreadsheet font sizes), so SelectTitleStyle
             // and SelectContentStyle must be non-null here.
-            TextStyleResult = new TextStyleResult(new ElementId(SelectTitleStyle.Id), new ElementId(SelectContentStyle.Id), SelectTitleStyle.Name, SelectContentStyle.Name);
+            TextStyleResult = new TextStyleResult(new ElementId(SelectTitleStyle.StyleId), new ElementId(SelectContentStyle.StyleId), SelectTitleStyle.FontSizeInExcel, SelectContentStyle.FontSizeInExcel);
             // Setting DialogResult to true closes a window shown with ShowDialog and makes that
             // call return true.
             DialogResult = true;
@@ -314,7 +315,7 @@ namespace AlneNex.One.Commons.Windows
             // localized All entry comes first.
             selectedItems = new Dictionary<string, object>
             {
-                { LanDictionary.UI.Commons.Commons.All, "All" }
+                { LangDictCommon.All, "All" }
             };
 
             // firstItems and secondItems are parallel lists paired by index, so an entry added to
@@ -350,7 +351,7 @@ namespace AlneNex.One.Commons.Windows
             // A copy is marked selected, so every entry starts selected while the selection
             // dictionary stays separate from ItemsSource.
             var items = new Dictionary<string, object>(selectedItems);
-            ComboHelpers.SetSelectedItems(categoryFilter, items);
+            categoryFilter.SelectedItems = items;
             SelectedItems = items;
 
 
@@ -363,7 +364,7 @@ namespace AlneNex.One.Commons.Windows
             selectedItems = new Dictionary<string, object> { { ElementConstants.PARAMETER_CONSTANT, "ParameterValue" } };
             categoryFilter.ItemsSource = selectedItems;
             var items = new Dictionary<string, object>(selectedItems);
-            ComboHelpers.SetSelectedItems(categoryFilter, items);
+            categoryFilter.SelectedItems = items;
             SelectedItems = items;
         }
 

@@ -64,13 +64,13 @@ namespace AlneNex.One.Commons.Core.Base
         public abstract Result Execute();
 
         /// <summary>
-        /// Asks the licence check for this command's plugin. When it refuses, the sign-in window is
-        /// offered once and the check asked again; a second refusal stops the command with
-        /// LicenseNotValidException.
+        /// Asks the licence check under the name licensing was started with (the add-in's, one
+        /// licence for all its tools). When it refuses, the sign-in window is offered once and the
+        /// check asked again; a second refusal stops the command with LicenseNotValidException.
         /// </summary>
         protected void CheckLicense()
         {
-            var pluginName = _pluginInfo?.GetPluginName() ?? string.Empty;
+            var pluginName = AlneNexApplication.PluginName ?? string.Empty;
             if (LicenseChecker.IsLicenseValid(pluginName)) return;
             LicenseChecker.Login(pluginName);
             if (LicenseChecker.IsLicenseValid(pluginName)) return;

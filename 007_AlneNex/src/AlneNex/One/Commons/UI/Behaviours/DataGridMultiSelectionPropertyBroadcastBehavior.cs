@@ -325,7 +325,7 @@ public sealed class DataGridMultiSelectionPropertyBroadcastBehavior : Behavior<D
     private static void ApplyChangedPropertyToTarget(object source, object target, string propertyName)
     {
         if (target is IRowPropertyBroadcastResolver resolver &&
-            resolver.TryResolveValueForBroadcast(source, propertyName))
+            resolver.TryApplyBroadcast(source, propertyName))
         {
             return;
         }

@@ -6,7 +6,6 @@
  * the first one.
  */
 using System;
-using AlneNex.One.Commons.WPF.Extensions;
 using AlneNex.One.UIBehaviours;
 using System.Threading;
 using System.Windows;

@@ -13,10 +13,10 @@ namespace AlneNex.One.Commons.UI.UserControls
         /// </summary>
         public static bool ValidateWithoutUpdate(FrameworkElement fe, DependencyProperty dp, bool convert = false)
         {
-            // GetBindingExpression returns null when the property is not bound, and
-            // ValidateNoUpdate receives that expression as is.
+            // GetBindingExpression returns null when the property is not bound, which counts as
+            // valid.
             BindingExpression be = BindingOperations.GetBindingExpression(fe, dp);
-            return ValidationService.ValidateNoUpdate(be);
+            return be?.ValidateWithoutUpdate() ?? true;
         }
 
         public static bool HasCriticalErrors(BindingExpression be)

@@ -11,7 +11,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using AlneNex.One.Commons.Googledirve;
-using AlneNex.One.Commons.UI.ocutil;
 using Google.Apis.Auth.OAuth2;
 using Support;
 using Syncfusion.UI.Xaml.ProgressBar;

@@ -4,6 +4,8 @@
  * entries with the same display name match in sets and dictionaries whatever their IsBuiltIn flag.
  */
 using System;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.Interfaces;
 
 namespace AlneNex.One.Commons.VisualizeFeature.Models
 {
@@ -72,8 +74,7 @@ namespace AlneNex.One.Commons.VisualizeFeature.Models
         }
 
         /// <summary>
-        /// A null DisplayName hashes to 0. Any exception is passed to WriteProblemAsync without
-        /// awaiting, and 0 is returned.
+        /// A null DisplayName hashes to 0. Any exception is logged, and 0 is returned.
         /// </summary>
         public override int GetHashCode()
         {
@@ -84,7 +85,7 @@ namespace AlneNex.One.Commons.VisualizeFeature.Models
             }
             catch (Exception ex)
             {
-                _ = ex.WriteProblemAsync();
+                GeneralFunction.GetService<ICustomLogger>()?.LogError(ex);
             }
             return 0;
         }

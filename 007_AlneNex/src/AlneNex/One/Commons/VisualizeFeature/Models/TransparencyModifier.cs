@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Autodesk.Revit.DB;
+using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Interfaces;
 using Support;
 using Color = System.Windows.Media.Color;
@@ -83,7 +84,7 @@ namespace AlneNex.One.Commons.VisualizeFeature.Models
             }
             catch (Exception e)
             {
-                Singleton285.ciyb().GetService<ICustomLogger>(false).Error(e);
+                GeneralFunction.Container.GetService<ICustomLogger>(false).Error(e);
             }
         }
 

@@ -29,7 +29,7 @@ namespace AlneNex.One.Commons.VisualizeFeature.Models
 
         public ViewType Type => viewType;
 
-        public string ViewTypeString => yq.albm(Type);
+        public string ViewTypeString => Type.ToString();
 
         public View Element
         {
@@ -41,7 +41,7 @@ namespace AlneNex.One.Commons.VisualizeFeature.Models
             set
             {
                 view = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
 
@@ -58,7 +58,7 @@ namespace AlneNex.One.Commons.VisualizeFeature.Models
             set
             {
                 name = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
 
@@ -87,7 +87,7 @@ namespace AlneNex.One.Commons.VisualizeFeature.Models
             set
             {
                 isSelected = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
     }

@@ -4,7 +4,6 @@
  * removes them when set to false. The behaviours therefore keep no per-box state and can be
  * toggled at run time. Only TextBox targets are affected; other elements are ignored.
  */
-using AlneNex.One.LanDict.Common;
 
 using System.Windows;
 using System.Windows.Controls;

@@ -6,7 +6,6 @@
  * property change so the rules rerun without writing the source.
  */
 using AlneNex.One.Commons.ViewModel;
-using AlneNex.One.LanDict.Common;
 using AlneNex.One.UnitTextBox.UI.Behaviors;
 using AlneNex.One.UnitTextBox.UI.Validation;
 

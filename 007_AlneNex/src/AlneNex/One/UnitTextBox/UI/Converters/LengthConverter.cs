@@ -7,7 +7,6 @@
  */
 using Autodesk.Revit.DB;
 
-using AlneNex.One.LanDict.Common;
 using System;
 using System.Globalization;
 using System.Windows.Data;

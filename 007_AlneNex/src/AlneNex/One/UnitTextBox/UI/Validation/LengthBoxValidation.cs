@@ -3,7 +3,6 @@
  * LengthStringConverter to parse it. A failure becomes an ErrorObject of type Error that the error
  * converters display.
  */
-using AlneNex.One.LanDict.Common;
 using System.Windows.Controls;
 
 namespace AlneNex.One.UnitTextBox.UI.Validation

@@ -3,7 +3,6 @@
  * appended, so items already present keep their place and order.
  */
 using AlneNex.One.Commons.ViewModel;
-using AlneNex.One.LanDict.Common;
 using System;
 using System.Collections.Generic;
 

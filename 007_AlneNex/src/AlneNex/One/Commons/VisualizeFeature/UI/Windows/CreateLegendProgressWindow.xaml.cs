@@ -1,7 +1,7 @@
 /*
  * Shows the progress of legend drawing that runs through a Revit external event. Once the window
  * has rendered, it builds a VisualizationExternalEvent from the stored document, window handles,
- * scale, style flag and logger, queues it on ExternalEventHandler and raises the event.
+ * scale, style flag and logger, queues it on the add-in's shared external event and raises it.
  * ReadProgress callbacks update the bar through the dispatcher. TaskFinished raises a further
  * LegendExportationTask event and closes the window.
  */
@@ -11,10 +11,12 @@ using System.Windows;
 using System.Windows.Threading;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.Commons.VisualizeFeature.Tasks;
 using AlneNex.One.Commons.WindowControl;
+using AlneNex.One.LanguageDictionary;
 using Support;
 
 namespace AlneNex.One.Commons.VisualizeFeature.UI.Windows
@@ -46,15 +48,15 @@ namespace AlneNex.One.Commons.VisualizeFeature.UI.Windows
             _isCustomStyle = isCustomStyle;
             _logger = customLogger;
             InitializeComponent();
-            // Only Update and New set a status line; any other mode leaves the text empty.
+            // Only Update and Create set a status line; any other mode leaves the text empty.
             switch (mode)
             {
                 case CreationMode.Update:
-                    statusText.Text = LangResources.UpdatingLegend;
+                    statusText.Text = LangDictCommon.UpdatingLegend;
                     break;
 
-                case CreationMode.New:
-                    statusText.Text = LangResources.CreatingLegend;
+                case CreationMode.Create:
+                    statusText.Text = LangDictCommon.CreatingLegend;
                     break;
             }
         }
@@ -90,9 +92,9 @@ namespace AlneNex.One.Commons.VisualizeFeature.UI.Windows
         /// </summary>
         private void wndParameterProgres_ContentRendered(object sender, EventArgs e)
         {
-            var legendCopier = new VisualizationExternalEvent(_uidoc, this.Hwnd(), this.UIWindow(), _scale, _isCustomStyle, _logger);
-            legendCopier.AddTransactionName(_pluginName + "_CreateLegend");
-            legendCopier.SetUpdatedLegend(_updatedLegend);
+            var legendCopier = new VisualizationExternalEvent(_uidoc, DrawingInputs, ViewName, _scale, _isCustomStyle, _logger);
+            legendCopier.SetName(_pluginName + "_CreateLegend");
+            legendCopier.UpdatedLegendView = _updatedLegend;
             legendCopier.ReadProgress += UpdateUI;
             legendCopier.TaskFinished += () =>
             {
@@ -100,8 +102,8 @@ namespace AlneNex.One.Commons.VisualizeFeature.UI.Windows
                 s.Raise();
                 Close();
             };
-            ExternalEventHandler.Instance.SetTask(legendCopier);
-            ExternalEventHandler.ExternalEvent.Raise();
+            GeneralFunction.RaiseEvent(RevitApplication.EventHandler, legendCopier);
+            RevitApplication.EventHandler.Raise();
         }
 
         #endregion
@@ -125,7 +127,7 @@ namespace AlneNex.One.Commons.VisualizeFeature.UI.Windows
         private void UpdateProgress(int percent)
         {
             progressBar.Value = percent;
-            percentLabel.Content = $"{LangResources.CreatingLegend} {percent}%";
+            percentLabel.Content = $"{LangDictCommon.CreatingLegend} {percent}%";
         }
 
         #endregion
@@ -133,7 +135,7 @@ namespace AlneNex.One.Commons.VisualizeFeature.UI.Windows
         private void wndParameterProgres_Loaded(object sender, RoutedEventArgs e)
         {
             // Starts the label at 0% before the first progress report arrives.
-            percentLabel.Content = $"{LangResources.CreatingLegend} 0%";
+            percentLabel.Content = $"{LangDictCommon.CreatingLegend} 0%";
         }
     }
 }

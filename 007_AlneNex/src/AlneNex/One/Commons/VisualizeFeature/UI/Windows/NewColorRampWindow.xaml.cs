@@ -1,7 +1,7 @@
 /*
  * Opens a window for naming a colour ramp and picking its colours, driven by a
  * NewColorRampViewModel built from the mode, an optional existing ramp and the plugin context.
- * When it closes, the window returned by OWindow() is enabled again and restored to its normal
+ * When it closes, its owner window is enabled again and restored to its normal
  * state.
  */
 using System;
@@ -20,15 +20,15 @@ namespace AlneNex.One.Commons.VisualizeFeature.UI.Windows
         public NewColorRampWindow(RampPlguinContext plguinContext, NewRampMode mode = NewRampMode.New, ColorRamp ramp = null)
         {
             DataContext = new NewColorRampViewModel(this, mode, ramp, plguinContext);
-            this.InitiallizeUI();
+            InitializeComponent();
         }
 
         #region events handlers
 
         private void NewColorRampWindow_Closed(object sender, EventArgs e)
         {
-            OWindow().IsEnabled = true;
-            OWindow().WindowState = WindowState.Normal;
+            Owner.IsEnabled = true;
+            Owner.WindowState = WindowState.Normal;
         }
 
         #endregion
