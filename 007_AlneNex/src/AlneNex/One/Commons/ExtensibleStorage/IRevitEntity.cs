@@ -1,10 +1,9 @@
 /*
- * Marks a class whose instances are stored in Revit's extensible storage under the schema its
- * SchemaAttribute names; a property of such a type becomes a sub-schema field.
+ * Marks a class whose properties are kept in Revit extensible storage; the class carries a
+ * SchemaAttribute and its stored properties a FieldAttribute.
  */
-namespace AlneNex.One.Commons.ExtensibleStorage
+namespace AlneNex.One.Commons.ExtensibleStorage;
+
+public interface IRevitEntity
 {
-    public interface IRevitEntity
-    {
-    }
 }

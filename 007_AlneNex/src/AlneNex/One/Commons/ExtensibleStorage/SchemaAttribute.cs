@@ -1,24 +1,23 @@
 /*
- * Names the extensible-storage schema of an IRevitEntity class: its GUID, its name and its
- * documentation.
+ * Names the extensible storage schema of an IRevitEntity class: its GUID, its schema name and an
+ * optional documentation text. Field creators read GUID to link sub-schemas.
  */
+namespace AlneNex.One.Commons.ExtensibleStorage;
+
 using System;
 
-namespace AlneNex.One.Commons.ExtensibleStorage
+[AttributeUsage(AttributeTargets.Class)]
+public class SchemaAttribute : Attribute
 {
-    [AttributeUsage(AttributeTargets.Class)]
-    public class SchemaAttribute : Attribute
+    public SchemaAttribute(string guid, string schemaName)
     {
-        public SchemaAttribute(string guid, string schemaName)
-        {
-            GUID = new Guid(guid);
-            SchemaName = schemaName;
-        }
-
-        public Guid GUID { get; }
-
-        public string SchemaName { get; }
-
-        public string Documentation { get; set; }
+        this.GUID = new Guid(guid);
+        this.SchemaName = schemaName;
     }
+
+    public Guid GUID { get; }
+
+    public string SchemaName { get; }
+
+    public string Documentation { get; set; }
 }
