@@ -6,6 +6,7 @@ namespace Autodesk.Windows
         public RibbonPanelSource Source { get; set; } = new RibbonPanelSource();
         public bool IsVisible { get; set; } = true;
         public bool IsEnabled { get; set; } = true;
+        public System.Windows.Media.Brush CustomPanelBackground { get; set; }
 
         /// <summary>The item with the id, searched in row panels and split buttons too when searchRecursive.</summary>
         public RibbonItem FindItem(string id, bool searchRecursive) => Find(Source.Items, id, searchRecursive);

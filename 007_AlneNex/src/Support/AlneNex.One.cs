@@ -1113,7 +1113,7 @@ namespace Support
             }
         }
     }
-    internal static class LevelComparers
+    internal static partial class LevelComparers
     {
         /// <summary>
         /// Comparisons for sorting Revit levels and P2RFALevel models, plus a cached level

@@ -37,6 +37,16 @@ namespace Support
 
         public event TaskFinishedHandler? TaskFinished;
 
+        /// <summary>
+        /// Makes the shared handler and its external event. Revit only creates external events in
+        /// an API context, so the commands call this before their windows open.
+        /// </summary>
+        internal static void HandlerParameter()
+        {
+            HandlerInstance = new ImporterEvent();
+            HandlerEvent = ExternalEvent.Create(HandlerInstance);
+        }
+
         public void Execute(UIApplication app)
         {
             Description.Log();

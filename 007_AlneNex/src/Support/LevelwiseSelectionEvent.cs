@@ -51,16 +51,26 @@ namespace Support
 
         public event TaskFinishedHandler? TaskFinished;
 
+        /// <summary>
+        /// Makes the shared handler and its external event. Revit only creates external events in
+        /// an API context, so the command calls this before its window opens.
+        /// </summary>
+        internal static void Initialize()
+        {
+            HandlerInstance = new LevelwiseSelectionEvent();
+            HandlerEvent = ExternalEvent.Create(HandlerInstance);
+        }
+
         public void Execute(UIApplication app)
         {
             Description.Log();
 
             var doc = app.ActiveUIDocument.Document;
 
-            // Both levels must be set, and only their Elevation values are used, together with the
-            // offsets and the clouds' min and max elevation. A null or empty result skips the
-            // transaction entirely.
-            var levelsFilterPlaneFromSelectedLevels = DerivativeProvider.ComputeLevelwisePlanes(FirstLevel!.Elevation, NextLevel!.Elevation, FirstLevelOffset, NextLevelOffset, PointCloudMinElevation, PointCloudMaxElevation);
+            // Both levels must be set, and only their Offset values (the level elevations) are used,
+            // together with the offsets and the clouds' min and max elevation. A null or empty
+            // result skips the transaction entirely.
+            var levelsFilterPlaneFromSelectedLevels = DerivativeProvider.ComputeLevelwisePlanes(FirstLevel!.Offset, NextLevel!.Offset, FirstLevelOffset, NextLevelOffset, PointCloudMinElevation, PointCloudMaxElevation);
             if (levelsFilterPlaneFromSelectedLevels != null && levelsFilterPlaneFromSelectedLevels.Count > 0)
             {
                 IsSelectionDone = true;
@@ -78,9 +88,9 @@ namespace Support
                         selectionInfo.PointCloud = item;
 
                         // add level wise selection boundaries
-                        selectionInfo.PlanesClip.Add(levelsFilterPlaneFromSelectedLevels);
-                        selectionInfo.PointCloudCount = PointClouds!.Count;
-                        selectionInfo.SelOperation = SelectionOperation.SELECT_BETWEEN_LEVELS;
+                        selectionInfo.AppliedFilterPlanes.Add(levelsFilterPlaneFromSelectedLevels);
+                        selectionInfo.SelectedPointClouds = PointClouds!.Count;
+                        selectionInfo.CurrentOperationPerformed = SelectionOperation.SELECT_BETWEEN_LEVELS;
 
                         // highlight the selected point cloud
                         SelectionState.SelectPointCloudOnly(item);

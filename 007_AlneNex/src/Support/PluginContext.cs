@@ -11,7 +11,7 @@ using AlneNex.One.Commons.Logs;
 
 namespace Support
 {
-    internal static class PluginContext
+    internal static partial class PluginContext
     {
         private static string pluginName;
         private static Window mainWindow;

@@ -9,7 +9,7 @@ using AlneNex.One.PointKit.Models;
 
 namespace Support
 {
-    internal static class SelectionState
+    internal static partial class SelectionState
     {
         private static PointCloudInstance pointCloudInstance;
         private static List<SelectionInfo> savedSelections = new List<SelectionInfo>();

@@ -27,6 +27,7 @@ namespace Autodesk.Revit.ApplicationServices
         public string CurrentUsersDataFolderPath { get; set; } = System.IO.Path.GetTempPath();
         public string CurrentUserAddinsLocation { get; set; } = System.IO.Path.GetTempPath();
         public string AllUsersAddinsLocation { get; set; } = System.IO.Path.GetTempPath();
+        public string FamilyTemplatePath { get; set; } = System.IO.Path.GetTempPath();
         public bool IsValidObject => true;
 
         public string SharedParametersFilename
@@ -42,10 +43,10 @@ namespace Autodesk.Revit.ApplicationServices
             return sharedParameterFile ??= new DefinitionFile(sharedParametersFilename);
         }
 
-        /// <summary>Stand-in: a document of the session (what opening a file gives); it is added to Documents.</summary>
+        /// <summary>Stand-in: the open document of the session with that path, else a new one (what opening a file gives), added to Documents.</summary>
         public Document OpenDocumentFile(string fileName)
         {
-            foreach (Document d in Documents) if (d.PathName == fileName) return d;
+            foreach (Document d in Documents) if (d.PathName == fileName && d.IsValidObject) return d;
             var doc = new Document(System.IO.Path.GetFileNameWithoutExtension(fileName), fileName.EndsWith(".rfa", StringComparison.OrdinalIgnoreCase))
             { PathName = fileName, Application = this };
             AddDocument(doc);

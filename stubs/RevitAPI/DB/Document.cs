@@ -131,6 +131,15 @@ namespace Autodesk.Revit.DB
         public ElementId GetDefaultFamilyTypeId(ElementId categoryId) =>
             elements.Values.OfType<FamilySymbol>().FirstOrDefault(t => t.Category?.Id == categoryId)?.Id ?? ElementId.InvalidElementId;
 
+        /// <summary>Imports a DWG or DXF file as an ImportInstance named after the file; a missing file throws.</summary>
+        public bool Import(string file, DWGImportOptions options, View view, out ElementId elementId)
+        {
+            EnsureModifiable();
+            if (!System.IO.File.Exists(file)) throw new Exceptions.ArgumentException("The file does not exist.");
+            elementId = Add(new ImportInstance { Name = System.IO.Path.GetFileName(file) }).Id;
+            return true;
+        }
+
         public bool Close() => Close(true);
         public bool Close(bool saveModified) { IsValidObject = false; return true; }
         public void Save() { IsModified = false; }

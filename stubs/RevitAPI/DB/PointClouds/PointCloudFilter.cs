@@ -17,7 +17,8 @@ namespace Autodesk.Revit.DB.PointClouds
             var inside = corners.Count(c => TestPoint(new CloudPoint(c.X, c.Y, c.Z, 0)));
             return inside == 8 ? 1 : inside == 0 ? -1 : 0;
         }
-        public void PrepareForCell(XYZ min, XYZ max, int numTests) { }
+        /// <summary>True when no point in the box can pass.</summary>
+        public bool PrepareForCell(XYZ min, XYZ max, int numTests) => TestCell(min, max) == -1;
         public void Dispose() { }
     }
 }

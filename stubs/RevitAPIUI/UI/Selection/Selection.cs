@@ -1,4 +1,5 @@
-// Revit API stand-in (host program): the user's selection in a document; picking throws OperationCanceledException (no user here).
+// Revit API stand-in (host program): the user's selection in a document; picking throws OperationCanceledException (no user here),
+// except PickBox, which answers the boxes a test queues in PickedBoxes.
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
@@ -37,7 +38,9 @@ namespace Autodesk.Revit.UI.Selection
         public XYZ PickPoint() => throw Cancelled();
         public XYZ PickPoint(string statusPrompt) => throw Cancelled();
         public XYZ PickPoint(ObjectSnapTypes snapSettings, string statusPrompt) => throw Cancelled();
-        public PickedBox PickBox(PickBoxStyle style) => throw Cancelled();
-        public PickedBox PickBox(PickBoxStyle style, string statusPrompt) => throw Cancelled();
+        /// <summary>Stand-in helper: the boxes the user draws, in order, for PickBox to answer; with none left, the pick is cancelled.</summary>
+        public Queue<PickedBox> PickedBoxes { get; } = new Queue<PickedBox>();
+        public PickedBox PickBox(PickBoxStyle style) => PickedBoxes.Count > 0 ? PickedBoxes.Dequeue() : throw Cancelled();
+        public PickedBox PickBox(PickBoxStyle style, string statusPrompt) => PickBox(style);
     }
 }

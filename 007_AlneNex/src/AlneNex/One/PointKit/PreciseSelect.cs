@@ -62,7 +62,7 @@ namespace AlneNex.One.PointKit
                 UIApplication uiApp = this._uiApp;
                 UIDocument uiDocument = uiApp.ActiveUIDocument;
 
-                PluginContext.HideInput(uiDoc, "PointKit", uiApp);
+                PluginContext.Initialize(uiDoc, "PointKit", uiApp);
 
                 if (!LevelComparers.IsFamilyDocument(doc))
                 {

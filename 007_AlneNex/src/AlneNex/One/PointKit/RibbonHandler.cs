@@ -2,7 +2,7 @@
  * Builds the add-in's ribbon panel and keeps per-document point selections in static state while
  * Revit documents are opened, switched, edited and closed. AddPusuButtons runs once at startup. It
  * creates the stacked buttons, subscribes the document and view events and registers the point
- * cloud engine. The event handlers copy the shared SavedSelectionSettingTUs lists into
+ * cloud engine. The event handlers copy the shared SelectionState lists into
  * AllSavedSelections, an entry for each document title, and restore them from it. The availability
  * classes read that same state to decide when Undo, Redo and Reset are enabled.
  */
@@ -23,9 +23,10 @@ using Autodesk.Revit.DB.PointClouds;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Events;
 //
-using AlneNex.WpfControls.Logging;
 using AlneNex.One.PointKit.Core;
 using AlneNex.One.PointKit.Core.Base;
+using AlneNex.One.PointKit.Core.ExternalCommands;
+using AlneNex.One.PointKit.DB;
 using AlneNex.One.PointKit.Models;
 using AlneNex.One.PointKit.Helpers;
 using Support;
@@ -50,8 +51,8 @@ public class RibbonHandler
     static string _pluginName = "PointKit";
     internal static string PluginName { get => _pluginName; set => _pluginName = value; }
     /// <summary>
-    /// One entry for each document title (Item1), holding copies of its set points (Item2),
-    /// avoidance points (Item3) and imported add-in points (Item4). Lookups use FirstOrDefault or
+    /// One entry for each document title (Item1), holding copies of its selection operations
+    /// (Item2), saved selections (Item3) and undone selections (Item4). Lookups use FirstOrDefault or
     /// Find, so only the first entry with a given title is ever read.
     /// </summary>
     internal static List<Tuple<string, List<SelectionInfo>, List<SelectionInfo>, List<SelectionInfo>>> AllSavedSelections { get; set; } = [];
@@ -86,19 +87,7 @@ public class RibbonHandler
         // as an owner.
         RevitMainWindow = Window.GetWindow(HwndSource.FromHwnd(application.MainWindowHandle).RootVisual);
 
-        application.ControlledApplication.DocumentOpened += OnDocumentOpened;
-        application.ControlledApplication.DocumentClosing += OnDocumentClosing;
-        application.ControlledApplication.DocumentChanged += OnDocumentChanged;
-        application.ViewActivated += OnViewActivated;
-
-        // Resets all shared selection state so that every list starts empty for the session.
-        RibbonHandler.AllSavedSelections = [];
-        _previousDocName = string.Empty;
-        SavedSelectionSettingTUs.SetPointsTUs = [];
-        SavedSelectionSettingTUs.SetAvoidancePointsTUs = [];
-        SavedSelectionSettingTUs.ImportedAddInPointsTUs = [];
-
-        RibbonHandler.AllOpenedDocuments = [];
+        Start(application);
 
         SplitButtonData selectPointsData = new SplitButtonData("Select Points", Resources.selectPts);
         PushButtonData exportData = GetPushButtonData(panel, "Export", Resources.ExportCommand, typeof(ExportCommand), assemblyLocation);
@@ -143,7 +132,7 @@ public class RibbonHandler
         redoData.LargeImage = Resources.RedoLargeImage.ToBitmapSource();
         redoData.AvailabilityClassName = typeof(RedoAvailableIfOpenDoc).FullName;
 
-        PushButtonData showHideData = GetPushButtonData(panel, "Show/Hide", Resources.visivility, typeof(ShowHideCommand), assemblyLocation);
+        PushButtonData showHideData = GetPushButtonData(panel, "Show/Hide", Resources.visivility, typeof(HideCommand), assemblyLocation);
         showHideData.ToolTip = Resources.ShowHideToolTip;
         showHideData.Image = Resources.ShowHideImage.ToBitmapSource();
         showHideData.LargeImage = Resources.ShowHideLargeImage.ToBitmapSource();
@@ -159,25 +148,46 @@ public class RibbonHandler
         Imp3.Size = Autodesk.Windows.RibbonItemSize.Large;
 
 
+    }
+
+    /// <summary>
+    /// The session part of the start, run by AddPusuButtons and by the add-in's start, which
+    /// builds the ribbon itself: it hooks the events that keep AllSavedSelections in step, starts
+    /// every selection list empty and registers the point cloud engine.
+    /// </summary>
+    public void Start(UIControlledApplication application)
+    {
+        application.ControlledApplication.DocumentOpened += OnDocumentOpened;
+        application.ControlledApplication.DocumentClosing += OnDocumentClosing;
+        application.ControlledApplication.DocumentChanged += OnDocumentChanged;
+        application.ViewActivated += OnViewActivated;
+
+        // Resets all shared selection state so that every list starts empty for the session.
+        RibbonHandler.AllSavedSelections = [];
+        _previousDocName = string.Empty;
+        SelectionState.AllSelectionsOperations = [];
+        SelectionState.SavedSelections = [];
+        SelectionState.RedoSelections = [];
+
+        RibbonHandler.AllOpenedDocuments = [];
+
         try
         {
             // The engine identifier is compared case-insensitively against the registered engines.
             // Registering and caching happen only when it is absent, so a second call adds
             // nothing. Any failure is logged and does not stop startup.
-            var existPointCloudEngine = PointCloudEngineRegistry.GetSupportedEngines().ToList().Any(x => x.Equals("AlneNex_pts,Diroot_xyz", StringComparison.OrdinalIgnoreCase));
-            IPointCloudEngine engine = new PointCloudEngine(PointCloudEngine.PointCloudEngineType.FileBased);
+            var existPointCloudEngine = PointCloudEngineRegistry.GetSupportedEngines().ToList().Any(x => x.Equals(DBConstants.EngineIdentifier, StringComparison.OrdinalIgnoreCase));
+            IPointCloudEngine engine = new Core.Base.PointCloudEngine.BasicPointCloudEngine(Core.Base.PointCloudEngine.PointCloudEngineType.FileBased);
             if (!existPointCloudEngine)
             {
-                PointCloudEngineRegistry.RegisterPointCloudEngine("AlneNex_pts,Diroot_xyz", engine, true);
-                PointCloudEngineCache.Register("AlneNex_pts,Diroot_xyz");
+                PointCloudEngineRegistry.RegisterPointCloudEngine(DBConstants.EngineIdentifier, engine, true);
+                PointCloudEngineCache.Register(DBConstants.EngineIdentifier);
             }
         }
         catch (Exception ex)
         {
-            App.Logger.LogError(ex);
+            PluginContext.LoggerInstance.LogError(ex);
         }
-
-
     }
     /// <summary>
     /// Walks the AdWindows ribbon for the first tab and panel whose titles match, then finds the
@@ -224,12 +234,12 @@ public class RibbonHandler
     {
         SetPushButton(splitButton, string.Empty, Resources.smallimsaveselection.ToBitmapSource(), Resources.redcolor1.ToBitmapSource());
         splitButton.IsSynchronizedWithCurrentItem = false;
-        PushButton selectPoints = AddSplitPushButton(splitButton, "Select Points", Resources.selectPts, typeof(SelectPointsCommand), assemblyLocation);
+        PushButton selectPoints = AddSplitPushButton(splitButton, "Select Points", Resources.selectPts, typeof(PreciseSelect), assemblyLocation);
         SetPushButton(selectPoints, Resources.SelectPointsToolTip, Resources.smallimsaveselection.ToBitmapSource(), Resources.redcolor1.ToBitmapSource());
         // Both selection commands are enabled only when the active view holds a point cloud that
         // can be hidden.
         selectPoints.AvailabilityClassName = typeof(AvailableIfOpenDoc).FullName;
-        PushButton selectBetweenLevels = AddSplitPushButton(splitButton, "Select Between Levels", Resources.selectBtwnPts, typeof(SelectBetweenLevelsCommand), assemblyLocation);
+        PushButton selectBetweenLevels = AddSplitPushButton(splitButton, "Select Between Levels", Resources.selectBtwnPts, typeof(SelectBetweenLevels), assemblyLocation);
         SetPushButton(selectBetweenLevels, Resources.SelectBetweenLevelsToolTip, Resources.SelectBetweenLevelsImage.ToBitmapSource(), Resources.SelectBetweenLevelsLargeImage.ToBitmapSource());
         selectBetweenLevels.AvailabilityClassName = typeof(AvailableIfOpenDoc).FullName;
     }
@@ -242,8 +252,8 @@ public class RibbonHandler
     {
         SetPushButton(splitButton, string.Empty, Resources.ImportImage.ToBitmapSource(), Resources.ImportLargeImage.ToBitmapSource());
         splitButton.IsSynchronizedWithCurrentItem = false;
-        SetPushButton(AddSplitPushButton(splitButton, "Import DXF File", Resources.impoort1, typeof(ImportDxfCommand), assemblyLocation), string.Empty, Resources.ImportImage.ToBitmapSource(), Resources.ImportLargeImage.ToBitmapSource());
-        PushButton importPts = AddSplitPushButton(splitButton, "Import ASCII point cloud file", Resources.ImportPts, typeof(ImportPtsCommand), assemblyLocation);
+        SetPushButton(AddSplitPushButton(splitButton, "Import DXF File", Resources.impoort1, typeof(ImportCommand), assemblyLocation), string.Empty, Resources.ImportImage.ToBitmapSource(), Resources.ImportLargeImage.ToBitmapSource());
+        PushButton importPts = AddSplitPushButton(splitButton, "Import ASCII point cloud file", Resources.ImportPts, typeof(ImportPointCloudCommand), assemblyLocation);
         SetPushButton(importPts, string.Empty, Resources.ImportImage.ToBitmapSource(), Resources.ImportLargeImage.ToBitmapSource());
         // Enabled in any non-family document, even one with no point cloud yet, since this command
         // is the one that brings points in.
@@ -277,7 +287,7 @@ public class RibbonHandler
     /// <summary>
     /// Swaps the shared selection lists when the active view moves to another document. For
     /// example, switching from A to B stores the live lists into A's entry, or creates one if A has
-    /// both set and avoidance points, and clears the selection. It then loads copies of B's entry
+    /// both selection operations and saved selections, and clears the selection. It then loads copies of B's entry
     /// into the live lists.
     /// </summary>
     void OnViewActivated(object sender, ViewActivatedEventArgs e)
@@ -297,23 +307,23 @@ public class RibbonHandler
                 if (savedSelectionTUs != null)
                 {
                     savedSelectionTUs.Item2.Clear();
-                    savedSelectionTUs.Item2.AddRange(SavedSelectionSettingTUs.SetPointsTUs);
+                    savedSelectionTUs.Item2.AddRange(SelectionState.AllSelectionsOperations);
                     savedSelectionTUs.Item3.Clear();
-                    savedSelectionTUs.Item3.AddRange(SavedSelectionSettingTUs.SetAvoidancePointsTUs);
+                    savedSelectionTUs.Item3.AddRange(SelectionState.SavedSelections);
                     savedSelectionTUs.Item4.Clear();
-                    savedSelectionTUs.Item4.AddRange(SavedSelectionSettingTUs.ImportedAddInPointsTUs);
+                    savedSelectionTUs.Item4.AddRange(SelectionState.RedoSelections);
                     SelectionState.ClearSelection();
                 }
                 else
                 {
-                    // A new entry is created only when both the set list and the avoidance list
-                    // are non-empty. A document with set points but no avoidance points gets no
+                    // A new entry is created only when both the operations list and the saved list
+                    // are non-empty. A document with operations but no saved selections gets no
                     // entry.
-                    if (SavedSelectionSettingTUs.SetPointsTUs.Count > 0)
+                    if (SelectionState.AllSelectionsOperations.Count > 0)
                     {
-                        if (SavedSelectionSettingTUs.SetAvoidancePointsTUs.Count > 0)
+                        if (SelectionState.SavedSelections.Count > 0)
                         {
-                            RibbonHandler.AllSavedSelections.Add(new Tuple<string, List<SelectionInfo>, List<SelectionInfo>, List<SelectionInfo>>(_previousDocName, new List<SelectionInfo>(SavedSelectionSettingTUs.SetPointsTUs), new List<SelectionInfo>(SavedSelectionSettingTUs.SetAvoidancePointsTUs), new List<SelectionInfo>(SavedSelectionSettingTUs.ImportedAddInPointsTUs)));
+                            RibbonHandler.AllSavedSelections.Add(new Tuple<string, List<SelectionInfo>, List<SelectionInfo>, List<SelectionInfo>>(_previousDocName, new List<SelectionInfo>(SelectionState.AllSelectionsOperations), new List<SelectionInfo>(SelectionState.SavedSelections), new List<SelectionInfo>(SelectionState.RedoSelections)));
                         }
                     }
                     SelectionState.ClearSelection();
@@ -323,20 +333,20 @@ public class RibbonHandler
                 // change the stored entry until it is saved again.
                 if (savedSelections != null)
                 {
-                    SavedSelectionSettingTUs.SetPointsTUs = new List<SelectionInfo>(savedSelections.Item2);
-                    SavedSelectionSettingTUs.SetAvoidancePointsTUs = new List<SelectionInfo>(savedSelections.Item3);
-                    SavedSelectionSettingTUs.ImportedAddInPointsTUs = new List<SelectionInfo>(savedSelections.Item4);
+                    SelectionState.AllSelectionsOperations = new List<SelectionInfo>(savedSelections.Item2);
+                    SelectionState.SavedSelections = new List<SelectionInfo>(savedSelections.Item3);
+                    SelectionState.RedoSelections = new List<SelectionInfo>(savedSelections.Item4);
                 }
                 else
                 {
                     // With no entry for the new document, the current live lists are stored under
                     // the new title under the same two-list condition, and the selection is
                     // cleared.
-                    if (SavedSelectionSettingTUs.SetPointsTUs.Count > 0)
+                    if (SelectionState.AllSelectionsOperations.Count > 0)
                     {
-                        if (SavedSelectionSettingTUs.SetAvoidancePointsTUs.Count > 0)
+                        if (SelectionState.SavedSelections.Count > 0)
                         {
-                            RibbonHandler.AllSavedSelections.Add(new Tuple<string, List<SelectionInfo>, List<SelectionInfo>, List<SelectionInfo>>(currentDocName, new List<SelectionInfo>(SavedSelectionSettingTUs.SetPointsTUs), new List<SelectionInfo>(SavedSelectionSettingTUs.SetAvoidancePointsTUs), new List<SelectionInfo>(SavedSelectionSettingTUs.ImportedAddInPointsTUs)));
+                            RibbonHandler.AllSavedSelections.Add(new Tuple<string, List<SelectionInfo>, List<SelectionInfo>, List<SelectionInfo>>(currentDocName, new List<SelectionInfo>(SelectionState.AllSelectionsOperations), new List<SelectionInfo>(SelectionState.SavedSelections), new List<SelectionInfo>(SelectionState.RedoSelections)));
                         }
                     }
                     SelectionState.ClearSelection();
@@ -384,7 +394,7 @@ public class RibbonHandler
             bool removedFromSavedList = RibbonHandler.AllSavedSelections.Remove(savedSelection);
             // The active document is read from the application that CommandData keeps. A null
             // application or no active document skips the clearing.
-            var app = CommandData.Application;
+            var app = PluginContext.UiApp;
             if (app?.ActiveUIDocument != null)
                 if (app.ActiveUIDocument.Document.Title == args.Document.Title)
                 {
@@ -396,7 +406,7 @@ public class RibbonHandler
         {
             // Documents without a saved entry have their selection cleared only when
             // IsAvoidClearSelection is false.
-            var app = CommandData.Application;
+            var app = PluginContext.UiApp;
             if (app?.ActiveUIDocument != null)
                 if (app.ActiveUIDocument.Document.Title == args.Document.Title)
                 {
@@ -428,15 +438,15 @@ public class RibbonHandler
         if (savedSelection != null)
         {
             savedSelection.Item2.Clear();
-            savedSelection.Item2.AddRange(SavedSelectionSettingTUs.SetPointsTUs);
+            savedSelection.Item2.AddRange(SelectionState.AllSelectionsOperations);
             savedSelection.Item3.Clear();
-            savedSelection.Item3.AddRange(SavedSelectionSettingTUs.SetAvoidancePointsTUs);
+            savedSelection.Item3.AddRange(SelectionState.SavedSelections);
             savedSelection.Item4.Clear();
-            savedSelection.Item4.AddRange(SavedSelectionSettingTUs.ImportedAddInPointsTUs);
+            savedSelection.Item4.AddRange(SelectionState.RedoSelections);
         }
         else
         {
-            RibbonHandler.AllSavedSelections.Add(new Tuple<string, List<SelectionInfo>, List<SelectionInfo>, List<SelectionInfo>>(args.GetDocument().Title, new List<SelectionInfo>(SavedSelectionSettingTUs.SetPointsTUs), new List<SelectionInfo>(SavedSelectionSettingTUs.SetAvoidancePointsTUs), new List<SelectionInfo>(SavedSelectionSettingTUs.ImportedAddInPointsTUs)));
+            RibbonHandler.AllSavedSelections.Add(new Tuple<string, List<SelectionInfo>, List<SelectionInfo>, List<SelectionInfo>>(args.GetDocument().Title, new List<SelectionInfo>(SelectionState.AllSelectionsOperations), new List<SelectionInfo>(SelectionState.SavedSelections), new List<SelectionInfo>(SelectionState.RedoSelections)));
 
         }
 
@@ -492,7 +502,7 @@ public class RibbonHandler
         }
         catch (Exception ex)
         {
-            App.Logger.LogError(ex);
+            PluginContext.LoggerInstance.LogError(ex);
         }
     }
 
@@ -514,11 +524,11 @@ public class RibbonHandler
     {
         try
         {
-            PointCloudEngineRegistry.UnregisterPointCloudEngine("AlneNex_pts,Diroot_xyz");
+            PointCloudEngineRegistry.UnregisterPointCloudEngine(DBConstants.EngineIdentifier);
         }
         catch (Exception ex)
         {
-            App.Logger.LogError(ex);
+            PluginContext.LoggerInstance.LogError(ex);
         }
     }
 
@@ -560,7 +570,7 @@ public class RibbonHandler
     }
 
     /// <summary>
-    /// Beyond the point cloud check, it requires avoidance points (Item3). These come from the
+    /// Beyond the point cloud check, it requires saved selections (Item3). These come from the
     /// document's entry, or from the live list when no entry exists and exactly one document is
     /// open. With two or more documents and no entry, the result is false.
     /// </summary>
@@ -576,7 +586,7 @@ public class RibbonHandler
                 if (savedSelection != null)
                     return savedSelection.Item3.Count > 0;
                 else if (RibbonHandler.AllOpenedDocuments.Count == 1)
-                    return SavedSelectionSettingTUs.SetAvoidancePointsTUs.Count != 0;
+                    return SelectionState.SavedSelections.Count != 0;
             }
             return false;
 
@@ -584,7 +594,7 @@ public class RibbonHandler
 
     }
     /// <summary>
-    /// Same pattern as Undo but counts the imported add-in points (Item4, or the live imported
+    /// Same pattern as Undo but counts the undone selections (Item4, or the live redo
     /// list).
     /// </summary>
     [Serializable]
@@ -599,7 +609,7 @@ public class RibbonHandler
                 if (savedSelection != null)
                     return savedSelection.Item4.Count > 0;
                 else if (RibbonHandler.AllOpenedDocuments.Count == 1)
-                    return SavedSelectionSettingTUs.ImportedAddInPointsTUs.Count != 0;
+                    return SelectionState.RedoSelections.Count != 0;
             }
             return false;
 
@@ -628,7 +638,7 @@ public class RibbonHandler
     }
 
     /// <summary>
-    /// Same pattern as Undo but counts the set points (Item2, or the live set-points list).
+    /// Same pattern as Undo but counts the selection operations (Item2, or the live operations list).
     /// </summary>
     [Serializable]
     public class ResetAvailableIfOpenDoc : IExternalCommandAvailability
@@ -642,7 +652,7 @@ public class RibbonHandler
                 if (savedSelection != null)
                     return savedSelection.Item2.Count > 0;
                 else if (RibbonHandler.AllOpenedDocuments.Count == 1)
-                    return SavedSelectionSettingTUs.SetPointsTUs.Count != 0;
+                    return SelectionState.AllSelectionsOperations.Count != 0;
             }
             return false;
 

@@ -26,6 +26,10 @@ namespace AlneNex.One.PointKit.Models
         /// browsed.
         /// </summary>
         private List<string> importFamilyTemplates = new List<string>();
+        private string associatedPerFamily;
+        private bool isLocked;
+        private bool isFixToCameras;
+        private TemplateType perFamilyTemplate;
 
 
 
@@ -94,6 +98,53 @@ namespace AlneNex.One.PointKit.Models
         {
             get => importFamilyTemplates;
             set => importFamilyTemplates = value;
+        }
+
+        /// <summary>
+        /// The family template the import window's drawing import makes its family from.
+        /// </summary>
+        public string AssociatedPerFamily
+        {
+            get => associatedPerFamily;
+            set
+            {
+                if (associatedPerFamily == value) { return; }
+                associatedPerFamily = value;
+                OnPropertyChanged(nameof(AssociatedPerFamily));
+            }
+        }
+
+        public bool IsLocked
+        {
+            get => isLocked;
+            set
+            {
+                if (isLocked == value) { return; }
+                isLocked = value;
+                OnPropertyChanged(nameof(IsLocked));
+            }
+        }
+
+        public bool IsFixToCameras
+        {
+            get => isFixToCameras;
+            set
+            {
+                if (isFixToCameras == value) { return; }
+                isFixToCameras = value;
+                OnPropertyChanged(nameof(IsFixToCameras));
+            }
+        }
+
+        public TemplateType PerFamilyTemplate
+        {
+            get => perFamilyTemplate;
+            set
+            {
+                if (perFamilyTemplate == value) { return; }
+                perFamilyTemplate = value;
+                OnPropertyChanged(nameof(PerFamilyTemplate));
+            }
         }
 
 

@@ -1,7 +1,7 @@
 /*
  * Drives the export dialog for the one point cloud instance given when the view model is built.
- * The constructor loads ImportConfigurations from the application folder, and Init fills in
- * defaults if none were found. ExportCommand runs OnExport, which asks for a file name, raises
+ * The constructor loads ImportConfigurations from PointKitConfiguration.xml in the configuration
+ * folder, and Init fills in defaults if none were found. ExportCommand runs OnExport, which asks for a file name, raises
  * Cancel, builds a section filter, reads points at the chosen density and hands them to one of
  * three writers picked by file extension. After a successful write it either shows a message or
  * loads the shared IdlePointCloudEventHandler with the file path and configuration, then raises
@@ -18,6 +18,7 @@ using System.Runtime.InteropServices;
 using AlneNex.One.Commons;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.ViewModels;
+using Support;
 using netDxf;
 using Point = netDxf.Entities.Point;
 
@@ -81,7 +82,7 @@ namespace AlneNex.One.PointKit.ViewModels
             this._iPointCloudInstance = pointCloudInstance;
             // If this yields null, Init below replaces it with defaults, so Configurations is
             // non-null once the constructor returns.
-            this.Configurations = XMLUtility.DeserialiseInfo<ImportConfigurations>(AppDomain.CurrentDomain.BaseDirectory);
+            this.Configurations = XMLUtility.DeserialiseInfo<ImportConfigurations>(Path.Combine(AppSettings.ConfigurationFolder, "PointKitConfiguration.xml"));
             Init();
         }
 
@@ -201,7 +202,7 @@ namespace AlneNex.One.PointKit.ViewModels
         {
             try
             {
-                Logger.Log(LogContextId.PointKitModule, "Start OnExport");
+                PluginContext.LoggerInstance.Log("Start OnExport");
                 if (this._iPointCloudInstance != null)
                 {
                     var saveFileDialog = new System.Windows.Forms.SaveFileDialog();
@@ -340,14 +341,14 @@ namespace AlneNex.One.PointKit.ViewModels
 
                     }
                 }
-                Logger.Log(LogContextId.PointKitModule, "End OnExport");
+                PluginContext.LoggerInstance.Log("End OnExport");
             }
             catch (Exception exception)
             {
                 // Exceptions from the dialog, filter, point read or handler setup land here and
                 // are logged and shown; the three writers catch their own exceptions and return
                 // false.
-                Logger.Log(LogContextId.PointKitModule, exception);
+                PluginContext.LoggerInstance.Log(exception);
                 var result = WpfUltility.ShowMessage(exception.Message);
             }
 
@@ -381,7 +382,7 @@ namespace AlneNex.One.PointKit.ViewModels
                 this._configurations.IsLocked = true;
                 this._configurations.IsFixToCameras = false;
                 this._configurations.PerFamilyTemplate = TemplateType.ONE_BRICK;
-                this._configurations.IsOpenFamilyDoc = true;
+                this._configurations.IsOpenFamilyDocument = true;
 
             }
         }
@@ -405,15 +406,15 @@ namespace AlneNex.One.PointKit.ViewModels
                 // flushes it, before true is returned.
                 using (var tw = File.CreateText(filePath))
                 {
-                    // The header line holds pts.Size (for example 3 for three points), followed by
+                    // The header line holds pts.Count (for example 3 for three points), followed by
                     // one line per point.
-                    tw.WriteLine(pts.Size.ToString());
+                    tw.WriteLine(pts.Count.ToString());
 
                     foreach (CloudPoint point in pts)
                     {
 
                         // Preview original model
-                        XYZ pt = transform.OfPoint(point.ToXYZ());
+                        XYZ pt = transform.OfPoint((XYZ)point);
 
 
                         // Each line holds X Y Z and then the colour's integer value, separated by
@@ -430,7 +431,7 @@ namespace AlneNex.One.PointKit.ViewModels
             {
                 // Failure is shown here and signalled by false, so OnExport neither opens a family
                 // nor shows the follow-up message.
-                Logger.Log(LogContextId.PointKitModule, exception);
+                PluginContext.LoggerInstance.Log(exception);
                 var result = WpfUltility.ShowMessage(exception.Message);
                 return false;
             }
@@ -454,7 +455,7 @@ namespace AlneNex.One.PointKit.ViewModels
                     {
 
                         // Preview original model
-                        XYZ pt = transform.OfPoint(point.ToXYZ());
+                        XYZ pt = transform.OfPoint((XYZ)point);
 
 
                         // Same as the PTS writer but with no count header and no colour column:
@@ -467,7 +468,7 @@ namespace AlneNex.One.PointKit.ViewModels
             }
             catch (Exception exception)
             {
-                Logger.Log(LogContextId.PointKitModule, exception);
+                PluginContext.LoggerInstance.Log(exception);
                 var result = WpfUltility.ShowMessage(exception.Message);
                 return false;
             }
@@ -493,7 +494,7 @@ namespace AlneNex.One.PointKit.ViewModels
                 
                 // Flat buffer of x, y, z triples for the native remesher: point k sits at 3k, 3k+1
                 // and 3k+2, so the third point (k = 2) fills indices 6, 7 and 8.
-                double[] points = new double[pts.Size * 3];
+                double[] points = new double[pts.Count * 3];
                 // Pinning keeps the array at a fixed address, so the pointer passed to RemeshPoint
                 // stays valid even if the garbage collector runs.
                 GCHandle pinnedArray = GCHandle.Alloc(points, GCHandleType.Pinned);
@@ -560,7 +561,7 @@ namespace AlneNex.One.PointKit.ViewModels
                     int faceCount = 0;
                     // The remesher hands back a vertex buffer through pointerArray holding
                     // ptsCount vertices, plus faces given as index lists into that buffer.
-                    remesh.RemeshPoint(pointsPtr, pts.Size, ref pointerArray, ref finalFace3D, ref ptsCount, ref faceCount);
+                    remesh.RemeshPoint(pointsPtr, pts.Count, ref pointerArray, ref finalFace3D, ref ptsCount, ref faceCount);
 
                     
                     // Both outputs must be present; otherwise no faces are added, but the drawing
@@ -612,7 +613,7 @@ namespace AlneNex.One.PointKit.ViewModels
             }
             catch (Exception exception)
             {
-                Logger.Log(LogContextId.PointKitModule, exception);
+                PluginContext.LoggerInstance.Log(exception);
                 var result = WpfUltility.ShowMessage(exception.Message);
                 return false;
             }

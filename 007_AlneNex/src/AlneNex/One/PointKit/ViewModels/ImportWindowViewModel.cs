@@ -1,6 +1,6 @@
 /*
- * Drives the import dialog: it loads ImportConfigurations from the application folder, falling
- * back to defaults, and on ImportWindowCommand asks for a DXF file. Once a file is chosen it
+ * Drives the import dialog: it loads ImportConfigurations from PointKitConfiguration.xml in the
+ * configuration folder, where the import window saves it, falling back to defaults, and on ImportWindowCommand asks for a DXF file. Once a file is chosen it
  * raises Cancel, copies the path and configuration into the shared IdlePointCloudEventHandler
  * singleton, and raises that handler's external event. A configuration using the ONE_BRICK
  * template stops at a coming-soon message before any dialog opens.
@@ -11,6 +11,8 @@ using AlneNex.One.PointKit.Models;
 using AlneNex.One.Commons;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.ViewModels;
+using System.IO;
+using Support;
 
 namespace AlneNex.One.PointKit.ViewModels
 {
@@ -63,16 +65,16 @@ namespace AlneNex.One.PointKit.ViewModels
         /// </summary>
         public ImportWindowViewModel(bool isOpenFamilyDoc)
         {
-            Logger.Log(LogContextId.PointKitModule, "Start " + nameof(ImportWindowViewModel) + " constructor");
+            PluginContext.LoggerInstance.Log("Start " + nameof(ImportWindowViewModel) + " constructor");
             // Set default values
-            this._configurations = XMLUtility.DeserialiseInfo<ImportConfigurations>(AppDomain.CurrentDomain.BaseDirectory);
+            this._configurations = XMLUtility.DeserialiseInfo<ImportConfigurations>(Path.Combine(AppSettings.ConfigurationFolder, "PointKitConfiguration.xml"));
 
             if (this.Configurations == null)
             {
                 Init(isOpenFamilyDoc);
             }
 
-            Logger.Log(LogContextId.PointKitModule, "End " + nameof(ImportWindowViewModel) + " constructor");
+            PluginContext.LoggerInstance.Log("End " + nameof(ImportWindowViewModel) + " constructor");
         }
 
         public ImportConfigurations Configurations
@@ -89,6 +91,15 @@ namespace AlneNex.One.PointKit.ViewModels
             }
         }
 
+        /// <summary>
+        /// The window's close: it runs when the view model raises Cancel.
+        /// </summary>
+        public Action CloseAction
+        {
+            get => _cancel;
+            set => Cancel += value;
+        }
+
         public CommandBase ImportWindowCommand => new CommandBase(this.OnImport);
 
         public CommandBase CancelCommand => new CommandBase(this.OnCancel);
@@ -98,7 +109,7 @@ namespace AlneNex.One.PointKit.ViewModels
         /// </summary>
         private void OnImport()
         {
-            Logger.Log(LogContextId.PointKitModule, "Start OnImport");
+            PluginContext.LoggerInstance.Log("Start OnImport");
 
             try
             {
@@ -160,7 +171,7 @@ namespace AlneNex.One.PointKit.ViewModels
                     {
                         // Errors from handler setup or Raise are caught here, so execution
                         // continues and End OnImport is still logged.
-                        Logger.Log(LogContextId.PointKitModule, ex);
+                        PluginContext.LoggerInstance.Log(ex);
                         bool isSucceeded = WpfUltility.ShowMessage(ex.Message);
 
                     }
@@ -169,10 +180,10 @@ namespace AlneNex.One.PointKit.ViewModels
             }
             catch (Exception ex)
             {
-                Logger.Log(LogContextId.PointKitModule, ex); 
+                PluginContext.LoggerInstance.Log(ex); 
                 bool isSucceeded = WpfUltility.ShowMessage(ex.Message);
             }
-            Logger.Log(LogContextId.PointKitModule, "End OnImport");
+            PluginContext.LoggerInstance.Log("End OnImport");
         }
 
 
@@ -195,7 +206,7 @@ namespace AlneNex.One.PointKit.ViewModels
             this._configurations.IsLocked = true;
             this._configurations.IsFixToCameras = false;
             this._configurations.PerFamilyTemplate = TemplateType.ONE_BRICK;
-            this._configurations.IsOpenFamilyDoc = isOpenFamilyDoc;
+            this._configurations.IsOpenFamilyDocument = isOpenFamilyDoc;
         }
     }
 }

@@ -25,7 +25,7 @@ namespace AlneNex.One.PointKit.Core.ExternalCommands
             _pluginInfo = new()
             {
                 GUID = GUIDProvider.GetImportGuid(),
-                GroupGuid = Description
+                GroupGuid = nameof(Description)
             };
         }
 

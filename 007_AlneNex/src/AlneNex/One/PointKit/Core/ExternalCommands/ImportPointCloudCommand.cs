@@ -35,7 +35,7 @@ namespace AlneNex.One.PointKit.Core.ExternalCommands
         {
             var uiDoc = _uiApp!.ActiveUIDocument;
 
-            LogHelpers.LogEntry(ApplicationInfo.LogFilePathName);
+            PluginContext.LoggerInstance.Enter();
 
             Document doc = uiDoc.Document;
             PluginContext.TrackUsage(uiDoc, "PointKit", _uiApp);
@@ -72,7 +72,7 @@ namespace AlneNex.One.PointKit.Core.ExternalCommands
                 transaction?.Dispose();
             }
           
-            LogHelpers.LogExit(ApplicationInfo.LogFilePathName);
+            PluginContext.LoggerInstance.Exit();
 
             return Result.Succeeded;
         }

@@ -38,7 +38,7 @@ namespace AlneNex.One.PointKit.Core.ExternalCommands
         {
             var uiDoc = _uiApp!.ActiveUIDocument;
 
-            LogHelpers.LogEntry(ApplicationInfo.LogFilePathName);
+            PluginContext.LoggerInstance.Enter();
 
             Document doc = uiDoc.Document;
 
@@ -94,7 +94,7 @@ namespace AlneNex.One.PointKit.Core.ExternalCommands
             // that.
             mainWindow.ShowDialog();
             
-            LogHelpers.LogExit(ApplicationInfo.LogFilePathName);
+            PluginContext.LoggerInstance.Exit();
 
             return Result.Succeeded;
         }

@@ -20,11 +20,7 @@ using AlneNex.One.PointKit.Helpers;
 using AlneNex.One.PointKit.Models;
 using AlneNex.One.PointKit.ViewModels;
 
-using AlneNex.One.Commons.Constants;
-using AlneNex.One.Commons.LanguageDictionaries;
 using AlneNex.One.Commons.WindowControl;
-using AlneNex.One.PointKit.UI.UserControls;
-using AlneNex.One.UIBehaviours.UIConstants;
 using AlneNex.One.Commons;
 using AlneNex.One.Commons.Services;
 using Support;
@@ -37,11 +33,11 @@ namespace AlneNex.One.PointKit.UI.Windows
 
         public ImportWindow()
         {
-            UiClosingActions(PluginContext.LoggerInstance);
+            LoggerInstance = PluginContext.LoggerInstance;
             InitializeComponent();
-            PluginContext.LoggerInstance.LogMethodEntry();
-            UiInitializingActions(PluginContext.PluginName);
-            ToolVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            PluginContext.LoggerInstance.Enter();
+            PluginName = PluginContext.PluginName;
+            PluginVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
             ImportConfigurationsVM = new ImportWindowViewModel(true);
             // DataContext must be set before the ImportConfigurations bindings in the XAML can
             // resolve. CloseAction lets the view model close this window without holding a
@@ -50,7 +46,7 @@ namespace AlneNex.One.PointKit.UI.Windows
             ImportConfigurationsVM.CloseAction = CloseWindow;
             // The stored path is compared with the shared default text, and a match is handled as
             // no template folder chosen, so the options cannot be edited yet.
-            if (ImportConfigurationsVM.ImportConfigurations.SelectedFamilyTemplatePath == DefaultSettings.DEFAULTFAMILYTEMPLATETEXT)
+            if (ImportConfigurationsVM.Configurations.SelectedFamilyTemplatePath == DefaultSettings.DEFAULTFAMILYTEMPLATETEXT)
             {
                 OptionsGroup.IsEnabled = false;
             }
@@ -58,7 +54,7 @@ namespace AlneNex.One.PointKit.UI.Windows
             {
                 OptionsGroup.IsEnabled = true;
             }
-            PluginContext.LoggerInstance.LogMethodExit();
+            PluginContext.LoggerInstance.Exit();
         }
 
         public ImportWindowViewModel ImportConfigurationsVM
@@ -75,11 +71,11 @@ namespace AlneNex.One.PointKit.UI.Windows
         private void btnBrowse_Click(object sender, RoutedEventArgs e)
         {
             FolderDiaglogOptions folderDiaglogOptions = new FolderDiaglogOptions();
-            // The dialog is shown modally over this window. OSFileUtility.GetFolder then reads the
-            // chosen folder from the options object, and a null or empty result skips straight to
-            // Activate.
-            folderDiaglogOptions.ShowDialog(this);
-            var setupTemplatePath = OSFileUtility.GetFolder(folderDiaglogOptions, PluginContext.LoggerInstance);
+            // The dialog is shown modally over this window, the owner the options name.
+            // FolderDialogService.Show returns the chosen folder, and a null or empty result skips
+            // straight to Activate.
+            folderDiaglogOptions.Window = this;
+            var setupTemplatePath = FolderDialogService.Show(folderDiaglogOptions, PluginContext.LoggerInstance);
 
             if (!string.IsNullOrEmpty(setupTemplatePath))
             {
@@ -93,23 +89,23 @@ namespace AlneNex.One.PointKit.UI.Windows
                 if (rftFileNames.Count() > 0)
                 {
                     SelectedPathText.Text = setupTemplatePath;
-                    ImportConfigurationsVM.ImportConfigurations.ImportFamilyTemplates = new List<string>(rftFileNames);
+                    ImportConfigurationsVM.Configurations.ImportFamilyTemplates = new List<string>(rftFileNames);
                     // The first template becomes the selection. The configuration is then saved at
                     // once, so the new list and choice are on disk even if Import is never
                     // pressed.
-                    ImportConfigurationsVM.ImportConfigurations.SelectedFamilyTemplateName = rftFileNames[0];
-                    XMLUtility.SerialiseInfo<ImportConfigurations>(ImportConfigurationsVM.ImportConfigurations, Path.Combine(AppSettings.ConfigurationFolder, "PointKitConfiguration.xml"));
+                    ImportConfigurationsVM.Configurations.SelectedFamilyTemplateName = rftFileNames[0];
+                    XMLUtility.SerialiseInfo<ImportConfigurations>(ImportConfigurationsVM.Configurations, Path.Combine(AppSettings.ConfigurationFolder, "PointKitConfiguration.xml"));
                     // ImportFamilyTemplates raises no change notification, so the combo box is
                     // handed the new list directly. Setting SelectedIndex and then SelectedItem
                     // shows the first entry as chosen.
-                    TemplateComboBox.ItemsSource = ImportConfigurationsVM.ImportConfigurations.ImportFamilyTemplates;
+                    TemplateComboBox.ItemsSource = ImportConfigurationsVM.Configurations.ImportFamilyTemplates;
                     TemplateComboBox.SelectedIndex = 0;
-                    TemplateComboBox.SelectedItem = ImportConfigurationsVM.ImportConfigurations.SelectedFamilyTemplateName;
+                    TemplateComboBox.SelectedItem = ImportConfigurationsVM.Configurations.SelectedFamilyTemplateName;
                     OptionsGroup.IsEnabled = true;
                 }
                 else
                 {
-                    AlertService.ShowNoSelectionMessage(Language.IMPORTFAMILYNOTEMPLATEPATH);
+                    AlertService.ShowNoSelectionMessage(LanguageDictionary.IMPORTFAMILYNOTEMPLATEPATH);
                 }
             }
             // Brings this window back to the front once the folder dialog has closed.

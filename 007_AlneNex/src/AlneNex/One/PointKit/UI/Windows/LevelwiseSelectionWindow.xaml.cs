@@ -10,8 +10,6 @@ using Autodesk.Revit.DB;
 using AlneNex.One.PointKit.ViewModels;
 
 using AlneNex.One.Commons;
-using AlneNex.One.Commons.Constants;
-using AlneNex.One.Commons.LanguageDictionaries;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.Revit.Extensions;
 using Support;
@@ -26,18 +24,18 @@ namespace AlneNex.One.PointKit.UI.Windows
         /// </summary>
         public LevelwiseSelectionWindow(List<PointCloudInstance> pointCloudInstance)
         {
-            UiClosingActions(PluginContext.LoggerInstance);
+            LoggerInstance = PluginContext.LoggerInstance;
             InitializeComponent();
-            PluginContext.LoggerInstance.LogMethodEntry();
-            UiInitializingActions(PluginContext.PluginName);
-            ToolVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            PluginContext.LoggerInstance.Enter();
+            PluginName = PluginContext.PluginName;
+            PluginVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
             // Assigned before the view model is created, so the handler is already in
             // PluginContext when that constructor runs.
             PluginContext.CurrentActiveDocumentHandler = ActiveDocumentHandler.Instance;
             LevelwiseselectionConfigurationsVM = new LevelwiseSelectionViewModel(pointCloudInstance);
             DataContext = LevelwiseselectionConfigurationsVM;
             LevelwiseselectionConfigurationsVM.CloseAction = CloseWindow;
-            PluginContext.LoggerInstance.LogMethodExit();
+            PluginContext.LoggerInstance.Exit();
         }
 
         public LevelwiseSelectionViewModel LevelwiseselectionConfigurationsVM { get; set; }

@@ -8,7 +8,8 @@
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.Utilities;
-using AlneNex.One.LanDict.Core.Init;
+using AlneNex.One.LanguageDictionary;
+using Support;
 using System;
 
 namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
@@ -29,8 +30,8 @@ namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
             }
             catch (Exception ex)
             {
-                LogHelpers.LogError(ApplicationInfo.LogFilePathName, ex);
-                InfoTexts.ErrorMessage(DictionaryService.Value.Dictionary, ex, true);
+                PluginContext.LoggerInstance.LogError(ex);
+                InfoTexts.ErrorMessage(LangValueManager.Current, ex, true);
             }
         }
 
@@ -46,8 +47,8 @@ namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
             }
             catch (Exception ex)
             {
-                LogHelpers.LogError(ApplicationInfo.LogFilePathName, ex);
-                InfoTexts.ErrorMessage(DictionaryService.Value.Dictionary, ex, true);
+                PluginContext.LoggerInstance.LogError(ex);
+                InfoTexts.ErrorMessage(LangValueManager.Current, ex, true);
             }
         }
     }

@@ -1,9 +1,8 @@
 /*
- * Point cloud engine that only hands out access objects: each identifier goes to
- * InstanceHolder1813.CreateAccess, and Free has nothing to release.
+ * Point cloud engine that only hands out access objects: each identifier, the path of an ASCII
+ * point cloud file, is loaded into a PointCloudAccessBase, and Free has nothing to release.
  */
 using Autodesk.Revit.DB.PointClouds;
-using Support;
 
 namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine;
 
@@ -18,7 +17,7 @@ public class BasicPointCloudEngine : IPointCloudEngine
 
     public IPointCloudAccess CreatePointCloudAccess(string identifier)
     {
-        return InstanceHolder1813.CreateAccess(identifier);
+        return new PointCloudAccessBase(identifier);
     }
 
     public void Free()

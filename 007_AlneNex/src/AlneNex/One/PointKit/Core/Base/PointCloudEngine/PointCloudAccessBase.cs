@@ -11,7 +11,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.PointClouds;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.Utilities;
-using AlneNex.One.LanDict.Core.Init;
+using AlneNex.One.LanguageDictionary;
 using Support;
 using System;
 using System.Collections.Generic;
@@ -193,8 +193,8 @@ namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
             }
             catch (Exception ex)
             {
-                LogHelpers.LogError(ApplicationInfo.LogFilePathName, ex);
-                InfoTexts.ErrorMessage(DictionaryService.Value.Dictionary, ex, true);
+                PluginContext.LoggerInstance.LogError(ex);
+                InfoTexts.ErrorMessage(LangValueManager.Current, ex, true);
             }
         }
 
@@ -232,18 +232,18 @@ namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
             }
             catch (Exception ex)
             {
-                LogHelpers.LogError(ApplicationInfo.LogFilePathName, ex);
-                InfoTexts.ErrorMessage(DictionaryService.Value.Dictionary, ex, true);
+                PluginContext.LoggerInstance.LogError(ex);
+                InfoTexts.ErrorMessage(LangValueManager.Current, ex, true);
             }
         }
 
         /// <summary>
         /// Returns an i×j×k array of point lists, where each cell spans an equal share of the box
         /// on each axis. Example: X from 0 to 50 with i = 10 gives dimensionX = 5, so d1 = 3 takes
-        /// X in 15..20. Both bounds are inclusive, so a point exactly on a shared face lands in
-        /// both neighbouring cells. A box with zero width on an axis makes every slice along that
-        /// axis match the same points. PLINQ without AsOrdered leaves the order of points within a
-        /// cell unspecified.
+        /// X in 15..20. The upper bound is left to the next cell, except in the last slice, which
+        /// also takes the box's upper face, so every point lands in exactly one cell; on an axis
+        /// of zero width all points land in the last slice. PLINQ without AsOrdered leaves the
+        /// order of points within a cell unspecified.
         /// </summary>
         private List<CloudPoint>[,,] Voxelize(int i, int j, int k, XYZ XYZPtVoxelMins, XYZ XYZPtVoxelMaxs, List<CloudPoint> cloudPoints)
         {
@@ -263,9 +263,9 @@ namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
                         {
                             var cloudPointsPerVoxel = cloudPoints
                                 .AsParallel()
-                                .Where(_ => _.X >= (XYZPtVoxelMins.X + (d1 * dimensionX)) && _.X <= (XYZPtVoxelMins.X + ((d1 + 1) * dimensionX))
-                                            && _.Y >= (XYZPtVoxelMins.Y + (d2 * dimensionY)) && _.Y <= (XYZPtVoxelMins.Y + ((d2 + 1) * dimensionY))
-                                            && _.Z >= (XYZPtVoxelMins.Z + (d3 * dimensionZ)) && _.Z <= (XYZPtVoxelMins.Z + ((d3 + 1) * dimensionZ)))
+                                .Where(_ => _.X >= (XYZPtVoxelMins.X + (d1 * dimensionX)) && (_.X < (XYZPtVoxelMins.X + ((d1 + 1) * dimensionX)) || d1 == i - 1 && _.X <= XYZPtVoxelMaxs.X)
+                                            && _.Y >= (XYZPtVoxelMins.Y + (d2 * dimensionY)) && (_.Y < (XYZPtVoxelMins.Y + ((d2 + 1) * dimensionY)) || d2 == j - 1 && _.Y <= XYZPtVoxelMaxs.Y)
+                                            && _.Z >= (XYZPtVoxelMins.Z + (d3 * dimensionZ)) && (_.Z < (XYZPtVoxelMins.Z + ((d3 + 1) * dimensionZ)) || d3 == k - 1 && _.Z <= XYZPtVoxelMaxs.Z))
                                 .ToList();
 
                             if (cloudPointsPerVoxel.Count() > 0)
@@ -284,8 +284,8 @@ namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
             }
             catch (Exception ex)
             {
-                LogHelpers.LogError(ApplicationInfo.LogFilePathName, ex);
-                InfoTexts.ErrorMessage(DictionaryService.Value.Dictionary, ex, true);
+                PluginContext.LoggerInstance.LogError(ex);
+                InfoTexts.ErrorMessage(LangValueManager.Current, ex, true);
             }
             // On an exception, the partly filled array is still returned.
             return cloudPointListArray;
@@ -353,8 +353,8 @@ namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
             }
             catch (Exception ex)
             {
-                LogHelpers.LogError(ApplicationInfo.LogFilePathName, ex);
-                InfoTexts.ErrorMessage(DictionaryService.Value.Dictionary, ex, true);
+                PluginContext.LoggerInstance.LogError(ex);
+                InfoTexts.ErrorMessage(LangValueManager.Current, ex, true);
             }
         }
 
@@ -420,7 +420,7 @@ namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
 
             if (view3DForOrientation != null)
             {
-                var bb = view3DForOrientation.get_BoundingBox(ViewState.ActiveView);
+                var bb = view3DForOrientation.get_BoundingBox(PluginContext.ActiveUIDocument.ActiveView);
                 _extent = new Outline(new XYZ(bb.Min.X, bb.Min.Y, bb.Min.Z),
                     new XYZ(bb.Max.X + 500, bb.Max.Y + 500, bb.Max.Z + 500));
 
@@ -428,7 +428,7 @@ namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
             }
             else
             {
-                var bb = PluginContext.ActiveUIDocument.Document.ActiveView.get_BoundingBox(ViewState.ActiveView);
+                var bb = PluginContext.ActiveUIDocument.Document.ActiveView.get_BoundingBox(PluginContext.ActiveUIDocument.ActiveView);
 
                 _extent = new Outline(bb.Min, new XYZ(bb.Max.X + 500, bb.Max.Y + 500, bb.Max.Z + 500));
 
@@ -490,9 +490,10 @@ namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
 
         /// <summary>
         /// Copies up to nBufferSize filter-passing points into Revit's buffer and returns how many
-        /// it wrote. startIndex counts points across the cells the filter does not reject, in list
-        /// order. TestCell returns -1 for a cell outside the filter, 0 for one partly inside and 1
-        /// for one wholly inside.
+        /// it wrote. startIndex counts filter-passing points across the cells the filter does not
+        /// reject, in list order, so a read goes on where the points written before it end.
+        /// TestCell returns -1 for a cell outside the filter, 0 for one partly inside and 1 for one
+        /// wholly inside.
         /// </summary>
         public int ReadSomePoints(PointCloudFilter rFilter, IntPtr buffer, int nBufferSize, int startIndex)
         {
@@ -502,11 +503,12 @@ namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
                 int numPointsInBuffer = 0;
                 int localCloudIndex = startIndex;
 
-                // The first pass finds the cell holding startIndex by summing the point counts of
-                // non-rejected cells. Example: with startIndex 0 and a first visible cell of 100
-                // points, currentCellStart becomes 100, cellNo becomes that cell and reading
-                // starts at its first point.
-                int currentCellStart = 0, cellNo = 0;
+                // The first pass finds the cell holding startIndex by summing the passing point
+                // counts of non-rejected cells. Example: with startIndex 0 and a first visible cell
+                // of 100 passing points, currentCellStart becomes 100, cellNo becomes that cell and
+                // reading starts at its first point. A startIndex past the last passing point finds
+                // no cell, and nothing is read.
+                int currentCellStart = 0, cellNo = _pointCloudCellStorage.Count;
 
                 // Read once, so every PrepareForCell call in this read uses the same outline.
                 var extent = _extent;
@@ -519,12 +521,15 @@ namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
                     if (rFilter.TestCell(pCell.LowerLeft, pCell.UpperRight) != -1)
                     {
 
-                        currentCellStart += pCell.NumberOfPoints;
+                        int passingPoints = rFilter.TestCell(pCell.LowerLeft, pCell.UpperRight) == 1
+                            ? pCell.NumberOfPoints
+                            : pCell.PointsBuffer.Count(rFilter.TestPoint);
+                        currentCellStart += passingPoints;
 
                         if (localCloudIndex < currentCellStart)
                         {
                             cellNo = i;
-                            localCloudIndex = (int)(Math.Max(0, startIndex - currentCellStart));
+                            localCloudIndex = startIndex - (currentCellStart - passingPoints);
                             break;
                         }
                     }
@@ -547,12 +552,18 @@ namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
                             bool rIsEmpty = rFilter.PrepareForCell(extent.MinimumPoint, extent.MaximumPoint, pCell.NumberOfPoints);
                         }
 
-                        for (int j = localCloudIndex; j < pCell.NumberOfPoints; ++j)
+                        for (int j = 0; j < pCell.NumberOfPoints; ++j)
                         {
                             // Cells wholly inside the filter have every point copied without a
-                            // per-point test.
+                            // per-point test. In the start cell, the passing points before
+                            // startIndex are skipped.
                             if (cellVisibility != 0 || rFilter.TestPoint(pCell.PointsBuffer[j]))
                             {
+                                if (localCloudIndex > 0)
+                                {
+                                    localCloudIndex--;
+                                    continue;
+                                }
 
                                 // Writes the CloudPoint struct straight into unmanaged memory, so
                                 // the buffer must hold at least nBufferSize points.
