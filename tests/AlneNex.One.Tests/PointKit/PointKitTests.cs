@@ -253,6 +253,23 @@ public class PointKitTests
         Assert.Same(family, model.UiApp.ActiveUIDocument.Document);
     }
 
+    [Fact]
+    public void The_show_hide_button_answers_through_its_loader_proxy_for_project_documents_only()
+    {
+        var application = new UIControlledApplication(new UIApplication(new Autodesk.Revit.ApplicationServices.Application()));
+        application.ControlledApplication.LogFilename = Path.Combine(PointKitModel.TempFolder(), "journal.0001.txt");
+        new AlneNex.Loader.Main().OnStartup(application);
+        var uiApplication = new UIApplication(new Autodesk.Revit.ApplicationServices.Application());
+        var proxy = (IExternalCommandAvailability)Activator.CreateInstance(
+            typeof(AlneNex.Loader.Main).Assembly.GetType("AlneNex.One.PointKit.RibbonHandler+ShowHideAvailableIfOpenDoc", throwOnError: true)!)!;
+
+        Assert.False(proxy.IsCommandAvailable(uiApplication, new CategorySet()));
+        uiApplication.OpenDocument(new Document("Family1", isFamilyDocument: true));
+        Assert.False(proxy.IsCommandAvailable(uiApplication, new CategorySet()));
+        uiApplication.OpenDocument(new Document("Project1"));
+        Assert.True(proxy.IsCommandAvailable(uiApplication, new CategorySet()));
+    }
+
     private static string XyzFile() =>
         PointKitModel.WriteFile("scan.xyz", Scan.Select(p => $"{PointKitModel.Number(p.X)} {PointKitModel.Number(p.Y)} {PointKitModel.Number(p.Z)}").ToArray());
 }
