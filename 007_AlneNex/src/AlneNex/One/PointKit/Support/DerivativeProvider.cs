@@ -119,8 +119,7 @@ namespace Support
             }
             if (lines.Count == 0) return null;
 
-            var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "AlneNex", Constants.FamilyName_PointKit, "Temp");
-            Directory.CreateDirectory(folder);
+            var folder = Directory.CreateDirectory(Utilities.TempFolder).FullName;
             string fileName;
             var number = 0;
             do
