@@ -2,7 +2,7 @@
  * The add-in's application class: the loader creates it (its full name is the loader's
  * IsolatedApplicationFullClassName) and hands it Revit's start-up and shutdown. After the shared
  * start of AlneNexExternalApplication it keeps the host's UI application, switches to the saved
- * interface language, builds the ribbon, whose buttons run the loader's proxy commands, and starts
+ * interface language, starts PointKit's document handlers and point cloud engine, builds the ribbon, whose buttons run the loader's proxy commands, and starts
  * the licensing of the add-in.
  */
 using AlneNex.Licensing;
@@ -28,8 +28,16 @@ namespace AlneNex.One.Commons.Core
             base.OnStartup();
             RevitService.CurrentUIApplication = GetUIApplication();
             AlneNexOptionVM.ApplySavedLanguage(Application.ControlledApplication.Language);
+            new AlneNex.One.PointKit.RibbonHandler().Start(Application);
             AlneNexOneRibbon.Build(Application, ExternalCommandHelper.GetLoaderAssemblyPath());
             StartLicensing();
+        }
+
+        public override void OnShutdown()
+        {
+            base.OnShutdown();
+            AlneNex.One.PointKit.RibbonHandler.UnregisterPointCloudEngine();
+            AlneNex.One.PointKit.RibbonHandler.CleanTempDirectory();
         }
 
         /// <summary>
