@@ -12,7 +12,7 @@ namespace Support
 {
     // It's a parameterless external event handler.
     // In the `Execute` method, it invokes each queued action without parameters.
-    internal class ExternalEventDispatcher: IExternalEventHandler
+    internal partial class ExternalEventDispatcher: IExternalEventHandler
     {
         private static ExternalEvent externalEvent;
 		private readonly List<Action> actions = [];

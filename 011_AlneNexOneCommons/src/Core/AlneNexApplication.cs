@@ -1,7 +1,7 @@
 /*
  * What the add-in knows about itself and its host once started: its build version, the host's
  * version, the plugin name and the per-user data folder. Initialize also creates the shared
- * external event.
+ * external events (the queue of ExternalEventInfo units and the dispatcher of queued actions).
  */
 using System;
 using System.IO;
@@ -43,6 +43,7 @@ namespace AlneNex.One.Commons.Core
             if (!string.IsNullOrWhiteSpace(localAppDataFolderName)) LocalAppDataFolderName = localAppDataFolderName;
             Directory.CreateDirectory(LocalAppDataFolder);
             RevitApplication.Initialize();
+            Support.ExternalEventDispatcher.Initialize();
         }
 
         public static string GetVersion() => Version;

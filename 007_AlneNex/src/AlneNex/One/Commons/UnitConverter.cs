@@ -8,7 +8,7 @@ namespace AlneNex.One.Commons
         /// <summary>
         /// Reference to Revit's unit system ForgeTypeId
         /// </summary>
-        private readonly Autodesk.Revit.DB.ForgeTypeId unitId = DocumentAccessProvider.Instance.Document.GetUnits().GetFormatOptions(Autodesk.Revit.DB.SpecTypeId.Length).GetUnitTypeId();
+        private readonly Autodesk.Revit.DB.ForgeTypeId unitId = DocumentAccessProvider.Instance.CurrentDocument.GetUnits().GetFormatOptions(Autodesk.Revit.DB.SpecTypeId.Length).GetUnitTypeId();
 
         /// <summary>
         /// Convert value from internal unit system to Revit's user settings unit system 
