@@ -1,5 +1,5 @@
 /*
- * Treats a character as whitespace when SheetSlot22.IsWhiteSpace accepts it or when it is a
+ * Treats a character as whitespace when char.IsWhiteSpace accepts it or when it is a
  * no-break space, a zero-width space or a byte-order mark, which are tested one by one as literal
  * code points.
  */
@@ -14,11 +14,11 @@ internal static class CharacterState
     {
         public static Func<char, bool> IsWhitespace;
 
-        public static readonly WhitespaceCharFilters DefaultWhitespaceCharFilters = WhitespaceCharFiltersProvider.Create();
+        public static readonly WhitespaceCharFilters DefaultWhitespaceCharFilters = new WhitespaceCharFilters();
 
         internal bool IsWhitespaceCharacter(char a)
         {
-            return SheetSlot22.IsWhiteSpace(a) || a == '\u00A0' || a == '\u200B' || a == '\uFEFF';
+            return char.IsWhiteSpace(a) || a == '\u00A0' || a == '\u200B' || a == '\uFEFF';
         }
     }
 }

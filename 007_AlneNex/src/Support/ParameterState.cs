@@ -1,7 +1,6 @@
 /*
  * Gives LINQ what it needs to read a parameter's definition name and to group parameters by id.
- * The name comes from the parameter's Definition through SingletonHolder315 and
- * SingletonHolder080. The key is the long value of the parameter's ElementId, and each group is
+ * The name comes from the parameter's Definition. The key is the long value of the parameter's ElementId, and each group is
  * turned back into its key and a new List of its members. Static Func slots of the matching types
  * sit beside the methods.
  */
@@ -25,21 +24,21 @@ internal static class ParameterState
 
         public static Func<IGrouping<long, Parameter>, List<Parameter>> ParameterGroupListSelector;
 
-        public static readonly ParameterSelectors DefaultParameterSelectors = ParameterSelectorsProvider.Create();
+        public static readonly ParameterSelectors DefaultParameterSelectors = new ParameterSelectors();
 
         internal string GetParameterName(Parameter a)
         {
-            return SingletonHolder080.GetDefinitionName(SingletonHolder315.GetDefinition(a));
+            return a.Definition.Name;
         }
 
         internal long GetParameterKey(Parameter a)
         {
-            return ElementIdValueReader.GetValue(ParamIdProvider.GetId(a));
+            return a.Id.Value;
         }
 
         internal long GetParameterGroupId(IGrouping<long, Parameter> a)
         {
-            return InstanceHolder1395.GetGroupKey(a);
+            return a.Key;
         }
 
         internal List<Parameter> GetParameterGroupList(IGrouping<long, Parameter> a)

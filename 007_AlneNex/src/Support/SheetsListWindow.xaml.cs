@@ -1,8 +1,7 @@
 /*
- * Decides whether a worksheet is the parameter-values sheet by passing its name and the literal
- * "ParamValues" to Singleton258.IsPropertyNamed. One check takes the Worksheet type and reads its
- * name through SingletonHolder1062. Two identical checks take XlsIO's IWorksheet and read its name
- * through DrawingOptions. Each check sits beside a static Func slot of the matching type.
+ * Decides whether a worksheet is the parameter-values sheet: its name is the literal
+ * "ParamValues". One check takes the Worksheet type, two identical checks take XlsIO's IWorksheet.
+ * Each check sits beside a static Func slot of the matching type.
  */
 using System;
 using AlneNex.One.Commons.Models;
@@ -23,21 +22,21 @@ internal static class ParamValueState
 
         public static Func<IWorksheet, bool> HasParamValuesXlsSheetCopy;
 
-        public static readonly ParamValueFilters2 DefaultParamValueFilters = ParamValueFiltersProvider.Create();
+        public static readonly ParamValueFilters2 DefaultParamValueFilters = new ParamValueFilters2();
 
         internal bool HasParamValues(Worksheet a)
         {
-            return Singleton258.IsPropertyNamed(SingletonHolder1062.GetWorksheetName(a), "ParamValues");
+            return a.Name == "ParamValues";
         }
 
         internal bool HasXlsParamValues(IWorksheet a)
         {
-            return Singleton258.IsPropertyNamed(DrawingOptions.GetWorksheetName(a), "ParamValues");
+            return a.Name == "ParamValues";
         }
 
         internal bool HasXlsParamValuesCopy(IWorksheet a)
         {
-            return Singleton258.IsPropertyNamed(DrawingOptions.GetWorksheetName(a), "ParamValues");
+            return a.Name == "ParamValues";
         }
     }
 }

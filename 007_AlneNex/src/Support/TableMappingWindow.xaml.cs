@@ -1,6 +1,5 @@
 /*
- * Supplies two selectors for XlsIO workbooks: one reads a worksheet's name through
- * DrawingOptions.GetWorksheetName, and one returns a List of IName unchanged so it can be used
+ * Supplies two selectors for XlsIO workbooks: one reads a worksheet's name, and one returns a List of IName unchanged so it can be used
  * wherever an IEnumerable is expected.
  */
 using System;
@@ -18,11 +17,11 @@ internal static class WorksheetNameState
 
         public static Func<List<IName>, IEnumerable<IName>> NameListSelector;
 
-        public static readonly WorksheetNameSelectors DefaultWorksheetNameSelectors = SheetSlot100.CreateWorksheetNameSelectors();
+        public static readonly WorksheetNameSelectors DefaultWorksheetNameSelectors = new WorksheetNameSelectors();
 
         internal string GetWorksheetName(IWorksheet a)
         {
-            return DrawingOptions.GetWorksheetName(a);
+            return a.Name;
         }
 
         internal IEnumerable<IName> AsNameEnumerable(List<IName> a)
