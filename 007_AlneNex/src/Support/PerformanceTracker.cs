@@ -150,9 +150,9 @@ namespace Support
 
         public void TrackAll()
         {
-            var wallTime = this.WriteElapsedTime();
-            var cpuTime = this.WriteCpuTime();
-            var memory = this.WriteAllocatedBytes();
+            var wallTime = this.NextElapsedMilliseconds();
+            var cpuTime = this.NextCpuMilliseconds();
+            var memory = this.NextAllocatedBytes();
         }
 
         public static void Export(string filePath)
