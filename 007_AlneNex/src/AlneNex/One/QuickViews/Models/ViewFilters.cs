@@ -5,6 +5,7 @@
 using AlneNex.One.Commons.Models.Filter;
 using AlneNex.One.SheetGen.Models;
 
+using System.Collections.Generic;
 using System.Linq;
 
 namespace AlneNex.One.QuickViews.Models;
@@ -13,29 +14,44 @@ public class ViewFilters : ViewFilter
     public ViewFilters()
     {
     }
+
+    /// <summary>
+    /// Fills the filter with the entry for all items (Id 0, Type 101) before the given items, all
+    /// of them ticked, so the filter starts letting every item through.
+    /// </summary>
+    public void OnBeginLoad(ViewFilters viewFilter, List<SelectionNamedItem> items, string allText)
+    {
+        var all = new SelectionNamedItem(0, allText) { Type = 101 };
+        viewFilter.Items = new List<SelectionNamedItem> { all };
+        viewFilter.Items.AddRange(items);
+        viewFilter.Items.ForEach(i => i.IsChecked = true);
+        viewFilter.DisplayItems = viewFilter.Items.ToList();
+        viewFilter.SelectedItem = all;
+        viewFilter.SelectedIndex = 0;
+    }
     public void ChangeInFilter(ViewFilters viewFilter)
     {
         // Nothing ticked leaves all states unchanged; indices 0 and 3 require at least four items.
-        if (!viewFilter.SelectionItems.Any(a => a.IsTicked)) return;
-        viewFilter.SelectionItems[0].IsEnabled = true;
-        viewFilter.SelectionItems[3].IsEnabled = false;
+        if (!viewFilter.Items.Any(a => a.IsChecked)) return;
+        viewFilter.Items[0].IsEnabled = true;
+        viewFilter.Items[3].IsEnabled = false;
         // Exactly three ticked picks item 0; otherwise the first ticked item with a nonzero Count
         // is picked; otherwise item 3 is picked and item 0 is disabled.
-        if (viewFilter.SelectionItems.Count(a => a.IsTicked) == 3)
+        if (viewFilter.Items.Count(a => a.IsChecked) == 3)
         {
-            viewFilter.SelectedSelectionItem = viewFilter.SelectionItems[0];
-            viewFilter.SelectionItems[0].IsEnabled = true;
+            viewFilter.SelectedItem = viewFilter.Items[0];
+            viewFilter.Items[0].IsEnabled = true;
             viewFilter.SelectedIndex = 0;
         }
-        else if (viewFilter.SelectionItems.Any(_ => _.IsTicked && _.Count != 0))
+        else if (viewFilter.Items.Any(_ => _.IsChecked && _.Count != 0))
         {
-            viewFilter.SelectedSelectionItem = viewFilter.SelectionItems.First(_ => _.IsTicked && _.Count != 0);
-            viewFilter.SelectedIndex = viewFilter.SelectionItems.IndexOf(viewFilter.SelectedSelectionItem);
+            viewFilter.SelectedItem = viewFilter.Items.First(_ => _.IsChecked && _.Count != 0);
+            viewFilter.SelectedIndex = viewFilter.Items.IndexOf(viewFilter.SelectedItem);
         }
         else
         {
-            viewFilter.SelectedSelectionItem = viewFilter.SelectionItems[3];
-            viewFilter.SelectionItems[0].IsEnabled = false;
+            viewFilter.SelectedItem = viewFilter.Items[3];
+            viewFilter.Items[0].IsEnabled = false;
             viewFilter.SelectedIndex = 0;
         }
     }

@@ -29,4 +29,23 @@ public class SelectionNamedItem : ModelBase
     public string Name { set; get; }
     public int EnumValue { set; get; }
     public bool IsHidden { set; get; }
+
+    /// <summary>
+    /// 101 marks the entry standing for all items, 100 one that is never counted as ticked.
+    /// </summary>
+    public int Type { set; get; }
+
+    public int Count { set; get; }
+
+    private bool _isEnabled = true;
+
+    public bool IsEnabled
+    {
+        set
+        {
+            _isEnabled = value;
+            OnPropertyChanged(nameof(IsEnabled));
+        }
+        get => _isEnabled;
+    }
 }

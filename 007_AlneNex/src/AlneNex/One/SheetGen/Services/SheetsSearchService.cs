@@ -61,7 +61,7 @@ namespace AlneNex.One.SheetGen.Services
                 IsChecked = false,
                 IsBold = true,
             });
-            viewSetsList.Insert(1, new ViewSheetSetInfo(Properties.Resources.NoneSheetSetProperty, (ViewSheetSet)null)
+            viewSetsList.Insert(1, new ViewSheetSetInfo(Resources.NoneSheetSetProperty, (ViewSheetSet)null)
             {
                 IsChecked = false,
             });
@@ -242,7 +242,7 @@ namespace AlneNex.One.SheetGen.Services
                 {
                     if (noneViewSetsOption.IsChecked)
                     {
-                        allViewSetsOption.Name = Properties.Resources.NoneSheetSetProperty;
+                        allViewSetsOption.Name = Resources.NoneSheetSetProperty;
                         noneViewSetsOption.IsChecked = true;
                         allViewSetsOption.IsChecked = true;
                     }
@@ -264,7 +264,7 @@ namespace AlneNex.One.SheetGen.Services
                     }
                     else if (checkedItems == ViewSets.Count - 2) // that means we checked all(except initial two item "All/No Sheets")
                     {
-                        allViewSetsOption.Name = Properties.Resources.NoneSheetSetProperty;
+                        allViewSetsOption.Name = Resources.NoneSheetSetProperty;
                         noneViewSetsOption.IsChecked = true;
                         allViewSetsOption.IsChecked = true;
                     }

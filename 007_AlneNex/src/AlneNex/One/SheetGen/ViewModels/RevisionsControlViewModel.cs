@@ -17,6 +17,7 @@ using AlneNex.One.SheetGen.DI.Interfaces;
 using AlneNex.One.SheetGen.Messaging;
 using AlneNex.One.SheetGen.Models;
 using AlneNex.One.SheetGen.Services;
+using AlneNex.One.SheetGen.ViewModels.Base;
 using AlneNex.One.UIBehaviours.Extensions;
 using Microsoft.Win32;
 using Support;

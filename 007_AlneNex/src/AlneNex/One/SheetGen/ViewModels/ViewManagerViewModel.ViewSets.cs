@@ -18,7 +18,7 @@ using AlneNex.One.SheetGen.Models;
 using AlneNex.One.UIBehaviours.Extensions;
 using AlneNex.One.UIBehaviours.Models;
 using Support;
-using ViewSetStrings = AlneNex.One.LanDict.en.Strings_.ViewSets;
+using ViewSetStrings = AlneNex.One.SheetGen.Resources.ViewSets;
 
 namespace AlneNex.One.SheetGen.ViewModels
 {

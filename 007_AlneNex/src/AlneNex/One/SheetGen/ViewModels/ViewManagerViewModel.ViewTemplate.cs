@@ -17,6 +17,7 @@ using System.Windows.Data;
 using Autodesk.Revit.UI;
 using AlneNex.One.SheetGen.DI.Interfaces;
 using AlneNex.One.SheetGen.Models;
+using AlneNex.One.QuickViews.Models;
 using AlneNex.One.UIBehaviours.Extensions;
 using AlneNex.One.UIBehaviours.Models;
 using Support;
@@ -180,7 +181,7 @@ namespace AlneNex.One.SheetGen.ViewModels
                 .Distinct(new SelectionItemComparer())
                 .ToList();
 
-            viewTemplatesTypes1.Sort((a, b) => a.Id.CompareTo(b.Id));
+            viewTemplatesTypes1.Sort((a, b) => a.EnumValue.CompareTo(b.EnumValue));
 
             // Discipline entries skip templates whose Discipline is 0, so that value gets no entry
             // of its own.
@@ -248,7 +249,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         [BindableMethod("FilterDiscipline")]
         public void FilterDiscipline()
         {
-            ViewDiscipline.OnSelectionChanged(ViewDiscipline);
+            ViewDiscipline.ChangeViewFilter(ViewDiscipline);
             RefreshViewTemplate();
         }
         /// <summary>
@@ -257,7 +258,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         [BindableMethod("FilterType")]
         public void FilterType()
         {
-            ViewFilterType.OnSelectionChanged(ViewFilterType);
+            ViewFilterType.ChangeViewFilter(ViewFilterType);
             RefreshViewTemplate();
         }
         /// <summary>
@@ -268,7 +269,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         public void ChangeInViewDiscipline(object sender)
         {
             CheckBox checkBox = Extensions.FromObject<CheckBox>(sender);
-            ViewDiscipline.ApplyPropertyChanged(checkBox, ViewDiscipline, Resources.StringsCommon.All);
+            ViewDiscipline.FilterViews(checkBox, ViewDiscipline, Resources.StringsCommon.All);
         }
         /// <summary>
         /// View Type Command triggered when <see cref="CheckBox"/> View Type is clicked.
@@ -278,7 +279,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         public void ChangeInViewType(object sender)
         {
             CheckBox checkBox = Extensions.FromObject<CheckBox>(sender);
-            ViewFilterType.ApplyPropertyChanged(checkBox, ViewFilterType, Resources.StringsCommon.AllTypes);
+            ViewFilterType.FilterViews(checkBox, ViewFilterType, Resources.StringsCommon.AllTypes);
         }
         /// <summary>
         /// Command for refreshing view templates
@@ -305,11 +306,11 @@ namespace AlneNex.One.SheetGen.ViewModels
 
             // A row passes when any discipline selection has Id 0 or equals its discipline; the
             // type check below works the same way.
-            result = ViewDiscipline.Selections.Exists(x => x.Id == 0 || x.Id == (int)viewManagerView.Discipline);
+            result = ViewDiscipline.DisplayItems.Exists(x => x.EnumValue == 0 || x.EnumValue == (int)viewManagerView.Discipline);
 
             if (result)
             {
-                result = ViewFilterType.Selections.Exists(x => x.Id == 0 || x.Id == (int)viewManagerView.ViewType);
+                result = ViewFilterType.DisplayItems.Exists(x => x.EnumValue == 0 || x.EnumValue == (int)viewManagerView.ViewType);
             }
 
             if (result)

@@ -28,6 +28,7 @@ using AlneNex.One.SheetGen.Data;
 using AlneNex.One.SheetGen.DI.Interfaces;
 using AlneNex.One.SheetGen.Messaging;
 using AlneNex.One.SheetGen.Models;
+using AlneNex.One.QuickViews.Models;
 using AlneNex.One.SheetGen.Services;
 using AlneNex.One.UIBehaviours.Extensions;
 using AlneNex.One.UIBehaviours.Models;
@@ -725,7 +726,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             // View type entries: one per type with its integer value as Id, sorted by Id, with the
             // All types entry at Id 0 in front.
             var vtypes = list.Select(x => new SelectionNamedItem((int)x.ViewType, x.ViewTypeName)).Distinct(new SelectionItemComparer()).ToList();
-            vtypes.Sort((a, b) => a.Id.CompareTo(b.Id));
+            vtypes.Sort((a, b) => a.EnumValue.CompareTo(b.EnumValue));
             vtypes.Insert(0, new SelectionNamedItem(0, Resources.StringsCommon.AllTypes));
 
             Views = new ObservableCollection<ViewManagerView>(list);
@@ -920,10 +921,10 @@ namespace AlneNex.One.SheetGen.ViewModels
 
             // Example: with type Id 0, every view passes this step; with any other Id, only views
             // whose ViewType has that integer value pass.
-            if (SelectedViewType?.Id != 0)
+            if (SelectedViewType?.EnumValue != 0)
             {
                 int t = (int)v.ViewType;
-                int? i = SelectedViewType?.Id;
+                int? i = SelectedViewType?.EnumValue;
                 result = t == i;
             }
 

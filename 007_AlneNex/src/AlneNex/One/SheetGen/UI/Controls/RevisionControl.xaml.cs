@@ -15,6 +15,7 @@ using System.Windows.Media;
 using Microsoft.Xaml.Behaviors;
 using AlneNex.One.SheetGen.UI.Behaviors;
 using AlneNex.One.SheetGen.ViewModels;
+using AlneNex.One.SheetGen.Windows.WindowControls;
 
 namespace AlneNex.One.SheetGen.UI.Controls;
 
