@@ -24,6 +24,15 @@ public static class SheetGenServices
 {
     public static void Register(IoC container, Document document)
     {
+        RegisterJobs(container, document);
+        RegisterWindows(container);
+    }
+
+    /// <summary>
+    /// The document, the services and the jobs that change the document; no window among them.
+    /// </summary>
+    internal static void RegisterJobs(IoC container, Document document)
+    {
         container.Dispose();
 
         container.RegisterSingleton(document);
@@ -65,7 +74,10 @@ public static class SheetGenServices
             c.GetService<ISheetFinalRenumberingService>()));
         container.RegisterTransient<DeleteSheetsEvent<PlaceholderSheet>>(c => new DeleteSheetsEvent<PlaceholderSheet>(
             c.GetService<ISheetDeleter<PlaceholderSheet>>(), c.GetService<ICancellationManagerService>(true)));
+    }
 
+    private static void RegisterWindows(IoC container)
+    {
         // Windows and their services.
         container.RegisterSingleton<IDialogsService, DialogService>();
         container.RegisterSingleton<IReportsWindowService, ReportsWindowService>();

@@ -13,7 +13,8 @@ internal static partial class ElementFilters
 {
     /// <summary>
     /// Each value goes to the sheet's parameter of the same id or name, as its storage type takes
-    /// it; read-only parameters, parameters the sheet lacks and the skipped ids are left alone.
+    /// it; read-only parameters, parameters the sheet lacks and the skipped ids are left alone, and
+    /// so are the number and the name, which the row holds itself and the job writes.
     /// </summary>
     public static void SetSheetParameters(ViewSheet sheet, IEnumerable<ParameterModel> parameters, ISet<long> skippedIds)
     {
@@ -21,7 +22,8 @@ internal static partial class ElementFilters
         foreach (var model in parameters)
         {
             var parameter = model.Find(sheetParameters);
-            if (parameter == null || parameter.IsReadOnly || skippedIds.Contains(parameter.Id.Value))
+            if (parameter == null || parameter.IsReadOnly || skippedIds.Contains(parameter.Id.Value)
+                || parameter.Id.Value == (long)BuiltInParameter.SHEET_NUMBER || parameter.Id.Value == (long)BuiltInParameter.SHEET_NAME)
                 continue;
 
             var value = model.Value;

@@ -39,7 +39,8 @@ namespace AlneNex.One.UIBehaviours.Win32
 
         public void Start()
         {
-            if (_hook != IntPtr.Zero) return;
+            // The hook is a Win32 one: off Windows there is no host window to watch.
+            if (_hook != IntPtr.Zero || !OperatingSystem.IsWindows()) return;
             _hook = SetWinEventHook(EventObjectShow, EventObjectShow, IntPtr.Zero, _hookProc,
                 (uint)Environment.ProcessId, 0, WineventOutofcontext);
         }

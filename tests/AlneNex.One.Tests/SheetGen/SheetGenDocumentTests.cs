@@ -1,0 +1,154 @@
+using AlneNex.One.Commons.Container;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.Models;
+using AlneNex.One.SheetGen;
+using AlneNex.One.SheetGen.Data;
+using AlneNex.One.SheetGen.Models;
+using AlneNex.One.SheetGen.Services;
+using AlneNex.One.Tests.Start;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Support;
+using Xunit;
+using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
+using SharedEvent = AlneNex.One.Commons.Core.RevitApplication;
+
+namespace AlneNex.One.Tests.SheetGen;
+
+/// <summary>
+/// The sheet manager's changes applied to the document as the main window applies them: the rows go to
+/// the creation job that the command registers, queued on the add-in's shared external event. The
+/// document holds the template sheet A101 "Plans" with the floor plan "Level 1" placed on it, and the
+/// placeholder P201 "Details".
+/// </summary>
+[Collection(RevitSession.Name)]
+public class SheetGenDocumentTests : IDisposable
+{
+    private readonly Document doc = new("Project1");
+    private readonly ViewSheet template;
+    private readonly ViewSheet placeholder;
+    private readonly View plan;
+
+    public SheetGenDocumentTests()
+    {
+        var uiApplication = new UIApplication(new RevitApplication());
+        AlneNexApplication.Initialize(2025, "AlneNexOne", "AlneNexOne");
+        template = ViewSheet.Create(doc, ElementId.InvalidElementId);
+        template.SheetNumber = "A101";
+        template.Name = "Plans";
+        plan = doc.Add(new View(ViewType.FloorPlan) { Name = "Level 1" });
+        Viewport.Create(doc, template.Id, plan.Id, new XYZ(1, 1, 0));
+        placeholder = ViewSheet.CreatePlaceholder(doc);
+        placeholder.SheetNumber = "P201";
+        placeholder.Name = "Details";
+        uiApplication.OpenDocument(doc).ActiveView = plan;
+        DocumentAccessProvider.Instance.Init(uiApplication);
+        ParametersManagerService.Reset();
+        ParametersManagerService.Instance.Load(doc);
+        SheetsRepository.Load(doc);
+        SheetGenServices.RegisterJobs(ContainerHolder.SecondaryContainer, doc);
+    }
+
+    public void Dispose() => ParametersManagerService.Reset();
+
+    private SheetInfo Row(string number) => SheetsRepository.Sheets.Single(s => s.SheetNumber == number);
+
+    private List<SheetInfo> NewRows(CreateSheetOptions<SheetInfo> options)
+    {
+        var creator = ContainerHolder.SecondaryContainer.GetService<ISheetInfoCreator>();
+        creator.ExistingSheetNumbers = SheetsRepository.Sheets.Select(s => s.SheetNumber).ToHashSet();
+        var rows = creator.Create(options).ToList();
+        SheetsRepository.Sheets.AddRange(rows);
+        return rows;
+    }
+
+    private (bool success, IList<FailedSheetReport> reports) Apply(IEnumerable<SheetInfo> rows)
+    {
+        (bool, IList<FailedSheetReport>) finished = default;
+        var job = (CreateSheetsEvent)ContainerHolder.SecondaryContainer.GetService<CreateSheetsJob<SheetInfo>>(false);
+        job.Set(rows);
+        job.ExecutionFinished += (success, _, reports) => finished = (success, reports.ToList());
+        GeneralFunction.RaiseEvent(SharedEvent.EventHandler, job);
+        SharedEvent.EventHandler.Raise();
+        return finished;
+    }
+
+    private ViewSheet SheetInDocument(string number) =>
+        doc.AllElements.OfType<ViewSheet>().Single(s => s.SheetNumber == number && !s.IsPlaceholder);
+
+    [Fact]
+    public void Sheets_made_from_a_template_and_from_a_placeholder_are_created_in_the_document()
+    {
+        var fromTemplate = NewRows(new CreateSheetOptions<SheetInfo>(Row("A101"), 1) { PopulateViews = true });
+        var fromPlaceholder = NewRows(new CreateFromPlaceholderOptions
+        {
+            Template = Row("A101"),
+            Placeholder = new PlaceholderSheet { SheetId = placeholder.Id.Value, SheetNumber = "P201", Name = "Details" },
+            NumberToCreate = 1
+        });
+
+        var (success, reports) = Apply(fromTemplate.Concat(fromPlaceholder));
+
+        Assert.True(success, string.Join("; ", reports.Select(r => r.Warning)));
+        var copy = SheetInDocument("A101-001");
+        var details = SheetInDocument("P201");
+        Assert.Equal(("Plans", "Details"), (copy.Name, details.Name));
+        Assert.DoesNotContain(doc.AllElements.OfType<ViewSheet>(), s => s.IsPlaceholder);
+        var placed = Assert.Single(doc.AllElements.OfType<Viewport>(), v => v.SheetId == copy.Id);
+        Assert.NotEqual(plan.Id, placed.ViewId);
+        Assert.All(fromTemplate.Concat(fromPlaceholder), r => Assert.Equal(UpdateStates.Updated, r.UpdateState));
+        Assert.Equal(copy.Id.Value, fromTemplate[0].SheetId);
+    }
+
+    [Fact]
+    public void Checked_sheets_saved_as_a_new_sheet_set_become_a_set_of_the_document()
+    {
+        var views = new ViewSet();
+        views.Insert(template);
+        var setting = doc.PrintManager.ViewSheetSetting;
+        setting.CurrentViewSheetSet = setting.InSession;
+        setting.CurrentViewSheetSet.Views = views;
+        var createEvent = new CreateViewSheetSetEvent { Name = "Issue 1", Setting = setting };
+        var reports = -1;
+        createEvent.TaskFinished += r => reports = r.Count;
+
+        GeneralFunction.RaiseEvent(SharedEvent.EventHandler, createEvent);
+        SharedEvent.EventHandler.Raise();
+
+        var set = Assert.Single(doc.AllElements.OfType<ViewSheetSet>());
+        Assert.Equal(("Issue 1", 0, true), (set.Name, reports, createEvent.Success));
+        Assert.Equal([template.Id], set.Views.Cast<View>().Select(v => v.Id));
+    }
+
+    [Fact]
+    public void A_sheet_duplicated_without_its_views_gets_empty_copies_and_a_row_taking_a_number_the_document_holds_is_refused()
+    {
+        var copies = NewRows(new CreateSheetOptions<SheetInfo>(Row("A101"), 2));
+        var clash = new SheetInfo { SheetNumber = "A101", Name = "Clash", UpdateState = UpdateStates.ToAdd };
+
+        var (success, reports) = Apply(copies.Append(clash));
+
+        Assert.False(success);
+        Assert.Equal(("A101", "Clash"), (Assert.Single(reports).SheetNumber, reports[0].SheetName));
+        Assert.DoesNotContain(doc.AllElements.OfType<ViewSheet>(), s => s.Name == "Clash");
+        foreach (var number in new[] { "A101-001", "A101-002" })
+        {
+            var copy = SheetInDocument(number);
+            Assert.Equal("Plans", copy.Name);
+            Assert.DoesNotContain(doc.AllElements.OfType<Viewport>(), v => v.SheetId == copy.Id);
+        }
+    }
+
+    [Fact]
+    public void A_sheet_marked_to_trash_is_deleted_from_the_document_and_its_row_dropped()
+    {
+        var row = Row("A101");
+        row.UpdateState = UpdateStates.ToTrash;
+
+        var (success, reports) = Apply([row]);
+
+        Assert.True(success, string.Join("; ", reports.Select(r => r.Warning)));
+        Assert.DoesNotContain(doc.AllElements.OfType<ViewSheet>(), s => s.SheetNumber == "A101");
+        Assert.DoesNotContain(row, SheetsRepository.Sheets);
+    }
+}
