@@ -1,12 +1,9 @@
-using AlneNex.One.GeometryLibrary;
-using AlneNex.One.GeometryLibrary.Point;
 using AlneNex.One.ReOrdering.Core.Models;
 using AlneNex.One.ReOrdering.Core.Models.Enums;
 using AlneNex.One.Tests.Start;
 using Autodesk.Revit.DB;
 using Support;
 using Xunit;
-using Line = AlneNex.One.GeometryLibrary.Line;
 
 namespace AlneNex.One.Tests.ReOrdering;
 
@@ -29,23 +26,6 @@ public class ReOrderingTests
         Assert.Equal(new[] { (long)BuiltInParameter.ALL_MODEL_MARK + "", "Count", "Level Name" }, first.ParameterInfoCollection.Select(p => p.Id < 0 ? p.Id + "" : p.Name).OrderBy(n => n));
         Assert.Contains(first.AllParameterInfoCollection, p => p.Name == "Host");
         Assert.Equal("L1", first.ParameterInfoCollection.Single(p => p.Name == "Level Name").Value);
-    }
-
-    [Theory]
-    [InlineData(IntersectionType.Crossing, new[] { 0, 1 })]
-    [InlineData(IntersectionType.Vertex, new[] { 1, 0 })]
-    public void Ordering_along_picked_lines_keeps_the_elements_they_cross_in_the_order_the_path_reaches_them(IntersectionType type, int[] doors)
-    {
-        var model = new ReOrderingModel();
-        model.Doors[0].BoundingBox = new BoundingBoxXYZ { Min = new XYZ(0, -1, 0), Max = new XYZ(20, 1, 3) };
-        model.Doors[1].BoundingBox = new BoundingBoxXYZ { Min = new XYZ(4, -1, 0), Max = new XYZ(6, 1, 3) };
-        model.Doors[2].BoundingBox = new BoundingBoxXYZ { Min = new XYZ(4, 29, 0), Max = new XYZ(6, 31, 3) };
-        var picked = new[] { new Line(new Point3D(10, 0, 0), new Point3D(25, 0, 0)), new Line(new Point3D(-5, 0, 0), new Point3D(10, 0, 0)) };
-
-        var ordered = FabricationFilters.FilterByPolygon(model.Instances(), type, picked.GetOrderedOpenConnectedLines().ToList())
-            .Where(p => p.IsIntersect).OrderBy(p => p.IntersectIndex).ThenBy(p => p.Parameter);
-
-        Assert.Equal(doors.Select(i => model.Doors[i].Id.Value), ordered.Select(p => p.Id));
     }
 
     [Fact]

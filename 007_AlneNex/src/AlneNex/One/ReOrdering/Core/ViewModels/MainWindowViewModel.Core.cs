@@ -583,6 +583,11 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
 
         #region Rules
 
+        /// <summary>
+        /// The setup that waits for the window's controls: the saved rules are read.
+        /// </summary>
+        public void InitializeViewModel() => InitializeRules();
+
         private void InitializeRules()
         {
             var loadedRules = LoadRules();

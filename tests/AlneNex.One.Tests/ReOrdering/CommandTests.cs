@@ -1,0 +1,30 @@
+using AlneNex.Loader;
+using AlneNex.One.Tests.Start;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Xunit;
+using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
+
+namespace AlneNex.One.Tests.ReOrdering;
+
+[Collection(RevitSession.Name)]
+public class CommandTests
+{
+    [Fact]
+    public void The_ribbon_command_runs_the_tool_through_its_loader_proxy_and_stops_before_the_window_without_a_licence()
+    {
+        var uiApplication = new UIApplication(new RevitApplication { VersionNumber = "2025" });
+        var application = new UIControlledApplication(uiApplication);
+        application.ControlledApplication.LogFilename = Path.Combine(Directory.CreateTempSubdirectory("ReOrderingStart").FullName, "journal.0001.txt");
+        new Main().OnStartup(application);
+        uiApplication.OpenDocument(new Document("Project1"));
+        var proxy = (IExternalCommand)Activator.CreateInstance(typeof(Main).Assembly.GetType("AlneNex.One.ReOrdering.Command", throwOnError: true)!)!;
+        string message = null;
+
+        var result = proxy.Execute(new ExternalCommandData(uiApplication), ref message, new ElementSet());
+
+        Assert.Equal(Result.Cancelled, result);
+        Assert.Contains("licence", message);
+        Assert.Equal(Result.Succeeded, new Main().OnShutdown(application));
+    }
+}
