@@ -63,7 +63,7 @@ namespace AlneNex.One.Commons.Core
             new ButtonSpec("Views", "btnReOrdering", "ReOrdering", "AlneNex.One.ReOrdering.Command", IfModelDoc, () => LangDictRO.PushButtonTooltip),
             new ButtonSpec("Views", "btnViewAligner", "View\nAligner", "AlneNex.One.ViewAligner.ExternalCommands.ViewAlignerExternalCommand", IfModelDoc, () => LangDictRevitTab.ViewAlignerToolTip),
             new ButtonSpec("Views", "btnHideInViews", "Hide in\nViews", "AlneNex.One.HideInViews.ExternalCommands.HideInViewsExternalCommand", "AlneNex.One.HideInViews.ExternalCommands.AvailableIfProjectElementSelected", () => HideInViewsToolTip),
-            new ButtonSpec("Views", "btnSectionBox", "Section\nBoxer", "AlneNex.One.SectionBox.ExternalCommands.SectionBoxExternalCommand", "AlneNex.One.SectionBox.SectionBoxCommandAvailability", () => LangDictRevitTab.SectionBoxToolTip),
+            new ButtonSpec("Views", "btnSectionBox", "Section\nBoxer", "AlneNex.One.SectionBox.ExternalCommands.SectionBoxExternalCommand", "AlneNex.One.SectionBox.ExternalCommands.AvailableIfThreeDViewOpened", () => LangDictRevitTab.SectionBoxToolTip),
             new ButtonSpec("Views", "btnQuickViews", "QuickViews", "AlneNex.RoomPro.Core.ExternalCommands.QuickViewsCmd", IfModelDoc, () => LangDictQV.ToolTip),
             new ButtonSpec("PointKit", "btnSelectPoints", "Select\nPoints", "AlneNex.One.PointKit.PreciseSelect", PointKitAvailability + "AvailableIfOpenDoc", () => LangDictPK.PushButtonTooltipSelectPoints),
             new ButtonSpec("PointKit", "btnSelectBetweenLevels", "Select Between\nLevels", "AlneNex.One.PointKit.Core.ExternalCommands.SelectBetweenLevels", PointKitAvailability + "AvailableIfOpenDoc", () => LangDictPK.PushButtonTooltipSelectLevels),
