@@ -1,8 +1,9 @@
 /*
  * Keeps a document and passes SubscribeFailures or UnsubscribeFailures as a delegate to
- * ExternalEventDispatcher.Raise.
+ * GenericExternalEventInfo.Raise, so they run in Revit's API context.
  */
 using Autodesk.Revit.DB;
+using AlneNex.One.Commons.Core;
 
 namespace Support
 {
@@ -15,8 +16,8 @@ namespace Support
             _document = document;
         }
 
-        public void RaiseSubscribeFailures() => ExternalEventDispatcher.Raise(SubscribeFailures);
+        public void RaiseSubscribeFailures() => GenericExternalEventInfo.Raise(_ => SubscribeFailures());
 
-        public void RaiseUnsubscribeFailures() => ExternalEventDispatcher.Raise(UnsubscribeFailures);
+        public void RaiseUnsubscribeFailures() => GenericExternalEventInfo.Raise(_ => UnsubscribeFailures());
     }
 }

@@ -3,8 +3,8 @@
  * folder entries plus backup, depth and export options. Init loads the saved settings once into
  * that list and attaches a text filter to its default WPF view, and TextSearchChanged refreshes
  * that view. The add, remove, relocate and open actions change the list in memory only.
- * SaveRepoSetting writes the list and options back through RepositoryWindowHelper, then refreshes
- * the database repositories and the data cache.
+ * SaveRepoSetting writes the list and options back through RepositoryWindowHelper, then marks the
+ * repositories changed for the export and import tabs.
  */
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Enums;
@@ -57,6 +57,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         {
             _parent = parent;
             _repo = new RepositoryWindowHelper();
+            // Dropped: EventsHub.Subscribe(this); this view model handles no message, and no events hub exists in the code base.
         }
 
         #endregion
@@ -210,9 +211,10 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             settings.MaximumBackups = MaximumBackups;
             settings.SubFolderDepth = SubFolderDepth;
             settings.ExportByCategory = ExportByCategory;
-            // Settings are written first, and only then are the database repositories, the cache
-            // and its change notifications refreshed, in this order.
+            // Settings are written first, and only then are the tabs told that the repositories
+            // changed; their RefreshTab reloads them.
             _repo.SaveSetting(settings);
+            // Dropped: DatabaseHelper.UpdateDatabaseRepositories and DataCaching.Default; the tool keeps no database or data cache of repositories.
             ExportViewModel.IsRepositoryChanged = true;
             ImportViewModel.IsRepositoryChanged = true;
         }

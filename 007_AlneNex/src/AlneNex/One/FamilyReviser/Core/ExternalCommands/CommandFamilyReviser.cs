@@ -1,15 +1,17 @@
 /*
- * The ribbon command of the family tool. It records the active document and view for the tool's
- * shared state, creates the external events the tabs raise (this has to happen in Revit's API
- * context), and then shows the main window modeless, owned by Revit's main window. While a main
- * window is open, a second click brings that window forward instead of opening another.
+ * The ribbon command of the family tool. Past the licence check of its base, it records the active
+ * document and view for the tool's shared state, creates the external events the tabs raise (this
+ * has to happen in Revit's API context), and then shows the main window modeless, owned by Revit's
+ * main window. While a main window is open, a second click brings that window forward instead of
+ * opening another.
  */
-using System;
-using System.Windows.Interop;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using AlneNex.One.Commons.Core.Base;
+using AlneNex.One.Commons.Models;
 using AlneNex.One.FamilyReviser.Handlers;
+using AlneNex.One.FamilyReviser.Helpers;
 using AlneNex.One.FamilyReviser.UI.Windows;
 using Support;
 
@@ -17,43 +19,36 @@ namespace AlneNex.One.FamilyReviser.Core.ExternalCommands
 {
     [Transaction(TransactionMode.Manual)]
     [Regeneration(RegenerationOption.Manual)]
-    public class CommandFamilyReviser : IExternalCommand
+    public class CommandFamilyReviser : ExternalCommandBase
     {
-        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        public CommandFamilyReviser()
         {
-            UIApplication uiApp = commandData.Application;
-            UIDocument uiDoc = uiApp.ActiveUIDocument;
-            if (uiDoc == null) return Result.Cancelled;
-            RevitContext.CurrentUiControlledApplication = uiApp;
-            RevitContext.CurrentUiDocument = uiDoc;
-            RevitContext.ActiveViewID = uiDoc.Document.ActiveView?.Id ?? ElementId.InvalidElementId;
+            _pluginInfo = new PluginInfo { Name = "FamilyReviser", Logger = LogHelper.Logger };
+        }
+
+        public override Result Execute()
+        {
+            if (_uiDoc == null) return Result.Cancelled;
+            RevitContext.CurrentUiControlledApplication = _uiApp;
+            RevitContext.CurrentUiDocument = _uiDoc;
+            RevitContext.ActiveViewID = _uiDoc.Document.ActiveView?.Id ?? ElementId.InvalidElementId;
             ExportEventHandler.Register();
             ImportEventHandler.Register();
             EditEventHandler.Register();
             WorkSetEventHandler.Register();
             WorksetCreateHandler.Register();
-            try
-            {
-                ShowMainWindow(uiApp, uiDoc);
-                return Result.Succeeded;
-            }
-            catch (Exception ex)
-            {
-                message = ex.Message;
-                return Result.Failed;
-            }
+            ShowMainWindow();
+            return Result.Succeeded;
         }
 
-        private static void ShowMainWindow(UIApplication uiApp, UIDocument uiDoc)
+        private void ShowMainWindow()
         {
             if (MainWindow.CurrentMainWindow != null)
             {
                 MainWindow.CurrentMainWindow.Activate();
                 return;
             }
-            var window = new MainWindow(uiDoc);
-            new WindowInteropHelper(window).Owner = uiApp.MainWindowHandle;
-            window.Show();
+            ShowForm(new MainWindow(_uiDoc));
         }
     }
 }

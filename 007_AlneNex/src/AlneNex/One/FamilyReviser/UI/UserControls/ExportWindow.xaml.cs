@@ -47,6 +47,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
                 _parent = parent;
                 _ev = new ExportViewModel(uidoc, _parent, this);
                 DataContext = _ev;
+                _ev.Init();
                 _initialized = true;
             }
             LogHelper.Logger.Exit();
@@ -103,9 +104,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // The window's view model initialisation and loaded notice (GetViewModel, InitializeViewModel,
-            // NotifyLoaded) exist nowhere in the code base, and this tool's main window holds no view
-            // model to initialise, so loading a tab needs nothing more.
+            // Dropped: Window.GetWindow(this).GetViewModel().InitializeViewModel() and this.NotifyLoaded(); the main window holds no view model and nothing listens for a loaded notice.
         }
     }
 }

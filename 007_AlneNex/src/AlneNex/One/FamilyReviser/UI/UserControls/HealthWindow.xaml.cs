@@ -13,6 +13,7 @@ using System.Windows.Input;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.UI.UserControls;
 using AlneNex.One.FamilyReviser.Models;
+using AlneNex.One.FamilyReviser.Helpers;
 using AlneNex.One.FamilyReviser.ViewModels;
 using Support;
 
@@ -49,6 +50,8 @@ public partial class HealthWindow
 
     private void HealthWindow_Loaded(object sender, RoutedEventArgs e)
     {
+        this.GetParentObject();
+        this.ApplyDarkTitlebar();
     }
 
     internal void RefreshFamilyList()

@@ -9,6 +9,7 @@
 using AlneNex.One.Commons.UI.UserControls;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.FamilyReviser.Models;
+using AlneNex.One.FamilyReviser.Helpers;
 using AlneNex.One.FamilyReviser.ViewModels;
 using AlneNex.One.UIBehaviours.Behaviors;
 using Microsoft.Xaml.Behaviors;
@@ -149,6 +150,8 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
+            this.GetParentObject();
+            this.ApplyDarkTitlebar();
         }
     }
 }

@@ -33,6 +33,7 @@ public partial class Repository
     public Repository()
     {
         this.DataContext = new RepositoryViewModel(this);
+        ((RepositoryViewModel)DataContext).Init();
         InitializeComponent();
         var dgBehaviour = new DataGridSelectionBehavior<RepositoryInfo>();
         BindingOperations.SetBinding(dgBehaviour, DataGridSelectionBehavior<RepositoryInfo>.SelectedItemsProperty, new Binding("SelectedItems"));

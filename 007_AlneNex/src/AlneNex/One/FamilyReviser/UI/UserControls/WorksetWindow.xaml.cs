@@ -128,6 +128,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
             });
         }
 
+        // Dropped: CustomMessage_Closed (CloseCurrentMessage, WpfCacheScribe.BackupWorkSetChanges); nothing raises it and no message or backup cache exists in the code base.
         /// <summary>
         /// SelectionChanged bubbles up from the cell combos, so only a ComboBox source is handled
         /// here.
@@ -201,9 +202,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
         }
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // The window's view model initialisation and loaded notice (GetViewModel, InitializeViewModel,
-            // NotifyLoaded) exist nowhere in the code base, and this tool's main window holds no view
-            // model to initialise, so loading a tab needs nothing more.
+            // Dropped: Window.GetWindow(this).GetViewModel().InitializeViewModel() and this.NotifyLoaded(); the main window holds no view model and nothing listens for a loaded notice.
         }
     }
 }

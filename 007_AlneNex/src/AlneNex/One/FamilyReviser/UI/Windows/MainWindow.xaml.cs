@@ -119,6 +119,7 @@ namespace AlneNex.One.FamilyReviser.UI.Windows
             ImportEventHandler.Instance.IsCancelled = true;
             EditEventHandler.Instance.IsCancelled = true;
             WorkSetEventHandler.Instance.IsCancelled = true;
+            // Dropped: saving the health tab's view filters (FilterSettings.SaveViewFilters); the health view model has no filters and AutoRemember no place for them.
             editWindow.ClearCache();
             SerializeAutoRemember();
             // Cleared last so the static property never points at a closed window.
@@ -253,6 +254,7 @@ namespace AlneNex.One.FamilyReviser.UI.Windows
                 {
                     return;
                 }
+                // Dropped: Document.EditWorkset("Shared Levels and Grids", "Workset1"); no file says whether it renames, checks out or syncs those worksets.
             }
 
             try
