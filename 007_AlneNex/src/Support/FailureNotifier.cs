@@ -23,7 +23,7 @@ namespace Support
         private void OnFailuresProcessing(object sender, FailuresProcessingEventArgs args)
         {
             FailuresAccessor failures = args.GetFailuresAccessor();
-            if (!failures.Document.Equals(_document))
+            if (!failures.GetDocument().Equals(_document))
                 return;
             foreach (FailureMessageAccessor message in failures.GetFailureMessages(FailureSeverity.Warning))
                 failures.DeleteWarning(message);

@@ -8,6 +8,7 @@ namespace Autodesk.Revit.DB
         private readonly List<FailureMessageAccessor> messages = new List<FailureMessageAccessor>();
         public FailuresAccessor(Document document) { Document = document; }
         public Document Document { get; }
+        public Document GetDocument() => Document;
         public IList<FailureMessageAccessor> GetFailureMessages() => messages;
         public IList<FailureMessageAccessor> GetFailureMessages(FailureSeverity severity) => messages.FindAll(m => m.GetSeverity() == severity);
         public FailureSeverity GetSeverity() => messages.Count == 0 ? FailureSeverity.None : FailureSeverity.Warning;
