@@ -31,7 +31,7 @@ public class FamilyReviserTests
         var result = command.Execute(new ExternalCommandData(uiApplication), ref message, new ElementSet());
 
         Assert.Equal(Result.Cancelled, result);
-        Assert.Contains("FamilyReviser", message);
+        Assert.Contains("licence", message);
         new Main().OnShutdown(application);
     }
 
