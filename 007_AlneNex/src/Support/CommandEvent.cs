@@ -6,6 +6,7 @@
  */
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using AlneNex.One.Commons;
 using AlneNex.One.Commons.Core;
 using AlneNex.One.OneParameter.Enums;
 using AlneNex.One.OneParameter.ViewModel;
@@ -27,10 +28,10 @@ internal class CommandEvent : ExternalEventInfo
     {
         // A null or empty selection returns at once, skipping both the command and the state
         // refresh.
-        if (_vm.LastSelections == null) return;
-        if (!_vm.LastSelections.Any()) return;
+        if (_vm.SelectedMatchingElements == null) return;
+        if (!_vm.SelectedMatchingElements.Any()) return;
 
-        _parameterManager = new ParameterManager(_vm.LastSelections.GetIds());
+        _parameterManager = new ParameterManager(_vm, ProgressModel.ComputeStepSize(_vm.SelectedMatchingElements.Count));
 
         // A command name without a case does nothing, but the refresh still runs.
         switch (_enumName)
@@ -40,19 +41,19 @@ internal class CommandEvent : ExternalEventInfo
                 break;
 
             case CommandName.ApplyParameterChanges:
-                _parameterManager.AssignParameterValue();
+                _parameterManager.ApplyParameterChanges();
                 break;
 
             case CommandName.ReplaceParameter:
-                _parameterManager.ReplaceParameterValue(_vm.ParameterReplace, _vm.ParameterReplaceWith, _vm.RemoveStartingFrom, _vm.RemoveStartingFromEqualityType);
+                _parameterManager.ReplaceParameter(_vm.FindTextBox, _vm.ReplaceTextBox, _vm.SelectedReplaceOption, _vm.ToggleOption);
                 break;
 
             case CommandName.AddPrefix:
-                _parameterManager.AddPrefix(_vm.ParameterPrefix);
+                _parameterManager.AddPrefix(_vm.PrefixTextBox);
                 break;
 
             case CommandName.AddSuffix:
-                _parameterManager.AddSuffix(_vm.ParameterSuffix);
+                _parameterManager.AddSuffix(_vm.SuffixTextBox);
                 break;
         }
         

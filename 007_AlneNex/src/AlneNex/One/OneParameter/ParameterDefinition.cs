@@ -1,9 +1,10 @@
 /*
  * Describes one parameter found on elements or in a family, read from a Revit Parameter or
- * FamilyParameter: its name, shared GUID, shared or project source, string or number value type,
+ * FamilyParameter: its name, shared GUID, instance or type source, string or number value type,
  * source and unit type. It also collects parent category ids. Equality and hashing both go through
  * ParameterDefinitionComparer, so definitions can be grouped or deduplicated.
  */
+using System.Linq;
 using System.Collections.Generic;
 
 using Autodesk.Revit.DB;
@@ -11,8 +12,11 @@ using Autodesk.Revit.Exceptions;
 
 using DiepassMamty.Helpers;
 
+using AlneNex.One.OneParameter.Comparers;
 using AlneNex.One.OneParameter.Enums;
+using AlneNex.One.OneParameter.Extensions;
 using AlneNex.One.OneParameter.Helpers;
+using AlneNex.One.Revit.Extensions;
 
 using Support;
 
@@ -23,7 +27,7 @@ public class ParameterDefinition
     private readonly List<long> _parentCategoryIds = [];
     private string _name;
     private string _guid;
-    private ParameterSource _type;
+    private ParameterSource _parameterSource;
     private Enums.ValueType _valueType;
     private Source _source;
     private bool _isFamilyParameter;
@@ -34,25 +38,26 @@ public class ParameterDefinition
         // Only shared parameters carry a GUID; the others get TextValueHolder.Text.
         Guid = parameter.IsShared ? parameter.GUID.ToString() : TextValueHolder.Text;
 
-        Type = parameter.IsShared ? ParameterSource.SharedParameter : ParameterSource.ProjectParameter;
+        // A parameter read from an element type is a type parameter; any other is an instance one.
+        ParameterSource = parameter.Element is ElementType ? ParameterSource.Type : ParameterSource.Instance;
         ValueType = GetValueType(parameter.StorageType);
-        Source = HelpersParameters.GetSource(parameter);
+        Source = parameter.GetSource();
         // A unit type is read only for Double storage; other definitions keep a null UnitTypeId.
         if (ValueType == Enums.ValueType.Number)
-            UnitTypeId = HelpersParameters.UnitTypeId(parameter, LoggerHolder2.CustomLogger);
+            UnitTypeId = parameter.ExtractUnitTypeId(PluginContext2.LoggerInstance);
     }
     public ParameterDefinition(FamilyParameter parameter)
     {
         Name = parameter.Definition.Name;
         Guid = parameter.IsShared ? parameter.GUID.ToString() : TextValueHolder.Text;
-        Type = parameter.IsShared ? ParameterSource.SharedParameter : ParameterSource.ProjectParameter;
+        ParameterSource = parameter.IsInstance ? ParameterSource.Instance : ParameterSource.Type;
         ValueType = GetValueType(parameter.StorageType);
-        Source = HelpersParameters.GetSource(parameter);
+        Source = parameter.GetSource();
         // Family parameters are flagged here, and this path reads the unit type without passing a
         // logger.
         IsFamilyParameter = true;
         if (ValueType == Enums.ValueType.Number)
-            UnitTypeId = HelpersParameters.UnitTypeId(parameter);
+            UnitTypeId = parameter.ExtractUnitTypeId();
     }
     public List<long> ParentCategoryIds => _parentCategoryIds;
     public string Name
@@ -65,16 +70,30 @@ public class ParameterDefinition
         get => _guid;
         set => _guid = value;
     }
-    public ParameterSource Type
+    public ParameterSource ParameterSource
     {
-        get => _type;
-        private set => _type = value;
+        get => _parameterSource;
+        private set => _parameterSource = value;
     }
+    /// <summary>
+    /// The shared parameter's GUID; null for a parameter that has none, so such definitions
+    /// compare by their other fields.
+    /// </summary>
+    public System.Guid? GuidValue => System.Guid.TryParse(Guid, out var guid) ? guid : null;
     public Enums.ValueType ValueType
     {
         get => _valueType;
         private set => _valueType = value;
     }
+    /// <summary>
+    /// Whether the parameter shows on instances or on types, which the comparer checks besides
+    /// Source, so an instance and a type parameter of one name stay apart.
+    /// </summary>
+    public ParameterSource DisplaySource => ParameterSource;
+    /// <summary>
+    /// The names of the categories the definition was found in, joined by commas.
+    /// </summary>
+    public string CategoryNames => string.Join(", ", ParentCategoryIds.Select(CategoryCache.GetName));
 
     public Source Source
     {

@@ -4,6 +4,10 @@
  * family document the family's own category is added when it is missing. GetCategoryDefinitions
  * maps the result to CategoryDefinition objects and materialises the list.
  */
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
 using AlneNex.One.OneParameter.Core.Config;
 using AlneNex.One.OneParameter.Model;
 using AlneNex.One.Revit.Extensions;
@@ -27,12 +31,12 @@ public class CategoriesCollector
 
     private bool IsModelCategoryAllowed(Category c)
     {
-        return c.CategoryType == CategoryType.Model && Application.AllowedCategories.Contains(c);
+        return c.CategoryType == CategoryType.Model && Core.Config.Application.AllowedCategories.Contains(c);
     }
 
     private IEnumerable<Category> GetCategories(bool inActiveViewOnly = false)
     {
-        var doc = _uiApp.GetUiDocument().GetDocument();
+        var doc = _uiApp.ActiveUIDocument.Document;
         var allRecordCategories = doc.Settings.Categories.Cast<Category>().Where(IsModelCategoryAllowed);
 
         var categories = allRecordCategories
@@ -41,11 +45,11 @@ public class CategoriesCollector
         var cat = allRecordCategories
             .Concat(categories)
             .Select(a => new { a, bip = a.BuiltInCategory })
-            .Where(a => a.bip is >= BuiltInCategory.OST_Cornices and <= BuiltInCategory.OST_ElectricalFixtures
+            .Where(a => a.bip is <= BuiltInCategory.OST_Cornices and >= BuiltInCategory.OST_ElectricalFixtures
                         || a.bip is >= BuiltInCategory.OST_FabricAreas and <= BuiltInCategory.OST_Reinforcement
-                        || a.bip is >= BuiltInCategory.OST_CurtainWallMullions and <= BuiltInCategory.OST_TelephoneDevices
+                        || a.bip is <= BuiltInCategory.OST_CurtainWallMullions and >= BuiltInCategory.OST_TelephoneDevices
                         || a.bip is >= BuiltInCategory.OST_KeynoteTags and <= BuiltInCategory.OST_RoomTags
-                        || a.bip is >= BuiltInCategory.OST_GenericModel and <= BuiltInCategory.OST_DataDevices
+                        || a.bip is <= BuiltInCategory.OST_GenericModel and >= BuiltInCategory.OST_DataDevices
                         || a.bip == BuiltInCategory.OST_Parts)
             .Select(a => a.a)
             .ToList();

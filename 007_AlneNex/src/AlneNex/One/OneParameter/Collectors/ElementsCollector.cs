@@ -5,11 +5,15 @@
  * only when the caller enumerates them. GetParameterCategoryElements narrows one category to the
  * elements that carry a given instance parameter.
  */
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using DB = Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Architecture;
 using AlneNex.One.Revit.Extensions;
 using AlneNex.One.OneParameter.Core;
+using AlneNex.One.OneParameter.Extensions;
 using Parameter = Autodesk.Revit.DB.Parameter;
 
 namespace AlneNex.One.OneParameter.Collectors;
@@ -32,7 +36,7 @@ public class ElementsCollector
 
     private IEnumerable<DB.Element> GetElements(bool inActiveViewOnly, IEnumerable<long> categoryIds)
     {
-        var doc = _uiApp.GetUiDocument().GetDocument();
+        var doc = _uiApp.ActiveUIDocument.Document;
         return inActiveViewOnly
             ? categoryIds.SelectMany(a => GetElementsInView(doc, (DB.BuiltInCategory)a, doc.GetActiveView()))
             : categoryIds.SelectMany(a => GetElementsInDoc(doc, (DB.BuiltInCategory)a));
@@ -42,7 +46,7 @@ public class ElementsCollector
     {
         // Elements are collected only when the extension reports success and yields a view id;
         // otherwise this category contributes no elements.
-        if (view.GetSuperComponentsAndSubCompView(out var viewElementId, doc))
+        if (view.IsValidForCollector(out var viewElementId, doc))
         {
             return new DB.FilteredElementCollector(doc, viewElementId).WhereElementIsNotElementType()
                        .OfCategory(bic)?.ToElements() ??
@@ -54,7 +58,7 @@ public class ElementsCollector
 
     private IEnumerable<DB.Element> GetElementsInDoc(DB.Document doc, DB.BuiltInCategory bic)
     {
-        return doc.GetFilteredElementsCollector().WhereElementIsNotElementType().OfCategory(bic)?.ToElements() ?? [];
+        return new DB.FilteredElementCollector(doc).WhereElementIsNotElementType().OfCategory(bic)?.ToElements() ?? [];
     }
 
     public IEnumerable<DB.Element> GetParameterCategoryElements(ParameterDefinition ipDef, long catId,
@@ -62,12 +66,12 @@ public class ElementsCollector
     {
         // A category outside the definition's CategoryIds yields nothing and does not query the
         // document.
-        if (!ipDef.CategoryIds.Contains(catId))
+        if (!ipDef.ParentCategoryIds.Contains(catId))
         {
             return Array.Empty<DB.Element>();
         }
 
-        var doc = _uiApp.GetUiDocument().GetDocument();
+        var doc = _uiApp.ActiveUIDocument.Document;
         // An element qualifies when it has an instance parameter found by both the definition's
         // name and its GUID.
         return GetElements(activeViewOnly, [catId]).Where(a =>

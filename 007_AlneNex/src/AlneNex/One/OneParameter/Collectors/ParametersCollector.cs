@@ -2,11 +2,13 @@
  * Gathers the parameter definitions that elements of one category expose, either in the whole
  * document or only in the active view.
  */
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.UI;
 using AlneNex.One.Revit.Extensions;
-using UnitUtils = AlneNex.One.Revit.Extensions.UnitUtils;
+using AlneNex.One.OneParameter.Extensions;
 
 namespace AlneNex.One.OneParameter.Collectors;
 
@@ -22,10 +24,10 @@ public class ParametersCollector
     public IEnumerable<ParameterDefinition> GetParameterDefinitionsOfCategory(long catId,
         bool includeDisplayedParametersOnly = false, bool includeActiveViewOnly = false)
     {
-        var doc = _uiApp.GetUiDocument().GetDocument();
+        var doc = _uiApp.ActiveUIDocument.Document;
         var collector = includeActiveViewOnly
             ? new FilteredElementCollector(doc, doc.GetActiveView().Id)
-            : doc.GetFilteredElementsCollector();
+            : new FilteredElementCollector(doc);
         var elements = collector.WhereElementIsNotElementType().OfCategory((BuiltInCategory)catId)
             .GroupBy(a => a.GetParameterPair()).Select(a => a.First()).ToList()
             .Where(a => a != null && a.IsValidObject);

@@ -4,6 +4,7 @@
  * follows the same split so hashed collections stay consistent, and GetStringKey turns the same
  * fields into tuple text.
  */
+using System.Collections.Generic;
 namespace AlneNex.One.OneParameter.Comparers;
 
 public class ParameterDefinitionComparer : IEqualityComparer<ParameterDefinition>

@@ -29,7 +29,7 @@ public static class CategoryExtensions
         foreach (var cat in categories)
         {
             if (cat.IsValid())
-                if (!PluginContext2.ParameterCategories.Contains(cat.GetBuiltInCategory()))
+                if (!PluginContext2.ParameterCategories.Contains(cat.BuiltInCategory))
                 {
                     lstCats.Add(cat);
                 }

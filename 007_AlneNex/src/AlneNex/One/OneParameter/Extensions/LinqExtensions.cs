@@ -1,5 +1,5 @@
 /*
- * Runs an action on each item of a sequence.
+ * Runs an action on each item of a sequence, and adds a range of pairs to a dictionary.
  */
 using System.Collections.Generic;
 
@@ -14,6 +14,18 @@ public static class LinqExtensions
         foreach (var item in source)
         {
             action(item);
+        }
+    }
+
+    /// <summary>
+    /// Adds every pair to the dictionary; a key it already holds throws, as Add does.
+    /// </summary>
+    public static void AddKvpRange<TKey, TValue>(this IDictionary<TKey, TValue> target,
+        IEnumerable<KeyValuePair<TKey, TValue>> pairs)
+    {
+        foreach (var pair in pairs)
+        {
+            target.Add(pair.Key, pair.Value);
         }
     }
 }

@@ -4,7 +4,6 @@
  */
 using System;
 using Autodesk.Revit.DB;
-using AlneNex.One.GeometryLibrary.EntitiesLibrary;
 using AlneNex.One.OneParameter.Core;
 using AlneNex.One.OneParameter.Enums;
 using AlneNex.One.OneParameter.Helpers;
@@ -85,7 +84,7 @@ public static class ParameterExtensions
     public static string GetStringValue(this Parameter p, ParameterDefinition def)
     {
         if (p == null) return string.Empty;
-        if (def.GetValueType() == Enums.ValueType.Number)
+        if (def.ValueType == Enums.ValueType.Number)
         {
             var doubleVal = Math.Round(p.AsDouble(), 5);
             return doubleVal.ToString();

@@ -135,7 +135,7 @@ public static class ParameterHelper
     /// </summary>
     private static Category GetCategory(Element element)
     {
-        var family = element.GetFamily();
+        var family = (element as FamilyInstance)?.Symbol?.Family;
         return family == null ? element?.Category : family.FamilyCategory;
     }
 
@@ -155,11 +155,11 @@ public static class ParameterHelper
         {
             if (dPara.RemoveAllInType)
             {
-                list = list.Where(p => !dPara.RemoveParams.Any(paraId => paraId == p.Id.GetIdValueLong())).ToList();
+                list = list.Where(p => !dPara.RemoveParams.Any(paraId => paraId == p.Id.Value)).ToList();
             }
-            else if (list.Count(p => dPara.CheckParams.Any(pId => pId == p.Id.GetIdValueLong())) > 1)
+            else if (list.Count(p => dPara.CheckParams.Any(pId => pId == p.Id.Value)) > 1)
             {
-                list = list.Where(p => !dPara.RemoveParams.Any(pId => pId == p.Id.GetIdValueLong())).ToList();
+                list = list.Where(p => !dPara.RemoveParams.Any(pId => pId == p.Id.Value)).ToList();
             }
         }
         return list;
@@ -217,8 +217,8 @@ public static class ParameterHelper
 
     private static bool IsValidParameter(Parameter p, ParameterDefinition def)
     {
-        var pDef = p.ToDefinition();
-        return pDef.EqualTo(def);
+        var pDef = p.ExportDefinition();
+        return pDef.Equals(def);
     }
 }
 

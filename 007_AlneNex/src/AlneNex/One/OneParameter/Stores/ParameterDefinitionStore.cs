@@ -2,7 +2,9 @@
  * Deduplicates parameter definitions in a static cache keyed by each definition's cache key, so
  * parameters sharing a key resolve to one shared instance.
  */
+using System.Collections.Generic;
 using Autodesk.Revit.DB;
+using AlneNex.One.OneParameter.Comparers;
 
 namespace AlneNex.One.OneParameter.Stores;
 
@@ -14,7 +16,7 @@ public static class ParameterDefinitionStore
     {
         var def = new ParameterDefinition(parameter);
         
-        var key = def.GetCacheKey();
+        var key = ParameterDefinitionComparer.GetStringKey(def);
         if (!Cache.TryGetValue(key, out ParameterDefinition cachedDef))
         {
             cachedDef = def;
@@ -24,7 +26,7 @@ public static class ParameterDefinitionStore
         // Elements without a category record -1, so the shared definition still gains an id for
         // them.
         var categoryId = parameter.Element.Category?.Id.Value ?? -1;
-        cachedDef.AddCategoryId(categoryId); 
+        cachedDef.TryAddParentCategoryId(categoryId); 
             
         return cachedDef;
     }

@@ -5,10 +5,12 @@
  * active-view results, which always go back to the collectors. Element lookups are cached per
  * definition and category only for whole-model queries.
  */
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 using AlneNex.One.OneParameter.Collectors;
 using AlneNex.One.OneParameter.Extensions;
-using AlneNex.One.Revit.Services.HelperClasses;
 using Support;
 using Parameter = Autodesk.Revit.DB.Parameter;
 
@@ -38,7 +40,7 @@ public class ParameterStore
         
         foreach (var catId in catIds)
         {
-            paramCollector.GetSrcCategoryParameters(catId, true, false).ForEach(def => RegisterParam(catId, def));
+            paramCollector.GetParameterDefinitionsOfCategory(catId, true, false).ForEach(def => RegisterParam(catId, def));
         }
 
         if (PluginContext2.IsFamilyDocument)
@@ -53,7 +55,7 @@ public class ParameterStore
             foreach (var p in familyParams)
             {
                 var def = new ParameterDefinition(p);
-                def.AddCategoryId(anyCatId);
+                def.TryAddParentCategoryId(anyCatId);
 
                 RegisterParam(anyCatId, def);
             }
@@ -92,7 +94,7 @@ public class ParameterStore
         if (includeActiveViewOnly)
         {
             // Active-view results bypass the index and query the collector on every call.
-            return catIds.SelectMany(catId => _paramCollector.GetSrcCategoryParameters(catId, true, true)).Distinct();
+            return catIds.SelectMany(catId => _paramCollector.GetParameterDefinitionsOfCategory(catId, true, true)).Distinct();
         }
         
         return catIds.SelectMany(GetParameters).Distinct();
@@ -113,19 +115,19 @@ public class ParameterStore
         {
             // Categories the definition is not registered for add nothing: a definition registered
             // for category 1, asked for ids 1 and 2, returns only category-1 elements.
-            if (!paramDef.CategoryIds.Contains(catId)) continue;
+            if (!paramDef.ParentCategoryIds.Contains(catId)) continue;
             
             IEnumerable<Element> catFilteredElements = [];
             
             if (activeViewOnly)
             {
-                catFilteredElements = _elemCollector.GetCollector(paramDef, catId, true);
+                catFilteredElements = _elemCollector.GetParameterCategoryElements(paramDef, catId, true);
             }
             else
             {
                 if (!cachedCategories.Any() || !cachedCategories.TryGetValue(catId, out catFilteredElements))
                 {
-                    catFilteredElements = _elemCollector.GetCollector(paramDef, catId, false);
+                    catFilteredElements = _elemCollector.GetParameterCategoryElements(paramDef, catId, false);
                     cachedCategories[catId] = catFilteredElements;
                 }
             }

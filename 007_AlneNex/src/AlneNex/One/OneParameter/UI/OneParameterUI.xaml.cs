@@ -4,10 +4,10 @@
  * records it as the current instance. Closing clears that instance, highlight isolation and the
  * category cache.
  */
+using System;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.OneParameter.Collectors;
 using AlneNex.One.OneParameter.Stores;
-using AlneNex.One.UIBehaviours.Behaviors.DraggableListItem;
 using AlneNex.One.OneParameter.ViewModel;
 using System.Windows;
 using System.Windows.Controls;

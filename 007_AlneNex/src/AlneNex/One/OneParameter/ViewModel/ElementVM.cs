@@ -13,7 +13,7 @@ using AlneNex.One.Commons.Constants;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.OneParameter.Enums;
 using DiepassMamty.Helpers;
-using AlneNex.One.OneParameter.Models;
+using AlneNex.One.OneParameter.Extensions;
 using AlneNex.One.OneParameter.Helpers;
 using Support;
 
@@ -47,7 +47,7 @@ namespace AlneNex.One.OneParameter.ViewModel
             var parameter = ParameterHelper.FindParameter(element, def);
             // If the parameter is not found, the value is null; NewValue starts equal to
             // CurrentValue, so an untouched row proposes no change.
-            var currentValue = parameter?.ReadParameterValue(def);
+            var currentValue = parameter?.GetStringValue(def);
             CurrentValue = currentValue;
             NewValue = currentValue;
             IsNested = PluginContext2.IsFamilyDocument;
@@ -114,7 +114,7 @@ namespace AlneNex.One.OneParameter.ViewModel
 
         internal void PrependValue(string prefix)
         {
-            // Recorded so that ReplaceValue with All can rebuild the value around the replacement.
+            // Recorded so that ReplaceValue with EntireValue can rebuild the value around the replacement.
             _prefixes.Add(prefix);
             NewValue = prefix + NewValue;
         }
@@ -125,12 +125,12 @@ namespace AlneNex.One.OneParameter.ViewModel
         }
         internal void ReplaceValue(string find, string replace, ReplaceOption option, bool isCaseSensitive)
         {
-            // Options other than All and MatchingValue leave the value unchanged.
-            if (option is not (ReplaceOption.All or ReplaceOption.MatchingValue))
+            // Options other than EntireValue and MatchingValue leave the value unchanged.
+            if (option is not (ReplaceOption.EntireValue or ReplaceOption.MatchingValue))
                 return;
-            if (option == ReplaceOption.All)
+            if (option == ReplaceOption.EntireValue)
             {
-                // All discards the text between the recorded affixes: with prefixes ["A-"],
+                // EntireValue discards the text between the recorded affixes: with prefixes ["A-"],
                 // suffixes ["-Z"] and replace "X", the result is "A-X-Z".
                 NewValue = string.Join("", _prefixes) + replace + string.Join("", _suffixes);
                 return;
@@ -145,5 +145,24 @@ namespace AlneNex.One.OneParameter.ViewModel
                 return;
             NewValue = NewValue.Remove(index, find.Length).Insert(index, replace);
         }
+
+        /// <summary>
+        /// The family type a row made from text stands for.
+        /// </summary>
+        internal string TypeName => Type;
+
+        internal Element GetElement() => RevitElement;
+
+        /// <summary>
+        /// The proposed value, which the edits change and ApplyParameterChanges writes.
+        /// </summary>
+        internal string GetString() => NewValue;
+
+        internal void SetValue(string value) => NewValue = value;
+
+        /// <summary>
+        /// Shows a value just written to the model as the row's current value.
+        /// </summary>
+        internal void SetString(string value) => CurrentValue = value;
     }
 }

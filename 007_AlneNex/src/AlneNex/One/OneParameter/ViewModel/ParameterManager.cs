@@ -2,7 +2,7 @@
  * Applies bulk edits to one chosen parameter across the selected element view models, then writes
  * the edited values into the model. AddPrefix, AddSuffix, ReplaceParameter and ClearParameter only
  * change the in-memory value held by each ElementVM. ApplyParameterChanges is the later step that
- * pushes those values into the document inside one transaction. An empty parameter definition
+ * pushes those values into the document inside one transaction. A family parameter's definition
  * routes writes through the family manager type by type; otherwise values go to instance
  * parameters or to each element's type. Instance writes first check grouped elements and may stop
  * if the user declines the warning, and every loop shares one progress callback.
@@ -116,19 +116,19 @@ public class ParameterManager
 
         try
         {
-            Logger.LogStart();
+            PluginContext2.LoggerInstance.Enter();
 
             GroupHandler groupHandler = null;
 
             // Group handling applies only to a non-empty definition with an Instance source, so
             // type and family-manager writes leave groupHandler null.
-            if (!_viewModel.GetSelectedParameterDefinition().IsEmpty)
+            if (!_viewModel.GetSelectedParameterDefinition().IsFamilyParameter)
             {
                 if (_viewModel.GetSelectedParameterSource() == ParameterSource.Instance)
                 {
                     if (!GetGroupHandler(selectedElements, out groupHandler))
                     {
-                        Logger.LogEnd();
+                        PluginContext2.LoggerInstance.Exit();
                         return;
                     }
                 }
@@ -144,9 +144,9 @@ public class ParameterManager
 
                 transaction.Start();
 
-                // An empty definition sends the values through the family manager instead of
-                // through element parameters.
-                if (_viewModel.GetSelectedParameterDefinition().IsEmpty)
+                // A family parameter's definition sends the values through the family manager
+                // instead of through element parameters.
+                if (_viewModel.GetSelectedParameterDefinition().IsFamilyParameter)
                 {
                     ClearParameters(selectedElements);
                 }
@@ -171,11 +171,11 @@ public class ParameterManager
                 transaction.Commit();
             }
 
-            Logger.LogEnd();
+            PluginContext2.LoggerInstance.Exit();
         }
         catch (Exception exception)
         {
-            Logger.LogError(exception);
+            PluginContext2.LoggerInstance.LogError(exception);
         }
     }
 
@@ -209,7 +209,7 @@ public class ParameterManager
             var familyParameter = ParameterHelper.FindFamilyParameter(selectedParameterDefinition);
             var stringValue = selectedElements[i].GetString();
 
-            switch (selectedParameterDefinition.GetValueType())
+            switch (selectedParameterDefinition.ValueType)
             {
                 case ValueType.String:
                     familyManager.Set(familyParameter, stringValue);
@@ -221,9 +221,9 @@ public class ParameterManager
                 case ValueType.Number:
                     // A string that does not parse as a number is skipped silently, leaving that
                     // type's value unchanged.
-                    if (ValueStringConverter.TryConvertToDouble(stringValue, out var doubleValue))
+                    if (double.TryParse(stringValue, out var doubleValue))
                     {
-                        var intValue = UnitHelper.ConvertToInfoDoubleValue(familyParameter, doubleValue);
+                        var intValue = familyParameter.ConvertToInternalUnits(doubleValue);
 
                         familyManager.Set(familyParameter, intValue);
 
@@ -246,22 +246,22 @@ public class ParameterManager
 
     /// <summary>
     /// Returns true to continue and false to abort. It collects which selected elements are grouped
-    /// and removes headers; if nothing grouped remains, it proceeds. Otherwise it ungroups the
-    /// members of the affected groups and lets ShowWarnings decide.
+    /// and removes headers; if nothing grouped remains, it proceeds. Otherwise it records the
+    /// members of the affected groups and lets the group option dialog decide.
     /// </summary>
     private bool GetGroupHandler(List<ElementVM> selectedElements, out GroupHandler groupHandler)
     {
         groupHandler = new GroupHandler(_window);
-        var collector = _document.GetGroupedElements();
+        var collector = GroupHandler.GetElementsByGroup(_document);
         // View models with no model element are left out, so they never count as grouped.
         var elementIds = selectedElements
             .Where(x => x.GetElement() is not null)
-            .Select(x => x.GetElement().GetId().GetIdValue())
+            .Select(x => x.GetElement().Id.Value)
             .ToList();
 
-        groupHandler.CollectGroupedElements(collector, elementIds);
+        groupHandler.GetGroupsContainsElements(collector, elementIds);
 
-        if (groupHandler.GetAllGroupedElements().Count == 0)
+        if (groupHandler.EditGroupIds.Count == 0)
         {
             return true;
         }
@@ -273,24 +273,24 @@ public class ParameterManager
 
         // The ids passed in are the grouped, non-header selected elements that actually carry the
         // chosen parameter.
-        groupHandler.RemoveHeaders(allElements);
+        groupHandler.GetGroupsContainsElements(collector, allElements);
 
-        if (groupHandler.GetAllGroupedElements().Count == 0)
+        if (groupHandler.EditGroupIds.Count == 0)
         {
             return true;
         }
 
         // A set gives constant-time lookups while filtering every collector entry by group key.
-        var groupIds = new HashSet<long>(groupHandler.GetAllGroupedElements());
+        var groupIds = new HashSet<long>(groupHandler.EditGroupIds);
 
         // This is necessary because some groups can have overlapping elements according to the Revit API's collector.
-        groupHandler.UnGroupElements(collector
+        groupHandler.ElementsIds = (collector
             .Where(x => groupIds.Contains(x.Key))
             .SelectMany(x => x.Value)
             .Distinct()
             .ToList());
 
-        return groupHandler.ShowWarnings();
+        return groupHandler.GetGroupOption();
     }
 
     /// <summary>
@@ -307,21 +307,21 @@ public class ParameterManager
         {
             var element = elementVm.GetElement();
 
-            if (element is null || element.GetId() == Constants.InvalidElementId)
+            if (element is null || element.Id == Constants.InvalidElementId)
             {
                 continue;
             }
 
-            var elementId = element.GetId().GetIdValue();
+            var elementId = element.Id.Value;
 
-            if (!groupHandler.GetAllGroupedElements().Contains(elementId))
+            if (!groupHandler.EditGroupIds.Contains(element.GroupId.Value))
             {
                 continue;
             }
 
             var parameter = ParameterHelper.FindParameter(element, parameterDefinition);
 
-            if (parameter is null || groupHandler.IsHeader(parameter))
+            if (parameter is null || groupHandler.IsEditable(parameter))
             {
                 continue;
             }
@@ -333,19 +333,19 @@ public class ParameterManager
     }
 
     /// <summary>
-    /// The handler's transaction is created once, and only if grouped elements remain. While it
-    /// exists, elements whose id is a header are skipped but still report progress, so the bar
-    /// stays in step with the index.
+    /// The affected groups are ungrouped once, only if grouped elements remain and the user did not
+    /// choose to skip them. When the user skips them, the members of those groups are skipped but
+    /// still report progress, so the bar stays in step with the index.
     /// </summary>
     private void ApplyInstanceChanges(List<ElementVM> selectedElements, GroupHandler groupHandler)
     {
         if (groupHandler is not null)
         {
-            if (groupHandler.GetAllGroupedElements().Count > 0)
+            if (groupHandler.EditGroupIds.Count > 0)
             {
-                if (!groupHandler.IsTransactionCreated())
+                if (!groupHandler.SkipGroup)
                 {
-                    groupHandler.CreateTransaction(_document);
+                    groupHandler.UnGroupElements(_document);
                 }
             }
         }
@@ -354,11 +354,11 @@ public class ParameterManager
         {
             if (groupHandler is not null)
             {
-                if (groupHandler.IsTransactionCreated())
+                if (groupHandler.SkipGroup)
                 {
                     if (selectedElements[i].GetElement() is not null)
                     {
-                        if (groupHandler.GetHeaders().Contains(selectedElements[i].GetElement().GetId().GetIdValue()))
+                        if (groupHandler.ElementsIds.Contains(selectedElements[i].GetElement().Id.Value))
                         {
                             if (i % _progressValue == 0)
                             {
@@ -424,7 +424,7 @@ public class ParameterManager
             return;
         }
 
-        switch (parameterDefinition.GetValueType())
+        switch (parameterDefinition.ValueType)
         {
             case ValueType.String:
 
@@ -439,9 +439,9 @@ public class ParameterManager
 
             case ValueType.Number:
 
-                if (ValueStringConverter.TryConvertToDouble(elementVm.GetString(), out var doubleValue))
+                if (double.TryParse(elementVm.GetString(), out var doubleValue))
                 {
-                    var intValue = UnitHelper.ConvertToInfoDoubleValue(parameter, doubleValue);
+                    var intValue = parameter.ConvertToInternalUnits(doubleValue);
 
                     if (parameter.Set(intValue))
                     {

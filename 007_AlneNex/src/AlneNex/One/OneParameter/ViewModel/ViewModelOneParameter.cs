@@ -17,6 +17,7 @@ using AlneNex.One.Commons;
 using AlneNex.One.OneParameter.Core.ExternalEvents;
 using AlneNex.One.OneParameter.Collectors;
 using AlneNex.One.OneParameter.Enums;
+using AlneNex.One.OneParameter.Extensions;
 using AlneNex.One.OneParameter.Helpers;
 using AlneNex.One.OneParameter.Model;
 using AlneNex.One.OneParameter.Stores;
@@ -31,6 +32,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
+using MessageBox = AlneNex.One.Commons.UI.Windows.ShowMessage;
 
 namespace AlneNex.One.OneParameter.ViewModel
 {
@@ -116,7 +118,7 @@ namespace AlneNex.One.OneParameter.ViewModel
          IsFamilyDoc = PluginContext2.IsFamilyDocument;
          _paramStore = paramStore;
          _categoriesCollector = categoriesCollector;
-         uIDocument = PluginContext2.ActiveUIDocument;
+         uIDocument = PluginContext2.CurrentUIDocument;
          RevitDoc = uIDocument.Document;
          ChangeInViewOption();
          GetParameterTypeFilters();
@@ -133,7 +135,7 @@ namespace AlneNex.One.OneParameter.ViewModel
          Debug.WriteCallerEnd();
          // Runs last, after every command exists; ExecuteCommand sets the owner again before each
          // edit.
-         ProgressBar.SetOwner(this.FindWindow());
+         ProgressBar.SetWindow(this.FindWindow());
       }
 
       public bool IsFamilyDoc
@@ -175,7 +177,7 @@ namespace AlneNex.One.OneParameter.ViewModel
          get
          {
             if (CurrentParameterInformation is null) return false;
-            return CurrentParameterInformation.Definition.ValueType == Enums.ValueType.String;
+            return CurrentParameterInformation.ParameterDefinition.ValueType == Enums.ValueType.String;
          }
       }
 
@@ -403,7 +405,7 @@ namespace AlneNex.One.OneParameter.ViewModel
       private void ShowElements()
       {
          // Throws if no search has filled MatchingElements yet, since the list starts as null.
-         var elementIds = MatchingElements.Select(s => new ElementId(s.ElementId)).ToList();
+         var elementIds = MatchingElements.Select(s => new ElementId(s.Id)).ToList();
          uIDocument.ShowElements(elementIds);
          uIDocument.Selection.SetElementIds(elementIds);
       }
@@ -418,7 +420,7 @@ namespace AlneNex.One.OneParameter.ViewModel
 
          // SortOrder is always called with the pressed source, even when the toggle has just
          // cleared sorting.
-         ParameterInformationList.ForEach(p => p.ParameterDefinition.SortOrder(source));
+         ParameterInformationList.ForEach(p => p.SortOrder(source));
          SortingCollection();
       }
       public void SortingCollection()
@@ -518,16 +520,10 @@ namespace AlneNex.One.OneParameter.ViewModel
          // Elements are gathered for the selected categories and the view mode, kept when their
          // value passes the search, and reduced to display rows.
          MatchingElements =
-            _paramStore.AllParameterInformation(CurrentParameterInformation.ParameterDefinition,
+            _paramStore.GetParameterCategoryElements(CurrentParameterInformation.ParameterDefinition,
                                                 GetSelectedCatIds, _isActiveView)
                .Where(s => ApplyParameterValue(FindTextBox, value, s, SelectedSearchOption))
-               .Select(s => new ElementVM
-               {
-                  CategoryName = s.Category.Name,
-                  UniqueName = s.UniqueId,
-                  ElementId = s.Id.Value,
-                  ParameterName = CurrentParameterInformation.ParameterDefinition.Name
-               }).ToList();
+               .Select(s => new ElementVM(s, CurrentParameterInformation.ParameterDefinition)).ToList();
       }
 
       private void SearchingAndProcessingTypeInformationElements(string parameterValue, StringComparison stringComparison)
@@ -545,7 +541,7 @@ namespace AlneNex.One.OneParameter.ViewModel
          // Raise only queues the request; Revit runs the handler later, and its completion goes to
          // OnFamilyParametersProcessed with this processor.
          var externalEventRequest = ProgramUpdates.ExternalEvent.Raise();
-         processor.OnCompleted(() => OnFamilyParametersProcessed(processor));
+         processor.OnFinsh = () => OnFamilyParametersProcessed(processor);
 
       }
 
@@ -557,7 +553,7 @@ namespace AlneNex.One.OneParameter.ViewModel
          // Elements without the parameter never match, not even under Empty.
          if (selectedParameter is not null)
          {
-            string elementValue = selectedParameter.ValueString(parameterDefinition);
+            string elementValue = selectedParameter.GetStringValue(parameterDefinition);
             return ValidateValue(parameterValue, stringComparison, searchOption, elementValue);
          }
          return false;
@@ -653,7 +649,7 @@ namespace AlneNex.One.OneParameter.ViewModel
          // parameter, text boxes and options at the time it runs.
          if (CurrentParameterInformation is not null)
          {
-            ProgressBar.SetOwner(this.FindWindow());
+            ProgressBar.SetWindow(this.FindWindow());
 
             var updateValueEventHandler = new CommandEvent(this, commandName);
             ProgramUpdates.EventHandler.Handler = updateValueEventHandler;
@@ -694,7 +690,7 @@ namespace AlneNex.One.OneParameter.ViewModel
          if (obj is not ParameterInformation parameterInformation) return false;
 
          bool isVisible = false;
-         if (!SelectedCategories.Any(kvp => parameterInformation.HasCategory(kvp.Value)))
+         if (!SelectedCategories.Any(kvp => parameterInformation.CategoryExist((long)kvp.Value)))
             return false;
 
          // A null selection, or any entry with value 3, lets every source through.
@@ -706,7 +702,7 @@ namespace AlneNex.One.OneParameter.ViewModel
             {
                // Sources are matched through their display labels, so these keys must be the
                // strings produced by GetDisplayName.
-               isVisible = GetDisplayName(parameterInformation.ParameterSource) == parameterTypeName;
+               isVisible = GetDisplayName(parameterInformation.Type) == parameterTypeName;
                if (isVisible) break;
             }
          }
@@ -728,15 +724,15 @@ namespace AlneNex.One.OneParameter.ViewModel
       public void ChangeInViewOption()
       {
          Debug.WriteCaller();
-         var categories = _categoriesCollector.VisibleCategories(_isActiveView);
+         var categories = _categoriesCollector.GetCategoryDefinitions(_isActiveView);
          if (categories.Any())
          {
             var allCategories = new Dictionary<string, object>();
             // Stored as -1L so that the (long) unboxing in GetSelectedCatIds works on it as it
             // does on real ids.
             allCategories.Add(Strings.All_Categories, -1L);
-            allCategories.AddKvpRange(categories.OrderBy(o => o.CategoryName)
-                                                .ToDictionary(c => c.CategoryName, c => (object)c.Id));
+            allCategories.AddKvpRange(categories.OrderBy(o => o.Name)
+                                                .ToDictionary(c => c.Name, c => (object)c.Id));
             Categories = allCategories;
 
             // Starts with everything selected, the "all categories" entry included, as a separate
@@ -752,8 +748,8 @@ namespace AlneNex.One.OneParameter.ViewModel
 
          // Reads from categories and not SelectedCategories, so the list covers every visible
          // category and Filter narrows it.
-         ParameterInformationList = _paramStore.CatsParameterInformation(categories.Select(s => (long)s.Id), _isActiveView)
-                                       .Select(s => s.ParameterInformation())
+         ParameterInformationList = _paramStore.GetParameters(categories.Select(s => (long)s.Id), _isActiveView)
+                                       .Select(s => new ParameterInformation(s))
                                        .ToList();
 
          // Cleared because the previous selection belonged to the list that was just replaced.

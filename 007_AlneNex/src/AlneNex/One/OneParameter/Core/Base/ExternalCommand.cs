@@ -12,11 +12,12 @@ using AlneNex.One.Commons.Core.Base;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.OneParameter.Collectors;
 using AlneNex.One.OneParameter.Core.Config;
-using AlneNex.One.OneParameter.Handlers;
-using AlneNex.One.OneParameter.Views;
+using AlneNex.One.OneParameter.Stores;
+using AlneNex.One.OneParameter.UI;
 using AlneNex.One.Revit.Extensions;
 using AlneNex.One.Utility.Other;
 using AlneNex.One.Utility.Tracker;
+using Support;
 using System.Linq;
 
 namespace AlneNex.One.OneParameter.Core.Base;
@@ -29,7 +30,7 @@ public class ExternalCommand
     {
         var p = this;
         p._pluginInfo = new PluginInfo();
-        p._pluginInfo.SetName(Config.Application.Name).SetCommandId(Application.CommandGuid);
+        p._pluginInfo.SetName(Config.Application.Name).SetCommandId(Config.Application.CommandGuid);
     }
 
     public override Result Execute()
@@ -41,28 +42,27 @@ public class ExternalCommand
             return Result.Failed;
         }
         CommandSetup();
-        _uiApp.GetUiDocument().GetDocument();
-        ModuleTracker.PushMethodStart(Application.CommandGuid);
+        PluginContext2.CurrentUIDocument = _uiApp.ActiveUIDocument;
+        ModuleTracker.PushMethodStart(Config.Application.CommandGuid);
 
-        if (AppSettings.Instance == null)
+        if (OneParameterUI.CurrentOneParameterWindow == null)
         {
             var catCollector = new CategoriesCollector(_uiApp);
-            // The form receives a category parameter service limited to the allowed categories and
-            // to the ids of the collected model categories, and it also receives the collector
-            // itself.
-            new frmParameterDefinitionsMgr(
-                    _uiApp.GetDocument().GetCategoryParameterService(_uiApp.GetAllowedCategories(),
-                        catCollector.GetCategoryDefinitions().Select(a => a.CategoryId)),
-                    catCollector).GetFormInstance();
-            this.ShowForm(AppSettings.Instance);
-            WindowHandler.AssignHandleWindowAndFocus(AppSettings.Instance);
+            // The window receives a parameter store limited to the ids of the collected model
+            // categories, and it also receives the collector itself.
+            new OneParameterUI(
+                    new ParameterStore(new ElementsCollector(_uiApp), new ParametersCollector(_uiApp),
+                        catCollector.GetCategoryDefinitions().Select(a => a.Id)),
+                    catCollector);
+            this.ShowForm(OneParameterUI.CurrentOneParameterWindow);
+            WindowHandler.AssignHandleWindowAndFocus(OneParameterUI.CurrentOneParameterWindow);
         }
         else
         {
-            WindowHandler.ShowForm(AppSettings.Instance);
+            WindowHandler.ShowForm(OneParameterUI.CurrentOneParameterWindow);
         }
 
-        ModuleTracker.PushMethodEnd(Application.CommandGuid);
+        ModuleTracker.PushMethodEnd(Config.Application.CommandGuid);
         return Result.Succeeded;
     }
 

@@ -8,7 +8,6 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Core;
-using AlneNex.One.GeometryLibrary.EntitiesLibrary;
 using AlneNex.One.OneParameter.Enums;
 using AlneNex.One.OneParameter.Extensions;
 using AlneNex.One.OneParameter.ViewModel;
@@ -63,7 +62,7 @@ public class FamilyParameterExternalEvent : ExternalEventInfo
                 var val = type.GetStringValue(_def);
                 if (FindValue(_findValue, _compType, _selectedSearchOption, val))
                 {
-                    var vm = new ElementVM(type.GetElementId(), projectName, categoryName, val);
+                    var vm = new ElementVM(type.Name, projectName, categoryName, val);
                     ElementVM.Add(vm);
                 }
             }
@@ -74,10 +73,10 @@ public class FamilyParameterExternalEvent : ExternalEventInfo
         }
         catch (Exception ex)
         {
-            // On any exception the type switches are rolled back and the error goes to OnFail.
+            // On any exception the type switches are rolled back and the error goes to the log.
             // Matches gathered before the failure remain in ElementVM.
             var tranStatus = tran.RollBack();
-            ex.OnFail();
+            Logger?.Log(ex);
         }
         finally
         {

@@ -2,6 +2,7 @@
  * One-way WPF converter that halves a bound numeric width, so 300 becomes 150; converting back
  * always throws NotSupportedException.
  */
+using System;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
