@@ -102,12 +102,12 @@ namespace Support
             List<ReportInfo> reports = new List<ReportInfo>();
 
             List<AlneNex.One.ParaManager.Models.ParameterInfo> errorParaManagers = new List<AlneNex.One.ParaManager.Models.ParameterInfo>();
-            // Validation happens before any transaction starts. An item with no Definition is
-            // reported as an unknown error, and an item with a definition but no Group is reported
+            // Validation happens before any transaction starts. An item with neither a Definition
+            // nor a data type to make one is reported as an unknown error, and an item with one but no Group is reported
             // as a group error; both kinds are dropped below.
             foreach (AlneNex.One.ParaManager.Models.ParameterInfo parameterInfo in ParametersToCreate)
             {
-                if (parameterInfo.Definition == null)
+                if (parameterInfo.Definition == null && parameterInfo.DataType == null)
                 {
                     AddReport(reports, parameterInfo, LanDict.UnknownError);
                     errorParaManagers.Add(parameterInfo);
@@ -221,7 +221,7 @@ namespace Support
                                     {
                                         AddReport(reports, pi, string.Concat(LabelUtils.GetLabelForGroup(pi.Group), LanDict.ParameterAlreadyCreatedByAnotherUser));
                                     }
-                                    else if (pi.Definition != null && pi.Definition.IsBindingRestricted)
+                                    else if (pi.Definition != null && ParameterFilters.IsBindingRestricted(pi.Definition))
                                     {
                                         AddReport(reports, pi, LanDict.NotAllowBindingWithAnyCategory);
                                     }
@@ -306,7 +306,7 @@ namespace Support
                             // and stays Modified.
                             FamilyParameter parameter = document.FamilyManager.GetParameters().FirstOrDefault(_ => _.Id.Value == pi.KeyOfDefinition);
 
-                            bool isBuiltIn = BuiltInIdResolver.IsBuiltIn(pi.KeyOfDefinition);
+                            bool isBuiltIn = pi.KeyOfDefinition < 0;
                             // The index is -1 when the id is not in the snapshot. It is handed to
                             // ReorderFamilyParameters after the modify transaction commits.
                             int index = familyParameters.Select(_ => _.Id.Value).ToList().IndexOf(pi.KeyOfDefinition);
@@ -367,7 +367,7 @@ namespace Support
 
                             // Built-in parameters are never removed. The item is reset to Existing
                             // and the report explains why.
-                            if (BuiltInIdResolver.IsBuiltIn(pi.KeyOfDefinition))
+                            if (pi.KeyOfDefinition < 0)
                             {
                                 pi.SetState(UpdateStates.Existing);
                                 AddReport(reports, pi, LanDict.DeletedBySystemBecauseInFamily);
@@ -441,7 +441,7 @@ namespace Support
                     int lastCount = 0;
                     // One context is shared by every create and modify item in this branch. After
                     // each call it is asked which categories could not be bound.
-                    AlneNex.One.ParaManager.Models.ParameterCategoryContext context = new AlneNex.One.ParaManager.Models.ParameterCategoryContext(document, InstanceHolder3884.GetLogger());
+                    AlneNex.One.ParaManager.Models.ParameterCategoryContext context = new AlneNex.One.ParaManager.Models.ParameterCategoryContext(document, SessionState.LoggerInstance);
 
                     TransactionGroup groupCreate = new TransactionGroup(document, "ParaManager_CreateParameters");
                     try
@@ -483,9 +483,9 @@ namespace Support
                                         // Categories left in the context are reported as not
                                         // bindable, but the transaction still commits, so whatever
                                         // binding succeeded is kept.
-                                        if (context.GetCategories().Count() > 0)
+                                        if (context.FailedCategories.Count() > 0)
                                         {
-                                            AddReport(reports, def, LanDict.NotAllowBindingWithAnyCategory + " " + string.Join(",", context.GetCategories()) + " ");
+                                            AddReport(reports, def, LanDict.NotAllowBindingWithAnyCategory + " " + string.Join(",", context.FailedCategories) + " ");
                                         }
 
                                         // The temporary file is deleted before the commit. An
@@ -548,9 +548,9 @@ namespace Support
                                     {
                                         bool isModifyType = ParameterFilters.ModifyParameterInCategories(context, def);
 
-                                        if (context.GetCategories().Count() > 0)
+                                        if (context.FailedCategories.Count() > 0)
                                         {
-                                            AddReport(reports, def, LanDict.NotAllowBindingWithAnyCategory + " " + string.Join(",", context.GetCategories()) + " ");
+                                            AddReport(reports, def, LanDict.NotAllowBindingWithAnyCategory + " " + string.Join(",", context.FailedCategories) + " ");
                                         }
 
                                         // When the modify changed the parameter's kind, the
@@ -661,9 +661,7 @@ namespace Support
             {
                 // The report window is modal and owned by Revit's main window, so Execute does not
                 // return until the user closes it.
-                UIReport uiReport = new UIReport(reports, false);
-                WindowOwnerSetter.SetOwner(uiReport, Autodesk.Windows.ComponentManager.ApplicationWindow);
-                _ = uiReport.ShowDialog();
+                ShowReport(reports);
             }
             else if (!reportOK)
             {

@@ -21,17 +21,17 @@ internal class ExportParametersViewModel : ParameterSelectionViewModel
         set
         {
             isExport = value;
-            StaticHolder148.OnPropertyChanged(this, "IsExport");
+            OnPropertyChanged("IsExport");
         }
     }
 
     public ExportParametersViewModel(Window window)
     {
-        HollowPrism.SetWindowOwner(this, window);
+        OwnerWindow = window;
     }
 
     public override bool FilterParamters(ParameterInfo parameterInfo, string searchText, bool hideUnchecked, bool filterGroup = false)
     {
-        return SingletonHolder2973.FilterParamters(this, parameterInfo, searchText, hideUnchecked, filterGroup);
+        return base.FilterParamters(parameterInfo, searchText, hideUnchecked, filterGroup);
     }
 }

@@ -6,10 +6,7 @@
  * cancels, or reading fails, the caller gets that held list back.
  */
 using AlneNex.One.Commons.Interfaces;
-using AlneNex.One.Commons.Msgbox.Interface;
-using AlneNex.One.ParaManager.GlobalCenter;
 using AlneNex.One.ParaManager.Models;
-using AlneNex.One.ParaManager.Models.Collections;
 using AlneNex.One.Revit.Helpers;
 using Syncfusion.XlsIO;
 using System;
@@ -18,7 +15,7 @@ using System.Linq;
 
 namespace Support
 {
-    internal class FamilyParamExcelExporter : ParameterTransferBase
+    internal partial class FamilyParamExcelExporter : ParameterTransferBase
     {
         public bool HasFormulaColumn { get; set; } = true;
 
@@ -42,7 +39,7 @@ namespace Support
         #region Export Methods
         public void ExportToExcel(List<ParameterInfo> parametersToExport, bool openExcel)
         {
-            var folder = Page.GlobalConfig.GetInitialRoadTopicsFolder();
+            var folder = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
 
             var filter = "Excel Files(.xlsx)|*.xlsx|Excel 2010(.xls)|*.xls";
 
@@ -88,7 +85,7 @@ namespace Support
 
                     // This is logged after the engine is disposed, and it also runs when Open
                     // returned null.
-                    Serilogger.GetLogger().LogInfo(LoggingMes.Operation_ParametersImportedOfFile(fileName));
+                    Logger.Info("Parameters imported of file " + fileName);
                 }
                 catch (Exception ex)
                 {

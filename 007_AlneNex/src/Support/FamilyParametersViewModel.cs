@@ -13,27 +13,27 @@ internal class FamilyParametersViewModel : ParameterSelectionViewModel
 {
     public FamilyParametersViewModel(Window window)
     {
-        HollowPrism.SetWindowOwner(this, window);
-        QuillDial.SetFilterParameters(this, AppState2.GetScopeProvider(true));
+        OwnerWindow = window;
+        Bindings = ParametersStorge.CreateFilters(true);
     }
 
     public override bool FilterParamters(ParameterInfo parameterInfo, string searchText, bool hideUnchecked, bool filterGroup = false)
     {
-        bool flag = SingletonHolder2973.FilterParamters(this, parameterInfo, searchText, hideUnchecked, filterGroup);
+        bool flag = base.FilterParamters(parameterInfo, searchText, hideUnchecked, filterGroup);
         if (flag)
         {
-            if (InstanceHolder323.GetParaStorgeType(SharedHolder353.GetParameterDefinition(parameterInfo)) == ParametersStorgeEnum.SharedParameter)
+            if (parameterInfo.SelectedBinding?.Storge == ParametersStorgeEnum.SharedParameter)
             {
-                flag = BoolResultConverter.UncheckParameterType(Holder4102.ShowParameterType(Holder102.GetBindings(this), 1));
+                flag = Bindings[1].IsChecked;
             }
-            else if (InstanceHolder323.GetParaStorgeType(SharedHolder353.GetParameterDefinition(parameterInfo)) == ParametersStorgeEnum.ProjectParameter)
+            else if (parameterInfo.SelectedBinding?.Storge == ParametersStorgeEnum.ProjectParameter)
             {
-                flag = BoolResultConverter.UncheckParameterType(Holder4102.ShowParameterType(Holder102.GetBindings(this), 2));
+                flag = Bindings[2].IsChecked;
             }
             else
             {
                 // Family parameters, built-in parameters and any other type land here.
-                flag = BoolResultConverter.UncheckParameterType(Holder4102.ShowParameterType(Holder102.GetBindings(this), 0));
+                flag = Bindings[0].IsChecked;
             }
         }
 

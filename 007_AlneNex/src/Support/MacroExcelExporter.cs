@@ -5,9 +5,7 @@
  * ImportPrametersFromExcel overload.
  */
 using AlneNex.One.Commons.Interfaces;
-using AlneNex.One.ParaManager.GlobalCenter;
 using AlneNex.One.ParaManager.Models;
-using AlneNex.One.ParaManager.Models.Collections;
 using AlneNex.One.Revit.Helpers;
 using Syncfusion.XlsIO;
 using System;
@@ -16,7 +14,7 @@ using System.Collections.Generic;
 
 namespace Support
 {
-    internal class MacroExcelExporter : ParameterTransferBase
+    internal partial class MacroExcelExporter : ParameterTransferBase
     {
         #region Constructor
         public MacroExcelExporter(Autodesk.Revit.DB.Document document, ICustomLogger logger) : base(document, logger)
@@ -28,7 +26,7 @@ namespace Support
         #region Export Methods
         public void ExportToExcel(List<ParameterInfo> parametersToExport, bool openExcel)
         {
-            var folder = Page.GlobalConfig.GetInitialRoadTopicsFolder();
+            var folder = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
             var filter = "Excel Macro-Enabled Workbook (.xlsm)|*.xlsm";
             string fullFileName = UiInteractions.GetFileNameToSave(filter, folder);
             // This runs on the chosen path before any parameter rows are written.

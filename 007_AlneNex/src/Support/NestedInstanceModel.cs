@@ -11,10 +11,8 @@ using AlneNex.One.ParaManager.Core.Models.Enums;
 using AlneNex.One.ParaManager.Models;
 using AlneNex.One.ParaManager.ViewModels;
 using AlneNex.One.Revit;
-using AlneNex.One.Revit.Selection;
 using AlneNex.One.UIBehaviours.Extensions;
 using AlneNex.Revit.DataCollectors;
-using AlneNex.Tracker;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,9 +37,9 @@ internal class NestedInstanceModel : NestedBaseModel
     /// </summary>
     public NestedInstanceModel(ParameterBaseModel parameterBase):base(parameterBase)
     {
-        var doc = ActiveDocument.GetCurrentDoc();
+        var doc = AlneNex.One.ParaManager.App.ActiveDocument;
 
-        var fis = RevitFamilyInstances.GetAllInstances(doc);
+        var fis = doc.CollectElements<FamilyInstance>();
 
         var associateParametersList = AssociateFamilyParameter.FromFamilyParameters([.. doc.FamilyManager.Parameters.ConvertToList<FamilyParameter>()]);
 
@@ -79,7 +77,7 @@ internal class NestedInstanceModel : NestedBaseModel
     public void UpdateNestedElementsAssociateParameters()
     {
 
-        var doc = ActiveDocument.GetCurrentDoc();
+        var doc = AlneNex.One.ParaManager.App.ActiveDocument;
         var associateParametersList = AssociateFamilyParameter.FromFamilyParameters([.. doc.FamilyManager.Parameters.ConvertToList<FamilyParameter>()]);
 
 
@@ -107,7 +105,7 @@ internal class NestedInstanceModel : NestedBaseModel
         catch (Exception ex)
         {
             // A failure is logged, and the parameters gathered before it are still returned.
-            ExceptionTracker.AddException(AssemblyManager.Instance.GetAssemblyName(), ex);
+            SessionState.LoggerInstance.LogError(ex);
         }
 
         return lstNestedParams;

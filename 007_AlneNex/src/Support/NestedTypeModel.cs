@@ -13,10 +13,8 @@ using AlneNex.One.ParaManager.CustomDataGrid;
 using AlneNex.One.ParaManager.Models;
 using AlneNex.One.ParaManager.ViewModels;
 using AlneNex.One.Revit;
-using AlneNex.One.Revit.Selection;
 using AlneNex.One.UIBehaviours.Extensions;
 using AlneNex.Revit.DataCollectors;
-using AlneNex.Tracker;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -60,9 +58,9 @@ internal class NestedTypeModel : NestedBaseModel
     /// </summary>
     public NestedTypeModel(ParameterBaseModel parameterBase):base(parameterBase) 
     {
-        var doc = ActiveDocument.GetCurrentDoc();
+        var doc = AlneNex.One.ParaManager.App.ActiveDocument;
 
-        var fis = RevitFamilySymbols.GetAllFamilies(doc); 
+        var fis = doc.CollectElements<FamilySymbol>(); 
 
         var associateParametersList = AssociateFamilyParameter.FromFamilyParameters([.. doc.FamilyManager.Parameters.ConvertToList<FamilyParameter>()]);
 
@@ -106,7 +104,7 @@ internal class NestedTypeModel : NestedBaseModel
     public void UpdateNestedElementsAssociateParameters()
     {
 
-        var doc = ActiveDocument.GetCurrentDoc();
+        var doc = AlneNex.One.ParaManager.App.ActiveDocument;
         var associateParametersList = AssociateFamilyParameter.FromFamilyParameters([.. doc.FamilyManager.Parameters.ConvertToList<FamilyParameter>()]);
 
  
@@ -136,7 +134,7 @@ internal class NestedTypeModel : NestedBaseModel
         }
         catch (Exception ex)
         {
-            ExceptionTracker.AddException(AssemblyManager.Instance.GetAssemblyName(), ex);
+            SessionState.LoggerInstance.LogError(ex);
 
         }
 
@@ -174,7 +172,7 @@ internal class NestedTypeModel : NestedBaseModel
                 // numeric value of its type id is among them.
                 var famIDs = SelectedItems.Cast<NestedFamily>().Select(x=>x.Id).ToList();
 
-                ICollection<ElementId> ids = new FilteredElementCollector(ActiveDocument.GetCurrentDoc())
+                ICollection<ElementId> ids = new FilteredElementCollector(AlneNex.One.ParaManager.App.ActiveDocument)
                     .WhereElementIsNotElementType()
                     .OfClass(typeof(FamilyInstance))
                     .Cast<FamilyInstance>()
@@ -184,7 +182,7 @@ internal class NestedTypeModel : NestedBaseModel
 
                 // The matching instances replace the current Revit selection instead of being
                 // added to it.
-                ActiveDocument.GetCurrentUiDoc().Selection.SetElementIds(ids);
+                AlneNex.One.ParaManager.App.UiDocument.Selection.SetElementIds(ids);
             }
         }
 
@@ -213,14 +211,14 @@ internal class NestedTypeModel : NestedBaseModel
             // The label and mode follow the active view's current state, so a view isolated
             // elsewhere offers to show everything again; if this check throws, the exception is
             // logged and the previous label and mode stay.
-            if (ActiveDocument.GetCurrentDoc().ActiveView.IsTemporaryHideIsolateActive())
+            if (AlneNex.One.ParaManager.App.ActiveDocument.ActiveView.IsTemporaryHideIsolateActive())
             {
-                IsolateMenuItemLabel = Resources.ShowAllHiddenFamiles;
+                IsolateMenuItemLabel = AlneNex.One.ParaManager.LS_ParaManager_ViewModels_Parameters_TransferParameterModel.contextmenu_cancel_isolate_element;
                 _isIsolateMode = false;
             }
             else
             {
-                IsolateMenuItemLabel = Resources.IsolateSelectedFamilies;
+                IsolateMenuItemLabel = AlneNex.One.ParaManager.LS_ParaManager_ViewModels_Parameters_TransferParameterModel.contextmenu_isolate_element;
                 _isIsolateMode = true;
 
             }
@@ -228,7 +226,7 @@ internal class NestedTypeModel : NestedBaseModel
         }
         catch (Exception exception)
         {
-            ExceptionTracker.AddException(AssemblyManager.Instance.GetAssemblyName(), exception);
+            SessionState.LoggerInstance.LogError(exception);
         }
 
     }
@@ -244,7 +242,7 @@ internal class NestedTypeModel : NestedBaseModel
         {
             var famIDs = SelectedItems.Cast<NestedFamily>().Select(x=>x.Id).ToList();
 
-            ICollection<ElementId> ids = new FilteredElementCollector(ActiveDocument.GetCurrentDoc())
+            ICollection<ElementId> ids = new FilteredElementCollector(AlneNex.One.ParaManager.App.ActiveDocument)
                 .WhereElementIsNotElementType()
                 .OfClass(typeof(FamilyInstance))
                 .Cast<FamilyInstance>()
@@ -255,24 +253,24 @@ internal class NestedTypeModel : NestedBaseModel
             // The view change is made by a queued task that runs when the external event is
             // raised, not directly from this UI handler.
             var assignYsTask = new TempIsolateExternalEvent();
-            assignYsTask.ElementIds = ids.ToList();
-            assignYsTask.Isolate = true;
+            assignYsTask.lstEles = ids.ToList();
+            assignYsTask.isIsolate = true;
 
             assignYsTask.TaskFinished += AssignYSfinished;
 
-            Executor.AddTaskToQueue(TaskRequests.Instance, assignYsTask);
-            App.RevitObjects.ExEvent.Raise();
+            AlneNex.One.ParaManager.App.IsolationExternalEventHandler.SetHandler(assignYsTask);
+            AlneNex.One.ParaManager.App.IsolationExternal.Raise();
         }
         else
         {
             // Restoring needs no element ids; only Isolate set to false is passed.
             var assignYsTask = new TempIsolateExternalEvent();
-            assignYsTask.Isolate = false;
+            assignYsTask.isIsolate = false;
 
 
             assignYsTask.TaskFinished += AssignYSfinished;
-            Executor.AddTaskToQueue(TaskRequests.Instance, assignYsTask);
-            App.RevitObjects.ExEvent.Raise();
+            AlneNex.One.ParaManager.App.IsolationExternalEventHandler.SetHandler(assignYsTask);
+            AlneNex.One.ParaManager.App.IsolationExternal.Raise();
         }
 
     }
@@ -285,11 +283,11 @@ internal class NestedTypeModel : NestedBaseModel
 
         if (_isIsolateMode)
         {
-            IsolateMenuItemLabel = Resources.IsolateSelectedFamilies;
+            IsolateMenuItemLabel = AlneNex.One.ParaManager.LS_ParaManager_ViewModels_Parameters_TransferParameterModel.contextmenu_isolate_element;
         }
         else
         {
-            IsolateMenuItemLabel = Resources.ShowAllHiddenFamiles;
+            IsolateMenuItemLabel = AlneNex.One.ParaManager.LS_ParaManager_ViewModels_Parameters_TransferParameterModel.contextmenu_cancel_isolate_element;
         }
     }
 

@@ -13,7 +13,7 @@ using AlneNex.One.ParaManager.Models;
 
 namespace Support;
 
-internal abstract class ParameterSelectionViewModel : ViewModelBase
+internal abstract partial class ParameterSelectionViewModel : ViewModelBase
 {
     private List<ParametersStorge> bindings;
 
@@ -37,17 +37,17 @@ internal abstract class ParameterSelectionViewModel : ViewModelBase
         // filterGroup true passes a parameter named "Height" whose group display name contains
         // "Wall".
         bool flag = true;
-        if (!Singleton107.IsNullOrWhiteSpace(searchText))
+        if (!string.IsNullOrWhiteSpace(searchText))
         {
-            flag = StringUtility.ContainsIgnoreCase(ParameterNameProvider.GetName(parameterInfo), searchText);
-            if (filterGroup && !flag && StringUtility.ContainsIgnoreCase(SingletonHolder1424.GetGroupDisplayName(ParameterStorageResolver.GetDefinitionGroup(parameterInfo)), searchText))
+            flag = parameterInfo.Name?.IndexOf(searchText, System.StringComparison.OrdinalIgnoreCase) >= 0;
+            if (filterGroup && !flag && parameterInfo.ParameterGroup?.DisplayName?.IndexOf(searchText, System.StringComparison.OrdinalIgnoreCase) >= 0)
             {
                 flag = true;
             }
         }
 
         // hideUnchecked can only remove a row; it never brings back one that failed the search.
-        if (flag && hideUnchecked && !ScheduleFloorOption.IsChecked(parameterInfo))
+        if (flag && hideUnchecked && !parameterInfo.IsCheckedForExport)
         {
             flag = false;
         }
@@ -55,11 +55,11 @@ internal abstract class ParameterSelectionViewModel : ViewModelBase
         return flag;
     }
 
-    public CommandBase OkCommand => InstanceHolder3944.CreateCommand(Execute, CanProceed);
+    public CommandBase OkCommand => new CommandBase(Execute, CanProceed);
 
     public bool CanProceed(object obj)
     {
-        if (Parameters.Any((ParameterInfo a) => ScheduleFloorOption.IsChecked(a)))
+        if (Parameters.Any((ParameterInfo a) => a.IsCheckedForExport))
         {
             return true;
         }
@@ -71,14 +71,14 @@ internal abstract class ParameterSelectionViewModel : ViewModelBase
     {
         // Group identity is compared by reference. A hit shows the message and returns, so the
         // dialog stays open with no result set.
-        if (Parameters.Where((ParameterInfo a) => ScheduleFloorOption.IsChecked(a)).Any((ParameterInfo a) => ReferenceEquals(ParameterStorageResolver.GetDefinitionGroup(a), ParameterGroupHolder.ParameterGroup)))
+        if (Parameters.Where((ParameterInfo a) => a.IsCheckedForExport).Any((ParameterInfo a) => ReferenceEquals(a.ParameterGroup, ParameterGroupHolder.ParameterGroup)))
         {
-            bool num = AlertService.ShowNoSelectionMessage(Holder060.GetAssignParaWithNoGroupMessage());
+            bool num = AlertService.ShowNoSelectionMessage(AlneNex.One.LanguageDictionary.LangDictPM.PleaseFillSelectedParaGroups);
             return;
         }
 
         // DialogResult is set to true before closing so the caller can tell OK from cancel.
-        WindowCloser.SetDialogResult(WindowFinder.FindWindow(this), true);
-        InstanceHolder378.Close(WindowFinder.FindWindow(this));
+        OwnerWindow.DialogResult = true;
+        OwnerWindow.Close();
     }
 }

@@ -9,17 +9,9 @@
  * list instead of a partial result.
  */
 using Autodesk.Revit.DB;
-using AlneNex.One.Commons.Common;
 using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.ParaManager.Core.Models;
-using AlneNex.One.ParaManager.Core.Resources;
-using AlneNex.One.ParaManager.Exceptions;
-using AlneNex.One.ParaManager.Helpers.Export.Excel;
-using AlneNex.One.ParaManager.Helpers.Export.Excel.Base;
-using AlneNex.One.ParaManager.Helpers.Import.ExcelFileEdit;
-using AlneNex.One.ParaManager.Helpers.Import.Excel;
 using AlneNex.One.ParaManager.Models;
-using AlneNex.One.UIBehaviours.Services.Implementations;
 using Syncfusion.XlsIO;
 using System;
 using System.Collections.Generic;
@@ -27,10 +19,9 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using AlneNex.One.ParaManager.Models.Enums;
+using AlneNex.One.ParaManager.Helper.Export.Excel;
 using AlneNex.One.ParaManager.Core.Models.Enums;
 using ExcelExportLogic = AlneNex.One.ParaManager.Helper.Export.Excel.ExportToExcelLogic;
-using AlneNex.One.ParaManager.Helpers.Export.Excel.ExportSharedFileLogic;
-using AlneNex.One.ParaManager.Helper.Export.Excel;
 
 namespace Support
 {
@@ -133,32 +124,32 @@ namespace Support
                         // Each call passes the list of choices and the 1-based column of one
                         // property. Data types are grouped by category name into a dictionary, and
                         // groups marked as default are left out of the choices.
-                        WorksheetFilters.ExportListToExcel(workbook, sheet.GetLetterFromIndex(), Disciplines.Select(a => a.Name).ToList(), GetColumnIndex("SelectedDiscipline"), filtered.Count);
-                        WorksheetFilters.ExportListToExcel(workbook, sheet.GetLetterFromIndex(), ParameterTypes.GroupBy(a => a.CategoryName).ToDictionary(a => a.Key, a => a.Select(a => a.Name).ToList()), GetColumnIndex("SelectedDataType"), filtered.Count, isFromModel);
-                        WorksheetFilters.ExportListToExcel(workbook, sheet.GetLetterFromIndex(), Groups.Where(a => !a.MarkDefault).Select(x => x.Name).ToList(), GetColumnIndex("SelectedGroup"), filtered.Count);
-                        WorksheetFilters.ExportListToExcel(workbook, sheet.GetLetterFromIndex(), new List<string>() { Strings.Type, Strings.Instance }, GetColumnIndex("SelectedMap"), filtered.Count);
+                        ExportListToExcel(workbook, sheet.GetLetterFromIndex(), Disciplines.Select(a => a.Name).ToList(), GetColumnIndex("SelectedDiscipline"), filtered.Count);
+                        ExportListToExcel(workbook, sheet.GetLetterFromIndex(), ParameterTypes.GroupBy(a => a.CategoryName).ToDictionary(a => a.Key, a => a.Select(a => a.Name).ToList()), GetColumnIndex("SelectedDataType"), filtered.Count, isFromModel);
+                        ExportListToExcel(workbook, sheet.GetLetterFromIndex(), Groups.Where(a => !a.MarkDefault).Select(x => x.Name).ToList(), GetColumnIndex("SelectedGroup"), filtered.Count);
+                        ExportListToExcel(workbook, sheet.GetLetterFromIndex(), new List<string>() { Strings.Type, Strings.Instance }, GetColumnIndex("SelectedMap"), filtered.Count);
 
 
                         // The category and group action lists are added only for model exports; in
                         // a new workbook those columns get no choices.
                         if (isFromModel)
                         {
-                            WorksheetFilters.ExportListToExcel(workbook, sheet.GetLetterFromIndex(), Categories.Select(x => x.Name).ToList(), GetColumnIndex("AssignedCategories"), filtered.Count);
+                            ExportListToExcel(workbook, sheet.GetLetterFromIndex(), Categories.Select(x => x.Name).ToList(), GetColumnIndex("AssignedCategories"), filtered.Count);
 
                         }
                         // A single true/false list serves all three flag columns.
                         var tfList = new List<string>() { Strings.True, Strings.False, };
-                        WorksheetFilters.ExportListToExcel(workbook, sheet.GetLetterFromIndex(), tfList, GetColumnIndex("IsUserModifiable"), filtered.Count);
-                        WorksheetFilters.ExportListToExcel(workbook, sheet.GetLetterFromIndex(), tfList, GetColumnIndex("IsVisible"), filtered.Count);
-                        WorksheetFilters.ExportListToExcel(workbook, sheet.GetLetterFromIndex(), tfList, GetColumnIndex("IsHideWhenNoValue"), filtered.Count);
+                        ExportListToExcel(workbook, sheet.GetLetterFromIndex(), tfList, GetColumnIndex("IsUserModifiable"), filtered.Count);
+                        ExportListToExcel(workbook, sheet.GetLetterFromIndex(), tfList, GetColumnIndex("IsVisible"), filtered.Count);
+                        ExportListToExcel(workbook, sheet.GetLetterFromIndex(), tfList, GetColumnIndex("IsHideWhenNoValue"), filtered.Count);
 
                         if (isFromModel)
                         {
-                            WorksheetFilters.ExportListToExcel(workbook, sheet.GetLetterFromIndex(), ParameterGroupHelper.GetParameterGroupNamesWithActions(), GetColumnIndex("ParameterGroupAction"), filtered.Count);
+                            ExportListToExcel(workbook, sheet.GetLetterFromIndex(), ParameterGroupHelper.GetParameterGroupNamesWithActions(), GetColumnIndex("ParameterGroupAction"), filtered.Count);
                         }
 
 
-                        WorksheetFilters.ApplyFilterOnColumns(sheet);
+                        ApplyFilterOnColumns(sheet);
 
 
 
@@ -244,7 +235,7 @@ namespace Support
 
                 var paramName = parameters[paramCount].Name;
 
-                var groupTypeList = currentGroup.Definitions.Select(x => x.Name);
+                var groupTypeList = currentGroup.Definitions.Cast<Definition>().Select(x => x.Name);
 
                 var defGroupTypeList = groupTypeList.ToList();
 
@@ -337,9 +328,9 @@ namespace Support
                 // The ?? operator falls back to creating the group when get_Item returns null.
                 var currentGroup = m_groups.get_Item(groupName) ?? m_groups.Create(groupName);
 
-                var paramName = parameters[paramCount].Definition.Name;
+                var paramName = parameters[paramCount].Name;
 
-                var groupTypeList = currentGroup.Definitions.Select(x => x.Name);
+                var groupTypeList = currentGroup.Definitions.Cast<Definition>().Select(x => x.Name);
 
                 var defGroupTypeList = groupTypeList.ToList();
 
@@ -437,20 +428,20 @@ namespace Support
                     Autodesk.Revit.DB.Definitions currentGroupDefinitions = def.Definitions;
                     foreach (Definition currentGroupDefinition in currentGroupDefinitions)
                     {
-                        if (!ImportExportValidator.IsDefinitionFamilyParameter(currentGroupDefinition))
+                        if (currentGroupDefinition is ExternalDefinition)
                         {
                             // The cast throws InvalidCastException for a definition that is not an
                             // ExternalDefinition; the catch below then replaces the whole result.
                             Autodesk.Revit.DB.ExternalDefinition currentDefinition = (Autodesk.Revit.DB.ExternalDefinition)currentGroupDefinition;
                             var parameter = ParameterInfo.CreateFromExtDef(currentDefinition);
-                            if (!GroupValidator.IsGroupNull(parameter))
+                            if (parameter.SelectedGroup != null)
                             {
                                 parameter.AssignGroupFromDataType();
                                 parameter.IsExisting = true;
                                 parameter.SetParameterGroup(group);
                                 parameter.Guid = currentDefinition.GUID.ToString();
-                                parameter.ParametersStorages = TransformParameterTypeHelper
-                                    .GetParameterStorage(parameter).FirstOrDefault(a => a.StorageType == ParametersStorgeEnum.SharedParameter);
+                                parameter.ParametersStorages = parameter.Bindings
+                                    .FirstOrDefault(a => a.StorageType == ParametersStorgeEnum.SharedParameter);
                                 parameter.IsSelected = true;
                                 parameter.IsVisible = currentDefinition.Visible;
                                 parameter.Description = currentDefinition.Description;
@@ -459,7 +450,7 @@ namespace Support
                                 // For matching definitions, the categories come from the data
                                 // type, and ParameterType becomes the first category-type entry,
                                 // or null when ParameterTypes has none.
-                                if (currentGroupDefinition.IsTypeOf<ExternalDefinition>() || currentGroupDefinition.IsCategoryDefinition())
+                                if (currentGroupDefinition.IsCategoryDefinition())
                                 {
                                     var dataType = currentDefinition.GetDataType();
                                     parameter.Categories = GetCategories(dataType);
@@ -523,13 +514,13 @@ namespace Support
                         Name = def.Name,
                         UpdateState = UpdateStates.Existing,
                         SelectedGroupAction = UpdateStates.Existing,
-                        TranslatedName = GroupTranslation.GetKey(filePath)
+                        TranslatedName = filePath
                     };
 
                     Autodesk.Revit.DB.Definitions currentGroupDefinitions = def.Definitions;
                     foreach (Definition currentGroupDefinition in currentGroupDefinitions)
                     {
-                        if (!ImportExportValidator.IsDefinitionFamilyParameter(currentGroupDefinition))
+                        if (currentGroupDefinition is ExternalDefinition)
                         {
                             Autodesk.Revit.DB.ExternalDefinition currentDefinition = (Autodesk.Revit.DB.ExternalDefinition)currentGroupDefinition;
 
@@ -555,7 +546,7 @@ namespace Support
 
                             // For matching definitions, Category and Categories come from the data
                             // type, and Type becomes the first category-type entry.
-                            if (currentGroupDefinition.IsTypeOf<ExternalDefinition>() || currentGroupDefinition.IsCategoryDefinition())
+                            if (currentGroupDefinition.IsCategoryDefinition())
                             {
                                 convertdParameter.Category = CategoryInfoHelper.GetCategoryInfo(UnitTypeIdTransform.GetCategory(dataType));
                                 convertdParameter.Categories = GetCategories(dataType);

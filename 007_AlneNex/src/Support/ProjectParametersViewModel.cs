@@ -15,32 +15,32 @@ internal class ProjectParametersViewModel : ParameterSelectionViewModel
 {
     public ProjectParametersViewModel(Window window)
     {
-        HollowPrism.SetWindowOwner(this, window);
-        QuillDial.SetFilterParameters(this, AppState2.GetScopeProvider(false));
+        OwnerWindow = window;
+        Bindings = ParametersStorge.CreateFilters(false);
     }
 
     public override bool FilterParamters(ParameterInfo parameterInfo, string searchText, bool hideUnchecked, bool filterGroup = false)
     {
-        bool flag = SingletonHolder2973.FilterParamters(this, parameterInfo, searchText, hideUnchecked, filterGroup);
+        bool flag = base.FilterParamters(parameterInfo, searchText, hideUnchecked, filterGroup);
         // Rows that fail the base check return false without looking up the storage type.
         if (flag)
         {
-            if (InstanceHolder323.GetParaStorgeType(SharedHolder353.GetParameterDefinition(parameterInfo)) == ParametersStorgeEnum.SharedParameter)
+            if (parameterInfo.SelectedBinding?.Storge == ParametersStorgeEnum.SharedParameter)
             {
-                flag = BoolResultConverter.UncheckParameterType(Holder4102.ShowParameterType(Holder102.GetBindings(this), 1));
+                flag = Bindings[1].IsChecked;
             }
-            else if (InstanceHolder323.GetParaStorgeType(SharedHolder353.GetParameterDefinition(parameterInfo)) == ParametersStorgeEnum.FamilyParameter)
+            else if (parameterInfo.SelectedBinding?.Storge == ParametersStorgeEnum.FamilyParameter)
             {
-                flag = BoolResultConverter.UncheckParameterType(Holder4102.ShowParameterType(Holder102.GetBindings(this), 2));
+                flag = Bindings[2].IsChecked;
             }
-            else if (InstanceHolder323.GetParaStorgeType(SharedHolder353.GetParameterDefinition(parameterInfo)) == ParametersStorgeEnum.BuiltIn)
+            else if (parameterInfo.SelectedBinding?.Storge == ParametersStorgeEnum.BuiltIn)
             {
-                flag = BoolResultConverter.UncheckParameterType(Holder4102.ShowParameterType(Holder102.GetBindings(this), 3));
+                flag = Bindings[3].IsChecked;
             }
             else
             {
                 // Project parameters and any other storage type end up at index 0.
-                flag = BoolResultConverter.UncheckParameterType(Holder4102.ShowParameterType(Holder102.GetBindings(this), 0));
+                flag = Bindings[0].IsChecked;
             }
         }
 

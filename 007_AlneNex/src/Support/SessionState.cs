@@ -10,7 +10,7 @@ using Autodesk.Revit.UI;
 
 using AlneNex.One.Commons.Helpers;
 using AlneNex.One.Commons.Logs;
-using AlneNex.One.LanDict.Services;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.ParaManager.Core.Models;
 using AlneNex.One.ParaManager.Models;
 using AlneNex.One.ParaManager.Models.Enums;
@@ -48,7 +48,7 @@ namespace Support
         /// <summary>
         /// The folder helper takes its logger from InstanceHolder3884, not from _LoggerInstance.
         /// </summary>
-        private static FolderPaths _CurrentFolderHandler = new FolderPaths("AlneNexOne", "ParaManager", InstanceHolder3884.GetLogger());
+        private static FolderPaths _CurrentFolderHandler = new FolderPaths("AlneNexOne", "ParaManager", _LoggerInstance);
 
         internal static UIDocument UIDoc
         {
@@ -155,11 +155,11 @@ namespace Support
             ParametersStorges = new List<ParametersStorge>();
             var sharedParam = new ParametersStorge();
             sharedParam.Storge = ParametersStorgeEnum.SharedParameter;
-            sharedParam.Content = LangTextBlock.TabSharedParameter.lang();
+            sharedParam.Content = LangDictCommon.SharedParameter;
             ParametersStorges.Add(sharedParam);
             var familyParam = new ParametersStorge();
             familyParam.Storge = ParametersStorgeEnum.FamilyParameter;
-            familyParam.Content = LangTextBlock.TabFamilyParameter.lang();
+            familyParam.Content = LangDictCommon.FamilyParameter;
             ParametersStorges.Add(familyParam);
             // A project gets Project storage checked, while a family document gets BuiltIn checked
             // instead. Exactly one entry starts checked: a project lists Shared, Family, Project,
@@ -168,7 +168,7 @@ namespace Support
             {
                 var projectParam = new ParametersStorge();
                 projectParam.Storge = ParametersStorgeEnum.ProjectParameter;
-                projectParam.Content = LangTextBlock.TabProjectParameter.lang();
+                projectParam.Content = LangDictCommon.ProjectParameter;
                 projectParam.IsChecked = true;
                 ParametersStorges.Add(projectParam);
             }
@@ -178,7 +178,7 @@ namespace Support
                 var builtInParam = new ParametersStorge();
                 builtInParam.Storge = ParametersStorgeEnum.BuiltIn;
                 builtInParam.IsChecked = true;
-                builtInParam.Content = LangTextBlock.TabBuiltInParameter.lang();
+                builtInParam.Content = LangDictCommon.BuiltIn;
                 ParametersStorges.Add(builtInParam);
             }
             // The path is read from the document before any of the loaders below run.
@@ -190,7 +190,7 @@ namespace Support
             GetCategories();
             GetDisciplines();
             GetParameterTypes();
-            TabSwitcher.Switch(ParameterTabs.Current);
+            IsFamilyTab = Doc.IsFamilyDocument;
         }
         #endregion
     }

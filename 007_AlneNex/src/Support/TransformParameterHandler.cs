@@ -13,7 +13,6 @@ using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.ParaManager.Core.Models.Enums;
 using AlneNex.One.ParaManager.Models;
-using AlneNex.One.ParaManager.UI.Families.Properties;
 using AlneNex.One.ParaManager.UI.Windows;
 using System;
 using System.Collections.Generic;
@@ -76,7 +75,7 @@ namespace Support
             // When the current window is a ModelWindow, its list is refreshed; otherwise
             // FamiliesToEdit is. Execute does this both at the start and at the end, so family
             // states match the document before and after editing.
-            var win = WindowCore.CurrentWindow as ModelWindow;
+            var win = AlneNex.One.ParaManager.Globals.ModelWindow as ModelWindow;
             if (win != null)
             {
                 FamilyStateUpdater.Update(win.TransformView.ItemsSource, doc);
@@ -116,7 +115,7 @@ namespace Support
                         {
                             if (fp.IsShared)
                             {
-                                param.Guid = fp.GUID;
+                                param.Guid = fp.GUID.ToString();
                             }
                         }
                     }
@@ -302,7 +301,7 @@ namespace Support
                             }
                             catch (Exception e)
                             {
-                                Logger.GetLogger().LogError(e);
+                                SessionState.LoggerInstance.LogError(e);
                             }
                             #endregion
 
@@ -343,14 +342,14 @@ namespace Support
             if (reports.Count > 0)
             {
                 ReportsWindow windowReport = new ReportsWindow(reports.Cast<Report>().ToList().MapTo(), false);
-                windowReport.SetOwner(WindowCore.CurrentWindow);
+                windowReport.Owner = AlneNex.One.ParaManager.Globals.ModelWindow;
                 var result = windowReport.ShowDialog();
             }
             else if (!errorMessage)
             {
                 string mess = Resources.ParametersUpdated;
 
-                bool rs = GlobalForm.Show(mess + "!");
+                bool rs = AlertService.ShowNoSelectionMessage(mess + "!");
             }
         }
 

@@ -16,7 +16,7 @@ using AlneNex.One.ParaManager.Models.Enums;
 
 namespace AlneNex.One.ParaManager.Models
     {
-    public class AssociateFamilyParameter : CmbBase, IEquatable<AssociateFamilyParameter>
+    public partial class AssociateFamilyParameter : CmbBase, IEquatable<AssociateFamilyParameter>
         {
 
 
@@ -36,11 +36,12 @@ namespace AlneNex.One.ParaManager.Models
             // label, even for built-in parameters.
             Group = LabelUtils.GetLabelForGroup(familyParameter.Definition.GetGroupTypeId());
             ForgeTypeId = familyParameter.Definition.GetDataType().TypeId;
+            ValueType = LabelUtils.GetLabelForSpec(familyParameter.Definition.GetDataType());
             }
 
         /// <summary>
-        /// The copy shares the same FamilyParameter reference, and IsHidden and ValueType keep
-        /// their defaults.
+        /// The copy shares the same FamilyParameter reference and value type, and IsHidden keeps
+        /// its default.
         /// </summary>
         public AssociateFamilyParameter(AssociateFamilyParameter associateParam)
             {
@@ -52,6 +53,7 @@ namespace AlneNex.One.ParaManager.Models
             Group = associateParam.Group;
             ID = associateParam.ID;
             ForgeTypeId = associateParam.ForgeTypeId;
+            ValueType = associateParam.ValueType;
 
 
             }
@@ -113,6 +115,7 @@ namespace AlneNex.One.ParaManager.Models
                     IsShared = familyParameter.IsShared,
                     Group = groupName,
                     ForgeTypeId=familyParameter.Definition.GetDataType().TypeId,
+                    ValueType = LabelUtils.GetLabelForSpec(familyParameter.Definition.GetDataType()),
                     ParameterType = familyParameter.IsInstance ? MappingEnum.Instance : MappingEnum.Type
                     });
 

@@ -7,7 +7,7 @@ using AlneNex.One.ParaManager.Models.Enums;
 
 namespace AlneNex.One.ParaManager.Models
     {
-    public class BatchAction : CmbBase
+    public partial class BatchAction : CmbBase
         {
         public BatchAction()
             {

@@ -9,7 +9,7 @@ using System.Collections.Generic;
 namespace AlneNex.One.ParaManager.Models
     {
     [Serializable]
-    public class CategoryGroup : CmbBase
+    public partial class CategoryGroup : CmbBase
         {
 		public CategoryGroup()
             {

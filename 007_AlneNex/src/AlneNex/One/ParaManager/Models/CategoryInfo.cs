@@ -14,7 +14,7 @@ using System.Runtime.CompilerServices;
 namespace AlneNex.One.ParaManager.Models
     {
     [Serializable]
-    public class CategoryInfo : PredefinedElementBase, INotifyPropertyChanged
+    public partial class CategoryInfo : PredefinedElementBase, INotifyPropertyChanged
         {
         /// <summary>
         /// A nullable bool allows a third, indeterminate state besides checked and unchecked; it
@@ -77,13 +77,15 @@ namespace AlneNex.One.ParaManager.Models
             foreach(CategoryInfo categoryInfo in list)
                 {
 				
-				// Each copy is a new object carrying Name, BuiltInCategory, Disciplines,
+				// Each copy is a new object carrying Id, Name, Value, BuiltInCategory, Disciplines,
 				// IsSubCategory and LineWeight. Disciplines is the same list instance as in the
 				// source. SubCategories, Discipline and IsChecked return to their defaults.
 				CategoryInfo cloneObject = new CategoryInfo()
 					{
 					
+					Id = categoryInfo.Id,
 					Name = categoryInfo.Name,
+					Value = categoryInfo.Value,
 					BuiltInCategory = categoryInfo.BuiltInCategory,
 					Disciplines = categoryInfo.Disciplines,
 

@@ -6,7 +6,7 @@ using AlneNex.One.ParaManager.Core.Base;
 
 namespace AlneNex.One.ParaManager.Models
     {
-    public class DisciplineInfo : PredefinedElementBase
+    public partial class DisciplineInfo : PredefinedElementBase
         {
 
         public DisciplineInfo()

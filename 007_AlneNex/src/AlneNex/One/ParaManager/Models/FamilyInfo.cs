@@ -8,7 +8,6 @@
 using Autodesk.Revit.DB;
 
 using AlneNex.One.ParaManager.Core.Base;
-using AlneNex.One.ParaManager.Core.LDC;
 
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -16,7 +15,7 @@ using System.Linq;
 
 namespace AlneNex.One.ParaManager.Models
     {
-    public class FamilyInfo : CmbBase
+    public partial class FamilyInfo : CmbBase
         {
 
 
@@ -194,7 +193,7 @@ namespace AlneNex.One.ParaManager.Models
             // Only constraints-group parameters whose OriginalName contains "reference" (ordinal,
             // case-sensitive) are dropped; parameters in every other group pass.
             List<ParameterInfo> rList = parameters
-             .Where(G => G.GroupName != LabelUtils.GetLabelForGroup(GroupTypeId.ConstraintsText) || (G.GroupName == LabelUtils.GetLabelForGroup(GroupTypeId.ConstraintsText) && !G.OriginalName.Contains("reference"))).ToList();
+             .Where(G => G.GroupName != LabelUtils.GetLabelForGroup(GroupTypeId.Constraints) || (G.GroupName == LabelUtils.GetLabelForGroup(GroupTypeId.Constraints) && !G.OriginalName.Contains("reference"))).ToList();
 
 
             MissingParameters = new List<ParameterInfo>();

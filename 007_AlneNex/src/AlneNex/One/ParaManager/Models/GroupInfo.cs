@@ -7,7 +7,7 @@ using AlneNex.One.ParaManager.Core.Base;
 
 namespace AlneNex.One.ParaManager.Models
     {
-    public class GroupInfo : PredefinedElementBase
+    public partial class GroupInfo : PredefinedElementBase
         {
 
 

@@ -8,7 +8,7 @@ using AlneNex.One.ParaManager.Models.Enums;
 
 namespace AlneNex.One.ParaManager.Models
     {
-    public class MappingParameter : PredefinedElementBase
+    public partial class MappingParameter : PredefinedElementBase
 
         {
         private MappingEnum map;

@@ -10,7 +10,7 @@ namespace AlneNex.One.ParaManager.Models {
     using System.Text.RegularExpressions;
     
     
-    public class ModifyInfo {
+    public partial class ModifyInfo {
         
         private string sufix;
         

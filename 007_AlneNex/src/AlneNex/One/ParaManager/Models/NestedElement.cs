@@ -19,7 +19,7 @@ namespace AlneNex.One.ParaManager.Models {
     using System.Windows;
     using System.Xml.Serialization;
     
-    public class NestedElement : NestedBase {
+    public partial class NestedElement : NestedBase {
         
         private string familyName;
         
@@ -45,7 +45,7 @@ namespace AlneNex.One.ParaManager.Models {
             // The display name is built from the id, so element id 12345 gives "Instance 12345".
             this.Name = ("Instance " + this.ElementId);
             this.NestedElementParameters = new List<NestedElementParameter>();
-            foreach (Parameter parameter in instance.GetOrderedParameters(true)) {
+            foreach (Parameter parameter in instance.GetOrderedParameters()) {
                 // Parameters whose definition fails either extension check are skipped and get no
                 // row.
                 if ((parameter.Definition.IsParameterHasInvalidId() == false)) {

@@ -26,7 +26,7 @@ namespace AlneNex.One.ParaManager.Models {
     using System;
     using System.Xml.Serialization;
     
-    public class NestedElementParameter : ModelBase {
+    public partial class NestedElementParameter : ModelBase {
         
         private bool isChecked;
         
@@ -126,7 +126,7 @@ namespace AlneNex.One.ParaManager.Models {
                 this.FamilyParameters.Add(familyParameter);
             }
             this.FamilyParametersGroup = new ListCollectionView(this.FamilyParameters);
-            this.FamilyParametersGroup.GroupDescriptions.Add(new PropertyGroupDescription("ParameterType"));
+            this.FamilyParametersGroup.GroupDescriptions.Add(new PropertyGroupDescription("ValueType"));
             // Selecting the first item re-runs the setter against FirstParamId 0, which overrides
             // the state copied above. An item with id 0 gives Existing and any other id gives
             // Modified. An empty list leaves the copied state unchanged.
@@ -141,7 +141,7 @@ namespace AlneNex.One.ParaManager.Models {
             set {
                 this.isChecked = value;
                 // Raises change notification so checkbox bindings refresh.
-                this.RaisePropertyChanged("IsChecked");
+                this.OnPropertyChanged("IsChecked");
             }
         }
         
@@ -245,7 +245,7 @@ namespace AlneNex.One.ParaManager.Models {
                         this.UpdateStates = AlneNex.One.ParaManager.Core.Models.Enums.UpdateStates.Modified;
                     }
                 }
-                this.RaisePropertyChanged("SelectedFamilyParameter");
+                this.OnPropertyChanged("SelectedFamilyParameter");
             }
         }
         
@@ -264,7 +264,7 @@ namespace AlneNex.One.ParaManager.Models {
             }
             set {
                 this.familyParameters = value;
-                this.RaisePropertyChanged("FamilyParameters");
+                this.OnPropertyChanged("FamilyParameters");
             }
         }
         
@@ -288,7 +288,7 @@ namespace AlneNex.One.ParaManager.Models {
                 if ((this.updateStates == AlneNex.One.ParaManager.Core.Models.Enums.UpdateStates.Modified)) {
                     this.ToolTipMessage = ParaManagerResources.UpdateToTypeParameters;
                 }
-                this.RaisePropertyChanged("UpdateStates");
+                this.OnPropertyChanged("UpdateStates");
             }
         }
         
@@ -320,7 +320,7 @@ namespace AlneNex.One.ParaManager.Models {
             }
             set {
                 this.toolTipMessage = value;
-                this.RaisePropertyChanged("ToolTipMessage");
+                this.OnPropertyChanged("ToolTipMessage");
             }
         }
         
@@ -332,7 +332,7 @@ namespace AlneNex.One.ParaManager.Models {
         /// </summary>
         private void LoadFamilyParameters(List<AssociateFamilyParameter> associateParameters) {
             this.FamilyParameters = new ObservableCollection<AssociateFamilyParameter>();
-            List<AssociateFamilyParameter> temporary = associateParameters.Where(familyParameter => (familyParameter.ParameterType == this.ValueType)).ToList();
+            List<AssociateFamilyParameter> temporary = associateParameters.Where(familyParameter => (familyParameter.ValueType == this.ValueType)).ToList();
             if ((this.ForgeTypeId == SpecTypeId.Boolean.YesNo.TypeId)) {
                 temporary.AddRange(associateParameters.Where(familyParameter => (familyParameter.ForgeTypeId == SpecTypeId.Int.Integer.TypeId)).ToList());
             }
@@ -350,22 +350,22 @@ namespace AlneNex.One.ParaManager.Models {
             {
                 FamilyParameterId = -1,
                 ExternalParameterName = AlneNex.One.ParaManager.Resources.Constants.NoAssociate,
-                ParameterType = AlneNex.One.ParaManager.Extensions.Constants.AddParameter,
-                Map = AlneNex.One.ParaManager.Models.Enums.MappingEnum.Other
+                ValueType = AlneNex.One.ParaManager.Extensions.Constants.AddParameter,
+                ParameterType = AlneNex.One.ParaManager.Models.Enums.MappingEnum.Other
             });
             this.FamilyParameters.Add(new AssociateFamilyParameter
             {
                 FamilyParameterId = 0,
                 ExternalParameterName = "",
-                ParameterType = AlneNex.One.ParaManager.Extensions.Constants.AddParameter,
+                ValueType = AlneNex.One.ParaManager.Extensions.Constants.AddParameter,
                 CanDelete = true,
-                Map = AlneNex.One.ParaManager.Models.Enums.MappingEnum.Other
+                ParameterType = AlneNex.One.ParaManager.Models.Enums.MappingEnum.Other
             });
             // A fresh view is needed because the collection was replaced, and the notification
             // lets bindings switch to the new view.
             this.FamilyParametersGroup = new ListCollectionView(this.FamilyParameters);
-            this.FamilyParametersGroup.GroupDescriptions.Add(new PropertyGroupDescription("ParameterType"));
-            this.RaisePropertyChanged("FamilyParametersGroup");
+            this.FamilyParametersGroup.GroupDescriptions.Add(new PropertyGroupDescription("ValueType"));
+            this.OnPropertyChanged("FamilyParametersGroup");
         }
         
         /// <summary>

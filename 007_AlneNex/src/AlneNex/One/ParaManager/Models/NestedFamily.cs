@@ -17,7 +17,7 @@ namespace AlneNex.One.ParaManager.Models {
     using System;
     using System.Xml.Serialization;
     
-    public class NestedFamily : NestedBase {
+    public partial class NestedFamily : NestedBase {
         
         private bool isChecked;
         
@@ -48,7 +48,7 @@ namespace AlneNex.One.ParaManager.Models {
                 this.CategoryName = ((category != null) ? category.Name : string.Empty);
             }
             this.NestedElementParameters = new List<NestedElementParameter>();
-            foreach (Autodesk.Revit.DB.Parameter parameter in instance.GetOrderedParameters(true)) {
+            foreach (Autodesk.Revit.DB.Parameter parameter in instance.GetOrderedParameters()) {
                 // Parameters whose definition fails either extension check get no row.
                 if ((parameter.Definition.IsParameterHasInvalidId() == false)) {
                     if ((parameter.Definition.IsBultinInstanceParameter() == false)) {
@@ -68,7 +68,7 @@ namespace AlneNex.One.ParaManager.Models {
             }
             set {
                 this.isChecked = value;
-                this.RaisePropertyChanged("IsChecked");
+                this.OnPropertyChanged("IsChecked");
             }
         }
         

@@ -3,9 +3,12 @@
  * per id for the life of the context. Names of ids that resolve to null or throw go into
  * FailedCategories, which every GetCategorySet call clears first, so read it after the call.
  */
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
-using Application = Autodesk.Revit.ApplicationServices.Application;
+using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
 using ICustomLogger = AlneNex.One.Commons.Interfaces.ICustomLogger;
 
 namespace AlneNex.One.ParaManager.Models
@@ -22,7 +25,7 @@ namespace AlneNex.One.ParaManager.Models
 
         public Document Document { get; set; }
 
-        public Application Application { get; set; }
+        public RevitApplication Application { get; set; }
 
         public Categories Categories { get; set; }
 
@@ -65,7 +68,7 @@ namespace AlneNex.One.ParaManager.Models
                 }
                 catch (Exception ex)
                 {
-                    _ = Logger.Fail(ex);
+                    Logger.Error(ex);
 
                     // For id -2000279 a failed lookup is not reported: the category is read
                     // straight from the document's categories and inserted anyway.

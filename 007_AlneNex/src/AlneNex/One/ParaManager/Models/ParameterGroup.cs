@@ -2,12 +2,13 @@
  * A serializable list entry for a parameter group that starts with a width of 20 and shows its
  * Subset in brackets after its Value.
  */
+using System;
 using AlneNex.One.ParaManager.Core.Base;
 
 namespace AlneNex.One.ParaManager.Models
 {
     [Serializable]
-    public class ParameterGroup : CmbBase
+    public partial class ParameterGroup : CmbBase
     {
         public ParameterGroup()
         {

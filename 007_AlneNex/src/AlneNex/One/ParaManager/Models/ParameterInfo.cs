@@ -19,7 +19,6 @@ using AlneNex.One.ParaManager.Commons.Models;
 using AlneNex.One.ParaManager.Core.Models;
 using AlneNex.One.ParaManager.Core.Models.Enums;
 using AlneNex.One.ParaManager.Models.Enums;
-using AlneNex.One.ParaManager.Models.Extensions;
 
 namespace AlneNex.One.ParaManager.Models
 {
@@ -227,7 +226,7 @@ namespace AlneNex.One.ParaManager.Models
             {
                 if (SelectedBinding != null)
                 {
-                    if (SelectedBinding.ParametersStorgeEnum == ParametersStorgeEnum.SharedParameter)
+                    if (SelectedBinding.Storge == ParametersStorgeEnum.SharedParameter)
                     {
                         return this.GetGuid();
                     }
@@ -337,7 +336,7 @@ namespace AlneNex.One.ParaManager.Models
         {
             // A null SelectedMap gives null, which is not equal to Instance, so the result is
             // false.
-            get { return SelectedMap?.MappingEnum == MappingEnum.Instance; }
+            get { return SelectedMap?.Map == MappingEnum.Instance; }
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ using Support;
 
 namespace AlneNex.One.ParaManager.Models
 {
-    public class ParametersStorge : CmbBase
+    public partial class ParametersStorge : CmbBase
     {
         public ParametersStorge()
         {
@@ -45,7 +45,7 @@ namespace AlneNex.One.ParaManager.Models
         /// </summary>
         internal ParametersStorgeEnum ResolveStorgeKind(string sharedParameterFilePath)
         {
-            if (PatternMatchCache.IsMatch(sharedParameterFilePath, "Common-SharedParameter", InstanceHolder3884.GetLogger()) || Singleton258.IsPropertyNamed(sharedParameterFilePath, "SharedParameter"))
+            if (System.Text.RegularExpressions.Regex.IsMatch(sharedParameterFilePath, "Common-SharedParameter") || sharedParameterFilePath == "SharedParameter")
                 return ParametersStorgeEnum.SharedParameter;
             return ParametersStorgeEnum.FamilyParameter;
         }

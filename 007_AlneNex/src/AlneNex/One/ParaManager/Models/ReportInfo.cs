@@ -19,7 +19,7 @@ namespace AlneNex.One.ParaManager.Models
         {
             // A new import row counts as failed until the import code sets another state, so a row
             // that is never updated reports as a failure.
-            ReportState = ReportStates.Fail;
+            ReportState = ReportStates.Error;
         }
 
         private string _ParameterName;

@@ -9,7 +9,6 @@
 using AlneNex.One.ParaManager.Core.Models.Enums;
 
 using AlneNex.One.ParaManager.Models;
-using AlneNex.One.UIBehaviours.DragDrop;
 using System;
 using System.Linq;
 using System.Windows;

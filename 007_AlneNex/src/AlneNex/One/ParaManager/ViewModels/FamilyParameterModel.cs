@@ -8,22 +8,14 @@
  * Dialogs get Window as owner, so a window must be supplied at construction.
  */
 using AlneNex.One.Commons.Models;
-using AlneNex.One.ParaManager.Core.Enums;
 using AlneNex.One.ParaManager.Core.Models;
-using AlneNex.One.ParaManager.Core.Models.Base;
 using AlneNex.One.ParaManager.Core.Models.Enums;
-using AlneNex.One.ParaManager.Export;
-using AlneNex.One.ParaManager.Import;
 using AlneNex.One.ParaManager.Models;
 using AlneNex.One.ParaManager.Models.Enums;
 using AlneNex.One.ParaManager.ParaManager.UI.Windows;
 using AlneNex.One.ParaManager.UI.Windows;
 using AlneNex.One.ParaManager.ViewModels;
 using AlneNex.One.UIBehaviours.Extensions;
-using AlneNex.One.UIBehaviours.UI.Dialogs;
-using AlneNex.One.Utils;
-using AlneNex.One.Utils.Failures;
-using AlneNex.Tracker;
 using Support;
 using System;
 using System.Collections.Generic;
@@ -33,11 +25,12 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using static AlneNex.One.ParaManager.ParaManager.ViewModels.SharedParameterEditorViewModel;
+using AlneNex.One.ParaManager.ParaManager.ViewModels.SharedParameterEditorViewModel;
+using ParameterInfo = AlneNex.One.ParaManager.Models.ParameterInfo;
 
 namespace AlneNex.One.ParaManager.ViewModels
 {
-    public class FamilyParameterModel : ParameterBaseModel
+    public partial class FamilyParameterModel : ParameterBaseModel
     {
         #region CTor
 
@@ -48,7 +41,7 @@ namespace AlneNex.One.ParaManager.ViewModels
         /// </summary>
         public FamilyParameterModel(Window window) : base(false)
         {
-            Window = window;
+            OwnerWindow = window;
             StatusBarModel = new StatusBarViewModel(false) { };
         }
 
@@ -60,8 +53,8 @@ namespace AlneNex.One.ParaManager.ViewModels
         /// Expression-bodied properties, so each read builds a new command object around the same
         /// handler.
         /// </summary>
-        public CommandBase<ComboBox> ExportImportCommand => new(Export, false);
-        public CommandBase<ComboBox> BatchChangedCommand => new(BatchAction, false);
+        public CommandBase<ComboBox> ExportImportCommand => new(Export);
+        public CommandBase<ComboBox> BatchChangedCommand => new(BatchAction);
 
         /// <summary>
         /// Adds through the base with false, the same flag this class passes to its base
@@ -104,7 +97,7 @@ namespace AlneNex.One.ParaManager.ViewModels
             }
             catch (System.Exception ex)
             {
-                Collector.StackExceptionDebug(this.GetType().FullName, ex, "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\ParaManager\\ParaManager\\ViewModels\\Parameters\\FamilyParameterModel.cs", "RefreshSource");
+                SessionState.LoggerInstance.Error(ex);
             }
         }
         [BindableMethod(nameof(SetAllParametersStatus))]
@@ -148,7 +141,7 @@ namespace AlneNex.One.ParaManager.ViewModels
             // or no selected item nothing is changed here, but the notification below still fires.
             if (ParameterSelections is not null && combo is not null && ParameterSelections.Count > 1 && combo.SelectedItem is not null)
             {
-                SetAllValue(this, ParameterSelections.Cast<ParameterInfo>().ToList(), combo);
+                ChangeBindingByProperty(ParameterSelections.Cast<ParameterInfo>().ToList(), combo);
             }
             this.NotifyOfPropertyChange(this);
         }
@@ -181,11 +174,11 @@ namespace AlneNex.One.ParaManager.ViewModels
             // parameter with setting 1 on and setting 2 off is hidden.
             if (res)
             {
-                if (Option.GetValueCheckBoxSettings(1) && parameterInfo.Storge == ParametersStorgeEnum.SharedParameter)
+                if (Bindings[1].IsChecked && parameterInfo.Storge == ParametersStorgeEnum.SharedParameter)
                 {
                     res = true;
                 }
-                else if (Option.GetValueCheckBoxSettings(2))
+                else if (Bindings[2].IsChecked)
                 {
                     res = parameterInfo.Storge == ParametersStorgeEnum.FamilyParameter;
                 }
@@ -196,9 +189,9 @@ namespace AlneNex.One.ParaManager.ViewModels
 
                 // Setting 3 exists only when Option has more than three entries. When it is on, it
                 // re-admits built-in rows whatever the earlier storage branch decided.
-                if (Option.Count > 3)
+                if (Bindings.Count > 3)
                 {
-                    if (Option.GetValueCheckBoxSettings(3))
+                    if (Bindings[3].IsChecked)
                     {
                         if (parameterInfo.Storge == ParametersStorgeEnum.BuiltIn)
                         {
@@ -220,7 +213,7 @@ namespace AlneNex.One.ParaManager.ViewModels
             if (parameters.Any(a => IsAssignable(a)))
             {
                 var modify = new Modify(modifyInfo);
-                modify.Owner = Window;
+                modify.Owner = OwnerWindow;
                 var res = modify.ShowDialog();
                 if (res == true)
                 {
@@ -231,7 +224,7 @@ namespace AlneNex.One.ParaManager.ViewModels
                         // name.
                         if (modifyInfo.ReplaceText != "" && parameterInfo.Name.Contains(modifyInfo.ReplaceText) || modifyInfo.IsMatch(parameterInfo.Name))
                         {
-                            parameterInfo.Name = modifyInfo.Replace(parameterInfo.Name);
+                            parameterInfo.Name = modifyInfo.ReplaceWithRegex(parameterInfo.Name);
                         }
                         // Prefix and suffix are added to every assignable row, replaced or not.
                         // For example, "Width" with Prefix "A_" and an empty suffix becomes
@@ -251,7 +244,7 @@ namespace AlneNex.One.ParaManager.ViewModels
             }
             else
             {
-                _ = MessageBoxView.ShowInfo(LanDictionary.GetTranslation("nothing_is_selected"));
+                _ = AlertService.ShowNoSelectionMessage(LanDictionary.GetTranslation("nothing_is_selected"));
             }
 
             return;
@@ -273,7 +266,7 @@ namespace AlneNex.One.ParaManager.ViewModels
         {
             // Hands this model, the full collection and the rows to remove to the base
             // implementation.
-            DeleteParameters(this, Parameters, parameters);
+            DeleteParameters(Parameters, parameters);
         }
 
         [BindableMethod(nameof(DuplicateParameters))]
@@ -289,7 +282,7 @@ namespace AlneNex.One.ParaManager.ViewModels
         {
             // Same pattern as delete; the false flag matches the one passed to the base
             // constructor.
-            DuplicateParameters(this, Parameters, parameters, false);
+            DuplicateParameters(Parameters, parameters, false);
         }
 
         public override void ExportToExcel()
@@ -302,7 +295,7 @@ namespace AlneNex.One.ParaManager.ViewModels
 
             var export = new ExportToExcel(counts.ToList(), true);
 
-            export.Owner = Window;
+            export.Owner = OwnerWindow;
             var res = export.ShowDialog() as bool?;
             if (res == true)
             {
@@ -311,7 +304,7 @@ namespace AlneNex.One.ParaManager.ViewModels
                 if (Parameters.Where(a => a.IsEnabled == true).Count() > 0)
                 {
                     var store = new FamilyParamExcelExporter(GetDocument(), GetLogger());
-                    store.SaveExcelAsync(export.ParaColumns.Where(a => a.IsEnabled).ToList(), export.OpenAfterExport);
+                    store.SaveExcelAsync(export.OrderedParameters.Where(a => a.IsEnabled).ToList(), export.OpenFile);
                 }
             }
 
@@ -330,12 +323,12 @@ namespace AlneNex.One.ParaManager.ViewModels
 
             var export = new GroupParameters(counts, false);
 
-            export.Owner = Window;
+            export.Owner = OwnerWindow;
             var res = export.ShowDialog() as bool?;
             if (res == true)
             {
                 var store = new FamilyParamExcelExporter(GetDocument(), GetLogger());
-                store.SaveSharedParameter(export.Parameters.Where(a => a.IsEnabled).ToList());
+                store.SaveSharedParameter(export.OrderedParameters.Where(a => a.IsEnabled).ToList());
             }
             // Afterwards every row is left non-selectable, whatever the dialog result.
             Parameters.ToList().ForEach(a => a.IsSelectable = false);
@@ -364,7 +357,7 @@ namespace AlneNex.One.ParaManager.ViewModels
                     return;
                 }
 
-                _ = MessageBoxView.ShowInfo(LanDictionary.GetTranslation("Common_File_HeaderError"));
+                _ = AlertService.ShowNoSelectionMessage(LanDictionary.GetTranslation("Common_File_HeaderError"));
                 return;
             }
 
@@ -374,11 +367,11 @@ namespace AlneNex.One.ParaManager.ViewModels
             var distinctNameCount = existedParameters.Select(a => a.Name).Distinct().Count();
             if (nameCount != distinctNameCount)
             {
-                _ = MessageBoxView.ShowInfo(LanDictionary.GetTranslation("Common_ParameterExistDuplicate"));
+                _ = AlertService.ShowNoSelectionMessage(LanDictionary.GetTranslation("Common_ParameterExistDuplicate"));
                 return;
             }
-            var export = new ExportToExcel(existedParameters, true, import: true);
-            export.Owner = Window;
+            var export = new ExportToExcel(existedParameters, true, toImport: true);
+            export.Owner = OwnerWindow;
             var resExport = export.ShowDialog() as bool?;
 
             if (resExport == true)
@@ -386,7 +379,7 @@ namespace AlneNex.One.ParaManager.ViewModels
                 // Merges by UniqueIdRef or ID rather than by name. It passes what
                 // UserChooseExcelFile returns as the spreadsheet flag, which allows UniqueId
                 // values to be overwritten.
-                ImportParameterFromExcel(Parameters, export.ParaColumns, false, store.UserChooseExcelFile());
+                ImportParameterFromExcel(Parameters, export.OrderedParameters, false, store.UserChooseExcelFile());
             }
 
             Parameters.ToList().ForEach(a => a.IsSelectable = false);
@@ -405,13 +398,13 @@ namespace AlneNex.One.ParaManager.ViewModels
 
 
             var groupEditBox = new GroupParameters(existedParameters, true);
-            groupEditBox.Owner = Window;
+            groupEditBox.Owner = OwnerWindow;
             var res = groupEditBox.ShowDialog() as bool?;
             if (res == true)
             {
                 // Shared-parameter rows are matched by name, and with isExcelFile false their
                 // UniqueId values are never copied.
-                ImportParameterFromExcel(Parameters, groupEditBox.Parameters, true, false);
+                ImportParameterFromExcel(Parameters, groupEditBox.OrderedParameters, true, false);
             }
 
             Parameters.ToList().ForEach(a => a.IsSelectable = false);
@@ -513,11 +506,11 @@ namespace AlneNex.One.ParaManager.ViewModels
                                     theModel.Discipline = theModel.Disciplines.FirstOrDefault(a => a.Name == disciplineName);
                                     theModel.UnitType = theModel.UnitTypes.FirstOrDefault(a => a == fromExcel.UnitType);
                                 }
-                                var groupExcel = theModel.Groups.FirstOrDefault(a => a == fromExcel.Group);
+                                var groupExcel = theModel.Groups.FirstOrDefault(a => a == fromExcel.SelectedGroup);
                                 if (groupExcel is not null)
                                 {
-                                    if (theModel.Group?.Name != groupExcel.Name)
-                                        theModel.Group = groupExcel;
+                                    if (theModel.SelectedGroup?.Name != groupExcel.Name)
+                                        theModel.SelectedGroup = groupExcel;
                                 }
                                 if (theModel.GroupForRibbon.Name != fromExcel.GroupForRibbon.Name)
                                 {
@@ -530,7 +523,7 @@ namespace AlneNex.One.ParaManager.ViewModels
                                 {
                                     if (theModel.IsInstance != fromExcel.IsInstance)
                                     {
-                                        theModel.IsInstance = fromExcel.IsInstance;
+                                        theModel.Instance = fromExcel.IsInstance;
                                     }
                                     if (theModel.IsVisible != fromExcel.IsVisible)
                                     {
@@ -585,11 +578,11 @@ namespace AlneNex.One.ParaManager.ViewModels
 
                         if (!theModel.IsReadOnly)
                         {
-                            var newGroup = theModel.Groups.FirstOrDefault(a => a.Name == fromExcel.Group?.Name);
+                            var newGroup = theModel.Groups.FirstOrDefault(a => a.Name == fromExcel.SelectedGroup?.Name);
                             if (newGroup is not null)
                             {
-                                if (theModel.Group?.Name != newGroup.Name)
-                                    theModel.Group = newGroup;
+                                if (theModel.SelectedGroup?.Name != newGroup.Name)
+                                    theModel.SelectedGroup = newGroup;
                             }
                             if (theModel.GroupForRibbon.Name != fromExcel.GroupForRibbon.Name)
                             {
@@ -684,7 +677,7 @@ namespace AlneNex.One.ParaManager.ViewModels
 
             if (isRavitNameWasChanged)
             {
-                _ = MessageBoxView.ShowInfo(LanDictionary.GetTranslation("Common_Duplicated"));
+                _ = AlertService.ShowNoSelectionMessage(LanDictionary.GetTranslation("Common_Duplicated"));
             }
 
             // Queued rows are appended in import order once all matching is done.

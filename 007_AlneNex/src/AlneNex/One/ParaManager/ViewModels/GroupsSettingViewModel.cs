@@ -1,10 +1,10 @@
 /*
  * Backs the dialog that edits the list of shared-parameter groups. The constructor fills
- * SharedGroups from DefinitionGroupSource and sets the owner window. The create, delete and OK
- * commands change that collection and write it with DefinitionGroupStore.Save after each change.
+ * SharedGroups from the shared parameter file's groups and sets the owner window. The create,
+ * delete and OK commands change that collection and write it back to those groups after each change.
  * Creating a group normalizes the typed name, rejects blank names and duplicates, inserts the
- * group, re-sorts and rebinds the list, clears the text and passes the onAddNewGroup callback to
- * StaticHolder3312.InvokeAction. Deleting removes the first selected group unless it is the last
+ * group, re-sorts and rebinds the list, clears the text and runs the onAddNewGroup callback.
+ * Deleting removes the first selected group unless it is the last
  * one. OK adds any pending name, saves a de-duplicated list and closes the window.
  */
 using System;
@@ -29,11 +29,11 @@ public partial class GroupsSettingViewModel:ViewModelBase
 
     private readonly Action onAddNewGroup;
 
-    public CommandBase OkCommand => InstanceHolder3944.CreateCommand(SaveGroups, WindowPredicateHolder.CanExecute);
+    public CommandBase OkCommand => new CommandBase(SaveGroups);
 
-    public CommandBase CreateGroupCommand => InstanceHolder3944.CreateCommand(CreateGroup, WindowPredicateHolder.CanExecute); 
+    public CommandBase CreateGroupCommand => new CommandBase(CreateGroup);
 
-    public CommandBase DeleteGroupCommand => InstanceHolder3944.CreateCommand(DeleteGroup, WindowPredicateHolder.CanExecute);
+    public CommandBase DeleteGroupCommand => new CommandBase(DeleteGroup);
 
     public IList SelectedItems
     {
@@ -56,9 +56,8 @@ public partial class GroupsSettingViewModel:ViewModelBase
         }
         set
         {
-            // When Singleton258.IsPropertyNamed reports the old and new values as matching,
-            // neither the field nor the notification changes.
-            if (Singleton258.IsPropertyNamed(groupName, value))
+            // When the old and new values match, neither the field nor the notification changes.
+            if (string.Equals(groupName, value))
             {
                 return;
             }
@@ -94,43 +93,43 @@ public partial class GroupsSettingViewModel:ViewModelBase
         this.onAddNewGroup = onAddNewGroup;
         // The loaded groups are copied into an ObservableCollection so later adds and removes
         // notify the view.
-        ViewModelCollectionBinder.SetSharedGroups(this, new ObservableCollection<DefinitionGroupInfo>(DefinitionGroupSource.LoadGroups()));
-        HollowPrism.SetWindowOwner(this, modelWindow);
+        SharedGroups = new ObservableCollection<DefinitionGroupInfo>(PubVars.Groups);
+        ownerWindow = modelWindow;
     }
 
     private void CreateGroup()
     {
         CreateGroupState state = new CreateGroupState();
         // Whitespace-only input shows the empty-name message and returns before the callback runs.
-        if (Singleton107.IsNullOrWhiteSpace(Holder1594.GetGroupName(this)))
+        if (string.IsNullOrWhiteSpace(GroupName))
         {
             bool emptyName = AlertService.ShowNoSelectionMessage(SharedInstance098.GetEmptyGroupNameMessage());
             return;
         }
-        state.GroupName = GroupNameNormalizer.Normalize(Holder1594.GetGroupName(this));
+        state.GroupName = GroupName.PrepareParameterName();
         // The name is checked again after normalization; an empty result adds nothing and shows no
         // message. Duplicates are detected with state.IsSameGroup.
-        if (SingletonHolder0274.NotEquals(state.GroupName, "") && !SharedGroupsAccessor.GetSharedGroups(this).Any(state.IsSameGroup))
+        if (state.GroupName != "" && !SharedGroups.Any(state.IsSameGroup))
         {
-            DefinitionGroupInfo definitionGroupInfo = StaticHolder021.CreateGroup();
-            InstanceHolder2623.SetName(definitionGroupInfo, state.GroupName);
-            InstanceHolder2104.Add(SharedGroupsAccessor.GetSharedGroups(this), definitionGroupInfo);
-            StaticHolder371.SetGroupName(this, "");
-            List<DefinitionGroupInfo> sharedGroups = GroupListConverter.ToList(SharedGroupsAccessor.GetSharedGroups(this));
+            DefinitionGroupInfo definitionGroupInfo = new DefinitionGroupInfo();
+            definitionGroupInfo.Name = state.GroupName;
+            SharedGroups.Add(definitionGroupInfo);
+            GroupName = "";
+            List<DefinitionGroupInfo> sharedGroups = SharedGroups.ToList();
             // A sorted copy is wrapped in a new collection, so the new group appears in order
             // instead of at the end and the view is notified.
-            StaticHolder1882.Sort(sharedGroups, new DefinitionGroupComparer(true));
-            ViewModelCollectionBinder.SetSharedGroups(this, InstanceHolder3422.ToObservableCollection(sharedGroups));
+            sharedGroups.Sort(new DefinitionGroupComparer(true));
+            SharedGroups = new ObservableCollection<DefinitionGroupInfo>(sharedGroups);
             // Saved after rebinding, so the stored order matches the sorted list.
-            DefinitionGroupStore.Save(SharedGroupsAccessor.GetSharedGroups(this).ToList());
+            PubVars.Groups = (SharedGroups.ToList());
         }
         else
         {
             // Reached for an empty normalized name or a duplicate; only a duplicate confirmed by
             // IsExistingGroup shows a message.
-            if (SingletonHolder0274.NotEquals(state.GroupName, ""))
+            if (state.GroupName != "")
             {
-                if (SharedGroupsAccessor.GetSharedGroups(this).Any(state.IsExistingGroup))
+                if (SharedGroups.Any(state.IsExistingGroup))
                 {
                     bool num = AlertService.ShowNoSelectionMessage(SharedHolder081.GetGroupExistsMessage());
                 }
@@ -139,22 +138,22 @@ public partial class GroupsSettingViewModel:ViewModelBase
 
         // Runs after a successful add and after a rejected duplicate, but not after the early
         // whitespace return.
-        StaticHolder3312.InvokeAction(SharedInstanceHolder341.GetOnAddNewGroup(this));
+        OnAddNewGroup?.Invoke();
     }
 
     public void DeleteGroup()
     {
         DeleteGroupState state = new DeleteGroupState();
         // With exactly one group left, deletion is refused, so this command cannot empty the list.
-        if (CedarPrism.Count(SharedGroupsAccessor.GetSharedGroups(this))==1)
+        if (SharedGroups.Count==1)
         {
             bool num = AlertService.ShowNoSelectionMessage(Holder0362.GetLastGroupMessage());
             return;
         }
 
         // Only item 0 is read, so with several groups selected only the first is deleted.
-        object selectedItem = ListItemAccessor.GetItem(Singleton172.GetSelectedItems(this), 0);
-        state.GroupToDelete = DefinitionGroupCaster.Cast(selectedItem);
+        object selectedItem = SelectedItems.Cast<object>().ElementAtOrDefault(0);
+        state.GroupToDelete = selectedItem as DefinitionGroupInfo;
         // When the cast yields null, the method returns before saving.
         if (state.GroupToDelete == null)
         {
@@ -163,41 +162,41 @@ public partial class GroupsSettingViewModel:ViewModelBase
 
         // The selection is matched back to a collection entry through IsGroupToDelete; if none
         // matches, nothing is removed but the list is still saved.
-        DefinitionGroupInfo definitionGroupInfo = SharedGroupsAccessor.GetSharedGroups(this).FirstOrDefault(state.IsGroupToDelete);
+        DefinitionGroupInfo definitionGroupInfo = SharedGroups.FirstOrDefault(state.IsGroupToDelete);
         if (definitionGroupInfo != null)
         {
-            bool v = InstanceHolder053.Remove(SharedGroupsAccessor.GetSharedGroups(this), definitionGroupInfo);
+            bool v = SharedGroups.Remove(definitionGroupInfo);
         }
 
-        DefinitionGroupStore.Save(SharedGroupsAccessor.GetSharedGroups(this).ToList());
+        PubVars.Groups = (SharedGroups.ToList());
     }
 
     private void SaveGroups()
     {
         // A name still typed when OK is pressed is added as CreateGroup would add it, but without
         // sorting, without the duplicate message and without the callback.
-        if (!Singleton107.IsNullOrWhiteSpace(Holder1594.GetGroupName(this)))
+        if (!string.IsNullOrWhiteSpace(GroupName))
         {
             SaveGroupState state = new SaveGroupState();
-            state.NewGroupName = GroupNameNormalizer.Normalize(Holder1594.GetGroupName(this));
-            if (SingletonHolder0274.NotEquals(state.NewGroupName, ""))
+            state.NewGroupName = GroupName.PrepareParameterName();
+            if (state.NewGroupName != "")
             {
-                if (!SharedGroupsAccessor.GetSharedGroups(this).Any(state.IsSameGroup))
+                if (!SharedGroups.Any(state.IsSameGroup))
                 {
-                    DefinitionGroupInfo definitionGroupInfo = StaticHolder021.CreateGroup();
-                    InstanceHolder2623.SetName(definitionGroupInfo, state.NewGroupName);
-                    InstanceHolder2104.Add(SharedGroupsAccessor.GetSharedGroups(this), definitionGroupInfo);
-                    StaticHolder371.SetGroupName(this, "");
-                    DefinitionGroupStore.Save(SharedGroupsAccessor.GetSharedGroups(this).ToList());
+                    DefinitionGroupInfo definitionGroupInfo = new DefinitionGroupInfo();
+                    definitionGroupInfo.Name = state.NewGroupName;
+                    SharedGroups.Add(definitionGroupInfo);
+                    GroupName = "";
+                    PubVars.Groups = (SharedGroups.ToList());
                 }
             }
         }
         // Saved again in every case; Distinct drops repeated entries using the element type's
         // equality.
-        DefinitionGroupStore.Save((from a in SharedGroupsAccessor.GetSharedGroups(this)
+        PubVars.Groups = ((from a in SharedGroups
 select a).Distinct().ToList());
         // The window closes only after the final save.
-        InstanceHolder378.Close(WindowFinder.FindWindow(this));
+        ownerWindow?.Close();
     }
 
     /// <summary>
@@ -206,17 +205,17 @@ select a).Distinct().ToList());
     /// </summary>
     private IList GetSelectedItems()
     {
-        return Singleton172.GetSelectedItems(this);
+        return selectedItems;
     }
 
     private string GetGroupName()
     {
-        return Holder1594.GetGroupName(this);
+        return groupName;
     }
 
     private ObservableCollection<DefinitionGroupInfo> GetSharedGroups()
     {
-        return SharedGroupsAccessor.GetSharedGroups(this);
+        return sharedGroups;
     }
 
     private sealed partial class CreateGroupState

@@ -17,6 +17,9 @@ using AlneNex.One.ParaManager.Core.Models;
 using AlneNex.One.ParaManager.Core.Models.Enums;
 using AlneNex.One.ParaManager.Models;
 using AlneNex.One.ParaManager.Models.Enums;
+using AlneNex.One.ParaManager.Commons.Extensions;
+using AlneNex.One.Commons.UI.Windows;
+using AlneNex.One.ParaManager.ParaManager.ViewModels.SharedParameterEditorViewModel;
 using AlneNex.One.ParaManager.ParaManager.ViewModels;
 using AlneNex.One.ParaManager.UI.Windows;
 using AlneNex.One.UIBehaviours.Extensions;
@@ -38,9 +41,9 @@ public class ModelParameterModel : ParameterBaseModel
     /// </summary>
     public ModelParameterModel(System.Windows.Window window) : base(true)
     {
-        Support.HollowPrism.AttachWindow(this, window);
+        OwnerWindow = window;
 
-        Support.SingletonHolder4192.Register(this, Support.AppState2.Create(true));
+        Bindings = ParametersStorge.CreateFilters(true);
     }
     
     #endregion
@@ -70,7 +73,7 @@ public class ModelParameterModel : ParameterBaseModel
     /// </summary>
     public ParameterInfo AddParameter()
     {
-        var param = Support.ParameterFactory.Create(this, true);
+        var param = base.AddParameter(true);
         return param;
     }
 
@@ -89,14 +92,14 @@ public class ModelParameterModel : ParameterBaseModel
         {
             // Keeps entries that are not yet in the model: those with update state New, or element
             // id 0.
-            isSuccess = Support.Singleton292.GetUpdateState(parameterInfo) == UpdateStates.New || Support.ElementIdReader.GetElementId(parameterInfo) == 0;
+            isSuccess = parameterInfo.UpdateState == UpdateStates.New || parameterInfo.Id == 0;
         }
 
         if (isSuccess)
         {
-            if (!Support.Singleton107.IsEmpty(searchText))
+            if (!string.IsNullOrEmpty(searchText))
             {
-                isSuccess = Support.TextMatcher.Contains(Support.ParameterNameReader.GetName(parameterInfo), searchText) || Support.TextMatcher.Contains(Support.SharedInstance220.GetGuid(parameterInfo), searchText);
+                isSuccess = (parameterInfo.Name?.IndexOf(searchText, StringComparison.OrdinalIgnoreCase) >= 0) || (parameterInfo.Guid?.IndexOf(searchText, StringComparison.OrdinalIgnoreCase) >= 0);
             }
         }
 
@@ -105,8 +108,8 @@ public class ModelParameterModel : ParameterBaseModel
             // Slot 1 of the storage filters enables shared-parameter storage and slot 2 enables
             // project-parameter storage. An entry with any other storage type fails whatever the
             // flags are.
-            isSuccess = (Support.BoolResultConverter.ToBool(Support.Holder4102.GetAt(Support.StaticHolder142.GetStorageFilters(this), 1)) && Support.InstanceHolder323.GetStorageType(Support.SharedHolder353.GetStorageInfo(parameterInfo)) == ParametersStorgeEnum.SharedParameter) ||
-                        (Support.BoolResultConverter.ToBool(Support.Holder4102.GetAt(Support.StaticHolder142.GetStorageFilters(this), 2)) && Support.InstanceHolder323.GetStorageType(Support.SharedHolder353.GetStorageInfo(parameterInfo)) == ParametersStorgeEnum.ProjectParameter);
+            isSuccess = (Bindings[1].IsChecked && parameterInfo.SelectedBinding.Storge == ParametersStorgeEnum.SharedParameter) ||
+                        (Bindings[2].IsChecked && parameterInfo.SelectedBinding.Storge == ParametersStorgeEnum.ProjectParameter);
         }
 
         return isSuccess;
@@ -114,12 +117,12 @@ public class ModelParameterModel : ParameterBaseModel
     
     public override void DuplicateParameters(List<ParameterInfo> parameters)
     {
-        Support.ParameterDuplicator.Duplicate(this, Support.ParameterCollectionReader.GetParameters(this), parameters, true);
+        DuplicateParameters(Parameters, parameters, true);
     }
 
     public override void DeleteParameters(List<ParameterInfo> parameters)
     {
-        Support.Holder3022.Delete(this, Support.ParameterCollectionReader.GetParameters(this), parameters);
+        DeleteParameters(Parameters, parameters);
     }
     
     /// <summary>
@@ -129,24 +132,24 @@ public class ModelParameterModel : ParameterBaseModel
     /// </summary>
     public override void ExportToExcel()
     {
-        var modifiedParameters = Support.ParameterCollectionReader.GetParameters(this).Where(p => !Support.InstanceHolder4024.IsSharedParameter(Support.ParameterStorageReader.GetDataStorage(p))).ToList();
-        modifiedParameters.ForEach(p => Support.SharedInstanceHolder043.SetIsChecked(p, Support.AssignabilityChecker.IsAssignable(p)));
+        var modifiedParameters = Parameters.Where(p => !(p.SelectedBinding?.Storge == ParametersStorgeEnum.SharedParameter)).ToList();
+        modifiedParameters.ForEach(p => p.IsCheckedForExport = p.EnableState);
 
-        var exportWindow = Support.ExportWindowFactory.Create(modifiedParameters, false, false);
-        Support.WindowOwnerSetter.SetOwner(exportWindow, Support.WindowFinder.GetWindow(this));
-        var dialogResult = Support.DialogRunner.ShowDialog(exportWindow);
-        if (Support.Holder021.GetNullableValue(ref dialogResult))
+        var exportWindow = new ExportToExcel(modifiedParameters, false, false);
+        exportWindow.Owner = OwnerWindow;
+        var dialogResult = exportWindow.ShowDialog();
+        if ((dialogResult == true))
         {
             // Skips the export when the user unchecked every entry in the dialog.
-            if (Support.SharedHolder232.GetCount(modifiedParameters.Where(p => Support.ScheduleFloorOption.IsChecked(p)).ToList()) > 0)
+            if (modifiedParameters.Where(p => p.IsCheckedForExport).ToList().Count > 0)
             {
-                var settings = new Support.MacroExcelExporter(Support.SingletonHolder2234.GetContext(), Support.InstanceHolder3884.GetLogger());
-                Support.Holder3722.Export(settings, Support.ExportWindowReader.GetParameters(exportWindow).Where(p => Support.ScheduleFloorOption.IsChecked(p)).ToList(), Support.ExportOptionsReader.GetFilePath(exportWindow));
+                var settings = new Support.MacroExcelExporter(Support.SessionState.Doc, Support.SessionState.LoggerInstance);
+                settings.ExportToExcel(exportWindow.OrderedParameters.Where(p => p.IsCheckedForExport).ToList(), exportWindow.OpenFile);
             }
         }
         // Restores the check state to true so the main list is unaffected by the dialog's
         // pre-selection.
-        modifiedParameters.ForEach(p => Support.SharedInstanceHolder043.SetIsChecked(p, true));
+        modifiedParameters.ForEach(p => p.IsCheckedForExport = true);
     }
         
     /// <summary>
@@ -156,23 +159,23 @@ public class ModelParameterModel : ParameterBaseModel
     /// </summary>
     public override void ExportToSharedParameterFile()
     {
-        var modifiedParameters = Support.ParameterCollectionReader.GetParameters(this).ToList();
-        modifiedParameters.ForEach(p => Support.SharedInstanceHolder043.SetIsChecked(p, Support.AssignabilityChecker.IsAssignable(p)));
+        var modifiedParameters = Parameters.ToList();
+        modifiedParameters.ForEach(p => p.IsCheckedForExport = p.EnableState);
         
-        var groupParameters = Support.StaticHolder3382.CreateGroupWindow(modifiedParameters, false);
-        Support.WindowOwnerSetter.SetOwner(groupParameters, Support.WindowFinder.GetWindow(this));
-        var dialogResult = Support.DialogRunner.ShowDialog(groupParameters);
-        if (Support.Holder021.GetNullableValue(ref dialogResult))
+        var groupParameters = new GroupParameters(modifiedParameters, false);
+        groupParameters.Owner = OwnerWindow;
+        var dialogResult = groupParameters.ShowDialog();
+        if ((dialogResult == true))
         {
-            if (Support.SharedHolder232.GetCount(modifiedParameters.Where(p => Support.ScheduleFloorOption.IsChecked(p)).ToList()) > 0)
+            if (modifiedParameters.Where(p => p.IsCheckedForExport).ToList().Count > 0)
             {
-                var settings = new Support.MacroExcelExporter(Support.SingletonHolder2234.GetContext(), Support.InstanceHolder3884.GetLogger());
-                Support.SharedParameterFileExporter.Export(settings, Support.InstanceHolder0613.GetParameters(groupParameters).Where(p => Support.ScheduleFloorOption.IsChecked(p)).ToList());
+                var settings = new Support.MacroExcelExporter(Support.SessionState.Doc, Support.SessionState.LoggerInstance);
+                settings.ExportToShareFile(groupParameters.OrderedParameters.Where(p => p.IsCheckedForExport).ToList());
             }
         }
         // Re-reads the full list and checks every entry, including any that were not part of the
         // exported copy.
-        Support.ParameterCollectionReader.GetParameters(this).ToList().ForEach(p => Support.SharedInstanceHolder043.SetIsChecked(p, true));
+        Parameters.ToList().ForEach(p => p.IsCheckedForExport = true);
     }
 
     /// <summary>
@@ -183,38 +186,38 @@ public class ModelParameterModel : ParameterBaseModel
     /// </summary>
     protected override void ImportFromExcel()
     {
-        var settings = new Support.MacroExcelExporter(Support.SingletonHolder2234.GetContext(), Support.InstanceHolder3884.GetLogger());
+        var settings = new Support.MacroExcelExporter(Support.SessionState.Doc, Support.SessionState.LoggerInstance);
         var isCancelled = false;
-        var parameterInfos = Support.InstanceHolder1832.Import(settings, ref isCancelled);
+        var parameterInfos = settings.ImportPrametersFromExcel(ref isCancelled);
         if (!isCancelled && parameterInfos != null)
         {
             if (!parameterInfos.Any())
             {
-                if (Support.InstanceHolder4122.IsHandled(settings))
+                if (settings.HideWarning)
                 {
                     return;
                 }
                 else
                 {
-                    Support.AlertService.ShowNoSelectionMessage(Support.InstanceHolder3604.GetEmptyFileMessage());
+                    Support.AlertService.ShowNoSelectionMessage(AlneNex.One.LanguageDictionary.LangDictPM.InValidExcelFileToImport);
                     return;
                 }
             }
                 
             // Compares the entry count with the number of distinct names. For example, names A, B,
             // A give 3 against 2, so the import stops before any dialog is shown.
-            if (Support.SharedHolder232.GetCount(parameterInfos) != parameterInfos.Select(p => Support.InstanceHolder2456.GetName(p)).Distinct().Count())
+            if (parameterInfos.Count != parameterInfos.Select(p => p.Name).Distinct().Count())
             {
                 Support.AlertService.ShowNoSelectionMessage(Support.SingletonHolder0963.GetDuplicateNamesMessage());
                 return;
             }
                         
-            var exportWindow = Support.ExportWindowFactory.Create(parameterInfos, false, true);
-            Support.WindowOwnerSetter.SetOwner(exportWindow, Support.WindowFinder.GetWindow(this));
-            var dialogResult = Support.DialogRunner.ShowDialog(exportWindow);
-            if (Support.Holder021.GetNullableValue(ref dialogResult))
+            var exportWindow = new ExportToExcel(parameterInfos, false, true);
+            exportWindow.Owner = OwnerWindow;
+            var dialogResult = exportWindow.ShowDialog();
+            if ((dialogResult == true))
             { 
-                ImportParameters(Support.ParameterCollectionReader.GetParameters(this), Support.ExportWindowReader.GetParameters(exportWindow));
+                ImportParameters(Parameters, exportWindow.OrderedParameters);
             }
         }
     }
@@ -226,15 +229,15 @@ public class ModelParameterModel : ParameterBaseModel
     public override void ImportFromSharedParameterFile()
     {
         var isCancelled = false;
-        var parameterInfos = Support.Holder3084.Import(new Support.MacroExcelExporter(Support.SingletonHolder2234.GetContext(), Support.InstanceHolder3884.GetLogger()), ref isCancelled);
+        var parameterInfos = new Support.MacroExcelExporter(Support.SessionState.Doc, Support.SessionState.LoggerInstance).ImportFromSharedFile(ref isCancelled);
         if (!isCancelled && parameterInfos != null)
         {
-            var groupParameterWindow = Support.StaticHolder3382.CreateGroupWindow(parameterInfos, true);
-            Support.WindowOwnerSetter.SetOwner(groupParameterWindow, Support.WindowFinder.GetWindow(this));
-            var dialogResult = Support.DialogRunner.ShowDialog(groupParameterWindow);
-            if (Support.Holder021.GetNullableValue(ref dialogResult))
+            var groupParameterWindow = new GroupParameters(parameterInfos, true);
+            groupParameterWindow.Owner = OwnerWindow;
+            var dialogResult = groupParameterWindow.ShowDialog();
+            if ((dialogResult == true))
             { 
-                ImportParameters(Support.ParameterCollectionReader.GetParameters(this), Support.InstanceHolder0613.GetParameters(groupParameterWindow), true);
+                ImportParameters(Parameters, groupParameterWindow.OrderedParameters, true);
             }
         }
     }
@@ -252,9 +255,9 @@ public class ModelParameterModel : ParameterBaseModel
             return;
         }
 
-        importingParameters = importingParameters.Where(p => Support.ScheduleFloorOption.IsChecked(p)).ToList();
+        importingParameters = importingParameters.Where(p => p.IsCheckedForExport).ToList();
         
-        var parametersToBeAdded = Support.ParameterListFactory.Create();
+        var parametersToBeAdded = new List<ParameterInfo>();
         foreach (var importParameter in importingParameters)
         {
             ParameterInfo targetParameter = Support.ParameterInfoHolder2.Parameter;
@@ -262,24 +265,24 @@ public class ModelParameterModel : ParameterBaseModel
             {
                 // Existing entries whose Guid text does not parse are skipped by TryParse. A match
                 // is marked as matched before any values are copied.
-                targetParameter = parameters.FirstOrDefault(p => Guid.TryParse(Support.SharedInstance220.GetGuid(p), out var g) && g == Guid.Parse(Support.SharedInstance220.GetGuid(importParameter)));
+                targetParameter = parameters.FirstOrDefault(p => Guid.TryParse(p.Guid, out var g) && g == Guid.Parse(importParameter.Guid));
                 if (targetParameter != null)
                 {
-                    Support.KeystoneCompass.MarkAsMatched(targetParameter, true);
+                    targetParameter.IsNewParameter = true;
                 }
             }
             else // Otherwise targetParameter is found by matching PropertyID of importParameter (if available) and then its name
             {
                 // The property id is tried first only when the importing entry has one. Name
                 // comparison is the fallback when no entry matched.
-                if (!Support.Singleton107.IsEmpty(Support.PropertyIdReader.GetPropertyId(importParameter)))
+                if (!string.IsNullOrEmpty(importParameter.UniqueId))
                 {
-                    targetParameter = parameters.FirstOrDefault(p => Support.TextComparer.AreEqual(Support.PropertyIdReader.GetPropertyId(p), Support.PropertyIdReader.GetPropertyId(importParameter)));
+                    targetParameter = parameters.FirstOrDefault(p => string.Equals(p.UniqueId, importParameter.UniqueId, StringComparison.OrdinalIgnoreCase));
                 }
 
                 if (targetParameter == null)
                 {
-                    targetParameter = parameters.FirstOrDefault(p => Support.TextComparer.AreEqual(Support.ParameterNameReader.GetName(p), Support.ParameterNameReader.GetName(importParameter)));
+                    targetParameter = parameters.FirstOrDefault(p => string.Equals(p.Name, importParameter.Name, StringComparison.OrdinalIgnoreCase));
                 }
             }
                     
@@ -297,90 +300,90 @@ public class ModelParameterModel : ParameterBaseModel
                 targetParameterterInfo = importParameter;
             }
 
-            var importingCategoryInfos = Support.SharedHolder164.GetCategories(importParameter).Where(c =>
+            var importingCategoryInfos = importParameter.Categories.Where(c =>
             {
-                var isChecked = Support.SingletonHolder3473.GetCategorySelection(c);
-                return Support.NullableBoolChecker.HasNoValue(ref isChecked) && Support.Holder021.GetNullableValue(ref isChecked);
+                var isChecked = c.IsChecked;
+                return isChecked.HasValue && (isChecked == true);
             }).ToList();
             // if parameter exists in the list of parameters in a project and 
             // parameter type and groupType is not predefined 
             // use parameterNames that corresponds the current language then reset ParameterType  
-            if (found && !Support.ReadOnlyChecker.IsReadOnly2(targetParameter))
+            if (found && !targetParameter.IsReadOnly)
             {
-                if (!Support.ScheduleSensorOption.IsNewParameter(targetParameter))
+                if (!targetParameter.IsNewParameter)
                 {
-                    Support.ParameterNameWriter.SetName(targetParameter, Support.ParameterNameReader.GetName(importParameter)); 
-                    Support.Holder224.SetParameterType(targetParameter, Support.MapleDial.GetParameterTypes(targetParameter).FirstOrDefault(p => p.GroupId == importParameter.ParameterType.GroupId));
+                    targetParameter.Name = importParameter.Name; 
+                    targetParameter.ParameterType = targetParameter.ParameterTypes.FirstOrDefault(p => p.GroupId == importParameter.ParameterType.GroupId);
                     
-                    if (Support.ParameterStorageReader.GetDataStorage(targetParameter) == null)
+                    if (targetParameter.SelectedBinding == null)
                     {
                         // Takes the discipline name from the catalog type equal to the importing
                         // type. The target is then given the matching discipline and the exact
                         // type, so the type is picked from the discipline's list.
-                        var defaultParamType = Support.DisciplineNameReader.GetDisciplineName(Support.ParameterTypeCatalog.GetAll().FirstOrDefault(p => p.Equals(importParameter.ParameterType)));
-                        Support.DisciplineWriter.SetDiscipline(targetParameter, Support.SingletonHolder4124.GetDisciplines(targetParameter).FirstOrDefault(d => d.Name == defaultParamType));
+                        var defaultParamType = ParameterTypeInfo.ParameterTypeInfos.FirstOrDefault(p => p.Equals(importParameter.ParameterType))?.DisciplineName;
+                        targetParameter.SelectedDiscipline = targetParameter.Disciplines.FirstOrDefault(d => d.Name == defaultParamType);
 
-                        Support.Holder224.SetParameterType(targetParameter, Support.MapleDial.GetParameterTypes(targetParameter).FirstOrDefault(p => p.Equals(importParameter.ParameterType)));
+                        targetParameter.ParameterType = targetParameter.ParameterTypes.FirstOrDefault(p => p.Equals(importParameter.ParameterType));
                     }
                         
-                    var importingGroupInfo = Support.GroupListReader.GetGroups(targetParameter).FirstOrDefault(p => p.Equals(importParameter.GroupInfo));
+                    var importingGroupInfo = targetParameter.Groups.FirstOrDefault(p => p.Equals(importParameter.GroupInfo));
                     if (importingGroupInfo != null)
                     {
-                        var currentGroupInfo = Support.GroupReader.GetGroup(targetParameter);
+                        var currentGroupInfo = targetParameter.SelectedGroup;
                         // A missing current group compares as null, so a target with no group
                         // always receives the importing group when one is found.
-                        if ((currentGroupInfo == null ? null : Support.GroupLabelProvider.GetGroupName(currentGroupInfo)) != Support.GroupLabelProvider.GetCategoryName(importingGroupInfo))
+                        if ((currentGroupInfo == null ? null : currentGroupInfo.Name) != importingGroupInfo?.Name)
                         {
-                            Support.SharedHolder274.SetGroup(targetParameter, importingGroupInfo);
+                            targetParameter.SelectedGroup = importingGroupInfo;
                         }
                     }
 
                     // The mapping parameter is swapped only when the group-type category names
                     // differ. It is chosen from the target's own mapping list by IsEqual.
-                    if (Support.GroupLabelProvider.GetCategoryName(Support.GroupTypeReader.GetGroupType(targetParameter)) != Support.GroupLabelProvider.GetCategoryName(Support.GroupTypeReader.GetGroupType(importParameter))) // GroupType
+                    if (targetParameter.SelectedMap?.Name != importParameter.SelectedMap?.Name) // GroupType
                     {
-                        Support.SingletonHolder0624.SetMappingParameter(targetParameter, Support.MappingParameterReader.GetMappingParameters(targetParameter).FirstOrDefault(m => m.IsEqual(importParameter.MappingParameter)));
+                        targetParameter.SelectedMap = targetParameter.Maps.FirstOrDefault(m => m.IsEqual(importParameter.MappingParameter));
                     }
                     
-                    if (Support.Singleton360.GetIsInstance(targetParameter) != Support.Singleton360.GetIsInstance(importParameter)) // IsInstance
+                    if (targetParameter.IsInstance != importParameter.IsInstance) // IsInstance
                     { 
-                        Support.Holder20.SetIsInstance(targetParameter, Support.Singleton360.GetIsInstance(importParameter));
+                        targetParameter.Instance = importParameter.IsInstance;
                     }
                     
-                    if (Support.Holder3494.GetUserModifiable(targetParameter) != Support.Holder3494.GetUserModifiable(importParameter)) // UserModifiable
+                    if (targetParameter.IsUserModifiable != importParameter.IsUserModifiable) // UserModifiable
                     {
-                        Support.StaticHolder211.SetUserModifiable(targetParameter, Support.Holder3494.GetUserModifiable(importParameter));
+                        targetParameter.IsUserModifiable = importParameter.IsUserModifiable;
                     }
                     
-                    if (Support.CategoriesTextReader.GetApplicableCategories(targetParameter) != Support.CategoriesTextReader.GetApplicableCategories(importParameter)) // ApplicableCategories 
+                    if (targetParameter.AssignedCategories != importParameter.AssignedCategories) // ApplicableCategories 
                     {
-                        Support.InstanceHolder1422.SetApplicableCategories(targetParameter, Support.CategoriesTextReader.GetApplicableCategories(importParameter));
+                        targetParameter.AssignedCategories = importParameter.AssignedCategories;
                     }
 
-                    if (Support.InstanceHolder243.GetDescription(targetParameter) != Support.InstanceHolder243.GetDescription(importParameter)) // Description
+                    if (targetParameter.Description != importParameter.Description) // Description
                     {
-                        Support.SharedInstance289.SetDescription(targetParameter, Support.InstanceHolder243.GetDescription(importParameter));
+                        targetParameter.Description = importParameter.Description;
                     }
 
-                    Support.CategoryWriter.SetCategories(targetParameter, importingCategoryInfos);
+                    targetParameter.CheckForCategoriesChanges(importingCategoryInfos);
                 }
             }
 
             // Applies to matched and new entries alike. A shared-storage entry without a shared
             // category gets the category equal to the first checked importing category. If there
             // is none, it gets the first category of the categories view model.
-            if (Support.InstanceHolder4024.IsSharedParameter(Support.ParameterStorageReader.GetDataStorage(targetParameterterInfo))) // if parameterStorage is Shared Parameter
+            if ((targetParameterterInfo.SelectedBinding?.Storge == ParametersStorgeEnum.SharedParameter)) // if parameterStorage is Shared Parameter
             {
-                if (Support.SharedCategoryReader.GetSharedCategory(targetParameterterInfo) == null)
+                if (targetParameterterInfo.SelectedCategory == null)
                 {
-                    var categoriesViewModel = Support.SingletonHolder1373.GetCategoriesViewModel();
-                    var shareParamCategory = Support.CategoryListReader.GetCategories(categoriesViewModel).FirstOrDefault(p => p.Equals(importingCategoryInfos.FirstOrDefault()));
+                    var categoriesViewModel = FamilyTypeCategoriesViewModel.Instance;
+                    var shareParamCategory = categoriesViewModel.Categories.FirstOrDefault(p => p.Equals(importingCategoryInfos.FirstOrDefault()));
                     if (shareParamCategory == null)
                     {
-                        shareParamCategory = Support.CategoryListReader.GetCategories(categoriesViewModel).FirstOrDefault();
+                        shareParamCategory = categoriesViewModel.Categories.FirstOrDefault();
                     }
 
-                    Support.StaticHolder3802.SetSharedCategory(targetParameterterInfo, shareParamCategory);
+                    targetParameterterInfo.SelectedCategory = shareParamCategory;
                 }
             }
                                 
@@ -388,52 +391,52 @@ public class ModelParameterModel : ParameterBaseModel
             // the group, mapping parameter and categories.
             if (found)
             {
-                if (!Support.ReadOnlyChecker.IsReadOnly2(targetParameter))
+                if (!targetParameter.IsReadOnly)
                 {
-                    var modelGroupInfo = Support.GroupListReader.GetGroups(targetParameter).FirstOrDefault(p => p.Equals(importParameter.GroupInfo));
+                    var modelGroupInfo = targetParameter.Groups.FirstOrDefault(p => p.Equals(importParameter.GroupInfo));
                     if (modelGroupInfo != null)
                     {
-                        var currentGroupInfo = Support.GroupReader.GetGroup(targetParameter);
-                        if ((currentGroupInfo == null ? null : Support.GroupLabelProvider.GetGroupName(currentGroupInfo)) != Support.GroupLabelProvider.GetCategoryName(modelGroupInfo))
+                        var currentGroupInfo = targetParameter.SelectedGroup;
+                        if ((currentGroupInfo == null ? null : currentGroupInfo.Name) != modelGroupInfo?.Name)
                         {
-                            Support.SharedHolder274.SetGroup(targetParameter, modelGroupInfo);
+                            targetParameter.SelectedGroup = modelGroupInfo;
                         }
                     }
 
-                    if (Support.GroupLabelProvider.GetCategoryName(Support.GroupTypeReader.GetGroupType(targetParameter)) != Support.GroupLabelProvider.GetCategoryName(Support.GroupTypeReader.GetGroupType(importParameter))) // GroupType
+                    if (targetParameter.SelectedMap?.Name != importParameter.SelectedMap?.Name) // GroupType
                     {
-                        Support.SingletonHolder0624.SetMappingParameter(targetParameter, Support.MappingParameterReader.GetMappingParameters(targetParameter).FirstOrDefault(m => m.IsEqual(importParameter.MappingParameter)));
+                        targetParameter.SelectedMap = targetParameter.Maps.FirstOrDefault(m => m.IsEqual(importParameter.MappingParameter));
                     }
                     
-                    Support.CategoryWriter.SetCategories(targetParameter, importingCategoryInfos);
+                    targetParameter.CheckForCategoriesChanges(importingCategoryInfos);
                 }
             }
 
             // The group action is copied for every match, even a read-only one.
             if (found)
             {
-                if (Support.SingletonHolder3793.GetGroupAction(targetParameter) != Support.SingletonHolder3793.GetGroupAction(importParameter)) // ParameterGroupAction
+                if (targetParameter.ParameterGroupAction != importParameter.ParameterGroupAction) // ParameterGroupAction
                 { 
-                    Support.GroupActionWriter.SetGroupAction(targetParameter, Support.SingletonHolder3793.GetGroupAction(importParameter));
+                    targetParameter.ParameterGroupAction = importParameter.ParameterGroupAction;
                 }
             }
             if (!found)
             {
-                Support.SingletonHolder3714.AddParameter(parametersToBeAdded, targetParameterterInfo);
+                parametersToBeAdded.Add(targetParameterterInfo);
             }                    
         }
                 
         // Appends the queued new entries only after all matching is done.
-        if (Support.SharedHolder232.GetCount(parametersToBeAdded) > 0)
+        if (parametersToBeAdded.Count > 0)
         {
             foreach (var parameterInfo in parametersToBeAdded)
             {
-                Support.InstanceHolder202.AddParameter(parameters, parameterInfo);
+                parameters.Add(parameterInfo);
             }
         }
 
         // Refreshes the list view after merging, including when nothing changed.
-        Support.ParameterViewRefresher.Refresh(this);
+        UpdateStatus();
     }
     
     /// <summary>
@@ -444,24 +447,24 @@ public class ModelParameterModel : ParameterBaseModel
     public void ParameterGroupActionChanged(object sender)
     {
         // Does nothing when there is no selection or the selection count is below one.
-        if (Support.SingletonHolder0693.GetSelectedItems(this) == null || Support.SelectionCounter.GetCount(Support.SingletonHolder0693.GetSelectedItems(this)) < 1)
+        if (SelectedItems == null || SelectedItems.Count < 1)
         {
             return;
         }
         
         // The sender must be a ComboBox; any other sender leaves the rows unchanged.
-        if (Support.ControlCaster.AsComboBox(sender) is not ComboBox cmb)
+        if ((sender as ComboBox) is not ComboBox cmb)
         {
             return;
         }
         
-        var selectedParameters = Support.SingletonHolder0693.GetSelectedItems(this);
-        var groupAction = Support.StaticHolder1652.GetSelectedValue(cmb);
+        var selectedParameters = SelectedItems;
+        var groupAction = cmb.SelectedValue;
         
         foreach (var obj in selectedParameters)
         {
-            var parameter = Support.RowParameterReader.GetParameterFromRow(obj);
-            Support.GroupActionWriter.SetGroupAction(parameter, Support.Singleton258.IsPropertyNamed(Support.ValueFormatter.Format(groupAction), Support.GroupActionLabels.GetPinOnlyLabel()) ? ParameterGroupAction.PinOnly : ParameterGroupAction.None);    
+            var parameter = (obj as ParameterInfo);
+            parameter.ParameterGroupAction = (groupAction?.ToString() == ParameterGroupAction.PinOnly.GetDescription()) ? ParameterGroupAction.PinOnly : ParameterGroupAction.None;    
         }
     }
     
@@ -472,14 +475,14 @@ public class ModelParameterModel : ParameterBaseModel
     /// </summary>
     internal bool ConfirmModifiedParameters()
     {
-        var parametersToBeDeleted = Support.ParameterCollectionReader.GetParameters(this).Where(p => Support.Singleton292.GetUpdateState(p) == AlneNex.One.ParaManager.Core.Models.Enums.UpdateStates.Modified && p.HasUnassignedCategories()).ToList();
+        var parametersToBeDeleted = Parameters.Where(p => p.UpdateState == AlneNex.One.ParaManager.Core.Models.Enums.UpdateStates.Modified && p.HasUnassignedCategories()).ToList();
         if (parametersToBeDeleted.Any())
         {
-            var modifiedParametersErrorWindow = Support.StaticHolder2702.CreateMessageWindow(Support.MessageTexts.GetModifiedParametersMessage(), 450, MessageBoxButtons.YesNo);
-            Support.SharedInstanceHolder175.SetTitle(modifiedParametersErrorWindow, Support.InstanceHolder423.GetTitle());
-            Support.WindowOwnerSetter.SetOwner(modifiedParametersErrorWindow, Support.WindowFinder.GetWindow(this));
-            var dialogResult = Support.DialogRunner.ShowDialog(modifiedParametersErrorWindow);
-            if (!Support.Holder021.GetNullableValue(ref dialogResult))
+            var modifiedParametersErrorWindow = new ShowMessage(AlneNex.One.LanguageDictionary.LangDictPM.RemoveCategoryWarning, 450, MessageBoxButtons.YesNo);
+            modifiedParametersErrorWindow.Title = Support.InstanceHolder423.GetTitle();
+            modifiedParametersErrorWindow.Owner = OwnerWindow;
+            var dialogResult = modifiedParametersErrorWindow.ShowDialog();
+            if (!(dialogResult == true))
             {
                 return false;
             }

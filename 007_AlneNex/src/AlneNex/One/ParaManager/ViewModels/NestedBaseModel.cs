@@ -36,7 +36,7 @@ public class NestedBaseModel : ViewModelBase
 
         if (Connectors == null)
         {
-            Connectors = AllRevitConnectors.FromDoc(ActiveDocument.GetCurrentDoc());
+            Connectors = App.ActiveDocument.CollectElements<ConnectorElement>().ToList();
         }
     }
     #endregion
@@ -75,7 +75,7 @@ public class NestedBaseModel : ViewModelBase
     {
         var counts = GetParameterCounts(nestedElementParameter, showReadOnly);
 
-        var status = string.Format(Resources.NestedStatusFormat, totalElements, counts.Item1, counts.Item2);
+        var status = string.Format(Resources.ParaManagerResources.NestedStatusFormat, totalElements, counts.Item1, counts.Item2);
 
         ParentModel.StatusText = status;
     }

@@ -8,6 +8,7 @@
  * UpdateStatus recounts the rows by UpdateState and rebuilds the summary text shown with the grid.
  */
 using AlneNex.One.Commons.Models;
+using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.ParaManager.Models;
 using AlneNex.One.ParaManager.Core.Models;
 using AlneNex.One.UIBehaviours.Extensions;
@@ -17,25 +18,17 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows;
 using System.Windows.Threading;
-using AlneNex.One.WPFControls;
 using Autodesk.Revit.UI;
 using AlneNex.One.LanDict;
 using System;
-using AlneNex.One.WPFControls.Containers;
-using AlneNex.One.WPFControls.Menu;
 using System.Linq;
 using AlneNex.One.ParaManager.UI.Windows;
 using System.Collections;
-using AlneNex.One.ParaManager.ExternalEvents;
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.ParaManager.Core;
-using AlneNex.One.ParaManager.ExcelFile;
-using AlneNex.One.ParaManager.ViewModels.Project;
 using AlneNex.One.ParaManager.Core.Models.Enums;
 using AlneNex.One.ParaManager.Models.Enums;
-using AlneNex.One.Revit.Extentions;
-using AlneNex.One.ParaManager.Models.Database;
 using Support;
 
 namespace AlneNex.One.ParaManager.ViewModels
@@ -44,7 +37,7 @@ namespace AlneNex.One.ParaManager.ViewModels
     /// Subclasses supply the delete, duplicate, import and export behaviour. They must also assign
     /// CancelDatagridCellEdit, because several methods here call that delegate directly.
     /// </summary>
-    public abstract class ParameterBaseModel : ViewModelBase
+    public abstract partial class ParameterBaseModel : ViewModelBase
     {
         /// <summary>
         /// Callback that ends any pending edit in a grid cell. It is called first in most actions
@@ -261,7 +254,7 @@ namespace AlneNex.One.ParaManager.ViewModels
             // set. Placeholder or unknown selections do nothing and return before the reset below.
             CancelDatagridCellEdit();
 
-            BatchAction? batchActions = BatchActions.GetBatchAction(comboBox.SelectedItem);
+            BatchAction? batchActions = comboBox.SelectedItem as BatchAction;
             if (batchActions is null || batchActions.IsPlaceholder) return;
 
             // Copies the selection into a list first, because deleting or duplicating changes
@@ -284,7 +277,7 @@ namespace AlneNex.One.ParaManager.ViewModels
             else
             {
                 // With no selected rows, the user is shown the no-selection message instead.
-                bool shown = AlertService.ShowNoSelectionMessage(Holder156.GetSelection());
+                bool shown = AlertService.ShowNoSelectionMessage(AlneNex.One.LanguageDictionary.LangDictPM.PleaseSelectOneOrMoreParameters);
             }
             // Resetting to index 0 puts the combo box back on its first entry so the same action
             // can be chosen again.
@@ -303,9 +296,9 @@ namespace AlneNex.One.ParaManager.ViewModels
             {
                 // Each copy gets an empty UUID, a new name worked out against the whole
                 // collection, and a Value equal to that name.
-                ParameterInfo duplicatedParameter = (ParameterInfo)parameters[i].GetCopy();
-                duplicatedParameter.UUID = "";
-                duplicatedParameter.Name = ParameterInfo.GetParameterNames(parameters[i], [.. sourceCollection]);
+                ParameterInfo duplicatedParameter = (ParameterInfo)parameters[i].Clone();
+                duplicatedParameter.Guid = "";
+                duplicatedParameter.Name = parameters[i].GetDuplicateName([.. sourceCollection]);
                 duplicatedParameter.Value = duplicatedParameter.Name;
                 // UpdateStatus counts ToDuplicate rows together with ToCreate ones.
                 duplicatedParameter.UpdateState = UpdateStates.ToDuplicate;
@@ -316,7 +309,7 @@ namespace AlneNex.One.ParaManager.ViewModels
             if (reports.Count > 0)
             {
                 UIReport viewCodeDialog = new(reports, false);
-                viewCodeDialog.Owner = Application.Current.MainWindow;
+                viewCodeDialog.Owner = System.Windows.Application.Current.MainWindow;
                 viewCodeDialog.ShowDialog();
             }
             UpdateStatus();
@@ -341,7 +334,7 @@ namespace AlneNex.One.ParaManager.ViewModels
                         // Rows not yet in the model, rows used by no elements, or any row when
                         // OverrideInUseWarnings is on, are taken out of the grid straight away.
                         // Other rows stay visible while marked ToDelete.
-                        if (parameters[i].UpdateState == UpdateStates.ToCreate || parameters[i].ElementsCount == 0 || ViewCodeSettings.Instance.OverrideInUseWarnings)
+                        if (parameters[i].UpdateState == UpdateStates.ToCreate || parameters[i].ElementsCount == 0 || Properties.Settings.Default.OverrideInUseWarnings)
                             sourceCollection.Remove(parameters[i]);
                         // A removed row is still marked ToDelete, but it is no longer in
                         // sourceCollection, so the query below skips it.
@@ -361,7 +354,7 @@ namespace AlneNex.One.ParaManager.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    Logger.GetLogger().LogError(ex);
+                    SessionState.LoggerInstance.LogError(ex);
                 }
                 // Refreshes the summary whether or not the loop threw, but only when the user
                 // confirmed.
@@ -382,7 +375,7 @@ namespace AlneNex.One.ParaManager.ViewModels
         {
             try
             {
-                BatchAction? batchActions = BatchActions.GetBatchAction(comboBox.SelectedItem);
+                BatchAction? batchActions = comboBox.SelectedItem as BatchAction;
                 if (batchActions is not null)
                 {
                     if (batchActions.IsPlaceholder) return;
@@ -431,7 +424,7 @@ namespace AlneNex.One.ParaManager.ViewModels
             // below does nothing.
             string property = comboBox.GetName(Selector.SelectedValueProperty);
             // The whole selected item, not the SelectedValue, is assigned to each row.
-            object allowedBinding = comboBox.SelectedItem;
+            dynamic allowedBinding = comboBox.SelectedItem;
 
             switch (property)
             {
@@ -492,8 +485,8 @@ namespace AlneNex.One.ParaManager.ViewModels
             // Throws when called off the main thread.
             this.ThrowIFNotOnMainThread();
 
-            CreateParameterEventHandler.Instance.Parameters = parameters;
-            ExternalEventRequest? exRequest = ExRevitEvent.ExREvent.Raise();
+            CreateParameterEventHandler.Instance.ParametersToCreate = parameters;
+            ExternalEventRequest? exRequest = CreateParameterEventHandler.HandlerEvent.Raise();
         }
         /// <summary>
         /// Called by the handler for each step. The text update is marshalled to the owner window's
@@ -508,7 +501,7 @@ namespace AlneNex.One.ParaManager.ViewModels
             // Invoking an empty action at Background priority waits until pending higher-priority
             // dispatcher work, such as rendering, has run, so the progress bar repaints during the
             // batch.
-            _ = OwnerWindow.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
+            OwnerWindow.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
         }
 
         /// <summary>
@@ -528,7 +521,7 @@ namespace AlneNex.One.ParaManager.ViewModels
               {
                   UpdateProgress();
               });
-            _ = OwnerWindow.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
+            OwnerWindow.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
             UpdateStatus();
         }
         #endregion
@@ -628,7 +621,7 @@ namespace AlneNex.One.ParaManager.ViewModels
 
             foreach (var item in SelectedItems.Cast<ParameterInfo>().ToList())
             {
-                item.Visible = comboBox.SelectedValue.ToString() == LanDictLang.ParameterWindow.CheckAll;
+                item.IsVisible = comboBox.SelectedValue.ToString() == LanDictLang.ParameterWindow.CheckAll;
             }
         }
 
@@ -645,14 +638,14 @@ namespace AlneNex.One.ParaManager.ViewModels
 
             foreach (var item in SelectedItems.Cast<ParameterInfo>().ToList())
             {
-                item.HideWhenNoValue = comboBox.SelectedValue.ToString() == LanDictLang.ParameterWindow.CheckAll;
+                item.IsHideWhenNoValue = comboBox.SelectedValue.ToString() == LanDictLang.ParameterWindow.CheckAll;
             }
         }
         /// <summary>
         /// A new command object is created on every read, and it is enabled only while no batch is
         /// running.
         /// </summary>
-        public CommandBase OkCommand => new CommandBaseRelay(Execute, CanProceed);
+        public CommandBase OkCommand => new CommandBase(Execute, CanProceed);
 
         /// <summary>
         /// Null-checked form of calling CancelDatagridCellEdit, so it does nothing when no callback

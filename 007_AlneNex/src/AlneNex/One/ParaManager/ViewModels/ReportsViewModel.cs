@@ -8,13 +8,12 @@ using System.Linq;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.ViewModels;
-using AlneNex.One.Commons.Wrappers;
-using AlneNex.One.DataExchange;
 using AlneNex.One.ParaManager.Models;
+using AlneNex.One.UIBehaviours.Extensions;
 
 namespace AlneNex.One.ParaManager.ViewModels
 {
-    public class ReportsViewModel : BaseReportsViewModel
+    public partial class ReportsViewModel : BaseReportsViewModel
     {
         /// <summary>
         /// Defaults the report type to ParaReport; both constructors set its column width to 800.

@@ -15,12 +15,9 @@ using AlneNex.One.ParaManager.Core.Models;
 using AlneNex.One.ParaManager.Core.Models.Enums;
 using AlneNex.One.ParaManager.Models;
 using AlneNex.One.ParaManager.ParaManager.UI.Windows;
-using AlneNex.One.ParaManager.SaveStates.SupportClasses;
 using AlneNex.One.ParaManager.UI.Windows;
-using AlneNex.One.ParaManager.UserManageCategories;
-using AlneNex.One.Revit.DataAccess;
 using AlneNex.One.UIBehaviours.Extensions;
-using AlneNex.One.Utils;
+using AlneNex.One.UIBehaviours.Input;
 using Support;
 using System;
 using System.Collections;
@@ -40,7 +37,7 @@ namespace AlneNex.One.ParaManager.ViewModels
     /// StatusLabel. It reads and replaces the shared PubVars.Groups list, which is also used by the
     /// export check.
     /// </summary>
-    public class SharedParameterEditorViewModel : ViewModelBase
+    public partial class SharedParameterEditorViewModel : ViewModelBase
     {
         #region Variables
 
@@ -390,9 +387,9 @@ namespace AlneNex.One.ParaManager.ViewModels
         /// <summary>
         /// A new command instance is created on every read of these properties.
         /// </summary>
-        public ICommand RenameCommand => new DelegateCommand(RenameSpecifiedParameters, CommandTrigger.SelectionChanged);
+        public ICommand RenameCommand => new DelegateCommand(RenameSpecifiedParameters);
 
-        public ICommand ClearCommand => new DelegateCommand(RemoveAllParameters, CommandTrigger.SelectionChanged);
+        public ICommand ClearCommand => new DelegateCommand(RemoveAllParameters);
 
 
 
@@ -405,7 +402,7 @@ namespace AlneNex.One.ParaManager.ViewModels
         {
             if (Parameters is null) return;
 
-            var removalDialog = new RadioButtonWindow(ParaManagerWindow.Instance, L10n.Tr("پاک کردن پارامترهای انتخاب شده از پروژه"), L10n.Tr("پاک کردن پارامترهای انتخاب شده از پایگاه داده")).SetButtonWidth(400);
+            var removalDialog = new RadioButtonWindow(ParaManagerWindow.Instance, L10n.Tr("پاک کردن پارامترهای انتخاب شده از پروژه"), L10n.Tr("پاک کردن پارامترهای انتخاب شده از پایگاه داده"), false).SetButtonWidth(400);
             removalDialog.Owner = GetView();
             removalDialog.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             if (removalDialog.ShowDialog() != true)
@@ -474,11 +471,11 @@ namespace AlneNex.One.ParaManager.ViewModels
             {
                 // Clearing the text through the setter also triggers Search, which restores the
                 // full list.
-                return new DelegateCommand(() => { if (!string.IsNullOrEmpty(SearchText)) SearchText = string.Empty; }, CommandTrigger.SelectionChanged);
+                return new DelegateCommand(() => { if (!string.IsNullOrEmpty(SearchText)) SearchText = string.Empty; });
             }
         }
 
-        public ICommand SearchCommand => new DelegateCommand(Search, CommandTrigger.SelectionChanged);
+        public ICommand SearchCommand => new DelegateCommand(Search);
 
         public string SearchText
         {
@@ -538,7 +535,7 @@ namespace AlneNex.One.ParaManager.ViewModels
             }
         }
 
-        public CommandBase GroupSettingCommand => new DelegateCommand(GroupSetting, CommandTrigger.SelectionChanged);
+        public CommandBase GroupSettingCommand => new DelegateCommand(GroupSetting);
         /// <summary>
         /// Set from the view's multi-selection. The bound methods below cast its items to
         /// SharedParameterInfo.
@@ -732,10 +729,10 @@ namespace AlneNex.One.ParaManager.ViewModels
         public void OpenSp()
         {
             bool canceled = false;
-            List<SharedParameterInfo> sharedParameterInfos = new MacroExcelExporter(App.CurrentApplication, App.Logger).OpenSP(GetView(), ref canceled);
+            List<SharedParameterInfo> sharedParameterInfos = new MacroExcelExporter(App.CurrentApplication, App.Logger).ImportFromSharedParameterFile(GetView(), ref canceled);
 
             if (canceled || sharedParameterInfos == null) return;
-            var mergeDialog = new RadioButtonWindow(ParaManagerWindow.Instance, L10n.Tr("ادغام پایگاه داده"), L10n.Tr("جایگزینی پایگاه داده")).SetButtonWidth(400);
+            var mergeDialog = new RadioButtonWindow(ParaManagerWindow.Instance, L10n.Tr("ادغام پایگاه داده"), L10n.Tr("جایگزینی پایگاه داده"), false).SetButtonWidth(400);
             mergeDialog.Owner = GetView();
             mergeDialog.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             if (Parameters != null)
@@ -853,8 +850,8 @@ namespace AlneNex.One.ParaManager.ViewModels
 
         /// <summary>
         /// Writes highlighted entries from the full list, hidden or not, through the exporter, and
-        /// marks them Existing only when CloseSP reports success. It refuses when any entry has
-        /// ParamType.None, or when PubVars.Groups holds groups equal by Equals. In that case each
+        /// marks them Existing only when the file export reports success. It refuses when any entry has
+        /// no type, or when PubVars.Groups holds groups equal by Equals. In that case each
         /// clashing set is shown once as a line such as "A &lt;-&gt; B".
         /// </summary>
         public void Export()
@@ -867,7 +864,7 @@ namespace AlneNex.One.ParaManager.ViewModels
             var listSPs = Parameters.OfType<SharedParameterInfo>().Where(c => c.IsHighlighted).ToList();
             if (listSPs.Count > 0)
             {
-                if (listSPs.Any(sp => sp.Type == ParamType.None))
+                if (listSPs.Any(sp => sp.Type == null))
                 {
                     MessageBox.Show(GetView(), L10n.Tr("نوع پارامتر اشتراکی مشخص نشده است."));
                 }
@@ -900,7 +897,7 @@ namespace AlneNex.One.ParaManager.ViewModels
                     }
                     else
                     {
-                        if (new MacroExcelExporter(App.CurrentApplication, App.Logger).CloseSP(listSPs, GetView()))
+                        if (new MacroExcelExporter(App.CurrentApplication, App.Logger).ExportToShareFile(listSPs, GetView()))
                         {
                             foreach (var sp in listSPs)
                             {

@@ -32,7 +32,7 @@ using System.Windows.Threading;
 
 namespace AlneNex.One.ParaManager.ViewModels
 {
-	public class TransferParameterModel : FamilyParameterModel
+	public partial class TransferParameterModel : FamilyParameterModel
 	{
 		/// <summary>
 		/// Families are read from App.ActiveDocument only here, so the list does not follow later
@@ -166,7 +166,7 @@ namespace AlneNex.One.ParaManager.ViewModels
 		{
 			try
 			{
-				Window.Cursor = Cursors.Wait;
+				OwnerWindow.Cursor = Cursors.Wait;
 				if (this.TransformType == TransformSearch.Parameter)
 				{
 					CollectionViewSource.GetDefaultView(Parameters).Refresh();
@@ -178,7 +178,7 @@ namespace AlneNex.One.ParaManager.ViewModels
 			}
 			catch (Exception ex)
 			{
-				logger.Error(ex);
+				GetLogger().Error(ex);
 			}
 		}
 
@@ -192,7 +192,7 @@ namespace AlneNex.One.ParaManager.ViewModels
 		{
 			if (Parameters != null)
 			{
-				Window.Cursor = Cursors.Wait;
+				OwnerWindow.Cursor = Cursors.Wait;
 				if (SourceType[1].IsChecked && SourceType[2].IsChecked)
 				{
 					SourceType[0].IsChecked = true;
@@ -228,14 +228,14 @@ namespace AlneNex.One.ParaManager.ViewModels
 		{
 			try
 			{
-				Window.Cursor = Cursors.Wait;
+				OwnerWindow.Cursor = Cursors.Wait;
 
 				CollectionViewSource.GetDefaultView(Parameters).Refresh();
 				CollectionViewSource.GetDefaultView(FamiliesByInstance).Refresh();
 			}
 			catch (Exception ex)
 			{
-				logger.Error(ex);
+				GetLogger().Error(ex);
 			}
 
 		}
@@ -389,7 +389,7 @@ namespace AlneNex.One.ParaManager.ViewModels
 				MessageBoxResult result = MessageBox.Show(LS_ParaManager_ViewModels_Parameters_TransferParameterModel.mb_are_you_sure, LS_ParaManager_ViewModels_Parameters_TransferParameterModel.mb_title_are_you_sure, MessageBoxButton.YesNo, MessageBoxImage.Question);
 				if (result == MessageBoxResult.Yes)
 				{
-					FamilyParameterService.ClearParameterValues(Parameters);
+					Parameters.ToList().ForEach(p => p.Value = string.Empty);
 				}
 			}
 		}
@@ -468,8 +468,8 @@ namespace AlneNex.One.ParaManager.ViewModels
 		/// </summary>
 		public void ProgressChanged(int percent, string familyName, string typeName, string parameterName, UpdateStates state)
 		{
-			Window.Dispatcher.Invoke(() => SetStatusBarMessage(percent, familyName, typeName, parameterName, state));
-			Window.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
+			OwnerWindow.Dispatcher.Invoke(() => SetStatusBarMessage(percent, familyName, typeName, parameterName, state));
+			OwnerWindow.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
 		}
 
 		/// <summary>
@@ -488,8 +488,8 @@ namespace AlneNex.One.ParaManager.ViewModels
 				}
 			}
 			ParentModel.IsProgressBarVisible = false;
-			Window.Dispatcher.Invoke(() => SetStatusBarMessage());
-			Window.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
+			OwnerWindow.Dispatcher.Invoke(() => SetStatusBarMessage());
+			OwnerWindow.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
 			RemoveEvent();
 		}
 		#region Interface Implemented Methods
@@ -504,10 +504,10 @@ namespace AlneNex.One.ParaManager.ViewModels
 			switch (state)
 			{
 				case UpdateStates.ToCreate:
-					ParentModel.StatusText = $"{Resources.TransferParameterModel_Updated} {percent}% - {familyName} {Resources.TransferParameterModel_Family} {parameterName}";
+					ParentModel.StatusText = $"{Resources.ParaManagerResources.TransferParameterModel_Updated} {percent}% - {familyName} {Resources.ParaManagerResources.TransferParameterModel_Family} {parameterName}";
 					break;
 				case UpdateStates.UpdateType:
-					ParentModel.StatusText = $"{Resources.TransferParameterModel_Updated} {percent}% - {familyName} {typeName} {Resources.TransferParameterModel_Type} {parameterName}";
+					ParentModel.StatusText = $"{Resources.ParaManagerResources.TransferParameterModel_Updated} {percent}% - {familyName} {typeName} {Resources.ParaManagerResources.TransferParameterModel_Type} {parameterName}";
 					break;
 				default:
 					break;
@@ -521,10 +521,10 @@ namespace AlneNex.One.ParaManager.ViewModels
 		private void SetStatusBarMessage()
 		{
 			ParentModel.ProgressValue = 100;
-			ParentModel.StatusText = Resources.TransferParameterModel_Updated + " 100%";
+			ParentModel.StatusText = Resources.ParaManagerResources.TransferParameterModel_Updated + " 100%";
 			ParentModel.IsProgressBarVisible = false;
 			ParentModel.ProgressValue = 0;
-			ParentModel.StatusText = Resources.TransferParameterModel_Updated + " 0%";
+			ParentModel.StatusText = Resources.ParaManagerResources.TransferParameterModel_Updated + " 0%";
 			UpdateStatus();
 		}
 		#endregion Interface Implemented Methods
@@ -546,7 +546,7 @@ namespace AlneNex.One.ParaManager.ViewModels
 			FamilyInfo family = (FamilyInfo)grid.SelectedItem;
 			if (family == null) return;
 
-			ClipboardService.CopyText(family.FamilyName);
+			System.Windows.Clipboard.SetText(family.FamilyName);
 		}
 
 		/// <summary>
@@ -605,7 +605,7 @@ namespace AlneNex.One.ParaManager.ViewModels
 			}
 			catch (Exception ex)
 			{
-				logger.Error(ex);
+				GetLogger().Error(ex);
 			}
 
 		}
@@ -617,7 +617,7 @@ namespace AlneNex.One.ParaManager.ViewModels
 		[BindableMethod("IsolateHighlightedItems")]
 		public void IsolateHighlightedItems()
 		{
-			logger.Enter();
+			GetLogger().Enter();
 			if (_enableIsolate)
 			{
 				SelectedFamilyItems.AddMissingValue(App.ActiveDocument);
@@ -633,8 +633,8 @@ namespace AlneNex.One.ParaManager.ViewModels
 				)
 				.Select(f => f.Id).ToList();
 				var handler = new TempIsolateExternalEvent();
-				handler.ElementIds = select.ToList();
-				handler.IsIsolate = true;
+				handler.lstEles = select.ToList();
+				handler.isIsolate = true;
 				// ChangeMenuLabel runs only when the handler reports completion, so the label
 				// flips after the view actually changes.
 				handler.TaskFinished += ChangeMenuLabel;
@@ -644,12 +644,12 @@ namespace AlneNex.One.ParaManager.ViewModels
 			else
 			{
 				var handler = new TempIsolateExternalEvent();
-				handler.IsIsolate = false;
+				handler.isIsolate = false;
 				handler.TaskFinished += ChangeMenuLabel;
 				App.IsolationExternalEventHandler.SetHandler(handler);
 				App.IsolationExternal.Raise();
 			}
-			logger.Exit();
+			GetLogger().Exit();
 		}
 
 		/// <summary>
@@ -704,7 +704,7 @@ namespace AlneNex.One.ParaManager.ViewModels
 					{
 						StatusLabel.Inlines.Add($"{changedCount} " + " " + LS_ParaManager_ViewModels_Parameters_TransferParameterModel.status_elements_changed);
 						StatusLabel.Inlines.Add(new Bold(new Run(" " + SourceFamily.FamilyName + " ")));
-						StatusLabel.Inlines.Add(string.Format(LS_ParaManager_ViewModels_Parameters_TransferParameterModel.status_in_families, checkedFamily) + " | " + Resources.TransferParameterModel_Families_selected);
+						StatusLabel.Inlines.Add(string.Format(LS_ParaManager_ViewModels_Parameters_TransferParameterModel.status_in_families, checkedFamily) + " | " + Resources.ParaManagerResources.TransferParameterModel_Families_selected);
 					}
 					else
 					{
@@ -716,12 +716,12 @@ namespace AlneNex.One.ParaManager.ViewModels
 				else
 				{
 					StatusLabel.Inlines.Add(new Bold(new Run(" " + SourceFamily.FamilyName + " ")));
-					StatusLabel.Inlines.Add(Resources.TransferParameterModel_ParamColon);
+					StatusLabel.Inlines.Add(Resources.ParaManagerResources.TransferParameterModel_ParamColon);
 				}
 			}
 			else
 			{
-				StatusLabel.Text = Resources.TransferParameterModel_ChooseValue;
+				StatusLabel.Text = Resources.ParaManagerResources.TransferParameterModel_ChooseValue;
 			}
 		}
 

@@ -15,16 +15,12 @@ using System.Xml.Serialization;
 
 using Autodesk.Revit.DB;
 
-using AlneNex.One.Commons.Constants;
-using DiepassMamty.Helpers;
 using AlneNex.One.Commons.Extensions;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.ParaManager.Core.Models.Enums;
 using AlneNex.One.ParaManager.Models;
 using AlneNex.One.ParaManager.Properties;
-using AlneNex.One.ParaManager.Resources.Localization;
 
-using RevitCommons.Extensions;
 
 using Support;
 
@@ -34,7 +30,7 @@ namespace AlneNex.One.ParaManager.Core.Models;
 /// DataClass For Shared Parameter Definition info
 /// </summary>
 
-public class SharedParameterInfo : ModelBase, ICloneable
+public partial class SharedParameterInfo : ModelBase, ICloneable
 {
     #region Fields
     #region PrivateFields
@@ -62,7 +58,7 @@ public class SharedParameterInfo : ModelBase, ICloneable
     private AlneNex.One.ParaManager.Models.CategoryInfo _selectedCategory;
     private static List<DefinitionGroupInfo> _sharedGroups;
     #region PublicFields
-    private List<ParameterTypeInfo> _parameterTypesLst = new List<ParameterTypeInfo>(Settings.Default.ParameterTypes.Cast<ParameterTypeInfo>());
+    private List<ParameterTypeInfo> _parameterTypesLst = new List<ParameterTypeInfo>(Properties.Settings.Default.ParameterTypes.Cast<ParameterTypeInfo>());
 
     #endregion
 
@@ -317,9 +313,9 @@ public class SharedParameterInfo : ModelBase, ICloneable
             {
                 this.EnableDisableState(_sharedGroup.Id, _backup.SharedGroup.Id);
             }
-            else if (UpdateState != ParaManager.Core.Models.Enums.UpdateStates.New && UpdateState != ParaManager.Core.Models.Enums.UpdateStates.ToDuplicate)
+            else if (UpdateState != UpdateStates.New && UpdateState != UpdateStates.ToDuplicate)
             {
-                UpdateState = ParaManager.Core.Models.Enums.UpdateStates.Modified;
+                UpdateState = UpdateStates.Modified;
             }
 
             OnPropertyChanged(nameof(SharedGroup));
@@ -363,7 +359,7 @@ public class SharedParameterInfo : ModelBase, ICloneable
     /// Stores the result of Clone(false) as the comparison copy; calling it again moves the
     /// reference point, so later edits are measured against the state at that call.
     /// </summary>
-    public void CreateBackup() => _backup = this.Clone(false) as SharedParameterInfo;
+    public void CreateBackup() => _backup = new SharedParameterInfo(this, false);
     /// <summary>
     /// Returns Name, a space and the first three-digit counter not in parameters; with Name "Wall"
     /// and a list holding "Wall 001", the result is "Wall 002". Counters past 999 print with more
@@ -411,7 +407,7 @@ public class SharedParameterInfo : ModelBase, ICloneable
                 else
                     UpdateState = UpdateStates.Existing;
     }
-    public object Clone() => this.Clone(true);
+    public object Clone() => new SharedParameterInfo(this, true);
     private bool IsBackupGroup(DefinitionGroupInfo group) => group.Id == _backup.SharedGroup.Id;
     #endregion
 }

@@ -1,5 +1,6 @@
 /*
  * Serializable disciplines numbered from 0, unlike ReOrdering's Disciplines, which starts at 1.
+ * Undefined (a category no discipline is known for) and Dynamo are listed by the categories window.
  */
 using System;
 
@@ -14,5 +15,7 @@ public enum CategoryDiscipline
     Electrical,
     Piping,
     Infrastructure,
-    General
+    General,
+    Undefined,
+    Dynamo
 }

@@ -6,5 +6,8 @@ namespace AlneNex.One.ParaManager.Models.Enums;
 public enum ParameterGroupAction
 {
     ValuesVary,
-    ValuesAligned
+    ValuesAligned,
+    Update = ValuesVary,
+    None = ValuesVary,
+    PinOnly = ValuesAligned
 }

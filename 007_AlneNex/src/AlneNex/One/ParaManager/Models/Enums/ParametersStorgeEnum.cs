@@ -8,5 +8,7 @@ public enum ParametersStorgeEnum
     ProjectParameter,
     FamilyParameter,
     SharedParameter,
-    BuiltIn
+    BuiltIn,
+    NoValue,
+    GlobalParameter
 }

@@ -9,7 +9,6 @@ using System.Windows;
 using AlneNex.One.ParaManager.Core.Models;
 using AlneNex.One.ParaManager.Models.Enums;
 using AlneNex.One.ParaManager.UI.Converters.BaseValueConverter;
-using AlneNex.One.ParaManager.UI.ViewModels;
 
 namespace AlneNex.One.ParaManager.UI.Converters
     {

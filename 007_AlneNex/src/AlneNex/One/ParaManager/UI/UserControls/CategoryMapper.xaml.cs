@@ -16,20 +16,13 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using AlneNex.One.Commons.Database;
 using AlneNex.One.Commons.UI.UserControls;
-using AlneNex.One.Commons.UI.Utils;
 using AlneNex.One.LanDict;
-using AlneNex.One.LanDict.Managers;
 using AlneNex.One.ParaManager.Core.Base;
 using AlneNex.One.ParaManager.Core.Models.Enums;
-using AlneNex.One.ParaManager.Helpers;
-using AlneNex.One.ParaManager.Managers;
 using AlneNex.One.ParaManager.Models;
 using AlneNex.One.ParaManager.UI.Windows;
 using AlneNex.One.ParaManager.ViewModels;
-using AlneNex.One.Revit.Managers;
-using AlneNex.One.Revit.Models;
 using Support;
 
 namespace AlneNex.One.ParaManager.UI.UserControls
@@ -63,15 +56,15 @@ namespace AlneNex.One.ParaManager.UI.UserControls
             if (this.viewModel == null)
             {
                 this.viewModel = viewModel;
-                var commandsList = AppState2.GetBatchActions();
-                AppState2.BindComboItems(ExportImportComboBox, commandsList.Cast<CmbBase>().ToList());
+                var commandsList = BatchAction.GetBatchActions();
+                ExportImportComboBox.ItemsSource = commandsList.Cast<CmbBase>().ToList();
 
-                AppState2.BindComboItems(ParamTypeComboBox, viewModel.ParametersTypesList.Cast<CmbBase>().ToList());
+                ParamTypeComboBox.ItemsSource = viewModel.Bindings.Cast<CmbBase>().ToList();
 
                 // Set before the grid is bound, so existing parameters are shown by default.
                 ShowExistingCheckBox.IsChecked = true;
 
-                AppState2.BindGridItems(ParametersGrid, viewModel.ParameterList, SingletonHolder2864.GetGridColumns());
+                ParametersGrid.ItemsSource = viewModel.Parameters;
             }
             else
             {
@@ -84,7 +77,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
                 }
                 catch (Exception e)
                 {
-                    Holder1654.LogError(InstanceHolder3884.GetLogger(), e, "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\ParaManager\\ParaManager\\UI\\UserControls\\CategoryMapper.xaml.cs", "Initialize");
+                    SessionState.LoggerInstance.LogError(e);
                 }
             }
         }
@@ -99,7 +92,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
         /// </summary>
         private void btnAssignCategories_Click(object sender, RoutedEventArgs e)
         {
-            var selectedParams = viewModel.ParameterList.Where(p => p.IsSelected).ToList();
+            var selectedParams = viewModel.Parameters.Where(p => p.IsSelected).ToList();
 
             if (selectedParams.Any())
             {
@@ -107,7 +100,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
             }
             else
             {
-                MsgBox.ShowWarning(Holder156.GetSelection());
+                AlertService.ShowNoSelectionMessage(Holder156.GetSelection());
             }
 
 
@@ -147,13 +140,13 @@ namespace AlneNex.One.ParaManager.UI.UserControls
             else if (parameters.Count > 1)
             {
                 //clear all selections
-                Session.AllCategoryInfoList.ForEach(ci => ci.IsSelected = false);
+                SessionState.Categories.ForEach(ci => ci.IsSelected = false);
 
                 //Grouping repeated categories to show common selected items in CategoriesWindow
                 var uniqueCategoriesListWithIsSelectedNullableBool = new List<CategoryInfo>();
                 // Categories are grouped by CategoryName, but the result is later matched back by
                 // CategoryId.
-                var categoryNdIAndSelectedBooleanListDictionary = parameters.SelectMany(pi => pi.CategoryInfoList).GroupBy(ci => ci.CategoryName).ToDictionary(g => g.Key, g => g.ToList());
+                var categoryNdIAndSelectedBooleanListDictionary = parameters.SelectMany(pi => pi.Categories).GroupBy(ci => ci.Name).ToDictionary(g => g.Key, g => g.ToList());
                 // Example: with A having Walls and Windows checked and B having only Walls
                 // checked, and Doors unchecked in both, Walls stays checked, Doors stays unchecked
                 // and Windows becomes null, which is the mixed state.
@@ -185,19 +178,19 @@ namespace AlneNex.One.ParaManager.UI.UserControls
                 {
                     // Only entries left strictly true are kept, so an entry still null after the
                     // dialog is not in this list and ends up cleared on every parameter.
-                    var selectedCategoryIdList = uniqueCategoriesListWithIsSelectedNullableBool.Where(c => c.IsSelected == true).Select(ci => ci.CategoryId).ToList();
+                    var selectedCategoryIdList = uniqueCategoriesListWithIsSelectedNullableBool.Where(c => c.IsSelected == true).Select(ci => ci.Id).ToList();
                     foreach (var parameterInfo in parameters)
                     {
-                        parameterInfo.CategoryInfoList.ForEach(ci => ci.IsSelected = true);
+                        parameterInfo.Categories.ForEach(ci => ci.IsSelected = true);
                         // Only Existing moves to Modified; any other state is kept as it is.
-                        if (parameterInfo.ParameterState == UpdateStates.Existing)
+                        if (parameterInfo.UpdateState == UpdateStates.Existing)
                         {
-                            parameterInfo.ParameterState = UpdateStates.Modified;
+                            parameterInfo.UpdateState = UpdateStates.Modified;
                         }
-                        parameterInfo.CategoryInfoList.ForEach(ci => ci.IsSelected = false);
+                        parameterInfo.Categories.ForEach(ci => ci.IsSelected = false);
                         // Each parameter ends up with exactly the categories checked in the
                         // dialog, whatever it held before.
-                        parameterInfo.CategoryInfoList.Where(ci => selectedCategoryIdList.Contains(ci.CategoryId)).ToList().ForEach(ci => ci.IsSelected = true);
+                        parameterInfo.Categories.Where(ci => selectedCategoryIdList.Contains(ci.Id)).ToList().ForEach(ci => ci.IsSelected = true);
                         parameterInfo.RefreshAssignedCategories();
                     }
                 }
@@ -212,11 +205,11 @@ namespace AlneNex.One.ParaManager.UI.UserControls
         {
             if (parameterInfo != null)
             {
-                if (CategoriesWindow.OpenDialog(parameterInfo.CategoryInfoList) == true)
+                if (CategoriesWindow.OpenDialog(parameterInfo.Categories) == true)
                 {
-                    if (parameterInfo.ParameterState == UpdateStates.Existing)
+                    if (parameterInfo.UpdateState == UpdateStates.Existing)
                     {
-                        parameterInfo.ParameterState = UpdateStates.Modified;
+                        parameterInfo.UpdateState = UpdateStates.Modified;
                     }
                     parameterInfo.RefreshAssignedCategories();
                 }
@@ -227,12 +220,12 @@ namespace AlneNex.One.ParaManager.UI.UserControls
         {
             // Select-all skips parameters that are in use, but unchecking clears every parameter,
             // in use or not.
-            viewModel.ParameterList.Where(p => !p.IsInUse).ToList().ForEach(p => p.IsSelected = true);
+            viewModel.Parameters.Where(p => !p.IsInUse).ToList().ForEach(p => p.IsSelected = true);
         }
 
         private void CheckBoxAll_Unchecked(object sender, RoutedEventArgs e)
         {
-            viewModel.ParameterList.ToList().ForEach(p => p.IsSelected = false);
+            viewModel.Parameters.ToList().ForEach(p => p.IsSelected = false);
         }
 
         private void CheckBox_Click(object sender, RoutedEventArgs e)
@@ -250,7 +243,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
         private void cmbExport_Import_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // Runs on every selection change, including changes made from code.
-            viewModel.ParameterXlsOperation(ExportImportComboBox);
+            viewModel.Export(ExportImportComboBox);
         }
 
         private void cbShowExistingParameters_Checked(object sender, RoutedEventArgs e)
@@ -274,7 +267,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
                 {
                     // Renaming is blocked when IsNewParameter returns true or the parameter is in
                     // use; other columns are never cancelled here.
-                    if (ScheduleSensorOption.IsNewParameter(parameterInfo) || parameterInfo.IsInUse)
+                    if (parameterInfo.IsNewParameter || parameterInfo.IsInUse)
                     {
                         e.Cancel = true;
                     }
@@ -284,12 +277,12 @@ namespace AlneNex.One.ParaManager.UI.UserControls
 
         private void dgCreateParameters_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
-            AppState2.HandleCellEditEnding(ParametersGrid, e, viewModel.ParameterList.ToList(), false);
+            GridEditing.HandleCellEditEnding(ParametersGrid, e, viewModel.Parameters.ToList(), false);
         }
 
         private void dgCreateParameters_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
-            if (InstanceHolder030.IsTextAllowed(e.Text, false, WindowHolder.Window))
+            if (UIHandler.ValidateNumericInput(e.Text, false, Window.GetWindow(this)))
             {
                 e.Handled = true;
             }
@@ -302,14 +295,14 @@ namespace AlneNex.One.ParaManager.UI.UserControls
         /// </summary>
         public bool SearchTextFilter(object o)
         {
-            return viewModel.IsParameterVisible((ParameterInfo)o, SearchTextBox.Text, ShowExistingCheckBox.IsChecked == false);
+            return viewModel.FilterParameters((ParameterInfo)o, SearchTextBox.Text, ShowExistingCheckBox.IsChecked == false);
         }
 
         private void cmbParamType_DropDownClosed(object sender, EventArgs e)
         {
             // The parameter types are refreshed from the combo before the grid, so the refreshed
             // view sees the new type choice.
-            ScheduleReferenceOption.RefreshParamTypes(viewModel, ParamTypeComboBox);
+            viewModel.ChangeShowParameterWithParameterTypeCategory(ParamTypeComboBox);
             RefreshGrid();
         }
 
@@ -324,7 +317,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
         {
             // Reads viewModel directly, so calling this before Initialize throws; only the second
             // refresh is guarded.
-            CollectionViewSource.GetDefaultView(viewModel.ParameterList).Refresh();
+            CollectionViewSource.GetDefaultView(viewModel.Parameters).Refresh();
 
             // ItemsSource is null until Initialize has bound the grid, and in that case only the
             // first refresh runs.
@@ -337,7 +330,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
                 }
                 catch (Exception e)
                 {
-                    Holder1654.LogError(InstanceHolder3884.GetLogger(), e, "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\ParaManager\\ParaManager\\UI\\UserControls\\CategoryMapper.xaml.cs", "RefreshGrid");
+                    SessionState.LoggerInstance.LogError(e);
                 }
             }
         }
@@ -346,9 +339,9 @@ namespace AlneNex.One.ParaManager.UI.UserControls
         {
             // The view model comes from the window hosting this control, so the control has to be
             // in a window by the time Loaded fires.
-            Holder1924.InitializeViewModel(SharedInstance131.GetViewModel(Window.GetWindow(this)));
+            Initialize(Window.GetWindow(this).DataContext as ModelParameterModel);
 
-            AlneNex.One.Commons.Utils.UIFramework.BringKeyboardFocus(this);
+            Keyboard.Focus(this);
         }
     }
 }

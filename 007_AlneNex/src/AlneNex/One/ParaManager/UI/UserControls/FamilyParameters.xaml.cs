@@ -55,11 +55,11 @@ namespace AlneNex.One.ParaManager.UI.UserControls
 
             // The primary box lists the batch actions and the secondary box lists the source
             // actions, both as `CmbBase` items.
-            var SourceActions = AppState2.GetSourceActions();
-            var BatchActionsx = AppState2.GetBatchActions();
+            var SourceActions = BatchAction.GetSourceActions();
+            var BatchActionsx = BatchAction.GetBatchActions();
             var LeftBoxItems = BatchActionsx.Cast<CmbBase>().ToList();
-            AppState2.BindComboItems(PrimaryComboBox, LeftBoxItems);
-            AppState2.BindComboItems(SecondaryComboBox, SourceActions.Cast<CmbBase>().ToList());
+            PrimaryComboBox.ItemsSource = LeftBoxItems;
+            SecondaryComboBox.ItemsSource = SourceActions.Cast<CmbBase>().ToList();
         }
 
         public void BindInitialValues(TransferParameterModel transferParameterModel)
@@ -83,7 +83,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
 
         private void dgFromExchangeParameters_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
-            AppState2.HandleCellEditEnding(ParameterGrid, e, TransferParameterModel.SelectedParameters.ToList(), true);
+            GridEditing.HandleCellEditEnding(ParameterGrid, e, TransferParameterModel.SelectedParameters, true);
         }
 
         private void dgFromExchangeParameters_PreviewTextInput(object sender, TextCompositionEventArgs e)
@@ -101,7 +101,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
 
             // When this call returns true, the text is marked handled and never reaches the cell
             // editor.
-            if (InstanceHolder030.IsTextAllowed(e.Text, false, WindowHolder.Window))
+            if (AlneNex.One.ParaManager.UI.Windows.UIHandler.ValidateNumericInput(e.Text, false, Window.GetWindow(this)))
             {
                 e.Handled = true;
             }
@@ -152,7 +152,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
             {
                 // Any exception in the tree walk, the cast or the resource lookup is logged with
                 // the method name instead of propagating.
-                Holder1654.LogError(InstanceHolder3884.GetLogger(), Ex, "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\ParaManager\\ParaManager\\UI\\UserControls\\FamilyParameters.xaml.cs", "dgFromExchangeParameters_MouseRightButtonDown");
+                SessionState.LoggerInstance.LogError(Ex);
             }
         }
 
@@ -169,15 +169,15 @@ namespace AlneNex.One.ParaManager.UI.UserControls
 
         private void dgFromExchangeParameters_Sorting(object sender, DataGridSortingEventArgs e)
         {
-            AppState2.HandleSorting(ParameterGrid, e);
+            GridEditing.HandleSorting(ParameterGrid, e);
         }
 
         private void familyParameters_Loaded(object sender, RoutedEventArgs e)
         {
             // Gets the view model for the window hosting this panel before signalling that the
             // panel is loaded.
-            Holder1924.InitializeViewModel(SharedInstance131.GetViewModel(Window.GetWindow(this)));
-            StaticHolder054.NotifyLoaded(this);
+            BindInitialValues(TransferModelOf(Window.GetWindow(this)));
+            UpdateLayout();
         }
 
         private void cmbWsChooseDataType_PreviewKeyDown(object sender, KeyEventArgs e)
@@ -196,7 +196,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
                     // Applies the chosen type to all selected rows. `selectedParams` below is a
                     // deferred query, so it is evaluated after this override and again by each
                     // loop, against the selection at that moment.
-                    InstanceHolder3324.OverrideCmbWsChooseDataType(TransferParameterModel, ParameterGrid.SelectedItems.Cast<ParameterInfo>().ToList(), senderBox);
+                    TransferParameterModel.ChangeBindingByProperty(ParameterGrid.SelectedItems.Cast<ParameterInfo>().ToList(), senderBox);
                     var selectedParams = ParameterGrid.SelectedItems.Cast<ParameterInfo>().Where(a => a.ChoosedParameterType.IsFamilySpecific);
                     // The category dialog opens only if at least one selected row now has a
                     // family-specific type.
@@ -206,27 +206,25 @@ namespace AlneNex.One.ParaManager.UI.UserControls
                         if (FamilyCategories.ShowDialog() == true)
                         {
                             // On OK, every family-specific row gets the dialog's categories. Its
-                            // type's group is then derived in order: category, category id,
-                            // `BuiltInCategory`, that category's groups, the chosen group.
-                            // `SetCategory` must run first because the group lookup reads
-                            // `param.Category`.
+                            // type then takes that category's type id. `SetCategory` must run
+                            // first because the type id is read from `param.Category`.
                             foreach (var param in selectedParams)
                             {
                                 param.SetCategory(FamilyCategories.Cats);
-                                StaticHolder016.SetGroup(param.ChoosedParameterType, InstanceHolder1786.SelectGroup(Holder1544.GetGroups((BuiltInCategory)SharedInstance093.GetCategoryId(param.Category))));
+                                param.ChoosedParameterType.CategoryTypeId = Autodesk.Revit.DB.Category.GetBuiltInCategoryTypeId((BuiltInCategory)param.Category.Id).TypeId;
                             }
                         }
                         else
                         {
                             // On cancel, only rows that still have no category receive the
-                            // dialog's `Cats` and a matching group; rows that already have one
+                            // dialog's `Cats` and its type id; rows that already have one
                             // keep it.
                             foreach (ParameterInfo param in selectedParams)
                             {
                                 if (param.Category == null)
                                 {
                                     param.SetCategory(FamilyCategories.Cats);
-                                    StaticHolder016.SetGroup(param.ChoosedParameterType, InstanceHolder1786.SelectGroup(Holder1544.GetGroups((BuiltInCategory)SharedInstance093.GetCategoryId(param.Category))));
+                                    param.ChoosedParameterType.CategoryTypeId = Autodesk.Revit.DB.Category.GetBuiltInCategoryTypeId((BuiltInCategory)param.Category.Id).TypeId;
                                 }
                             }
                         }
@@ -243,7 +241,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
             {
                 if (sender is ComboBox cmbBox)
                 {
-                    if (InstanceHolder1145.ShouldSkipSelection(cmbBox))
+                    if (cmbBox.IsFocused)
                         return;
                     if (cmbBox.DataContext is ParameterInfo ParameterInfo)
                     {
@@ -253,17 +251,17 @@ namespace AlneNex.One.ParaManager.UI.UserControls
 
                             // Matches the picked type by name against the full type list; when
                             // names repeat, the first match wins.
-                            var NamesParametersTypeInfo = ParameterTypes.GetListParametersType().FirstOrDefault(pp => pp.Name == CurrentItem.Name);
+                            var NamesParametersTypeInfo = ParameterTypeInfo.ParameterTypeInfos.FirstOrDefault(pp => pp.Name == CurrentItem.Name);
                             if (NamesParametersTypeInfo?.HasNoSpecificCategories == true)
                             {
                                 // A type with no specific categories gives an uncategorised row
-                                // the first built-in category and the group derived from it, as in
+                                // the first built-in category and its type id, as in
                                 // the drop-down-closed path.
                                 if (ParameterInfo.Category == null)
                                 {
-                                    var First = CategoryInfo.GetBuiltinCategories().FirstOrDefault();
+                                    var First = SessionState.FamilyTypeParamCategories?.FirstOrDefault();
                                     ParameterInfo.SetCategory(First);
-                                    StaticHolder016.SetGroup(ParameterInfo.ChoosedParameterType, InstanceHolder1786.SelectGroup(Holder1544.GetGroups((BuiltInCategory)SharedInstance093.GetCategoryId(ParameterInfo.Category))));
+                                    ParameterInfo.ChoosedParameterType.CategoryTypeId = Autodesk.Revit.DB.Category.GetBuiltInCategoryTypeId((BuiltInCategory)ParameterInfo.Category.Id).TypeId;
                                 }
                             }
                             // The flag is cleared only when the selected item is a

@@ -19,11 +19,8 @@ using AlneNex.One.ParaManager.Enums;
 using Autodesk.Revit.DB;
 using AlneNex.One.ParaManager.Models;
 using AlneNex.One.ParaManager.UI.Windows;
-using AlneNex.One.Commons.BaseClasses;
 using AlneNex.One.Commons.Enums;
-using AlneNex.One.ParaManager.Helpers;
 using Autodesk.Revit.DB.Structure;
-using AlneNex.One.UIBehaviours.Extentions;
 using Support;
 
 namespace AlneNex.One.ParaManager.UI.UserControls
@@ -112,9 +109,9 @@ namespace AlneNex.One.ParaManager.UI.UserControls
 
 
                 FamilyTree.ItemsSource = categoryList;
-                // The grid starts on EnumerableHolder.Items until a tree selection rebinds it in
+                // The grid starts on an empty list until a tree selection rebinds it in
                 // loadCategoryParameter.
-                ParametersGrid.ItemsSource = EnumerableHolder.Items;
+                ParametersGrid.ItemsSource = new List<NestedElementParameter>();
                 // Roots whose container is not yet generated are skipped by the pattern match.
                 foreach (var x in FamilyTree.Items)
                 {
@@ -130,7 +127,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
             }
             else
             {
-                NestedElementParameterModel.Refresh();
+                NestedElementParameterModel.UpdateNestedElementsAssociateParameters();
                 UpdateStatus();
             }
 
@@ -157,7 +154,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
             var parameterItemToSearch = ((NestedElementParameter)obj);
             var p = SearchTextBox.Text;
             var allow = (ShowReadonlyCheckBox.IsChecked).GetValueOrDefault();
-            return NestedElementParameterModel.CheckSearchParameter(parameterItemToSearch, p, allow);
+            return NestedElementParameterModel.SearchTextFilter(parameterItemToSearch, p, allow);
         }
 
         private void trvFamilies_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -234,17 +231,18 @@ namespace AlneNex.One.ParaManager.UI.UserControls
                     }
                     // When the names under one id differ, the row is replaced by a loaded
                     // shared-parameter entry marked Existing.
-                    var mySharedParameter = properties.Parameters.Families.SharedParamManager.Load(first);
+                    var mySharedParameter = new NestedElementParameter(first);
                     mySharedParameter.SelectedAssociateFamilyParameter = mySharedParameter.AssociateFamilyParameters.First(x => x.Name == "");
-                    mySharedParameter.UpdateState = AlneNex.One.ParaManager.Core.Models.Enums.UpdateStates.Existing;
+                    mySharedParameter.UpdateStates = AlneNex.One.ParaManager.Core.Models.Enums.UpdateStates.Existing;
                     prepareToAddList.Add(mySharedParameter);
                 }
 
                 nestedSearchingMulti = prepareToAddList;
             }
 
-            AppState2.BindGridItems<NestedElementParameter>(ParametersGrid, nestedSearchingMulti, CheckSearchParameter);
-            RevitContext.UIApplication.ActiveUIDocument.Selection.SetElementIds(categoryIDNames);
+            ParametersGrid.ItemsSource = nestedSearchingMulti;
+            ParametersGrid.Items.Filter = CheckSearchParameter;
+            App.UiDocument.Selection.SetElementIds(categoryIDNames);
             UpdateStatus();
         }
 
@@ -357,7 +355,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
                     // The choice is matched by name among the element's own options; First throws
                     // if that element has no option with the name.
                     theParameter.SelectedAssociateFamilyParameter = theParameter.AssociateFamilyParameters.First(x => x.Name == firstParameter.SelectedAssociateFamilyParameter.Name);
-                    theParameter.UpdateState = AlneNex.One.ParaManager.Core.Models.Enums.UpdateStates.Modified;
+                    theParameter.UpdateStates = AlneNex.One.ParaManager.Core.Models.Enums.UpdateStates.Modified;
                 }
             }
 
@@ -389,7 +387,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
                 }
                 catch (Exception ex)
                 {
-                    Logger.Error(ex);
+                    App.Logger.Error(ex);
                 }
             }
             else
@@ -443,7 +441,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
                 }
                 catch (Exception ex)
                 {
-                    Logger.Error(ex);
+                    App.Logger.Error(ex);
                 }
             }
             #endregion
@@ -474,7 +472,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
             // The handler is subscribed before the event is raised, so it is already attached when
             // the task finishes.
             ExternalParameterHandler.GetInstance().TaskFinished += MigrationFamilyEventHandler;
-            DataWindowEvent.PrepareNestedElementParameterToCreate(ExternalParameterHandler.GetInstance(), nestedparameterToCreate);
+            ExternalParameterHandler.GetInstance().NestedElementParameters = nestedparameterToCreate;
             // The option is set from the first radio button only.
             ExternalParameterHandler.GetInstance().SetTaskOption(option.FirstRadioButton.IsChecked.GetValueOrDefault());
             ExternalParameterHandler.GetInstance().IsNestedParameterTask = true;
@@ -524,13 +522,14 @@ namespace AlneNex.One.ParaManager.UI.UserControls
         }
 
         /// <summary>
-        /// Hands the view model of the hosting window to Holder1924 and then reports this control
-        /// to StaticHolder054.
+        /// Initializes the panel with the hosting family window and its parameter model, then
+        /// updates the layout.
         /// </summary>
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            Holder1924.InitializeViewModel(SharedInstance131.GetViewModel(Window.GetWindow(this)));
-            StaticHolder054.NotifyLoaded(this);
+            var familyWindow = Window.GetWindow(this) as FamilyWindow;
+            Initialize(familyWindow, familyWindow?.FamilyParameterModel);
+            UpdateLayout();
         }
     }
 

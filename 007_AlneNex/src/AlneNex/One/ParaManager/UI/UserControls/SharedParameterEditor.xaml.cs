@@ -5,7 +5,6 @@
  * category defaulting in the selection handler, and a left click on the cell arms the type update
  * when the dropdown closes. Each flag is cleared only after its handler acts.
  */
-using AlneNex.One.Commons.UI.Extentions;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -14,10 +13,11 @@ using System.Linq;
 using System.Windows.Controls.Primitives;
 using UserControl = System.Windows.Controls.UserControl;
 using Autodesk.Revit.DB;
-using AlneNex.Revit.Common.Extentions;
 using AlneNex.One.ParaManager.ViewModels;
 using AlneNex.One.ParaManager.Core.Models;
 using AlneNex.One.ParaManager.Models;
+using AlneNex.One.UIBehaviours.Extensions;
+using Support;
 
 namespace AlneNex.One.ParaManager.UI.UserControls
 {

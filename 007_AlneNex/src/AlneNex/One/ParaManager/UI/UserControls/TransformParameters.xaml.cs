@@ -12,7 +12,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
-using WinFoDr = System.Windows.Forms;
 using System.Windows.Data;
 using System.Collections.ObjectModel;
 using System.Windows;
@@ -20,20 +19,12 @@ using System.Windows.Input;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using AlneNex.One.Commons.Messages;
-using AlneNex.One.Commons.Mvvm;
-using AlneNex.One.Models;
 using AlneNex.One.ParaManager.Core.Models;
-using AlneNex.One.ParaManager.Core.Models.DG;
 using AlneNex.One.ParaManager.Core.Models.Enums;
 using AlneNex.One.ParaManager.Models;
-using AlneNex.One.ParaManager.Services;
-using AlneNex.One.Revit.Commons;
 using AlneNex.One.UIBehaviours.Behaviors;
-using AlneNex.One.Commons.Commands;
 using AlneNex.One.ParaManager.UI.Windows;
 using AlneNex.One.ParaManager.ViewModels;
-using AlneNex.Tracker;
 using AlneNex.One.ParaManager.Core.Base;
 using BR = AlneNex.LanDict.Language.Lang;
 using AlneNex.One.ParaManager.Helper;
@@ -164,11 +155,12 @@ namespace AlneNex.One.ParaManager.UI.UserControls
 
                 // The parameter-kind combo is filled even with no families; the source combo and
                 // family grid are bound only when at least one family exists.
-                AppState2.BindComboItems(paramTypeCombo, BindingsTransform.Cast<CmbBase>().ToList());
+                paramTypeCombo.ItemsSource = BindingsTransform.Cast<CmbBase>().ToList();
                 if (FamilyCollection.Count > 0)
                 {
-                    AppState2.BindComboItems(fromFamilyCombo, FamilyCollection.Cast<CmbBase>().ToList());
-                    AppState2.BindGridItems<FamilyInfo>(familyGrid, ExchangeFamilyParameters, SearchFamilyTextFilter);
+                    fromFamilyCombo.ItemsSource = FamilyCollection.Cast<CmbBase>().ToList();
+                    familyGrid.ItemsSource = ExchangeFamilyParameters;
+            familyGrid.Items.Filter = SearchFamilyTextFilter;
                     return;
                 }
 
@@ -189,7 +181,8 @@ namespace AlneNex.One.ParaManager.UI.UserControls
             if (SourceFamily.Collection.Count() > 0)
             {
                 CollectionViewSource.GetDefaultView(parameterGrid.ItemsSource).Refresh();
-                AppState2.BindGridItems<FamilyInfo>(familyGrid, ExchangeFamilyParameters, SearchFamilyTextFilter);
+                familyGrid.ItemsSource = ExchangeFamilyParameters;
+            familyGrid.Items.Filter = SearchFamilyTextFilter;
             }
         }
 
@@ -216,7 +209,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
             // The search text is passed even while the search box targets the family grid, so
             // typed text also filters parameters.
             ParameterInfo parameterInfo = (ParameterInfo)o;
-            return _transferViewModel.SearchTextFilter(parameterInfo, searchBox.Text, hideExistingCheck.IsChecked == true);
+            return _transferViewModel.FilterParameters(parameterInfo, searchBox.Text, hideExistingCheck.IsChecked == true);
         }
 
 
@@ -261,7 +254,8 @@ namespace AlneNex.One.ParaManager.UI.UserControls
 
             if (SourceFamily != null)
             {
-                AppState2.BindGridItems<ParameterInfo>(parameterGrid, SourceFamily.Collection, SearchTextFilter);
+                parameterGrid.ItemsSource = SourceFamily.Collection;
+            parameterGrid.Items.Filter = SearchTextFilter;
                 Refresh();
             }
 
@@ -369,7 +363,8 @@ namespace AlneNex.One.ParaManager.UI.UserControls
                 // Re-binds so the filter runs over the reloaded parameters; this is skipped when
                 // the family has none.
                 if (SourceFamily.Collection.Count() > 0)
-                    AppState2.BindGridItems<ParameterInfo>(parameterGrid, SourceFamily.Collection, SearchTextFilter);
+                    parameterGrid.ItemsSource = SourceFamily.Collection;
+            parameterGrid.Items.Filter = SearchTextFilter;
 
             }
         }
@@ -412,7 +407,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
                             fromFamilyCombo.SelectedItem = SourceFamily;
                     }
                     else
-                        MyWindow.Show(App.language.SelectSourceFamilyElementInstance);
+                        AlertService.ShowNoSelectionMessage(App.language.SelectSourceFamilyElementInstance);
                 }
             }
             catch (Autodesk.Revit.Exceptions.OperationCanceledException) { }
@@ -423,7 +418,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
                 if (_uidocument.ActiveView.ViewType == ViewType.Schedule ||
                     _uidocument.ActiveView.ViewType == ViewType.PanelSchedule ||
                     _uidocument.ActiveView.ViewType == ViewType.Report)
-                    MyWindow.Show(BR.SelectingNIsClosedActiveView.Translate());
+                    AlertService.ShowNoSelectionMessage(BR.SelectingNIsClosedActiveView.Translate());
             }
 
             CurrentMainWindow.Activate();
@@ -454,10 +449,12 @@ namespace AlneNex.One.ParaManager.UI.UserControls
             {
                 // Both grids are re-bound so their filters read the new state of the hide box.
                 _transferViewModel.ParameterSource.ReloadParameters();
-                AppState2.BindGridItems<ParameterInfo>(parameterGrid, SourceFamily.Collection, SearchTextFilter);
+                parameterGrid.ItemsSource = SourceFamily.Collection;
+            parameterGrid.Items.Filter = SearchTextFilter;
             }
             if (ExchangeFamilyParameters != null)
-                AppState2.BindGridItems<FamilyInfo>(familyGrid, ExchangeFamilyParameters, SearchFamilyTextFilter);
+                familyGrid.ItemsSource = ExchangeFamilyParameters;
+            familyGrid.Items.Filter = SearchFamilyTextFilter;
 
         }
 
@@ -515,7 +512,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
             catch (Exception ex)
             {
                 // Errors are logged rather than thrown out of the text event.
-                Logger.Instance.LogError(ex);
+                SessionState.LoggerInstance.LogError(ex);
             }
         }
 
@@ -565,7 +562,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
             // Hands the edit to AppState2 with a list copy of the source parameters; with no
             // source family the edit is not passed on.
             if (SourceFamily != null)
-                AppState2.HandleCellEditEnding(parameterGrid, e, SourceFamily.Collection.ToList(), true);
+                GridEditing.HandleCellEditEnding(parameterGrid, e, SourceFamily.Collection.ToList(), true);
         }
 
         /// <summary>

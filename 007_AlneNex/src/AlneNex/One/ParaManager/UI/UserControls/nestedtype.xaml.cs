@@ -18,15 +18,11 @@ using System.Windows.Data;
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons;
 using AlneNex.One.Commons.Services;
-using AlneNex.One.Commons.Services.Revit;
 using AlneNex.One.Commons.UI;
-using AlneNex.One.Commons.UI.Base;
 using AlneNex.One.ParaManager.Core.Models.Enums;
-using AlneNex.One.ParaManager.Core.Services.Interfaces;
 using AlneNex.One.ParaManager.CustomDataGrid;
 using AlneNex.One.ParaManager.Models;
 using AlneNex.One.ParaManager.UI.Windows;
-using AlneNex.One.ParaManager.UI.Windows.Base;
 using AlneNex.One.ParaManager.ViewModels;
 using Support;
 using NestedElementParameter = AlneNex.One.ParaManager.Models.NestedElementParameter;
@@ -66,7 +62,7 @@ public partial class NestedType
 		}
 		else
 		{
-			_viewModel.LoadNestedParameters();
+			_viewModel.UpdateNestedElementsAssociateParameters();
 			UpdateLayout();
 		}
 	}
@@ -92,7 +88,7 @@ public partial class NestedType
 		NestedElementParameter parameter = nestedElementParameter;
 		string searchTerm = searchText;
 		bool showReadonly = cbShowReadonlyParameters.IsChecked ?? false;
-		return viewModel.MatchesNestedParameterFilter(parameter, searchTerm, showReadonly);
+		return viewModel.SearchTextFilter(parameter, searchTerm, showReadonly);
 	}
 
 	/// <summary>
@@ -126,7 +122,7 @@ public partial class NestedType
 		{
 			if (nestedFamilyType.HasWritableParameters)
 			{
-				nestedFamilyIds.Add(nestedFamilyType.NestedFamily.GetFamilyId());
+				nestedFamilyIds.Add(new ElementId(nestedFamilyType.ElementId));
 				filteredNestedFamilies.Add(nestedFamilyType);
 			}
 		}
@@ -176,7 +172,7 @@ public partial class NestedType
 					NestedElementParameter tempNestedParameter = nestedElementParameter.Clone();
 					AssociateFamilyParameter emptyAssociateParameter = tempNestedParameter.FamilyParameterValues.First(value => value.ParameterName == "");
 					tempNestedParameter.SetAssociatedFamilyAndType(emptyAssociateParameter);
-					tempNestedParameter.UpdateState(UpdateStates.Existing);
+					tempNestedParameter.UpdateStates = UpdateStates.Existing;
 					nestedParameters.Add(tempNestedParameter);
 				}
 			}
@@ -185,7 +181,7 @@ public partial class NestedType
 		}
 
 		// Display nested parameters to grid
-		GUIHelper.SetItemsSource<NestedElementParameter>(parametersGrid, nestedParametersToDisplay, NestedParameter_Filter);
+		parametersGrid.ItemsSource = nestedParametersToDisplay; parametersGrid.Items.Filter = NestedParameter_Filter;
 		// Selects the qualifying families in the model, so the selection always follows the last
 		// rebuild.
 		App.UIApplication.ActiveUIDocument.Selection.SetElementIds(nestedFamilyIds);
@@ -269,7 +265,7 @@ public partial class NestedType
 						{
 							existingNestedParameter.SetAssociatedFamilyAndType(existingNestedParameter.FamilyParameterValues.First(x =>
 								x.ParameterName == selectedNestedParameter.AssociatedFamilyParameter.ParameterName));
-							existingNestedParameter.UpdateState(UpdateStates.Modified);
+							existingNestedParameter.UpdateStates = UpdateStates.Modified;
 						}
 					}
 				}
@@ -473,6 +469,6 @@ public partial class NestedType
 	private void UserControl_Loaded(object sender, RoutedEventArgs e)
 	{
 		ControlHelper.HideEditButton(Window.GetWindow(this));
-		GUIHelper.DisableDataGridSortFromDataSource<NestedElementParameter>(this);
+		parametersGrid.CanUserSortColumns = false;
 	}
 }

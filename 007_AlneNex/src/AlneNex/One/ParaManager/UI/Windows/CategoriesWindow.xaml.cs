@@ -14,8 +14,6 @@ using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.ParaManager.Core.Base;
 using AlneNex.One.ParaManager.Models;
 using AlneNex.One.ParaManager.Models.Enums;
-using AlneNex.One.ParaManager.UI.Windows.Base;
-using AlneNex.One.ParaManager.UI.Windows.Manager;
 using Support;
 using System;
 using System.Collections.Generic;
@@ -53,14 +51,14 @@ namespace AlneNex.One.ParaManager.UI.Windows
         public bool btnOkClicked { get; set; }
 
         /// <summary>
-        /// Blocks until the window closes and ignores the dialog result. Callers read btnOkClicked
-        /// and the items' isSelected on the returned window instead.
+        /// Blocks until the window closes and returns its dialog result; the ticks are on the
+        /// items passed in.
         /// </summary>
-        internal static CategoriesWindow OpenDialog(List<CategoryInfo> categories)
+        internal static bool? OpenDialog(List<CategoryInfo> categories)
         {
             CategoriesWindow wnd = new CategoriesWindow(categories);
             var result = wnd.ShowDialog();
-            return wnd;
+            return result;
         }
 
         public CategoriesWindow(List<CategoryInfo> categories)
@@ -70,7 +68,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
             ThemeAware.Attach(this, MainManager.changeableTheme);
             // Removes the category with this Id value before anything else is built, so it never
             // appears in the grid, the groups or the comparison on close.
-            categories = categories.Where(a => a.Id.Value != -2000150).ToList();
+            categories = categories.Where(a => a.Id != -2000150).ToList();
             this.allCats = categories;
 
             // Built from the same items as allCats, so it records which objects were ticked at the
@@ -81,7 +79,8 @@ namespace AlneNex.One.ParaManager.UI.Windows
 
             // The grid shows allCats passed through CategoryFilter, so only rows that pass the
             // search and checkbox filters appear.
-            AppState2.BindGridItems(this.CategoriesGrid, this.allCats, CategoryFilter);
+            this.CategoriesGrid.ItemsSource = this.allCats;
+            this.CategoriesGrid.Items.Filter = CategoryFilter;
 
             var categoryGroups = new List<CategoryGroup>();
 
@@ -154,7 +153,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 {
                     // Ticks exactly the categories whose Id appears in the chosen group and
                     // unticks all others, including rows hidden by the current filter.
-                    this.allCats.ForEach(a => a.isSelected = selectedCategoryGroup.CategoriesRevit.Select(c => c.Id.Value).Contains(a.Id.Value));
+                    this.allCats.ForEach(a => a.isSelected = selectedCategoryGroup.CategoriesRevit.Select(c => c.Id).Contains(a.Id));
                 }
 
             }
@@ -322,18 +321,18 @@ namespace AlneNex.One.ParaManager.UI.Windows
             
             var result = viewgroupName.ShowDialog();
             
-            if (String.IsNullOrWhiteSpace(viewgroupName.GroupName) == false)
+            if (String.IsNullOrWhiteSpace(viewgroupName.ProfileName) == false)
             {
                 // The new group captures every ticked item in allCats, hidden rows included, and
                 // is not flagged isGroupEnabled, so it is persisted and can be deleted.
                 this.CategoryGroups.Add(new CategoryGroup()
                 {
-                    GroupName = (viewgroupName.GroupName),
+                    GroupName = (viewgroupName.ProfileName),
                     CategoriesRevit = this.allCats.Where(a => a.isSelected == true).ToList()
                 });
 
                 bool flag = ParameterGroupFilters.SaveCategoryGroups(this.CategoryGroups.Where(a => !a.isGroupEnabled).ToList());
-                AppState2.BindComboItems(this.GroupComboBox, this.CategoryGroups.Cast<CmbBase>().ToList());
+                this.GroupComboBox.ItemsSource = this.CategoryGroups.Cast<CmbBase>().ToList();
                 // Selects the new last entry. The drop-down is closed, so the selection handler
                 // does not change any ticks.
                 this.GroupComboBox.SelectedIndex= this.CategoryGroups.Count - 1;
@@ -351,7 +350,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 // with "All" at index 0.
                 this.CategoryGroups.AddRange(validPrefList);
             }
-            AppState2.BindComboItems(this.GroupComboBox, this.CategoryGroups.Cast<CmbBase>().ToList());
+            this.GroupComboBox.ItemsSource = this.CategoryGroups.Cast<CmbBase>().ToList();
 
             AddDisciplineFilter(this.CategoryFilterComboBox);
 
@@ -411,14 +410,16 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 // When nothing is selected, an empty list is bound and the grid shows no rows.
                 if (comboDiscipline.SelectedItems.Count == 0)
                 {
-                    AppState2.BindGridItems(this.CategoriesGrid, new List<CategoryInfo>(), CategoryFilter);
+                    this.CategoriesGrid.ItemsSource = new List<CategoryInfo>();
+            this.CategoriesGrid.Items.Filter = CategoryFilter;
                     return;
                 }
                 var selectedDiscipline = comboDiscipline.SelectedItems.Values.Cast<CategoryDiscipline>().ToList();
                 // Keeps only the categories whose discipline is among the selected values, then
                 // applies CategoryFilter on top.
                 var newviewcats = this.allCats.Where(x => selectedDiscipline.Contains(x.revitDiscipline)).ToList();
-                AppState2.BindGridItems(this.CategoriesGrid, newviewcats, CategoryFilter);
+                this.CategoriesGrid.ItemsSource = newviewcats;
+            this.CategoriesGrid.Items.Filter = CategoryFilter;
             }
 
         }
@@ -427,7 +428,8 @@ namespace AlneNex.One.ParaManager.UI.Windows
         {
             // Rebinds the full allCats, so the grid goes back to all disciplines and the filter
             // runs again with the new checkbox state.
-            AppState2.BindGridItems(this.CategoriesGrid, this.allCats, CategoryFilter);
+            this.CategoriesGrid.ItemsSource = this.allCats;
+            this.CategoriesGrid.Items.Filter = CategoryFilter;
         }
 
         private void btnDeleteCategoryGroup_Click(object sender, RoutedEventArgs e)
@@ -459,7 +461,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                     // The combo is rebound, so the previous selection is restored afterwards. If
                     // the deleted group was selected, index 0 ("All") is chosen. Otherwise the
                     // earlier group is selected again if it still exists.
-                    AppState2.BindComboItems(this.GroupComboBox, this.CategoryGroups.Cast<CmbBase>().ToList());
+                    this.GroupComboBox.ItemsSource = this.CategoryGroups.Cast<CmbBase>().ToList();
 
                     if(selected == selectedCmb)
                     {
@@ -483,12 +485,14 @@ namespace AlneNex.One.ParaManager.UI.Windows
         /// </summary>
         private void cbhideExistingCats_Unchecked(object sender, RoutedEventArgs e)
         {
-            AppState2.BindGridItems(this.CategoriesGrid, this.allCats, CategoryFilter);
+            this.CategoriesGrid.ItemsSource = this.allCats;
+            this.CategoriesGrid.Items.Filter = CategoryFilter;
         }
 
         private void cbhideExistingCats_Checked(object sender, RoutedEventArgs e)
         {
-            AppState2.BindGridItems(this.CategoriesGrid, this.allCats, CategoryFilter);
+            this.CategoriesGrid.ItemsSource = this.allCats;
+            this.CategoriesGrid.Items.Filter = CategoryFilter;
         }
     }
 }

@@ -51,7 +51,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
             IsFamilyModel = isFamilyenv;
             if (toImport)
             {
-                importButton.Content = Resource.ParaManagerStrings.btnImportFromExcel;
+                importButton.Content = AlneNex.One.LanguageDictionary.LangDictPM.ImportFromExcel;
                 openExcelCheckBox.Visibility = Visibility.Collapsed;
             }
         }
@@ -73,7 +73,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
             // first.
             parameterGrid.ItemsSource = vm.Parameters;
             parameterGrid.Items.Filter = new Predicate<object>(ParameterFilter);
-            paramTypeComboBox.ItemsSource = vm.ParamTypes.Cast<CmbBase>().ToList();
+            paramTypeComboBox.ItemsSource = vm.Bindings.Cast<CmbBase>().ToList();
 
             // Ticking the box raises its Checked handler, so OpenFile is true on load, also in
             // import mode where the box is hidden.
@@ -83,10 +83,10 @@ namespace AlneNex.One.ParaManager.UI.Windows
         public bool ParameterFilter(object o)
         {
             var parameter = o as Models.ParameterInfo;
-            var searchText = searchBox.WatermarkTextBoxTextObject;
+            var searchText = searchBox.Text;
             // Runs per row on each refresh of the default view, reading the search text and the
             // hide-ticked box live and leaving the decision to the view model.
-            return vm.ParaFilter(parameter, searchText, hideCheckedCheckBox.IsChecked.GetValueOrDefault(), true);
+            return vm.FilterParamters(parameter, searchText, hideCheckedCheckBox.IsChecked.GetValueOrDefault(), true);
         }
 
         private void txtParametersSearch_TextChanged(object sender, TextChangedEventArgs e)
@@ -143,11 +143,11 @@ namespace AlneNex.One.ParaManager.UI.Windows
             // Index 0 is treated as the combined entry and 1 and 2 as the single types. Example:
             // with both 1 and 2 ticked, 0 is ticked and shown; with only 2 ticked, 2 is shown;
             // with none ticked, 0 is unticked and shown.
-            if (vm.ParamTypes[1].IsChecked == true)
+            if (vm.Bindings[1].IsChecked == true)
             {
-                if (vm.ParamTypes[2].IsChecked == true)
+                if (vm.Bindings[2].IsChecked == true)
                 {
-                    vm.ParamTypes[0].IsChecked = true;
+                    vm.Bindings[0].IsChecked = true;
                     paramTypeComboBox.SelectedIndex = 0;
                 }
                 else
@@ -157,13 +157,13 @@ namespace AlneNex.One.ParaManager.UI.Windows
             }
             else
             {
-                if (vm.ParamTypes[2].IsChecked == true)
+                if (vm.Bindings[2].IsChecked == true)
                 {
                     paramTypeComboBox.SelectedIndex = 2;
                 }
                 else
                 {
-                    vm.ParamTypes[0].IsChecked = false;
+                    vm.Bindings[0].IsChecked = false;
                     paramTypeComboBox.SelectedIndex = 0;
                 }
             }

@@ -4,32 +4,20 @@
  * TransferParameterModel built from a list copy of those rows drives the Families tab, and a
  * SharedParameterEditorViewModel drives the shared-parameter tab. The selected tab index decides
  * what Apply does and which grid gets rebound, and column visibility and width are copied between
- * the two models when switching to tab 0 or 3. While open, the window is registered with
- * WindowActionManager and its SearchTextFilter with PendingExternalEventHandlerManager; both are
- * cleared on close. Flags set by key and mouse previews on the type combo tell the later
- * SelectionChanged and DropDownClosed handlers whether a choice came from the keyboard or the
- * mouse.
+ * the two models when switching to tab 0 or 3. While open, the window and its SearchTextFilter
+ * are registered in AppState2; both are cleared on close. Flags set by key and mouse previews on
+ * the type combo tell the later SelectionChanged and DropDownClosed handlers whether a choice came
+ * from the keyboard or the mouse.
  */
-using AlneNex.One.Commons.IdCache;
-using AlneNex.One.Commons.LoggerManager;
 using AlneNex.One.Commons.WindowControl;
-using AlneNex.One.DLL;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.ParaManager.CustomDataGrid;
-using AlneNex.One.ParaManager.ParaManager.Events;
 using AlneNex.One.ParaManager.Core.Base;
-using AlneNex.One.ParaManager.Events;
 using AlneNex.One.ParaManager.Extensions;
-using AlneNex.One.ParaManager.Managers;
 using AlneNex.One.ParaManager.Models;
 using AlneNex.One.ParaManager.Models.Enums;
-using AlneNex.One.ParaManager.Models.Report;
 using AlneNex.One.ParaManager.ParaManager.UI.Windows;
-using AlneNex.One.ParaManager.Storages;
-using AlneNex.One.ParaManager.UI.Base;
-using AlneNex.One.ParaManager.UI.Controls;
-using AlneNex.One.ParaManager.Validations;
 using AlneNex.One.ParaManager.ViewModels;
-using AlneNex.One.RevitManager.Core.Managers;
 using AlneNex.One.UIBehaviours.Behaviors;
 using Microsoft.Xaml.Behaviors;
 using Support;
@@ -44,16 +32,9 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using Autodesk.Revit.DB;
-using AlneNex.One.DLL.Models;
-using AlneNex.One.Commons.UI.WatermarkTextBox;
-using AlneNex.One.ParaManager.Core.Extensions;
-using AlneNex.One.CommonTools.Commons;
-using AlneNex.One.ParaManager.ParaManager.Validations;
 using AlneNex.One.ParaManager.UI.UserControls;
 using AlneNex.One.ParaManager.Core.Models;
 using AlneNex.One.ParaManager.Core.Models.Enums;
-using AlneNex.One.ParaManager.Core.Managers.DGCellEditing;
-using AlneNex.One.ParaManager.UI.ViewModels;
 
 namespace AlneNex.One.ParaManager.UI.Windows
 {
@@ -64,8 +45,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
     {
         #region Properties
         /// <summary>
-        /// Source of the FamilyManager parameters, and of the project code used for the global id
-        /// and the saved window width.
+        /// Source of the FamilyManager parameters.
         /// </summary>
         private readonly Document doc;
         /// <summary>
@@ -114,18 +94,18 @@ namespace AlneNex.One.ParaManager.UI.Windows
             doc = document;
             Title = "";
             // Both registrations below are undone in Window_Closed.
-            WindowActionManager.SetCurrentWindow(this);
-            PendingExternalEventHandlerManager.SetEnabled(true);
-            PendingExternalEventHandlerManager.SetSearchFilter(SearchTextFilter);
+            AppState2.MainWindow = this;
+            AppState2.IsInFamilyEnv = true;
+            AppState2.SearchTextFilter = SearchTextFilter;
             // Checked means search all: SearchTextFilter passes true as its third argument only
             // when this box is unchecked.
             this.SearchAllCheck.IsChecked = true;
-            this.DataContext = powerBiFamilyParameterDataModel = new FamilyParameterModel(this.ByAppName());
+            this.DataContext = powerBiFamilyParameterDataModel = new FamilyParameterModel(this);
             // The model raises this event to make the window rebind the grid of the current tab;
             // btnApply_Click also invokes it directly before reading changes.
             powerBiFamilyParameterDataModel.CancelDgCellEditEvent += new ParameterBaseModel.CancelDgCellEditDelegate(this.RefreshGridBindings);
             this.FilterCheck.DataContext = powerBiFamilyParameterDataModel;
-            ApplicationContext.CurrentGlobalId = ApplicationContext.GetApplicationGlobalId(document.GetProjectCode());
+            
 
             //Get Parameter By 
             var familyParameters = GetParameters();
@@ -144,13 +124,13 @@ namespace AlneNex.One.ParaManager.UI.Windows
             // edit to a row is seen by both models, but rows added later are not in this list.
             this.transferParameterDataModel = TransferParameterModel.Create(this, this.powerBiFamilyParameterDataModel.ParameterDataModelBase.ToList());
             this.transferParameterDataModel.CancelDgCellEditEvent += new ParameterBaseModel.CancelDgCellEditDelegate(this.RefreshGridBindings);
-            this.transferParameterDataModel.CheckAllModifiable(false);
+            this.transferParameterDataModel.SetAllParametersStatus(false);
             this.transferParameterDataModel.StatusTextBlock = this.StatusText;
             this.transferParameterDataModel.FamilyParameterModel = this.powerBiFamilyParameterDataModel;
             // Columns stored by Window_Closing in an earlier session are applied here, matched by
             // name; nothing happens when none were stored.
-            if (ApplicationContext.SerializedColumns != null)
-                ApplyColumnsToAnother(this.transferParameterDataModel.ColumnsInfo, ApplicationContext.SerializedColumns);
+            if (Globals.SelectedItem != null)
+                ApplyColumnsToAnother(this.transferParameterDataModel.ColumnsInfo, Globals.SelectedItem);
             Svc.Logger.LogEnd();
         }
         #endregion
@@ -162,27 +142,26 @@ namespace AlneNex.One.ParaManager.UI.Windows
         private  void Window_Loaded(object sender, RoutedEventArgs e)
         {
             Svc.Logger.LogStart();
-            var parameterBindingList1 = AppState2.GetPrimaryBatchActions();
-            var parameterBindingList2 = AppState2.GetBatchActions();
+            var parameterBindingList1 = BatchAction.GetPrimaryBatchActions();
+            var parameterBindingList2 = BatchAction.GetBatchActions();
             // The first combo gets the primary batch actions and the second the other batch
             // actions, which is the reverse of their left-to-right order in the toolbar.
-            AppState2.BindComboItems(this.FirstActionCombo, parameterBindingList1.Cast<CmbBase>().ToList());
-            AppState2.BindComboItems(this.SecondActionCombo, parameterBindingList2.Cast<CmbBase>().ToList());
-            AppState2.BindComboItems(this.ParamTypeCombo, this.powerBiFamilyParameterDataModel.GetParamTypes().Cast<CmbBase>().ToList());
-            AppState2.BindGridItems<ParameterInfo>(this.ParametersGrid, this.powerBiFamilyParameterDataModel.ParameterDataModelBase, new Predicate<object>(SearchTextFilter));
+            this.FirstActionCombo.ItemsSource = parameterBindingList1.Cast<CmbBase>().ToList();
+            this.SecondActionCombo.ItemsSource = parameterBindingList2.Cast<CmbBase>().ToList();
+            this.ParamTypeCombo.ItemsSource = this.powerBiFamilyParameterDataModel.GetParamTypes().Cast<CmbBase>().ToList();
+            this.ParametersGrid.ItemsSource = this.powerBiFamilyParameterDataModel.ParameterDataModelBase;
+            this.ParametersGrid.Items.Filter = new Predicate<object>(SearchTextFilter);
             this.RefreshGrids();
 
             Svc.Logger.LogEnd();
         }
         /// <summary>
-        /// Saves the window width under the document's project code and the Parameters-tab column
-        /// settings. The constructor later applies those settings to the Families-tab model.
+        /// Saves the Parameters-tab column settings. The constructor later applies those settings
+        /// to the Families-tab model.
         /// </summary>
         private void Window_Closing(object sender, CancelEventArgs e)
         {
-            UserStorage.Deserialize(StorageNames.FamilyWindow);
-            ApplicationContext.SerializeWindowWidth(this.doc.GetProjectCode(), ApplicationContext.WindowWidth);
-            ApplicationContext.SerializeColumns(this.powerBiFamilyParameterDataModel.ColumnsInfo);
+            Globals.SelectedItem = this.powerBiFamilyParameterDataModel.ColumnsInfo;
         }
         /// <summary>
         /// Clears the registrations made in the constructor so the managers no longer point at this
@@ -190,8 +169,8 @@ namespace AlneNex.One.ParaManager.UI.Windows
         /// </summary>
         private void Window_Closed(object sender, EventArgs e)
         {
-            WindowActionManager.SetCurrentWindow(null);
-            PendingExternalEventHandlerManager.SetSearchFilter(null);
+            AppState2.MainWindow = null;
+            AppState2.SearchTextFilter = null;
         }
         private void btnClose_Click(object sender, RoutedEventArgs e) => this.Close();
         /// <summary>
@@ -204,8 +183,8 @@ namespace AlneNex.One.ParaManager.UI.Windows
             if (e.OriginalSource is TabControl)
             {
                 // Every tab switch first restores InfoLabel; only tab 4 swaps in StatusText below.
-                this.StatusText.Visibility = Visibility.Collapsed;
-                this.InfoLabel.Visibility = Visibility.Visible;
+                this.StatusText.Visibility = System.Windows.Visibility.Collapsed;
+                this.InfoLabel.Visibility = System.Windows.Visibility.Visible;
                 // Column settings follow the user between tabs 0 and 3, matched by name. For
                 // example, hiding Value on the Families tab hides it on the Parameters tab on
                 // return, and the reverse happens on the way out.
@@ -222,8 +201,8 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 }
                 if (this.MainTabs.SelectedIndex == 4)
                 {
-                    this.StatusText.Visibility = Visibility.Visible;
-                    this.InfoLabel.Visibility = Visibility.Collapsed;
+                    this.StatusText.Visibility = System.Windows.Visibility.Visible;
+                    this.InfoLabel.Visibility = System.Windows.Visibility.Collapsed;
                 }
             }
         }
@@ -233,7 +212,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
         /// </summary>
         private void btnNewParameter_Click(object sender, RoutedEventArgs e)
         {
-            var parameterInfo = this.powerBiFamilyParameterDataModel.EmptyParameterDataModel();
+            var parameterInfo = this.powerBiFamilyParameterDataModel.AddParameter();
             this.ParametersGrid.ScrollIntoView(parameterInfo);
             this.RefreshGrids();
         }
@@ -247,7 +226,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 return;
             try
             {
-                CellEditingManager.ApplyChanges(CellEditingManager.GetChangedItems(this.ParametersGrid.SelectedItem));
+                this.ParametersGrid.CommitEdit(DataGridEditingUnit.Row, true);
             }
             catch (Exception ex)
             {
@@ -305,17 +284,17 @@ namespace AlneNex.One.ParaManager.UI.Windows
         }
 
         /// <summary>
-        /// Filters typed text only while the grid is in the Editing state. When InputHelper returns
-        /// true, the character is swallowed.
+        /// Filters typed text only while the grid is in the Editing state. When the name check
+        /// returns true, the character is swallowed.
         /// </summary>
         private void dgParameters_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
-            CustomDataGrid datagrid = (sender as CustomDataGrid);
-            if ((datagrid != null) && (GridHelpers.GetModifyingState(datagrid) != ModifyingState.Editing))
+            var datagrid = (sender as CustomDataGrid.CustomDataGrid);
+            if ((datagrid != null) && !datagrid.IsEditing())
             {
                 return;
             }
-            if (DataGridManager.InputHelper(e.Text, false, window: null))
+            if (UIHandler.ValidateNumericInput(e.Text, false, window: null))
             {
                 e.Handled = true;
             }
@@ -324,7 +303,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
         {
             // The handler receives a list copy of all rows, not only the edited one. The refresh
             // afterwards runs for every edit end, including cancelled ones.
-            AppState2.HandleCellEditEnding(this.ParametersGrid, e, this.powerBiFamilyParameterDataModel.ParameterDataModelBase.ToList(), false);
+            GridEditing.HandleCellEditEnding(this.ParametersGrid, e, this.powerBiFamilyParameterDataModel.ParameterDataModelBase.ToList(), false);
             this.RefreshGrids();
         }
 
@@ -343,16 +322,16 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 // GetParameters marks every loaded row Existing, so only new or changed rows pass.
                 // For example, 40 rows with 2 renamed and 1 added send 3; none sends the
                 // no-changes message.
-                var parameters = ParameterCollectionHelper.GetItems(this.powerBiFamilyParameterDataModel.ParameterDataModelBase).Where(pm => pm.UpdateState != UpdateStates.Existing).ToList();
+                var parameters = this.powerBiFamilyParameterDataModel.ParameterDataModelBase.Where(pm => pm.UpdateState != UpdateStates.Existing).ToList();
                 // The grid edits ParameterModifiedName, so Name still holds the document's current
                 // name and is copied into OldName before the update.
                 parameters.ForEach(parameter => parameter.OldName = parameter.Name);
                 if (parameters.Count() > 0)
                 {
-                    this.powerBiFamilyParameterDataModel.UpdateParameters(parameters);
+                    this.powerBiFamilyParameterDataModel.RaiseExternalEvent(parameters);
                     return;
                 }
-                AlertService.ShowNoSelectionMessage(Messages.NoChanges);
+                AlertService.ShowNoSelectionMessage(LangDictPM.NoChangesFound);
                 return;
             }
             if (this.MainTabs.SelectedIndex == 1)
@@ -362,11 +341,11 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 {
                     // The changes are handed to the manager under a transaction name and then the
                     // external event is raised, so the write is not done in this click handler.
-                    NestedElementParameterManager.SetNestedElementParameters(TransactionNames.DG_CHANGED, data);
-                    ParameterExternalEventHandler.Event.Raise();
+                    ExternalParameterHandler.Instance.NestedElementParameters = data;
+                    ExternalParameterHandler.ExternalEvent.Raise();
                     return;
                 }
-                AlertService.ShowNoSelectionMessage(Messages.NoChanges);
+                AlertService.ShowNoSelectionMessage(LangDictPM.NoChangesFound);
                 return;
             }
             if (this.MainTabs.SelectedIndex == 2)
@@ -374,14 +353,14 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 var data = this.NestedTypesView.GetNestedParameters();
                 if (data.Count() > 0)
                 {
-                    NestedElementParameterManager.SetNestedElementParameters(TransactionNames.DG_CHANGED, data);
-                    ParameterExternalEventHandler.Event.Raise();
+                    ExternalParameterHandler.Instance.NestedElementParameters = data;
+                    ExternalParameterHandler.ExternalEvent.Raise();
                     // On the Types tab the view also stores the changed values back into its grid
                     // after the raise.
                     this.NestedTypesView.SaveValueChangedToGrid();
                     return;
                 }
-                AlertService.ShowNoSelectionMessage(Messages.NoChanges);
+                AlertService.ShowNoSelectionMessage(LangDictPM.NoChangesFound);
                 return;
             }
             if (this.MainTabs.SelectedIndex == 3)
@@ -389,7 +368,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 // Commits cell edits on the Families grid before applying parameters from the
                 // selection.
                 this.transferParameterDataModel.CancelDgCellEditEvent();
-                this.transferParameterDataModel.ApplyParameterFromSelection();
+                this.transferParameterDataModel.RaiseExternalEvent();
             }
         }
         /// <summary>
@@ -398,16 +377,17 @@ namespace AlneNex.One.ParaManager.UI.Windows
         /// </summary>
         private void Reload_Click(object sender, RoutedEventArgs e)
         {
-            this.DataContext = powerBiFamilyParameterDataModel = new FamilyParameterModel(this.ByAppName());
+            this.DataContext = powerBiFamilyParameterDataModel = new FamilyParameterModel(this);
             powerBiFamilyParameterDataModel.CancelDgCellEditEvent += new ParameterBaseModel.CancelDgCellEditDelegate(this.RefreshGridBindings);
-            ApplicationContext.CurrentGlobalId = ApplicationContext.GetApplicationGlobalId(doc.GetProjectCode());
+            
 
             //Get Parameter By 
             var familyParameters = GetParameters();
             foreach (var parameterInfo in familyParameters.OrderBy(w => w.Name))
                 this.powerBiFamilyParameterDataModel.ParameterDataModelBase.Add(parameterInfo);
 
-            AppState2.BindGridItems<ParameterInfo>(this.ParametersGrid, this.powerBiFamilyParameterDataModel.ParameterDataModelBase, new Predicate<object>(SearchTextFilter));
+            this.ParametersGrid.ItemsSource = this.powerBiFamilyParameterDataModel.ParameterDataModelBase;
+            this.ParametersGrid.Items.Filter = new Predicate<object>(SearchTextFilter);
 
             this.RefreshGrids();
         }
@@ -436,7 +416,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
         /// </summary>
         private void dgParameters_Sorting(object sender, DataGridSortingEventArgs e)
         {
-            AppState2.SortUsingCustomSource(this.ParametersGrid, e);
+            GridEditing.SortUsingCustomSource(this.ParametersGrid, e);
         }
 
         /// <summary>
@@ -447,10 +427,10 @@ namespace AlneNex.One.ParaManager.UI.Windows
             switch (this.MainTabs.SelectedIndex) 
             {
                 case 0:
-                    AppState2.RefreshDataGridBindings(this.ParametersGrid);
+                    this.ParametersGrid.Items.Refresh();
                     break;
                 case 3:
-                    AppState2.RefreshDataGridBindings(this.FamilyParametersView.ParameterGrid);
+                    this.FamilyParametersView.FamilyGrid.Items.Refresh();
                     break;
             }
         }
@@ -508,13 +488,13 @@ namespace AlneNex.One.ParaManager.UI.Windows
         }
 
         /// <summary>
-        /// Acts only when IsBuiltInChanged reports a change. With several rows selected the combo's
+        /// Acts only when the combo has the focus (a user's change). With several rows selected the combo's
         /// value is spread to all of them; with one, only a refresh follows.
         /// </summary>
         private void cmb_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ComboBox comboBox = sender as ComboBox;
-            if (comboBox.IsBuiltInChanged())
+            if (comboBox.IsFocused)
             {
                 if (this.ParametersGrid.SelectedItems.Count > 1)
                 {
@@ -526,8 +506,8 @@ namespace AlneNex.One.ParaManager.UI.Windows
         }
         /// <summary>
         /// Handles a keyboard choice of type. If the chosen type, looked up by name in the global
-        /// list, takes instance values and the row has no category, the first category of
-        /// CategoryManager is given.
+        /// list, is the family type entry and the row has no category, the first family type
+        /// category of the session is given.
         /// </summary>
         private void cmb_TypeSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -536,7 +516,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
             {
                 if (sender is ComboBox comboBox)
                 {
-                    if (!comboBox.IsBuiltInChanged())
+                    if (!comboBox.IsFocused)
                     {
                         ParameterInfo pi = comboBox.DataContext as ParameterInfo;
                         if (pi != null)
@@ -545,12 +525,12 @@ namespace AlneNex.One.ParaManager.UI.Windows
                             var ptInfo = selectedGroupItem as ParameterTypeInfo;
                             if (ptInfo != null)
                             {
-                                ParameterTypeInfo hasInstanceValue = Config.ParameterTypeManager.ParameterTypes.FirstOrDefault(t => t.Name == ptInfo.Name);
-                                if (hasInstanceValue is { IsInstanceValue: true })
+                                ParameterTypeInfo hasInstanceValue = ParameterTypeInfo.ParameterTypeInfos.FirstOrDefault(t => t.Name == ptInfo.Name);
+                                if (hasInstanceValue is { IsParamType: true })
                                 {
                                     if (pi.CategoryInfo == null)
                                     {
-                                        CategoryInfo categoryInfo = Config.CategoryManager.CategoryCollection.FirstOrDefault();
+                                        CategoryInfo categoryInfo = SessionState.FamilyTypeParamCategories?.FirstOrDefault();
                                         pi.CategoryInfo = categoryInfo;
                                         pi.ParameterTypeInfo.CategoryTypeId = Category.GetBuiltInCategoryTypeId((BuiltInCategory)pi.CategoryInfo.Id).TypeId;
                                     }
@@ -565,7 +545,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                     }
                 }
             }
-            base.OnSelectionChanged(sender, e);
+            cmb_SelectionChanged(sender, e);
         }
         /// <summary>
         /// Only a press on an item counts, so clicking the combo's toggle does not mark a mouse
@@ -599,7 +579,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
             {
                 if (familyParameter.Definition.IsExcluded())
                     continue;
-                ParameterInfo parameterDefValue = ParameterInfoAdapter.FromDefinition(familyParameter.Definition);
+                ParameterInfo parameterDefValue = new ParameterInfo(familyParameter.Definition);
                 if (parameterDefValue != null)
                 {
                     InternalDefinition definition = familyParameter.Definition as InternalDefinition;
@@ -616,8 +596,8 @@ namespace AlneNex.One.ParaManager.UI.Windows
                     // value through ToInt.
                     parameterDefValue.ElementIdValue = familyParameter.Id.Value;
                     parameterDefValue.IsDeletable = true;
-                    parameterDefValue.IsInstance = familyParameter.IsInstance;
-                    parameterDefValue.IsShared = familyParameter.IsShared;
+                    parameterDefValue.Instance = familyParameter.IsInstance;
+                    parameterDefValue.IsSharedParameter = familyParameter.IsShared;
                     parameterDefValue.IsReadOnly = familyParameter.IsReadOnly;
                     // The GUID is read from the family parameter only for rows whose
                     // IsSharePartial is set.
@@ -627,7 +607,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                         Guid guid = familyParameter.GUID;
                         parameterInfo.GuidString = guid.ToString();
                     }
-                    parameterDefValue.ParameterId = familyParameter.Id.Value.ToInt();
+                    parameterDefValue.ParameterId = (int)familyParameter.Id.Value;
                     if (parameterDefValue.IsBuiltInParameter)
                     {
                         parameterDefValue.IsDeletable = false;
@@ -641,13 +621,13 @@ namespace AlneNex.One.ParaManager.UI.Windows
                         parameterDefValue.ShowInReport = true;
                     }
                     // Family type and category parameters get their category from the built-in
-                    // category of their data type. If Config.Categories lacks it, it is built from
-                    // the document and appended there, so later lookups find it without the
+                    // category of their data type. If the session's family type categories lack it, it is
+                    // built from the document and appended there, so later lookups find it without the
                     // document.
                     if (familyParameter.Definition.IsFamilyTypeParameter() || familyParameter.Definition.IsCategoryParameter())
                     {
                         ForgeTypeId typeId = familyParameter.Definition.GetDataType();
-                        parameterDefValue.CategoryInfo = Config.Categories.FirstOrDefault(c => c.Id == (long)Category.GetBuiltInCategory(typeId));
+                        parameterDefValue.CategoryInfo = SessionState.FamilyTypeParamCategories?.FirstOrDefault(c => c.Id == (long)Category.GetBuiltInCategory(typeId));
                         if (parameterDefValue.CategoryInfo == null)
                         {
                             Category category = Category.GetCategory(this.doc, Category.GetBuiltInCategory(typeId));
@@ -659,7 +639,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                                     Id = category.Id.Value,
                                     IsChecked = false
                                 };
-                                Config.Categories.Add(categoryInfo);
+                                SessionState.FamilyTypeParamCategories?.Add(categoryInfo);
                                 parameterDefValue.CategoryInfo = categoryInfo;
                             }
                         }
@@ -670,8 +650,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                     {
                         FamilyParameterValues.Read(this.doc, familyParameter, parameterDefValue);
                     }
-                    parameterDefValue.Workset = Config.DefaultWorkset;
-                    parameterDefValue.UpdateState = UpdateStates.Existing;
+                                        parameterDefValue.UpdateState = UpdateStates.Existing;
                     parameterInfoList.Add(parameterDefValue);
                 }
             }
@@ -708,7 +687,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 ParameterInfo pi = o as ParameterInfo;
                 // The third argument is true only when SearchAll is explicitly unchecked; an
                 // indeterminate box counts as searching all.
-                flag = this.powerBiFamilyParameterDataModel.SearchTextFilter(pi, this.SearchBox.GetActualText(),
+                flag = this.powerBiFamilyParameterDataModel.FilterParameters(pi, this.SearchBox.Text,
                     this.SearchAllCheck.IsChecked == false);
             }
             catch (Exception ex)
@@ -761,12 +740,12 @@ namespace AlneNex.One.ParaManager.UI.Windows
         /// </summary>
         private void NestedIntances_Loaded(object sender, RoutedEventArgs e)
         {
-            this.NestedInstancesView.Init(this, powerBiFamilyParameterDataModel);
+            this.NestedInstancesView.Initialize(this, powerBiFamilyParameterDataModel);
         }
 
         private void NestedTypes_Loaded(object sender, RoutedEventArgs e)
         {
-            this.NestedTypesView.Init(this, powerBiFamilyParameterDataModel);
+            this.NestedTypesView.Initialize(this, powerBiFamilyParameterDataModel);
         }
 
         /// <summary>
@@ -789,7 +768,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
         /// </summary>
         private void NestedFamilies_Loaded(object sender, RoutedEventArgs e)
         {
-            this.FamilyParametersView.Init(this.transferParameterDataModel);
+            this.FamilyParametersView.BindInitialValues(this.transferParameterDataModel);
         }
     }
 }

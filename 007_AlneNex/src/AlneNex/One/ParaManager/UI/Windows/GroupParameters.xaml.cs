@@ -54,8 +54,8 @@ namespace AlneNex.One.ParaManager.UI.Windows
             // list stays empty.
             if (parameters.Count > 0)
             {
-                _vm.Parameters.SetList(parameters);
-                _parameterGroups = _vm.Parameters[0].Groups;
+                _vm.Parameters.AddRange(parameters);
+                _parameterGroups = _vm.Parameters[0].ExportGroups;
             }
 
             DataContext = _vm;
@@ -64,8 +64,8 @@ namespace AlneNex.One.ParaManager.UI.Windows
             // and the group filter combo.
             if (toImport)
             {
-                ImportButton.SetText(LanguageManager.Import);
-                ContentGrid.SetVisibility(Visibility.Collapsed);
+                ImportButton.Content = AlneNex.One.LanguageDictionary.LangDictPM.Import;
+                ContentGrid.Visibility = Visibility.Collapsed;
             }
             else
             {
@@ -85,7 +85,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                         {
                             continue;
                         }
-                        var groupIn = parameter.Groups
+                        var groupIn = parameter.ExportGroups
                             .FirstOrDefault(g => g.Name == alreadyAddedParameter.SharedParameterGroup);
                         // If the model's group name is not among the parameter's offered groups, a
                         // new Shared group of that name is created and assigned.
@@ -108,7 +108,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 // name, and offered to every parameter.
                 if (notGroupedParameters.Count > 0 )
                 {
-                    var defalutGroupNames = parameters[0].Groups;
+                    var defalutGroupNames = parameters[0].ExportGroups;
                     defalutGroupNames.AddRange(notGroupedParameters);
                     defalutGroupNames = defalutGroupNames.OrderBy(a => a.Name).ToList();
                     foreach (var parameter in parameters)
@@ -123,7 +123,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
         /// Sorts with ParameterInfo's own default comparison, so OrderBy throws during enumeration
         /// if that type is not comparable.
         /// </summary>
-        public List<ParameterInfo> OrderedParameters => _vm.Parameters.OrderBy(o => o).ToList();
+        public List<ParameterInfo> OrderedParameters => _vm.Parameters.OrderBy(o => o.Name).ToList();
 
         #region event handling
         private void Window_Loaded(object sender, RoutedEventArgs e)
@@ -132,11 +132,11 @@ namespace AlneNex.One.ParaManager.UI.Windows
             // {B, C} add only C, and the result is then sorted.
             if (!_toImport)
             {
-                var defaultGroups = CommonInfo.GetDefaultGroups();
+                var defaultGroups = SelectModeltHelper.CommonInfo.GetDefaultGroups();
                 if (defaultGroups != null)
                 {
                     _parameterGroups.AddRange(defaultGroups.Where(G => !_parameterGroups.Any(a => a.Name == G.Name)));
-                    _parameterGroups = CommonInfo.GroupCollectionOrderByName(_parameterGroups);
+                    _parameterGroups = SelectModeltHelper.CommonInfo.GroupCollectionOrderByName(_parameterGroups);
                 }
                
             }
@@ -148,8 +148,9 @@ namespace AlneNex.One.ParaManager.UI.Windows
             // groups.
             _vm.Parameters.ForEach(G => G.AddGroup(_parameterGroups));
 
-            GroupComboBox.SetComboBoxItemsSource(_parameterGroups.Cast<CmbBase>().ToList());
-            ParametersDataGrid.SetDataGridItemSource(_vm.Parameters, ParameterFilter);
+            GroupComboBox.ItemsSource = _parameterGroups.Cast<CmbBase>().ToList();
+            ParametersDataGrid.ItemsSource = _vm.Parameters;
+            ParametersDataGrid.Items.Filter = ParameterFilter;
             // Index 0 means no group filter in ParameterFilter, which only narrows rows when the
             // index is above 0.
             GroupComboBox.SelectedIndex = 0;
@@ -164,10 +165,10 @@ namespace AlneNex.One.ParaManager.UI.Windows
         public bool ParameterFilter(object o)
         {
             var p = o as ParameterInfo;
-            var a = _vm.Search(p, SearchTextBox.GetText(), HideCheckedCheckBox.IsChecked.GetValueOrDefault(), true);
+            var a = _vm.FilterParamters(p, SearchTextBox.Text, HideCheckedCheckBox.IsChecked.GetValueOrDefault(), true);
             if (a == false) { return false; }
 
-            if (GroupComboBox.GetComboBoxSelectedIndex() > 0)
+            if (GroupComboBox.SelectedIndex > 0)
             {
                 a = false;
                 if (p.BaseDefine is not null)
@@ -184,9 +185,9 @@ namespace AlneNex.One.ParaManager.UI.Windows
         /// </summary>
         private void txtParametersSearch_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (ParametersDataGrid.GetDatagridItemSource() != null)
+            if (ParametersDataGrid.ItemsSource != null)
             {
-                CollectionViewSource.GetDefaultView(ParametersDataGrid.GetDatagridItemSource()).Refresh();
+                CollectionViewSource.GetDefaultView(ParametersDataGrid.ItemsSource).Refresh();
             }
 
         }
@@ -195,7 +196,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
         {
             // A blank name after PrepareParameterName does nothing, and a duplicate name shows a
             // message instead of adding a group.
-            var newGroupName = GroupNameTextBox.GetText().PrepareParameterName();
+            var newGroupName = GroupNameTextBox.Text.PrepareParameterName();
             if(newGroupName != "")
             {
                 if (!_parameterGroups.Any(G => G.Name == newGroupName))
@@ -206,20 +207,20 @@ namespace AlneNex.One.ParaManager.UI.Windows
                     g.SetGType(DefinitionGroupInfoType.UserAdded);
                     _parameterGroups.Add(g);
                     _parameterGroups = _parameterGroups.GroupCollectionOrderByName();
-                    GroupComboBox.SetComboBoxItemsSource(_parameterGroups.Cast<CmbBase>().ToList());
+                    GroupComboBox.ItemsSource = _parameterGroups.Cast<CmbBase>().ToList();
                     // Each parameter is then offered the GroupInFamily groups, and the grid view
                     // is refreshed so the filter sees the change.
                     UpdateParametersSharedGroup(_vm.Parameters);
-                    CollectionViewSource.GetDefaultView(ParametersDataGrid.GetDatagridItemSource()).Refresh();
+                    CollectionViewSource.GetDefaultView(ParametersDataGrid.ItemsSource).Refresh();
                     // The group list is saved right after each creation.
                     _parameterGroups.WriteParameterGroupsXML();
-                    GroupNameTextBox.SetText("");
+                    GroupNameTextBox.Text = "";
                 }
                 else
                 {
                     if (_parameterGroups.Any(G => G.Name == newGroupName))
                     {
-                        LanguageManager.GroupAlreadyExists.ShowMessage();
+                        AlertService.ShowNoSelectionMessage(AlneNex.One.LanguageDictionary.LangDictPM.GroupNameAlreadyExists);
                     }
                 }
             }
@@ -234,7 +235,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
         {
             if (sender is CheckBox cb)
             {
-                ParametersDataGrid.GetDataGridItemsSource()
+                ParametersDataGrid.ItemsSource
                     .Cast<ParameterInfo>()
                     .ToList()
                     .ForEach(p => cb.UpdateParameter(p));
@@ -284,9 +285,9 @@ namespace AlneNex.One.ParaManager.UI.Windows
 
         private void cbhideCheckedParameters_Click(object sender, RoutedEventArgs e)
         {
-            if (ParametersDataGrid.GetDatagridItemSource() != null)
+            if (ParametersDataGrid.ItemsSource != null)
             {
-                CollectionViewSource.GetDefaultView(ParametersDataGrid.GetDatagridItemSource()).Refresh();
+                CollectionViewSource.GetDefaultView(ParametersDataGrid.ItemsSource).Refresh();
             }
         }
 
@@ -310,15 +311,15 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 }
                 catch (Exception ex)
                 {
-                    ApplicationEntry.Logger.LogError(ex);
+                    SessionState.LoggerInstance.LogError(ex);
                 }
 
                 _parameterGroups.WriteParameterGroupsXML();
                 _parameterGroups = _parameterGroups.GroupCollectionOrderByName();
                 // Only parameters whose group list contains the deleted group get the new list,
                 // matched by Contains equality.
-                _vm.Parameters.Where(p => p.Groups.Contains(selectedMember)).ToList().ForEach(p => p.AddGroup(_parameterGroups));
-                GroupComboBox.SetComboBoxItemsSource(_parameterGroups.Cast<CmbBase>().ToList());
+                _vm.Parameters.Where(p => p.ExportGroups.Contains(selectedMember)).ToList().ForEach(p => p.AddGroup(_parameterGroups));
+                GroupComboBox.ItemsSource = _parameterGroups.Cast<CmbBase>().ToList();
 
                 UpdateParametersSharedGroup(_vm.Parameters);
             }
@@ -326,13 +327,13 @@ namespace AlneNex.One.ParaManager.UI.Windows
         }
         private void cmbSelectParameterGroup_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (ParametersDataGrid.GetDatagridItemSource() != null)
+            if (ParametersDataGrid.ItemsSource != null)
             {
                 // SelectedItem is null while the items source is being replaced, and the refresh
                 // is skipped then.
                 if (GroupComboBox.SelectedItem != null)
                 {
-                    CollectionViewSource.GetDefaultView(ParametersDataGrid.GetDatagridItemSource()).Refresh();
+                    CollectionViewSource.GetDefaultView(ParametersDataGrid.ItemsSource).Refresh();
                 }
             }
 
@@ -363,8 +364,8 @@ namespace AlneNex.One.ParaManager.UI.Windows
             var selectCount = _vm.Parameters.Count(p => p.Selected);
             var selectCounts = selectCount.ToString();
 
-            var result = $"{LanguageManager.Total} {allCounts} | {LanguageManager.Selectedd} {selectCounts}";
-            SummaryLabel.SetText( result);
+            var result = $"{AlneNex.One.LanDict.LanDictLang.Database.Total} {allCounts} | {AlneNex.One.LanguageDictionary.LangDictCommon.Selected} {selectCounts}";
+            SummaryLabel.Content = result;
 
         }
         #endregion

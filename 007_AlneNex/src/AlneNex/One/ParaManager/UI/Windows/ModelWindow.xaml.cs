@@ -13,11 +13,7 @@ using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.Plumbing;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
-using AlneNex.One.Commons.Tracking.Implementations;
-using AlneNex.One.Commons.UI.Helpers;
-using AlneNex.One.Commons.UI.StyleContainers;
 using AlneNex.One.Commons.WindowControl;
-using AlneNex.One.Excel;
 using AlneNex.One.LanDict;
 using AlneNex.One.ParaManager.Core.Base;
 using AlneNex.One.ParaManager.Core.Models;
@@ -82,8 +78,8 @@ namespace AlneNex.One.ParaManager.UI.Windows
         private bool dropDownOpenedByMouse = false;
         public ModelWindow(UIDocument uiDocument)
         {
-            this.AttachLogger(Logger.GetLogger());
-            Logger.GetLogger().LogStart();
+            this.LoggerInstance = SessionState.LoggerInstance;
+            SessionState.LoggerInstance.Enter();
             // InitializeComponent must run first because the following lines touch named elements
             // such as MessageText and ParametersGrid.
             InitializeComponent();
@@ -92,7 +88,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
             _viewModel = new ModelParameterModel(this);
             // CancelDgCellEditEvent is a delegate that the window itself invokes before applying
             // and refreshing, so every such call also runs AfterApply.
-            _viewModel.CancelDgCellEditEvent += AfterApply;
+            _viewModel.CancelDatagridCellEdit += AfterApply;
             var sharedParameterEditorViewModel = new SharedParameterEditorViewModel(this, OnSave);
             sharedParameterEditorViewModel.MessageTextBlock = MessageText;
             _sharedParameterEditorViewModel = sharedParameterEditorViewModel;
@@ -100,26 +96,27 @@ namespace AlneNex.One.ParaManager.UI.Windows
             // Parameters are added in DisplayName order, which fixes the grid's initial row order.
             foreach (var parameter in categories.OrderBy(o => o.DisplayName).ToList())
             {
-                _viewModel.ParameterInfos.Add(parameter);
+                _viewModel.Parameters.Add(parameter);
             }
             DataContext = _viewModel;
             // ToList passes the transfer model a snapshot, so parameters added to ParameterInfos
             // later are not in its list.
-            TransferViewModel = TransferParameterModel.Create(this, _viewModel.ParameterInfos.ToList());
-            TransferViewModel.MessageTextBlock = MessageText;
+            TransferViewModel = TransferParameterModel.Create(this, _viewModel.Parameters.ToList());
+            TransferViewModel.StatusLabel = MessageText;
             TransferViewModel.ModelParameterModel = _viewModel;
-            TransferViewModel.CancelDgCellEditEvent += AfterApply;
+            TransferViewModel.CancelDatagridCellEdit += AfterApply;
             // Restores the pending parameter operations cached under this document's name;
             // Window_Closing writes them back under the same key.
-            JsonCacheGenerator.LoadParameterOperation(CacheValueToJson.Read(_doc.GetDocumentName()));
+            JsonCacheGenerator.LoadParameterOperation(_viewModel.Parameters, CacheValueToJson.Read(_doc.GetDocumentName()));
             Title = "";
             Globals.ModelWindow = this;
             Globals.ModelWindowIsClosed = false;
             Globals.SearchFilter = SearchTextFilter;
-            PreviousButton.Visibility = Visibility.Collapsed;
+            PreviousButton.Visibility = System.Windows.Visibility.Collapsed;
             // Wires the grid to ParameterInfos with SearchTextFilter as the view filter;
             // RefreshGrid re-runs that filter.
-            AppState2.BindGridItems<ParameterInfo>(ParametersGrid, _viewModel.ParameterInfos, SearchTextFilter);
+            ParametersGrid.ItemsSource = _viewModel.Parameters;
+            ParametersGrid.Items.Filter = SearchTextFilter;
             // Globals.SelectedItem holds the parameter grid columns saved when the previous window
             // closed, and is null on the first open. Widths and orders are copied by header into
             // both transfer column sets.
@@ -128,7 +125,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 SharedParameterUpdateOrUpdateFromExcel(TransferViewModel.SharedParameterModel.Columns, Globals.SelectedItem);
                 SharedParameterUpdateOrUpdateFromExcel(TransferViewModel.Columns, Globals.SelectedItem);
             }
-            Logger.GetLogger().LogEnd();
+            SessionState.LoggerInstance.Exit();
         }
 
         public TransferParameterModel TransferViewModel
@@ -149,7 +146,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
             {
                 ParameterInfo parameter = o as ParameterInfo;
                 valueBool = _viewModel.
-                    SearchParameter(parameter, SearchTextBox.Text,
+                    FilterParameters(parameter, SearchTextBox.Text,
                     ShowExistingCheckBox.IsChecked == false);
             }
             else if (AppTabs.SelectedIndex == 1)
@@ -164,7 +161,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
         {
             // Runs before the window goes away, so the cache write and the column snapshot still
             // see the live view models.
-            CacheValueToJson.Write(_doc.GetDocumentName(), JsonCacheGenerator.GenerateParameterOperation());
+            CacheValueToJson.Write(_doc.GetDocumentName(), JsonCacheGenerator.GenerateParameterOperation(_viewModel.Parameters));
             Globals.SelectedItem = _viewModel.Columns;
         }
 
@@ -179,11 +176,11 @@ namespace AlneNex.One.ParaManager.UI.Windows
         {
             // The lists cross over by name: GetCreateBatchActions fills BatchActionsCombo, and
             // GetBatchActions fills ExportImportCombo.
-            var batchActions = AppState2.GetCreateBatchActions();
-            var batchActionsForCreate = AppState2.GetBatchActions();
-            AppState2.BindComboItems(ExportImportCombo, batchActionsForCreate.Cast<CmbBase>().ToList());
-            AppState2.BindComboItems(BatchActionsCombo, batchActions.Cast<CmbBase>().ToList());
-            AppState2.BindComboItems(ParamTypeCombo, _viewModel.GenerateParameterTypeInfo().Cast<CmbBase>().ToList());
+            var batchActions = BatchAction.GetCreateBatchActions();
+            var batchActionsForCreate = BatchAction.GetBatchActions();
+            ExportImportCombo.ItemsSource = batchActionsForCreate.Cast<CmbBase>().ToList();
+            BatchActionsCombo.ItemsSource = batchActions.Cast<CmbBase>().ToList();
+            ParamTypeCombo.ItemsSource = _viewModel.Bindings.Cast<CmbBase>().ToList();
             // Checking the box raises its Checked handler, which refreshes the grid under the
             // filter once the grid is loaded.
             ShowExistingCheckBox.IsChecked = true;
@@ -191,7 +188,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
         }
 
         #region BUTTON EVENTS
-        private void btnClose_Click(object sender, RoutedEventArgs e) => GUtil.CloseCurWindow(this);
+        private void btnClose_Click(object sender, RoutedEventArgs e) => Close();
 
         private void btnPrevious_Click(object sender, RoutedEventArgs e) => AppTabs.SelectedIndex -= 1;
 
@@ -210,13 +207,13 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 }
                 // Invoking the delegate runs AfterApply, which refreshes the active tab's grids,
                 // before the operation itself runs.
-                _viewModel.CancelDgCellEditEvent();
-                _viewModel.ApplyOperation();
+                _viewModel.CancelDatagridCellEdit();
+                _viewModel.RaiseExternalEvent();
             }
             else if (AppTabs.SelectedIndex == 2 || AppTabs.SelectedIndex == 3)
             {
-                TransferViewModel.CancelDgCellEditEvent();
-                TransferViewModel.ApplyOperation();
+                TransferViewModel.CancelDatagridCellEdit();
+                TransferViewModel.RaiseExternalEvent();
             }
         }
 
@@ -233,8 +230,8 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 // Resets the shared header state to its defaults (message hidden, help shown,
                 // transfer menu off) before each tab turns on what it needs.
                 Globals.TransferContextMenu = false;
-                this.MessageText.Visibility = Visibility.Collapsed;
-                this.HelpLabel.Visibility = Visibility.Visible;
+                this.MessageText.Visibility = System.Windows.Visibility.Collapsed;
+                this.HelpLabel.Visibility = System.Windows.Visibility.Visible;
                 if (AppTabs.SelectedIndex == 0)
                 {
                     RefreshGrid();
@@ -244,12 +241,12 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 }
                 else if (AppTabs.SelectedIndex == 1)
                 {
-                    CategoryMapperView.ReloadUserControl();
+                    CategoryMapperView.RefreshGrid();
                 }
                 else if (AppTabs.SelectedIndex == 2)
                 {
-                    this.MessageText.Visibility = Visibility.Visible;
-                    this.HelpLabel.Visibility = Visibility.Collapsed;
+                    this.MessageText.Visibility = System.Windows.Visibility.Visible;
+                    this.HelpLabel.Visibility = System.Windows.Visibility.Collapsed;
                     // The Transform tab (2) calls AssignSharedParameter with true and the Family
                     // tab (3) calls it with false.
                     TransferViewModel.AssignSharedParameter(true);
@@ -262,8 +259,8 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 }
                 else if (AppTabs.SelectedIndex == 4)
                 {
-                    this.MessageText.Visibility = Visibility.Visible;
-                    this.HelpLabel.Visibility = Visibility.Collapsed;
+                    this.MessageText.Visibility = System.Windows.Visibility.Visible;
+                    this.HelpLabel.Visibility = System.Windows.Visibility.Collapsed;
                 }
                 InitializeScreen();
             }
@@ -292,7 +289,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
         {
             // The batch action is chosen from the combo's current selection; InitializeScreen then
             // resyncs the view model.
-            _viewModel.ApplyBatchAction(BatchActionsCombo);
+            _viewModel.BatchAction(BatchActionsCombo);
             InitializeScreen();
         }
         #region CONTEXT MENUS
@@ -302,7 +299,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
             // selection.
             if (ParametersGrid.SelectedItems.Count > 0)
             {
-                _viewModel.DuplicateParam(ParametersGrid.SelectedItems.Cast<ParameterInfo>().ToList());
+                _viewModel.DuplicateParameters(ParametersGrid.SelectedItems.Cast<ParameterInfo>().ToList());
             }
         }
 
@@ -310,7 +307,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
         {
             if (ParametersGrid.SelectedItems.Count > 0)
             {
-                _viewModel.RemoveParameter(ParametersGrid.SelectedItems.Cast<ParameterInfo>().ToList());
+                _viewModel.DeleteParameters(ParametersGrid.SelectedItems.Cast<ParameterInfo>().ToList());
             }
         }
 
@@ -363,7 +360,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
             {
                 // Any exception while locating or opening a menu is logged and not rethrown, so a
                 // right-click cannot end the window.
-                Logger.GetLogger().LogError(eee);
+                SessionState.LoggerInstance.LogError(eee);
             }
         }
 
@@ -375,13 +372,13 @@ namespace AlneNex.One.ParaManager.UI.Windows
         {
             // Ends any cell edit before export or import, so the data read reflects a settled
             // grid.
-            _viewModel.CancelDgCellEditEvent();
-            _viewModel.ExporterAndImporter(ExportImportCombo);
+            _viewModel.CancelDatagridCellEdit();
+            _viewModel.Export(ExportImportCombo);
         }
         #endregion
         private void btnNewParameter_Click(object sender, RoutedEventArgs e)
         {
-            var param = _viewModel.NewParameter();
+            var param = _viewModel.AddParameter();
             // Scrolls the grid so the newly created parameter is visible.
             ParametersGrid.ScrollIntoView(param);
             InitializeScreen();
@@ -389,7 +386,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
 
         private void txtCreateParametersSearch_TextChanged(object sender, TextChangedEventArgs e)
         {
-            _viewModel.CancelDgCellEditEvent();
+            _viewModel.CancelDatagridCellEdit();
             RefreshGrid();
         }
 
@@ -407,7 +404,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
         {
             // Passes a copy of the parameter list, with false as the last flag, to the shared cell
             // edit handling.
-            AppState2.HandleCellEditEnding(ParametersGrid, e, _viewModel.ParameterInfos.ToList(), false);
+            GridEditing.HandleCellEditEnding(ParametersGrid, e, _viewModel.Parameters.ToList(), false);
         }
 
 
@@ -418,7 +415,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
             {
                 // A click on one row's instance box copies that row's new state to every selected
                 // row.
-                ParametersGrid.SelectedItems.Cast<ParameterInfo>().ToList().ForEach(x => x.IsInstance = (bool)chb.IsChecked);
+                ParametersGrid.SelectedItems.Cast<ParameterInfo>().ToList().ForEach(x => x.Instance = (bool)chb.IsChecked);
                 InitializeScreen();
             }
         }
@@ -433,7 +430,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
             // and the show-existing filter leave visible.
             foreach (ParameterInfo item in ParametersGrid.Items)
             {
-                item.IsInstance = true;
+                item.Instance = true;
             }
             InitializeScreen();
         }
@@ -446,7 +443,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
             }
             foreach (ParameterInfo item in ParametersGrid.Items)
             {
-                item.IsInstance = false;
+                item.Instance = false;
             }
             InitializeScreen();
         }
@@ -471,7 +468,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
             {
                 // The edit is ended first because WPF rejects Refresh on a view that is in an edit
                 // transaction. Any exception that still occurs is logged below.
-                _viewModel.CancelDgCellEditEvent();
+                _viewModel.CancelDatagridCellEdit();
 
                 try
                 {
@@ -480,7 +477,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 }
                 catch (Exception ee)
                 {
-                    Logger.GetLogger().LogError(ee);
+                    SessionState.LoggerInstance.LogError(ee);
                 }
             }
         }
@@ -500,8 +497,8 @@ namespace AlneNex.One.ParaManager.UI.Windows
             {
                 if (sender is ComboBox cmb)
                 {
-                    _viewModel.SetDataTypeToSelectedParameters(ParametersGrid.SelectedItems.Cast<ParameterInfo>().ToList(), cmb);
-                    var parameterTypeParameters = ParametersGrid.SelectedItems.Cast<ParameterInfo>().Where(o => o.GetParameterData().Type == PDType.ParameterType);
+                    _viewModel.ChangeBindingByProperty(ParametersGrid.SelectedItems.Cast<ParameterInfo>().ToList(), cmb);
+                    var parameterTypeParameters = ParametersGrid.SelectedItems.Cast<ParameterInfo>().Where(o => o.SelectedDataType?.IsParamType == true);
                     // Tüm seçilen parametrelerde Project Parameter seçeneği var mı?
                     if (parameterTypeParameters.Any())
                     {
@@ -515,7 +512,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                                 item.SetCategoryInfo(familyTypeCategoriesWindow.GetSelectedCategory());
                                 // The category's ElementCategoryId is cast to BuiltInCategory to
                                 // fetch the Revit Category whose list is stored on the row.
-                                item.SetInsList(_doc.Settings.Categories.Get((BuiltInCategory)item.SetCategoryInfo().ElementCategoryId));
+                                item.SetInsList(_doc.Settings.Categories.get_Item((BuiltInCategory)item.SetCategoryInfo().ElementCategoryId));
                             }
                         }
                         else
@@ -528,7 +525,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                                 if (item.SetCategoryInfo() == null)
                                 {
                                     item.SetCategoryInfo(familyTypeCategoriesWindow.GetSelectedCategory());
-                                    item.SetInsList(_doc.Settings.Categories.Get((BuiltInCategory)item.SetCategoryInfo().ElementCategoryId));
+                                    item.SetInsList(_doc.Settings.Categories.get_Item((BuiltInCategory)item.SetCategoryInfo().ElementCategoryId));
                                 }
                             }
                         }
@@ -550,7 +547,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
             {
                 if (ParametersGrid.SelectedItems.Count > 1)
                 {
-                    _viewModel.SetDataTypeToSelectedParameters(ParametersGrid.SelectedItems.Cast<ParameterInfo>().ToList(), cmb);
+                    _viewModel.ChangeBindingByProperty(ParametersGrid.SelectedItems.Cast<ParameterInfo>().ToList(), cmb);
                 }
                 InitializeScreen();
             }
@@ -583,7 +580,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                                     {
                                         var cat = _doc.Settings.Categories.GenerateCategoryInfos()?.FirstOrDefault();
                                         gg.SetCategoryInfo(cat);
-                                        gg.SetInsList(_doc.Settings.Categories.Get((BuiltInCategory)gg.SetCategoryInfo().ElementCategoryId));
+                                        gg.SetInsList(_doc.Settings.Categories.get_Item((BuiltInCategory)gg.SetCategoryInfo().ElementCategoryId));
                                     }
                                 }
                                 InitializeScreen();
@@ -596,7 +593,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                     }
                 }
             }
-            ProperInitializeScreen(sender, e);
+            cmb_SelectionChanged(sender, e);
 
         }
         /// <summary>
@@ -620,7 +617,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
             var m = ParametersGrid.SelectedItem as ParameterInfo;
             if (e.Column.SortMemberPath == "ParameterModifiedName" && m != null)
             {
-                if (m.CheckIsShared() || m.IsSharedParameterDefinition())
+                if (m.IsSharedParameter || m.Definition is ExternalDefinition)
                 {
                     e.Cancel = true;
                 }
@@ -642,16 +639,16 @@ namespace AlneNex.One.ParaManager.UI.Windows
         /// </summary>
         private void TransformParameters_Loaded(object sender, RoutedEventArgs e)
         {
-            TransformView.MainWindow(this);
-            TransformView.ChangeUiBaseData(_uiDoc, TransferViewModel);
+            TransformView.CurrentMainWindow = this;
+            TransformView.BindInitialValues(_uiDoc, TransferViewModel);
         }
         private void FamilyParameters_Loaded(object sender, RoutedEventArgs e)
         {
-            FamilyView.SetApplicationDoc(TransferViewModel);
+            FamilyView.BindInitialValues(TransferViewModel);
         }
         private void CategoryMapper_Loaded(object sender, RoutedEventArgs e)
         {
-            CategoryMapperView.LoadData(_viewModel);
+            CategoryMapperView.Initialize(_viewModel);
         }
             
 
@@ -660,7 +657,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
         /// </summary>
         private void btnClear_Click(object sender, RoutedEventArgs e)
         {
-            TransferViewModel.SharedParameterFile_Click();
+            TransferViewModel.Clear();
         }
 
         /// <summary>
@@ -669,7 +666,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
         /// </summary>
         private void InitializeScreen()
         {
-            _viewModel.TransferAppFileToViewModel();
+            _viewModel.UpdateStatus();
         }
 
         /// <summary>
@@ -681,16 +678,16 @@ namespace AlneNex.One.ParaManager.UI.Windows
         {
             if (AppTabs.SelectedIndex == 0 || AppTabs.SelectedIndex == 1)
             {
-                AppState2.RefreshGridView(this.ParametersGrid);
-                AppState2.RefreshGridView(this.CategoryMapperView.ParametersGrid);
+                this.ParametersGrid.Items.Refresh();
+                this.CategoryMapperView.ParametersGrid.Items.Refresh();
             }
             else if (AppTabs.SelectedIndex == 2)
             {
-                AppState2.RefreshGridView(this.TransformView.parameterGrid);
+                this.TransformView.parameterGrid.Items.Refresh();
             }
             else if (AppTabs.SelectedIndex == 3)
             {
-                AppState2.RefreshGridView(this.FamilyView.ParameterGrid);
+                this.FamilyView.FamilyGrid.Items.Refresh();
             }
         }
         private void SharedParameters_Loaded(object sender, RoutedEventArgs e)

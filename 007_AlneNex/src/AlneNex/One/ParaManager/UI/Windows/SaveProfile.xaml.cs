@@ -80,7 +80,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 return true;
             }
             if (!string.IsNullOrWhiteSpace(NameBox.Text))
-                ErrorText.Text = ParaManagerStrings.AlreadyExistWarning;
+                ErrorText.Text = AlneNex.One.LanguageDictionary.LangDictCommon.ThisNameAlreadyExists;
 
 
 

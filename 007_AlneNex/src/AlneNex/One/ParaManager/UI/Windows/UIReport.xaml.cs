@@ -5,7 +5,6 @@
  * action column for family reports. Export runs only when the grid has rows and a path comes back,
  * and it opens a completion dialog once the file is written.
  */
-using AlneNex.One.Commons.FileUtilities;
 using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.ParaManager.Core.Models.Enums;

@@ -9,9 +9,11 @@ namespace AlneNex.One.ParaManager.Core.Models.Enums;
 public enum UpdateStates
 {
     ToCreate,
+    New = ToCreate,
     ToDelete,
     ToDuplicate,
     Existing,
     Modified,
-    UpdateType
+    UpdateType,
+    Missed
 }

@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.WindowControl;
-using AlneNex.One.ParaManager.ParaManager.Settings;
 using AlneNex.One.ParaManager.ParaManager.ViewModels.SharedParameterEditorViewModel;
 using AlneNex.One.ParaManager.Models;
 

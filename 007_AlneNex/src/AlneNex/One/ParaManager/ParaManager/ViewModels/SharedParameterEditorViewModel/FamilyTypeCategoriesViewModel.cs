@@ -8,7 +8,6 @@
  */
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.Models;
-using AlneNex.One.ParaManager.GlobalCenter;
 using AlneNex.One.ParaManager.Models;
 using AlneNex.One.UIBehaviours.Extensions;
 using Support;
@@ -21,7 +20,7 @@ using System.Windows.Data;
 
 namespace AlneNex.One.ParaManager.ParaManager.ViewModels.SharedParameterEditorViewModel
 {
-    public partial class FamilyTypeCategoriesViewModel : Commons.ViewModels.ViewModelBase
+    public partial class FamilyTypeCategoriesViewModel : AlneNex.One.Commons.ViewModels.ViewModelBase
     {
         private string searchText;
         private List<CategoryInfo> categoriesList;
@@ -33,7 +32,7 @@ namespace AlneNex.One.ParaManager.ParaManager.ViewModels.SharedParameterEditorVi
             if (UiRibbonViewModel.FamilyTypeCategories == null)
             {
                 // Cast is lazy, so each query below enumerates the settings categories again.
-                var categories = Page.GlobalConfig.Settings.Categories.Cast<Category>();
+                var categories = Support.SessionState.Doc.Settings.Categories.Cast<Category>();
 
                 // The name ordering here is lost once the final DisplayName sort runs.
                 var orderdCategories = categories.Where(a => a.AllowsBoundParameters).OrderBy(a => a.Name).ToList();
@@ -185,7 +184,7 @@ namespace AlneNex.One.ParaManager.ParaManager.ViewModels.SharedParameterEditorVi
         public AlneNex.One.Commons.Models.CommandBase OkCommand
         {
             // Each read creates a new RelayCommand, guarded by CanProceed.
-            get { return new RelayCommand(Execute, CanProceed); }
+            get { return new AlneNex.One.Commons.Models.CommandBase(Execute, CanProceed); }
         }
 
         /// <summary>
@@ -199,8 +198,8 @@ namespace AlneNex.One.ParaManager.ParaManager.ViewModels.SharedParameterEditorVi
                 FamilyTypeCategorySelected(SelectedCategory);
             }
             
-            UiWindowHelper.SetDialogResult(Window, true);
-            Window?.BringWindowToTop();
+            Window.DialogResult = true;
+            Window?.Activate();
         }
 
 

@@ -1,0 +1,163 @@
+using System.IO;
+using System.Linq;
+using AlneNex.One.ParaManager;
+using AlneNex.One.ParaManager.Core.Models.Enums;
+using AlneNex.One.ParaManager.Models;
+using AlneNex.One.Tests.Start;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using ClosedXML.Excel;
+using Support;
+using Xunit;
+
+namespace AlneNex.One.Tests.ParaManager;
+
+[Collection(RevitSession.Name)]
+public class ParaManagerTests
+{
+    private readonly UIApplication uiApp = new(new Autodesk.Revit.ApplicationServices.Application());
+
+    private Document Open(Document doc)
+    {
+        var uiDoc = uiApp.OpenDocument(doc);
+        GlobalProperties.IsFamilyDocument = doc.IsFamilyDocument;
+        _ = new SessionState(uiDoc);
+        return doc;
+    }
+
+    private static ParameterInfo NewRow(string name, bool instance, params BuiltInCategory[] categories)
+    {
+        var row = new ParameterInfo { Name = name, Instance = instance };
+        row.CheckForCategoriesChanges(row.Categories.Where(c => categories.Contains(c.BuiltInCategory)).ToList());
+        row.State = UpdateStates.ToCreate;
+        return row;
+    }
+
+    private static void Apply(params ParameterInfo[] rows)
+    {
+        CreateParameterEventHandler.Instance.ParametersToCreate = rows.ToList();
+        CreateParameterEventHandler.HandlerEvent.Raise();
+    }
+
+    [Fact]
+    public void Apply_creates_a_parameter_bound_to_its_categories()
+    {
+        var doc = Open(new Document("Project1"));
+        var row = NewRow("Fire Rating Class", true, BuiltInCategory.OST_Walls, BuiltInCategory.OST_Doors);
+
+        Apply(row);
+
+        var binding = (ElementBinding)doc.ParameterBindings.get_Item(row.Definition);
+        Assert.IsType<InstanceBinding>(binding);
+        Assert.Equal(new[] { "Doors", "Walls" }, binding.Categories.Cast<Category>().Select(c => c.Name).OrderBy(n => n));
+        Assert.Equal(UpdateStates.Existing, row.State);
+        Assert.Contains(ParameterFilters.GetParameters(doc), p => p.Name == "Fire Rating Class" && p.AssignedCategories == "Doors, Walls");
+    }
+
+    [Fact]
+    public void Apply_renames_a_family_parameter_given_a_prefix()
+    {
+        var doc = new Document("Chair", isFamilyDocument: true);
+        uiApp.OpenDocument(doc);
+        GlobalProperties.IsFamilyDocument = true;
+        doc.FamilyManager.NewType("Type 1");
+        var width = doc.FamilyManager.AddParameter("Width", GroupTypeId.Geometry, SpecTypeId.Length, false);
+        var row = new ParameterInfo(width.Definition) { KeyOfDefinition = width.Id.Value };
+
+        row.Name = "A_" + row.Name;
+        Assert.Equal(UpdateStates.Modified, row.State);
+        Apply(row);
+
+        Assert.Equal("A_Width", width.Definition.Name);
+        Assert.Null(doc.FamilyManager.get_Parameter("Width"));
+        Assert.Equal(UpdateStates.Existing, row.State);
+    }
+
+    [Fact]
+    public void Parameters_exported_to_a_workbook_come_back_with_the_workbook_changes()
+    {
+        var doc = Open(new Document("Project1"));
+        var path = Path.Combine(Path.GetTempPath(), "pm-" + System.Guid.NewGuid() + ".xlsx");
+        var exporter = new MacroExcelExporter(doc, SessionState.LoggerInstance);
+        var rows = new[] { NewRow("Rating", true, BuiltInCategory.OST_Walls), NewRow("Cost Code", false, BuiltInCategory.OST_Doors) };
+        rows[1].Description = "old";
+
+        exporter.ExportToExcel(rows.ToList(), path, false, false);
+        using (var workbook = new XLWorkbook(path))
+        {
+            var sheet = workbook.Worksheet(1);
+            var description = sheet.Row(1).CellsUsed().First(c => c.GetString() == "Description").Address.ColumnNumber;
+            sheet.Cell(3, description).Value = "new text";
+            workbook.Save();
+        }
+        var read = exporter.ImportPrametersFromExcel(path);
+
+        Assert.Equal(new[] { "Rating", "Cost Code" }, read.Select(p => p.Name));
+        Assert.Equal("new text", read[1].Description);
+        Assert.True(read[0].IsInstance);
+        Assert.False(read[1].IsInstance);
+        Assert.Equal("Walls", read[0].AssignedCategories);
+        Assert.All(read, p => Assert.Equal(UpdateStates.ToCreate, p.State));
+    }
+
+    [Fact]
+    public void Parameters_written_to_the_shared_parameter_file_are_read_back()
+    {
+        var doc = Open(new Document("Project1"));
+        var file = Path.Combine(Path.GetTempPath(), "pm-" + System.Guid.NewGuid() + ".txt");
+        File.WriteAllText(file, string.Empty);
+        doc.Application.SharedParametersFilename = file;
+        var rows = new[] { NewRow("Rating", true), NewRow("Area Code", false) };
+        rows[1].SelectedDiscipline = rows[1].Disciplines.First(d => d.Value == nameof(Disciplines.Common));
+        rows[1].SelectedDataType = rows[1].DataTypes.First(t => t.Key == SpecTypeId.Area);
+
+        new FamilyParamExcelExporter(doc, SessionState.LoggerInstance).ExportToShareFile(rows.ToList());
+        doc.Application.SharedParametersFilename = file;
+        var cancelled = false;
+        var read = new FamilyParamExcelExporter(doc, SessionState.LoggerInstance).ImportFromSharedFile(ref cancelled);
+
+        Assert.False(cancelled);
+        Assert.Contains("PARAM", File.ReadAllText(file));
+        Assert.Equal(new[] { "Area Code", "Rating" }, read.Select(p => p.Name).OrderBy(n => n));
+        Assert.Equal(SpecTypeId.Area, read.Single(p => p.Name == "Area Code").SelectedDataType.Key);
+        Assert.All(read, p => Assert.True(p.IsSharedParameter && System.Guid.TryParse(p.Guid, out _)));
+    }
+
+    [Fact]
+    public void The_command_takes_the_active_project_for_the_session_before_opening_its_window()
+    {
+        var doc = new Document("Project1");
+        uiApp.OpenDocument(doc);
+        Globals.ModelWindowIsClosed = true;
+        string message = null;
+
+        var command = (IExternalCommand)System.Activator.CreateInstance(typeof(SessionState).Assembly.GetType("AlneNex.One.ParaManager.Core.ExternalCommands.CommandParaManager", true));
+        var result = command.Execute(new ExternalCommandData(uiApp), ref message, new ElementSet());
+
+        Assert.Same(doc, SessionState.Doc);
+        Assert.False(GlobalProperties.IsFamilyDocument);
+        Assert.Contains(SessionState.Categories, c => c.Name == "Walls");
+        Assert.NotNull(CreateParameterEventHandler.HandlerEvent);
+        // The window is WPF, which this machine does not have: the command stops there.
+        Assert.Equal(Result.Failed, result);
+        Assert.Contains("PresentationFramework", message);
+    }
+
+    [Fact]
+    public void A_new_family_parameter_whose_name_the_family_has_is_refused()
+    {
+        var doc = new Document("Chair", isFamilyDocument: true);
+        uiApp.OpenDocument(doc);
+        GlobalProperties.IsFamilyDocument = true;
+        doc.FamilyManager.NewType("Type 1");
+        doc.FamilyManager.AddParameter("Width", GroupTypeId.Geometry, SpecTypeId.Length, false);
+        var row = NewRow("Width", false);
+
+        // The refusal goes to the report window, which is WPF: here the run stops there.
+        var stop = Record.Exception(() => Apply(row));
+
+        Assert.IsType<FileNotFoundException>(stop);
+        Assert.Single(doc.FamilyManager.Parameters.Cast<FamilyParameter>(), p => p.Definition.Name == "Width");
+        Assert.Equal(UpdateStates.ToCreate, row.State);
+    }
+}
