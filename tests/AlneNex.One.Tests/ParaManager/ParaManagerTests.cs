@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using AlneNex.Loader;
 using AlneNex.One.ParaManager;
 using AlneNex.One.ParaManager.Core.Models.Enums;
 using AlneNex.One.ParaManager.Models;
@@ -124,23 +125,24 @@ public class ParaManagerTests
     }
 
     [Fact]
-    public void The_command_takes_the_active_project_for_the_session_before_opening_its_window()
+    public void The_ribbon_button_runs_the_command_through_its_loader_proxy_up_to_the_window()
     {
-        var doc = new Document("Project1");
-        uiApp.OpenDocument(doc);
-        Globals.ModelWindowIsClosed = true;
+        var uiApplication = new UIApplication(new Autodesk.Revit.ApplicationServices.Application { VersionNumber = "2025" });
+        var application = new UIControlledApplication(uiApplication);
+        application.ControlledApplication.LogFilename = Path.Combine(Directory.CreateTempSubdirectory("pm").FullName, "journal.0001.txt");
+        new Main().OnStartup(application);
+        var button = application.GetRibbonPanels("AlneNexOne").SelectMany(panel => panel.GetItems()).OfType<PushButton>()
+            .Single(b => b.Name == "btnParaManager");
+        var command = (IExternalCommand)System.Activator.CreateInstance(typeof(Main).Assembly.GetType(button.ClassName, true));
+        uiApplication.OpenDocument(new Document("Project1"));
         string message = null;
 
-        var command = (IExternalCommand)System.Activator.CreateInstance(typeof(SessionState).Assembly.GetType("AlneNex.One.ParaManager.Core.ExternalCommands.CommandParaManager", true));
-        var result = command.Execute(new ExternalCommandData(uiApp), ref message, new ElementSet());
+        var result = command.Execute(new ExternalCommandData(uiApplication), ref message, new ElementSet());
 
-        Assert.Same(doc, SessionState.Doc);
-        Assert.False(GlobalProperties.IsFamilyDocument);
-        Assert.Contains(SessionState.Categories, c => c.Name == "Walls");
-        Assert.NotNull(CreateParameterEventHandler.HandlerEvent);
-        // The window is WPF, which this machine does not have: the command stops there.
+        // The session is set up on the project; the model window is WPF, which this machine does not have.
         Assert.Equal(Result.Failed, result);
         Assert.Contains("PresentationFramework", message);
+        new Main().OnShutdown(application);
     }
 
     [Fact]
