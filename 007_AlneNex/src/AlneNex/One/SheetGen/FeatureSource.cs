@@ -95,7 +95,8 @@ public enum UpdateStates
     ToAdd,
     ToDuplicate,
     NameModified,
-    NumberModified
+    NumberModified,
+    NoChange
 }
 
 [Serializable]

@@ -100,6 +100,21 @@ public class FailedViewReport : SheetGenReport
     private string _viewType;
     private string _warning;
 
+    public FailedViewReport()
+    {
+    }
+
+    /// <summary>
+    /// A view that could not be duplicated in the given way.
+    /// </summary>
+    public FailedViewReport(ViewManagerView view, string duplication)
+    {
+        _viewName = view.ViewName;
+        _viewType = view.ViewTypeName;
+        _warning = string.Format(LangDictSG.ViewCanNotDuplicated, duplication);
+        ReportState = ReportStates.Warning;
+    }
+
     [Report("Report-ViewName", 150, DataGridLengthUnitType.Pixel)]
     public string ViewName
     {

@@ -31,6 +31,9 @@ public class ParametersManagerService
     private List<SelectionParameter> _hiddenSheetParameters = new();
     private List<SelectionParameter> _pinnedParameters = new();
     private List<SelectionParameter> _unpinnedParameters = new();
+    private bool _viewParametersLoaded;
+    private List<SelectionParameter> _selectedParameters = new();
+    private List<SelectionParameter> _availableParameters = new();
 
     public static ParametersManagerService Instance => _instance ??= new ParametersManagerService();
 
@@ -129,6 +132,56 @@ public class ParametersManagerService
     public void SetPlaceholderSetAvailableParameters(IEnumerable<SelectionParameter> parameters)
     {
         _unpinnedParameters = parameters.ToList();
+    }
+
+    /// <summary>
+    /// The view manager's columns: the view and project information parameters in use, in column
+    /// order.
+    /// </summary>
+    public List<SelectionParameter> SelectedParameters
+    {
+        get { EnsureViewParametersLoaded(); return _selectedParameters; }
+        set { EnsureViewParametersLoaded(); _selectedParameters = value; }
+    }
+
+    /// <summary>
+    /// The view and project information parameters the view manager offers but does not show.
+    /// </summary>
+    public List<SelectionParameter> AvailableParameters
+    {
+        get { EnsureViewParametersLoaded(); return _availableParameters; }
+        set { EnsureViewParametersLoaded(); _availableParameters = value; }
+    }
+
+    public List<SelectionParameter> AllViewParameters => SelectedParameters.Concat(AvailableParameters).ToList();
+
+    /// <summary>
+    /// Reads the parameters of the document's views and of its project information; the columns in
+    /// use keep those still offered, the others become available.
+    /// </summary>
+    public void LoadParameters(Document document)
+    {
+        _viewParametersLoaded = true;
+        var parameters = new List<SelectionParameter>();
+        foreach (var view in new FilteredElementCollector(document).OfClass(typeof(View)).Cast<View>().Where(v => v is not ViewSheet))
+            parameters.AddRange(ReadParameters(view, SelectionParameterType.Sheet).Where(p => !parameters.Contains(p)));
+        foreach (var parameter in parameters)
+            parameter.IsViewParameter = true;
+        if (document.ProjectInformation != null)
+            parameters.AddRange(ReadParameters(document.ProjectInformation, SelectionParameterType.ProjectInformation));
+
+        _selectedParameters = _selectedParameters.Where(parameters.Contains).Select(p => parameters.First(p.Equals)).ToList();
+        _availableParameters = parameters.Except(_selectedParameters).ToList();
+    }
+
+    private void EnsureViewParametersLoaded()
+    {
+        if (_viewParametersLoaded)
+            return;
+        _viewParametersLoaded = true;
+        var document = DocumentAccessProvider.Instance.CurrentDocument;
+        if (document != null)
+            LoadParameters(document);
     }
 
     private void EnsureLoaded()

@@ -4,7 +4,10 @@
  * the singleton's Reports, and Dispose unsubscribes. ExportToExcel picks the row type from the
  * first item of Reports.
  */
+using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.ViewModels;
@@ -52,6 +55,25 @@ public class ReportingService : BaseReportsViewModel
     protected override void Dispose(bool disposing)
     {
         EventAggregator.Instance.Unsubscribe<Report>(this, Context.ReportingService);
+    }
+
+    public void AddReports(ObservableCollection<Report> reports)
+    {
+        foreach (var report in reports)
+            Reports.Add(report);
+    }
+
+    /// <summary>
+    /// Writes the rows gathered so far to a new workbook in the folder; nothing is written when
+    /// there are none.
+    /// </summary>
+    public void WriteToExcelReport(DirectoryInfo folder)
+    {
+        var rows = Reports.OfType<SheetGenReport>().ToList();
+        if (rows.Count == 0)
+            return;
+        folder.Create();
+        ExcelGeneration.Generate(rows, Path.Combine(folder.FullName, $"Report_{DateTime.Now:yyyyMMdd_HHmmss_fff}.xlsx"));
     }
 
     private void onReportRow(Report report)

@@ -16,7 +16,7 @@ internal static partial class ElementFilters
     /// it; read-only parameters, parameters the sheet lacks and the skipped ids are left alone, and
     /// so are the number and the name, which the row holds itself and the job writes.
     /// </summary>
-    public static void SetSheetParameters(ViewSheet sheet, IEnumerable<ParameterModel> parameters, ISet<long> skippedIds)
+    public static void SetSheetParameters(Element sheet, IEnumerable<ParameterModel> parameters, ISet<long> skippedIds)
     {
         var sheetParameters = sheet.Parameters.Cast<Parameter>().ToList();
         foreach (var model in parameters)

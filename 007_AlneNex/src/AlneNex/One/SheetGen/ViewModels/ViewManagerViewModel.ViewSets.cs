@@ -15,8 +15,10 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using AlneNex.One.SheetGen.DI.Interfaces;
 using AlneNex.One.SheetGen.Models;
+using AlneNex.One.SheetGen.Models.Enums;
 using AlneNex.One.UIBehaviours.Extensions;
 using AlneNex.One.UIBehaviours.Models;
+using AlneNex.One.Commons.UI.Windows;
 using Support;
 using ViewSetStrings = AlneNex.One.SheetGen.Resources.ViewSets;
 
@@ -229,7 +231,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             // set name or Multiple, depending on what is checked.
             var noneSet = new ViewSheetSetInfo(ViewSetStrings.None, null);
             noneSet.IsChecked = false;
-            noneSet.IsVisible = true;
+            noneSet.IsHidden = false;
             sets.Insert(0, noneSet);
 
             // The per-view row has no element either; ViewSetClicked finds it by its position at
@@ -251,7 +253,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         {
             // Index 0 or a header option means there is nothing to do; the index is not reset on
             // this path.
-            if (SelectedSetActionIndex <= 0 || SelectedSetOption?.IsHeader == true)
+            if (SelectedSetActionIndex <= 0 || SelectedSetOption?.IsGroupHeader() == true)
             {
                 return;
             }
@@ -266,7 +268,7 @@ namespace AlneNex.One.SheetGen.ViewModels
                 }
                 catch (Exception)
                 {
-                    MessageDialog.Show(Resources.StringsCommon.PrintManagerOccupied, View, 400d);
+                    ShowMessage.Show(Resources.StringsCommon.PrintManagerOccupied, View, 400d);
                     return;
                 }
             }
@@ -291,7 +293,7 @@ namespace AlneNex.One.SheetGen.ViewModels
                         hasSchedules = true;
                     }
                 }
-                string actionName = SelectedSetOption?.Key;
+                string actionName = SelectedSetOption?.ActionName;
 
                 if (actionName == Resources.Enums.ViewSets.New)
                 {
@@ -300,7 +302,7 @@ namespace AlneNex.One.SheetGen.ViewModels
                     // The dialog gets the existing sets. Its SetName and SelectedSetOption decide
                     // below whether a new set is created or an existing set of that name is
                     // updated.
-                    newViewSetDialog.SetNames = Sets;
+                    newViewSetDialog.Sets = Sets;
                     bool? r = newViewSetDialog.ShowDialog();
                     if (r is true)
                     {
@@ -309,7 +311,7 @@ namespace AlneNex.One.SheetGen.ViewModels
                         printManager.PrintRange = PrintRange.Select;
                         ViewSheetSetting viewSheetSettings = printManager.ViewSheetSetting;
 
-                        if (newViewSetDialog.SelectedSetOption == NewViewSheetSetOption.CreateNew)
+                        if (newViewSetDialog.Mode == SavingMode.Save)
                         {
                             // For a new set, the views go into the in-session set first; the
                             // create event then receives SetName and this setting.
@@ -321,8 +323,8 @@ namespace AlneNex.One.SheetGen.ViewModels
                             // through TaskFinished.
                             CreateViewSheetSetEvent createEvent = new CreateViewSheetSetEvent
                             {
-                                SetName = newViewSetDialog.SetName,
-                                ViewSheetSetting = viewSheetSettings
+                                Name = newViewSetDialog.NewName,
+                                Setting = viewSheetSettings
                             };
                             createEvent.TaskFinished += reports => OnViewSheetSetTaskFinished(reports, hasSchedules);
                             ExternalEventDispatcher.Instance.AddHandler(createEvent);
@@ -333,15 +335,15 @@ namespace AlneNex.One.SheetGen.ViewModels
                             // Looks up the existing set by exact name; if no set matches, null is
                             // passed as the current set and to the update event.
                             ViewSheetSet viewSheetSet = ViewCacheFilters.GetElements<ViewSheetSet>(dbDoc)
-                                .FirstOrDefault(x => x.Name == newViewSetDialog.SetName);
+                                .FirstOrDefault(x => x.Name == newViewSetDialog.NewName);
                             viewSheetSettings.CurrentViewSheetSet = viewSheetSet;
 
                             UpdateViewSheetSetEvent updateEvent = new UpdateViewSheetSetEvent
                             {
-                                SetName = newViewSetDialog.SetName,
-                                Views = views,
-                                ViewSheetSet = viewSheetSet,
-                                ViewSheetSetting = viewSheetSettings
+                                Name = newViewSetDialog.NewName,
+                                Set = views,
+                                VSSet = viewSheetSet,
+                                Setting = viewSheetSettings
                             };
                             updateEvent.TaskFinished += reports => OnViewSheetSetTaskFinished(reports, hasSchedules);
                             ExternalEventDispatcher.Instance.AddHandler(updateEvent);
@@ -368,9 +370,9 @@ namespace AlneNex.One.SheetGen.ViewModels
 
                             AddToViewSheetSetEvent addEvent = new AddToViewSheetSetEvent
                             {
-                                SetName = SelectedSetToAddTo.Name,
-                                Views = views,
-                                ViewSheetSetting = viewSheetSetting
+                                Name = SelectedSetToAddTo.Name,
+                                Set = views,
+                                Setting = viewSheetSetting
                             };
                             addEvent.TaskFinished += reports => OnViewSheetSetTaskFinished(reports, hasSchedules);
                             ExternalEventDispatcher.Instance.AddHandler(addEvent);
@@ -379,14 +381,14 @@ namespace AlneNex.One.SheetGen.ViewModels
                     }
                     else
                     {
-                        MessageDialog.Show(Resources.StringsCommon.NoViewSheetSetsWarning, View, 250d);
+                        ShowMessage.Show(Resources.StringsCommon.NoViewSheetSetsWarning, View, 250d);
                     }
                 }
             }
             else
             {
                 // Reached when no view is checked, for either action.
-                MessageDialog.Show(Resources.NoViewSelectedWarning, View, 250d);
+                ShowMessage.Show(Resources.NoViewSelectedWarning, View, 250d);
             }
             // Back to 0, the value that the guard at the top treats as no action.
             SelectedSetActionIndex = 0;

@@ -20,6 +20,10 @@ using AlneNex.One.SheetGen.Models;
 using AlneNex.One.QuickViews.Models;
 using AlneNex.One.UIBehaviours.Extensions;
 using AlneNex.One.UIBehaviours.Models;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.Interfaces;
+using AlneNex.One.Commons.UI.Windows;
+using BrowserSupport;
 using Support;
 using ViewDuplicateOption = Autodesk.Revit.DB.ViewDuplicateOption;
 
@@ -167,12 +171,12 @@ namespace AlneNex.One.SheetGen.ViewModels
 
         private void SetViewTemplates()
         {
-            Logger.Instance.StartLogMessage();
+            GeneralFunction.GetService<ICustomLogger>()?.Enter();
             var viewTemplatesList = ViewCacheFilters.GetViewTemplates(dbDoc)
                 .Select(v => new ViewManagerView(v) { CurrentState = UpdateStates.Updated })
                 .ToList();
 
-            viewTemplatesList = viewTemplatesList.OrderBy(n => n.ViewName, new NaturalSortComparer()).ToList();
+            viewTemplatesList = viewTemplatesList.OrderBy(n => n.ViewName, new StringLogicalComparer()).ToList();
 
             // One entry per view type found among the templates, with the type's integer value as
             // Id. The comparer drops repeats, and the list is then sorted by Id.
@@ -216,7 +220,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             SelectedBatchActionsTemplate = BatchActionsTemplate[0];
             RefreshCounts();
 
-            Logger.Instance.EndLogMessage();
+            GeneralFunction.GetService<ICustomLogger>()?.Exit();
         }
 
         public void AssociateViewTemplate()
@@ -268,7 +272,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         [BindableMethod("ChangeInViewDiscipline")]
         public void ChangeInViewDiscipline(object sender)
         {
-            CheckBox checkBox = Extensions.FromObject<CheckBox>(sender);
+            CheckBox checkBox = sender as CheckBox;
             ViewDiscipline.FilterViews(checkBox, ViewDiscipline, Resources.StringsCommon.All);
         }
         /// <summary>
@@ -278,7 +282,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         [BindableMethod("ChangeInViewType")]
         public void ChangeInViewType(object sender)
         {
-            CheckBox checkBox = Extensions.FromObject<CheckBox>(sender);
+            CheckBox checkBox = sender as CheckBox;
             ViewFilterType.FilterViews(checkBox, ViewFilterType, Resources.StringsCommon.AllTypes);
         }
         /// <summary>
@@ -319,7 +323,7 @@ namespace AlneNex.One.SheetGen.ViewModels
                 // is matched.
                 if (!string.IsNullOrEmpty(SearchText))
                 {
-                    result = TextMatcher.Contains(viewManagerView.ViewName, SearchText);
+                    result = viewManagerView.ViewName.ContainsIgnoreCase(SearchText);
                 }
             }
 
@@ -351,7 +355,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             if (!chosen.Any())
             {
                 SelectedBatchTemplateIndex = 0;
-                MessageDialog.Show(Resources.StringsCommon.NoViewSelected, View, 250d);
+                ShowMessage.Show(Resources.StringsCommon.NoViewSelected, View, 250d);
                 return;
             }
 

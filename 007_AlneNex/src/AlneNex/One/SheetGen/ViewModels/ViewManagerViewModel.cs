@@ -21,6 +21,8 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.UI.UserControls;
 using AlneNex.One.Commons.UI.Windows;
@@ -32,6 +34,7 @@ using AlneNex.One.QuickViews.Models;
 using AlneNex.One.SheetGen.Services;
 using AlneNex.One.UIBehaviours.Extensions;
 using AlneNex.One.UIBehaviours.Models;
+using BrowserSupport;
 using Support;
 
 namespace AlneNex.One.SheetGen.ViewModels
@@ -123,9 +126,9 @@ namespace AlneNex.One.SheetGen.ViewModels
         #region Cstor
         public ViewManagerViewModel(Window wnd)
         {
-            Logger.Instance.StartLogMessage();
-            this.uiDoc = DocumentAccessProvider.Instance.UiDocument;
-            this.dbDoc = DocumentAccessProvider.Instance.Document;
+            GeneralFunction.GetService<ICustomLogger>()?.Enter();
+            this.uiDoc = DocumentAccessProvider.Instance.CurrentUIDocument;
+            this.dbDoc = DocumentAccessProvider.Instance.CurrentDocument;
             this.View = wnd;
 
             // RefreshCounts is registered with the selection notifier so that selection changes
@@ -140,7 +143,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             Init();
             SetViewSets();
             _renamingEditor = new ViewRenamingEditor(new ViewRenamingService());
-            Logger.Instance.EndLogMessage();
+            GeneralFunction.GetService<ICustomLogger>()?.Exit();
         }
         #endregion
 
@@ -235,7 +238,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             // Acts on the checked rows of the passed collection, not on the grid selection.
             if (!views.Any(n => n.IsChecked is true))
             {
-                MessageDialog.Show(Resources.Warning_NoViewIsSelected, View, 250d);
+                ShowMessage.Show(Resources.Warning_NoViewIsSelected, View, 250d);
                 return;
             }
 
@@ -718,11 +721,11 @@ namespace AlneNex.One.SheetGen.ViewModels
         /// </summary>
         private void Init()
         {
-            Logger.Instance.StartLogMessage();
+            GeneralFunction.GetService<ICustomLogger>()?.Enter();
             var viewsList = ViewCacheFilters.GetViews(dbDoc);
 
             var list = viewsList.Select(v => new ViewManagerView(v) { CurrentState = UpdateStates.Updated }).ToList();
-            list = list.OrderBy(n => n.ViewName, new NaturalSortComparer()).ToList();
+            list = list.OrderBy(n => n.ViewName, new StringLogicalComparer()).ToList();
             // View type entries: one per type with its integer value as Id, sorted by Id, with the
             // All types entry at Id 0 in front.
             var vtypes = list.Select(x => new SelectionNamedItem((int)x.ViewType, x.ViewTypeName)).Distinct(new SelectionItemComparer()).ToList();
@@ -756,8 +759,8 @@ namespace AlneNex.One.SheetGen.ViewModels
             RefreshCounts();
 
             // Every known parameter, which OnMenuItemSelected and OpenParametersWindow work from.
-            this.ViewParameters = new ObservableCollection<SelectionParameter>(ParametersManagerService.Instance.AllParameters);
-            Logger.Instance.EndLogMessage();
+            this.ViewParameters = new ObservableCollection<SelectionParameter>(ParametersManagerService.Instance.AllViewParameters);
+            GeneralFunction.GetService<ICustomLogger>()?.Exit();
         }
 
         private void PProfileLoadedVM(object payload)
@@ -765,16 +768,16 @@ namespace AlneNex.One.SheetGen.ViewModels
             // Reloads the parameter lists from the document. Any reports gathered meanwhile are
             // shown and then cleared when their window closes.
             ParametersManagerService.Instance.LoadParameters(dbDoc);
-            if (ReportsManager.Instance.Reports.Any())
+            if (ReportingService.Instance.Reports.Any())
             {
-                ReportsWindow window = new ReportsWindow(ReportsManager.Instance, false);
+                ReportsWindow window = new ReportsWindow(ReportingService.Instance, false);
                 window.Owner = View;
-                window.Closed += (sender, e) => ReportsManager.Instance.Reports.Clear();
+                window.Closed += (sender, e) => ReportingService.Instance.Reports.Clear();
                 window.ShowDialog();
             }
             // The parameter list, the row models and the columns are rebuilt from the reloaded
             // service, and the counters are recomputed.
-            this.ViewParameters = new ObservableCollection<SelectionParameter>(ParametersManagerService.Instance.AllParameters);
+            this.ViewParameters = new ObservableCollection<SelectionParameter>(ParametersManagerService.Instance.AllViewParameters);
             PopulateParameters();
             RefreshCounts();
         }
@@ -790,7 +793,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         [BindableMethod("ViewChecked")]
         public void ViewChecked(object sender)
         {
-            CheckBox CB = Extensions.FromObject<CheckBox>(sender);
+            CheckBox CB = sender as CheckBox;
             foreach (var item in SelectedViews)
             {
                 if (item != null)
@@ -861,7 +864,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             }
             catch (Exception ex)
             {
-                Logger.Instance.LogError(ex);
+                GeneralFunction.GetService<ICustomLogger>()?.Error(ex);
             }
 
         }
@@ -898,9 +901,9 @@ namespace AlneNex.One.SheetGen.ViewModels
             // Service parameters still marked IsSelected are kept and joined with the newly marked
             // ones, and Union drops repeats. Everything else in ViewParameters becomes available,
             // and the columns are rebuilt.
-            List<SelectionParameter> selected = ViewParameters.Where(x => x.IsSelected).ToList();
+            List<SelectionParameter> selected = ViewParameters.Where(x => x.IsChecked).ToList();
             ParametersManagerService.Instance.SelectedParameters = ParametersManagerService.Instance.SelectedParameters
-                .Where(x => x.IsSelected)
+                .Where(x => x.IsChecked)
                 .Union(selected)
                 .ToList();
             ParametersManagerService.Instance.AvailableParameters = ViewParameters.Except(selected).ToList();
@@ -934,8 +937,8 @@ namespace AlneNex.One.SheetGen.ViewModels
                 {
                     // Matches the search text in the view name or in any parameter value converted
                     // to text.
-                    result = TextMatcher.Contains(v.ViewName, this.SearchText)
-                        || v.ViewParameters.Any(x => TextMatcher.Contains(Convert.ToString(x.Value), search));
+                    result = v.ViewName.ContainsIgnoreCase(this.SearchText)
+                        || v.Parameters.Any(x => Convert.ToString(x.Value).ContainsIgnoreCase(search));
                 }
             }
 
@@ -950,7 +953,7 @@ namespace AlneNex.One.SheetGen.ViewModels
                     var checkedSets = this.ViewSets.Skip(2).Where(n => n.IsChecked).ToList();
                     if (checkedSets.Count > 0)
                     {
-                        result = checkedSets.Any(n => n.Items.Select(x => x.ElementId.Value).Contains(v.Id));
+                        result = checkedSets.Any(n => n.Items.Select(x => x.Item.Id.Value).Contains(v.Id));
                     }
                 }
             }
@@ -1000,7 +1003,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             if (chosen.Count == 0)
             {
                 SelectedBatchIndex = 0;
-                MessageDialog.Show(Resources.StringsCommon.NoViewSelected, View, 250d);
+                ShowMessage.Show(Resources.StringsCommon.NoViewSelected, View, 250d);
                 return;
             }
 
@@ -1042,7 +1045,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         private bool YesNoDialogOpener(List<ViewManagerView> views, string message)
         {
             IYesNoDialog dialog = ContainerHolder.SecondaryContainer.GetService<IYesNoDialog>(false);
-            dialog.MessageHeader = message;
+            dialog.Message = message;
             dialog.Owner = View;
 
             bool? result = dialog.ShowDialog();
@@ -1163,14 +1166,14 @@ namespace AlneNex.One.SheetGen.ViewModels
             List<ViewManagerView> chosen = views.Where(x => x.IsChecked == true).ToList();
             if (chosen.Count < 1)
             {
-                MessageDialog.Show(Resources.StringsCommon.Warning_NoViewIsSelected, View, 250d);
+                ShowMessage.Show(Resources.StringsCommon.Warning_NoViewIsSelected, View, 250d);
                 return;
             }
 
             // The editor gets every row of the passed collection and, separately, the checked
             // ones; the dialog's result is not used here.
-            _renamingEditor.AllSelectedViews = views.ToList();
-            _renamingEditor.ChosenViews = chosen;
+            _renamingEditor.AllViews = views.ToList();
+            _renamingEditor.ItemsToHandle = chosen;
 
             IBuilderWindow dialog = ContainerHolder.SecondaryContainer.GetService<IBuilderWindow>(false);
             dialog.DataContext = _renamingEditor;
@@ -1194,7 +1197,7 @@ namespace AlneNex.One.SheetGen.ViewModels
                 // Gathers the project information parameters marked Modified from all the given
                 // views; Distinct removes the same object when several views list it.
                 List<ParameterModel> modifiedProjectParameters = views
-                    .SelectMany(x => x.ViewParameters.Where(p => p is ProjectInformationParameterModel info && info.CurrentState == UpdateStates.Modified))
+                    .SelectMany(x => x.Parameters.Where(p => p is ProjectInformationParameterModel info && info.Status == UpdateStates.Modified))
                     .Distinct()
                     .ToList();
 
@@ -1233,9 +1236,9 @@ namespace AlneNex.One.SheetGen.ViewModels
             }
             catch (Exception ex)
             {
-                // Failures are logged and also passed to ErrorReporter.
-                Logger.Instance.LogError(ex);
-                ErrorReporter.Instance.Report(ex, true);
+                // Failures are logged and also shown.
+                GeneralFunction.GetService<ICustomLogger>()?.Error(ex);
+                ShowMessage.Show(ex.Message, View, 250d);
             }
         }
         /// <summary>
@@ -1253,16 +1256,16 @@ namespace AlneNex.One.SheetGen.ViewModels
             {
                 if (reports.Count > 0)
                 {
-                    ReportsManager.Instance.AddReports(reports);
+                    ReportingService.Instance.AddReports(reports);
                     undoTrashed = false;
-                    ReportsManager.Instance.WriteToExcelReport(new DirectoryInfo(ReportPaths.ViewListReports));
+                    ReportingService.Instance.WriteToExcelReport(new DirectoryInfo(ReportPaths.ViewListReports));
 
-                    ReportsWindow window = new ReportsWindow(ReportsManager.Instance, false);
+                    ReportsWindow window = new ReportsWindow(ReportingService.Instance, false);
                     window.Owner = View;
                     window.Closed += (sender, e) =>
                     {
-                        ReportsManager.Instance.Reports.Clear();
-                        ReportsManager.Instance.WriteToExcelReport(new DirectoryInfo(ReportPaths.ReportsArchive));
+                        ReportingService.Instance.Reports.Clear();
+                        ReportingService.Instance.WriteToExcelReport(new DirectoryInfo(ReportPaths.ReportsArchive));
                     };
                     window.ShowDialog();
                 }
@@ -1312,7 +1315,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             }
             catch (Exception excep)
             {
-                Logger.Instance.LogError(excep);
+                GeneralFunction.GetService<ICustomLogger>()?.Error(excep);
                 return;
             }
 
@@ -1330,7 +1333,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         {
             // Groups the imported parameters by their SelectionParameter.
             var grouped = sValues
-                .GroupBy(n => n.Key.SelectionParameter)
+                .GroupBy(n => n.Key.Parameter)
                 .ToDictionary(n => n.Key, n => n.ToDictionary(x => x.Key, x => x.Value));
 
             foreach (var group in grouped)
@@ -1374,7 +1377,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             List<ViewManagerView> chosen = ViewsView.Cast<ViewManagerView>().Where(x => x.IsChecked).ToList();
             if (chosen.Count == 0)
             {
-                MessageDialog.Show(Resources.StringsCommon.Warning_NoViewIsSelected, View, 250d);
+                ShowMessage.Show(Resources.StringsCommon.Warning_NoViewIsSelected, View, 250d);
                 return;
             }
 
@@ -1392,7 +1395,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             IParameterManager dialog = ContainerHolder.SecondaryContainer.GetService<IParameterManager>(false);
             dialog.DataContext = this;
             dialog.Owner = View;
-            dialog.Initialize();
+            dialog.Init();
 
             // Working copies are built from the service lists; the available view sorts by Type,
             // then Name, and hides rows through SelectionParameterFilter.
@@ -1421,7 +1424,7 @@ namespace AlneNex.One.SheetGen.ViewModels
 
         private void SelectedParameterChecked(SelectionParameter parameter)
         {
-            parameter.Checked = TempUsedParams.Any(x => x.GUID == parameter.GUID);
+            parameter.IsChecked = TempUsedParams.Any(x => x.Equals(parameter));
         }
 
         #endregion
@@ -1465,7 +1468,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         /// </summary>
         private void PopulateParameters()
         {
-            Logger.Instance.StartLogMessage();
+            GeneralFunction.GetService<ICustomLogger>()?.Enter();
             // Each view gets a model for every used parameter it lacks, of the project information
             // or the view kind. A view with no document element keeps that model without a value.
             foreach (ViewManagerView view1 in Views)
@@ -1497,9 +1500,9 @@ namespace AlneNex.One.SheetGen.ViewModels
 
                         // The value comes from the element parameter that FindParameter matches to
                         // the new model.
-                        Parameter p = ElementFilters.FindParameter(result, entries);
+                        Parameter p = result.Find(entries);
 
-                        ParameterValueUpdater.UpdateValueRelatedToType(result, p, @object, view1);
+                        result.SetValue(p, @object, view1);
                     }
                 }
 
@@ -1520,13 +1523,13 @@ namespace AlneNex.One.SheetGen.ViewModels
                 // through its IsScopeBoxEnabled.
                 if (paramName != "")
                 {
-                    Tuple<DataGridTemplateColumn, FrameworkElementFactory> column = Functions.ConstructInlineColumn(indx, selectedItem, paramName, View, true, false);
+                    var column = Functions.ConstructInlineColumn(indx, selectedItem, paramName, View, true, false);
 
-                    if (selectedItem.IsViewTemplateParameter)
+                    if (selectedItem.IsViewTemplate())
                     {
                         column.Item2.SetValue(UIElement.IsEnabledProperty, new System.Windows.Data.Binding("IsViewTemplateEnabled"));
                     }
-                    else if (selectedItem.IsScheduleParameter)
+                    else if (selectedItem.IsScopeBox())
                     {
                         column.Item2.SetValue(UIElement.IsEnabledProperty, new System.Windows.Data.Binding("IsScopeBoxEnabled"));
                     }
@@ -1555,7 +1558,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             // The whole column list is replaced, and then the filter re-runs.
             ColumnCollection = new ObservableCollection<DataGridColumn>(row);
             RefreshViews();
-            Logger.Instance.EndLogMessage();
+            GeneralFunction.GetService<ICustomLogger>()?.Exit();
         }
 
         /// <summary>
@@ -1621,7 +1624,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         {
             if (view1.IsTemplate)
             {
-                ViewTemplates.AddNew(newView);
+                ViewTemplates.Add(newView);
                 return;
             }
 
@@ -1629,15 +1632,15 @@ namespace AlneNex.One.SheetGen.ViewModels
             // that has a match among the source's parameters. Template copies are added without
             // this step.
             newView.AssignedViewTemplate = view1.AssignedViewTemplate;
-            foreach (ParameterModel param in newView.ViewParameters)
+            foreach (ParameterModel param in newView.Parameters)
             {
-                ParameterModel source = ProjectInfoFilters.FindMatching(view1.ViewParameters, param);
+                ParameterModel source = view1.Parameters.FirstOrDefault(p => p.Equals(param));
                 if (source != null)
                 {
-                    ParameterValueUpdater.CopyValues(param, source, newView.MainViewId, newView.AssignedViewTemplate);
+                    param.SetValue(source, newView.IsViewTemplateControlEnabled(), newView.IsScopeBoxControlEnabled());
                 }
             }
-            Views.AddNew(newView);
+            Views.Add(newView);
         }
 
         private void AssignUniqueName(ViewManagerView view)
@@ -1659,7 +1662,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             // The copy is a deep clone marked ToDuplicate. ViewName uses the cleaned name and
             // NewViewName the source's unchanged name, each followed by - Copy; AssignUniqueName
             // then adds the number to ViewName only.
-            ViewManagerView newView = Commons.ExtensionMethods.DeepCloneViewModel.Clone(view);
+            ViewManagerView newView = view.Clone();
             newView.CurrentState = UpdateStates.ToDuplicate;
             newView.ViewDuplicateOptionType = dupOption;
             newView.ViewName = name + " - Copy";
@@ -1730,16 +1733,16 @@ namespace AlneNex.One.SheetGen.ViewModels
                 // The report names the option; plain duplication is labelled with a period.
                 string name = DiscriminatedDuplicationType(dupOption);
 
-                ReportsManager.Instance.AddReports(
+                ReportingService.Instance.AddReports(
                     new ObservableCollection<Report>(failedViews.Select(x => new FailedViewReport(x, name))));
-                ReportsManager.Instance.WriteToExcelReport(new DirectoryInfo(ReportPaths.ViewListReports));
+                ReportingService.Instance.WriteToExcelReport(new DirectoryInfo(ReportPaths.ViewListReports));
 
-                ReportsWindow window = new ReportsWindow(ReportsManager.Instance, false);
+                ReportsWindow window = new ReportsWindow(ReportingService.Instance, false);
                 window.Owner = View;
                 window.Closed += (sender, e) =>
                 {
-                    ReportsManager.Instance.Reports.Clear();
-                    ReportsManager.Instance.WriteToExcelReport(new DirectoryInfo(ReportPaths.ReportsArchive));
+                    ReportingService.Instance.Reports.Clear();
+                    ReportingService.Instance.WriteToExcelReport(new DirectoryInfo(ReportPaths.ReportsArchive));
                 };
                 window.ShowDialog();
             }
@@ -1851,7 +1854,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             {
                 IYesNoDialog dialog = ContainerHolder.SecondaryContainer.GetService<IYesNoDialog>(false);
                 dialog.Owner = View;
-                dialog.MessageHeader = Resources.StringsCommon.OpenManyViewsWarning;
+                dialog.Message = Resources.StringsCommon.OpenManyViewsWarning;
                 dialog.Width = 250d;
                 bool? result = dialog.ShowDialog();
                 if (result == false)
