@@ -101,6 +101,7 @@ public static class SheetGenServices
         container.RegisterTransient<IDuplicateSheet, DuplicateSheetWindow>();
         container.RegisterTransient<IDuplicateSheetBulk, DuplicateSheetWindow>();
         container.RegisterTransient<IDuplicateView, DuplicateViewWindow>();
+        container.RegisterTransient<IParameterManager, ManageParameters>();
         container.RegisterTransient<ILoadData, LoadData>();
 
         // The screens.

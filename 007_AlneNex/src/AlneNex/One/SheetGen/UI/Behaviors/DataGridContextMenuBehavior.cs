@@ -11,6 +11,8 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
 using AlneNex.One.Commons.Attributes;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.Commons.Logs;
 using AlneNex.One.Commons.UI.UserControls;
 using Microsoft.Xaml.Behaviors;
@@ -104,7 +106,7 @@ namespace AlneNex.One.SheetGen.UI.Behaviors
             {
                 // Any exception in the tree walk or the lookup is logged instead of escaping the
                 // input handler.
-                Logger.LogException(ex);
+                GeneralFunction.GetService<ICustomLogger>()?.Error(ex);
             }
         }
     }

@@ -143,6 +143,20 @@ namespace AlneNex.One.SheetGen.UI.Behaviors
         }
 
         /// <summary>
+        /// Takes the keys of the Keys text, separated by commas, as the keys that run the command;
+        /// names that are no key are passed over.
+        /// </summary>
+        private void ParseKeyString(string keys)
+        {
+            keyDowns.Clear();
+            foreach (var name in (keys ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
+            {
+                if (ParseKeyString(name, out Key key))
+                    keyDowns.Add(key);
+            }
+        }
+
+        /// <summary>
         /// Turns one key name into a Key value. A single digit gets a D prefix, since the Key enum
         /// names the top-row digits D0 to D9, so "5" gives Key.D5. Any other text is parsed
         /// case-insensitively, so "a" gives Key.A and "enter" gives Key.Enter. An unknown name

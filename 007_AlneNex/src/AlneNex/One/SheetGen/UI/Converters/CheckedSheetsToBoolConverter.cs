@@ -18,10 +18,10 @@ namespace AlneNex.One.SheetGen.UI.Converters
                 return false;
 
             if (value is List<SheetInfo> sheets)
-                return sheets.Any(a => a.IsMarked);
+                return sheets.Any(a => a.Selected);
 
             if (value is System.Collections.ObjectModel.ObservableCollection<ViewManagerView> views)
-                return views.Any(a => a.IsMarked);
+                return views.Any(a => a.IsChecked);
 
             return false;
         }
