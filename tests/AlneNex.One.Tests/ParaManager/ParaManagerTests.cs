@@ -125,7 +125,7 @@ public class ParaManagerTests
     }
 
     [Fact]
-    public void The_ribbon_button_runs_the_command_through_its_loader_proxy_up_to_the_window()
+    public void The_ribbon_button_runs_the_command_through_its_loader_proxy_and_a_refused_licence_ends_it()
     {
         var uiApplication = new UIApplication(new Autodesk.Revit.ApplicationServices.Application { VersionNumber = "2025" });
         var application = new UIControlledApplication(uiApplication);
@@ -139,9 +139,9 @@ public class ParaManagerTests
 
         var result = command.Execute(new ExternalCommandData(uiApplication), ref message, new ElementSet());
 
-        // The session is set up on the project; the model window is WPF, which this machine does not have.
-        Assert.Equal(Result.Failed, result);
-        Assert.Contains("PresentationFramework", message);
+        // The licence stand-in refuses, so the command ends before its session and window.
+        Assert.Equal(Result.Cancelled, result);
+        Assert.Contains("licence", message);
         new Main().OnShutdown(application);
     }
 
