@@ -1,6 +1,6 @@
 /*
- * Holds a shared selector that maps a Panel to its name through SingletonHolder423.GetPanelName,
- * next to a static Func slot of the same type.
+ * Holds a shared selector that maps a Panel to its name, next to a static Func slot of the same
+ * type.
  */
 using System;
 using AlneNex.One.PanelLink.Models;
@@ -14,11 +14,11 @@ internal static class PanelHelpers
     {
         public static Func<Panel, string> PanelNameSelector;
 
-        public static readonly PanelNameSelectors DefaultPanelNameSelectors = InstanceHolder3585.CreatePanelNameSelectors();
+        public static readonly PanelNameSelectors DefaultPanelNameSelectors = new PanelNameSelectors();
 
         internal string SelectPanelName(Panel a)
         {
-            return SingletonHolder423.GetPanelName(a);
+            return a.Name;
         }
     }
 }

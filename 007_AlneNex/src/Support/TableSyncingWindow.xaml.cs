@@ -1,8 +1,7 @@
 /*
  * Keeps static text and number fields, a private property bag for one spreadsheet export, and a
- * filter that recognizes the sheet named Body. The filter reads an ExcelSheetInfo's name through
- * SingletonHolder146.GetSheetName and tests it against the literal "Body" with
- * Singleton258.IsPropertyNamed. The static predicate slot has the matching type and stays null
+ * filter that recognizes the sheet named Body. The filter tests an ExcelSheetInfo's sheet name
+ * against the literal "Body". The static predicate slot has the matching type and stays null
  * until something assigns it.
  */
 using System;
@@ -90,11 +89,11 @@ internal static class SheetExportState
     {
         public static Predicate<ExcelSheetInfo> IsBodySheetPredicate;
 
-        public static readonly BodySheetFilters DefaultBodySheetFilters = InstanceHolder2415.CreateBodySheetFilters();
+        public static readonly BodySheetFilters DefaultBodySheetFilters = new BodySheetFilters();
 
         internal bool IsBodySheet(ExcelSheetInfo a)
         {
-            return Singleton258.IsPropertyNamed(SingletonHolder146.GetSheetName(a), "Body");
+            return a.SheetName == "Body";
         }
     }
 }

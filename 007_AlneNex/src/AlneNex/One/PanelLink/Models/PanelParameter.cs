@@ -3,7 +3,7 @@
  * classes it as a header, an ordinary value or an image.
  */
 using Autodesk.Revit.DB;
-using AlneNex.One.SheetLink.Models;
+using AlneNex.One.SheetGen.Models;
 
 namespace AlneNex.One.PanelLink.Models
 {
