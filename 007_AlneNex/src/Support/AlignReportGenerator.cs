@@ -2,10 +2,10 @@
  * Turns the per-operation results of an alignment run (scope box, main view alignment, alternate
  * view alignment and title alignment) into one flat list of per-view error and warning reports.
  * Callers set ReferenceView and TargetViews, then call GenerateAlignFailureReports, which matches
- * each result's LinkedElementId against the target views and drops any result it cannot match.
+ * each failed result's Value (the id it names) against the target views and drops any result it cannot match.
  * Failures that blame the reference itself are attached to ReferenceView instead. A static table
- * maps error codes to user-facing text for CreateFailureAlignReport. Extra errors carried by
- * alternate-alignment results become warnings through CreateAlignModeWarningReport.
+ * maps error codes to user-facing text for CreateFailureAlignReport. Targets that the alternate
+ * alignment aligned become warnings through CreateAlignModeWarningReport.
  */
 using System;
 using System.Collections.Generic;
@@ -70,7 +70,7 @@ namespace Support
         /// <summary>
         /// Reports come out in a fixed order: scope box, main alignment, alternate alignment,
         /// title, then warnings. A null result list counts as empty, and a result whose
-        /// LinkedElementId names no target view adds nothing.
+        /// Value names no target view adds nothing.
         /// </summary>
         public IEnumerable<AlneNex.One.ViewAligner.Services.AlignReport> GenerateAlignFailureReports(OperationResultList<long> applyScopeBoxResults, OperationResultList<long> mainAlignViewResults, OperationResultList<long> alternateAlignViewResults, OperationResultList<long> alignViewTitleResults)
         {
@@ -89,27 +89,27 @@ namespace Support
             Dictionary<long, AlneNex.One.ViewAligner.Data.Models.ViewInfo> dictionary2 = TargetViews
                 .ToDictionary((AlneNex.One.ViewAligner.Data.Models.ViewInfo v) => v.Id, (AlneNex.One.ViewAligner.Data.Models.ViewInfo v) => v);
 
-            // Each result list is copied to a read-only collection and a null list becomes empty,
+            // Only the failures of each result list are read, and a null list becomes empty,
             // so the loops below need no null checks.
-            IReadOnlyCollection<OperationResult<long>> iReadOnlyCollection = applyScopeBoxResults?.ToReadOnly();
+            IReadOnlyCollection<OperationResult<long>> iReadOnlyCollection = applyScopeBoxResults?.Failures;
             if (iReadOnlyCollection == null)
             {
                 iReadOnlyCollection = Array.Empty<OperationResult<long>>();
             }
 
-            IReadOnlyCollection<OperationResult<long>> iReadOnlyCollection2 = mainAlignViewResults?.ToReadOnly();
+            IReadOnlyCollection<OperationResult<long>> iReadOnlyCollection2 = mainAlignViewResults?.Failures;
             if (iReadOnlyCollection2 == null)
             {
                 iReadOnlyCollection2 = Array.Empty<OperationResult<long>>();
             }
             IReadOnlyCollection<OperationResult<long>> readOnlyCollection = iReadOnlyCollection2;
-            IReadOnlyCollection<OperationResult<long>> iReadOnlyCollection3 = alternateAlignViewResults?.ToReadOnly();
+            IReadOnlyCollection<OperationResult<long>> iReadOnlyCollection3 = alternateAlignViewResults?.Failures;
             if (iReadOnlyCollection3 == null)
             {
                 iReadOnlyCollection3 = Array.Empty<OperationResult<long>>();
             }
             IReadOnlyCollection<OperationResult<long>> readOnlyCollection2 = iReadOnlyCollection3;
-            IReadOnlyCollection<OperationResult<long>> iReadOnlyCollection4 = alignViewTitleResults?.ToReadOnly();
+            IReadOnlyCollection<OperationResult<long>> iReadOnlyCollection4 = alignViewTitleResults?.Failures;
             if (iReadOnlyCollection4 == null)
             {
                 iReadOnlyCollection4 = Array.Empty<OperationResult<long>>();
@@ -118,7 +118,7 @@ namespace Support
             List<AlneNex.One.ViewAligner.Services.AlignReport> list2 = new List<AlneNex.One.ViewAligner.Services.AlignReport>();
             // For scope-box results, an invalid-reference code is reported against ReferenceView;
             // any other code needs a matching target. For example, ScopeBox_NotSet with
-            // LinkedElementId 42 yields a report for the target with Id 42, or nothing if there is
+            // Value 42 yields a report for the target with Id 42, or nothing if there is
             // no such target.
             using (IEnumerator<OperationResult<long>> enumerator = iReadOnlyCollection.GetEnumerator())
             {
@@ -127,13 +127,13 @@ namespace Support
                 {
                     OperationResult<long> current = enumerator.Current;
                     AlneNex.One.ViewAligner.Data.Models.ViewInfo value;
-                    if (current.ErrorCode == ErrorCode.ScopeBox_InvalidReference)
+                    if (current.Error.Code == ErrorCode.ScopeBox_InvalidReference)
                     {
                         value = ReferenceView;
                     }
                     else
                     {
-                        if (!viewsLookupMap.TryGetValue(current.LinkedElementId, out value3))
+                        if (!viewsLookupMap.TryGetValue(current.Value, out value3))
                         {
                             continue;
                         }
@@ -141,7 +141,7 @@ namespace Support
                         value = value3;
                     }
 
-                    list2.Add(new AlneNex.One.ViewAligner.Services.AlignReport(value, current.ErrorCode));
+                    list2.Add(CreateFailureAlignReport(value, current.Error.Code));
                 }
             }
 
@@ -152,9 +152,9 @@ namespace Support
                 while (enumerator.MoveNext())
                 {
                     OperationResult<long> current2 = enumerator.Current;
-                    if (dictionary2.TryGetValue(current2.LinkedElementId, out value4))
+                    if (dictionary2.TryGetValue(current2.Value, out value4))
                     {
-                        list2.Add(new AlneNex.One.ViewAligner.Services.AlignReport(value4, current2.ErrorCode));
+                        list2.Add(CreateFailureAlignReport(value4, current2.Error.Code));
                     }
                 }
             }
@@ -166,9 +166,9 @@ namespace Support
                 while (enumerator.MoveNext())
                 {
                     OperationResult<long> current3 = enumerator.Current;
-                    if (dictionary2.TryGetValue(current3.LinkedElementId, out value5))
+                    if (dictionary2.TryGetValue(current3.Value, out value5))
                     {
-                        list2.Add(new AlneNex.One.ViewAligner.Services.AlignReport(value5, current3.ErrorCode));
+                        list2.Add(CreateFailureAlignReport(value5, current3.Error.Code));
                     }
                 }
             }
@@ -182,13 +182,13 @@ namespace Support
                 {
                     OperationResult<long> current4 = enumerator.Current;
                     AlneNex.One.ViewAligner.Data.Models.ViewInfo value2;
-                    if (current4.ErrorCode == ErrorCode.AlignTitle_InvalidReference)
+                    if (current4.Error.Code == ErrorCode.AlignTitle_InvalidReference)
                     {
                         value2 = ReferenceView;
                     }
                     else
                     {
-                        if (!dictionary2.TryGetValue(current4.LinkedElementId, out value6))
+                        if (!dictionary2.TryGetValue(current4.Value, out value6))
                         {
                             continue;
                         }
@@ -196,22 +196,22 @@ namespace Support
                         value2 = value6;
                     }
 
-                    list2.Add(new AlneNex.One.ViewAligner.Services.AlignReport(value2, current4.ErrorCode));
+                    list2.Add(CreateFailureAlignReport(value2, current4.Error.Code));
                 }
             }
 
-            // Each additional error on an alternate result adds one warning for the target it
-            // names, so a view with two such errors gets two identical warnings; errors for
-            // unknown views are skipped.
+            // Each alternate result that succeeded (a target aligned in the other mode, after the
+            // chosen mode's error) adds one warning for the target it names; unknown views are
+            // skipped.
             if (alternateAlignViewResults != null &&
-                alternateAlignViewResults.SelectMany((AlneNex.Revit.SheetsAndViews.Results.OperationResult<long> r) => r.AdditionalErrors).Any())
+                alternateAlignViewResults.Successes.Any())
             {
-                using IEnumerator<OperationResult<long>> enumerator = alternateAlignViewResults.SelectMany((AlneNex.Revit.SheetsAndViews.Results.OperationResult<long> r) => r.AdditionalErrors).GetEnumerator();
+                using IEnumerator<OperationResult<long>> enumerator = alternateAlignViewResults.Successes.GetEnumerator();
                 AlneNex.One.ViewAligner.Data.Models.ViewInfo value7;
                 while (enumerator.MoveNext())
                 {
                     OperationResult<long> current5 = enumerator.Current;
-                    if (dictionary2.TryGetValue(current5.LinkedElementId, out value7))
+                    if (dictionary2.TryGetValue(current5.Value, out value7))
                     {
                         list2.Add(CreateAlignModeWarningReport(value7));
                     }

@@ -10,6 +10,7 @@ using System.Linq;
 using System.Windows;
 using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.ViewAligner.Interfaces;
+using AlneNex.One.ViewAligner.ViewModels;
 
 namespace AlneNex.One.ViewAligner.Services;
 
@@ -30,13 +31,13 @@ public class ReportingService : IReportingService
 
 	public void Report(string message)
 	{
-		bool dialogResult = MessageBoxExtensions.ShowCustomMessage(message, ownerWindow);
+		bool dialogResult = new ShowMessage(message) { Owner = ownerWindow }.ShowDialog() == true;
 	}
 
 	/// <summary>
-	/// Inner messages deeper than the third level are not shown, and a missing level is passed as
-	/// an empty string. For example, an exception with a single inner exception yields that inner
-	/// message followed by two empty strings.
+	/// Inner messages deeper than the third level are not shown; the three levels are shown one
+	/// per line, and a missing level adds nothing. For example, an exception with a single inner
+	/// exception shows that inner message alone.
 	/// </summary>
 	public void Report(Exception ex)
 	{
@@ -72,14 +73,14 @@ public class ReportingService : IReportingService
 			value3 = ex.InnerException.InnerException.InnerException.Message;
 		}
 		
-		ErrorWindow errorWindow = BaseErrorWindow.GetErrorWindow(message, stackTrace, value, value2, value3, pluginName);
-		errorWindow.TakeControlOver(ownerWindow);
+		ErrorWindow errorWindow = new ErrorWindow(ex.GetType().Name, ex.GetType().FullName, message, string.Join(Environment.NewLine, value, value2, value3).Trim(), stackTrace, pluginName);
+		errorWindow.Owner = ownerWindow;
 		bool? dialogResult = errorWindow.ShowDialog();
 	}
 
 	/// <summary>
 	/// An empty list opens no window. Each report is cast to the Report type that the reports
-	/// window takes.
+	/// view model takes, with AlignReport giving the columns.
 	/// </summary>
 	public void Report(List<AlignReport> reports, string title)
 	{
@@ -88,9 +89,9 @@ public class ReportingService : IReportingService
 			return;
 		}
 
-		ReportsWindow reportsForm = AlneNex.One.Commons.UI.Windows.ReportsWindow.GetReportsForm(reports.Cast<AlneNex.One.Commons.Models.Report>().ToList(), AlneNex.One.Revit.Extensions.Mode.GetCurrentMode(Assets.ModeTitles), reportFileName, 1005);
+		ReportsWindow reportsForm = new AlneNex.One.Commons.UI.Windows.ReportsWindow(new ReportsViewModel(reports.Cast<AlneNex.One.Commons.Models.Report>().ToList(), typeof(AlignReport), reportFileName, 1005), false);
 		reportsForm.Title = title;
-		reportsForm.TakeControlOver(ownerWindow);
+		reportsForm.Owner = ownerWindow;
 		bool? dialogResult = reportsForm.ShowDialog();
 	}
 }

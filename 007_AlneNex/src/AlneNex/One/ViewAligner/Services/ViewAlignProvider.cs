@@ -1,7 +1,7 @@
 /*
  * Starts an alignment run for the document in the context and passes its completion on to
  * listeners. Align builds the authorizing, sheet-layout and crop services over the document and
- * gives them, along with the settings, logger, reporting and progress services, to a df handler.
+ * gives them, along with the settings, logger, reporting and progress services, to a ViewAlignEvent.
  * It then registers that handler with DocumentController and raises the controller's external
  * event, so the work is queued and does not run inside Align. When the handler signals completion,
  * OnTaskFinished raises TaskFinished.
@@ -49,11 +49,11 @@ public class ViewAlignProvider : IViewAlignProvider
 		ViewAuthorizingService viewAuthorizingService = new ViewAuthorizingService(documentContext.Document);
 		SheetLayoutService sheetLayoutService = new SheetLayoutService(documentContext.Document, viewAuthorizingService);
 		CropViewService cropViewService = new CropViewService(documentContext.Document);
-		df value = new df(sheetLayoutService, cropViewService, reportingService, progressWindowService);
-		value.dgnq(alignSettings);
-		value.dgor(customLogger);
-		df df = value;
-		df.dgns += OnTaskFinished;
+		ViewAlignEvent value = new ViewAlignEvent(sheetLayoutService, cropViewService, reportingService, progressWindowService);
+		value.Settings = alignSettings;
+		value.Logger = customLogger;
+		ViewAlignEvent df = value;
+		df.TaskFinished += OnTaskFinished;
 		DocumentController.Instance.SetHandler(df);
 		ExternalEventRequest val = DocumentController.ExternalEvent.Raise();
 	}
