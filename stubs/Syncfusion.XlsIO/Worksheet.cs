@@ -30,6 +30,8 @@ namespace Syncfusion.XlsIO
         void Activate();
         void Move(int index);
         bool IsRowEmpty(int row);
+        void HideRow(int rowIndex);
+        void HideColumn(int columnIndex);
     }
 
     public interface IHyperLinks
@@ -110,6 +112,8 @@ namespace Syncfusion.XlsIO
         public void Activate() => Book.ActiveSheetIndex = Index;
         public void Move(int index) => X.Position = index + 1;
         public bool IsRowEmpty(int row) => X.Row(row).IsEmpty(XLCellsUsedOptions.Contents);
+        public void HideRow(int rowIndex) => X.Row(rowIndex).Hide();
+        public void HideColumn(int columnIndex) => X.Column(columnIndex).Hide();
 
         public IHyperLinks HyperLinks => this;
         int IHyperLinks.Count => X.Hyperlinks.Count();

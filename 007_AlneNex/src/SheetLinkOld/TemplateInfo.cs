@@ -14,7 +14,7 @@ namespace SheetLinkOld
         {
             try
             {
-                var temPlateInfo = AlneNex.One.Commons.XMLUtility.DeserialiseInfo<TemPlateInfo>(IndividualSheetsTemplateXMLPath);
+                var temPlateInfo = Support.XMLUtility.DeserialiseInfo<TemPlateInfo>(IndividualSheetsTemplateXMLPath);
                 if (temPlateInfo != null)
                 {
                     return true;

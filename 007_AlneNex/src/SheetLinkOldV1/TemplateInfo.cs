@@ -16,7 +16,7 @@ namespace SheetLinkOldV1
         {
             try
             {
-                var oldSheetLinkTemplateInfo = AlneNex.One.Commons.XMLUtility.DeserialiseInfo<TemplateInfo>(IndividualSheetsTemplateXMLPath);
+                var oldSheetLinkTemplateInfo = Support.XMLUtility.DeserialiseInfo<TemplateInfo>(IndividualSheetsTemplateXMLPath);
                 if (oldSheetLinkTemplateInfo != null)
                 {
                     return true;

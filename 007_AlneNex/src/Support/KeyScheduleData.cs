@@ -4,7 +4,6 @@
  */
 using Autodesk.Revit.DB;
 using System.Collections.Generic;
-using AlneNex.One.SheetLink.Interfaces;
 
 namespace Support
 {

@@ -50,8 +50,8 @@ namespace Support
                     table.BeginLoadData();
 
                 }
-                // A line is skipped when Holder108.boek returns true for every one of its fields.
-                if (!values.All(s => Holder108.boek(s)))
+                // A line is skipped when every one of its fields is empty.
+                if (!values.All(s => string.IsNullOrEmpty(s)))
                 {
                     // Take drops fields beyond the column count, and LoadDataRow gives any missing
                     // trailing columns their default values; passing true accepts the changes, so

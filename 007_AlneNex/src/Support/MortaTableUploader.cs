@@ -23,9 +23,9 @@ namespace Support
     {
         private bool _overWriteExisting;
         private ICommand _uploadToMorta;
-        public MortaTableUploader(MortaUtil mortaUtil, IDataFactory dataFactory) : base(mortaUtil, dataFactory)
+        public MortaTableUploader(UploadContext mortaUtil, IDataFactory dataFactory) : base(mortaUtil, dataFactory)
         {
-            this.UploadToMorta = new CommandBase(UploadToMortaAsyn, WindowPredicateHolder.CanExecute);
+            this.UploadToMorta = new CommandBase(UploadToMortaAsyn);
         }
 
         public bool OverWriteExisting
@@ -51,7 +51,7 @@ namespace Support
 
         public async Task UploadMultipleToMorta()
         {
-            List<TableInfo> ti = DataFunctions.TableInfo.ToList();
+            List<TableInfo> ti = DataFactory.GetTables().ToList();
             await UploadMultipleToMorta(ti, this.OverWriteExisting);
         }
 

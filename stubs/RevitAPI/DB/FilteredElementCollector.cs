@@ -22,6 +22,9 @@ namespace Autodesk.Revit.DB
             tests.Add(e => !(e is ElementType) && !(e is View) && e.Category != null
                 && (e.OwnerViewId == ElementId.InvalidElementId || e.OwnerViewId == viewId)
                 && view.IsElementVisible(e));
+            // A schedule lists the elements of its category.
+            if (view is ViewSchedule schedule && schedule.Definition.CategoryId != ElementId.InvalidElementId)
+                tests.Add(e => e.Category.Id == schedule.Definition.CategoryId);
         }
 
         public FilteredElementCollector(Document document, ICollection<ElementId> elementIds)

@@ -1,9 +1,9 @@
 /*
- * Revit external command whose run either sets up a new instance through a chain of helper calls
- * or hands the existing one to InstanceHolder316.bctz. It is bracketed by TreeHolder.czkz at the
- * start and InstanceHolder33.cjkm at the end, both given the same version value. A pair of checks
- * on the active UI document and on the command can return Failed first. On exception,
- * MainWindowHolder.Window is passed to DrawingMonitor.cwpn.
+ * Revit external command that opens the SheetLink window: when none is open it creates it, hands
+ * the session to the tool, sets the window's owner and shows it; otherwise it activates the open
+ * one. It is bracketed by the usage tracker's start and finish marks, both given the same version
+ * value. In a family document the command's pre-run check can return Failed first. On exception
+ * the open window is closed.
  */
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
@@ -12,7 +12,6 @@ using Autodesk.Revit.UI;
 using AlneNex.One.Commons;
 using AlneNex.One.Commons.Core.Base;
 using AlneNex.One.Commons.Extensions;
-using AlneNex.One.SheetLink.Extensions;
 using AlneNex.One.SheetLink.Models;
 using AlneNex.One.SheetLink.UI.Windows;
 using Support;
@@ -37,13 +36,13 @@ namespace AlneNex.One.SheetLink
         }
         public override global::Autodesk.Revit.UI.Result Execute()
         {
-            TreeHolder.czkz(SharedInstance104.azqs());
+            TreeHolder.Start(SharedInstance104.azqs());
             var uid = _uiApp.ActiveUIDocument;
             // The second check runs only when the first returns true, and its false result is the
             // only path that returns Failed.
-            if (SharedHolder387.bjso(Singleton298.cize(uid)))
+            if (uid.Document.IsFamilyDocument)
             {
-                if (!SharedInstanceHolder281.bste(this))
+                if (!this.CheckPreExecUpdate())
                 {
                     return global::Autodesk.Revit.UI.Result.Failed;
                 }
@@ -51,27 +50,27 @@ namespace AlneNex.One.SheetLink
 
             // Casting to object compares references directly and bypasses any overloaded == on the
             // returned type.
-            if ((object)Singleton132.ciky() == null)
+            if ((object)MainWindow.Instance == null)
             {
-                jr.ahps(uid, ScheduleImportOption.csza());
-                SelectionCache.ahex();
-                DrawingMonitor.cwpn(AmberPrism.bqnq(uid));
-                SharedHolder346.bjoy(this, Singleton132.ciky());
-                acmk.dbnc(Singleton132.ciky());
+                new MainWindow(uid, ScheduleImportOption.csza());
+                SelectionCache.CatColl.Clear();
+                EventArgsHandler.SetApplication(uid.Application);
+                this.SetOwner(MainWindow.Instance);
+                MainWindow.Instance.Show();
 
             }
             else
             {
-                InstanceHolder316.bctz(Singleton132.ciky());
+                MainWindow.Instance.Activate();
             }
 
-            InstanceHolder33.cjkm(SharedInstance104.azqs());
+            InstanceHolder33.Finish(SharedInstance104.azqs());
             return global::Autodesk.Revit.UI.Result.Succeeded;
         }
 
         public override void OnException()
         {
-            DrawingMonitor.cwpn(MainWindowHolder.Window);
+            MainWindow.Instance?.Close();
         }
     }
 }

@@ -11,5 +11,7 @@ namespace AlneNex.One.Morta.Interfaces
         TableInfo GetTable();
 
         List<TableInfo> GetTables();
+
+        List<TableColumn> GetParameterModels();
     }
 }

@@ -4,10 +4,10 @@
  */
 using System.Collections.Generic;
 using System.Linq;
-using AlneNex.One.Commons.Helpers;
+using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.ViewModels;
-using AlneNex.One.Morta.UI.Views;
+using AlneNex.One.Commons.UI.Windows;
 
 namespace AlneNex.One.Morta.ViewModel
 {
@@ -17,10 +17,11 @@ namespace AlneNex.One.Morta.ViewModel
             this.Width = (double)width;  
         }
         public override void ExportToExcel() {
-            string path = FileHelpers.GetPathFromSave("Morta_Warnings", false, false);
+            var dialog = new Microsoft.Win32.SaveFileDialog { FileName = "Morta_Warnings", DefaultExt = ".xlsx", Filter = "Excel (*.xlsx)|*.xlsx" };
+            string path = dialog.ShowDialog() == true ? dialog.FileName : null;
             // An empty or null path, as when the save dialog returns none, skips both the export
             // and the message.
             if (!string.IsNullOrEmpty(path)) {
-                bool result = ExcelFunctions.ExportToExcel(this.ReportList.ToList(),this.ExcelColumnHeaders , path, "Issues");
-                bool? DoesExist = DialogHelper.ShowMessageAndOpenDocument(path); } }    }
+                bool result = SyncfusionExcel.ExportWarnings(this.Reports.ToList(), this.Columns, path, "Issues");
+                bool? DoesExist = result && ShowMessage.Show(path, MessageBoxButtons.YesNo) && System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(path) { UseShellExecute = true }) != null; } }    }
 }

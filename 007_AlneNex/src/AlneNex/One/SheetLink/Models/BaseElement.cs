@@ -41,7 +41,7 @@ namespace AlneNex.One.SheetLink.Models
 				this.Number = element.get_Parameter(BuiltInParameter.ROOM_NUMBER).GetStringValue() ?? "";
 				this.Name = element.get_Parameter(BuiltInParameter.ROOM_NAME).GetStringValue() ?? "";
 			}
-			Id = element.Id.GetLongValue();
+			Id = element.Id.Value;
 			UniqueId = element.UniqueId;
 			string separator = (string.Equals(Name, string.Empty)) ? "" : "|";
 			// Linked names get the link name appended, so Office with link Arch gives "Office |

@@ -17,5 +17,6 @@ namespace AlneNex.One.SheetLink.Models
 		public string CellNumber { get; set; }
 		public bool IsType { get; set; }
 		public long ElementId { get; set; }
+		public string Description { get; set; }
 	}
 }

@@ -49,7 +49,7 @@ namespace AlneNex.One.SheetLink.Models
             }
             catch (System.Exception ex)
             {
-                Holder1654.LogError(SharedInstance104.azqs(), ex);
+                ExceptionLogger.LogException(EventArgsHandler.GetApplication(), ex);
 
             }
             return null;

@@ -1,7 +1,7 @@
 /*
  * Task-finished arguments carrying an exported file path and whether to open it.
  */
-using AlneNex.One.SheetLink.Core;
+using AlneNex.One.Revit.Interfaces;
 
 namespace AlneNex.One.SheetLink.Models
 {

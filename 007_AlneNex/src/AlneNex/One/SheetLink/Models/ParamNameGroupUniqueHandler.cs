@@ -5,7 +5,6 @@
  * the index stored under that name instead. It then groups the rows by display name, numbers the
  * rows still at index 0, and writes each new number back to the cached entry with that name.
  */
-using AlneNex.One.Commons.Interfaces.Commons;
 using AlneNex.One.SheetLink.Enums;
 using Support;
 using System.Collections.Generic;
@@ -38,12 +37,12 @@ namespace AlneNex.One.SheetLink.Models
             {
                 var param = new ParamNameGroupUniqueHandler
                 {
-                    ParamNameGroupIndex = row.GetDisplayNameIndex(),
-                    Name = row.GetDisplayName(),
-                    Id = row.GetParameterId(),
-                    OtherParamType = row.GetOtherParamType(),
-                    StorageType = row.GetStorageType(),
-                    FieldType = row.GetFieldType()
+                    ParamNameGroupIndex = row.DisplayNameIndex,
+                    Name = row.DisplayName,
+                    Id = row.Id,
+                    OtherParamType = row.OtherParamType,
+                    StorageType = row.StorageType,
+                    FieldType = row.FieldType
                 };
                 // ExportedOtherParameterNames lives on the manager, so entries recorded in earlier
                 // calls still affect this one.
@@ -59,14 +58,14 @@ namespace AlneNex.One.SheetLink.Models
                     if (v != null)
                     {
                         param.ParamNameGroupIndex = v.ParamNameGroupIndex;
-                        row.SetDisplayNameIndex(v.ParamNameGroupIndex);
+                        row.DisplayNameIndex = v.ParamNameGroupIndex;
                     }
                 }
 
 
             }
 
-            var q = to_be_added_params.GroupBy(x => x.GetDisplayName()).ToDictionary(x => x.Key, y => y.ToList());
+            var q = to_be_added_params.GroupBy(x => x.DisplayName).ToDictionary(x => x.Key, y => y.ToList());
             foreach (var row in q)
             {
                 int paramNameID = 1;
@@ -75,25 +74,25 @@ namespace AlneNex.One.SheetLink.Models
                 // numbering starts at 3. A single row always starts at 1.
                 if (p.Count > 1)
                 {
-                    p = row.Value.OrderBy(x => x.GetDisplayNameIndex()).ToList();
-                    paramNameID = p.Max(x => x.GetDisplayNameIndex());
+                    p = row.Value.OrderBy(x => x.DisplayNameIndex).ToList();
+                    paramNameID = p.Max(x => x.DisplayNameIndex);
                     paramNameID++;
                 }
 
                 // Rows that already carry a nonzero index keep it; in the example, the two zero
                 // rows become 3 and 4.
-                p = p.Where(x => x.GetDisplayNameIndex() == 0).ToList();
+                p = p.Where(x => x.DisplayNameIndex == 0).ToList();
 
                 foreach (var innerRow in p)
                 {
-                    innerRow.SetDisplayNameIndex(paramNameID);
+                    innerRow.DisplayNameIndex = paramNameID;
                     // When several rows share a name, this first matching entry is overwritten
                     // each time, so it ends up holding the last number assigned.
-                    var k = _this.ExportedOtherParameterNames.Find(x => x.Name == innerRow.GetDisplayName());
+                    var k = _this.ExportedOtherParameterNames.Find(x => x.Name == innerRow.DisplayName);
 
                     if (k != null)
                     {
-                        k.ParamNameGroupIndex = innerRow.GetDisplayNameIndex();
+                        k.ParamNameGroupIndex = innerRow.DisplayNameIndex;
                     }
                     paramNameID++;
                 }

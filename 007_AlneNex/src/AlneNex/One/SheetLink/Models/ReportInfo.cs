@@ -8,10 +8,7 @@
 using AlneNex.One.Commons.Attributes;
 using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Models;
-using AlneNex.One.SheetLink.Enums;
-using AlneNex.One.SheetLink.Mapping;
-using AlneNex.One.SheetLink.UIControls;
-using AlneNex.One.SheetLink.Utilities;
+using AlneNex.One.Revit.Collectors;
 using System.ComponentModel;
 using System.Windows.Controls;
 namespace AlneNex.One.SheetLink.Models
@@ -36,23 +33,23 @@ namespace AlneNex.One.SheetLink.Models
 			NewValue = string.Empty;
 			CurrentValue = string.Empty;
 			ParamId = string.Empty;
-			State = ReportStates.Error;
+			ReportState = ReportStates.Error;
 		}
 		public ReportInfo(string sheetName, string elementId, ChangedColumns ChangedColumn)
 		{
 			SheetName = sheetName;
-			Description = ChangedColumn.GetDescription();
+			Description = ChangedColumn.Description;
 			CellNumber = string.Empty;
 			ElementId = elementId.ToString();
-			RevitProperty = ChangedColumn.GetParamName();
-			NewValue = ChangedColumn.GetNewValue();
-			CurrentValue = ChangedColumn.GetCurrentValue();
-			State = ReportStates.Error;
+			RevitProperty = ChangedColumn.ColumnName;
+			NewValue = ChangedColumn.Value;
+			CurrentValue = ChangedColumn.CurrentValue;
+			ReportState = ReportStates.Error;
 			// Without a related parameter, ParamId stays null rather than empty, and
 			// HasSameInformation treats null as a different value from an empty string.
-			if (ChangedColumn.GetRelatedParamId() != null)
+			if (ChangedColumn.Param != null)
 			{
-				var paramId = ChangedColumn.GetRelatedParamId().Value.GetLongValue();
+				var paramId = ChangedColumn.Param.Id.GetValue();
 				ParamId = paramId.ToString();
 			}
 		}

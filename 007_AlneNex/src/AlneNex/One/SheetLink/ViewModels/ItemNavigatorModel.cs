@@ -1,9 +1,8 @@
 /*
  * Fills a multi-select combo box with discipline choices. The first entry is "All", followed by
  * one entry for each Disciplines value handled in the switch, each keyed by text from a helper
- * call and holding the enum's integer. The finished dictionary goes with the box to cyx.baqq.
- * SingletonHolder1824.cbuy then derives a value from the same dictionary, and
- * ScheduleMentionOption.ctho receives it together with the box.
+ * call and holding the enum's integer. The finished dictionary becomes the box's items, and a
+ * copy of it its selection, so every entry starts selected.
  */
 using System.Linq;
 using System.Collections.Generic;
@@ -12,14 +11,13 @@ using System.Windows;
 using System.Windows.Controls;
 using AlneNex.One.Commons;
 using AlneNex.One.Commons.ViewModels;
-using AlneNex.One.Resources.Images;
 using AlneNex.One.SheetLink.Enums;
 using AlneNex.One.Commons.UI.UserControls;
 using Support;
 
 namespace AlneNex.One.SheetLink.ViewModels
 {
-    public class ItemNavigatorModel : ViewModelBase
+    public partial class ItemNavigatorModel : ViewModelBase
     {
         #region DisciplinesList
 
@@ -60,9 +58,9 @@ namespace AlneNex.One.SheetLink.ViewModels
                         break;
                 }
             }
-            cyx.baqq(comboBox, disciplines);
-            var selected = SingletonHolder1824.cbuy(disciplines);
-            ScheduleMentionOption.ctho(comboBox, selected);
+            comboBox.ItemsSource = disciplines;
+            var selected = new Dictionary<string, object>(disciplines);
+            comboBox.SelectedItems = selected;
         }
         #endregion
     }

@@ -17,6 +17,11 @@ namespace AlneNex.One.SheetLink.ViewModels
         private int selectedTabIndex;
 
         /// <summary>
+        /// Gets or sets the model of the open SheetLink window.
+        /// </summary>
+        public static MainWindowModel Instance { get; set; }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="MainWindowModel"/> class.
         /// </summary>
         public MainWindowModel() : base()

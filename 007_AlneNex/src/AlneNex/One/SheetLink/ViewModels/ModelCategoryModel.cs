@@ -34,7 +34,7 @@ public sealed class ModelCategoryModel : CategoryBaseModel
         categoriesControl = userControl;
         ParametersModel = new RevitParametersModel(categoriesControl.ParametersList);
         // Any add or remove in the parameter collection recomputes the status line.
-        ParametersModel.CollectionChanged += SetStatus;
+        ParametersModel.ParametersChanged += SetStatus;
         EnableIsolateElements();
         parent.Closed += OnParentClosed;
     }
@@ -45,13 +45,13 @@ public sealed class ModelCategoryModel : CategoryBaseModel
     /// </summary>
     private void OnParentClosed(object sender, EventArgs e)
     {
-        UpdateIsolateElements(categoriesControl.CategoriesList.ModelCategories?.ToList());
+        EnableIsolation(categoriesControl.CategoriesList.ModelCategories?.ToList());
     }
 
     [BindableMethod("CategorySelectionChanged")]
     public void CategorySelectionChanged()
     {
-        UpdateCategorySelection(categoriesControl.CategoriesList.ModelCategories);
+        SetElementsCategoryStatus(categoriesControl.CategoriesList.ModelCategories);
     }
 
     /// <summary>
@@ -61,32 +61,32 @@ public sealed class ModelCategoryModel : CategoryBaseModel
 
     public void ProfileChanged(ProfileUserControl profileControl)
     {
-        Logger.Instance.Start();
+        ExceptionLogger.LogMethodEntry(EventArgsHandler.GetApplication());
         // Clearing first keeps parameters from an earlier profile out of the newly loaded
         // selection.
-        ClearParams();
+        ParametersModel.ResetValue();
         TemplateInfo style = TemplateInfo.Deserialize(profileControl.ProfileContent);
         IsProfileLoaded = true;
         AlignmentMode = style.AlignmentMode;
         OnlyVisibleValue = style.OnlyVisibleValue;
         AddSelectedCategoryAndParams(profileControl.SelectedProfile, style);
         categoriesControl.CategoriesList.UpdateControls();
-        Logger.Instance.Stop();
+        ExceptionLogger.LogMethodExit(EventArgsHandler.GetApplication());
     }
 
     private void AddSelectedCategoryAndParams(Profile.Profile profile, TemplateInfo template)
     {
-        Logger.Instance.Start();
+        ExceptionLogger.LogMethodEntry(EventArgsHandler.GetApplication());
         // ModelCategories is rebuilt from the template, so categories picked by hand before the
         // load are dropped.
         categoriesControl.CategoriesList.ModelCategories?.Clear();
         List<ProfileReport> list = new List<ProfileReport>();
-        foreach (long item in template.CategoryIds)
+        foreach (long item in template.SelectedCategories)
         {
             int categoryId = (int)item;
             // Saved ids are stored as long and matched after narrowing to int; ids with no grouped
             // category are skipped without a report.
-            ICategoryModel categoryModel = GroupedCategoryModels.FirstOrDefault(J => J.Id == categoryId);
+            ICategoryModel categoryModel = Items.FirstOrDefault(J => J.Id == categoryId);
             if (categoryModel != null)
             {
                 categoryModel.IsSelected = true;
@@ -99,7 +99,7 @@ public sealed class ModelCategoryModel : CategoryBaseModel
         // This snapshot is taken before the loop, so a parameter moved out of Parameters can still
         // be found again later in the loop.
         List<RevitParameter> revitParameters = ParametersModel.Parameters.Cast<RevitParameter>().ToList();
-        foreach (ParamExportInfo item2 in template.Parameters)
+        foreach (ParamExportInfo item2 in template.SelectedParameters)
         {
             // The match uses only the kind: it collects every available name of the saved kind and
             // takes the first snapshot parameter with one of those names. The saved name appears
@@ -122,14 +122,14 @@ public sealed class ModelCategoryModel : CategoryBaseModel
                 // naming it and the profile.
                 ProfileReport profileReport = new ProfileReport();
                 profileReport.Title = item2.PName;
-                profileReport.State = ReportStates.Error;
+                profileReport.ReportState = ReportStates.Error;
                 profileReport.Info = string.Format(Localization.ParameterNotFoundMessage, item2.PName, profile.Name);
                 list.Add(profileReport);
             }
         }
         EnableIsolateElements();
         ShowReport(list);
-        Logger.Instance.Stop();
+        ExceptionLogger.LogMethodExit(EventArgsHandler.GetApplication());
     }
 
     /// <summary>
@@ -152,15 +152,15 @@ public sealed class ModelCategoryModel : CategoryBaseModel
     {
         TemplateInfo template = new TemplateInfo();
         List<CategoryCollection> categories = categoriesControl.CategoriesList.ModelCategories?.Cast<CategoryCollection>().ToList();
-        template.CategoryIds = categories?.Select(X => (long)X.Id).ToList();
+        template.SelectedCategories = categories?.Select(X => (long)X.Id).ToList();
         // CollId is taken from the parameter's first category, so each selected parameter needs at
         // least one category.
-        template.Parameters = ParametersModel.SelectedParameters.Cast<RevitParameter>().Select(Y => new ParamExportInfo
+        template.SelectedParameters = ParametersModel.SelectedParameters.Cast<RevitParameter>().Select(Y => new ParamExportInfo
         {
             CollId = Y.Category.First().Id,
             PKind = Y.Kind,
             PName = Y.Name,
-            PId = Y.ParameterId,
+            PId = Y.Id,
             Level = 0
         }).ToList();
         template.AlignmentMode = AlignmentMode;
@@ -172,45 +172,45 @@ public sealed class ModelCategoryModel : CategoryBaseModel
     {
         // IsUsed is true only when at least one parameter is checked; a null collection yields
         // false.
-        IsUsed = ParametersModel.CheckedParameters?.Count > 0;
+        ParameterSelectionStatus = ParametersModel.GetSelectedSharedParamGuids()?.Count > 0;
         // The status line joins three counts: selected grouped categories, all listed parameters
         // and checked parameters.
         string[] array = new string[7];
         array[0] = "پارامترهای انتخابی شما - ";
-        array[1] = $" {GroupedCategoryModels?.Count(F => F.IsSelected)} | ";
+        array[1] = $" {Items?.Count(F => F.IsSelected)} | ";
         array[2] = "پارامترهای تعریف شده - ";
         array[3] = $" {ParametersModel.Parameters?.Count}";
         array[4] = " | ";
         array[5] = "پارامترهای انتخابی موجود - ";
-        array[6] = $" {ParametersModel.CheckedParameters?.Count}";
-        SetTextStatus(string.Concat(array));
+        array[6] = $" {ParametersModel.GetSelectedSharedParamGuids()?.Count}";
+        ParameterStatus = string.Concat(array);
     }
 
     public override void ExportToExcel(IExportOption exportOption)
     {
-        Logger.Instance.Start();
+        ExceptionLogger.LogMethodEntry(EventArgsHandler.GetApplication());
         // With no category list, nothing is exported and the option is left unchanged.
         if (categoriesControl.CategoriesList.ModelCategories != null)
         {
             List<ICategoryModel> categories = categoriesControl.CategoriesList.ModelCategories.ToList();
             // The same export data feeds the prepared spreadsheet payload and is then passed on
             // with the categories to GetExcel.
-            exportOption.ExcelData = ExportHelper.Prepare(GetExportData(categories), false, true);
-            GetExcel(categories.Cast<CategoryCollection>().ToList(), exportOption);
+            exportOption.ExcelSettings = ExcelSettingsFactory.Create(GetExportableSeries(categories), false, true);
+            WriteSelectedData(categories.Cast<CategoryCollection>().ToList(), exportOption);
         }
-        Logger.Instance.Stop();
+        ExceptionLogger.LogMethodExit(EventArgsHandler.GetApplication());
     }
 
     public override void ExportToDrive(IExportOption exportOption)
     {
-        Logger.Instance.Start();
+        ExceptionLogger.LogMethodEntry(EventArgsHandler.GetApplication());
         if (categoriesControl.CategoriesList.ModelCategories != null)
         {
             List<ICategoryModel> categories = categoriesControl.CategoriesList.ModelCategories.ToList();
-            exportOption.DriveData = GetExportData(categories);
-            GetDrive(categories.Cast<CategoryCollection>().ToList(), exportOption);
+            exportOption.ExportableSeries = GetExportableSeries(categories);
+            ExportToDrive(categories.Cast<CategoryCollection>().ToList(), exportOption);
         }
-        Logger.Instance.Stop();
+        ExceptionLogger.LogMethodExit(EventArgsHandler.GetApplication());
     }
 
     public override void ExportToMorta(IExportOption exportOption)
@@ -229,30 +229,30 @@ public sealed class ModelCategoryModel : CategoryBaseModel
         {
             List<ICategoryModel> categories = categoriesControl.CategoriesList.ModelCategories.ToList();
             // An empty string is passed as the last argument to CollectData.
-            CollectData(categories.Cast<CategoryCollection>().ToList(), showPreview, "");
+            GetPreview(categories.Cast<CategoryCollection>().ToList(), showPreview, "");
         }
     }
 
     public override void EnableIsolateElements()
     {
-        UpdateIsolateElements(categoriesControl.CategoriesList.ModelCategories?.ToList());
+        EnableIsolation(categoriesControl.CategoriesList.ModelCategories?.ToList());
     }
 
     public override void Isolate()
     {
         // Only categories still marked selected contribute their element ids to the isolation in
         // the active view.
-        IsolateElements(ActiveDocument.ActiveView, ParentWindow, categoriesControl.CategoriesList.ModelCategories
+        Isolate(ActiveDocument.ActiveView, GetCurrentWindow(), categoriesControl.CategoriesList.ModelCategories
             .Where(X => X.IsSelected)
-            .SelectMany(X => X.Source.Elements.Select(E => E.Id))
+            .SelectMany(X => X.GetElements().Select(E => E.Id))
             .ToList());
     }
 
     public override void SectionBox()
     {
-        CreateSectionBox(categoriesControl.CategoriesList.ModelCategories
+        SetSectionBox(categoriesControl.CategoriesList.ModelCategories
             .Where(X => X.IsSelected)
-            .SelectMany(X => X.Source.Elements)
+            .SelectMany(X => X.GetElements())
             .ToList());
     }
 
@@ -261,9 +261,9 @@ public sealed class ModelCategoryModel : CategoryBaseModel
         // Unsubscribing both handlers before nulling categoriesControl keeps a later collection
         // change or window close from reaching this instance.
         RevitParametersModel revitParameter = ParametersModel;
-        revitParameter.CollectionChanged -= SetStatus;
-        ParentWindow.Closed -= OnParentClosed;
+        revitParameter.ParametersChanged -= SetStatus;
+        GetCurrentWindow().Closed -= OnParentClosed;
         categoriesControl = null;
-        ReleaseResources();
+        UnregisterEvents();
     }
 }

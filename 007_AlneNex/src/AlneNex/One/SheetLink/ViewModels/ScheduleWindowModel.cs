@@ -21,7 +21,9 @@ namespace AlneNex.One.SheetLink.ViewModels
     using AlneNex.One.Commons.Extensions;
     using AlneNex.One.Commons.Helpers;
     using AlneNex.One.Commons.Models;
+    using AlneNex.One.Commons.UI.Windows;
     using AlneNex.One.Commons.Utilities;
+    using AlneNex.One.Revit.Collectors;
     using AlneNex.One.Revit.Events.Selection;
     using AlneNex.One.SheetLink.Helpers;
     using AlneNex.One.SheetLink.Models;
@@ -102,7 +104,7 @@ namespace AlneNex.One.SheetLink.ViewModels
             bool isViewSchedule = ActiveDocument.TryOpenView(ViewType.Schedule, viewName);
             if (!isViewSchedule)
             {
-                bool isSuccess = CollegeMessageBox.Show(RevitPublicResources.ViewNotFoundDes!, this.GetCurrentWindow()!, MessageBoxButtons.Ok);
+                bool isSuccess = ShowMessage.Show(RevitPublicResources.ViewNotFoundDes!, this.GetCurrentWindow()!, MessageBoxButtons.OK);
             }
 
             var items = this.Items is null ? null : this.Items.ToList();
@@ -349,7 +351,7 @@ namespace AlneNex.One.SheetLink.ViewModels
                 if (exportOption.ShouldWriteAsDatabaseSheet())
                 {
                     // The progress bar restarts at zero with one step per schedule.
-                    SpreadsheetBuilderProgress.WriteVerified(this.ActiveProgressBar);
+                    this.ActiveProgressBar.IsVisible = true;
                     this.ActiveProgressBar.ProgressDone(0);
                     this.ActiveProgressBar.SetMaximum(schedules.Count);
                     // Input validation must pass, and the spreadsheet must then be produced,
@@ -408,7 +410,7 @@ namespace AlneNex.One.SheetLink.ViewModels
             {
                 // The user's answer is returned, so declining the overwrite prompt cancels the
                 // caller's export or preview.
-                return CollegeMessageBox.Show(Ex.AlneNexOne_SheetLink_ScheduleWindowModel_IsOverWriteSchIfExist, this.GetCurrentWindow()!, 400, MessageBoxButtons.OverWrite);
+                return ShowMessage.Show(Ex.AlneNexOne_SheetLink_ScheduleWindowModel_IsOverWriteSchIfExist, this.GetCurrentWindow()!, 400, MessageBoxButtons.YesNo);
             }
 
             // With no template among the selection, the caller proceeds without a prompt.

@@ -17,7 +17,7 @@ namespace AlneNex.One.Morta.UI.Windows
     {
         public BaseUploadWindow()
         {
-            SetWindowSize();
+            this.SetWindowSize();
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace AlneNex.One.Morta.UI.Windows
         public ConnectToMorta(Login login)
         {
             InitializeComponent();
-            SetWindowSize();
+            this.SetWindowSize();
             Log.Logger.Write();
             ViewModel = new ConnectToMortaViewModel(login);
             ViewModel.Window = this;

@@ -3,7 +3,6 @@
  * data factory, hands it this window and binds it as the DataContext. Window sizing comes from the
  * BaseUploadWindow constructor, which runs before InitializeComponent.
  */
-using AlneNex.One.Commons.OneFileCode;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.Morta.Interfaces;
 using AlneNex.One.Morta.ViewModel;

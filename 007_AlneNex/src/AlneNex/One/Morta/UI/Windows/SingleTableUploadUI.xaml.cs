@@ -3,7 +3,6 @@
  * flag. The chosen view model gets this window as a back-reference and becomes the DataContext.
  * Grid sorting goes to the shared Index sort in BaseUploadWindow.
  */
-using AlneNex.One.Commons.OneFileCode;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.Morta.Interfaces;
 using AlneNex.One.Morta.ViewModel;
