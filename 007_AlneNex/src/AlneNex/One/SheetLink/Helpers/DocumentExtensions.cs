@@ -1,7 +1,7 @@
 /*
- * Reads of the model the view models make: the schedules that list elements (not templates, not
- * revision or keynote schedules), the extensible-storage elements, opening a view by its name, and
- * a parameter's value as the text a user sees.
+ * Reads of the model the view models make: the schedules (not the revision schedules of title
+ * blocks), the extensible-storage elements, opening a view by its name, and a parameter's value as
+ * the text a user sees.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +15,7 @@ namespace AlneNex.One.SheetLink.Helpers
     {
         public static List<ViewSchedule> GetViewSchedules(this Document document) =>
             new FilteredElementCollector(document).OfClass(typeof(ViewSchedule)).Cast<ViewSchedule>()
-                .Where(s => !s.IsTemplate && !s.IsTitleblockRevisionSchedule && !s.IsInternalKeynoteSchedule)
+                .Where(s => !s.IsTitleblockRevisionSchedule)
                 .ToList();
 
         public static List<Element> GetDataStorageElements(this Document document) =>

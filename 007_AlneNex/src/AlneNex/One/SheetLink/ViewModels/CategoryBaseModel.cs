@@ -143,11 +143,12 @@ namespace AlneNex.One.SheetLink.ViewModels
         public abstract void CustomDispose();
 
         /// <summary>
-        /// Lists the entries again for the current filter: the model categories of the document,
-        /// or of the active view only.
+        /// Lists the entries again for the current filter, with none picked: the model categories
+        /// of the document, or of the active view only.
         /// </summary>
         public virtual void ElementsOptionChanged()
         {
+            Reset();
             var view = ElementFilter == (int)ElementFilters.ActiveViewOnly ? ActiveDocument.ActiveView : null;
             Items = new ObservableCollection<ICategoryModel>(ModelCategoryCollector.Collect(ActiveDocument.Document, view));
             SetElementsCategoryStatus(Items);
