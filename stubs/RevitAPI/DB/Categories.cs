@@ -22,14 +22,16 @@ namespace Autodesk.Revit.DB
 
         private readonly List<Category> items = new List<Category>();
         private long nextSubcategoryId = 700000;
+        private readonly Document document;
 
-        internal Categories()
+        internal Categories(Document document = null)
         {
+            this.document = document;
             foreach (BuiltInCategory bic in Enum.GetValues(typeof(BuiltInCategory)))
             {
                 if (bic == BuiltInCategory.INVALID) continue;
                 var type = AnnotationCategories.Contains(bic) ? CategoryType.Annotation : InternalCategories.Contains(bic) ? CategoryType.Internal : CategoryType.Model;
-                items.Add(new Category(new ElementId((long)bic), Category.DisplayName(bic), type));
+                items.Add(new Category(new ElementId((long)bic), Category.DisplayName(bic), type) { Document = document });
             }
         }
 
@@ -42,7 +44,7 @@ namespace Autodesk.Revit.DB
         public Category NewSubcategory(Category parentCategory, string name)
         {
             if (parentCategory.SubCategories.Contains(name)) throw new Exceptions.ArgumentException("The name is already in use.");
-            var sub = new Category(new ElementId(nextSubcategoryId++), name, parentCategory.CategoryType) { Parent = parentCategory };
+            var sub = new Category(new ElementId(nextSubcategoryId++), name, parentCategory.CategoryType) { Parent = parentCategory, Document = document };
             parentCategory.SubCategories.Insert(name, sub);
             return sub;
         }

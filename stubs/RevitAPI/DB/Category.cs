@@ -29,7 +29,14 @@ namespace Autodesk.Revit.DB
         public Color LineColor { get; set; } = new Color(0, 0, 0);
         public Material Material { get; set; }
         public int? GetLineWeight(GraphicsStyleType graphicsStyleType) => 1;
-        public GraphicsStyle GetGraphicsStyle(GraphicsStyleType graphicsStyleType) => null;
+        /// <summary>Stand-in: the category's style element of the kind, added to its document on first request.</summary>
+        public GraphicsStyle GetGraphicsStyle(GraphicsStyleType graphicsStyleType) =>
+            Document == null ? null : styles.TryGetValue(graphicsStyleType, out var style) ? style
+                : styles[graphicsStyleType] = Document.Add(new GraphicsStyle { Name = Name, GraphicsStyleCategory = this, GraphicsStyleType = graphicsStyleType });
+
+        /// <summary>Stand-in: the document whose settings hold the category.</summary>
+        internal Document Document { get; set; }
+        private readonly System.Collections.Generic.Dictionary<GraphicsStyleType, GraphicsStyle> styles = new System.Collections.Generic.Dictionary<GraphicsStyleType, GraphicsStyle>();
 
         public static Category GetCategory(Document document, BuiltInCategory categoryId) => document.Settings.Categories.get_Item(categoryId);
         public static Category GetCategory(Document document, ElementId categoryId) =>

@@ -4,7 +4,7 @@ namespace Autodesk.Revit.DB
     public class Settings : APIObject
     {
         private readonly Document document;
-        internal Settings(Document document) { this.document = document; }
-        public Categories Categories { get; } = new Categories();
+        internal Settings(Document document) { this.document = document; Categories = new Categories(document); }
+        public Categories Categories { get; }
     }
 }

@@ -1,6 +1,6 @@
 /*
  * Report row with file path and message columns. Each ReportAttribute sets the header key and the
- * star width, keeps the column fixed and unsortable, and makes the message column wrap its text.
+ * star width, and makes the message column wrap its text.
  */
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.Attributes;
@@ -17,19 +17,15 @@ namespace AlneNex.One.TableGen.Models
         /// the width.
         /// </summary>
         [ReportAttribute(
-            name: "TG-FilePath",
+            displayName: "TG-FilePath",
             width: 1.5,
-            widthUnit: DataGridLengthUnitType.Star,
-            canUserResize: false,
-            canUserSort: false)]
+            unitType: DataGridLengthUnitType.Star)]
         public string FilePath { get; set; }
 
         [ReportAttribute(
-           name: "Report-Message",
-           widthUnit: DataGridLengthUnitType.Star,
+           displayName: "Report-Message",
+           unitType: DataGridLengthUnitType.Star,
            width: 1,
-           canUserResize: false,
-           canUserSort: false,
            WrapText = true)]
         public string Message { get; set; }
     }

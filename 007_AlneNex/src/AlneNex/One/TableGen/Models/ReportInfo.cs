@@ -1,6 +1,6 @@
 /*
  * Report row for one imported worksheet, showing the sheet name, a view type name, a location and
- * a message. Both filled constructors copy from a SelectedExcel and mark the row as Information.
+ * a message. Both filled constructors copy from a SelectedExcel and mark the row as a warning.
  * They differ only in where Location comes from.
  */
 using AlneNex.One.Commons.Models;
@@ -9,6 +9,7 @@ using System.Windows.Controls;
 using Autodesk.Revit.DB;
 using AlneNex.One.TGDatabaseLayer;
 using AlneNex.One.Commons.Enums;
+using AlneNex.One.TableGen.TableGen.Init;
 
 namespace AlneNex.One.TableGen.Models
 {
@@ -19,35 +20,27 @@ namespace AlneNex.One.TableGen.Models
 		/// share the rest in a 1 : 0.8 ratio.
 		/// </summary>
 		[ReportAttribute(
-			name: "TG-ViewName",
+			displayName: "TG-ViewName",
 			width: 135,
-			widthUnit: DataGridLengthUnitType.Pixel,
-			canUserResize: false,
-			canUserSort: false)]
+			unitType: DataGridLengthUnitType.Pixel)]
 		public string WorkSheet { get; set; }
 
 		[ReportAttribute(
-			name: "Report-ViewType",
+			displayName: "Report-ViewType",
 			width: 120,
-			widthUnit: DataGridLengthUnitType.Pixel,
-			canUserResize: false,
-			canUserSort: false)]
+			unitType: DataGridLengthUnitType.Pixel)]
 		public string ViewType { get; set; }
 
 		[ReportAttribute(
-			name: "Report-Location",
-			widthUnit: DataGridLengthUnitType.Star,
-			width: 1,
-			canUserResize: false,
-			canUserSort: false)]
+			displayName: "Report-Location",
+			unitType: DataGridLengthUnitType.Star,
+			width: 1)]
 		public string Location { get; set; }
 
 		[ReportAttribute(
-			name: "Report-Message",
-			widthUnit: DataGridLengthUnitType.Star,
+			displayName: "Report-Message",
+			unitType: DataGridLengthUnitType.Star,
 			width: 0.8,
-			canUserResize: false,
-			canUserSort: false,
 			WrapText = true)]
 		public string Message { get; set; }
 
@@ -60,13 +53,13 @@ namespace AlneNex.One.TableGen.Models
 
 		public ReportInfo(SelectedExcel excel, string message)
 		{
-			WorkSheet = excel.ExcelSheetName;
+			WorkSheet = excel.XlWorkSheetName;
 			// ImportTypeId is cast to TgViewType and then turned into a display name, so it must
 			// hold a value that GetViewTypeName can name.
 			ViewType = TableGenInit.GetViewTypeName((TgViewType)excel.ImportTypeId);
 			Location = excel.ExcelFileName;
 			Message = message;
-			ReportState = ReportStates.Information;
+			ReportState = ReportStates.Warning;
 		}
 
 		/// <summary>
@@ -75,11 +68,11 @@ namespace AlneNex.One.TableGen.Models
 		/// </summary>
 		public ReportInfo(SelectedExcel excel, string message, string filePath)
 		{
-			WorkSheet = excel.ExcelSheetName;
+			WorkSheet = excel.XlWorkSheetName;
 			ViewType = TableGenInit.GetViewTypeName((TgViewType)excel.ImportTypeId);
 			Location = filePath;
 			Message = message;
-			ReportState = ReportStates.Information;
+			ReportState = ReportStates.Warning;
 		}
 	}
 }

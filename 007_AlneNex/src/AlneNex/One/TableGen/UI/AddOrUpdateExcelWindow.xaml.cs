@@ -2,13 +2,13 @@
  * Hosts the dialog for linking workbooks and picks its mode by constructor. The one-argument form
  * binds an AddBulkViewModel for adding entries. The form that also takes a selected entry binds an
  * UpdateViewModel for editing that entry. Both view models receive the existing tables list. The
- * hyperlink opens its target through the shared link helper.
+ * hyperlink opens its target in the default browser.
  */
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Windows;
 using AlneNex.One.Commons.WindowControl;
-using AlneNex.One.Commons.WindowSelection;
 using AlneNex.One.Internationalized;
 using AlneNex.One.TableGen.ViewModels;
 using DatabaseLayer = AlneNex.One.TGDatabaseLayer;
@@ -35,7 +35,7 @@ namespace AlneNex.One.TableGen.UI
         
         private void Hyperlink_RequestNavigate(object sender, System.Windows.Navigation.RequestNavigateEventArgs e)
         {
-            IO.UrlExtender.OpenWebLink(e.Uri.AbsoluteUri);
+            Process.Start(new ProcessStartInfo(e.Uri.AbsoluteUri) { UseShellExecute = true });
             // Marking the event handled stops WPF from running its own navigation for the same
             // link.
             e.Handled = true;

@@ -3,7 +3,7 @@
  * empty-or-zero message; null is treated as empty text.
  */
 using System.Windows.Controls;
-using AlneNex.One.Internationalized;
+using AlneNex.One.LanguageDictionary;
 
 namespace AlneNex.One.TableGen.UI
 {
@@ -21,7 +21,7 @@ namespace AlneNex.One.TableGen.UI
 			// rejected by this same check, along with 0 and -3.
 			if (parsedValue <= 0)
             {
-                return new ValidationResult(false, Listable.EmptyOrZeroValue);
+                return new ValidationResult(false, LangDictCommon.ValueCannotBeEmptyOrZero);
             }
             
             return new ValidationResult(true, null);

@@ -8,7 +8,7 @@
  */
 using System.Collections.Generic;
 using System.Windows;
-using AlneNex.One.TableGen.Resources;
+using AlneNex.One.Internationalized;
 using AlneNex.One.TGDatabaseLayer;
 
 namespace AlneNex.One.TableGen.ViewModels
@@ -42,6 +42,12 @@ namespace AlneNex.One.TableGen.ViewModels
 
         private void InternalAddCommand(Window win)
         {
+            AddCopies();
+            win.DialogResult = true;
+        }
+
+        internal void AddCopies()
+        {
             int copy = 1;
             // With NumberOfCopies at zero or below, no view is added, yet the dialog still closes
             // with a true result.
@@ -66,16 +72,13 @@ namespace AlneNex.One.TableGen.ViewModels
                 AddView(finalViewName);
                 copy++;
             }
-
-            win.DialogResult = true;
         }
 
         protected bool IsViewNameValid(string viewName)
         {
             bool res = ContainsInvalidCharacters(viewName) == false;
-            // A name passes only if it has no invalid characters and IsViewNameUnique returns
-            // false for it.
-            res = res && IsViewNameUnique(viewName) == false;
+            // A name passes only if it has no invalid characters and is not taken yet.
+            res = res && IsViewNameUnique(viewName);
 
             return res;
         }
@@ -98,7 +101,7 @@ namespace AlneNex.One.TableGen.ViewModels
                 // exactly fifty still passes.
                 if (NumberOfCopies > 50)
                 {
-                    AddError(propertyName, string.Format(Strings.NumberOfCopiesExceeded, 50));
+                    AddError(propertyName, string.Format(TableGenStrings.NumberOfCopiesExceeded, 50));
                     return;
                 }
             }

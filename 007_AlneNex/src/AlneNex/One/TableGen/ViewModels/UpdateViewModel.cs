@@ -6,12 +6,17 @@
  * writes the edited values back onto the same SelectedExcel instance and closes the dialog with a
  * true result, so the caller sees the changes through its own reference.
  */
+using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Enums;
+using AlneNex.One.Commons.Helpers;
+using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.Utilities;
-using AlneNex.One.Licensing.Helpers;
+using AlneNex.One.Commons.UI.Windows;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.TableGen.Models;
 using AlneNex.One.TableGen.Stuff;
+using AlneNex.One.TableGen.TableGen.Models;
 using AlneNex.One.TGDatabaseLayer;
 using AlneNex.One.TGDatabaseLayer.Enums;
 using AlneNex.One.UIBehaviours.Behaviors;
@@ -104,11 +109,11 @@ namespace AlneNex.One.TableGen.ViewModels
                 // their values.
                 if (exception.Message.Contains("The process cannot access the file"))
                 {
-                    bool result = Common.ShowMessage(LibraryStringBank.UpdateSelectedExcelInUse, MessageBoxButtons.OK);
+                    bool result = ShowMessage.Show(LangDictTG.CannotOpenFile, MessageBoxButtons.OK);
                 }
                 else
                 {
-                    UILogger.Error(exception);
+                    GeneralFunction.GetService<ICustomLogger>()?.LogError(exception);
                 }
             }
         }
@@ -159,8 +164,8 @@ namespace AlneNex.One.TableGen.ViewModels
                 }
             }
 
-            // The remaining settings, including FilePath and the chosen named range, are copied
-            // across unconditionally.
+            // The remaining settings, including FilePath, the chosen named range and the view's
+            // name, kind, scale and format, are copied across unconditionally.
             oldSelectedExcel.Comments = newSelectedExcel.Comments;
             oldSelectedExcel.XlWorkSheetName = newSelectedExcel.XlWorkSheetName;
             oldSelectedExcel.XlNamedRange = newSelectedExcel.XlNamedRange;
@@ -170,6 +175,11 @@ namespace AlneNex.One.TableGen.ViewModels
             oldSelectedExcel.GenerateSuppressHeader = newSelectedExcel.GenerateSuppressHeader;
             oldSelectedExcel.ReferenceOnly = newSelectedExcel.ReferenceOnly;
             oldSelectedExcel.TableDetailLevel = newSelectedExcel.TableDetailLevel;
+            oldSelectedExcel.ViewName = newSelectedExcel.ViewName;
+            oldSelectedExcel.ImportTypeId = newSelectedExcel.ImportTypeId;
+            oldSelectedExcel.XlNgdAddress = newSelectedExcel.XlNgdAddress;
+            oldSelectedExcel.ViewScale = newSelectedExcel.ViewScale;
+            oldSelectedExcel.FormatOptions = newSelectedExcel.FormatOptions;
 
             // Setting DialogResult closes the modally shown window and returns true to its caller.
             window.DialogResult = true;
@@ -217,7 +227,7 @@ namespace AlneNex.One.TableGen.ViewModels
         {
             // Marking the event handled stops text flagged by IsRestrictedText from reaching the
             // input control.
-            if (e.Text.IsRestrictedText(false))
+            if (e.Text.IsContainsInvalidChar(false))
             {
                 e.Handled = true;
             }
@@ -235,14 +245,14 @@ namespace AlneNex.One.TableGen.ViewModels
                 // base validation. For example, an empty name reports only the null error.
                 if (this.ViewName.IsNull())
                 {
-                    SetErrorByFieldName(propertyName, Resources.AddViewNullErrorMessage);
+                    SetErrorByFieldName(propertyName, LangDictTG.MsgTableNameInvalid_Null);
                     return;
                 }
 
                 // The duplicate-name message includes the selected view type's description.
                 if (this.IsExistingName(this.ViewName))
                 {
-                    SetErrorByFieldName(propertyName, String.Format(Resources.AddViewExistsErrorMessage, this.SelectedViewType.EnumDescription));
+                    SetErrorByFieldName(propertyName, String.Format(LangDictTG.MsgNameAlreadyExists, this.SelectedViewType.DisplayName));
                     return;
                 }
 
@@ -250,7 +260,7 @@ namespace AlneNex.One.TableGen.ViewModels
                 // for this view type.
                 if (viewType.IsSameLikeView(this.ViewName, this._selectedExcel.XlNdaName))
                 {
-                    SetErrorByFieldName(propertyName, String.Format(Resources.AddViewConflictErrorMessage, this.SelectedViewType.EnumDescription));
+                    SetErrorByFieldName(propertyName, String.Format(LangDictTG.MsgViewTypeNameExists, this.SelectedViewType.DisplayName));
                     return;
                 }
             }

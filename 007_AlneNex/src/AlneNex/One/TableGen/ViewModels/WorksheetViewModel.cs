@@ -64,6 +64,11 @@ namespace AlneNex.One.TableGen.ViewModels
         }
 
         /// <summary>
+        /// The worksheet the region is on now; empty when it is on none.
+        /// </summary>
+        public string CurrentSheetName { get; set; }
+
+        /// <summary>
         /// A region whose Name IsNull reports as null is shown as disabled.
         /// </summary>
         public bool IsEnabled => !this.Name.IsNull();

@@ -22,22 +22,18 @@ namespace AlneNex.One.TableGen.TableGen.Models
         #region Properties
 
         [Commons.Attributes.ReportAttribute(
-            name: "TG-StyleType",
+            displayName: "TG-StyleType",
             width: 120,
-            widthUnit: DataGridLengthUnitType.Pixel,
-            canUserResize: false,
-            canUserSort: false)]
+            unitType: DataGridLengthUnitType.Pixel)]
         public string StyleType { get; set; }
 
         [Commons.Attributes.ReportAttribute(
-            name: "TG-StyleName",
-            widthUnit: DataGridLengthUnitType.Star,
-            width: 1,
-            canUserResize: false,
-            canUserSort: false)]
+            displayName: "TG-StyleName",
+            unitType: DataGridLengthUnitType.Star,
+            width: 1)]
         public string StyleName { get; set; }
 
-        [Commons.Attributes.ReportAttribute(name: "TG-Status", width: 100, widthUnit: DataGridLengthUnitType.Pixel, canUserResize: false, canUserSort: false)]
+        [Commons.Attributes.ReportAttribute(displayName: "TG-Status", width: 100, unitType: DataGridLengthUnitType.Pixel)]
         public string Status { get; set; }
         #endregion Properties
 
@@ -45,7 +41,7 @@ namespace AlneNex.One.TableGen.TableGen.Models
         {
             // Every row starts as Success, so callers only change ReportState to record other
             // outcomes.
-            ReportState = Commons.Enums.ReportStates.Success;
+            ReportState = Commons.Enums.ReportStates.Successful;
         }
     }
 

@@ -9,7 +9,7 @@ namespace AlneNex.One.TableGen.TableGen.Models
     public class WorkSheetNamedRegion
     {
         #region Properties
-        public string SheetName { get; set; }
+        public string WorkSheet { get; set; }
 
         public List<NamedRangeInfo> NamedRanges { get; set; }
         #endregion Properties

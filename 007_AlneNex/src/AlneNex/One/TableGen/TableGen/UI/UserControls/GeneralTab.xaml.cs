@@ -5,10 +5,8 @@
 using AlneNex.One.TGDatabaseLayer;
 using AlneNex.One.Commons.Models;
 using Autodesk.Revit.DB;
-using AlneNex.One.TableGen.TableGen.UI.Styles;
 using AlneNex.One.Commons.Enums;
 using AlneNex.One.TableGen.TableGen.Models;
-using AlneNex.One.TableGen.Commands;
 
 namespace AlneNex.One.TableGen.TableGen.UI.UserControls
 {

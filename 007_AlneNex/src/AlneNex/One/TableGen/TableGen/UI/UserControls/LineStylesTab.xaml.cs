@@ -8,7 +8,6 @@
 using System.ComponentModel;
 using System.Windows.Controls;
 using AlneNex.One.TGDatabaseLayer;
-using AlneNex.One.Revit.ViewHandlers;
 
 #region Namespaces
 using System.Windows.Controls;
@@ -16,10 +15,8 @@ using AlneNex.One.TableGen.TableGen.Models;
 using AlneNex.One.Commons.Interfaces;
 using Autodesk.Revit.DB;
 using System.Windows;
-using AlneNex.One.Commons.Revit.Models;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.Extensions;
-using AlneNex.One.Commons.Messaging;
 using AlneNex.One.TableGen.TableGen.Init;
 using AlneNex.One.Commons.Utilities;
 

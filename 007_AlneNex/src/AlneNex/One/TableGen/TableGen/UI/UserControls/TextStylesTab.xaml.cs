@@ -7,12 +7,7 @@
  */
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.Interfaces;
-using AlneNex.One.Commons.Messaging;
-using AlneNex.One.Commons.Messaging.Messages;
-using AlneNex.One.Commons.Messaging.Notification;
 using AlneNex.One.Commons.Models;
-using AlneNex.One.Commons.Revit.Models;
-using AlneNex.One.Revit.ViewHandlers;
 using AlneNex.One.TableGen.TableGen.Init;
 using AlneNex.One.TableGen.TableGen.Models;
 using AlneNex.One.TGDatabaseLayer;

@@ -1,7 +1,7 @@
 /*
  * Checks font size input from WPF bindings and accepts only sizes above zero. A string value is
  * parsed as a double, and any other value is cast to double, with null counted as zero.
- * Non-numeric, negative and zero sizes each get their own error message from TableGen.Init. For
+ * Non-numeric, negative and zero sizes each get their own error message from TableGenStrings. For
  * example, "abc" gives the numeric error, "-2" the negative error, "0" the zero error, and "12"
  * passes.
  */
@@ -10,18 +10,13 @@ using Autodesk.Revit.UI;
 using System;
 using System.Globalization;
 using System.Windows.Controls;
+using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.Utilities;
 using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Extensions;
-using AlneNex.One.Commons.Revit.Extensions;
-using AlneNex.One.Commons.Revit.Models;
-using AlneNex.One.Commons.Revit.Models.WorkSharingModels;
-using AlneNex.One.Commons.Revit.Utilities;
-using AlneNex.One.Commons.Utilities.Services;
-using AlneNex.One.Commons.WPF;
-using AlneNex.One.Revit.ViewHandlers;
+using AlneNex.One.Internationalized;
 using System.Globalization;
 
 namespace AlneNex.One.TableGen.TableGen.UI.ValidationRules
@@ -32,7 +27,7 @@ namespace AlneNex.One.TableGen.TableGen.UI.ValidationRules
 
         public override ValidationResult Validate(object value, CultureInfo cultureInfo)
         {
-            var doc = AlneNexServiceLocator<DocumentContext>.Dependency.Document;
+            var doc = GeneralFunction.GetService<DocumentContext>().Document;
 
             double fontSize = 0;
             string strValue = value as string;
@@ -44,7 +39,7 @@ namespace AlneNex.One.TableGen.TableGen.UI.ValidationRules
                 // passed in.
                 if (!Double.TryParse(strValue, out fontSize))
                 {
-                    return new ValidationResult(false, TableGen.Init.ErrorFontSizeMustBeNumeric);
+                    return new ValidationResult(false, TableGenStrings.ErrorFontSizeMustBeNumeric);
                 }
             }
             else
@@ -55,11 +50,11 @@ namespace AlneNex.One.TableGen.TableGen.UI.ValidationRules
 
             if (fontSize < 0)
             {
-                return new ValidationResult(false, TableGen.Init.ErrorFontSizeCanNotBeNegative);
+                return new ValidationResult(false, TableGenStrings.ErrorFontSizeCanNotBeNegative);
             }
             else if (fontSize == 0)
             {
-                return new ValidationResult(false, TableGen.Init.ErrorFontSizeCanNotBeZero);
+                return new ValidationResult(false, TableGenStrings.ErrorFontSizeCanNotBeZero);
             }
 
             return new ValidationResult(true, null);

@@ -2,12 +2,17 @@
  * Describes a workbook named range. Built-in names carry the "_xlnm." prefix: DisplayName holds
  * the name without it, and Name puts it back. Equality and hashing use DisplayName only, so two
  * entries with the same display name match in sets and dictionaries whatever their IsBuiltIn flag.
+ * A sheet's list of ranges starts with its empty entry (no name, no address): the sheet's used
+ * range. ConfigData holds a named range's address, RangeName the name a link stores.
  */
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Interfaces;
+using Newtonsoft.Json;
 
-namespace AlneNex.One.Commons.VisualizeFeature.Models
+namespace AlneNex.One.TGDatabaseLayer
 {
     public class NamedRangeInfo
     {
@@ -45,6 +50,7 @@ namespace AlneNex.One.Commons.VisualizeFeature.Models
             }
         }
 
+        [JsonIgnore]
         public string Name
         {
             get
@@ -54,8 +60,31 @@ namespace AlneNex.One.Commons.VisualizeFeature.Models
                 else
                     return DisplayName;
             }
+            set => DisplayName = value;
         }
 
+        /// <summary>
+        /// The name a link keeps: empty for the sheet's used range.
+        /// </summary>
+        [JsonIgnore]
+        public string RangeName => Name ?? string.Empty;
+
+        /// <summary>
+        /// The cells the name refers to, as the workbook gives them (Sheet1!$A$1:$C$4).
+        /// </summary>
+        public string ConfigData { get; set; }
+
+        public RangeTypes RangeType { get; set; }
+
+        /// <summary>
+        /// The empty entry of a sheet's ranges (its used range), or a new one when the list has none.
+        /// </summary>
+        public static NamedRangeInfo Empty(List<NamedRangeInfo> ranges)
+        {
+            return ranges?.FirstOrDefault(r => r.RangeType == RangeTypes.UsedRange) ?? new NamedRangeInfo { DisplayName = string.Empty };
+        }
+
+        [JsonIgnore]
         public string Extension
         {
             get => _extension;
