@@ -6,9 +6,11 @@ using AlneNex.One.LanguageDictionary;
 using AlneNex.One.TableGen.Core;
 using AlneNex.One.TableGen.Models;
 using AlneNex.One.TableGen.TableGen.Init;
+using AlneNex.One.TableGen.TableGen.Models;
 using AlneNex.One.TableGen.ViewModels;
 using AlneNex.One.Tests.Start;
 using AlneNex.One.TGDatabaseLayer;
+using AlneNex.One.TGDatabaseLayer.StyleMapping;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using ClosedXML.Excel;
@@ -75,6 +77,9 @@ public class TableGenTests
         typeof(AddBaseViewModel).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, [typeof(List<SelectedExcel>)])!.Invoke(viewModel, [existing]);
         return viewModel;
     }
+
+    private static void Edit(UpdateViewModel dialog, SelectedExcel table) =>
+        typeof(UpdateViewModel).GetField("_selectedExcel", BindingFlags.Instance | BindingFlags.NonPublic)!.SetValue(dialog, table);
 
     private static void ChooseWorkbook(AddBaseViewModel viewModel, string path) =>
         typeof(AddBaseViewModel).GetMethod("SetValues", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(viewModel, [path]);
@@ -150,12 +155,12 @@ public class TableGenTests
         Assert.Equal(6, lines.Count(l => l.LineStyle.Name == "Wide Lines"));
         Assert.Equal(10, lines.Count(l => l.LineStyle.Name == "Thin Lines"));
         var stored = DatabaseManager.LoadTables(doc).Single();
-        Assert.Equal((view.Id.Value, UpdateStates.Updated), (stored.ViewId, stored.UpdateState));
+        Assert.Equal((view.Id.Value, UpdateStates.None), (stored.ViewId, stored.UpdateState));
         Assert.Empty(main.Reports);
     }
 
     [Fact]
-    public void A_named_range_becomes_a_schedule_whose_header_cells_carry_the_texts_styles_and_merged_blocks()
+    public void A_sheet_becomes_a_schedule_whose_header_cells_carry_the_texts_styles_and_merged_blocks()
     {
         var main = AddThroughDialog(TgViewType.Schedule);
         main.Tables.Single().ViewName = "Price list";
@@ -175,6 +180,94 @@ public class TableGenTests
         Assert.Equal("Thin Lines", ((GraphicsStyle)doc.GetElement(header.GetTableCellStyle(2, 1).BorderBottomLineStyle)).Name);
         Assert.Equal((3, 0, 3, 1), (header.GetMergedCell(3, 1).Top, header.GetMergedCell(3, 1).Left, header.GetMergedCell(3, 1).Bottom, header.GetMergedCell(3, 1).Right));
         Assert.True(header.GetColumnWidth(0) > header.GetColumnWidth(1));
+    }
+
+    [Fact]
+    public void The_update_dialog_moves_a_link_to_a_named_range_as_a_black_and_white_schedule_and_apply_remakes_its_view()
+    {
+        var main = AddThroughDialog(TgViewType.DraftingView);
+        main.Apply();
+        var table = main.Tables.Single();
+        var drafting = new ElementId(table.ViewId);
+        var dialog = Dialog<UpdateViewModel>(main.Tables.Where(t => t != table).ToList());
+        Edit(dialog, table);
+        dialog.Init();
+        Assert.Equal(("Prices", "Prices 001", (int)TgViewType.DraftingView), (dialog.Sheet.WorkSheet, dialog.ViewName, dialog.SelectedViewType.Id));
+        dialog.NamedRange = dialog.Sheet.NamedRanges.Single(r => r.RangeName == "Amounts");
+        dialog.SelectedViewType = dialog.ViewTypes.Single(t => t.Id == (int)TgViewType.Schedule);
+        dialog.ViewName = "Amounts";
+        dialog.BlackAndWhite = true;
+
+        dialog.CopyChanges();
+        Assert.Equal(UpdateStates.Modified, table.UpdateState);
+        main.Apply();
+
+        Assert.Null(doc.GetElement(drafting));
+        var header = doc.AllElements.OfType<ViewSchedule>().Single(v => v.Name == "Amounts").GetTableData().GetSectionData(SectionType.Header);
+        Assert.Equal(["Price", "12.50", "0.40"], Enumerable.Range(0, 3).Select(r => header.GetCellText(r, 0)));
+        var background = header.GetTableCellStyle(0, 0).BackgroundColor;
+        Assert.Equal((255, 255, 255), (background.Red, background.Green, background.Blue));
+        Assert.Equal(("Prices!Amounts", UpdateStates.None), (table.XlNgdAddress, table.UpdateState));
+    }
+
+    [Fact]
+    public void Duplicate_makes_a_second_view_under_the_next_free_name_and_delete_removes_the_view_and_its_link()
+    {
+        var main = AddThroughDialog(TgViewType.DraftingView);
+        main.Apply();
+        var original = main.Tables.Single();
+        var originalView = new ElementId(original.ViewId);
+        main.SelectedTables = [original];
+
+        main.Duplicate();
+        main.Apply();
+        var copy = main.Tables.Single(t => t != original);
+        Assert.Equal("Prices 001 001", copy.ViewName);
+        Assert.Equal(7, InView<TextNote>(doc.GetElement(new ElementId(copy.ViewId))).Count);
+        main.MarkToDelete([original]);
+        Assert.Equal(UpdateStates.ToTrash, original.UpdateState);
+        main.Apply();
+
+        Assert.Null(doc.GetElement(originalView));
+        Assert.Equal([copy], main.Tables);
+        Assert.Equal([copy.Id], DatabaseManager.LoadTables(doc).Select(t => t.Id));
+    }
+
+    [Fact]
+    public void Paths_switch_to_relative_to_the_saved_project_and_back_and_a_relative_link_still_reads_its_workbook()
+    {
+        var main = AddThroughDialog(TgViewType.DraftingView);
+
+        Assert.True(main.ToggleRelativePaths(main.Tables));
+        Assert.Equal("Prices.xlsx", main.Tables.Single().FilePath);
+        main.Apply();
+        Assert.Single(doc.AllElements.OfType<ViewDrafting>(), v => v.Name == "Prices 001");
+        main.ToggleRelativePaths(main.Tables);
+        Assert.Equal(workbook, main.Tables.Single().FilePath);
+        doc.PathName = string.Empty;
+        var unsaved = new TableGenViewModel(doc);
+        Assert.False(unsaved.ToggleRelativePaths(unsaved.Tables));
+    }
+
+    [Fact]
+    public void The_style_tabs_mapping_draws_thick_borders_with_a_line_style_it_makes_and_a_font_with_the_chosen_text_type()
+    {
+        var main = AddThroughDialog(TgViewType.DraftingView);
+        main.StyleMapping.LineStyles.Single(l => l.Border == BorderLinestyles.Thick).RevitLineStyle = "Heavy Lines";
+        main.StyleMapping.TextStyles.Add(new TextStyleMap { ExcelFont = "Calibri 11pt", RevitTextType = "2.5mm Arial" });
+
+        main.Apply();
+
+        var view = doc.AllElements.OfType<ViewDrafting>().Single();
+        Assert.Equal(6, InView<DetailCurve>(view).Count(l => l.LineStyle.Name == "Heavy Lines"));
+        Assert.Equal(["Calibri 11pt Bold", "Calibri 11pt Bold", "2.5mm Arial"], InView<TextNote>(view).Take(3).Select(t => t.TextNoteType.Name));
+        var made = main.StyleReports.Cast<StyleCreationReport>().Select(r => (r.StyleType, r.StyleName)).ToList();
+        Assert.Contains(("Line", "Heavy Lines"), made);
+        Assert.Contains(("Text", "Calibri 11pt Bold"), made);
+        Assert.DoesNotContain(("Text", "2.5mm Arial"), made);
+        var stored = TableGenEvent.LoadStyleMapping(doc);
+        Assert.Equal("Heavy Lines", stored.LineStyleFor(BorderLinestyles.Thick));
+        Assert.Contains(stored.TextStyles, t => t.ExcelFont == "Calibri 11pt Bold");
     }
 
     [Fact]
@@ -205,7 +298,7 @@ public class TableGenTests
         WriteWorkbook("Costs", "12.50");
 
         var dialog = Dialog<UpdateViewModel>([]);
-        typeof(UpdateViewModel).GetField("_selectedExcel", BindingFlags.Instance | BindingFlags.NonPublic)!.SetValue(dialog, table);
+        Edit(dialog, table);
         ChooseWorkbook(dialog, workbook);
 
         Assert.Null(dialog.Sheet);

@@ -1,8 +1,9 @@
 /*
- * The choice sets of a spreadsheet link: the state it shows in the staging list (UpdateStates),
- * the kind of view it makes (TgViewType, numbered as Revit's ViewType so that one casts to the
- * other), the cells of its sheet it reads (RangeTypes), the source it reads (SourceTier), what a
- * drawn cell element is (InputTypes) and the action last asked for it (ActionTypes).
+ * The choice sets of a spreadsheet link: the state it shows in the staging list (UpdateStates;
+ * None when it is in step with its view), the kind of view it makes (TgViewType, numbered as
+ * Revit's ViewType so that one casts to the other), the cells of its sheet it reads (RangeTypes),
+ * the source it reads (SourceTier), what a drawn cell element is (InputTypes) and the action last
+ * asked for it (ActionTypes).
  */
 namespace AlneNex.One.TGDatabaseLayer
 {
@@ -13,7 +14,6 @@ namespace AlneNex.One.TGDatabaseLayer
         Modified,
         ToDuplicate,
         ToTrash,
-        Updated,
         UpdatedWithOutOfDate
     }
 

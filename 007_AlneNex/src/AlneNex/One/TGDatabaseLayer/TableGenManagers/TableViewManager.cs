@@ -51,8 +51,9 @@ namespace AlneNex.One.TGDatabaseLayer.TableGenManagers
         public List<Report> StyleReports { get; } = new List<Report>();
 
         /// <summary>
-        /// Runs the staged changes of the list: new and duplicated links are made, modified ones
-        /// updated, trashed ones deleted and taken out of the list.
+        /// Runs the staged changes of the list: new and duplicated links are made, modified and
+        /// out-of-date ones updated, trashed ones deleted and taken out of the list. A drawn link
+        /// is in step with its view again (state None).
         /// </summary>
         public void Apply(IList<SelectedExcel> tables)
         {
@@ -65,6 +66,7 @@ namespace AlneNex.One.TGDatabaseLayer.TableGenManagers
                         Create(table);
                         break;
                     case UpdateStates.Modified:
+                    case UpdateStates.UpdatedWithOutOfDate:
                         Update(table, false);
                         break;
                     case UpdateStates.ToTrash:
@@ -161,7 +163,7 @@ namespace AlneNex.One.TGDatabaseLayer.TableGenManagers
             }
 
             table.XlNdaName = view.Name;
-            table.UpdateState = UpdateStates.Updated;
+            table.UpdateState = UpdateStates.None;
             table.ActionType = ActionTypes.None;
             table.LastSynced = File.GetLastWriteTimeUtc(DatabaseManager.ResolvePath(table.FilePath));
         }

@@ -1,6 +1,7 @@
 /*
  * The tool's shared state and small helpers. TempExcelNameRngCache keeps the worksheets and ranges
- * of the workbook read last, so an edit dialog still offers them when the link's file is gone.
+ * of the workbook read last, so an edit dialog still offers them when the link's file is gone;
+ * ShowMessage shows the shared message dialog.
  * Constants.EMPTY is the range name of a sheet's used range. The extensions read enum and choice
  * values as numbers, compare addresses, turn an address into a stable GUID, check a link's file
  * (resolved against the project's folder) and tell whether a view name is taken in the model.
@@ -10,6 +11,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
+using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.TableGen.ViewModels;
 using AlneNex.One.TGDatabaseLayer;
@@ -21,6 +23,12 @@ namespace AlneNex.One.TableGen.Stuff
     public static class Common
     {
         public static Dictionary<string, List<NamedRangeInfo>> TempExcelNameRngCache { get; set; } = new Dictionary<string, List<NamedRangeInfo>>();
+
+        /// <summary>
+        /// The shared message dialog; true for OK or Yes.
+        /// </summary>
+        public static bool ShowMessage(string message, MessageBoxButtons buttons) =>
+            Commons.UI.Windows.ShowMessage.Show(message, buttons);
     }
 
     public static class Constants

@@ -5,7 +5,7 @@
  * runs the marks in Revit through the add-in's external event. Update Views and Update Views
  * (Data only) redraw the chosen links' views at once. The paths of the chosen links switch between
  * absolute and relative to the project's folder (an unsaved project has none). A made link whose
- * workbook changed since its view was drawn shows as out of date. The style mapping of the style
+ * workbook changed since its view was drawn shows as out of date, and Apply redraws it. The style mapping of the style
  * tabs goes with every run, and the issues of the last run are kept for the report window, which
  * ReportsReady asks the window to show.
  */
@@ -46,7 +46,7 @@ namespace AlneNex.One.TableGen.ViewModels
             DatabaseManager.ProjectFolder = TableGenInit.ProjectFolder(document.PathName);
             Tables = new ObservableCollection<SelectedExcel>(DatabaseManager.LoadTables(document));
             StyleMapping = TableGenEvent.LoadStyleMapping(document);
-            foreach (var table in Tables.Where(t => t.UpdateState == UpdateStates.Updated && IsOutOfDate(t)))
+            foreach (var table in Tables.Where(t => t.UpdateState == UpdateStates.None && t.ViewId >= 0 && IsOutOfDate(t)))
                 table.UpdateState = UpdateStates.UpdatedWithOutOfDate;
         }
 

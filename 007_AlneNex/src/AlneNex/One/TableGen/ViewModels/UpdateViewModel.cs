@@ -12,7 +12,6 @@ using AlneNex.One.Commons.Helpers;
 using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.Utilities;
-using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.LanguageDictionary;
 using AlneNex.One.TableGen.Models;
 using AlneNex.One.TableGen.Stuff;
@@ -57,6 +56,9 @@ namespace AlneNex.One.TableGen.ViewModels
                 // Matches by integer value, so the link's tier and the items in Tiers need only
                 // share numbers. No match yields the default.
                 this.SelectedTier = this.Tiers.FirstOrDefault(G => G.AsInt() == this._selectedExcel.Tier.AsInt());
+                this.SelectedViewType = this.ViewTypes.FirstOrDefault(G => G.Id == this._selectedExcel.ImportTypeId);
+                this.ViewScale = _selectedExcel.ViewScale;
+                this.BlackAndWhite = _selectedExcel.FormatOptions?.BlackAndWhite == true;
                 this.ViewName = _selectedExcel.ViewName;
                 this.IsSchedule = _selectedExcel.IsSchedule;
                 this.AddressKey = _selectedExcel.AddressKey;
@@ -109,7 +111,7 @@ namespace AlneNex.One.TableGen.ViewModels
                 // their values.
                 if (exception.Message.Contains("The process cannot access the file"))
                 {
-                    bool result = ShowMessage.Show(LangDictTG.CannotOpenFile, MessageBoxButtons.OK);
+                    bool result = Common.ShowMessage(LangDictTG.CannotOpenFile, MessageBoxButtons.OK);
                 }
                 else
                 {
@@ -119,6 +121,13 @@ namespace AlneNex.One.TableGen.ViewModels
         }
 
         private void OnGenerateCommand(Window window)
+        {
+            CopyChanges();
+            // Setting DialogResult closes the modally shown window and returns true to its caller.
+            window.DialogResult = true;
+        }
+
+        internal void CopyChanges()
         {
             // Both variables refer to the same object, so every assignment below changes the
             // caller's link.
@@ -180,9 +189,6 @@ namespace AlneNex.One.TableGen.ViewModels
             oldSelectedExcel.XlNgdAddress = newSelectedExcel.XlNgdAddress;
             oldSelectedExcel.ViewScale = newSelectedExcel.ViewScale;
             oldSelectedExcel.FormatOptions = newSelectedExcel.FormatOptions;
-
-            // Setting DialogResult closes the modally shown window and returns true to its caller.
-            window.DialogResult = true;
         }
 
         protected override void SetValues(string filePath)
