@@ -183,6 +183,24 @@ public class TableGenTests
     }
 
     [Fact]
+    public void A_legend_is_made_as_a_copy_of_the_projects_legend_and_without_one_the_link_is_reported()
+    {
+        var main = AddThroughDialog(TgViewType.Legend);
+        main.Apply();
+        var report = Assert.IsType<ReportInfo>(Assert.Single(main.Reports));
+        Assert.Equal((LangDictTG.LegendView, Internationalized.TableGenStrings.NoLegendToCopy), (report.ViewType, report.Message));
+        Assert.StartsWith("A legend view", report.Message);
+        Assert.Equal(UpdateStates.ToAdd, main.Tables.Single().UpdateState);
+
+        doc.Add(new View(ViewType.Legend) { Name = "Legend 1" });
+        main.Apply();
+
+        var legend = doc.AllElements.OfType<View>().Single(v => v.ViewType == ViewType.Legend && v.Name == "Prices 001");
+        Assert.Equal(7, InView<TextNote>(legend).Count);
+        Assert.Empty(main.Reports);
+    }
+
+    [Fact]
     public void The_update_dialog_moves_a_link_to_a_named_range_as_a_black_and_white_schedule_and_apply_remakes_its_view()
     {
         var main = AddThroughDialog(TgViewType.DraftingView);

@@ -231,7 +231,7 @@ namespace AlneNex.One.TableGen.ViewModels
         [BindableMethod(nameof(OnPreviewTextInput))]
         public void OnPreviewTextInput(TextCompositionEventArgs e)
         {
-            // Marking the event handled stops text flagged by IsRestrictedText from reaching the
+            // Marking the event handled stops text flagged by IsContainsInvalidChar from reaching the
             // input control.
             if (e.Text.IsContainsInvalidChar(false))
             {
