@@ -6,12 +6,16 @@
  * writes the edited values back onto the same SelectedExcel instance and closes the dialog with a
  * true result, so the caller sees the changes through its own reference.
  */
+using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Enums;
+using AlneNex.One.Commons.Helpers;
+using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.Utilities;
-using AlneNex.One.Licensing.Helpers;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.TableGen.Models;
 using AlneNex.One.TableGen.Stuff;
+using AlneNex.One.TableGen.TableGen.Models;
 using AlneNex.One.TGDatabaseLayer;
 using AlneNex.One.TGDatabaseLayer.Enums;
 using AlneNex.One.UIBehaviours.Behaviors;
@@ -52,6 +56,9 @@ namespace AlneNex.One.TableGen.ViewModels
                 // Matches by integer value, so the link's tier and the items in Tiers need only
                 // share numbers. No match yields the default.
                 this.SelectedTier = this.Tiers.FirstOrDefault(G => G.AsInt() == this._selectedExcel.Tier.AsInt());
+                this.SelectedViewType = this.ViewTypes.FirstOrDefault(G => G.Id == this._selectedExcel.ImportTypeId);
+                this.ViewScale = _selectedExcel.ViewScale;
+                this.BlackAndWhite = _selectedExcel.FormatOptions?.BlackAndWhite == true;
                 this.ViewName = _selectedExcel.ViewName;
                 this.IsSchedule = _selectedExcel.IsSchedule;
                 this.AddressKey = _selectedExcel.AddressKey;
@@ -104,16 +111,23 @@ namespace AlneNex.One.TableGen.ViewModels
                 // their values.
                 if (exception.Message.Contains("The process cannot access the file"))
                 {
-                    bool result = Common.ShowMessage(LibraryStringBank.UpdateSelectedExcelInUse, MessageBoxButtons.OK);
+                    bool result = Common.ShowMessage(LangDictTG.CannotOpenFile, MessageBoxButtons.OK);
                 }
                 else
                 {
-                    UILogger.Error(exception);
+                    GeneralFunction.GetService<ICustomLogger>()?.LogError(exception);
                 }
             }
         }
 
         private void OnGenerateCommand(Window window)
+        {
+            CopyChanges();
+            // Setting DialogResult closes the modally shown window and returns true to its caller.
+            window.DialogResult = true;
+        }
+
+        internal void CopyChanges()
         {
             // Both variables refer to the same object, so every assignment below changes the
             // caller's link.
@@ -159,8 +173,8 @@ namespace AlneNex.One.TableGen.ViewModels
                 }
             }
 
-            // The remaining settings, including FilePath and the chosen named range, are copied
-            // across unconditionally.
+            // The remaining settings, including FilePath, the chosen named range and the view's
+            // name, kind, scale and format, are copied across unconditionally.
             oldSelectedExcel.Comments = newSelectedExcel.Comments;
             oldSelectedExcel.XlWorkSheetName = newSelectedExcel.XlWorkSheetName;
             oldSelectedExcel.XlNamedRange = newSelectedExcel.XlNamedRange;
@@ -170,9 +184,11 @@ namespace AlneNex.One.TableGen.ViewModels
             oldSelectedExcel.GenerateSuppressHeader = newSelectedExcel.GenerateSuppressHeader;
             oldSelectedExcel.ReferenceOnly = newSelectedExcel.ReferenceOnly;
             oldSelectedExcel.TableDetailLevel = newSelectedExcel.TableDetailLevel;
-
-            // Setting DialogResult closes the modally shown window and returns true to its caller.
-            window.DialogResult = true;
+            oldSelectedExcel.ViewName = newSelectedExcel.ViewName;
+            oldSelectedExcel.ImportTypeId = newSelectedExcel.ImportTypeId;
+            oldSelectedExcel.XlNgdAddress = newSelectedExcel.XlNgdAddress;
+            oldSelectedExcel.ViewScale = newSelectedExcel.ViewScale;
+            oldSelectedExcel.FormatOptions = newSelectedExcel.FormatOptions;
         }
 
         protected override void SetValues(string filePath)
@@ -215,9 +231,9 @@ namespace AlneNex.One.TableGen.ViewModels
         [BindableMethod(nameof(OnPreviewTextInput))]
         public void OnPreviewTextInput(TextCompositionEventArgs e)
         {
-            // Marking the event handled stops text flagged by IsRestrictedText from reaching the
+            // Marking the event handled stops text flagged by IsContainsInvalidChar from reaching the
             // input control.
-            if (e.Text.IsRestrictedText(false))
+            if (e.Text.IsContainsInvalidChar(false))
             {
                 e.Handled = true;
             }
@@ -235,14 +251,14 @@ namespace AlneNex.One.TableGen.ViewModels
                 // base validation. For example, an empty name reports only the null error.
                 if (this.ViewName.IsNull())
                 {
-                    SetErrorByFieldName(propertyName, Resources.AddViewNullErrorMessage);
+                    SetErrorByFieldName(propertyName, LangDictTG.MsgTableNameInvalid_Null);
                     return;
                 }
 
                 // The duplicate-name message includes the selected view type's description.
                 if (this.IsExistingName(this.ViewName))
                 {
-                    SetErrorByFieldName(propertyName, String.Format(Resources.AddViewExistsErrorMessage, this.SelectedViewType.EnumDescription));
+                    SetErrorByFieldName(propertyName, String.Format(LangDictTG.MsgNameAlreadyExists, this.SelectedViewType.DisplayName));
                     return;
                 }
 
@@ -250,7 +266,7 @@ namespace AlneNex.One.TableGen.ViewModels
                 // for this view type.
                 if (viewType.IsSameLikeView(this.ViewName, this._selectedExcel.XlNdaName))
                 {
-                    SetErrorByFieldName(propertyName, String.Format(Resources.AddViewConflictErrorMessage, this.SelectedViewType.EnumDescription));
+                    SetErrorByFieldName(propertyName, String.Format(LangDictTG.MsgViewTypeNameExists, this.SelectedViewType.DisplayName));
                     return;
                 }
             }
