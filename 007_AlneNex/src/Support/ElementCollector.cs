@@ -10,6 +10,7 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Mechanical;
+using AlneNex.RoomPro.Enums;
 using AlneNex.RoomPro.Extensions;
 using AlneNex.RoomPro.Models;
 using System;
@@ -131,7 +132,7 @@ namespace Support
 
             foreach (var link in links.OfType<RevitLinkInstance>())
             {
-                var linkedDoc = link.GetLinkedDocument();
+                var linkedDoc = link.GetLinkDocument();
                 // A link that is not loaded yields no document and contributes nothing.
                 if (linkedDoc != null)
                 {
@@ -160,7 +161,7 @@ namespace Support
 
             foreach (var link in links.OfType<RevitLinkInstance>())
             {
-                var linkedDoc = link.GetLinkedDocument();
+                var linkedDoc = link.GetLinkDocument();
                 if (linkedDoc != null)
                 {
                     using var linkedSpaces =
@@ -187,7 +188,7 @@ namespace Support
 
             foreach (var link in links.OfType<RevitLinkInstance>())
             {
-                var linkedDoc = link.GetLinkedDocument();
+                var linkedDoc = link.GetLinkDocument();
                 if (linkedDoc != null)
                 {
                     using var linkedSpaces =
@@ -281,9 +282,9 @@ namespace Support
             var room = CollectRoomsInModel().FirstOrDefault();
             if (room != null)
             {
-                // Only writable string or double parameters are kept. GetOrderedParameters(false)
+                // Only writable string or double parameters are kept. GetOrderedParameters()
                 // leaves out parameters that are not shown in the properties palette.
-                return room.GetOrderedParameters(false).Where(x => x.StorageType == StorageType.String || x.StorageType == StorageType.Double)
+                return room.GetOrderedParameters().Where(x => x.StorageType == StorageType.String || x.StorageType == StorageType.Double)
                     .Where(x => !x.IsReadOnly);
             }
 
@@ -298,7 +299,7 @@ namespace Support
             var space = spaces.FirstOrDefault();
             if (space != null)
             {
-                return space.GetOrderedParameters(false).Where(x => x.StorageType == StorageType.String || x.StorageType == StorageType.Double)
+                return space.GetOrderedParameters().Where(x => x.StorageType == StorageType.String || x.StorageType == StorageType.Double)
                     .Where(x => !x.IsReadOnly);
             }
 
@@ -340,7 +341,7 @@ namespace Support
 
             // The result is materialized, restricted to writable string or double parameters, and
             // ordered by definition name.
-            return firstView.GetOrderedParameters(false).Distinct().Where(x => x.StorageType == StorageType.Double || x.StorageType == StorageType.String).Where(x => !x.IsReadOnly).OrderBy(x => x.Definition.Name).ToList();
+            return firstView.GetOrderedParameters().Distinct().Where(x => x.StorageType == StorageType.Double || x.StorageType == StorageType.String).Where(x => !x.IsReadOnly).OrderBy(x => x.Definition.Name).ToList();
 
         }
 
@@ -358,10 +359,11 @@ namespace Support
 
         public BrowserOrganization GetAllSheetsBrowser()
         {
-            // The first non-editable browser organization is returned, or null if there is none.
+            // The browser organization in force for sheets is returned, or null if there is none
+            // (the Revit API gives an organization no editable flag).
             var sheetBrowsers = new FilteredElementCollector(_document).OfClass(typeof(BrowserOrganization))
                 .Cast<BrowserOrganization>()
-                .Where(x => !x.IsEditable);
+                .Where(x => x.Id == BrowserOrganization.GetCurrentBrowserOrganizationForSheets(_document)?.Id);
 
             return sheetBrowsers.FirstOrDefault();
         }
@@ -369,7 +371,7 @@ namespace Support
         public IEnumerable<Parameter> GetProjectInformation()
         {
             // Unlike the other parameter lists, read-only project information parameters are kept.
-            var parameters = _document.ProjectInformation.GetOrderedParameters(false).Where(x => x.StorageType == StorageType.String || x.StorageType == StorageType.Double);
+            var parameters = _document.ProjectInformation.GetOrderedParameters().Where(x => x.StorageType == StorageType.String || x.StorageType == StorageType.Double);
             return parameters.OrderBy(x => x.Definition.Name);
         }
 
@@ -394,7 +396,7 @@ namespace Support
 
             // This is reached only when the document has no usable levels at all, and in that case
             // an exception is thrown instead of returning null.
-            if (roomBasedLevel is null) throw Error.NullArgument();
+            if (roomBasedLevel is null) throw new ArgumentNullException(nameof(referenceLevel));
 
             return roomBasedLevel;
         }

@@ -31,4 +31,12 @@ namespace Support {
     {
         internal static System.Collections.Generic.List<AlneNex.RoomPro.Models.ModelSpatialElement> Items;
     }
+    /// <summary>
+    /// The callout settings read when the project keeps none: the saved defaults until the
+    /// settings window stores others.
+    /// </summary>
+    internal sealed class CalloutUserSettingsHolder
+    {
+        internal static AlneNex.RoomPro.Models.CalloutUserSettings Settings = new();
+    }
 }

@@ -19,6 +19,7 @@ namespace Autodesk.Revit.DB
         OST_Assemblies = -2000267,
         OST_Viewers = -2000278,
         OST_Views = -2000279,
+        OST_Elev = -2000535,
         OST_TitleBlocks = -2000280,
         OST_TextNotes = -2000300,
         OST_DetailComponents = -2002000,

@@ -10,6 +10,7 @@ namespace Autodesk.Revit.DB
         RELATED_LEVEL_PARAM = -1007105,
         ROOM_NAME = -1006917,
         ROOM_NUMBER = -1006916,
+        VIEW_PHASE = -1012101,
         SHEET_NAME = -1007401,
         SHEET_NUMBER = -1007400,
         SHEET_WIDTH = -1007404,

@@ -13,7 +13,7 @@ namespace Autodesk.Revit.DB
             BuiltInCategory.OST_RoomTags, BuiltInCategory.OST_KeynoteTags, BuiltInCategory.OST_TextNotes, BuiltInCategory.OST_GenericAnnotation,
             BuiltInCategory.OST_TitleBlocks, BuiltInCategory.OST_Viewports, BuiltInCategory.OST_Viewers, BuiltInCategory.OST_Grids,
             BuiltInCategory.OST_Levels, BuiltInCategory.OST_RevisionClouds, BuiltInCategory.OST_Views, BuiltInCategory.OST_Sheets,
-            BuiltInCategory.OST_Schedules, BuiltInCategory.OST_VolumeOfInterest,
+            BuiltInCategory.OST_Schedules, BuiltInCategory.OST_VolumeOfInterest, BuiltInCategory.OST_Elev,
         };
         private static readonly HashSet<BuiltInCategory> InternalCategories = new HashSet<BuiltInCategory>
         {

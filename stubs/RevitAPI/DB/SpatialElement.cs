@@ -9,6 +9,8 @@ namespace Autodesk.Revit.DB
         public double Area { get; set; }
         public double Perimeter { get; set; }
         public Level Level => Document?.GetElement(LevelId) as Level;
-        public IList<IList<BoundarySegment>> GetBoundarySegments(SpatialElementBoundaryOptions options) => new List<IList<BoundarySegment>>();
+        /// <summary>Stand-in: the boundary loops (the outer one first); none for an unplaced or unbounded element.</summary>
+        public IList<IList<BoundarySegment>> Boundary { get; set; } = new List<IList<BoundarySegment>>();
+        public IList<IList<BoundarySegment>> GetBoundarySegments(SpatialElementBoundaryOptions options) => Boundary;
     }
 }

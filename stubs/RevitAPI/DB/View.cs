@@ -33,6 +33,8 @@ namespace Autodesk.Revit.DB
         public bool CropBoxActive { get; set; }
         public bool CropBoxVisible { get; set; }
         public BoundingBoxXYZ CropBox { get; set; } = new BoundingBoxXYZ();
+        private ViewCropRegionShapeManager cropRegionShapeManager;
+        public ViewCropRegionShapeManager GetCropRegionShapeManager() => cropRegionShapeManager ??= new ViewCropRegionShapeManager();
         public BoundingBoxUV Outline { get; set; } = new BoundingBoxUV(0, 0, 1, 1);
         public XYZ Origin { get; set; } = XYZ.Zero;
         public XYZ ViewDirection { get; set; } = XYZ.BasisZ;

@@ -65,38 +65,38 @@ namespace AlneNex.RoomPro.ViewModels
 
             _northDirection = CreateDirectionValueViewModel(
                 SortingDirections.North,
-                settings.NorthDisplayValue,
+                settings.NorthValue,
                 false);
             _eastDirection = CreateDirectionValueViewModel(
                 SortingDirections.East,
-                settings.EastDisplayValue,
+                settings.EastValue,
                 false);
             _southDirection = CreateDirectionValueViewModel(
                 SortingDirections.South,
-                settings.SouthDisplayValue,
+                settings.SouthValue,
                 false);
             _westDirection = CreateDirectionValueViewModel(
                 SortingDirections.West,
-                settings.WestDisplayValue,
+                settings.WestValue,
                 false);
 
             // The diagonal labels are created even when diagonals are off, so their saved values
             // survive and come back if the option is turned on.
             _northWestDirection = CreateDirectionValueViewModel(
                 SortingDirections.NorthWest,
-                settings.NorthWestDisplayValue,
+                settings.NorthWestValue,
                 true);
             _northEastDirection = CreateDirectionValueViewModel(
                 SortingDirections.NorthEast,
-                settings.NorthEastDisplayValue,
+                settings.NorthEastValue,
                 true);
             _southWestDirection = CreateDirectionValueViewModel(
                 SortingDirections.SouthWest,
-                settings.SouthWestDisplayValue,
+                settings.SouthWestValue,
                 true);
             _southEastDirection = CreateDirectionValueViewModel(
                 SortingDirections.SouthEast,
-                settings.SouthEastDisplayValue,
+                settings.SouthEastValue,
                 true);
 
             _cardinalDirections = new DirectionValueViewModel[]
@@ -278,21 +278,21 @@ namespace AlneNex.RoomPro.ViewModels
                 new CardinalDirectionNamingSettings();
             settings.IncludeIntercardinalDirections =
                 IncludeIntercardinalDirections;
-            settings.NorthDisplayValue =
+            settings.NorthValue =
                 _northDirection.Value;
-            settings.EastDisplayValue =
+            settings.EastValue =
                 _eastDirection.Value;
-            settings.SouthDisplayValue =
+            settings.SouthValue =
                 _southDirection.Value;
-            settings.WestDisplayValue =
+            settings.WestValue =
                 _westDirection.Value;
-            settings.NorthEastDisplayValue =
+            settings.NorthEastValue =
                 _northEastDirection.Value;
-            settings.SouthEastDisplayValue =
+            settings.SouthEastValue =
                 _southEastDirection.Value;
-            settings.SouthWestDisplayValue =
+            settings.SouthWestValue =
                 _southWestDirection.Value;
-            settings.NorthWestDisplayValue =
+            settings.NorthWestValue =
                 _northWestDirection.Value;
 
             return settings;

@@ -86,7 +86,7 @@ namespace AlneNex.RoomPro.ViewModels
 
         internal void RevalidateValue()
         {
-            ValidateProperty(nameof(Value));
+            ClearErrors(nameof(Value));
             // Example: text containing a colon, with the owner's check true, gets the error added;
             // with the check false, it does not.
             if (!_checkProperty() ||

@@ -23,7 +23,7 @@ public class SubItems : ModelBase
         set
         {
             viewNames = value;
-            NotifyPropertyChanged(nameof(ViewNames));
+            OnPropertyChanged(nameof(ViewNames));
         }
     }
     public int ViewCount
@@ -32,7 +32,7 @@ public class SubItems : ModelBase
         set
         {
             viewCount = value;
-            NotifyPropertyChanged(nameof(ViewCount));
+            OnPropertyChanged(nameof(ViewCount));
         }
     }
     public void AddSelectAll()

@@ -78,5 +78,8 @@ namespace AlneNex.RoomPro.UI.Behaviors
                 e.CancelCommand();
             }
         }
+
+        private static bool ContainsInvalidViewNameChar(string text) =>
+            !string.IsNullOrEmpty(text) && text.IndexOfAny(InvalidViewNameChars) >= 0;
     }
 }

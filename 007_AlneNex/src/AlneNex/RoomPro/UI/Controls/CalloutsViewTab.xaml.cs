@@ -1,10 +1,10 @@
 /*
- * Code-behind for the callout tab: when loaded, it passes its window's view model to Holder1924
- * and then reports itself to StaticHolder054.
+ * Code-behind for the callout tab: when loaded, its window's view model ties the tab to the tab's
+ * view model.
  */
 using System.Windows;
 using System.Windows.Controls;
-using Support;
+using AlneNex.RoomPro.ViewModels;
 
 namespace AlneNex.RoomPro.UI.Controls
 {
@@ -27,8 +27,7 @@ namespace AlneNex.RoomPro.UI.Controls
         void CallOutViewTab_Loaded(object sender, RoutedEventArgs e)
         {
             // Kept in Loaded because Window.GetWindow finds no window until the tab sits in one.
-            Holder1924.InitializeViewModel(SharedInstance131.GetViewModel(Window.GetWindow(this)));
-            StaticHolder054.NotifyLoaded(this);
+            (Window.GetWindow(this)?.DataContext as SettingsWindowViewModel)?.InitializeTab(this);
         }
 
         #endregion

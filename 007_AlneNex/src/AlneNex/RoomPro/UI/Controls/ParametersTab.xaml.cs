@@ -1,9 +1,9 @@
 /*
- * Code-behind for the parameters tab, wired like the other tabs: on Loaded it passes its window's
- * view model to Holder1924, then reports itself to StaticHolder054.
+ * Code-behind for the parameters tab, wired like the other tabs: on Loaded its window's view model
+ * ties the tab to the tab's view model.
  */
 using System.Windows;
-using Support;
+using AlneNex.RoomPro.ViewModels;
 
 namespace AlneNex.RoomPro.UI.Controls
 {
@@ -26,8 +26,7 @@ namespace AlneNex.RoomPro.UI.Controls
         {
             // This handler is added after the SettingsTab handler, which the base constructor
             // subscribed first.
-            Holder1924.InitializeViewModel(SharedInstance131.GetViewModel(Window.GetWindow(this)));
-            StaticHolder054.NotifyLoaded(this);
+            (Window.GetWindow(this)?.DataContext as SettingsWindowViewModel)?.InitializeTab(this);
         }
     }
 }

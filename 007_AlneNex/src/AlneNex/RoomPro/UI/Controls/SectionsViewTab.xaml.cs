@@ -1,11 +1,10 @@
 /*
  * Code-behind for the section tab, whose combo box and name and description boxes come from the
- * XAML; on Loaded it passes its window's view model to Holder1924 and reports itself to
- * StaticHolder054.
+ * XAML; on Loaded its window's view model ties the tab to the tab's view model.
  */
 using System.Windows;
 using System.Windows.Controls;
-using Support;
+using AlneNex.RoomPro.ViewModels;
 
 namespace AlneNex.RoomPro.UI.Controls
 {
@@ -29,8 +28,7 @@ namespace AlneNex.RoomPro.UI.Controls
         /// </summary>
         void SectioView_Loaded(object sender, RoutedEventArgs e)
         {
-            Holder1924.InitializeViewModel(SharedInstance131.GetViewModel(Window.GetWindow(this)));
-            StaticHolder054.NotifyLoaded(this);
+            (Window.GetWindow(this)?.DataContext as SettingsWindowViewModel)?.InitializeTab(this);
         }
     }
 }

@@ -27,7 +27,7 @@ namespace AlneNex.RoomPro.UI.Windows
 
             var cols = new ObservableCollection<MessageModel>(
                 from i in reportItems
-                select new MessageModel {Category = i.Item1, ErrorMessage = i.Item2});
+                select new MessageModel {Number = i.Item1, Message = i.Item2});
 
             DataContext = this;
             InitializeComponent();

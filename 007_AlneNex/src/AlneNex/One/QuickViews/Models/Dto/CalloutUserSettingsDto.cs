@@ -15,10 +15,10 @@ public class CalloutUserSettingsDto : BaseDto<CalloutUserSettings>
     public CalloutUserSettingsDto() { }
     public static CalloutUserSettings GetEntity(Element element)
     {
-        var entity = element.GetTypedEntity<CalloutUserSettings>();
+        var entity = element.GetFromExtensibleStorage<CalloutUserSettings>();
         // Tries a typed CalloutUserSettings entity first, then this wrapper's XML, then the
         // holder's shared Settings when neither is stored.
-        entity ??= element.GetTypedEntity<CalloutUserSettingsDto>() is CalloutUserSettingsDto stored ? stored.GetAsInstance()! : CalloutUserSettingsHolder.Settings;
+        entity ??= element.GetFromExtensibleStorage<CalloutUserSettingsDto>() is CalloutUserSettingsDto stored ? stored.GetAsInstance()! : CalloutUserSettingsHolder.Settings;
         return entity;
     }
     public static void SetEntity(Element element, CalloutUserSettings settings)
@@ -27,7 +27,7 @@ public class CalloutUserSettingsDto : BaseDto<CalloutUserSettings>
         stored.SetAsString(settings);
         // Only the wrapper is written, so a typed entity already on the element still wins on the
         // next read.
-        _ = element.SetTypedEntity(stored);
-        _ = element.HasTypedEntity<CalloutUserSettings>();
+        _ = element.SetToExtensibleStorage(stored);
+        _ = element.AnyExtensibleStorage<CalloutUserSettings>();
     }
 }

@@ -17,10 +17,10 @@ public class ModelSpatialElementDto : BaseDto<ModelSpatialElement>
     public ModelSpatialElementDto() { }
     public static ModelSpatialElement GetEntity(Element element)
     {
-        var entity = element.GetTypedEntity<ModelSpatialElement>();
+        var entity = element.GetFromExtensibleStorage<ModelSpatialElement>();
         // Falls back from a typed entity to this wrapper's XML, and finally to
-        // SpatialElementCache.Default when the element stores neither.
-        entity ??= element.GetTypedEntity<ModelSpatialElementDto>() is ModelSpatialElementDto stored ? stored.GetAsInstance()! : SpatialElementCache.Default;
+        // SpatialElementCache.Current when the element stores neither.
+        entity ??= element.GetFromExtensibleStorage<ModelSpatialElementDto>() is ModelSpatialElementDto stored ? stored.GetAsInstance()! : SpatialElementCache.Current;
         return entity;
     }
     public static void SetEntity(Element element, ModelSpatialElement settings)
@@ -29,7 +29,7 @@ public class ModelSpatialElementDto : BaseDto<ModelSpatialElement>
         stored.SetAsString(settings);
         // Writing replaces the wrapper only; a typed ModelSpatialElement entity, if present, is
         // still read first.
-        _ = element.SetTypedEntity(stored);
-        _ = element.HasTypedEntity<ModelSpatialElement>();
+        _ = element.SetToExtensibleStorage(stored);
+        _ = element.AnyExtensibleStorage<ModelSpatialElement>();
     }
 }

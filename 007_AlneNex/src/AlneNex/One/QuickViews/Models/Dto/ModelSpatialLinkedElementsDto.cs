@@ -19,14 +19,14 @@ public class ModelSpatialLinkedElementsDto : BaseDto<ModelSpatialLinkedElements>
     public ModelSpatialLinkedElementsDto() { }
     public static ModelSpatialElement GetEntity(Element rvtLinkInstance, string uniqueGuid)
     {
-        var stored = rvtLinkInstance.GetTypedEntity<ModelSpatialLinkedElementsDto>();
+        var stored = rvtLinkInstance.GetFromExtensibleStorage<ModelSpatialLinkedElementsDto>();
         ModelSpatialLinkedElements? data = stored is null ? null : stored.GetAsInstance();
         // Returns null when the instance stores nothing or when no pair has that key.
         return data is null ? null! : data.GetModelSpatialElement(uniqueGuid)!;
     }
     public static void SetEntity(Element rvtLinkInstance, ModelSpatialElement elementData, string uniqueGuid)
     {
-        var stored = rvtLinkInstance.GetTypedEntity<ModelSpatialLinkedElementsDto>();
+        var stored = rvtLinkInstance.GetFromExtensibleStorage<ModelSpatialLinkedElementsDto>();
         stored ??= new ModelSpatialLinkedElementsDto();
         // This is a read-modify-write: an absent entity or empty string starts a new collection,
         // then the entry for uniqueGuid is added or replaced and the whole collection is written
@@ -34,6 +34,6 @@ public class ModelSpatialLinkedElementsDto : BaseDto<ModelSpatialLinkedElements>
         var data = string.IsNullOrEmpty(stored.EntityData) ? new ModelSpatialLinkedElements() : stored.GetAsInstance()!;
         data.AddModelSpatialElementData(uniqueGuid, elementData);
         stored.SetAsString(data);
-        _ = rvtLinkInstance.SetTypedEntity(stored);
+        _ = rvtLinkInstance.SetToExtensibleStorage(stored);
     }
 }

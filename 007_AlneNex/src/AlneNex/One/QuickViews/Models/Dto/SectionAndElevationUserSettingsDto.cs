@@ -22,14 +22,14 @@ namespace AlneNex.One.QuickViews.Models.Dto
             if (result == null)
             {
                 var dto = element.GetFromExtensibleStorage<SectionAndElevationUserSettingsDto>();
-                result = dto == null ? new() : DeserializeToEntity(dto);
+                result = dto == null ? new() : dto.GetAsInstance();
             }
             return result;
         }
         public static void SetEntity(Element element, SectionAndElevationUserSettings settings)
         {
             var dto = new SectionAndElevationUserSettingsDto();
-            EntityToDto(dto, settings);
+            dto.SetAsString(settings);
             element.SetToExtensibleStorage(dto);
             var successOperation = element.AnyExtensibleStorage<SectionAndElevationUserSettings>();
         }

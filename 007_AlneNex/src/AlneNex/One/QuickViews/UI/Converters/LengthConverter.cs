@@ -7,11 +7,12 @@
  */
 using Autodesk.Revit.DB;
 
-using Support;
+using AlneNex.RoomPro;
 
 using System;
 using System.Globalization;
 using System.Windows.Data;
+using Binding = System.Windows.Data.Binding;
 
 namespace AlneNex.One.QuickViews.UI.Converters;
 
@@ -19,7 +20,7 @@ public class LengthConverter : IValueConverter
 {
     public object Convert(object? value, Type targetType, object parameter, CultureInfo culture)
     {
-        var doc = DocumentContext.ActiveDocument;
+        var doc = ApplicationAgent.Instance.Document;
         if (value is not null)
         {
             var valueInt = (double)value;
@@ -76,7 +77,7 @@ public class LengthConverter : IValueConverter
 
     public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
     {
-        var doc = DocumentContext.ActiveDocument;
+        var doc = ApplicationAgent.Instance.Document;
         var valueString = value?.ToString();
         if (valueString == null) return default!;
         else
