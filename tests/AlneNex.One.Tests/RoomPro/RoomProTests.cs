@@ -226,6 +226,38 @@ public class RoomProTests
     }
 
     [Fact]
+    public void A_linked_room_gets_its_views_in_the_host_where_the_link_puts_it_and_they_are_kept_on_the_link()
+    {
+        var linked = new Document("Linked");
+        var linkedLevel = Level.Create(linked, 10.2);
+        var corners = new[] { new XYZ(0, 0, 0), new XYZ(4, 0, 0), new XYZ(4, 3, 0), new XYZ(0, 3, 0) };
+        linked.Add(new Room
+        {
+            Name = "Lab", Number = "L1", Area = 12, LevelId = linkedLevel.Id, Location = new LocationPoint(XYZ.Zero),
+            Category = Category.GetCategory(linked, BuiltInCategory.OST_Rooms),
+            Boundary = new List<IList<BoundarySegment>> { corners.Select((c, i) => new BoundarySegment(Line.CreateBound(c, corners[(i + 1) % 4]), ElementId.InvalidElementId)).ToList() }
+        });
+        var link = doc.Add(new RevitLinkInstance { Name = "Linked.rvt", LinkDocument = linked, Category = Category.GetCategory(doc, BuiltInCategory.OST_RvtLinks) });
+        link.SetTransform(Transform.CreateTranslation(new XYZ(100, 0, 0)));
+        ApplicationAgent.Instance.Initialize(doc);
+        var viewModel = new MainWindowViewModel(doc);
+        viewModel.SelectedElements = viewModel.SpatialElements.Where(e => e.Number == "L1").ToList();
+        viewModel.CreateCallout = true;
+        viewModel.CreateElevationOrSection = false;
+
+        viewModel.CreateViews();
+
+        // Drawn on the plan of the host level nearest the linked level, around the room moved by the link.
+        var callout = Assert.Single(doc.AllElements.OfType<ViewSection>());
+        AssertPoint(new XYZ(100, 0, 10), callout.CropBox.Min);
+        AssertPoint(new XYZ(104, 3, 10), callout.CropBox.Max);
+        Assert.Empty(linked.AllElements.OfType<View>());
+        var room = new MainWindowViewModel(doc).SpatialElements.Single(e => e.Number == "L1");
+        Assert.True(room.IsLinked);
+        Assert.Equal(ViewStatus.Created, room.CallOutStatus);
+    }
+
+    [Fact]
     public void One_marker_for_a_room_that_isnt_rectangular_falls_back_to_a_marker_per_side()
     {
         var hall = AddRoom("103", "Hall", new XYZ(0, 20, 0), new XYZ(10, 20, 0), new XYZ(10, 25, 0), new XYZ(5, 25, 0), new XYZ(5, 30, 0), new XYZ(0, 30, 0));
