@@ -5,7 +5,7 @@
  */
 using System;
 using AlneNex.One.Commons.ViewModel;
-using AlneNex.One.UnitTextBox.UI.Validation;
+using AlneNex.One.QuickViews.Helpers;
 using AlneNex.RoomPro.Enums;
 using AlneNex.RoomPro.Models;
 

@@ -11,7 +11,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using AlneNex.One.Commons.ViewModels;
-using AlneNex.One.UnitTextBox.UI.Validation;
+using AlneNex.One.QuickViews.Helpers;
 
 namespace AlneNex.One.Commons.ViewModel
 {

@@ -7,5 +7,6 @@ public enum ErrorType
 {
     Error,
     Warning,
-    Info
+    Info,
+    Critical
 }

@@ -2,7 +2,7 @@
  * Turns a control's Validation.Errors collection into a brush coloured by the severity of its
  * first ErrorObject. The converter parameter selects a border variant for info.
  */
-using AlneNex.One.UnitTextBox.UI.Validation;
+using AlneNex.One.QuickViews.Helpers;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -2,7 +2,7 @@
  * Reads the severity of the first ErrorObject in a control's Validation.Errors so bindings can
  * react to Error, Warning or Info.
  */
-using AlneNex.One.UnitTextBox.UI.Validation;
+using AlneNex.One.QuickViews.Helpers;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -1,7 +1,7 @@
 /*
  * Extracts the message of the first ErrorObject in a control's Validation.Errors for display.
  */
-using AlneNex.One.UnitTextBox.UI.Validation;
+using AlneNex.One.QuickViews.Helpers;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
