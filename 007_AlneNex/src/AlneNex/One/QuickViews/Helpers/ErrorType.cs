@@ -1,5 +1,5 @@
 /*
- * QuickViews severity, which adds Info at 2 to Error and Warning.
+ * QuickViews severity, which adds Info at 2 and Critical at 3 to Error and Warning.
  */
 namespace AlneNex.One.QuickViews.Helpers;
 
