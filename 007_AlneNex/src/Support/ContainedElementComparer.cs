@@ -15,12 +15,12 @@ namespace Support
         {
             if (first == null || second == null)
                 return false;
-            return first.IdValue == second.IdValue;
+            return first.ElementId == second.ElementId;
         }
 
         public int GetHashCode(ContainedElement obj)
         {
-            long id = obj.IdValue;
+            long id = obj.ElementId;
             return id.GetHashCode();
         }
     }

@@ -95,16 +95,16 @@ namespace Support
             List<Category> list = this.doc.Settings.Categories.Cast<Category>().ToList<Category>();
             foreach (CategoryCollection categoryCollection in categoryCollections)
             {
-                long intId = categoryCollection.IntId;
+                long intId = categoryCollection.Id;
                 if (intId != -1L)
                 {
                     string nameFromIntId = "";
                     Category category = list.FirstOrDefault<Category>((Func<Category, bool>)(c => c.Id.Value == intId));
                     if (category != null)
-                        nameFromIntId = category.Title();
+                        nameFromIntId = category.Name;
                     else
                         nameFromIntId = this.GetCategoryNameById(intId);
-                    categoryCollection.DisplayName = nameFromIntId;
+                    categoryCollection.Name = nameFromIntId;
                 }
             }
         }
@@ -121,7 +121,7 @@ namespace Support
             if (this.elementsByCategoryId.ContainsKey(categoryId))
                 element = this.elementsByCategoryId[categoryId].First<Element>();
             if (element != null)
-                str = element.Category.Title();
+                str = element.Category.Name;
             if (string.IsNullOrWhiteSpace(str))
             {
                 if ((long)categoryId == -2008090L)

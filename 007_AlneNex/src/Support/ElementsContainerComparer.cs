@@ -15,7 +15,7 @@ namespace Support
         {
             if (first is null || second is null)
                 return false;
-            if (first.Element.Id.Value == second.Element.Id.Value)
+            if (first.ContainerElement.Id.Value == second.ContainerElement.Id.Value)
             {
                 if (first.LinkInstanceId == second.LinkInstanceId)
                     return first.DocumentTitle == second.DocumentTitle;
@@ -27,9 +27,9 @@ namespace Support
         {
             // The hash comes from one string that joins the element id, link id, name and title,
             // so all of them feed a single string hash.
-            string elementId = obj.Element.Id.ToString();
+            string elementId = obj.ContainerElement.Id.ToString();
             long linkInstanceId = obj.LinkInstanceId;
-            return string.Concat(elementId, linkInstanceId.ToString(), obj.Name, obj.DocumentTitle).GetHashCode();
+            return string.Concat(elementId, linkInstanceId.ToString(), obj.ContainerElementName, obj.DocumentTitle).GetHashCode();
         }
     }
 }

@@ -457,11 +457,11 @@ namespace AlneNex.One.OneFilter.Models
                 }
                 else if (parameterInfo.FilterType == FilterTypes.StringFilter)
                 {
-                    return parameterInfo.CheckParamValueFromString($"{txtValue}", pValueFilter);
+                    return parameterInfo.CompareValue($"{txtValue}", pValueFilter);
                 }
                 else if (parameterInfo.FilterType == FilterTypes.StringAsNumber)
                 {
-                    return parameterInfo.CheckParamValueFromStringAsNum($"{txtValue}", pValueFilter);
+                    return parameterInfo.CompareNumberAsSting($"{txtValue}", pValueFilter);
                 }
                 else
                 {
@@ -473,13 +473,13 @@ namespace AlneNex.One.OneFilter.Models
                         // 0, and the comparison still runs against 0.
                         bool ret = double.TryParse(txtValue, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out val);
 
-                        return parameterInfo.CheckParamValueFromNumbers(val, pValueFilter);
+                        return parameterInfo.CompareValue(val, pValueFilter);
                     }
                     catch (System.Exception ex)
                     {
                         // The exception is logged and the loop goes on to the next entry instead
                         // of returning.
-                        LogManager.Instance.LogError(ex);
+                        Log.Exception(ex);
                     }
                 }
 
@@ -603,7 +603,7 @@ namespace AlneNex.One.OneFilter.Models
 
             // The full comparer removes repeats that came from several members of the first group;
             // the result is ordered by ParameterType descending, then by Name.
-            parameterresults = parameterresults.Distinct(new ParameterInfoFullComparer()).ToList().OrderByDescending(a => a.ParameterType).ThenBy(a => a.Name).ToList();
+            parameterresults = parameterresults.Distinct(new ParameterInfoFullComparer()).ToList().OrderByDescending(a => a.ParameterFilterType).ThenBy(a => a.Name).ToList();
 
             return parameterresults;
         }

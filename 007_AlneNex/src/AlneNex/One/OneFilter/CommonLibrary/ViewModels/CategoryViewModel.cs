@@ -51,7 +51,7 @@ public class CategoryViewModel : ViewModelBase, ICategoryViewModel
     public CategoryViewModel(Category cat, List<string> type, IList<Element> elements)
     {
         Name = cat.Name;
-        CategoryId = cat.GetId().GetIdValue();
+        CategoryId = cat.Id.Value;
         CategoryType = type;
         Elements = new ObservableCollection<Element>(elements);
     }

@@ -59,6 +59,6 @@ public class ContainedElement
     {
         return $"{this.CategoryName} {this.TypeName} {Holder3874.Text}" +
             $" {ElementId}: {StaticHolder249.Text}" +
-            $" {this.Containers.Count} {SheetSlot421.Convert(LabelHolder3.Text)}.";
+            $" {this.Containers.Count} {LabelHolder3.Text}.";
     }
 }

@@ -74,6 +74,13 @@ public class ElementsContainer : ModelBase
         set { m_containerElement = value; }
     }
 
+    /// <summary>
+    /// The link instance the container was seen through (none set: 0), and its document's title.
+    /// </summary>
+    public long LinkInstanceId { get; set; }
+
+    public string DocumentTitle => ContainerElement?.Document?.Title;
+
     public string ContainerElementName
     {
         get
@@ -92,7 +99,7 @@ public class ElementsContainer : ModelBase
                     // "A1" and "B" give "A1_B", while "A1" and "" give "A1".
                     m_containerElementName = $"{mkOne}{(mkOne != string.Empty && mkTwo != string.Empty ? "_" : "")}{mkTwo}";
                 }
-                else if (ContainerElement.IsSpace())
+                else if (ContainerElement is Autodesk.Revit.DB.Mechanical.Space)
                 {
                     var mkSpace = ContainerElement.get_Parameter(BuiltInParameter.ROOM_NAME);
                     // A space without a room name parameter falls back to TextValueHolder.Text.
