@@ -4,7 +4,7 @@
  */
 using System;
 
-namespace AlneNex.One.OneFilter.Core.Config
+namespace AlneNex.One.OneFilter.OneFilter.Core.Config
 {
     internal static class Application
     {
