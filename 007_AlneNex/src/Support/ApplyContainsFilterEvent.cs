@@ -22,7 +22,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using Autodesk.Revit.DB.Events;
-using Application = AlneNex.One.Application;
+using AlneNex.One.Commons.HWND;
 
 namespace Support;
 
@@ -51,7 +51,7 @@ internal partial class ApplyContainsFilterEvent : ExternalEventInfo, ITaskStatus
         errorReports = new List<Report>();
         // Bound to the main application window handle. Apply hands it to the failure preprocessor
         // and, after an error or an unrequested rollback, asks it to close a window.
-        WindowInterceptor = new WindowInterceptor(Application.Instance.HWnd, ProcessWindow);
+        WindowInterceptor = new WindowInterceptor(HWndHandlerProvider.GetHandle(), ProcessWindow);
     }
     /// <summary>
     /// Must be set before the event is raised, since Execute reads it. Keys supply the family name,

@@ -21,7 +21,7 @@ namespace Support
         {
             // Each command assigns its own OperationName, and the update and isolate commands use
             // different strings.
-            OperationName = "OneFilter_SaveSelection";
+            TransactionName = "OneFilter_SaveSelection";
         }
         #endregion
 

@@ -24,7 +24,7 @@ namespace Support
         public UpdateSelectionCommand()
         {
             // Differs from the save command's operation name, so the two operations stay distinct.
-            OperationName = "OneFilter_UpdateSelection";
+            TransactionName = "OneFilter_UpdateSelection";
         }
         #endregion
 

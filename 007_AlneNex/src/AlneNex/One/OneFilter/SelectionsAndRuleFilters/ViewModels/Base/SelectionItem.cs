@@ -54,7 +54,7 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels.Base
         {
             _document = uidoc.Document;
             _uidocument = uidoc;
-            if (_lastActiveViewId != _document.ActiveView.Id.AsLong())
+            if (_lastActiveViewId != _document.ActiveView.Id.Value)
                 DisplayItemInActiveView();
         }
 
@@ -70,9 +70,8 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels.Base
                 _activeViewElements = _cachedElements[currentViewId];
                 return;
             }
-            _activeViewElements = _document
-                    .GetElementsVisibleInView(_document.ActiveView.Id)
-                    .GetElementsIds();
+            _activeViewElements = new FilteredElementCollector(_document, _document.ActiveView.Id)
+                    .ToElementIds();
             // The old entry for this view has to be removed first because Dictionary.Add throws on
             // a duplicate key, which happens whenever the cached entry was empty.
             bool saved = _cachedElements.Remove(currentViewId);
@@ -126,6 +125,19 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels.Base
                 OnPropertyChanged(() => Name);
             }
         }
+
+        /// <summary>
+        /// The row's label and tooltip, and the elements it stands for once collected.
+        /// </summary>
+        public string Label { get => Name; set => Name = value; }
+
+        public string Tooltip { get; set; }
+
+        public List<Element> Elements { get; set; }
+
+        protected string GetTooltip(ElementId id) => _document.GetElement(id)?.Name;
+
+        protected string GetTooltip(AlneNex.One.OneFilter.CommonLibrary.Models.SelectionInfo selection) => selection.Name;
 
         public ObservableCollection<Element> SelectedElements
         {
