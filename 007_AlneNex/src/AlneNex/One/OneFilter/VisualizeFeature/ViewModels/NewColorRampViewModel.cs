@@ -131,6 +131,15 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
         private Brush definedBrush;
 
+        /// <summary>
+        /// The dialog this view model drives, hidden once the ramp is added.
+        /// </summary>
+        private Window window;
+
+        private void AssignWindow(Window wnd) => window = wnd;
+
+        private static void Hide(NewColorRampViewModel viewModel) => viewModel.window?.Hide();
+
         private string name;
         private string buttonLabel;
 
