@@ -1,6 +1,6 @@
 /*
  * The start and end marks that the ribbon commands put around their work, all recorded by the
- * usage tracker (a stand-in, see UsageTracker.cs): UsageTracker.StartCommand/EndCommand by name,
+ * usage tracker (a stand-in, see stubs/AlneNex.Tracker): UsageTracker.StartCommand/EndCommand by name,
  * the PointKit marks TreeHolder.Start and InstanceHolder33.Finish by sub-feature, and
  * ModuleTracker.PushMethodStart/End by command id. FeatureIdentifiers name the features.
  */
