@@ -81,7 +81,7 @@ namespace Autodesk.Revit.DB
 
         public BoundingBoxXYZ get_BoundingBox(View view) => BoundingBox;
         public GeometryElement get_Geometry(Options options) => Geometry.Count == 0 ? null : new GeometryElement(Geometry);
-        public bool CanBeHidden(View view) => true;
+        public bool CanBeHidden(View view) => !ViewSpecific || view?.Id == OwnerViewId;
         public bool IsHidden(View view) => view != null && view.IsElementHidden(Id);
         public ICollection<ElementId> GetMaterialIds(bool returnPaintMaterials) => new List<ElementId>();
         public ICollection<ElementId> GetDependentElements(ElementFilter filter) =>

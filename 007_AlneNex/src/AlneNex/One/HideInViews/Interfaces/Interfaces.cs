@@ -1,7 +1,7 @@
 /*
  * Contracts for the hide-in-views flow. A data service lists supported views and selected
  * elements, either from given ids or without arguments. A provider applies the settings and raises
- * TaskFinished, and a reporting service shows messages, exceptions or titled report lists.
+ * TaskFinished (TaskCanceled when the run is cancelled), and a reporting service shows messages, exceptions or titled report lists.
  */
 using System;
 using System.Collections.Generic;
@@ -25,6 +25,8 @@ namespace AlneNex.One.HideInViews.Interfaces
     public interface IHideInViewsProvider
     {
         event TaskFinishedDelegate TaskFinished;
+
+        event TaskFinishedDelegate TaskCanceled;
 
         void Apply(HideInViewsSettings settings);
     }

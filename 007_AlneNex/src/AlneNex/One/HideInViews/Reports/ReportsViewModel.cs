@@ -1,13 +1,12 @@
 /*
  * Backs the results window: it sets the window width and exports the rows to a spreadsheet. The
- * path is requested through PathFacade, starting from the stored file name. The export stops
+ * path is requested through PathValidation, starting from the stored file name. The export stops
  * quietly when no path comes back or when writing fails. On success it offers to open the
  * containing folder.
  */
 using System.Collections.Generic;
 using System.Linq;
 using AlneNex.One.Commons.Extensions;
-using AlneNex.One.Commons.Factories;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.Commons.ViewModels;
@@ -27,17 +26,17 @@ namespace AlneNex.One.HideInViews.Reports
 
         public override void ExportToExcel()
         {
-            var path = PathFacade.GetPath(string.Empty, excelFileName, ZqHolder.Value);
+            var path = PathValidation.GetValidFolderPath(string.Empty, excelFileName, ZqHolder.Value);
             // A null or empty path ends the export with nothing written.
             if (string.IsNullOrEmpty(path))
                 return;
 
             // The rows go to a sheet named "Issues". A false return ends the export without
             // showing the folder dialog.
-            if (!Reports.ToList().ExportToExcelX(Header, path, "Issues"))
+            if (!SyncfusionExcel.ExportWarnings(Reports.ToList(), Columns, path, "Issues"))
                 return;
 
-            new OpenInFolderDialog(path).ShowDialog();
+            new ExportFinished(path).ShowDialog();
         }
     }
 }

@@ -22,8 +22,8 @@ namespace AlneNex.One.HideInViews.Services
         public List<ViewInfo> GetSupportedViews()
         {
             // This is null when there is no UI document or no active view, and then no view in the
-            // list gets IsSelected set to true.
-            var selectedViewId = context.UIDocument?.ActiveView?.Id.Value;
+            // list gets IsChecked set to true.
+            var selectedViewId = context.ActiveUIDocument?.ActiveView?.Id.Value;
 
             // Sheets, schedules, legends, drafting views and templates never appear here because
             // of the AllowedTypes and IsTemplate filters.
@@ -38,8 +38,9 @@ namespace AlneNex.One.HideInViews.Services
                 {
             ViewId = v.Id.Value,
                  ViewName = v.Name,
+                 ViewType = (long)v.ViewType,
                  ViewTypeName = v.ViewType.ToString(),
-                 IsSelected = v.Id.Value == selectedViewId
+                 IsChecked = v.Id.Value == selectedViewId
                 })
                 .OrderBy(v => v.ViewName)
                 .ThenBy(v => v.ViewTypeName)
@@ -68,11 +69,11 @@ namespace AlneNex.One.HideInViews.Services
 
         public List<ElementInfo> GetSelectedElements()
         {
-            if (context.UIDocument != null)
+            if (context.ActiveUIDocument != null)
             {
                 // The current UI selection is passed as it is, so an empty selection gives an
                 // empty list.
-                return GetSelectedElements(context.UIDocument.Selection.GetElementIds());
+                return GetSelectedElements(context.ActiveUIDocument.Selection.GetElementIds());
             }
 
             return new List<ElementInfo>();

@@ -16,6 +16,7 @@ using AlneNex.One.Commons.Extensions;
 using AlneNex.One.Commons.Interfaces;
 using AlneNex.One.HideInViews.Data.Models;
 using AlneNex.One.HideInViews.Data.Models.Enums;
+using AlneNex.One.LanguageDictionary;
 
 namespace AlneNex.One.HideInViews.Services
 {
@@ -38,23 +39,23 @@ namespace AlneNex.One.HideInViews.Services
             // Elements are resolved once, before the loop, and ids that no longer exist are
             // dropped, so every view works with the same Element objects. In category mode this
             // list stays empty.
-            var activeElements = settings.Mode == HideMode.Element
+            var activeElements = settings.HideMode == HideMode.Elements
                 ? settings.SelectedElements.Select(e => GetElement(e)).Where(e => e is not null).ToList()
                 : [];
 
-            var selectedCategoryIds = settings.Mode == HideMode.Category
+            var selectedCategoryIds = settings.HideMode == HideMode.Category
                 ? settings.SelectedCategoryIds.Select(id => new ElementId(id)).ToList()
                 : [];
 
-            var group = new TransactionGroup(document, GetTransactionGroupName(settings.Action));
+            var group = new TransactionGroup(document, GetTransactionGroupName(settings.HideAction));
 
             try
             {
                 var status = group.Start();
 
                 // There is one result per listed view, in the same order, so the number of
-                // callback calls equals SupportedViews.Count when the run is not cancelled.
-                foreach (var viewInfo in settings.SupportedViews)
+                // callback calls equals ViewInfos.Count when the run is not cancelled.
+                foreach (var viewInfo in settings.ViewInfos)
                 {
                     // Cancellation is checked only between views, so a view that has already
                     // started always runs to the end of its own transaction.
@@ -94,8 +95,8 @@ namespace AlneNex.One.HideInViews.Services
         private static string GetTransactionGroupName(HideAction action)
         {
             return action == HideAction.Hide 
-                ? Aliases.HideElements 
-                : Aliases.UnHideElements;
+                ? LangDictHV.Hide
+                : LangDictHV.Unhide;
         }
 
         private ViewProcessResult ProcessView(
@@ -113,21 +114,21 @@ namespace AlneNex.One.HideInViews.Services
             if (view == null)
             {
                 result.Outcome = ProcessOutcome.Unsuccessful;
-                result.Description = Aliases.ViewDoesNotExist;
+                result.Description = LangDictHV.ViewNoLongerExists;
                 return result;
             }
 
             if (!view.AreGraphicsOverridesAllowed())
             {
                 result.Outcome = ProcessOutcome.Skipped;
-                result.Description = Aliases.CommonUnsupported;
+                result.Description = LangDictHV.ViewDoesNotAllowOverrides;
                 return result;
             }
 
             // Every mode other than Category takes the element path.
-            return settings.Mode == HideMode.Category
-                ? ProcessCategory(view, categories, settings.Action, result)
-                : ProcessElement(view, elements, settings.Action, result);
+            return settings.HideMode == HideMode.Category
+                ? ProcessCategory(view, categories, settings.HideAction, result)
+                : ProcessElement(view, elements, settings.HideAction, result);
         }
 
         private ViewProcessResult ProcessCategory(
@@ -141,7 +142,7 @@ namespace AlneNex.One.HideInViews.Services
             if (view.ViewTemplateId != ElementId.InvalidElementId)
             {
                 result.Outcome = ProcessOutcome.Skipped;
-                result.Description = Aliases.CommonUnsupported;
+                result.Description = LangDictHV.ViewControlledByViewTemplate;
                 return result;
             }
 
@@ -154,7 +155,7 @@ namespace AlneNex.One.HideInViews.Services
             if (safeCategories.Count == 0)
             {
                 result.Outcome = ProcessOutcome.Skipped;
-                result.Description = Aliases.CommonNoneDefined;
+                result.Description = LangDictHV.NoCategoriesApplyToView;
                 return result;
             }
 
@@ -170,8 +171,8 @@ namespace AlneNex.One.HideInViews.Services
             {
                 result.Outcome = ProcessOutcome.Skipped;
                 result.Description = shouldHide
-                    ? Aliases.CommonHideDone
-                    : Aliases.CommonUnhideDone;
+                    ? LangDictHV.CategoriesAlreadyHiddenInView
+                    : LangDictHV.CategoriesAlreadyVisibleInView;
                 return result;
             }
 
@@ -197,7 +198,9 @@ namespace AlneNex.One.HideInViews.Services
             if (validElements.Count == 0)
             {
                 result.Outcome = ProcessOutcome.Skipped;
-                result.Description = Aliases.CommonNoneDefined;
+                result.Description = action == HideAction.Hide
+                    ? LangDictHV.NothingToHideInView
+                    : LangDictHV.NothingToUnhideInView;
                 return result;
             }
 
@@ -209,8 +212,8 @@ namespace AlneNex.One.HideInViews.Services
             {
                 result.Outcome = ProcessOutcome.Skipped;
                 result.Description = action == HideAction.Hide
-                    ? Aliases.CommonHideDone
-                    : Aliases.CommonUnhideDone;
+                    ? LangDictHV.AlreadyHiddenInView
+                    : LangDictHV.NothingToUnhideInView;
                 return result;
             }
 
@@ -250,7 +253,7 @@ namespace AlneNex.One.HideInViews.Services
                 logger?.Log(ex);
 
                 result.Outcome = ProcessOutcome.Unsuccessful;
-                result.Description = ex.GetApproximateMessage() ?? string.Empty;
+                result.Description = ex.Message ?? string.Empty;
             }
             finally
             {

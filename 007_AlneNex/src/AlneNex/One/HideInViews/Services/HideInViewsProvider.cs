@@ -3,7 +3,7 @@
  * carries the settings and the shared services, queues that handler and raises the external event,
  * then returns at once. The work runs later, when Revit calls the handler. Completion comes back
  * through the handler's TaskFinished event and is passed on to this provider's own TaskFinished
- * subscribers.
+ * subscribers; a cancelled run comes back through TaskCanceled the same way.
  */
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Events;
@@ -13,7 +13,7 @@ using AlneNex.One.Commons.UI.Progress;
 using AlneNex.One.HideInViews.Data.Models;
 using AlneNex.One.HideInViews.Data.Models.Enums;
 using AlneNex.One.HideInViews.Interfaces;
-using AlneNex.One.Revit.Common.Revit;
+using AlneNex.One.Revit;
 using Support;
 
 namespace AlneNex.One.HideInViews.Services
@@ -21,6 +21,8 @@ namespace AlneNex.One.HideInViews.Services
     public class HideInViewsProvider : IHideInViewsProvider
     {
         public event TaskFinishedDelegate TaskFinished;
+
+        public event TaskFinishedDelegate TaskCanceled;
 
         private readonly IProgressWindowService _progressWindowService;
         private readonly IReportingService _reportingService;
@@ -49,9 +51,10 @@ namespace AlneNex.One.HideInViews.Services
             // The subscription is made before the event is raised, so the finish signal cannot be
             // missed.
             vm.TaskFinished += OnRevitTaskFinished;
+            vm.TaskCanceled += () => TaskCanceled?.Invoke();
 
-            Rvt.ExternalEventHandler.Request(vm);
-            var er = Rvt.ExternalEvent.Raise();
+            RevitController.Instance.ExternalEventManager.AddRequest(vm);
+            var er = RevitController.Instance.ExternalEvent.Raise();
         }
 
         private void OnRevitTaskFinished()

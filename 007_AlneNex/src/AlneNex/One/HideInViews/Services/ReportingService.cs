@@ -28,7 +28,6 @@ namespace AlneNex.One.HideInViews.Services
         public void Report(string message)
         {
             var dialog = new ShowMessage(message, 350, MessageBoxButtons.OK);
-            dialog.ButtonsVisibility = Visibility.Visible;
             dialog.Owner = window;
             dialog.ShowDialog();
         }
@@ -37,10 +36,10 @@ namespace AlneNex.One.HideInViews.Services
         {
             string title = ex.GetType().Name;
             string fullName = ex.GetType().FullName;
-            // The error window's inner-exception fields are filled from the approximate message of
+            // The error window's inner-exception fields are filled from the message of
             // the exception itself and of its inner exception. Each falls back to an empty string.
-            string innerException = ex.GetApproximateMessage() ?? string.Empty;
-            string innerStackTrace = ex.InnerException?.GetApproximateMessage() ?? string.Empty;
+            string innerException = ex.Message ?? string.Empty;
+            string innerStackTrace = ex.InnerException?.Message ?? string.Empty;
             string stackTrace = ex.StackTrace ?? string.Empty;
 
             var dialog = new ErrorWindow(title, fullName, innerException, innerStackTrace, stackTrace, pluginName);

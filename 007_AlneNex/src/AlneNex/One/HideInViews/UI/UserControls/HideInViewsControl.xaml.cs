@@ -1,10 +1,11 @@
 /*
- * When the control loads, passes the result of InstanceHolder086.GetWindow for this control to
- * SharedInstance131.GetViewModel and the returned value to Holder1924.InitializeViewModel.
+ * When the control loads, takes the view model of the window it sits in (GetViewModel) and makes
+ * it the control's own data context (InitializeViewModel), so the control's bindings reach the
+ * window's MainViewModel.
  */
 using System.Windows;
 using System.Windows.Controls;
-using Support;
+using AlneNex.One.HideInViews.UI.ViewModels;
 
 namespace AlneNex.One.HideInViews.UI.UserControls {
     public partial class HideInViewsControl : UserControl {
@@ -13,7 +14,13 @@ namespace AlneNex.One.HideInViews.UI.UserControls {
         }
 
         private void HideInViewsControl_OnLoaded(object sender, RoutedEventArgs e) {
-            Holder1924.InitializeViewModel(SharedInstance131.GetViewModel(InstanceHolder086.GetWindow(this)));
+            InitializeViewModel(GetViewModel(Window.GetWindow(this)));
+        }
+
+        private static MainViewModel GetViewModel(Window window) => window?.DataContext as MainViewModel;
+
+        private void InitializeViewModel(MainViewModel viewModel) {
+            if (viewModel != null) DataContext = viewModel;
         }
     }
 }

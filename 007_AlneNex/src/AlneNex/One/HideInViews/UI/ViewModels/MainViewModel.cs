@@ -19,6 +19,7 @@ using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.HideInViews.Data.Models;
 using AlneNex.One.HideInViews.Data.Models.Enums;
 using AlneNex.One.HideInViews.Interfaces;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.UIBehaviours.Extensions;
 
 namespace AlneNex.One.HideInViews.UI.ViewModels {
@@ -113,15 +114,15 @@ namespace AlneNex.One.HideInViews.UI.ViewModels {
             // of views that still exist; on the first call Views is null and the set is empty.
             var allVisibleViewIds = Views?
                                         .Where(v => v.IsChecked)
-                                        .Select(v => v.Id)
+                                        .Select(v => v.ViewId)
                                     ?? Enumerable.Empty<long>();
             var initHashedVisViewIds = new HashSet<long>(allVisibleViewIds);
 
             var initViewTypeFilterVal = SelectedViewTypeFilter?.Value;
 
-            Views = _dataService.Views;
+            Views = _dataService.GetSupportedViews();
 
-            foreach (var viewInfo in Views.Where(v => initHashedVisViewIds.Contains(v.Id))) {
+            foreach (var viewInfo in Views.Where(v => initHashedVisViewIds.Contains(v.ViewId))) {
                 viewInfo.IsChecked = true;
             }
 
@@ -160,7 +161,7 @@ namespace AlneNex.One.HideInViews.UI.ViewModels {
 
             res.Add(new ViewTypeFilter {
                 Value = -1,
-                Name = Analytics.AllViews
+                Name = LangDictCommon.All
             });
 
             res.AddRange(views.GroupBy(c => c.ViewType).Select(x => new ViewTypeFilter {
@@ -229,13 +230,13 @@ namespace AlneNex.One.HideInViews.UI.ViewModels {
             }
 
             if (!string.IsNullOrWhiteSpace(SearchText)) {
-                return viewInfo.Name.Contains(SearchText);
+                return viewInfo.ViewName.Contains(SearchText);
             }
 
             return true;
         }
 
-        public CommandBase RefreshCommand => CommandBase.Create(
+        public CommandBase RefreshCommand => new CommandBase(
             () => {
                 try {
                     // Reads the current selection again, then reloads the views; any exception is
@@ -243,33 +244,33 @@ namespace AlneNex.One.HideInViews.UI.ViewModels {
                     SetSelectedElements(_dataService.GetSelectedElements());
                     Reload();
                 } catch (Exception e) {
-                    _reportingService.ShowMessageBoxError(e);
+                    _reportingService.Report(e);
                 }
             },
-            () => true
+            _ => true
         );
 
-        public CommandBase HideCommand => CommandBase.Create(
+        public CommandBase HideCommand => new CommandBase(
             () => StartHiding(HideAction.Hide),
-            () => true
+            _ => true
         );
 
-        public CommandBase UnhideCommand => CommandBase.Create(
+        public CommandBase UnhideCommand => new CommandBase(
             () => StartHiding(HideAction.Unhide),
-            () => true
+            _ => true
         );
 
         private void StartHiding(HideAction hideAction) {
             // Checks elements first, then ticked views, and stops at the first failing check
             // without touching the controls.
             if (_elements.Count == 0) {
-                _reportingService.ShowValidationMessageBox(Localization.HITVM_NoElementsOnAviewsMsg);
+                _reportingService.Report(LangDictCommon.NoElementsSelected);
                 return;
             }
 
             var finalViewInfos = Views.Where(x => x.IsChecked).ToList();
             if (finalViewInfos.Count == 0) {
-                _reportingService.ShowValidationMessageBox(Localization.HITVM_NoViewsWithSelectionMsg);
+                _reportingService.Report(LangDictHV.SelectAtLeastOneView);
                 return;
             }
 
@@ -280,8 +281,8 @@ namespace AlneNex.One.HideInViews.UI.ViewModels {
             hideInViewsSettings.HideAction = hideAction;
             hideInViewsSettings.HideMode = HideMode;
             // Only the list that matches the mode is filled; the other is sent empty.
-            hideInViewsSettings.ElementInfos = HideMode == HideMode.Element ? _elements : new List<ElementInfo>();
-            hideInViewsSettings.CategoryIds =
+            hideInViewsSettings.SelectedElements = HideMode == HideMode.Elements ? _elements : new List<ElementInfo>();
+            hideInViewsSettings.SelectedCategoryIds =
                 HideMode == HideMode.Category ? _categoryIds : new List<long>();
             hideInViewsSettings.ViewInfos = finalViewInfos;
             var hideSettings = hideInViewsSettings;
@@ -290,7 +291,7 @@ namespace AlneNex.One.HideInViews.UI.ViewModels {
             // again.
             _hideInViewsProvider.TaskFinished += TaskFinished;
             _hideInViewsProvider.TaskCanceled += TaskFinished;
-            _hideInViewsProvider.Execute(hideSettings);
+            _hideInViewsProvider.Apply(hideSettings);
         }
 
         private void TaskFinished() {
@@ -316,7 +317,7 @@ namespace AlneNex.One.HideInViews.UI.ViewModels {
                 // In Element mode every view is included; in Category mode a view with
                 // AreCategoriesContained is excluded and unticked, so neither bulk ticking nor
                 // selection can tick it.
-                var include = HideMode == HideMode.Element || !viewInfo.AreCategoriesContained;
+                var include = HideMode == HideMode.Elements || !viewInfo.AreCategoriesContained;
                 if (!include) {
                     viewInfo.IsChecked = false;
                 }
@@ -333,9 +334,9 @@ namespace AlneNex.One.HideInViews.UI.ViewModels {
             // Every mode but Category reports the element count; Category reports distinct
             // category ids, e.g. five walls and two doors give 2.
             Status = HideMode != HideMode.Category
-                ? string.Format(Localization.HITVM_StatusFormat, selectedViewsCount, allViewsCount,
+                ? string.Format(LangDictHV.StatusTextElements, selectedViewsCount, allViewsCount,
                     _elements?.Count ?? 0)
-                : string.Format(Localization.HITVM_StatusFormat_2, selectedViewsCount, allViewsCount,
+                : string.Format(LangDictHV.StatusTextCategory, selectedViewsCount, allViewsCount,
                     _categoryIds?.Count ?? 0);
         }
 

@@ -2,7 +2,7 @@
  * Shows the main window and keeps a static reference to the most recently constructed instance,
  * clearing it when that window closes. The window starts fully transparent and is revealed only
  * when WPF raises its first Loaded event. When the base class reports an invalid licence, the
- * window is passed to a helper.
+ * window closes.
  */
 namespace AlneNex.One.HideInViews.UI.Windows
 {
@@ -66,6 +66,14 @@ namespace AlneNex.One.HideInViews.UI.Windows
         }
 
         /// <summary>
+        /// Makes the window visible once it is laid out.
+        /// </summary>
+        private void RevealWindow()
+        {
+            this.Opacity = 1d;
+        }
+
+        /// <summary>
         /// ارزیابی و اعمال مجوز لاینسنس.
         /// </summary>
         /// <param name="isLicenseValid">بولین نمایانگر اعتبار مجوز.</param>
@@ -74,7 +82,7 @@ namespace AlneNex.One.HideInViews.UI.Windows
             // A valid licence leads to no action here.
             if (isLicenseValid == false)
             {
-                Support.InstanceHolder378.bcze(this);
+                Close();
             }
         }
         #endregion
