@@ -28,6 +28,7 @@ public class HideInViewsTests
     private readonly UIDocument uiDoc;
     private readonly DataService dataService;
     private readonly Reporting reporting = new();
+    private readonly Progress progress = new();
     private readonly HideInViewsProvider provider;
     private readonly View level1;
     private readonly View level2;
@@ -42,16 +43,22 @@ public class HideInViewsTests
         level2 = doc.Add(new ViewPlan { Name = "Level 2" });
         uiDoc.ActiveView = level1;
         dataService = new DataService(new DocumentContext(app));
-        provider = new HideInViewsProvider(new Progress(), reporting, GeneralFunction.GetService<ICustomLogger>());
+        provider = new HideInViewsProvider(progress, reporting, GeneralFunction.GetService<ICustomLogger>());
     }
 
-    /// <summary>The progress window: the work runs once it is "drawn".</summary>
+    /// <summary>The progress window: the work runs once it is "drawn"; a cancel press can be set in advance.</summary>
     private sealed class Progress : IProgressWindowService
     {
+        public bool PressCancel;
         public ContentRenderedDelegate OnContentRendered { get; set; }
         public CancellationTokenSource CancellationToken { get; set; }
         public double? Width { get; set; }
-        public void ShowProgressWindow(string status, int maxCount) => OnContentRendered?.Invoke();
+        public void ShowProgressWindow(string status, int maxCount)
+        {
+            CancellationToken = new CancellationTokenSource();
+            if (PressCancel) CancellationToken.Cancel();
+            OnContentRendered?.Invoke();
+        }
         public void UpdateStatus(string status, int maxCount) { }
         public void TrackProgress(int percent, string currentStatus = "") { }
         public void OnTaskCompleted() { }
@@ -130,6 +137,25 @@ public class HideInViewsTests
         Assert.False(level3.GetCategoryHidden(note.Category.Id));
         Assert.Equal(new[] { ("Level 2", LangDictHV.NothingToHideInView), ("Level 3", LangDictHV.ViewControlledByViewTemplate) },
             reporting.Reports.Select(r => (r.ViewName, r.Description)));
+    }
+
+    [Fact]
+    public void A_cancelled_run_signals_cancel_not_finish_and_reports_nothing()
+    {
+        var wall = Add("W1", BuiltInCategory.OST_Walls);
+        uiDoc.Selection.SetElementIds(new List<ElementId> { wall.Id });
+        progress.PressCancel = true;
+        int finished = 0, canceled = 0;
+        provider.TaskFinished += () => finished++;
+        provider.TaskCanceled += () => canceled++;
+
+        provider.Apply(new HideInViewsSettings { SelectedElements = dataService.GetSelectedElements(), ViewInfos = dataService.GetSupportedViews() });
+
+        Assert.Equal((0, 1), (finished, canceled));
+        Assert.False(wall.IsHidden(level1) || wall.IsHidden(level2));
+        Assert.Empty(reporting.Reports);
+        Assert.Empty(reporting.Exceptions);
+        Assert.False(doc.IsModifiable);
     }
 
     [Fact]

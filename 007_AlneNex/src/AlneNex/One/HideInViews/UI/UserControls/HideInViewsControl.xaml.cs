@@ -1,7 +1,7 @@
 /*
  * When the control loads, takes the view model of the window it sits in (GetViewModel) and makes
  * it the control's own data context (InitializeViewModel), so the control's bindings reach the
- * window's MainViewModel.
+ * window's MainViewModel, and hands it the grid's selected rows.
  */
 using System.Windows;
 using System.Windows.Controls;
@@ -20,7 +20,10 @@ namespace AlneNex.One.HideInViews.UI.UserControls {
         private static MainViewModel GetViewModel(Window window) => window?.DataContext as MainViewModel;
 
         private void InitializeViewModel(MainViewModel viewModel) {
-            if (viewModel != null) DataContext = viewModel;
+            if (viewModel == null) return;
+            DataContext = viewModel;
+            // The grid's live list of selected rows, which ViewSelected spreads a tick over.
+            viewModel.SelectedViews = viewsGrid.SelectedItems;
         }
     }
 }
