@@ -1,6 +1,7 @@
 using AlneNex.One.SheetGen;
 using AlneNex.One.SheetGen.Models;
 using AlneNex.One.SheetGen.Services;
+using AlneNex.One.Tests.Start;
 using Autodesk.Revit.DB;
 using Support;
 using Xunit;
@@ -12,6 +13,7 @@ namespace AlneNex.One.Tests.SheetGen;
 /// The sheet manager's rows over a document holding two sheets: A101 "Plans" and A102 "Sections",
 /// each with a "Drawn By" text parameter.
 /// </summary>
+[Collection(RevitSession.Name)]
 public class SheetGenTests : IDisposable
 {
     private readonly Document doc = new();

@@ -1,9 +1,7 @@
 /*
  * The rest of SheetFinalRenumberingService: gathering the document's sheets and pairing the input
- * rows with them, refusing the renumberings that cannot be done (two rows asking for one number, or
- * a number held by a sheet that keeps it), planning which sheets must first give up their number,
- * and writing temporary and target numbers onto the sheets. Numbers are compared within their sheet
- * collection and ignoring case.
+ * rows with them, refusing through SheetNumbering (RenumberingConflictEngine) the renumberings that
+ * cannot be done, and writing temporary and target numbers onto the sheets.
  */
 using System;
 using System.Collections.Generic;
@@ -36,22 +34,9 @@ internal partial class SheetFinalRenumberingService
                 sheetsToRename.Add(entry);
         }
 
-        var renamedIds = sheetsToRename.Select(entry => entry.SheetId).ToHashSet();
-        var keptKeys = viewSheetData
-            .Where(entry => !renamedIds.Contains(entry.SheetId))
-            .Select(SheetNumbering.GetUniqueNumberKey)
-            .ToHashSet(StringComparer.OrdinalIgnoreCase);
-        var rejected = sheetsToRename
-            .Where(entry => keptKeys.Contains(SheetNumbering.GetTargetNumberKey(entry))
-                            || sheetsToRename.Count(other => string.Equals(SheetNumbering.GetTargetNumberKey(other), SheetNumbering.GetTargetNumberKey(entry), StringComparison.OrdinalIgnoreCase)) > 1)
-            .ToList();
-        if (rejected.Count > 0)
-            onRejected(rejected);
-
-        var viewSheetsByNumber = viewSheetData
-            .GroupBy(SheetNumbering.GetUniqueNumberKey, StringComparer.OrdinalIgnoreCase)
-            .ToDictionary(group => group.Key, group => group.First(), StringComparer.OrdinalIgnoreCase);
-        return new RenumberingContext<T>(viewSheetData, viewSheetsByNumber, sheetsToRename.Except(rejected).ToList());
+        var viewSheetsByNumber = SheetNumbering.ToSheetNumberDictionary(viewSheetData);
+        var accepted = SheetNumbering.FilterConflictingItems(sheetsToRename, viewSheetsByNumber, rejected => onRejected(rejected.ToList()));
+        return new RenumberingContext<T>(viewSheetData, viewSheetsByNumber, accepted);
     }
 
     private static void AddFailedReports<T>(IEnumerable<SheetNumberEntry<T>> entries, string message, ICollection<FailedSheetReport> reports)
@@ -107,43 +92,5 @@ internal partial class SheetFinalRenumberingService
                 entry.ViewSheet.SheetNumber = entry.TargetNumber;
             entry.CurrentNumber = entry.TargetNumber;
         }
-    }
-
-    /// <summary>
-    /// The keys that tell sheet numbers apart, and the plan of a batch's renumbering.
-    /// </summary>
-    private static class SheetNumbering
-    {
-        public static string GetUniqueNumberKey(ISheetIdentity sheet) => GetUniqueNumberKey(sheet.SheetCollection, sheet.SheetNumber);
-
-        public static string GetTargetNumberKey(ITargetSheetIdentity sheet) => GetUniqueNumberKey(sheet.TargetSheetCollection, sheet.TargetSheetNumber);
-
-        public static string GetUniqueNumberKey(string collection, string number) => $"{collection}|{number}";
-
-        /// <summary>
-        /// A sheet must first take a temporary number when another sheet of the batch asks for the
-        /// number it holds, as in a swap of two numbers.
-        /// </summary>
-        public static RenumberingPlan<T> GetRenumberingDependencyPlan<T>(
-            IList<SheetNumberEntry<T>> sheetsToRename,
-            IReadOnlyDictionary<string, SheetNumberEntry<T>> viewSheetsByNumber)
-            where T : ISheetModel
-        {
-            var targetKeys = sheetsToRename.Select(GetTargetNumberKey).ToHashSet(StringComparer.OrdinalIgnoreCase);
-            return new RenumberingPlan<T>(sheetsToRename
-                .Where(entry => targetKeys.Contains(GetUniqueNumberKey(entry))
-                                && !string.Equals(GetTargetNumberKey(entry), GetUniqueNumberKey(entry), StringComparison.OrdinalIgnoreCase))
-                .ToList());
-        }
-    }
-
-    private sealed class RenumberingPlan<T> where T : ISheetModel
-    {
-        public RenumberingPlan(List<SheetNumberEntry<T>> requiresTemporaryNumber)
-        {
-            RequiresTemporaryNumber = requiresTemporaryNumber;
-        }
-
-        public List<SheetNumberEntry<T>> RequiresTemporaryNumber { get; }
     }
 }
