@@ -35,11 +35,17 @@ namespace AlneNex.One.SheetLink.UI.Windows
             _categories.ElementsOptionChanged();
             _schedules = new ScheduleWindowModel(uidoc, this, SchedulesControl);
             SchedulesControl.DataContext = _schedules;
+            CategoriesControl.Profiles.Folder = ProfilesFolder("Categories");
+            SchedulesControl.Profiles.Folder = ProfilesFolder("Schedules");
             if (uidoc.Document.IsFamilyDocument) MainWindowModel.Instance.SelectedTabIndex = 1;
             Closed += OnClosed;
         }
 
         public static MainWindow Instance { get; private set; }
+
+        /// <summary>Where the profiles of a tab are kept.</summary>
+        public static string ProfilesFolder(string tab) =>
+            System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "AlneNex", "SheetLink", "Profiles", tab);
 
         private CategoryBaseModel Active => Tabs.SelectedIndex == 1 ? _schedules : (CategoryBaseModel)_categories;
 
