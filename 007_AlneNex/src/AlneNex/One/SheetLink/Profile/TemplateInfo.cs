@@ -23,7 +23,7 @@ namespace AlneNex.One.SheetLink.Profile
 
         public bool OnlyVisibleValue { get; set; }
 
-        public int? ExportFiles { get; set; }
+        public int? ExportFiles { get; set; } = 0;
 
         public string ExportFolder { get; set; }
 
