@@ -236,6 +236,8 @@ public sealed class SheetLinkTests : IDisposable
         Assert.False(profile.IsLegacy);
         Assert.Equal(["Old", "OldV1"], profiles.Where(p => p.IsLegacy).Select(p => p.Name));
         Assert.All(profiles.Where(p => p.IsLegacy), p => Assert.Null(p.Load()));
+        // The schedules tab saves no export choice, and loading its profile casts ExportFiles to int.
+        Assert.Equal(0, AlneNex.One.SheetLink.Profile.Profile.Save(folder, "Schedules", new TemplateInfo()).Load().ExportFiles);
     }
 
     [Fact]
