@@ -42,4 +42,23 @@ public abstract class Profile
     {
         get; set;
     }
+
+    /// <summary>
+    /// The names the profiles service reads: ProfileName is Name, SavePath is FilePath; a custom
+    /// profile is one kept in a file of its own (the default profile has none).
+    /// </summary>
+    [XmlIgnore]
+    public string ProfileName { get => Name; set => Name = value; }
+
+    [XmlIgnore]
+    public string SavePath { get => FilePath; set => FilePath = value; }
+
+    public bool IsCustom => !string.IsNullOrEmpty(FilePath);
+
+    /// <summary>
+    /// The sheet manager's or the view manager's side of the profile, null when it is the other's.
+    /// </summary>
+    public SGProfile SGProfile => this as SGProfile;
+
+    public VMProfile VMProfile => this as VMProfile;
 }

@@ -22,4 +22,13 @@ public class ProfileMap
         get; set;
     }
 
+    /// <summary>
+    /// The names the profiles service reads: ProfileName is Name, ProfilePath is FilePath.
+    /// </summary>
+    [XmlIgnore]
+    public string ProfileName { get => Name; set => Name = value; }
+
+    [XmlIgnore]
+    public string ProfilePath { get => FilePath; set => FilePath = value; }
+
 }

@@ -19,7 +19,11 @@ public class Settings
 
     public string LastUsedPath { get; set; } = string.Empty;
 
-    public string LastUsedProfile { get; set; } = string.Empty;
+    /// <summary>
+    /// The folder profiles were last kept in: the profiles service reads it under this name.
+    /// </summary>
+    [XmlIgnore]
+    public string LastUsedProfile { get => LastUsedPath; set => LastUsedPath = value; }
 
     /// <summary>
     /// The folder exports go to and imports start in; null until an export chose one.

@@ -21,7 +21,7 @@ public partial class ProfileUserControl : UserControl
     }
 
     /// <summary>
-    /// The default is SheetManager, so a control with no Source set gets the view-transfer profiles
+    /// The default is SheetList, so a control with no Source set gets the sheet manager's profiles
     /// service.
     /// </summary>
     public static readonly DependencyProperty SourceProperty =
@@ -29,7 +29,7 @@ public partial class ProfileUserControl : UserControl
             "Source",
             typeof(FeatureSource),
             typeof(ProfileUserControl),
-            new UIPropertyMetadata(FeatureSource.SheetManager)
+            new UIPropertyMetadata(FeatureSource.SheetList)
         );
 
     public FeatureSource Source
@@ -55,10 +55,10 @@ public partial class ProfileUserControl : UserControl
 
         this.NotifyLoaded();
 
-        // Only ViewManager picks the comparator service. Every other value falls through to
-        // ViewTransferProfilesService.
+        // Only ViewManager picks the view manager's profiles. Every other value falls through to
+        // the sheet manager's.
         DataContext = (Source == FeatureSource.ViewManager) ?
-            new ParameterComparatorProfilesService() as ProfilesService :
-            new ViewTransferProfilesService();
+            ProfilesService.VMInstance :
+            ProfilesService.SGInstance;
     }
 }

@@ -156,6 +156,23 @@ public class ParametersManagerService
     public List<SelectionParameter> AllViewParameters => SelectedParameters.Concat(AvailableParameters).ToList();
 
     /// <summary>
+    /// A profile of the current options, not flagged as the selected one: the view manager's
+    /// columns in use, or the sheet side's creation settings.
+    /// </summary>
+    public Models.Profile CreateUnselectedProfile(bool isVM)
+    {
+        if (isVM)
+            return new Models.VMProfile { ViewManagerParameters = new() { SelectedParameters.ToList() } };
+        var current = Models.Settings.Load(Models.SettingsStorage.Current).SheetSettings ?? new Models.SGProfile();
+        return new Models.SGProfile
+        {
+            IncludeNestedFamilies = current.IncludeNestedFamilies,
+            GroupByFolder = current.GroupByFolder,
+            AddImages = current.AddImages
+        };
+    }
+
+    /// <summary>
     /// Reads the parameters of the document's views and of its project information; the columns in
     /// use keep those still offered, the others become available.
     /// </summary>

@@ -26,6 +26,7 @@ using AlneNex.One.UIBehaviours.Models;
 using Microsoft.Win32;
 using Support;
 using Settings = AlneNex.One.SheetGen.Models.Settings;
+using MessageService = AlneNex.One.Commons.UI.Windows.ShowMessage;
 using Window = System.Windows.Window;
 
 namespace AlneNex.One.SheetGen.Services;
@@ -318,8 +319,8 @@ public class ProfilesService : ViewModelBase, IDisposable
         {
             var overwriteDialog = ContainerHolder.SecondaryContainer.GetService<IYesNoDialog>(false);
 
-            overwriteDialog.WindowOwner     = G;
-            overwriteDialog.NotificationText = Resources.ProfileWithNameAlreadyExists;
+            overwriteDialog.Owner     = G;
+            overwriteDialog.Message = Resources.ProfileWithNameAlreadyExists;
 
             // Only an explicit true replaces the existing entry; false or null cancels the import.
             var isOK = overwriteDialog.ShowDialog();
@@ -444,8 +445,8 @@ public class ProfilesService : ViewModelBase, IDisposable
         // SavedProfileName; the name is cleared first so an earlier name does not carry over.
         var newProfileDialog = ContainerHolder.SecondaryContainer.GetService<INewProfile>(false);
 
-        newProfileDialog.WindowOwner   = G;
-        newProfileDialog.ParentViewModel = this;
+        newProfileDialog.Owner   = G;
+        newProfileDialog.DataContext = this;
 
         SavedProfileName = "";
         
@@ -537,7 +538,7 @@ public class ProfilesService : ViewModelBase, IDisposable
         }
 
         // Only three sheet options (IncludeNestedFamilies, GroupByFolder, AddImages) are copied
-        // from the fresh profile, and on the view-manager side only ViewTemplates is copied.
+        // from the fresh profile, and on the view-manager side only the view manager parameters are copied.
         var saveProfile = ParametersManagerService.Instance.CreateUnselectedProfile(m_isVM);
 
         SGProfile? savedSGProfile;
@@ -554,7 +555,7 @@ public class ProfilesService : ViewModelBase, IDisposable
         }
         else
         {
-            LoadedProfile.VMProfile.ViewTemplates = saveProfile.VMProfile.ViewTemplates;
+            LoadedProfile.VMProfile.ViewManagerParameters = saveProfile.VMProfile.ViewManagerParameters;
         }
 
         if (File.Exists(LoadedProfile.SavePath))
@@ -586,8 +587,8 @@ public class ProfilesService : ViewModelBase, IDisposable
             {
                 var d = ContainerHolder.SecondaryContainer.GetService<IYesNoDialog>(false);
 
-                d.NotificationText = string.Format(Resources.ConfirmationDeleteMessage, LoadedProfile.ProfileName);
-                d.StartupLocation        = WindowStartupLocation.CenterScreen;
+                d.Message = string.Format(Resources.ConfirmationDeleteMessage, LoadedProfile.ProfileName);
+                d.WindowStartupLocation        = WindowStartupLocation.CenterScreen;
 
                 var isOk = d.ShowDialog();
 

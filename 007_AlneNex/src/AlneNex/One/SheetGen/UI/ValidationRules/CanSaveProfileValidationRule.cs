@@ -8,6 +8,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Markup;
+using Strings = AlneNex.One.SheetGen.Labels;
 
 namespace AlneNex.One.SheetGen.UI.ValidationRules
 {
