@@ -101,6 +101,20 @@ public class SheetGenDocumentTests : IDisposable
     }
 
     [Fact]
+    public void A_revision_checked_on_a_sheet_row_is_assigned_to_the_sheet_when_the_changes_are_applied()
+    {
+        var revision = Revision.Create(doc);
+        var row = Row("A101");
+        row.RevisionInfo.SelectedRevisions.Add(new RevisionParameter { Name = revision.Name, RevisionId = revision.Id.Value, IsSelected = true });
+        row.UpdateState = UpdateStates.Modified;
+
+        var (success, reports) = Apply([row]);
+
+        Assert.True(success, string.Join("; ", reports.Select(r => r.Warning)));
+        Assert.Equal([revision.Id], template.GetAdditionalRevisionIds());
+    }
+
+    [Fact]
     public void Checked_sheets_saved_as_a_new_sheet_set_become_a_set_of_the_document()
     {
         var views = new ViewSet();
