@@ -1,6 +1,6 @@
 /*
- * Matches ParameterViewModel instances by Parameter: the names must match and then
- * Parameter.Equals decides; a null on either side gives false.
+ * Matches ParameterViewModel instances by their parameter's definition: the names must match and then
+ * the definitions' Equals decides; a null on either side gives false.
  */
 using System.Collections.Generic;
 using AlneNex.One.OneFilter.VisualizeFeature.ViewModels;
@@ -16,9 +16,9 @@ namespace Support
                 return false;
             }
 
-            if (string.Equals(p.Parameter.Name, q.Parameter.Name))
+            if (string.Equals(p.ParamDefiniton.Name, q.ParamDefiniton.Name))
             {
-                return p.Parameter.Equals(q.Parameter);
+                return p.ParamDefiniton.Equals(q.ParamDefiniton);
             }
 
             return false;
@@ -26,9 +26,8 @@ namespace Support
 
         public int GetHashCode(ParameterViewModel obj)
         {
-            // Hashes the whole Parameter, so items counted equal must also share
-            // Parameter.GetHashCode.
-            return obj.Parameter.GetHashCode();
+            // Hashes the definition, so items counted equal also share the definition's hash.
+            return obj.ParamDefiniton.GetHashCode();
         }
     }
 }

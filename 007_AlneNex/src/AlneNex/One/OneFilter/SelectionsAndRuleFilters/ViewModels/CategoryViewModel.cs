@@ -117,6 +117,11 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
                 _categoryId = value;
             }
         }
+        /// <summary>
+        /// Whether the entry can be checked; entries start enabled.
+        /// </summary>
+        public bool IsEnabled { get; set; }
+
         public bool IsSelected
         {
             get { return _isSelected; }
