@@ -116,7 +116,7 @@ namespace AlneNex.One.OneFilter.ContainsFeature.ViewModels
             // that count as equal, the one with the lower id stays.
             var distinctOrderedParameters = elParameters.OrderBy(a => a.Id.Value).ToList().Distinct(new ParameterVMEqualityComparer()).ToList();
             var cat = this.ContainerElement.Category;
-            bool isValidCat = cat?.Id.Value == (long)BuiltInCategory.Rooms;
+            bool isValidCat = cat?.Id.Value == (long)BuiltInCategory.OST_Rooms;
             foreach (Parameter parameter in distinctOrderedParameters)
             {
                 // For rooms the Mark parameter is left out of the choices.

@@ -51,8 +51,8 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Models
             var firstEl = containedElements.First();
             CategoryName = firstEl.Category.Name;
             var eType = doc.GetElement(firstEl.GetTypeId()) as ElementType;
-            FamilyName = eType.FamilyName();
-            TypeName = eType.GetTypeName();
+            FamilyName = eType.FamilyName;
+            TypeName = eType.Name;
             _isSelected = true;
             ContainedElements = containedElements;
             _color = Color.FromRgb(255, 255, 255); //default color

@@ -14,6 +14,7 @@ using Support;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using Binding = System.Windows.Data.Binding;
 
 namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.UI.Controls
 {
