@@ -44,4 +44,28 @@ public class SelectionsManagerPaneTests
 
         Assert.Equal(new[] { "Walls 2", "Floors", "NewSelection" }, filters.Items.Select(i => i.Text));
     }
+
+    [Fact]
+    public void A_view_of_another_document_rebuilds_the_pane_list_on_that_document()
+    {
+        var uiApp = new UIApplication(new RevitApplication());
+        var first = new Document("Project1");
+        ParameterFilterElement.Create(first, "Walls", new List<ElementId>());
+        var filters = new RuleBasedFiltersViewModel();
+        filters.Initialize(uiApp.OpenDocument(first));
+        SelectionsManagerPane.Filters = filters;
+        SelectionsManagerPane.Document = first;
+        var second = new Document("Project2");
+        ParameterFilterElement.Create(second, "Doors", new List<ElementId>());
+        var plan = second.Add(new ViewPlan { Name = "Level 1" });
+        string message = null;
+        var monitor = (IExternalCommand)System.Activator.CreateInstance(
+            typeof(SelectionsManagerPane).Assembly.GetType("SelectionsManager.Commands.MonitorOnViewActivatedCommand", true)!)!;
+        monitor.Execute(new ExternalCommandData(uiApp), ref message, new ElementSet());
+
+        uiApp.ActivateView(plan);
+
+        Assert.Same(second, SelectionsManagerPane.Document);
+        Assert.Equal(new[] { "Doors", "NewSelection" }, filters.Items.Select(i => i.Text));
+    }
 }
