@@ -55,3 +55,12 @@ namespace AlneNex.Tracker
         }
     }
 }
+
+namespace AlneNex.Tracker
+{
+    /// <summary>The tracker's developer-info text, which the tracker library holds: its own name here.</summary>
+    public static class Data
+    {
+        public static string DEV_INFO => nameof(DEV_INFO);
+    }
+}
