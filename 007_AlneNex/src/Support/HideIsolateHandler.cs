@@ -31,7 +31,7 @@ namespace Support
         public override void Execute(UIApplication app)
         {
             var uiDoc = app.GetUiDocument();
-            var activeView = uiDoc.GetActiveUIView().GetView();
+            var activeView = uiDoc.ActiveView;
             using (var trans = new Transaction(uiDoc.Document, "OneFilter_Isolate/HideSelectionElements"))
             {
                 var status = trans.Start();

@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using AlneNex.One.OneFilter.SelectionsManager.Enums;
+using AlneNex.One.Tests.Start;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Support;
+using Xunit;
+using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
+
+namespace AlneNex.One.Tests.OneFilter;
+
+// Isolate and hide of the filtered elements in the active view, and the reset that ends them.
+[Collection(RevitSession.Name)]
+public class IsolateTests
+{
+    [Fact]
+    public void Isolate_keeps_only_the_chosen_elements_in_the_active_view_and_the_reset_brings_the_rest_back()
+    {
+        var uiApp = new UIApplication(new RevitApplication());
+        var doc = new Document("Project1");
+        var walls = Category.GetCategory(doc, BuiltInCategory.OST_Walls);
+        var plan = doc.Add(new ViewPlan { Name = "Level 1" });
+        var w1 = doc.Add(new Element { Name = "W1", Category = walls });
+        var w2 = doc.Add(new Element { Name = "W2", Category = walls });
+        var uiDoc = uiApp.OpenDocument(doc);
+        uiDoc.ActiveView = plan;
+
+        new HideIsolateHandler(new List<ElementId> { w1.Id }, false, HideIsolateType.Isolate).Execute(uiApp);
+        Assert.True(SelectionLabels.IsIsolated(uiDoc));
+        Assert.True(plan.IsElementVisible(w1));
+        Assert.False(plan.IsElementVisible(w2));
+
+        new HideIsolateHandler(new List<ElementId> { w1.Id }, true, HideIsolateType.Isolate).Execute(uiApp);
+        Assert.False(SelectionLabels.IsIsolated(uiDoc));
+        Assert.True(plan.IsElementVisible(w2));
+
+        new HideIsolateHandler(new List<ElementId> { w1.Id }, false, HideIsolateType.Hide).Execute(uiApp);
+        Assert.False(plan.IsElementVisible(w1));
+        Assert.True(plan.IsElementVisible(w2));
+    }
+}
