@@ -17,8 +17,8 @@ namespace Support
         private SelectionInfo currentSelectionInfo;
         private List<ElementId> selectedElements;
         public SaveFiltersEvent()
-            : base("OneFilter_SaveFilters")
         {
+            SetName("OneFilter_SaveFilters");
         }
 
         public SelectionInfo CurrentSelectionInfo
@@ -36,16 +36,16 @@ namespace Support
         public override void Execute(UIApplication app)
         {
             Document document = app.ActiveUIDocument.Document;
-            // Document changes need an open transaction; it is named with CommandNameKey and
+            // Document changes need an open transaction; it is named with the event's name and
             // committed at the end.
             using (Transaction trans = new Transaction(document))
             {
-                var xx = trans.Start(CommandNameKey);
+                var xx = trans.Start(GetName());
 
-                // An existing filter is reused when RevitEntityId resolves to a
+                // An existing filter is reused when Id resolves to a
                 // SelectionFilterElement. A missing element, or one of another type, leads to a
-                // new filter named CustomName.
-                Element selectionFilter = document.GetElement(new ElementId(CurrentSelectionInfo.RevitEntityId));
+                // new filter named Name.
+                Element selectionFilter = document.GetElement(new ElementId(CurrentSelectionInfo.Id));
 
                 SelectionFilterElement selectionFilterElement = null;
                 if (selectionFilter != null)
@@ -55,7 +55,7 @@ namespace Support
 
                 if (selectionFilterElement == null)
                 {
-                    selectionFilterElement = SelectionFilterElement.Create(document, CurrentSelectionInfo.CustomName);
+                    selectionFilterElement = SelectionFilterElement.Create(document, CurrentSelectionInfo.Name);
                 }
 
                 if (selectionFilterElement != null)

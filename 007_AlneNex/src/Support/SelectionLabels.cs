@@ -1,8 +1,8 @@
 /*
  * The checks and messages that OneFilter's tabs share (written from their callers): whether the
  * UI document still stands, has an active view, a 3D one, or one with temporary hide/isolate on;
- * the document's elements of a class; its saved selection filters as selection rows; and how an
- * error caught in a tab is shown.
+ * the document's elements of a class; its saved selection filters as selection rows; saving the
+ * chosen elements as a new selection; and how an error caught in a tab is shown.
  */
 using System;
 using System.Collections.Generic;
@@ -10,7 +10,9 @@ using System.Linq;
 using System.Windows;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using AlneNex.One.Commons.Core;
 using AlneNex.One.OneFilter.CommonLibrary.Models;
+using AlneNex.One.OneFilter.CommonLibrary.UI.Windows;
 
 namespace Support
 {
@@ -33,6 +35,20 @@ namespace Support
         internal static IEnumerable<SelectionInfo> GetLinkedSelections(Document doc) =>
             GetCollector<SelectionFilterElement>(doc).Cast<SelectionFilterElement>()
                 .Select(f => new SelectionInfo { Id = f.Id.Value, Name = f.Name, SelectedElements = f.GetElementIds().ToList() });
+
+        /// <summary>
+        /// Asks a name for a new saved selection (the names in use listed), saves the elements
+        /// under it through the shared external event and hands the new selection to the caller;
+        /// a cancelled dialog saves nothing.
+        /// </summary>
+        internal static void CreateSelectionSet(Document doc, Window owner, List<ElementId> elementIds, Action<SelectionInfo> created)
+        {
+            var dialog = new UI_NewName(doc, SelectionInfo.SavedSelections.Select(s => s.Name).ToList()) { Owner = owner };
+            if (dialog.ShowDialog() != true) return;
+            var selection = new SelectionInfo { Id = -1, Name = dialog.NewName, SelectedElements = elementIds };
+            GeneralFunction.RaiseEvent(RevitApplication.EventHandler, new SaveFiltersEvent { CurrentSelectionInfo = selection, SelectedElements = elementIds });
+            created(selection);
+        }
 
         internal static void ShowException(Exception ex) => MessageBox.Show(ex.Message);
 

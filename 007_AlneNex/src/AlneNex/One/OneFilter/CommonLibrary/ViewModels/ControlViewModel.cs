@@ -15,6 +15,7 @@ using Autodesk.Revit.UI;
 using BitmapImage = System.Windows.Media.Imaging.BitmapImage;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.ViewModels;
+using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.OneFilter.CommonLibrary.ExternalEvents;
 using AlneNex.One.OneFilter.CommonLibrary.Messaging;
 using AlneNex.One.OneFilter.CommonLibrary.Models;
@@ -190,11 +191,11 @@ public class ControlViewModel : ViewModelBase
         if (elementIds.Count > 0)
         {
           if (elementTypeIds.Count > 0)
-            AlneNexMessageBox.Show(
+            ShowMessage.Show(
               warningMessage, owner, 250);
 
           IsolateViewCommand request = new();
-          request.ElementIds = elementIds;
+          request.Elements = elementIds;
           RequestHandler.Context = request;
 
           // Levels panels get no completion callback, so IsolationFinished does not run for them.
@@ -209,7 +210,7 @@ public class ControlViewModel : ViewModelBase
       // Reached when no isolable elements remain, including an empty input, where only the
       // element-type notice appears. IsolateChecked stays true although nothing was isolated.
       warningMessage = $"{warningMessage} {Labels.ELEMENT_TYPE_ISOLATION}";
-      var result1 = AlneNexMessageBox.Show(warningMessage, owner, 250);
+      var result1 = ShowMessage.Show(warningMessage, owner, 250);
 
       IsolateChecked = true;
 
@@ -258,7 +259,7 @@ public class ControlViewModel : ViewModelBase
       SelectionLabels.CreateSelectionSet(_document, wnd,
         elementIds, (g) =>
         {
-          ActiveSelectionRegistry.Instance.Add(g);
+          ActiveSelectionRegistry.Instance.Register(g);
         });
   }
 

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using AlneNex.One.OneFilter.CommonLibrary.Models;
 using AlneNex.One.OneFilter.SelectionsManager.Enums;
 using AlneNex.One.Tests.Start;
 using Autodesk.Revit.DB;
@@ -9,9 +11,10 @@ using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
 
 namespace AlneNex.One.Tests.OneFilter;
 
-// Isolate and hide of the filtered elements in the active view, and the reset that ends them.
+// The Filter tab's jobs on the model: isolate and hide of the filtered elements in the active view
+// (and the reset that ends them), and saving them as a selection.
 [Collection(RevitSession.Name)]
-public class IsolateTests
+public class FilterJobsTests
 {
     [Fact]
     public void Isolate_keeps_only_the_chosen_elements_in_the_active_view_and_the_reset_brings_the_rest_back()
@@ -37,5 +40,24 @@ public class IsolateTests
         new HideIsolateHandler(new List<ElementId> { w1.Id }, false, HideIsolateType.Hide).Execute(uiApp);
         Assert.False(plan.IsElementVisible(w1));
         Assert.True(plan.IsElementVisible(w2));
+    }
+
+    [Fact]
+    public void Saving_the_filtered_elements_as_a_selection_writes_a_selection_filter_and_lists_it()
+    {
+        var uiApp = new UIApplication(new RevitApplication());
+        var doc = new Document("Project1");
+        var walls = Category.GetCategory(doc, BuiltInCategory.OST_Walls);
+        var w1 = doc.Add(new Element { Name = "W1", Category = walls });
+        uiApp.OpenDocument(doc);
+        var info = new SelectionInfo { Id = -1, Name = "Walls to check" };
+
+        new SaveFiltersEvent { CurrentSelectionInfo = info, SelectedElements = new List<ElementId> { w1.Id } }.Execute(uiApp);
+
+        var saved = new FilteredElementCollector(doc).OfClass(typeof(SelectionFilterElement)).Cast<SelectionFilterElement>().Single();
+        Assert.Equal("Walls to check", saved.Name);
+        Assert.Equal(new[] { w1.Id }, saved.GetElementIds());
+        Assert.Contains(info, SelectionInfo.SavedSelections);
+        Assert.Equal(new[] { "Walls to check" }, SelectionLabels.GetLinkedSelections(doc).Select(s => s.Name));
     }
 }

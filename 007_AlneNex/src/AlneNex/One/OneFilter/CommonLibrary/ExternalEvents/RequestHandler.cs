@@ -1,0 +1,21 @@
+/*
+ * The external event handler behind the filter tabs' view changes (written from its callers): a
+ * tab places its request in Context and raises an external event on CurrentInstancce; when Revit
+ * runs it, the request executes with the host UI application.
+ */
+using Autodesk.Revit.UI;
+using AlneNex.One.Commons.Core;
+
+namespace AlneNex.One.OneFilter.CommonLibrary.ExternalEvents
+{
+    internal sealed class RequestHandler : IExternalEventHandler
+    {
+        internal static ExternalEventInfo Context { get; set; }
+
+        internal static RequestHandler CurrentInstancce { get; } = new RequestHandler();
+
+        public void Execute(UIApplication app) => Context?.Execute(app);
+
+        public string GetName() => nameof(RequestHandler);
+    }
+}
