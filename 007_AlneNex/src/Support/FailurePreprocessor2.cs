@@ -39,7 +39,19 @@ namespace Support
             set => this.windowInterceptor = value;
         }
 
+        /// <summary>
+        /// How long the last failure processing took.
+        /// </summary>
+        public System.TimeSpan LastProcessSpan { get; private set; }
+
         public FailureProcessingResult PreprocessFailures(Autodesk.Revit.DB.FailuresAccessor failuresAccessor)
+        {
+            var started = System.Diagnostics.Stopwatch.StartNew();
+            try { return Preprocess(failuresAccessor); }
+            finally { LastProcessSpan = started.Elapsed; }
+        }
+
+        private FailureProcessingResult Preprocess(Autodesk.Revit.DB.FailuresAccessor failuresAccessor)
         {
             IList<FailureMessageAccessor> failureMessages = failuresAccessor.GetFailureMessages();
             if (failureMessages.Count == 0)

@@ -38,7 +38,7 @@ internal class ResetOverridesHandler : ExternalEventInfo, ITaskStatus
     /// </summary>
     private bool cancelled = false;
 
-    public ResetOverridesHandler() : base("OneFilter_ResetOverrides") { }
+    public ResetOverridesHandler() { SetName("OneFilter_ResetOverrides"); }
 
     public delegate void ReadProgressHandler(int index, int count, int percent);
 
@@ -90,12 +90,12 @@ internal class ResetOverridesHandler : ExternalEventInfo, ITaskStatus
         FailurePreprocessor2 icuFailer = null;
         try
         {
-            using var tr = new Transaction(doc, Name);
+            using var tr = new Transaction(doc, GetName());
 
             var failureOptions = tr.GetFailureHandlingOptions();
 
             icuFailer = new FailurePreprocessor2();
-            icuFailer.TransactionName = Name;
+            icuFailer.TransactionName = GetName();
             icuFailer.WindowInterceptor = windowInterceptor;
             // Routes the transaction's failures through this preprocessor, which receives the
             // transaction name and the window interceptor.
@@ -107,7 +107,7 @@ internal class ResetOverridesHandler : ExternalEventInfo, ITaskStatus
 
             // A null Views list means only the active view is reset; an empty list resets nothing
             // and still commits.
-            IEnumerable<View> validViews = Views != null ? Views.Select(a => a.View) : new List<View> { app.ActiveUIDocument.ActiveView };
+            IEnumerable<View> validViews = Views != null ? Views.Select(a => a.Element) : new List<View> { app.ActiveUIDocument.ActiveView };
 
             var viewIndex = 1;
 

@@ -60,4 +60,22 @@ public class FilterJobsTests
         Assert.Contains(info, SelectionInfo.SavedSelections);
         Assert.Equal(new[] { "Walls to check" }, SelectionLabels.GetLinkedSelections(doc).Select(s => s.Name));
     }
+
+    [Fact]
+    public void Resetting_the_active_view_clears_the_colour_overrides_of_its_elements()
+    {
+        var uiApp = new UIApplication(new RevitApplication());
+        var doc = new Document("Project1");
+        var plan = doc.Add(new ViewPlan { Name = "Level 1" });
+        var w1 = doc.Add(new Element { Name = "W1", Category = Category.GetCategory(doc, BuiltInCategory.OST_Walls) });
+        var uiDoc = uiApp.OpenDocument(doc);
+        uiDoc.ActiveView = plan;
+        plan.SetElementOverrides(w1.Id, new OverrideGraphicSettings().SetProjectionLineColor(new Color(255, 0, 0)));
+        var reset = new ResetOverridesHandler();
+
+        reset.Execute(uiApp);
+
+        Assert.True(reset.Success);
+        Assert.False(plan.GetElementOverrides(w1.Id).ProjectionLineColor.IsValid);
+    }
 }

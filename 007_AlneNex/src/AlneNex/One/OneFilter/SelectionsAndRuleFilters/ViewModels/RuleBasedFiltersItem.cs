@@ -31,8 +31,8 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
         {
             _filterElement = filter;
             _activeViewEvaluation = isActiveView;
-            this.ItemId = filter.Id.Value;
-            this.ItemName = filter.Name;
+            this.Id = filter.Id.Value;
+            this.Name = filter.Name;
         }
         public override bool IsInActiveView
         {
@@ -85,7 +85,7 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
                 collector = collector.WherePasses(allCategoriesFilter).WhereElementIsNotElementType();
             }
             collectorElements = collector.ToElements();
-            this.NonFilteredElements = new OneFilter.SelectionsAndRuleFilters.Models.ElementsCollection(collectorElements);
+            this.Elements = collectorElements.ToList();
         }
 
         #region Bindable Methods
@@ -100,8 +100,8 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
                 return;
             }
             // Filtered elements are loaded only on the first check and reused afterwards.
-            if (FilteredElements == null)
-                this.LoadFilteredElements();
+            if (Elements == null)
+                this.PopulateElements();
             EventAggregator.Instance.Publish<SelectionItem>(this, FilterItemChecked);
 
         }
