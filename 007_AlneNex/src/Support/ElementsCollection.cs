@@ -43,20 +43,28 @@ internal partial class ElementsCollectionComparer : IComparer, IComparer<Element
 
     public int Compare(object x, object y)
     {
-        // Converts both arguments with ToElementsCollection and then uses the typed comparison.
-        return Compare(x.ToElementsCollection(), y.ToElementsCollection());
+        // Takes both arguments as element collections and then uses the typed comparison.
+        return Compare(x as ElementsCollection, y as ElementsCollection);
     }
 
     public int Compare(ElementsCollection x, ElementsCollection y)
     {
-        // Orders by category first; only ties fall back to the discipline value.
-        var result = CompareValues(x?.Category(), y != null ? y.Category() : null);
+        // Orders by category first; only ties fall back to the sorting value.
+        var result = CompareValues(x?.CategoryName, y != null ? y.CategoryName : null);
 
         if (result == 0)
         {
-            result = CompareValues(x?.VDiscipline(), y != null ? y.VDiscipline() : null);
+            result = CompareValues(x?.SortingValue, y != null ? y.SortingValue : null);
         }
 
         return (direction ? 1 : -1) * result;
+    }
+
+    // Numbers compare as numbers, anything else as text; null comes first.
+    private static int CompareValues(object x, object y)
+    {
+        if (x is double a && y is double b)
+            return a.CompareTo(b);
+        return string.Compare(x?.ToString() ?? "", y?.ToString() ?? "");
     }
 }

@@ -40,7 +40,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                                     }
                                     // The window is hidden even when there are no collections to
                                     // colour.
-                                    Hide(this);
+                                    _window.Hide();
                                 },
                                 (parem) =>
                                 {
@@ -107,6 +107,8 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         /// </summary>
         private readonly List<ElementsCollection> elementsCollections;
 
+        private readonly ColorizeRowWindow _window;
+
         #endregion Private Fields
 
         #region Constructors
@@ -124,7 +126,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             {
                 this.Color = collections.First().Color;
             }
-            AssignWindow(wnd);
+            _window = wnd;
             this.elementsCollections = collections;
         }
 

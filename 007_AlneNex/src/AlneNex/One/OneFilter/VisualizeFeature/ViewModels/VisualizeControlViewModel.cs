@@ -1487,10 +1487,10 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 key.FamilyName = elementType?.FamilyName ?? "N/A";
                 // A missing parameter or empty text becomes "N/A", with numeric value 0 and
                 // storage type None.
-                key.ValueString = (parameter != null ? ParameterValues.GetValueText(parameter) : null) ?? "N/A";
-                key.NumericValue = parameter != null ? ParameterValues.GetNumericValue(parameter) : 0d;
-                key.ParameterTypeId = parameter?.GetTypeId().TypeId ?? "N/A";
-                key.StorageType = parameter != null ? parameter.StorageType : StorageType.None;
+                key.ParameterValue = (parameter != null ? ParameterValues.GetValueText(parameter) : null) ?? "N/A";
+                key.DoubleValue = parameter != null ? ParameterValues.GetNumericValue(parameter) : 0d;
+                key.ParameterName = parameter?.GetTypeId().TypeId ?? "N/A";
+                key.ParameterType = parameter != null ? parameter.StorageType : StorageType.None;
 
                 // The first element with a key creates its list; later ones append to it.
                 if (!groupedElements.ContainsKey(key))
