@@ -66,7 +66,7 @@ namespace Support
             _doc = doc;
             _errorReports = new List<Report>();
 
-            var window = NativeMethods.GetRevitMainWindowHandle();
+            var window = NativeMethods.MainWindowHandle;
             // The interceptor is handed to the failure preprocessor of every transaction that
             // Apply starts.
             WindowInterceptor = new WindowInterceptor(window, new WindowInterceptor.ProcessWindow(ProcessWindow));
@@ -104,9 +104,9 @@ namespace Support
                 int progress = 1;
                 // Total element count used as the divisor; with no collections the group loop
                 // never runs, so a zero sum is never divided by.
-                int sum = collections.Sum(x => x.Count);
+                int sum = collections.Sum(x => x.InstanceCount);
 
-                var cat = collections.GroupBy(x => x.Provider).ToDictionary(x => x.Key, x => x.ToList());
+                var cat = collections.GroupBy(x => x.CategoryId).ToDictionary(x => x.Key, x => x.ToList());
                 TransparencyModifier tm = new TransparencyModifier();
 
                 foreach (var item in cat)
@@ -117,18 +117,18 @@ namespace Support
                     // then 31*100/100 = 31.
                     int percent = progress * 100 / sum;
                     ReadProgress?.Invoke(index, count, percent);
-                    progress += item.Value.Sum(x => x.Count);
+                    progress += item.Value.Sum(x => x.InstanceCount);
                     // Apply the colors.
                     foreach (var data in item.Value)
                     {
                         OverrideGraphicSettings ogs;
-                        var elements = data.Collection.ToList();
+                        var elements = data.ContainedElements.ToList();
                         #region [Curtain panels/curtain walls/groups]
                         if (data.CategoryId == (long)BuiltInCategory.OST_CurtainWallPanels) {
                             // Panels whose type is a GroupType add the group's members; any other
                             // typed panel adds itself a second time, which only repeats the same
                             // override.
-                            var grouped = elements.Where(x => x.GetTypeId() != noPatternId).SelectMany(x => uidoc.Document.GetElement(x.GetTypeId()) is GroupType groupType ? groupType.GetMemberIds().Select(y => uidoc.Document.GetElement(y)) : new List<Element> { x }).ToList();
+                            var grouped = elements.Where(x => x.GetTypeId() != noPatternId).SelectMany(x => uidoc.Document.GetElement(x.GetTypeId()) is GroupType groupType ? groupType.Groups.Cast<Group>().SelectMany(g => g.GetMemberIds()).Select(y => uidoc.Document.GetElement(y)) : new List<Element> { x }).ToList();
                             // Also adds panels whose type is a FamilySymbol of an editable family
                             // in the Structural Framing category.
                             var structural = elements.Where(x => uidoc.Document.GetElement(x.GetTypeId()) is FamilySymbol family && family.Family is not null && family.Family.IsEditable && family.Family.FamilyCategoryId == new ElementId(BuiltInCategory.OST_StructuralFraming)).ToList();
@@ -144,23 +144,22 @@ namespace Support
                         else if (data.CategoryId == (long)BuiltInCategory.OST_IOSModelGroups) {
                             List<Element> realShared = new List<Element>();
                             foreach (var item1 in elements) {
-                                realShared.AddRange(item1.GetAllRelatedElements(uidoc.Document, StretchedByHostOption.Ignore));
+                                realShared.AddRange(item1 is Group group ? group.GetMemberIds().Select(y => uidoc.Document.GetElement(y)) : new List<Element> { item1 });
                             }
-                            // For model groups, the listed elements are replaced by whatever
-                            // GetAllRelatedElements returns for each one.
+                            // For model groups, each listed group is replaced by its members.
                             elements = realShared;
                         }
                         #endregion
                         
-                        // In edge mode the fill takes the ramp's color at relative offset 0, or
-                        // the color of a solid brush; for any other brush it keeps
-                        // ColorHolder.Color. Projection and cut lines always use data.Color.
-                        Color color = ColorHolder.Color;
+                        // In edge mode the fill takes the ramp's start color, or the color of a
+                        // solid brush; for any other brush it keeps the row's color. Projection
+                        // and cut lines always use data.Color.
+                        Color color = new(data.Color.R, data.Color.G, data.Color.B);
                         if (VisualizeEdges) {
-                            if(SelectedEdgeColorRamp.Points is LinearGradientBrush linearGrandient) {
-                                color = new Color(linearGrandient.GetRelativeOffset(0).Color.R, linearGrandient.GetRelativeOffset(0).Color.G, linearGrandient.GetRelativeOffset(0).Color.B);
+                            if(SelectedEdgeColorRamp.Brush is LinearGradientBrush) {
+                                color = new Color(SelectedEdgeColorRamp.StartColor.R, SelectedEdgeColorRamp.StartColor.G, SelectedEdgeColorRamp.StartColor.B);
                             }
-                            else if(SelectedEdgeColorRamp.Points is SolidColorBrush solidColor) {
+                            else if(SelectedEdgeColorRamp.Brush is SolidColorBrush solidColor) {
                                 color = new Color(solidColor.Color.R, solidColor.Color.G, solidColor.Color.B);
                             }
                         }
@@ -183,7 +182,7 @@ namespace Support
                             var cutBackground = ogs.SetCutBackgroundPatternId(noPatternId);
                             var cutFill = ogs.SetCutForegroundPatternColor(color);
                             // Apply to this element.
-                            tm.SetTransparency(ogs, data.Color);
+                            tm.SetSurfaceTransparency(ogs, data.Color);
                             view.SetElementOverrides(el.Id, ogs);
                         }
                     }
@@ -198,7 +197,7 @@ namespace Support
             {
                 // The exception is logged and not rethrown; if it happens before Commit,
                 // transStatus stays Uninitialized and the finally block does nothing.
-                Logger.Instance.LogError(ex);
+                Logger?.Error(ex);
             }
             finally
             {
@@ -206,7 +205,7 @@ namespace Support
                 // roll-back caused by cancelling raises no warning.
                 if (transStatus == TransactionStatus.Error || (!IsCancelled && transStatus == TransactionStatus.RolledBack))
                 {
-                    var dur = NativeMethods.RequestWarning(xfp, 250);
+                    xfp.WindowInterceptor.Stop(250);
                 }
                 else if (transStatus == TransactionStatus.Committed)
                 {
@@ -218,7 +217,7 @@ namespace Support
 
         public override void Execute(UIApplication app)
         {
-            Logger.Instance.LogStart();
+            Logger?.Enter();
 
             // With no views set, only the document's active view is painted, reported as view 1 of
             // 1.
@@ -237,7 +236,7 @@ namespace Support
                     {
                         // The loop does not stop on cancel; each remaining Apply call checks
                         // IsCancelled at its first group and rolls its own transaction back.
-                        Apply(app, Collections, view.Instance as View, Views.Count(), progress);
+                        Apply(app, Collections, view.Element, Views.Count(), progress);
                         progress++;
                     }
 
@@ -253,7 +252,7 @@ namespace Support
             // Raised after the last view whether it succeeded, was cancelled or only logged an
             // error; an exception from the transaction group skips it.
             TaskFinished?.Invoke();
-            Logger.Instance.LogEnd();
+            Logger?.Exit();
         }
     }
 }

@@ -1,11 +1,11 @@
 /*
- * Assigns colours to colourable items grouped by their ItemType, and keeps the HSL colour last
+ * Assigns colours to colourable items grouped by their sorting value, and keeps the HSL colour last
  * given to each item so a later call can reapply or relight the same set. Randomize and
- * UpdateAppliedColorSet fill the stored list with one entry per item, sorted by ItemType and then
- * Name. ApplyLastRandomColorSet reads that list back in the same order, and UpdateLightness and
+ * UpdateAppliedColorSet fill the stored list with one entry per item, sorted by sorting value and
+ * then category name. ApplyLastRandomColorSet reads that list back in the same order, and UpdateLightness and
  * Uncolor rewrite it. The two ramp methods colour each group by its position among the groups and
- * leave the stored list as it is. ConvertHslToRgb turns stored values into the colours passed to
- * Helper.ApplyColor.
+ * leave the stored list as it is. ConvertHslToRgb turns stored values into the colours given to
+ * the items.
  */
 using System;
 using System.Collections.Generic;
@@ -13,6 +13,7 @@ using System.Linq;
 using System.Windows.Media;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.OneFilter.VisualizeFeature.Models;
+using AlneNex.One.OneFilter.VisualizeFeature.Utilities;
 
 namespace Support
 {
@@ -51,7 +52,7 @@ namespace Support
             if (fromCommand)
                 RandomOffset = RandomOffset + 10;
 
-            foreach (KeyValuePair<string, List<IColorable>> grouped in items.OrderBy(x => x.ItemType, new NameComparer(true)).ThenBy(x => x.Name).GroupBy(x => x.ItemType.ToString(), new NumericAwareStringComparer()).ToDictionary(x => x.Key, x => x.ToList()))
+            foreach (KeyValuePair<string, List<IColorable>> grouped in items.OrderBy(x => x.SortingValue, new NameComparer(true)).ThenBy(x => x.CategoryName).GroupBy(x => x.SortingValue.ToString(), new NumericAwareStringComparer()).ToDictionary(x => x.Key, x => x.ToList()))
             {
                 // The seed is the group key's length plus the offset, e.g. key "Walls" with offset
                 // 1 gives seed 6, so the group's hue and saturation repeat for the same key length
@@ -64,7 +65,7 @@ namespace Support
                 Color convertedColor = ConvertHslToRgb(Hue, Saturation, Lightness);
                 foreach (IColorable item in grouped.Value)
                 {
-                    Helper.ApplyColor(item, convertedColor);
+                    item.Color = convertedColor;
                     // Added once per item, so a group of three items stores three identical
                     // entries.
                     HslColors.Add(new HslColor(Hue, Saturation, Lightness));
@@ -76,13 +77,13 @@ namespace Support
         {
             // Uses the same ordering as Randomize so that index i still refers to the same item
             // when the set is reapplied.
-            HslColors = colorables.OrderBy(x => x.ItemType, new NameComparer(true)).ThenBy(x => x.Name).Select(ToHslColor).ToList();
+            HslColors = colorables.OrderBy(x => x.SortingValue, new NameComparer(true)).ThenBy(x => x.CategoryName).Select(ToHslColor).ToList();
         }
 
         public void ApplyLastRandomColorSet(IEnumerable<IColorable> items, bool lightnessChanged = false)
         {
-            // Groups by the ItemType object itself, while Randomize groups by its string form.
-            Dictionary<object, List<IColorable>> groupedDictionary = items.OrderBy(x => x.ItemType, new NameComparer(true)).ThenBy(x => x.Name).GroupBy(x => x.ItemType).ToDictionary(x => x.Key, x => x.ToList());
+            // Groups by the sorting value itself, while Randomize groups by its string form.
+            Dictionary<object, List<IColorable>> groupedDictionary = items.OrderBy(x => x.SortingValue, new NameComparer(true)).ThenBy(x => x.CategoryName).GroupBy(x => x.SortingValue).ToDictionary(x => x.Key, x => x.ToList());
 
             // The stored colours are reused only when the item count matches; otherwise a fresh
             // set is generated below.
@@ -97,20 +98,20 @@ namespace Support
                         // One new lightness per group, written back only to the entry at the
                         // group's first index; every item in the group then uses it, and their own
                         // stored entries keep the old lightness.
-                        newLightness = getLightness(HueSaturationLightnessProgressForm.Instance.MinLightness, HueSaturationLightnessProgressForm.Instance.MaxLightness);
+                        newLightness = getLightness(PreferencesManager.Instance.MinLightness, PreferencesManager.Instance.MaxLightness);
                         HslColor hslColor = HslColors.ElementAt(i);
-                        hslColor.L = newLightness;
+                        hslColor.Lighness = newLightness;
                         HslColors[i] = hslColor;
                     }
 
                     foreach (IColorable item in grouped.Value)
                     {
                         double h,s;
-                        h = HslColors.ElementAt(i).H;
-                        s = HslColors.ElementAt(i).S;
+                        h = HslColors.ElementAt(i).Hue;
+                        s = HslColors.ElementAt(i).Saturation;
                         if (!lightnessChanged)
-                            newLightness = HslColors.ElementAt(i).L;
-                        Helper.ApplyColor(item, ConvertHslToRgb(h, s, newLightness));
+                            newLightness = HslColors.ElementAt(i).Lighness;
+                        item.Color = ConvertHslToRgb(h, s, newLightness);
                         i++;
                     }
                 }
@@ -119,7 +120,7 @@ namespace Support
             {
                 // Passes no command flag, so the offset stays the same and the colours match the
                 // last set made with that offset.
-                Randomize(items, HueSaturationLightnessProgressForm.Instance.MinLightness, HueSaturationLightnessProgressForm.Instance.MaxLightness);
+                Randomize(items, PreferencesManager.Instance.MinLightness, PreferencesManager.Instance.MaxLightness);
             }
         }
 
@@ -133,8 +134,8 @@ namespace Support
             foreach (HslColor color in HslColors)
             {
                 HslColor hslColor = color;
-                double lightness = getLightness(HueSaturationLightnessProgressForm.Instance.MinLightness, HueSaturationLightnessProgressForm.Instance.MaxLightness);
-                hslColor.L = lightness;
+                double lightness = getLightness(PreferencesManager.Instance.MinLightness, PreferencesManager.Instance.MaxLightness);
+                hslColor.Lighness = lightness;
                 tempHslColors.Add(hslColor);
             }
             HslColors = tempHslColors;
@@ -142,7 +143,7 @@ namespace Support
 
         public void ApplyColorRamp(ColorRamp colorRamp, IEnumerable<IColorable> items)
         {
-            Dictionary<object, List<IColorable>> groupedDictionary = items.OrderBy(x => x.ItemType, new NameComparer(true)).ThenBy(x => x.Name).GroupBy(x => x.ItemType).ToDictionary(x => x.Key, x => x.ToList());
+            Dictionary<object, List<IColorable>> groupedDictionary = items.OrderBy(x => x.SortingValue, new NameComparer(true)).ThenBy(x => x.CategoryName).GroupBy(x => x.SortingValue).ToDictionary(x => x.Key, x => x.ToList());
 
             int groupedLength = groupedDictionary.Count();
             // Ratios run evenly from 0 to 1, e.g. five groups give 0, 0.25, 0.5, 0.75, 1. With one
@@ -155,14 +156,14 @@ namespace Support
             {
                 // White stays the colour when the brush is neither a gradient nor a solid colour.
                 Color color = Color.FromRgb(255, 255, 255);
-                if (colorRamp.ColorRampProps.ColorExpression is GradientBrush gradientBrushColor)
+                if (colorRamp.Brush is GradientBrush gradientBrushColor)
                     color = gradientBrushColor.GetColorAtRatio(value);
-                else if (colorRamp.ColorRampProps.ColorExpression is SolidColorBrush solidBrushColor)
+                else if (colorRamp.Brush is SolidColorBrush solidBrushColor)
                     color = solidBrushColor.Color;
 
                 foreach (IColorable item in grouped.Value)
                 {
-                    Helper.ApplyColor(item, color);
+                    item.Color = color;
                 }
 
                 value = value + step;
@@ -174,7 +175,7 @@ namespace Support
             System.Windows.Media.Color newColor = Color.FromRgb(255, 255, 255);
             List<HslColor> tempHslColors = new List<HslColor>();
             foreach (IColorable item in items)
-                Helper.ApplyColor(item, newColor);
+                item.Color = newColor;
 
             // Keeps the stored count unchanged and makes every entry white, so a later reapply
             // with the same item count paints white again.
@@ -188,10 +189,10 @@ namespace Support
 
         public void ApplyTwoColoredColorRamp(ColorRamp ramp, IEnumerable<IColorable> items)
         {
-            Dictionary<object, List<IColorable>> groupedDictionary = items.OrderBy(x => x.ItemType, new NameComparer(true)).ThenBy(x => x.Name).GroupBy(x => x.ItemType).ToDictionary(x => x.Key, x => x.ToList());
+            Dictionary<object, List<IColorable>> groupedDictionary = items.OrderBy(x => x.SortingValue, new NameComparer(true)).ThenBy(x => x.CategoryName).GroupBy(x => x.SortingValue).ToDictionary(x => x.Key, x => x.ToList());
 
-            Color firstColor = ramp.GetFirstColor();
-            Color secondColor = ramp.GetSecondColor();
+            Color firstColor = ramp.StartColor;
+            Color secondColor = ramp.EndColor;
 
             int groupedLength = groupedDictionary.Count();
             // The divisor is forced to 1 for a single group, and Math.Abs turns the empty case's
@@ -211,7 +212,7 @@ namespace Support
                 
                 // Groups are taken by their position in the dictionary's enumeration.
                 foreach (IColorable item in groupedDictionary.ElementAt(i).Value)
-                    Helper.ApplyColor(item, color);
+                    item.Color = color;
             }
         }
 

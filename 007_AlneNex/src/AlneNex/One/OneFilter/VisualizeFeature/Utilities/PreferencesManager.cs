@@ -132,7 +132,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
                     MinLightness = 0.3,
                     MaxLightness = 0.8,
                     VisualizeEdges = false,
-                    SelectedEdgeColor = Colors.Black
+                    SelectedEdgeColorRamp = new ColorRamp(null, new SolidColorBrush(Colors.Black))
                 };
                 // Writes the defaults straight away, so the next load finds ramps in the file and
                 // takes the else branch.
@@ -160,7 +160,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
         {
             _preferences = preferences;
             string preferencesFileFullAddress = Path.Combine(PreferencesDirectory, PreferencesFileName);
-            var result = _storageRepository.Write(preferencesFileFullAddress, preferences);
+            var result = _storageRepository.SerializeToFile(preferencesFileFullAddress, preferences);
         }
 
         /// <summary>
@@ -173,7 +173,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
                 
             if (File.Exists(preferencesFileFullAddress))
             {
-                var result = _storageRepository.Read(preferencesFileFullAddress, out var preferences);
+                var result = _storageRepository.DeserializeFromFile(preferencesFileFullAddress, out VisualizePreferences preferences);
 
                 // Only a LinearGradientBrush is collapsed, to a solid brush of its first stop's
                 // colour, so a black-to-red ramp becomes solid black.
@@ -189,7 +189,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
                 // present always comes back with a brush.
                 if (selectedEdgeColorRamp != null && selectedEdgeColorRamp.GetGradientBrush() == null)
                 {
-                    var selectedEdgeColor1 = AlneNexColors.Black;
+                    var selectedEdgeColor1 = Colors.Black;
                     Brush brush = new SolidColorBrush(selectedEdgeColor1);
                     selectedEdgeColorRamp.SetGradientBrush(brush);
                 }
@@ -205,7 +205,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
             }
             catch (Exception ex)
             {
-                ex.LogException();
+                ex.LogException(this);
             }
             return null;
         }
@@ -219,11 +219,11 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
         {
             try
             {
-                PreferencesDirectory = Directory.CreateDirectory(PreferencesDirectoryProvider.GetPreferencesDirectory()).FullName;
+                PreferencesDirectory = Directory.CreateDirectory(ConfigPaths.CurrentFolderHandler.AlneNexAppSubFoldersPath).FullName;
             }
             catch (Exception ex)
             {
-                ex.LogException();
+                ex.LogException(this);
             }
         }
     }
