@@ -177,21 +177,21 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
 
                 // Only a LinearGradientBrush is collapsed, to a solid brush of its first stop's
                 // colour, so a black-to-red ramp becomes solid black.
-                var gradientBrush = preferences?.SelectedEdgeColorRamp?.GetGradientBrush() as LinearGradientBrush;
+                var gradientBrush = preferences?.SelectedEdgeColorRamp?.Brush as LinearGradientBrush;
                 if (gradientBrush != null)
                 {
                     var selectedEdgeColor = gradientBrush.GradientStops[0].Color;
-                    preferences!.SelectedEdgeColorRamp.SetGradientBrush(new SolidColorBrush(selectedEdgeColor));
+                    preferences!.SelectedEdgeColorRamp.Brush = new SolidColorBrush(selectedEdgeColor);
                 }
 
                 var selectedEdgeColorRamp = preferences?.SelectedEdgeColorRamp;
                 // An edge ramp with no brush at all gets AlneNex black, so an edge ramp that is
                 // present always comes back with a brush.
-                if (selectedEdgeColorRamp != null && selectedEdgeColorRamp.GetGradientBrush() == null)
+                if (selectedEdgeColorRamp != null && selectedEdgeColorRamp.Brush == null)
                 {
                     var selectedEdgeColor1 = Colors.Black;
                     Brush brush = new SolidColorBrush(selectedEdgeColor1);
-                    selectedEdgeColorRamp.SetGradientBrush(brush);
+                    selectedEdgeColorRamp.Brush = brush;
                 }
 
                 return preferences;
