@@ -59,6 +59,11 @@ public class ViewSheetSetInfo : ModelBase
         }
     }
 
+    /// <summary>
+    /// Shown in bold: the summary entry at the top of the sheet-set list.
+    /// </summary>
+    public bool IsBold { get; set; }
+
     private bool _isHidden;
 
     public bool IsHidden

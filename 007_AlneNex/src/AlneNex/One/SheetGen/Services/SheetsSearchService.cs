@@ -15,6 +15,8 @@ using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.SheetGen.Data;
 using AlneNex.One.SheetGen.Models;
 using Support;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -45,6 +47,8 @@ namespace AlneNex.One.SheetGen.Services
 
         private static SheetsSearchService _instance;
 
+        private static Logger Log => GeneralFunction.GetService<ICustomLogger>() as Logger;
+
         /// <summary>
         /// Reads every ViewSheetSet of the open document once and sorts them by name. It then puts
         /// two entries with no set in front: index 0 is the bold summary entry, whose label
@@ -53,10 +57,10 @@ namespace AlneNex.One.SheetGen.Services
         /// </summary>
         private SheetsSearchService()
         {
-            var allViewSheetSets = ViewCacheFilters.GetElementsOfType<ViewSheetSet>(Data.DocumentAccessProvider.Instance.Document);
+            var allViewSheetSets = ViewCacheFilters.GetElements<ViewSheetSet>(Data.DocumentAccessProvider.Instance.CurrentDocument);
             var viewSetsList = new List<ViewSheetSetInfo>(allViewSheetSets.Select(a => new ViewSheetSetInfo(a.Name, a)));
             viewSetsList = viewSetsList.OrderBy(a => a.Name).ToList();
-            viewSetsList.Insert(0, new ViewSheetSetInfo(DiLan.AllSheets, (ViewSheetSet)null)
+            viewSetsList.Insert(0, new ViewSheetSetInfo(Labels.AllSheetSets, (ViewSheetSet)null)
             {
                 IsChecked = false,
                 IsBold = true,
@@ -141,7 +145,7 @@ namespace AlneNex.One.SheetGen.Services
         public ItemCollection TabItems { get => _tabItems; private set => _tabItems = value; }
 
         /// <summary>
-        /// For each tab whose content's DataContext is a searchable view model with a Group, this
+        /// For each tab whose content's DataContext is a searchable view model with a SheetsView, this
         /// commits pending edits, applies CurrentViewModel's SearchTextFilter, copies the search
         /// text (null becomes empty) and refreshes. The same filter delegate goes to every tab, and
         /// nothing is refreshed while CurrentViewModel is null. A failure on one tab is logged with
@@ -154,7 +158,7 @@ namespace AlneNex.One.SheetGen.Services
                 var temp = item.Content as FrameworkElement;
                 var containingSearchableDataGrid = (temp == null ? null : temp.DataContext) as IContainingSearchableDataGrid;
 
-                if (containingSearchableDataGrid is not null && containingSearchableDataGrid.Group != null && Instance.CurrentViewModel != null)
+                if (containingSearchableDataGrid is not null && containingSearchableDataGrid.SheetsView != null && Instance.CurrentViewModel != null)
                 {
                     // A tab whose edit could not be committed keeps its old filter, its search
                     // text and the user's pending edit.
@@ -163,14 +167,14 @@ namespace AlneNex.One.SheetGen.Services
 
                     try
                     {
-                        containingSearchableDataGrid.Group.Filter = Instance.CurrentViewModel.SearchTextFilter;
+                        containingSearchableDataGrid.SheetsView.Filter = Instance.CurrentViewModel.SearchTextFilter;
 
                         containingSearchableDataGrid.SearchText = searchText ?? "";
-                        containingSearchableDataGrid.Group.Refresh();
+                        containingSearchableDataGrid.SheetsView.Refresh();
                     }
                     catch (Exception e)
                     {
-                        Logger.Instance.Exception(nameof(SheetsSearchService) + "." + nameof(RefreshDataGrids), e, Describe(containingSearchableDataGrid));
+                        Log?.Error(nameof(SheetsSearchService) + "." + nameof(RefreshDataGrids), e, Describe(containingSearchableDataGrid));
                     }
                 }
             }
@@ -179,16 +183,16 @@ namespace AlneNex.One.SheetGen.Services
         // Commits any pending (row) edit before a view is refreshed and skips views whose edit could not be committed.
         private static bool TryRefreshGroup(FrameworkElement view, IContainingSearchableDataGrid vm)
         {
-            // Only an editable collection view can have an edit in flight, so any other Group is
+            // Only an editable collection view can have an edit in flight, so any other SheetsView is
             // refreshed straight away.
-            var items = vm.Group as IEditableCollectionView;
+            var items = vm.SheetsView as IEditableCollectionView;
             if (items is null || (!items.IsEditingItem && !items.IsAddingNew))
                 return true; // nothing in flight, nothing to protect
 
             var grid = view.FindVisualChild<DataGrid>();
-            // The edit is committed only when the found grid is bound to this very Group, so a
+            // The edit is committed only when the found grid is bound to this very SheetsView, so a
             // grid that shows other items is never committed for this view model.
-            var datagridMatchesVM = (grid != null) && (ReferenceEquals(grid.ItemsSource, vm.Group));
+            var datagridMatchesVM = (grid != null) && (ReferenceEquals(grid.ItemsSource, vm.SheetsView));
             if (datagridMatchesVM)
                 grid.CommitEdit(DataGridEditingUnit.Row, exitEditingMode: true);
 
@@ -198,13 +202,13 @@ namespace AlneNex.One.SheetGen.Services
             if (!(items.IsEditingItem || items.IsAddingNew))
                 return true;
 
-            Logger.Instance.Warning($"RefreshDataGrids skipped a view with a pending edit that could not be committed (gridFound={datagridMatchesVM}): {Describe(vm)}");
+            Log?.Warning($"RefreshDataGrids skipped a view with a pending edit that could not be committed (gridFound={datagridMatchesVM}): {Describe(vm)}");
             return false;
         }
 
         private static string Describe(IContainingSearchableDataGrid vm)
         {
-            var items = vm.Group as IEditableCollectionView;
+            var items = vm.SheetsView as IEditableCollectionView;
             // An edit item takes precedence over an add item, and an item that is not an
             // ISheetModel is shown as none.
             var editedItem = (items?.CurrentEditItem ?? items?.CurrentAddItem) as ISheetModel;
@@ -248,7 +252,7 @@ namespace AlneNex.One.SheetGen.Services
                     }
                     else
                     {
-                        allViewSetsOption.Name = DiLan.AllSheets;
+                        allViewSetsOption.Name = Labels.AllSheetSets;
                         allViewSetsOption.IsChecked = false;
                     }
                 }
@@ -270,7 +274,7 @@ namespace AlneNex.One.SheetGen.Services
                     }
                     else if (checkedItems > 1)
                     {
-                        allViewSetsOption.Name = DiLan.MultipleSheetSets;
+                        allViewSetsOption.Name = Resources.ViewSets.Multiple;
                         allViewSetsOption.IsChecked = true;
                     }
                 }

@@ -10,6 +10,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Support;
+using AlneNex.One.SheetGen.Data;
 
 namespace AlneNex.One.SheetGen.UI.Controls;
 
@@ -35,31 +36,31 @@ public partial class PlaceholdersControl
 
     private void dgSheets_BeginningEdit(object sender, DataGridBeginningEditEventArgs e)
     {
-        if (ViewModel != null) ViewModel.IsEditingSheet = true;
+        if (ViewModel != null) ViewModel.IsEditing = true;
     }
 
     private void dgSheets_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
     {
         EditValidationResult result =
-            this._sheetsRepository.ExecuteDataGridCellEditEndingEventHandler(this.SheetsGrid,
+            this._sheetsRepository.HandleCellEdit(this.SheetsGrid,
                 e, GetAvailableSheetNumbers);
 
         this.SheetsGrid.ApplyEditResult(this.dgSheets_CellEditEnding, result);
-        if (ViewModel != null) ViewModel.IsEditingSheet = false;
+        if (ViewModel != null) ViewModel.IsEditing = false;
     }
 
     private IEnumerable<ISheetModel> GetAvailableSheetNumbers()
     {
         // A null view model or sheet list gives an empty sequence, so the joined result is never
         // null.
-        var placeholderSheets = ViewModel?.Sheets?.Cast<ISheetModel>() ?? Array.Empty<ISheetModel>();
-        var existingSheets = PlaceholdersViewModel2.GetExistedSheetsInfo()?.Cast<ISheetModel>() ?? Array.Empty<ISheetModel>();
+        var placeholderSheets = ViewModel?.PlaceholderSheets?.Cast<ISheetModel>() ?? Array.Empty<ISheetModel>();
+        var existingSheets = SheetsRepository.Sheets?.Cast<ISheetModel>() ?? Array.Empty<ISheetModel>();
         return placeholderSheets.Concat(existingSheets);
     }
 
     private void PlaceholdersControl_Loaded(object sender, RoutedEventArgs e)
     {
-        Holder1924.InitializeViewModel(SharedInstance131.GetViewModel(Window.GetWindow(this)));
-        StaticHolder054.NotifyLoaded(this);
+        Window.GetWindow(this).GetViewModel().InitializeViewModel();
+        this.NotifyLoaded();
     }
 }
