@@ -4,6 +4,7 @@
 using AlneNex.One.Commons.Helpers;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.SheetGen.DI.Interfaces;
+using AlneNex.One.SheetGen.Services;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -25,6 +26,15 @@ public partial class NewProfileDialog : AlneNexWindow, INewProfile
     private void Window_Loaded(object sender, RoutedEventArgs e)
     {
         NameTextBox.Focus();
+    }
+
+    /// <summary>
+    /// Save hands the typed name back to the profiles service.
+    /// </summary>
+    private void btnSave_Click(object sender, RoutedEventArgs e)
+    {
+        if (DataContext is ProfilesService service && !string.IsNullOrWhiteSpace(service.SavedProfileName))
+            service.ApplySaveAs(this, "Save");
     }
 
     private void btnCancel_Click(object sender, RoutedEventArgs e)

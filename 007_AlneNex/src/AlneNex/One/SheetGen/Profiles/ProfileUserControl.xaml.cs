@@ -47,6 +47,15 @@ public partial class ProfileUserControl : UserControl
         e.Handled = !((ComboBox)sender).IsDropDownOpen;
     }
 
+    /// <summary>
+    /// A profile picked in the list is announced; a save action picked runs on the profiles service.
+    /// </summary>
+    private void cmbProfiles_SelectionChanged(object sender, SelectionChangedEventArgs e) =>
+        (DataContext as ProfilesService)?.LoadedProfileChanged(Window.GetWindow(this));
+
+    private void cmbSave_SelectionChanged(object sender, SelectionChangedEventArgs e) =>
+        (DataContext as ProfilesService)?.SaveOptionChanged((ComboBox)sender, Window.GetWindow(this));
+
     private void UserControl_Loaded(object sender, RoutedEventArgs e)
     {
         // The hosting window's view model is initialised before the DataContext is set, and in

@@ -92,6 +92,7 @@ public static class SheetGenServices
         container.RegisterSingleton<ICreateSheetWindowsService, CreateSheetWindowsService>();
         container.RegisterSingleton<ICreatePlaceholderWindowsService, CreatePlaceholderWindowsService>();
         container.RegisterTransient<IYesNoDialog, YesNoWindow>();
+        container.RegisterTransient<INewProfile, Profiles.NewProfileDialog>();
         container.RegisterTransient<IConfirmClearCache, ConfirmClearCaching>();
         container.RegisterTransient<IRenameWindow, RenameSheetsWindow>();
         container.RegisterTransient<IBuilderWindow, BuilderWindow>();
