@@ -132,7 +132,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
                     MinLightness = 0.3,
                     MaxLightness = 0.8,
                     VisualizeEdges = false,
-                    SelectedEdgeColor = Colors.Black
+                    SelectedEdgeColorRamp = new ColorRamp(null, new SolidColorBrush(Colors.Black))
                 };
                 // Writes the defaults straight away, so the next load finds ramps in the file and
                 // takes the else branch.
@@ -160,7 +160,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
         {
             _preferences = preferences;
             string preferencesFileFullAddress = Path.Combine(PreferencesDirectory, PreferencesFileName);
-            var result = _storageRepository.Write(preferencesFileFullAddress, preferences);
+            var result = _storageRepository.SerializeToFile(preferencesFileFullAddress, preferences);
         }
 
         /// <summary>
@@ -173,25 +173,25 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
                 
             if (File.Exists(preferencesFileFullAddress))
             {
-                var result = _storageRepository.Read(preferencesFileFullAddress, out var preferences);
+                var result = _storageRepository.DeserializeFromFile(preferencesFileFullAddress, out VisualizePreferences preferences);
 
                 // Only a LinearGradientBrush is collapsed, to a solid brush of its first stop's
                 // colour, so a black-to-red ramp becomes solid black.
-                var gradientBrush = preferences?.SelectedEdgeColorRamp?.GetGradientBrush() as LinearGradientBrush;
+                var gradientBrush = preferences?.SelectedEdgeColorRamp?.Brush as LinearGradientBrush;
                 if (gradientBrush != null)
                 {
                     var selectedEdgeColor = gradientBrush.GradientStops[0].Color;
-                    preferences!.SelectedEdgeColorRamp.SetGradientBrush(new SolidColorBrush(selectedEdgeColor));
+                    preferences!.SelectedEdgeColorRamp.Brush = new SolidColorBrush(selectedEdgeColor);
                 }
 
                 var selectedEdgeColorRamp = preferences?.SelectedEdgeColorRamp;
                 // An edge ramp with no brush at all gets AlneNex black, so an edge ramp that is
                 // present always comes back with a brush.
-                if (selectedEdgeColorRamp != null && selectedEdgeColorRamp.GetGradientBrush() == null)
+                if (selectedEdgeColorRamp != null && selectedEdgeColorRamp.Brush == null)
                 {
-                    var selectedEdgeColor1 = AlneNexColors.Black;
+                    var selectedEdgeColor1 = Colors.Black;
                     Brush brush = new SolidColorBrush(selectedEdgeColor1);
-                    selectedEdgeColorRamp.SetGradientBrush(brush);
+                    selectedEdgeColorRamp.Brush = brush;
                 }
 
                 return preferences;
@@ -205,7 +205,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
             }
             catch (Exception ex)
             {
-                ex.LogException();
+                ex.LogException(this);
             }
             return null;
         }
@@ -219,11 +219,11 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
         {
             try
             {
-                PreferencesDirectory = Directory.CreateDirectory(PreferencesDirectoryProvider.GetPreferencesDirectory()).FullName;
+                PreferencesDirectory = Directory.CreateDirectory(ConfigPaths.CurrentFolderHandler.AlneNexAppSubFoldersPath).FullName;
             }
             catch (Exception ex)
             {
-                ex.LogException();
+                ex.LogException(this);
             }
         }
     }
