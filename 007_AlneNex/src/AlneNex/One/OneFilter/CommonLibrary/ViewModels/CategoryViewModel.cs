@@ -101,6 +101,10 @@ public class CategoryViewModel : ViewModelBase, ICategoryViewModel
 
     public long CategoryId { get; set; }
 
+    public bool IsVisible { get; set; } = true;
+
+    public bool IsExisted { get; set; }
+
     /// <summary>
     ///     Gets or sets flag representing category selection.
     /// </summary>

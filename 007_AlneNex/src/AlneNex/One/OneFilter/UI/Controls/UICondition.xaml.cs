@@ -443,8 +443,8 @@ namespace AlneNex.One.OneFilter.UI.Controls
 
         void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            Holder1924.InitializeViewModel(SharedInstance131.GetViewModel(InstanceHolder086.GetWindow(this)));
-            StaticHolder054.NotifyLoaded(this);
+            Window.GetWindow(this).GetViewModel().InitializeViewModel();
+            this.NotifyLoaded();
         }
 
         #endregion

@@ -31,5 +31,15 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
         List<string> CategoryType { get; set; }
 
         long CategoryId { get; set; }
+
+        /// <summary>
+        /// Whether the row passed the navigator's last filter run.
+        /// </summary>
+        bool IsVisible { get; set; }
+
+        /// <summary>
+        /// Whether the category already exists, for the navigator's hide-existing option.
+        /// </summary>
+        bool IsExisted { get; set; }
     }
 }

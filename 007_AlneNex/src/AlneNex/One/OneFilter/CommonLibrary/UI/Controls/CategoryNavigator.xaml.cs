@@ -174,16 +174,16 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
             if (categoryViewModel1 == null)
                 return false;
             List<string> SearchTerms = new List<string>();
-            List<object> typeText = this.CategoryFilterComboBox.CheckedItems.ToList<object>();
+            List<object> typeText = this.CategoryFilterComboBox.SelectedItems.Values.ToList<object>();
             if (typeText.Contains((object) "All"))
                 typeText.Remove((object) "All");
             foreach (object obj in typeText)
                 SearchTerms.Add(Convert.ToInt32(obj).ToString());
             bool flag = false;
-            if (((IEnumerable<string>) categoryViewModel1.TreePaths).Any<string>((Func<string, bool>) (path => SearchTerms.Contains(path))))
+            if (((IEnumerable<string>) categoryViewModel1.CategoryType).Any<string>((Func<string, bool>) (path => SearchTerms.Contains(path))))
                 flag = true;
             if (flag && !string.IsNullOrWhiteSpace(this.SearchTextBox.Text))
-                flag = categoryViewModel1.Caption.Contains(this.SearchTextBox.Text);
+                flag = categoryViewModel1.Name.Contains(this.SearchTextBox.Text);
             if (flag)
             {
                 bool? isChecked = this.HideExistingCheckBox.IsChecked;
@@ -216,10 +216,10 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
                     case Disciplines.General:
                         dictionary.Add("General", (object) (int) disciplines);
                         continue;
-                    case Disciplines.Structural:
+                    case Disciplines.Structure:
                         dictionary.Add("Structural", (object) (int) disciplines);
                         continue;
-                    case Disciplines.Architectural:
+                    case Disciplines.Architecture:
                         dictionary.Add("Architectural", (object) (int) disciplines);
                         continue;
                     case Disciplines.Mechanical:
@@ -228,7 +228,7 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
                     case Disciplines.Electrical:
                         dictionary.Add("Electrical", (object) (int) disciplines);
                         continue;
-                    case Disciplines.Plumbing:
+                    case Disciplines.Piping:
                         dictionary.Add("Plumbing", (object) (int) disciplines);
                         continue;
                     case Disciplines.Infrastructure:
@@ -238,9 +238,9 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
                         continue;
                 }
             }
-            this.CategoryFilterComboBox.SetSource((IDictionary<string, object>) dictionary);
+            this.CategoryFilterComboBox.ItemsSource = dictionary;
             Dictionary<string, object> checkedItems = new Dictionary<string, object>((IDictionary<string, object>) dictionary);
-            this.CategoryFilterComboBox.SetSource((IDictionary<string, object>) checkedItems);
+            this.CategoryFilterComboBox.SelectedItems = checkedItems;
         }
 
         /// <summary>
@@ -249,8 +249,8 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
         /// </summary>
         private void catnavcontrol_Loaded(object sender, RoutedEventArgs e)
         {
-            Holder1924.InitializeViewModel(SharedInstance131.GetViewModel(InstanceHolder086.GetWindow(this)));
-            StaticHolder054.NotifyLoaded(this);
+            Window.GetWindow(this).GetViewModel().InitializeViewModel();
+            this.NotifyLoaded();
         }
     }
 }

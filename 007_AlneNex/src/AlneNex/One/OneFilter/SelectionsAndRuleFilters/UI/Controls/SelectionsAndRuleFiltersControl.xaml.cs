@@ -71,8 +71,8 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.UI.Controls
         /// </summary>
         private void ctrlVisualize_Loaded(object sender, RoutedEventArgs e)
         {
-            Holder1924.InitializeViewModel(SharedInstance131.GetViewModel(InstanceHolder086.GetWindow(this)));
-            StaticHolder054.NotifyLoaded(this);
+            Window.GetWindow(this).GetViewModel().InitializeViewModel();
+            this.NotifyLoaded();
         }
         #endregion Event Handlers
     }
