@@ -94,6 +94,7 @@ namespace Autodesk.Revit.DB
 
         public bool ClearValue() => Assign(null);
 
+        public ForgeTypeId GetTypeId() => (Definition as InternalDefinition)?.GetParameterTypeId() ?? new ForgeTypeId(string.Empty);
         public ForgeTypeId GetUnitTypeId() => Definition.GetDataType() == SpecTypeId.Length ? UnitTypeId.Feet : UnitTypeId.General;
 
         private bool Assign(object newValue)

@@ -78,6 +78,11 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Models
 
         public bool PassedFilter { get; set; } = false;
 
+        /// <summary>
+        /// Written by the tab's row filter: whether the row passes the search and category filters.
+        /// </summary>
+        public bool IsVisible { get; set; }
+
         public StorageType ParameterType { get; set; }
 
         public Color Color

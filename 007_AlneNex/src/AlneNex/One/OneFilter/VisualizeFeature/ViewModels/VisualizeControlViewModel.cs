@@ -27,6 +27,7 @@ using AlneNex.One.OneFilter.CommonLibrary.UI.Controls;
 using AlneNex.One.OneFilter.CommonLibrary.ViewModels;
 using AlneNex.One.OneFilter.VisualizeFeature.Models;
 using AlneNex.One.OneFilter.VisualizeFeature.UI.Windows;
+using AlneNex.One.ParaManager.Models;
 using AlneNex.One.SectionBox.Models.Enums;
 using AlneNex.One.UIBehaviours.Extensions;
 using Support;
@@ -520,7 +521,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         {
             if (CategoriesView == null) return;
             // Re-evaluates the category view, which re-runs CategoriesFilter and updates each
-            // category's IsVisible.
+            // category's FilterPassed.
             CollectionViewSource.GetDefaultView(CategoriesView).Refresh();
         }
 
@@ -534,22 +535,22 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             // Lazy query over categories the filter last marked visible, so hidden categories are
             // never checked or unchecked here.
-            var categories = Categories.Where(c => c.IsVisible);
+            var categories = Categories.Where(c => c.FilterPassed);
 
             if (AllCategoriesSelected)
             {
                 // Nothing is published when every visible category is already checked, so
                 // listeners are not told about a non-change.
-                if (categories.All(c => c.CatIsSelected))
+                if (categories.All(c => c.IsSelected))
                 {
                     return;
                 }
 
                 foreach (var category in categories)
                 {
-                    if (!category.CatIsSelected)
+                    if (!category.IsSelected)
                     {
-                        category.CatIsSelected = true;
+                        category.IsSelected = true;
                     }
                 }
 
@@ -558,16 +559,16 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 return;
             }
 
-            if (categories.All(c => !c.CatIsSelected))
+            if (categories.All(c => !c.IsSelected))
             {
                 return;
             }
 
             foreach (var category in categories)
             {
-                if (category.CatIsSelected)
+                if (category.IsSelected)
                 {
-                    category.CatIsSelected = false;
+                    category.IsSelected = false;
                 }
             }
 
@@ -825,7 +826,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             foreach (var collection in Collections.Where(c => c.IsSelected && c.IsVisible))
             {
-                elementIdsToSelect.AddRange(collection.GetElements().Select(e => e.Id));
+                elementIdsToSelect.AddRange(collection.ContainedElements.Select(e => e.Id));
             }
 
             try
@@ -979,7 +980,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         {
             // Flattens the selected, visible rows into elements and hands them to the section box
             // external event with this window as owner.
-            var elements = Collections.Where(c => c.IsSelected && c.IsVisible).SelectMany(e => e.GetElements()).ToList();
+            var elements = Collections.Where(c => c.IsSelected && c.IsVisible).SelectMany(e => e.ContainedElements).ToList();
 
             EventsHelper.SectionBoxInitializeExternalEvent("OneFilter", _uidocument, SectionBoxPluginOpened.FromPlugin, TrackerContext.Current, elements, wnd);
         }
@@ -1003,9 +1004,9 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         {
             // Non-group elements give their own ids; groups are replaced by their member ids,
             // through nested groups as well (see GetGroupElementsIds).
-            var elementIdsToSelect = Collections.Where(e => e.IsSelected && e.IsVisible).SelectMany(ele => ele.GetElements().Where(e => e is not Group).Select(e => e.Id)).ToList();
+            var elementIdsToSelect = Collections.Where(e => e.IsSelected && e.IsVisible).SelectMany(ele => ele.ContainedElements.Where(e => e is not Group).Select(e => e.Id)).ToList();
 
-            elementIdsToSelect.AddRange(Collections.Where(e => e.IsSelected && e.IsVisible).SelectMany(ele => ele.GetElements().Where(e => e is Group).Cast<Group>().SelectMany(GetGroupElementsIds)));
+            elementIdsToSelect.AddRange(Collections.Where(e => e.IsSelected && e.IsVisible).SelectMany(ele => ele.ContainedElements.Where(e => e is Group).Cast<Group>().SelectMany(GetGroupElementsIds)));
 
             return elementIdsToSelect;
         }
@@ -1056,7 +1057,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 {
                     var currentCat = Categories.FirstOrDefault(c => c.Name == catItem.Name);
 
-                    catItem.CatIsSelected = currentCat != null && currentCat.CatIsSelected;
+                    catItem.IsSelected = currentCat != null && currentCat.IsSelected;
                 }
 
                 Categories = new ObservableCollection<ICategoryViewModel>(catsReset.OrderBy(c => c.Name));
@@ -1072,7 +1073,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         /// </summary>
         protected override List<ElementId> GetSelectedElements(Window wnd)
         {
-            var elementsCollected = Collections.Where(c => c.IsSelected && c.IsVisible).SelectMany(ele => ele.GetElements().Select(e => e.Id)).ToList();
+            var elementsCollected = Collections.Where(c => c.IsSelected && c.IsVisible).SelectMany(ele => ele.ContainedElements.Select(e => e.Id)).ToList();
 
             if (elementsCollected.Count == 0)
             {
@@ -1162,7 +1163,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // Every handed-over category starts checked and is announced as all selected.
             foreach (var category in Categories)
             {
-                category.CatIsSelected = true;
+                category.IsSelected = true;
             }
 
             AllCategoriesSelected = true;
@@ -1260,23 +1261,23 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 childId.Add(disciplineId.ToString());
             }
 
-            bool isVisible = oc.Disciplines.Any(d => childId.Contains(d));
+            bool isVisible = oc.CategoryType.Any(d => childId.Contains(d));
 
             // Search text and the hide-unchecked option can only narrow what the discipline test
             // let through.
             if (isVisible && !string.IsNullOrEmpty(CategoriesSearchText))
             {
-                isVisible = TextSearch.ContainsText(oc.Name, CategoriesSearchText);
+                isVisible = ContainsText(oc.Name, CategoriesSearchText);
             }
 
             if (isVisible && HideUncheckedCatsChecked)
             {
-                isVisible = oc.CatIsSelected;
+                isVisible = oc.IsSelected;
             }
 
             // Writes the result onto the category, because SelectAllCategories and other code read
-            // IsVisible instead of the view.
-            oc.IsVisible = isVisible;
+            // FilterPassed instead of the view.
+            oc.FilterPassed = isVisible;
 
             return isVisible;
         }
@@ -1295,7 +1296,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             foreach (var category in Categories)
             {
-                category.CatIsSelected = false;
+                category.IsSelected = false;
             }
 
             IEnumerable<Element> filter = null;
@@ -1337,7 +1338,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // rows or parameter, preview on and randomize off.
             foreach (var category in Categories)
             {
-                category.CatIsSelected = false;
+                category.IsSelected = false;
             }
 
             GetStandardFilter();
@@ -1417,7 +1418,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // different types or categories end up in one row.
             var groupedElements = new Dictionary<CollectionKey, List<Element>>();
 
-            foreach (var category in Categories.Where(c => c.CatIsSelected).OfType<CategoryViewModel>())
+            foreach (var category in Categories.Where(c => c.IsSelected).OfType<CategoryViewModel>())
             {
                 // Elements are handled per type id so that the type and its parameter list are
                 // looked up once per type.
@@ -1430,17 +1431,17 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     // chosen one; the last match wins, and the chosen definition is kept when none
                     // matches.
                     List<Parameter> parameters = typeElements.Value.First().GetParameterList(false);
-                    Definition definition = SelectedParameter.Definition;
+                    Definition definition = SelectedParameter.ParamDefiniton;
 
                     foreach (var parameter in parameters)
                     {
-                        if (ParameterValues.IsSameDefinition(parameter.Definition, SelectedParameter.Definition))
+                        if (ParameterValues.IsSameDefinition(parameter.Definition, SelectedParameter.ParamDefiniton))
                         {
                             definition = parameter.Definition;
                         }
                     }
 
-                    GroupElementsByValue(groupedElements, typeElements, elementType, definition, SelectedParameter.ParameterKind);
+                    GroupElementsByValue(groupedElements, typeElements, elementType, definition, SelectedParameter.ParameterTypes);
                 }
             }
 
@@ -1551,7 +1552,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             {
                 isVisible = false;
 
-                if (TextSearch.ContainsText(collection.FamilyName, ElementsSearchText) || TextSearch.ContainsText(collection.ParameterValue, ElementsSearchText) || TextSearch.ContainsText(collection.TypeName, ElementsSearchText) || TextSearch.ContainsText(collection.CategoryName, ElementsSearchText))
+                if (ContainsText(collection.FamilyName, ElementsSearchText) || ContainsText(collection.ParameterValue, ElementsSearchText) || ContainsText(collection.TypeName, ElementsSearchText) || ContainsText(collection.CategoryName, ElementsSearchText))
                 {
                     isVisible = true;
                 }
@@ -1577,7 +1578,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             foreach (var collection in Collections.Where(c => c.IsVisible))
             {
                 collection.IsSelected = isSelected;
-                totalElements += collection.CollectionCount();
+                totalElements += collection.InstanceCount;
             }
 
             ToggleSelectionControls();
@@ -1690,7 +1691,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // IsVisible; the total sums every visible row.
             foreach (var collection in Collections.Where(c => ApplyElementsFilter(c)))
             {
-                total += collection.CollectionCount();
+                total += collection.InstanceCount;
             }
 
             ToggleSelectionControls();
@@ -1711,7 +1712,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             {
                 if (collection.IsSelected)
                 {
-                    selected += collection.CollectionCount();
+                    selected += collection.InstanceCount;
                 }
             }
 
@@ -1722,7 +1723,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             {
                 foreach (var collection in visibleCollections)
                 {
-                    total += collection.CollectionCount();
+                    total += collection.InstanceCount;
                 }
             }
 
@@ -1927,7 +1928,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             foreach (var item in selectedItems as System.Collections.IList)
             {
                 var rowCollection = item as ElementsCollection;
-                elementIdsToSelect.AddRange(rowCollection.GetElements().Select(e => e.Id));
+                elementIdsToSelect.AddRange(rowCollection.ContainedElements.Select(e => e.Id));
             }
 
             try
@@ -1968,8 +1969,8 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 {
                     // Group ids are expanded into members and the ids of other elements are added
                     // directly, for each highlighted row.
-                    elementIdsToSelect.AddRange((item as ElementsCollection).GetElements().Where(e => e is Group).Cast<Group>().SelectMany(GetGroupElementsIds));
-                    elementIdsToSelect.AddRange((item as ElementsCollection).GetElements().Where(e => e is not Group).Select(e => e.Id));
+                    elementIdsToSelect.AddRange((item as ElementsCollection).ContainedElements.Where(e => e is Group).Cast<Group>().SelectMany(GetGroupElementsIds));
+                    elementIdsToSelect.AddRange((item as ElementsCollection).ContainedElements.Where(e => e is not Group).Select(e => e.Id));
                 }
 
                 // Unsupported ids are removed and announced; when nothing else is left, the list
@@ -2061,7 +2062,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             foreach (var item in selectedItems as System.Collections.IList)
             {
                 var rowCollection = item as ElementsCollection;
-                elementIdsToSelect.AddRange(rowCollection.GetElements().Select(e => e.Id));
+                elementIdsToSelect.AddRange(rowCollection.ContainedElements.Select(e => e.Id));
             }
 
             try
@@ -2178,7 +2179,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     {
                         // Saved categories found in the new list are checked; missing ones are
                         // reported and remembered so that their group colours are skipped.
-                        Categories.Cast<CategoryViewModel>().Where(c => categoryIds.Contains(c.CategoryId)).ToList().ForEach(c => c.CatIsSelected = true);
+                        Categories.Cast<CategoryViewModel>().Where(c => categoryIds.Contains(c.CategoryId)).ToList().ForEach(c => c.IsSelected = true);
 
                         foreach (long categoryId in categoryIds)
                         {
@@ -2190,7 +2191,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                             }
                         }
 
-                        var selectedCategories = Categories.Where(c => c.CatIsSelected);
+                        var selectedCategories = Categories.Where(c => c.IsSelected);
                         // hasElements now means that at least one saved category was found and
                         // checked.
                         EventAggregator.Instance.Publish(new ObservableCollection<ICategoryViewModel>(selectedCategories), Context.VisualizeAllCatsSelected);
@@ -2359,7 +2360,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // element ids of every listed category for option 3.
             templateInfo.ElementsOption = ElementsOption;
 
-            var selectedCategories = Categories.Cast<CategoryViewModel>().Where(c => c.CatIsSelected);
+            var selectedCategories = Categories.Cast<CategoryViewModel>().Where(c => c.IsSelected);
 
             if (ElementsOption == 4)
             {
@@ -2395,7 +2396,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     groupColor.FamilyName = collection.FamilyName;
                     groupColor.TypeName = collection.TypeName;
                     groupColor.CategoryName = collection.CategoryName;
-                    groupColor.StorageType = collection.StorageType;
+                    groupColor.StorageType = collection.ParameterType;
 
                     // Double values are stored as numbers parsed from the row's Value text (null
                     // as 0), which is the form ProfileChanged compares against.
