@@ -86,36 +86,37 @@ internal partial class ApplyContainsFilterEvent : ExternalEventInfo, ITaskStatus
 
     public void Apply(UIApplication app, IDictionary<ContainedElement, Element> containedElements, ParameterViewModel selectedParameter, int option)
     {
-        var fi = logger.Here();
         // Stays Uninitialized if an exception escapes before commit or rollback, so the finally
         // block then neither closes a window nor sets Success.
         var status = TransactionStatus.Uninitialized;
         try
         {
             var doc = app.ActiveUIDocument.Document;
-            using var transaction = doc.TransactionProvider(Name);
+            using var transaction = new Transaction(doc, GetName());
             var handlingOption = transaction.GetFailureHandlingOptions();
             // Attached through the failure handling options before Start, so failures raised by
             // the writes or at commit pass through this preprocessor.
-            var failureSwallower = new FailurePreprocessor2 { Name = Name, WindowInterceptor = WindowInterceptor };
+            var failureSwallower = new FailurePreprocessor2 { TransactionName = GetName(), WindowInterceptor = WindowInterceptor };
             var fail = handlingOption.SetFailuresPreprocessor(failureSwallower);
             transaction.SetFailureHandlingOptions(handlingOption);
             var startStatus = transaction.Start();
             // Starts at 1, not 0. For example, a total of 10 split into families of 4 and 6
             // reports 1*100/10 = 10, then 5*100/10 = 50, and progress ends at 11.
             var progress = 1;
-            var helper = new GroupHandler(Config.GroupTypeName);
+            GroupHandler helper = null;
 
             // The keys of the returned dictionary are compared with element id values below to
             // recognise group instances.
-            var allGroupsDic = doc.RemoveEmptyGroups();
+            var allGroupsDic = GroupHandler.GetElementsByGroup(doc);
 
             // create an element id list of contained elements
             var elementIds = containedElements.Select(x => x.Value).Select(x=>x.Id.Value).ToList();
 
             // Called after empty groups are removed and before any parameter is written, with the
-            // ids of every matched element.
-            helper.CheckCoord(allGroupsDic, elementIds);
+            // ids of every matched element. The handler is made only when the model has groups, the
+            // only case that reads it.
+            if (allGroupsDic.Count > 0)
+                (helper = new GroupHandler(null)).GetGroupsContainsElements(allGroupsDic, elementIds);
 
             switch (option)
             {
@@ -141,24 +142,24 @@ internal partial class ApplyContainsFilterEvent : ExternalEventInfo, ITaskStatus
                             {
                                 // A failure to fetch the parameter is recorded and the element is
                                 // skipped, so one bad element does not abort the rest.
-                                test = containedElements[item].GetParameter(selectedParameter.Name);
+                                test = containedElements[item].LookupParameter(selectedParameter.Name);
                             }
                             catch (Exception e)
                             {
-                                ErrorReports.Add(new Report(item.FamilyName, item.FamilyType, item.ElementId, e.GetMessageResult()));
+                                ErrorReports.Add(new Report(item.FamilyName, item.ElementId, item.CategoryName, e.Message));
                                 continue;
                             }
                             // A model group instance listed in the group dictionary is written
                             // only if AllowEdit accepts its parameter; otherwise it is reported as
                             // a group host and skipped.
-                            if (eId.BelongsTo(BuiltInCategory.OST_IOSModelGroups))
+                            if (containedElements[item] is Group)
                             {
                                 if (allGroupsDic.Any(x=>x.Key == eId.Value))
                                 {
-                                    var result = helper.AllowEdit(test);
+                                    var result = helper.IsEditable(test);
                                     if (!result)
                                     {
-                                        ErrorReports.Add(new Report(item.FamilyName, item.FamilyType, item.ElementId, Strings.CantEditGroupHostMember));   
+                                        ErrorReports.Add(new Report(item.FamilyName, item.ElementId, item.CategoryName, Strings.CantEditGroupHostMember));   
                                         continue;
                                     }
                                 }
@@ -168,27 +169,27 @@ internal partial class ApplyContainsFilterEvent : ExternalEventInfo, ITaskStatus
                             // reported and skipped instead of written.
                             if (containedElements[item].GroupId != null)
                             {
-                                if (containedElements[item].GroupId.IsValid())
+                                if (containedElements[item].GroupId != ElementId.InvalidElementId)
                                 {
-                                    ErrorReports.Add(new Report(item.FamilyName, item.FamilyType, item.ElementId,
+                                    ErrorReports.Add(new Report(item.FamilyName, item.ElementId, item.CategoryName,
                                         Strings.CantEditGroupMember));   
                                         continue;
                                 }
                             }
 
-                            if (item.GetFilterVm().IsList)
+                            if (item.IsMultipleSource)
                             {
                                 // The filters "A" and "B" give "A, B", and that whole joined text
                                 // is written into the one parameter.
-                                var getTextFromList = item.ContainedFilters().Select(x => x.Text)
+                                var getTextFromList = item.Containers.Select(x => x.OutputField)
                                     .Aggregate((first, second) => first + ", " + second);
                                 try
                                 {
-                                    var result = test.Write(getTextFromList);
+                                    var result = test.Set(getTextFromList);
                                 }
                                 catch (Exception e)
                                 {
-                                    ErrorReports.Add(new Report(item.FamilyName, item.FamilyType, item.ElementId, e.GetMessageResult()));   
+                                    ErrorReports.Add(new Report(item.FamilyName, item.ElementId, item.CategoryName, e.Message));   
                                 }
 
                                 // Without this continue, the list case would also fall through to
@@ -199,11 +200,11 @@ internal partial class ApplyContainsFilterEvent : ExternalEventInfo, ITaskStatus
                             {
                                 // First throws for an element with no contained filters; the catch
                                 // records that as a report, like any other write failure.
-                                var result = test.Write(item.ContainedFilters().First().Text);
+                                var result = test.Set(item.Containers.First().OutputField);
                             }
                             catch (Exception e)
                             {
-                                ErrorReports.Add(new Report(item.FamilyName, item.FamilyType, item.ElementId, e.GetMessageResult()));   
+                                ErrorReports.Add(new Report(item.FamilyName, item.ElementId, item.CategoryName, e.Message));   
                             }
                         }
                     }
@@ -228,59 +229,59 @@ internal partial class ApplyContainsFilterEvent : ExternalEventInfo, ITaskStatus
                             Parameter test = null;
                             try
                             {
-                                test = containedElements[item].GetParameter(selectedParameter.Name);
+                                test = containedElements[item].LookupParameter(selectedParameter.Name);
                             }
                             catch (Exception e)
                             {
-                                ErrorReports.Add(new Report(item.FamilyName, item.FamilyType, item.ElementId, e.GetMessageResult()));
+                                ErrorReports.Add(new Report(item.FamilyName, item.ElementId, item.CategoryName, e.Message));
                                 continue;
                             }
-                            if (eId.BelongsTo(BuiltInCategory.OST_IOSModelGroups))
+                            if (containedElements[item] is Group)
                             {
                                 if (allGroupsDic.Any(x=>x.Key == eId.Value))
                                 {
-                                    var result = helper.AllowEdit(test);
+                                    var result = helper.IsEditable(test);
                                     if (!result)
                                     {
-                                        ErrorReports.Add(new Report(item.FamilyName, item.FamilyType, item.ElementId, Strings.CantEditGroupHostMember));   
+                                        ErrorReports.Add(new Report(item.FamilyName, item.ElementId, item.CategoryName, Strings.CantEditGroupHostMember));   
                                         continue;
                                     }
                                 }
                             }
                             if (containedElements[item].GroupId != null)
                             {
-                                if (containedElements[item].GroupId.IsValid())
+                                if (containedElements[item].GroupId != ElementId.InvalidElementId)
                                 {
-                                    ErrorReports.Add(new Report(item.FamilyName, item.FamilyType, item.ElementId,
+                                    ErrorReports.Add(new Report(item.FamilyName, item.ElementId, item.CategoryName,
                                         Strings.CantEditGroupMember));   
                                         continue;
                                 }
                             }
-                            if (item.GetFilterVm().IsList)
+                            if (item.IsMultipleSource)
                             {
                                 try
                                 {
                                     // Uses the default string ordering, so the texts "Wall" and
                                     // "Door" write "Door".
-                                    var result = test.Write(
-                                        item.ContainedFilters().OrderBy(x=>x.Text)
-                                            .First().Text);
+                                    var result = test.Set(
+                                        item.Containers.OrderBy(x=>x.OutputField)
+                                            .First().OutputField);
                                 }
                                 catch (Exception e)
                                 {
-                                    ErrorReports.Add(new Report(item.FamilyName, item.FamilyType, item.ElementId, e.GetMessageResult()));
+                                    ErrorReports.Add(new Report(item.FamilyName, item.ElementId, item.CategoryName, e.Message));
                                 }
 
                                 continue;
                             }
                             try
                             {
-                                var result = test.Write(
-                                    item.ContainedFilters().First().Text);
+                                var result = test.Set(
+                                    item.Containers.First().OutputField);
                             }
                             catch (Exception e)
                             {
-                                ErrorReports.Add(new Report(item.FamilyName, item.FamilyType, item.ElementId, e.GetMessageResult()));
+                                ErrorReports.Add(new Report(item.FamilyName, item.ElementId, item.CategoryName, e.Message));
                             }
                         }
                     }
@@ -309,30 +310,30 @@ internal partial class ApplyContainsFilterEvent : ExternalEventInfo, ITaskStatus
                             Parameter test = null;
                             try
                             {
-                                test = containedElements[item].GetParameter(selectedParameter.Name);
+                                test = containedElements[item].LookupParameter(selectedParameter.Name);
                             }
                             catch (Exception e)
                             {
-                                ErrorReports.Add(new Report(item.FamilyName, item.FamilyType, item.ElementId, e.GetMessageResult()));
+                                ErrorReports.Add(new Report(item.FamilyName, item.ElementId, item.CategoryName, e.Message));
                                 continue;
                             }
-                            if (eId.BelongsTo(BuiltInCategory.OST_IOSModelGroups))
+                            if (containedElements[item] is Group)
                             {
                                 if (allGroupsDic.Any(x=>x.Key == eId.Value))
                                 {
-                                    var result = helper.AllowEdit(test);
+                                    var result = helper.IsEditable(test);
                                     if (!result)
                                     {
-                                        ErrorReports.Add(new Report(item.FamilyName, item.FamilyType, item.ElementId, Strings.CantEditGroupHostMember));   
+                                        ErrorReports.Add(new Report(item.FamilyName, item.ElementId, item.CategoryName, Strings.CantEditGroupHostMember));   
                                         continue;
                                     }
                                 }
                             }
                             if (containedElements[item].GroupId != null)
                             {
-                                if (containedElements[item].GroupId.IsValid())
+                                if (containedElements[item].GroupId != ElementId.InvalidElementId)
                                 {
-                                    ErrorReports.Add(new Report(item.FamilyName, item.FamilyType, item.ElementId,
+                                    ErrorReports.Add(new Report(item.FamilyName, item.ElementId, item.CategoryName,
                                         Strings.CantEditGroupMember));   
                                         continue;
                                 }
@@ -341,12 +342,12 @@ internal partial class ApplyContainsFilterEvent : ExternalEventInfo, ITaskStatus
                             // only their first text.
                             try
                             {
-                                var result = test.Write(
-                                    item.ContainedFilters().First().Text);
+                                var result = test.Set(
+                                    item.Containers.First().OutputField);
                             }
                             catch (Exception e)
                             {
-                                ErrorReports.Add(new Report(item.FamilyName, item.FamilyType, item.ElementId, e.GetMessageResult()));
+                                ErrorReports.Add(new Report(item.FamilyName, item.ElementId, item.CategoryName, e.Message));
                             }
                         }
                     }
@@ -362,7 +363,7 @@ internal partial class ApplyContainsFilterEvent : ExternalEventInfo, ITaskStatus
         }
         catch (Exception e)
         {
-            logger.Error(fi, e);
+            Logger?.Error(e);
         }
         finally
         {
@@ -376,19 +377,25 @@ internal partial class ApplyContainsFilterEvent : ExternalEventInfo, ITaskStatus
             // Reports are shown even after a successful commit, because skipped elements and
             // failed writes do not stop the transaction.
             if (ErrorReports.Any())
-            {
-                var reportWindow = new
-                    ReportsWindow(
-                        ErrorReports);
-                reportWindow.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                // Closing the window clears FilterCaches.Reports; ErrorReports itself is left
-                // unchanged.
-                reportWindow.OnClosed += () => FilterCaches.Reports.Clear();
-                // Show is non-modal, so Apply returns and TaskFinished fires while the window
-                // stays open.
-                reportWindow.Show();
-            }
+                ShowReports();
         }
+    }
+
+    /// <summary>
+    /// Kept apart from Apply so that the window type is loaded only when there are reports to show.
+    /// </summary>
+    private void ShowReports()
+    {
+        var reportWindow = new
+            ReportsWindow(
+                ErrorReports);
+        reportWindow.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+        // Closing the window clears FilterCaches.Reports; ErrorReports itself is left
+        // unchanged.
+        reportWindow.OnClose += () => FilterCaches.Reports.Clear();
+        // Show is non-modal, so Apply returns and TaskFinished fires while the window
+        // stays open.
+        reportWindow.Show();
     }
 
     public override void Execute(UIApplication app)

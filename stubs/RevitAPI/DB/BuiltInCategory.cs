@@ -13,6 +13,7 @@ namespace Autodesk.Revit.DB
         OST_IOSDetailGroups = -2000096,
         OST_GenericModel = -2000151,
         OST_Rooms = -2000160,
+        OST_ProjectInformation = -2003101,
         OST_RoomTags = -2000480,
         OST_Grids = -2000220,
         OST_Levels = -2000240,

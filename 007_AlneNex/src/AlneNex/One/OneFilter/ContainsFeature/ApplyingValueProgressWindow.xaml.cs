@@ -4,9 +4,10 @@
  * window. Once the content has rendered, these are packed into an ApplyContainsFilterEvent, handed
  * to the shared external event handler, and the event is raised. Progress callbacks are moved onto
  * the UI thread to update the bar and label, and the task's finish signal closes the window.
- * Closing the window for any reason also raises a forced finish signal on the task.
+ * Closing the window for any reason cancels the task (a task already finished is not undone).
  */
 using Autodesk.Revit.UI;
+using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.OneFilter.CommonLibrary.Models;
 using AlneNex.One.OneFilter.ContainsFeature.ViewModels;
@@ -64,16 +65,16 @@ namespace AlneNex.One.OneFilter.ContainsFeature
         {
             var taskStatus = new ApplyContainsFilterEvent
             {
-                TaskName = "OneFilter_UpdateParameterValues",
-                Choice = Choice,
-                SelectedParameter = SelectedParameter,
-                Elements = Elements
+                TransactionName = "OneFilter_UpdateParameterValues",
+                SelectedOption = Choice,
+                AppliedParam = SelectedParameter,
+                ContainedElements = Elements
             };
             _taskStatus = taskStatus;
             taskStatus.ReadProgress += OnReadProgress;
-            ExternalEventHandlerProvider.Handler.TaskStatus = taskStatus;
-            ExternalEventHandlerProvider.ExternalEvent.Raise();
-            taskStatus.TaskFinished += (status) =>
+            GeneralFunction.RaiseEvent(RevitApplication.EventHandler, taskStatus);
+            RevitApplication.EventHandler.Raise();
+            taskStatus.TaskFinished += () =>
             {
                 this.Dispatcher.Invoke(CloseWindow);
             };
@@ -105,9 +106,9 @@ namespace AlneNex.One.OneFilter.ContainsFeature
 
         private void wndParameterProgres_Closed(object sender, EventArgs e)
         {
-            // _taskStatus is assigned in ContentRendered, and the finish signal is sent with force
-            // set whether the window closes from the task or from the user.
-            _taskStatus.RaiseFinishSignal(force:true);
+            // _taskStatus is assigned in ContentRendered; the task is cancelled whether the window
+            // closes from the task or from the user.
+            _taskStatus.IsCancelled = true;
         }
 
         private void wndParameterProgres_Loaded(object sender, RoutedEventArgs e)

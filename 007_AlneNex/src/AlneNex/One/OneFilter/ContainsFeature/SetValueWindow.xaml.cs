@@ -31,7 +31,7 @@ namespace AlneNex.One.OneFilter.ContainsFeature
 
         private void parametersSearch_TextChanged(object sender, TextChangedEventArgs e)
         {
-            (this.DataContext as SetValueViewModel).FilterParameters(parameterSearchBox.Text);
+            (this.DataContext as SetValueViewModel).SearchText = parameterSearchBox.Text;
             // Filtering changes the view model's parameter list, and refreshing the grid's default
             // collection view makes the grid show the new result.
             CollectionViewSource.GetDefaultView(parameterGrid.ItemsSource).Refresh();
@@ -39,7 +39,7 @@ namespace AlneNex.One.OneFilter.ContainsFeature
 
         private void paramGrid_Selected(object sender, RoutedEventArgs e)
         {
-            (this.DataContext as SetValueViewModel).IsParameterNotSelected = true;
+            (this.DataContext as SetValueViewModel).ApplyButtonEnabled = true;
         }
     }
 }

@@ -43,6 +43,10 @@ public class ContainedElement
     /// </summary>
     public bool IsMultipleSource => Containers.Count > 1;
     public bool IsSingleSource => Containers.Count == 1;
+    /// <summary>
+    /// Whether a container of the element holds a value to write (its OutputField).
+    /// </summary>
+    public bool HasParams() => Containers.Any(c => !string.IsNullOrEmpty(c.OutputField));
     public void AddContainer(ElementsContainer container)
     {
         // Duplicates are judged by ElementsContainerComparer, not by reference. The container is

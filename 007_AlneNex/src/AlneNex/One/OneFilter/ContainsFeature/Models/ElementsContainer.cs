@@ -152,6 +152,12 @@ public class ElementsContainer : ModelBase
 
     public string CategoryName { get; set; }
 
+    /// <summary>
+    /// The value the value builder made for this container; Set Value writes it onto the contained
+    /// elements.
+    /// </summary>
+    public string OutputField { get; set; }
+
     public long CategoryId => m_catId;
 
     /// <summary>

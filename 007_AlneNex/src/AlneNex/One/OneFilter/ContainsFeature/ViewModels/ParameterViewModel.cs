@@ -31,7 +31,7 @@ public class ParameterViewModel : ViewModelBase
             return;
         }
 
-        _type = bip == BuiltInParameter.INVALID ? ParamType.Project : ParamType.Built;
+        _type = bip == BuiltInParameter.INVALID ? ParamType.Project : ParamType.Builtin;
     }
     /// <summary>
     /// Leaves ParameterDefinition null and IsProjectInfo false.

@@ -3,11 +3,14 @@
  * through ContainedElementLabels.Create, closes the window, and turns highlighted rows into a
  * Revit selection that is also shown in the view.
  */
+using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Collections.ObjectModel;
 using System.Windows;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using AlneNex.One.Commons.Services;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.ViewModels;
 using Support;
@@ -22,6 +25,11 @@ public class ReportsViewModel : ViewModelBase
     {
         _reports = new ObservableCollection<Report>(reports);
     }
+
+    /// <summary>
+    /// The host's active document, whose elements the reports name.
+    /// </summary>
+    private static UIDocument UiDocument => RevitService.CurrentUIApplication.ActiveUIDocument;
 
     public ObservableCollection<Report> Reports
     {

@@ -19,6 +19,7 @@ using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.OneFilter.ContainsFeature.Models;
+using AlneNex.One.Revit.Extensions;
 using Support;
 
 namespace AlneNex.One.OneFilter.ContainsFeature.ViewModels;
@@ -53,11 +54,13 @@ public class SetValueViewModel : ViewModelBase
         Owner = parent;
 
         foreach (var container in containers)
-        foreach (var element in container.GetElements())
+        foreach (var element in container.ContainedElements)
             _elementsDic.TryAdd(element, _uidoc.Document.GetElement(new ElementId(element.ElementId)));
 
         Init();
     }
+
+    private Window Owner { get; }
 
     public CommandBase<Window> ApplyCommmand => new(ApplyCommmandExecute);
 
@@ -157,9 +160,9 @@ public class SetValueViewModel : ViewModelBase
         // The progress window gets the elements, Choice and the selected parameter before it is
         // owned and shown modelessly, so this dialog stays open meanwhile.
         var progressWindow = new ApplyingValueProgressWindow(_uidoc);
-        progressWindow.ChangeInstancesValue(_elementsDic);
-        progressWindow.SetChoice(Choice);
-        progressWindow.SetValue(SelectedParameter!);
+        progressWindow.Elements = _elementsDic;
+        progressWindow.Choice = Choice;
+        progressWindow.SelectedParameter = SelectedParameter!;
         progressWindow.Owner = window;
         progressWindow.Show();
     }

@@ -55,8 +55,8 @@ public class ValueBuilderViewModel : ViewModelBase
         _containers = containers;
         // Groups the chosen elements by their owning document, so each document gives one
         // parameter list to the intersection below.
-        var docElms = containers.GroupBy(x => x.Element.Document)
-            .ToDictionary(x => x.Key, x => x.Select(y => y.Element).ToList());
+        var docElms = containers.GroupBy(x => x.ContainerElement.Document)
+            .ToDictionary(x => x.Key, x => x.Select(y => y.ContainerElement).ToList());
         _usedParams = new ObservableCollection<ParameterViewModel>();
         _availableParams = new ObservableCollection<ParameterViewModel>();
 
@@ -107,7 +107,7 @@ public class ValueBuilderViewModel : ViewModelBase
 
         // Adds the Name pseudo-field (ParamType.NA) when the first container's element has a name.
         // This needs at least one container, because First throws on an empty sequence.
-        if (containers.First().Element.Name is not null)
+        if (containers.First().ContainerElement.Name is not null)
         {
             UsedParams.Add(new ParameterViewModel("Name", ParamType.NA));
         }
@@ -362,9 +362,9 @@ public class ValueBuilderViewModel : ViewModelBase
                 {
                     // Rows flagged IsBuiltInParam are read from the document's project
                     // information, so every container gets the same value for them.
-                    if (param.IsBuiltInParam)
+                    if (param.IsProjectInfo)
                     {
-                        Parameter p = _document.ProjectInformation.get_Parameter(param.Definition);
+                        Parameter p = _document.ProjectInformation.get_Parameter(param.ParameterDefinition);
                         if (p is not null && p.HasValue)
                         {
                             fieldsList.Add(p.AsValueString());
@@ -375,11 +375,11 @@ public class ValueBuilderViewModel : ViewModelBase
                         // The NA row is the Name pseudo-field and takes the element's name.
                         if (param.ParamType == ParamType.NA)
                         {
-                            fieldsList.Add(container.Element.Name.ToString());
+                            fieldsList.Add(container.ContainerElement.Name.ToString());
                         }
                         else
                         {
-                            Parameter p = container.Element.get_Parameter(param.Definition);
+                            Parameter p = container.ContainerElement.get_Parameter(param.ParameterDefinition);
                             // A field with no parameter or no value is skipped, so it adds no
                             // empty piece and no doubled separator.
                             if (p is not null && p.HasValue)
@@ -396,7 +396,7 @@ public class ValueBuilderViewModel : ViewModelBase
 
                 container.OutputField = parts;
             }
-            WindowServices.CloseWindow(window);
+            window.Close();
         });
     }
 
@@ -409,7 +409,7 @@ public class ValueBuilderViewModel : ViewModelBase
             // removed, and every project information row is appended after the sorted part.
             foreach (var param in UsedParams)
             {
-                if (!param.IsBuiltInParam)
+                if (!param.IsProjectInfo)
                 {
                     AvailableParams.Add(param);
                 }
@@ -417,7 +417,7 @@ public class ValueBuilderViewModel : ViewModelBase
             UsedParams.Clear();
 
             var available = AvailableParams.OrderBy(x => x.Name).ToList();
-            available.RemoveAll(x => x.IsBuiltInParam);
+            available.RemoveAll(x => x.IsProjectInfo);
             available.AddRange(_allParams);
             // A new collection is assigned so the setter raises the change for the view.
             AvailableParams = new ObservableCollection<ParameterViewModel>(available);
