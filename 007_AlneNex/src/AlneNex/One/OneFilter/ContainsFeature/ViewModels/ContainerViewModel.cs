@@ -43,12 +43,12 @@ namespace AlneNex.One.OneFilter.ContainsFeature.ViewModels
             else if (cElement is FamilyInstance)
             {
                 Name = "";
-                CustomParameter = cElement?.ToAlneNexString() ?? string.Empty;
+                CustomParameter = cElement?.Name ?? string.Empty;
             }
             else if(cElement is not null)
             {
                 Name = "";
-                CustomParameter = cElement?.ToAlneNexString() ?? string.Empty;
+                CustomParameter = cElement?.Name ?? string.Empty;
             }
             // For a linked container the label is replaced by the name, a bar if the name is not
             // empty, and the link name in angle brackets. For example, "Office" and "Site" give
@@ -110,7 +110,7 @@ namespace AlneNex.One.OneFilter.ContainsFeature.ViewModels
         public List<ParameterInfo> GetParameter()
         {
             var parameters = new List<Models.ParameterInfo>();
-            var elParameters = this.ContainerElement.GetOrderedParameters(false);
+            var elParameters = this.ContainerElement.GetAllParameters(false);
             // Parameters are sorted by id before duplicates are removed with
             // ParameterVMEqualityComparer. Distinct keeps the first match, so of two parameters
             // that count as equal, the one with the lower id stays.
@@ -122,7 +122,7 @@ namespace AlneNex.One.OneFilter.ContainsFeature.ViewModels
                 // For rooms the Mark parameter is left out of the choices.
                 if (isValidCat && parameter.Id.Value == (long)BuiltInParameter.ALL_MODEL_MARK)
                     continue;
-                var paramInfo = parameter.ToParameterInfo();
+                var paramInfo = new ParameterInfo(parameter);
                 parameters.Add(paramInfo);
             }
             return parameters.OrderBy(a => a.Name).ToList();
@@ -134,8 +134,8 @@ namespace AlneNex.One.OneFilter.ContainsFeature.ViewModels
             {
                 // The stored id is cast to a built-in parameter, and its value is read as
                 // formatted display text for this document.
-                var parameter = this.ContainerElement.get_Parameter((BuiltInParameter)parameterInfo.RevitParameterId);
-                this.Number = parameter.GetValueAsString(doc);
+                var parameter = this.ContainerElement.get_Parameter((BuiltInParameter)parameterInfo.Id);
+                this.Number = parameter.AsValueString();
             }
             else
                 this.Number = string.Empty;
@@ -153,7 +153,7 @@ namespace AlneNex.One.OneFilter.ContainsFeature.ViewModels
             guListIds.Add(-1006900);
             guListIds.Add((long)BuiltInParameter.ALL_MODEL_MARK);
             guListIds.Add(-1012205);
-            var findParam = parameters.FirstOrDefault(a => guListIds.Contains(a.RevitParameterId));
+            var findParam = parameters.FirstOrDefault(a => guListIds.Contains(a.Id));
             findParam ??= parameters.First();
             return findParam;
         }
