@@ -1,7 +1,9 @@
 /*
  * Writes the contains tab's rows to a file the user picks (written from its callers): the reports
- * window saves its error rows through Create. The flags pick the output as the tab's export
- * actions do: false, false an Excel workbook, true, false a CSV file.
+ * window saves its error rows through Create, the tab exports the elements of its containers
+ * through Export. The flags pick the output as the tab's export actions do: false, false an Excel
+ * workbook, true, false a CSV file (the Google Drive upload, false, true, is not written here: it
+ * saves the workbook too).
  */
 using System.Collections.Generic;
 using System.IO;
@@ -9,6 +11,7 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using Microsoft.Win32;
 using Syncfusion.XlsIO;
+using AlneNex.One.OneFilter.ContainsFeature.Models;
 
 namespace AlneNex.One.OneFilter.ContainsFeature.ViewModels;
 
@@ -22,6 +25,17 @@ internal static class ContainedElementLabels
         var dialog = new SaveFileDialog { FileName = doc.Title, Filter = csv ? "CSV|*.csv" : "Excel|*.xlsx" };
         if (dialog.ShowDialog() == true)
             Write(dialog.FileName, ReportColumns, rows, csv);
+    }
+
+    private static readonly string[] ContainerColumns = { "Container", "Category", "Family", "Type", "Element Id" };
+
+    internal static void Export(Document doc, IEnumerable<ElementsContainer> containers, bool csv, bool googleDrive)
+    {
+        var rows = containers.SelectMany(c => c.ContainedElements.Select(e => new[]
+            { c.ContainerElementName ?? c.ContainerElement?.Name, c.CategoryName, c.FamilyName, c.TypeName, e.ElementId.ToString() }));
+        var dialog = new SaveFileDialog { FileName = doc.Title, Filter = csv ? "CSV|*.csv" : "Excel|*.xlsx" };
+        if (dialog.ShowDialog() == true)
+            Write(dialog.FileName, ContainerColumns, rows, csv);
     }
 
     internal static void Write(string path, string[] columns, IEnumerable<string[]> rows, bool csv)
