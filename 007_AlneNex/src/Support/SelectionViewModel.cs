@@ -1,5 +1,5 @@
 /*
- * Comparers that order ContainerViewModel rows, one by ElementName and one by LeadMark, each with
+ * Comparers that order ContainerViewModel rows, one by the container's Name and one by its Number (its mark), each with
  * a generic and a non-generic Compare so either interface can be used. A true direction sorts
  * ascending with culture-sensitive string.Compare, and false reverses the order; null text
  * compares as an empty string.
@@ -20,8 +20,8 @@ namespace Support
 
         public int Compare(object x, object y)
         {
-            string xx = (x as ContainerViewModel).ElementName ?? "";
-            string yy = (y as ContainerViewModel).ElementName ?? "";
+            string xx = (x as ContainerViewModel).Name ?? "";
+            string yy = (y as ContainerViewModel).Name ?? "";
 
             // Multiplying by -1 flips the order: comparing A with B gives -1 ascending and 1
             // descending.
@@ -30,8 +30,8 @@ namespace Support
 
         public int Compare(ContainerViewModel x, ContainerViewModel y)
         {
-            string xx = x.ElementName ?? "";
-            string yy = y.ElementName ?? "";
+            string xx = x.Name ?? "";
+            string yy = y.Name ?? "";
             return (_direction ? 1 : -1) * string.Compare(xx, yy);
         }
     }
@@ -48,14 +48,14 @@ namespace Support
         {
             // A null row, or one that is not a ContainerViewModel, counts as an empty mark and so
             // sorts first when ascending.
-            string xx = (x as ContainerViewModel)?.LeadMark ?? "";
-            string yy = (y as ContainerViewModel)?.LeadMark ?? "";
+            string xx = (x as ContainerViewModel)?.Number ?? "";
+            string yy = (y as ContainerViewModel)?.Number ?? "";
             return (_direction ? 1 : -1) * string.Compare(xx, yy);
         }
         public int Compare(ContainerViewModel x, ContainerViewModel y)
         {
-            string xx = x?.LeadMark ?? "";
-            string yy = y?.LeadMark ?? "";
+            string xx = x?.Number ?? "";
+            string yy = y?.Number ?? "";
             return (_direction ? 1 : -1) * string.Compare(xx, yy);
         }
     }
