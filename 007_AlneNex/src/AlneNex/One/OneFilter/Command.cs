@@ -4,6 +4,7 @@
  * they decide whether the filter cache, property lists and result table must be rebuilt before the
  * window is created.
  */
+using System.Collections.Generic;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
