@@ -1,12 +1,51 @@
 /*
- * The rest of VisualizeControlViewModel: the search that the row and category filters use.
+ * The rest of VisualizeControlViewModel: the window the tab lives in, the toolbar flags that
+ * follow the rows and the scope, and the search that the row and category filters use.
  */
 using System;
+using System.Windows;
 
 namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 {
     public partial class VisualizeControlViewModel
     {
+        private bool _isStatusCountActive;
+        private bool _isSearchBoxActive;
+        private bool _isSelectionControlActive;
+        private bool _isElementsOptionEnabled = true;
+
+        /// <summary>
+        /// The window hosting the tab; dialogs opened by the tab are owned by it.
+        /// </summary>
+        public Window Owner { get; set; }
+
+        public bool IsStatusCountActive
+        {
+            get => _isStatusCountActive;
+            set { _isStatusCountActive = value; OnPropertyChanged(); }
+        }
+
+        public bool IsSearchBoxActive
+        {
+            get => _isSearchBoxActive;
+            set { _isSearchBoxActive = value; OnPropertyChanged(); }
+        }
+
+        public bool IsSelectionControlActive
+        {
+            get => _isSelectionControlActive;
+            set { _isSelectionControlActive = value; OnPropertyChanged(); }
+        }
+
+        /// <summary>
+        /// Off while a profile is applied, so the scope can't change under it.
+        /// </summary>
+        public bool IsElementsOptionEnabled
+        {
+            get => _isElementsOptionEnabled;
+            set { _isElementsOptionEnabled = value; OnPropertyChanged(); }
+        }
+
         /// <summary>
         /// Whether the text holds the searched text, whatever the case.
         /// </summary>

@@ -710,7 +710,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             {
                 // Shown when no row is both selected and visible, including when the dialog was
                 // never opened.
-                TooltipMessage.Show(Resources.NothingSelectedToApplyColorError, 250);
+                ShowMessage.Show(Resources.NothingSelectedToApplyColorError, 250);
             }
         }
 
@@ -839,7 +839,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 }
                 else
                 {
-                    TooltipMessage.Show(Resources.EmptyCollectionIsolateError, Owner, 250);
+                    ShowMessage.Show(Resources.EmptyCollectionIsolateError, Owner, 250);
                 }
             }
             catch (Exception ex)
@@ -912,7 +912,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 return;
             }
 
-            TooltipMessage.Show(Resources.NothingSelectedToApplyColorError, 250);
+            ShowMessage.Show(Resources.NothingSelectedToApplyColorError, 250);
         }
 
         /// <summary>
@@ -937,7 +937,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 return;
             }
 
-            TooltipMessage.Show(Resources.NothingSelectedToApplyColorError, 250);
+            ShowMessage.Show(Resources.NothingSelectedToApplyColorError, 250);
         }
 
         /// <summary>
@@ -950,24 +950,24 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             if (Collections == null || !Collections.Any(c => c.IsSelected && c.IsVisible))
             {
                 IsStatusCountActive = false;
-                IsRandomActive = false;
+                RandomizeEnabled = false;
                 IsSearchBoxActive = false;
-                IsSectionBoxActive = false;
+                SectionBoxEnabled = false;
                 IsSelectionControlActive = false;
             }
             else
             {
                 IsStatusCountActive = true;
-                IsRandomActive = true;
+                RandomizeEnabled = true;
                 IsSearchBoxActive = true;
-                IsSectionBoxActive = true;
+                SectionBoxEnabled = true;
                 IsSelectionControlActive = true;
             }
 
             // Section box is also limited to 3D views, whatever the rows say.
             if (!SelectionLabels.IsActiveView3D(_uidocument))
             {
-                IsSectionBoxActive = false;
+                SectionBoxEnabled = false;
             }
         }
 
@@ -997,7 +997,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             List<ElementId> elementsToIsolate = GetElementsToIsolate();
 
-            ExecuteIsolate(owner, elementsToIsolate, ControlType.Visualize);
+            Isolate(owner, elementsToIsolate, ControlType.Visualize);
         }
 
         public List<ElementId> GetElementsToIsolate()
@@ -1031,18 +1031,18 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // keeps its value.
             if (!SelectionLabels.IsActiveView3D(_uidocument))
             {
-                IsSectionBoxActive = false;
-                IsIsolateActive = false;
+                SectionBoxEnabled = false;
+                IsolateChecked = false;
             }
             else if (Collections.Any(c => c.IsSelected && c.IsVisible))
             {
                 if (_uidocument.ActiveView.IsTemporaryHideIsolateActive())
                 {
-                    IsIsolateActive = true;
+                    IsolateChecked = true;
                 }
                 else
                 {
-                    IsIsolateActive = false;
+                    IsolateChecked = false;
                 }
             }
 
@@ -1077,7 +1077,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             if (elementsCollected.Count == 0)
             {
-                TooltipMessage.Show(Resources.EmptyCollectionIsolateError, Owner, 250);
+                ShowMessage.Show(Resources.EmptyCollectionIsolateError, Owner, 250);
                 return elementsCollected;
             }
 
@@ -1727,7 +1727,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 }
             }
 
-            StatusCountText = string.Format(Resources.StatusCountFormat, total, selected);
+            StatusText = string.Format(Resources.StatusCountFormat, total, selected);
         }
 
         /// <summary>
@@ -1781,7 +1781,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             if (!SelectionLabels.IsActiveView3D(_uidocument))
             {
-                IsSectionBoxActive = false;
+                SectionBoxEnabled = false;
             }
 
             // Stores the view id last, so the next call compares against this view.
@@ -1860,7 +1860,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
                 if (!SelectionLabels.IsActiveView3D(_uidocument))
                 {
-                    IsSectionBoxActive = false;
+                    SectionBoxEnabled = false;
                 }
             }
 
@@ -1993,13 +1993,13 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 {
                     if (elementsInvisibleIds.Count > 0)
                     {
-                        TooltipMessage.Show(header_msg, Owner, 250);
+                        ShowMessage.Show(header_msg, Owner, 250);
                     }
 
                     // Isolation runs through the external event; TaskFinished is subscribed before
                     // Raise, and on completion it flips _canIsolate and the menu label.
                     var isolateCommand = new IsolateViewCommand();
-                    isolateCommand.ElementIds = elementIdsToSelect;
+                    isolateCommand.Elements = elementIdsToSelect;
                     VisualizeExternalEvents.Handler.SetCommand(isolateCommand);
                     isolateCommand.TaskFinished += OnIsolationToggled;
                     VisualizeExternalEvents.Event.Raise();
@@ -2008,7 +2008,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 }
 
                 header_msg = string.Concat(header_msg, Resources.IsolateErrorMsg);
-                TooltipMessage.Show(header_msg, Owner, 250);
+                ShowMessage.Show(header_msg, Owner, 250);
 
                 return;
             }
@@ -2124,12 +2124,12 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                             message.Owner = Owner;
                             _ = message.ShowDialog();
 
-                            if (message.Result == MessageBoxResult.None)
+                            if (message.MessageResult == MessageBoxResult.None)
                             {
                                 return;
                             }
 
-                            if (message.Result == MessageBoxResult.Yes)
+                            if (message.MessageResult == MessageBoxResult.Yes)
                             {
                                 switchView = true;
                             }
