@@ -129,7 +129,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         {
             // Elements of every selected category are gathered into one list. An element reached
             // through two categories appears twice.
-            List<Autodesk.Revit.DB.Element> getValuesFrom = this.selectedCategories.SelectMany(a => a.Elements).ToList();
+            List<Autodesk.Revit.DB.Element> getValuesFrom = this.selectedCategories.OfType<CategoryViewModel>().SelectMany(a => a.Elements).ToList();
             var wnd = new CollectingParametersProgressWindow();
             wnd.Elements = getValuesFrom;
             wnd.WindowStartupLocation = WindowStartupLocation.CenterScreen;
@@ -142,7 +142,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // the new instances.
             ParameterViewModel tempSelectedParameter = SelectedParameter;
 
-            Parameters = new ObservableCollection<ParameterViewModel>(wnd.Parameters);
+            Parameters = new ObservableCollection<ParameterViewModel>(wnd.ParameterViewModel);
             ParametersCollection = CollectionViewSource.GetDefaultView(Parameters.OrderBy(c => c.Name));
 
             // Each rebuild produces a new view, so the filter has to be attached again every time.

@@ -597,7 +597,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         {
             // Legend rows come from the selected, visible rows, ordered by Value and then by
             // parameter text.
-            var elementsCollections = Collections.Where(x => x.IsSelected && x.IsVisible).OrderBy(e => e.Value).ThenBy(c => c.ParameterValue).ToList();
+            var elementsCollections = Collections.Where(x => x.IsSelected && x.IsVisible).OrderBy(e => e.SortingValue).ThenBy(c => c.ParameterValue).ToList();
 
             if (elementsCollections.Any())
             {
@@ -2103,7 +2103,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 // GetElementsFromOtherTab; missing ids are reported.
                 if (elementsOption == 4)
                 {
-                    var profileElements = GetElementsByIds(templateInfo.ElementIds);
+                    var profileElements = GetElementsByIds(templateInfo.Elements);
                     GetElementsFromOtherTab(profileElements);
                     hasElements = profileElements.Any();
                 }
@@ -2136,7 +2136,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                         }
                     }
 
-                    var categoryIds = templateInfo.CategoryIds;
+                    var categoryIds = templateInfo.SelectedCategories;
 
                     if (elementsOption == 2 & switchView)
                     {
@@ -2158,7 +2158,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     {
                         // Selection scope restores the saved elements as the model selection, so
                         // ElementsOptionChanged below builds categories from them.
-                        var profileElements = GetElementsByIds(templateInfo.ElementIds);
+                        var profileElements = GetElementsByIds(templateInfo.Elements);
                         hasElements = profileElements.Any();
                         _uidocument.Selection.SetElementIds(profileElements.Select(e => e.Id).ToList());
                     }
@@ -2201,15 +2201,15 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
                 // SelectedParameter is read right after this message, so any parameter change it
                 // causes must already have happened by then.
-                EventAggregator.Instance.Publish<string>(templateInfo.ParameterName, Context.SetSelectedParameter);
+                EventAggregator.Instance.Publish<string>(templateInfo.SelectedParameter, Context.SetSelectedParameter);
 
                 if (hasElements && SelectedParameter == null)
                 {
-                    if (templateInfo.ParameterName != null)
+                    if (templateInfo.SelectedParameter != null)
                     {
-                        // The warning reads GroupColors[0], so a profile with a parameter name
+                        // The warning reads Colors[0], so a profile with a parameter name
                         // needs at least one group colour here.
-                        ProfileReports.Current.Reports.Add(new OFReport { State = ReportStates.Warning, Message = string.Format(Resources.ProfileParameterNotFound, templateInfo.ParameterName, templateInfo.GroupColors[0].StorageType) });
+                        ProfileReports.Current.Reports.Add(new OFReport { State = ReportStates.Warning, Message = string.Format(Resources.ProfileParameterNotFound, templateInfo.SelectedParameter, templateInfo.Colors[0].ParameterType) });
                     }
                 }
                 else if (hasElements)
@@ -2217,7 +2217,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     // Saved groups are matched by category, family and type name. Double values
                     // then match by number (row Value parsed from text, null as 0) and other types
                     // by text. Example: a saved 3.5 matches a row whose Value is "3.5".
-                    foreach (var groupColor in templateInfo.GroupColors)
+                    foreach (var groupColor in templateInfo.Colors)
                     {
                         if (missingCategoryIds.Contains(groupColor.CategoryId))
                         {
@@ -2226,9 +2226,9 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
                         var matchingCollections = Collections.Where(c => c.CategoryName == groupColor.CategoryName && c.FamilyName == groupColor.FamilyName && c.TypeName == groupColor.TypeName).ToList();
 
-                        if (groupColor.StorageType == StorageType.Double)
+                        if (groupColor.ParameterType == StorageType.Double)
                         {
-                            matchingCollections = matchingCollections.Where(c => (c.Value == null ? 0d : double.Parse(c.Value.ToString())) == groupColor.Value).ToList();
+                            matchingCollections = matchingCollections.Where(c => (c.SortingValue == null ? 0d : double.Parse(c.SortingValue.ToString())) == groupColor.DoubleValue).ToList();
                         }
                         else
                         {
@@ -2364,11 +2364,11 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             if (ElementsOption == 4)
             {
-                templateInfo.ElementIds = selectedCategories.SelectMany(c => c.Elements).Select(e => e.Id.GetIdValue()).ToList();
+                templateInfo.Elements = selectedCategories.SelectMany(c => c.Elements).Select(e => e.Id.GetIdValue()).ToList();
             }
             else
             {
-                templateInfo.CategoryIds = selectedCategories.Select(c => c.CategoryId).ToList();
+                templateInfo.SelectedCategories = selectedCategories.Select(c => c.CategoryId).ToList();
 
                 if (ElementsOption == 2)
                 {
@@ -2377,7 +2377,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 }
                 else if (ElementsOption == 3)
                 {
-                    templateInfo.ElementIds = Categories.Cast<CategoryViewModel>().SelectMany(c => c.Elements).Select(e => e.Id.GetIdValue()).ToList();
+                    templateInfo.Elements = Categories.Cast<CategoryViewModel>().SelectMany(c => c.Elements).Select(e => e.Id.GetIdValue()).ToList();
                 }
             }
 
@@ -2385,8 +2385,8 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // the same fields.
             if (SelectedParameter != null)
             {
-                templateInfo.ParameterName = SelectedParameter.Name;
-                templateInfo.GroupColors = new List<GroupColor>();
+                templateInfo.SelectedParameter = SelectedParameter.Name;
+                templateInfo.Colors = new List<GroupColor>();
 
                 foreach (var collection in Collections)
                 {
@@ -2396,17 +2396,17 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     groupColor.FamilyName = collection.FamilyName;
                     groupColor.TypeName = collection.TypeName;
                     groupColor.CategoryName = collection.CategoryName;
-                    groupColor.StorageType = collection.ParameterType;
+                    groupColor.ParameterType = collection.ParameterType;
 
                     // Double values are stored as numbers parsed from the row's Value text (null
                     // as 0), which is the form ProfileChanged compares against.
-                    if (groupColor.StorageType == StorageType.Double)
+                    if (groupColor.ParameterType == StorageType.Double)
                     {
-                        groupColor.Value = double.Parse(collection.Value == null ? "0" : collection.Value.ToString());
+                        groupColor.DoubleValue = double.Parse(collection.SortingValue == null ? "0" : collection.SortingValue.ToString());
                     }
 
                     groupColor.Color = collection.Color;
-                    templateInfo.GroupColors.Add(groupColor);
+                    templateInfo.Colors.Add(groupColor);
                 }
             }
 

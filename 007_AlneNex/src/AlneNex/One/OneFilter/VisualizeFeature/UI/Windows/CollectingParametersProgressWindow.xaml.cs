@@ -9,6 +9,7 @@ using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.OneFilter.VisualizeFeature.ViewModels;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
@@ -38,6 +39,42 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.UI.Windows
         {
             // The label starts at 0% on load, before any progress is reported.
             percentLabel.Content = CommonUtils.Lan + " 0%";
+        }
+
+        /// <summary>
+        /// Collects the parameters of the elements and of their types once the window shows, one
+        /// entry per definition and kind, reporting progress per element; the category of an
+        /// element whose parameters can't be read is listed as failed. Closes with a true result.
+        /// </summary>
+        private void wndParameterProgres_ContentRendered(object sender, EventArgs e)
+        {
+            var found = new List<ParameterViewModel>();
+            var elementList = (elements ?? Enumerable.Empty<Element>()).ToList();
+            void Add(Parameter parameter, ParameterEnum kind)
+            {
+                if (parameter?.Definition != null && !found.Any(f => f.ParameterTypes == kind && ParameterValues.IsSameDefinition(f.ParamDefiniton, parameter.Definition)))
+                    found.Add(new ParameterViewModel(parameter, kind));
+            }
+
+            for (int i = 0; i < elementList.Count; i++)
+            {
+                var element = elementList[i];
+                try
+                {
+                    foreach (Parameter parameter in element.Parameters) Add(parameter, ParameterEnum.Instance);
+                    if (element.Document.GetElement(element.GetTypeId()) is ElementType type)
+                        foreach (Parameter parameter in type.Parameters) Add(parameter, ParameterEnum.Type);
+                }
+                catch (Exception)
+                {
+                    var categoryName = element.Category?.Name;
+                    if (categoryName != null && !failedCategories.Contains(categoryName)) failedCategories.Add(categoryName);
+                }
+                UpdateProgress((i + 1) * 100 / elementList.Count);
+            }
+
+            parameters = found;
+            DialogResult = true;
         }
 
         private delegate void ProgressReporter(int percent);

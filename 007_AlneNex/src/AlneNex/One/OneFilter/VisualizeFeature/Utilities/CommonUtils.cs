@@ -1,0 +1,24 @@
+/*
+ * Helpers the Visualize tab's windows call (written from their callers): the user's language on a
+ * window, and the progress label's text.
+ */
+using System.Globalization;
+using System.Windows;
+using System.Windows.Markup;
+
+namespace AlneNex.One.OneFilter.VisualizeFeature
+{
+    internal static class CommonUtils
+    {
+        /// <summary>
+        /// Gives the element the language of the current UI culture, so numbers and lengths follow
+        /// the user's language.
+        /// </summary>
+        internal static void ApplyRevitLangIfExist(FrameworkElement element)
+        {
+            element.Language = XmlLanguage.GetLanguage(CultureInfo.CurrentUICulture.IetfLanguageTag);
+        }
+
+        internal static string Lan => nameof(Lan);
+    }
+}
