@@ -1,6 +1,6 @@
 /*
  * Helpers the Visualize tab's windows call (written from their callers): the user's language on a
- * window, and the progress label's text.
+ * window, the progress label's text, and the tool's window that owns a dialog.
  */
 using System.Globalization;
 using System.Windows;
@@ -20,5 +20,10 @@ namespace AlneNex.One.OneFilter.VisualizeFeature
         }
 
         internal static string Lan => nameof(Lan);
+
+        /// <summary>
+        /// The tool's window that owns the dialog.
+        /// </summary>
+        internal static Window GetMainWindow(Window window) => window.Owner;
     }
 }

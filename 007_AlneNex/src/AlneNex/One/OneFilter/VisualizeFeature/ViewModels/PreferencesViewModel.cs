@@ -9,11 +9,15 @@
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons;
 using AlneNex.One.Commons.Models;
+using AlneNex.One.Commons.Enums;
+using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.Commons.ViewModels;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.Commons.VisualizeFeature.UI.Windows;
 using AlneNex.One.OneFilter.CommonLibrary.Messaging;
 using AlneNex.One.OneFilter.VisualizeFeature.Models;
+using AlneNex.One.OneFilter.VisualizeFeature.Utilities;
 using AlneNex.One.UIBehaviours.Extensions;
 using Support;
 using System.Collections.ObjectModel;
@@ -41,6 +45,11 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
         #endregion Fields
 
+        /// <summary>
+        /// The preferences window this view model serves.
+        /// </summary>
+        public Window Window { get; }
+
         #region Constructors
 
         /// <summary>
@@ -64,11 +73,11 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // gets purple, so the edge ramp always has a solid brush after construction.
             this.SelectedEdgeColorRamp = VisualizeHelpers.GetPreferences().SelectedEdgeColorRamp ?? new ColorRamp();
             var edgeColorRamp = this.SelectedEdgeColorRamp;
-            if (edgeColorRamp.ColorSolid == null)
+            if (edgeColorRamp.Brush == null)
             {
                 var edgeSolid = edgeColorRamp;
                 SolidColorBrush brush = new SolidColorBrush(Colors.Purple);
-                edgeSolid.ColorSolid = brush;
+                edgeSolid.Brush = brush;
             }
         }
 
@@ -203,9 +212,9 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         [BindableMethod("Add")]
         public void Add()
         {
-            var wnd = NewColorRampWindow.Show(RampPlguinContext.OF, NewRampMode.New);
+            var wnd = new NewColorRampWindow(RampPlguinContext.OF, NewRampMode.New);
 
-            wnd.MakeModal(this.Window);
+            wnd.Owner = this.Window;
             var isNewRampCreated = wnd.ShowDialog();
         }
 
@@ -216,7 +225,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             if (colorRamp == null)
                 return;
             // A null dialog result counts as no, so only an explicit yes removes the ramp.
-            var dialogOk = MessageDialog.ShowYesNoDialog(Messages.DeleteRampConfirmation).ShowDialog() ?? false;
+            var dialogOk = ShowMessage.Show(LangDictCommon.SureToDeleteColorRamp, this.Window, MessageBoxButtons.YesNo);
             if (dialogOk)
             {
                 // Remove returns false and changes nothing when the ramp is not in the list.
@@ -230,8 +239,8 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // OnColorRampEdited writes into this ramp, so it has to be set before the editor can
             // publish RampEdited.
             _editingColorRamp = colorRamp;
-            var wnd = NewColorRampWindow.Show(RampPlguinContext.OF, NewRampMode.Edit, colorRamp);
-            wnd.MakeModal(this.Window);
+            var wnd = new NewColorRampWindow(RampPlguinContext.OF, NewRampMode.Edit, colorRamp);
+            wnd.Owner = this.Window;
             // The editor opens with Show rather than ShowDialog, so this method returns at once.
             // This window is disabled and its owner minimized while the editor is open.
             this.Window.IsEnabled = false;
@@ -269,8 +278,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         {
             // Copies the edited colors into the existing instance instead of replacing it, so the
             // ramp keeps its place and identity in ColorRamps.
-            _editingColorRamp.ColorSequence = colorRamp.ColorSequence;
-            _editingColorRamp.ColorSolid = colorRamp.ColorSolid;
+            _editingColorRamp.Brush = colorRamp.Brush;
         }
         #endregion Implementation
     }
