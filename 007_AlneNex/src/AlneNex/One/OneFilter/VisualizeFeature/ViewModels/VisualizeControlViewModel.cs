@@ -803,7 +803,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // first, and the colorizer is refreshed only when saturation or lightness moved.
             if (!GradientColorsChecked)
             {
-                colorizer.ApplyStandardColors(Collections, _pushOrchPropBackup);
+                colorizer.ApplyLastRandomColorSet(Collections, _pushOrchPropBackup);
                 return;
             }
 
@@ -811,7 +811,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             if (_pushOrchPropBackup)
             {
-                colorizer.Refresh();
+                colorizer.UpdateLightness();
             }
         }
 
@@ -859,7 +859,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             // Current row colours are applied before the dialog opens; changes made in it come
             // back through PreferencesChanged.
-            colorizer.ApplyColors(Collections);
+            colorizer.UpdateAppliedColorSet(Collections);
 
             var preferencesDialog = new PreferencesWindow();
 
@@ -1051,7 +1051,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // category starts unchecked.
             if (ElementsOption == 2)
             {
-                var catsReset = categoryBuilder.GetActiveViewCategories(true);
+                var catsReset = categoryBuilder.GetCategoriesInActiveView(true);
 
                 foreach (var catItem in catsReset)
                 {
@@ -1147,7 +1147,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // Switches to the handed-over scope (4) and builds categories only from the given
             // elements.
             ElementsOption = 4;
-            var categories = categoryBuilder.GetElementsCategories(elements);
+            var categories = categoryBuilder.GetCategoriesOfElements(elements);
 
             Categories = new ObservableCollection<ICategoryViewModel>(categories.OrderBy(vm => vm.Name));
             CategoriesView = CollectionViewSource.GetDefaultView(Categories);
@@ -1172,9 +1172,9 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             // Categories the builder could not resolve are listed in a reports dialog, one line
             // per name.
-            if (categoryBuilder.NotFoundCategories != null && categoryBuilder.NotFoundCategories.Any())
+            if (categoryBuilder.UnsupportedCategories != null && categoryBuilder.UnsupportedCategories.Any())
             {
-                var reportsDialog = new ReportsWindow(categoryBuilder.NotFoundCategories.Select(category => new Report(category.Name, category.Name + Resources.NoElementWithCatMessage)));
+                var reportsDialog = new ReportsWindow(categoryBuilder.UnsupportedCategories.Select(category => new Report(category.Name, category.Name + Resources.NoElementWithCatMessage)));
 
                 reportsDialog.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                 reportsDialog.Owner = Owner;
@@ -1515,13 +1515,13 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             switch (ElementsOption)
             {
                 case 1:
-                    categories = categoryBuilder.GetProjectCategories();
+                    categories = categoryBuilder.GetCategoriesInWholeModel();
                     break;
                 case 2:
-                    categories = categoryBuilder.GetActiveViewCategories(false);
+                    categories = categoryBuilder.GetCategoriesInActiveView(false);
                     break;
                 case 3:
-                    categories = categoryBuilder.GetElementsCategories(elements);
+                    categories = categoryBuilder.GetCategoriesOfElements(elements);
                     break;
             }
 
@@ -1613,7 +1613,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 return;
             }
 
-            colorizer.ApplyStandardColors(Collections, false);
+            colorizer.ApplyLastRandomColorSet(Collections, false);
         }
 
         public void ProcessColorStatus()
@@ -1749,13 +1749,13 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             {
                 IList<Element> selElements = ViewElementQueries.GetSelectedElements(_uidocument).ToList();
 
-                if (elements == null || !EnumerableExtensions.SetEquals(elements, selElements, new ElementIdEqualityComparer()))
+                if (elements == null || !EnumerableExtensions.SetEquals(elements.Select(e => e.Id), selElements.Select(e => e.Id), new ElementIdEqualityComparer()))
                 {
                     EventAggregator.Instance.Publish<object>(new object(), Context.ResetCategoriesElementOptionChanged);
 
                     elements = selElements;
                     AllCategoriesSelected = false;
-                    Categories = new ObservableCollection<ICategoryViewModel>(categoryBuilder.GetElementsCategories(selElements));
+                    Categories = new ObservableCollection<ICategoryViewModel>(categoryBuilder.GetCategoriesOfElements(selElements));
                     CategoriesView = CollectionViewSource.GetDefaultView(Categories);
                     CategoriesView.Filter += CategoriesFilter;
                     CategoriesView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
@@ -1824,13 +1824,13 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     {
                         IList<Element> elemnts = ViewElementQueries.GetSelectedElements(_uidocument).ToList();
 
-                        if (elements == null || !EnumerableExtensions.SetEquals(elements, elemnts, new ElementIdEqualityComparer()))
+                        if (elements == null || !EnumerableExtensions.SetEquals(elements.Select(e => e.Id), elemnts.Select(e => e.Id), new ElementIdEqualityComparer()))
                         {
                             EventAggregator.Instance.Publish<object>(new object(), Context.ResetCategoriesElementOptionChanged);
 
                             elements = elemnts;
                             AllCategoriesSelected = false;
-                            Categories = new ObservableCollection<ICategoryViewModel>(categoryBuilder.GetElementsCategories(elemnts));
+                            Categories = new ObservableCollection<ICategoryViewModel>(categoryBuilder.GetCategoriesOfElements(elemnts));
                             CategoriesView = CollectionViewSource.GetDefaultView(Categories);
                             CategoriesView.Filter += CategoriesFilter;
                             CategoriesView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
@@ -1878,14 +1878,14 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         internal void ApplyVisualizeSettings()
         {
             // Re-applies the current row colours.
-            colorizer.ApplyColors(Collections);
+            colorizer.UpdateAppliedColorSet(Collections);
         }
 
         private void OnOwnerClosed(object sender, EventArgs args)
         {
-            // The category builder is disposed when the owner window closes, which ends its use by
-            // this instance.
-            categoryBuilder.Dispose();
+            // The category builder's cached lists are emptied when the owner window closes, which
+            // ends its use by this instance.
+            categoryBuilder.Reset();
         }
 
         [BindableMethod("ColorizeHighlightedItems")]
@@ -1913,7 +1913,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             _ = colorizeDialog.ShowDialog();
 
             // Colours are applied again after the dialog closes, whatever the user chose in it.
-            colorizer.ApplyColors(Collections);
+            colorizer.UpdateAppliedColorSet(Collections);
         }
 
         /// <summary>
@@ -2240,7 +2240,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                             // Matching rows take the saved colour and are recoloured at once; a
                             // group with no match is reported.
                             matchingCollections.ForEach(c => c.Color = groupColor.Color);
-                            colorizer.ApplyColors(matchingCollections);
+                            colorizer.UpdateAppliedColorSet(matchingCollections);
                         }
                         else
                         {
