@@ -597,7 +597,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         {
             // Legend rows come from the selected, visible rows, ordered by Value and then by
             // parameter text.
-            var elementsCollections = Collections.Where(x => x.IsSelected && x.IsVisible).OrderBy(e => e.Value).ThenBy(c => c.ParameterValue).ToList();
+            var elementsCollections = Collections.Where(x => x.IsSelected && x.IsVisible).OrderBy(e => e.SortingValue).ThenBy(c => c.ParameterValue).ToList();
 
             if (elementsCollections.Any())
             {
@@ -710,7 +710,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             {
                 // Shown when no row is both selected and visible, including when the dialog was
                 // never opened.
-                TooltipMessage.Show(Resources.NothingSelectedToApplyColorError, 250);
+                ShowMessage.Show(Resources.NothingSelectedToApplyColorError, 250);
             }
         }
 
@@ -803,7 +803,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // first, and the colorizer is refreshed only when saturation or lightness moved.
             if (!GradientColorsChecked)
             {
-                colorizer.ApplyStandardColors(Collections, _pushOrchPropBackup);
+                colorizer.ApplyLastRandomColorSet(Collections, _pushOrchPropBackup);
                 return;
             }
 
@@ -811,7 +811,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             if (_pushOrchPropBackup)
             {
-                colorizer.Refresh();
+                colorizer.UpdateLightness();
             }
         }
 
@@ -839,7 +839,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 }
                 else
                 {
-                    TooltipMessage.Show(Resources.EmptyCollectionIsolateError, Owner, 250);
+                    ShowMessage.Show(Resources.EmptyCollectionIsolateError, Owner, 250);
                 }
             }
             catch (Exception ex)
@@ -859,7 +859,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             // Current row colours are applied before the dialog opens; changes made in it come
             // back through PreferencesChanged.
-            colorizer.ApplyColors(Collections);
+            colorizer.UpdateAppliedColorSet(Collections);
 
             var preferencesDialog = new PreferencesWindow();
 
@@ -912,7 +912,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 return;
             }
 
-            TooltipMessage.Show(Resources.NothingSelectedToApplyColorError, 250);
+            ShowMessage.Show(Resources.NothingSelectedToApplyColorError, 250);
         }
 
         /// <summary>
@@ -937,7 +937,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 return;
             }
 
-            TooltipMessage.Show(Resources.NothingSelectedToApplyColorError, 250);
+            ShowMessage.Show(Resources.NothingSelectedToApplyColorError, 250);
         }
 
         /// <summary>
@@ -950,24 +950,24 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             if (Collections == null || !Collections.Any(c => c.IsSelected && c.IsVisible))
             {
                 IsStatusCountActive = false;
-                IsRandomActive = false;
+                RandomizeEnabled = false;
                 IsSearchBoxActive = false;
-                IsSectionBoxActive = false;
+                SectionBoxEnabled = false;
                 IsSelectionControlActive = false;
             }
             else
             {
                 IsStatusCountActive = true;
-                IsRandomActive = true;
+                RandomizeEnabled = true;
                 IsSearchBoxActive = true;
-                IsSectionBoxActive = true;
+                SectionBoxEnabled = true;
                 IsSelectionControlActive = true;
             }
 
             // Section box is also limited to 3D views, whatever the rows say.
             if (!SelectionLabels.IsActiveView3D(_uidocument))
             {
-                IsSectionBoxActive = false;
+                SectionBoxEnabled = false;
             }
         }
 
@@ -997,7 +997,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             List<ElementId> elementsToIsolate = GetElementsToIsolate();
 
-            ExecuteIsolate(owner, elementsToIsolate, ControlType.Visualize);
+            Isolate(owner, elementsToIsolate, ControlType.Visualize);
         }
 
         public List<ElementId> GetElementsToIsolate()
@@ -1031,18 +1031,18 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // keeps its value.
             if (!SelectionLabels.IsActiveView3D(_uidocument))
             {
-                IsSectionBoxActive = false;
-                IsIsolateActive = false;
+                SectionBoxEnabled = false;
+                IsolateChecked = false;
             }
             else if (Collections.Any(c => c.IsSelected && c.IsVisible))
             {
                 if (_uidocument.ActiveView.IsTemporaryHideIsolateActive())
                 {
-                    IsIsolateActive = true;
+                    IsolateChecked = true;
                 }
                 else
                 {
-                    IsIsolateActive = false;
+                    IsolateChecked = false;
                 }
             }
 
@@ -1051,7 +1051,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // category starts unchecked.
             if (ElementsOption == 2)
             {
-                var catsReset = categoryBuilder.GetActiveViewCategories(true);
+                var catsReset = categoryBuilder.GetCategoriesInActiveView(true);
 
                 foreach (var catItem in catsReset)
                 {
@@ -1077,7 +1077,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             if (elementsCollected.Count == 0)
             {
-                TooltipMessage.Show(Resources.EmptyCollectionIsolateError, Owner, 250);
+                ShowMessage.Show(Resources.EmptyCollectionIsolateError, Owner, 250);
                 return elementsCollected;
             }
 
@@ -1147,7 +1147,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // Switches to the handed-over scope (4) and builds categories only from the given
             // elements.
             ElementsOption = 4;
-            var categories = categoryBuilder.GetElementsCategories(elements);
+            var categories = categoryBuilder.GetCategoriesOfElements(elements);
 
             Categories = new ObservableCollection<ICategoryViewModel>(categories.OrderBy(vm => vm.Name));
             CategoriesView = CollectionViewSource.GetDefaultView(Categories);
@@ -1172,9 +1172,9 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             // Categories the builder could not resolve are listed in a reports dialog, one line
             // per name.
-            if (categoryBuilder.NotFoundCategories != null && categoryBuilder.NotFoundCategories.Any())
+            if (categoryBuilder.UnsupportedCategories != null && categoryBuilder.UnsupportedCategories.Any())
             {
-                var reportsDialog = new ReportsWindow(categoryBuilder.NotFoundCategories.Select(category => new Report(category.Name, category.Name + Resources.NoElementWithCatMessage)));
+                var reportsDialog = new ReportsWindow(categoryBuilder.UnsupportedCategories.Select(category => new Report(category.Name, category.Name + Resources.NoElementWithCatMessage)));
 
                 reportsDialog.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                 reportsDialog.Owner = Owner;
@@ -1515,13 +1515,13 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             switch (ElementsOption)
             {
                 case 1:
-                    categories = categoryBuilder.GetProjectCategories();
+                    categories = categoryBuilder.GetCategoriesInWholeModel();
                     break;
                 case 2:
-                    categories = categoryBuilder.GetActiveViewCategories(false);
+                    categories = categoryBuilder.GetCategoriesInActiveView(false);
                     break;
                 case 3:
-                    categories = categoryBuilder.GetElementsCategories(elements);
+                    categories = categoryBuilder.GetCategoriesOfElements(elements);
                     break;
             }
 
@@ -1613,7 +1613,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 return;
             }
 
-            colorizer.ApplyStandardColors(Collections, false);
+            colorizer.ApplyLastRandomColorSet(Collections, false);
         }
 
         public void ProcessColorStatus()
@@ -1727,7 +1727,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 }
             }
 
-            StatusCountText = string.Format(Resources.StatusCountFormat, total, selected);
+            StatusText = string.Format(Resources.StatusCountFormat, total, selected);
         }
 
         /// <summary>
@@ -1749,13 +1749,13 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             {
                 IList<Element> selElements = ViewElementQueries.GetSelectedElements(_uidocument).ToList();
 
-                if (elements == null || !EnumerableExtensions.SetEquals(elements, selElements, new ElementIdEqualityComparer()))
+                if (elements == null || !EnumerableExtensions.SetEquals(elements.Select(e => e.Id), selElements.Select(e => e.Id), new ElementIdEqualityComparer()))
                 {
                     EventAggregator.Instance.Publish<object>(new object(), Context.ResetCategoriesElementOptionChanged);
 
                     elements = selElements;
                     AllCategoriesSelected = false;
-                    Categories = new ObservableCollection<ICategoryViewModel>(categoryBuilder.GetElementsCategories(selElements));
+                    Categories = new ObservableCollection<ICategoryViewModel>(categoryBuilder.GetCategoriesOfElements(selElements));
                     CategoriesView = CollectionViewSource.GetDefaultView(Categories);
                     CategoriesView.Filter += CategoriesFilter;
                     CategoriesView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
@@ -1781,7 +1781,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             if (!SelectionLabels.IsActiveView3D(_uidocument))
             {
-                IsSectionBoxActive = false;
+                SectionBoxEnabled = false;
             }
 
             // Stores the view id last, so the next call compares against this view.
@@ -1824,13 +1824,13 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     {
                         IList<Element> elemnts = ViewElementQueries.GetSelectedElements(_uidocument).ToList();
 
-                        if (elements == null || !EnumerableExtensions.SetEquals(elements, elemnts, new ElementIdEqualityComparer()))
+                        if (elements == null || !EnumerableExtensions.SetEquals(elements.Select(e => e.Id), elemnts.Select(e => e.Id), new ElementIdEqualityComparer()))
                         {
                             EventAggregator.Instance.Publish<object>(new object(), Context.ResetCategoriesElementOptionChanged);
 
                             elements = elemnts;
                             AllCategoriesSelected = false;
-                            Categories = new ObservableCollection<ICategoryViewModel>(categoryBuilder.GetElementsCategories(elemnts));
+                            Categories = new ObservableCollection<ICategoryViewModel>(categoryBuilder.GetCategoriesOfElements(elemnts));
                             CategoriesView = CollectionViewSource.GetDefaultView(Categories);
                             CategoriesView.Filter += CategoriesFilter;
                             CategoriesView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
@@ -1860,7 +1860,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
                 if (!SelectionLabels.IsActiveView3D(_uidocument))
                 {
-                    IsSectionBoxActive = false;
+                    SectionBoxEnabled = false;
                 }
             }
 
@@ -1878,14 +1878,14 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         internal void ApplyVisualizeSettings()
         {
             // Re-applies the current row colours.
-            colorizer.ApplyColors(Collections);
+            colorizer.UpdateAppliedColorSet(Collections);
         }
 
         private void OnOwnerClosed(object sender, EventArgs args)
         {
-            // The category builder is disposed when the owner window closes, which ends its use by
-            // this instance.
-            categoryBuilder.Dispose();
+            // The category builder's cached lists are emptied when the owner window closes, which
+            // ends its use by this instance.
+            categoryBuilder.Reset();
         }
 
         [BindableMethod("ColorizeHighlightedItems")]
@@ -1913,7 +1913,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             _ = colorizeDialog.ShowDialog();
 
             // Colours are applied again after the dialog closes, whatever the user chose in it.
-            colorizer.ApplyColors(Collections);
+            colorizer.UpdateAppliedColorSet(Collections);
         }
 
         /// <summary>
@@ -1993,13 +1993,13 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 {
                     if (elementsInvisibleIds.Count > 0)
                     {
-                        TooltipMessage.Show(header_msg, Owner, 250);
+                        ShowMessage.Show(header_msg, Owner, 250);
                     }
 
                     // Isolation runs through the external event; TaskFinished is subscribed before
                     // Raise, and on completion it flips _canIsolate and the menu label.
                     var isolateCommand = new IsolateViewCommand();
-                    isolateCommand.ElementIds = elementIdsToSelect;
+                    isolateCommand.Elements = elementIdsToSelect;
                     VisualizeExternalEvents.Handler.SetCommand(isolateCommand);
                     isolateCommand.TaskFinished += OnIsolationToggled;
                     VisualizeExternalEvents.Event.Raise();
@@ -2008,7 +2008,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 }
 
                 header_msg = string.Concat(header_msg, Resources.IsolateErrorMsg);
-                TooltipMessage.Show(header_msg, Owner, 250);
+                ShowMessage.Show(header_msg, Owner, 250);
 
                 return;
             }
@@ -2103,7 +2103,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 // GetElementsFromOtherTab; missing ids are reported.
                 if (elementsOption == 4)
                 {
-                    var profileElements = GetElementsByIds(templateInfo.ElementIds);
+                    var profileElements = GetElementsByIds(templateInfo.Elements);
                     GetElementsFromOtherTab(profileElements);
                     hasElements = profileElements.Any();
                 }
@@ -2124,19 +2124,19 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                             message.Owner = Owner;
                             _ = message.ShowDialog();
 
-                            if (message.Result == MessageBoxResult.None)
+                            if (message.MessageResult == MessageBoxResult.None)
                             {
                                 return;
                             }
 
-                            if (message.Result == MessageBoxResult.Yes)
+                            if (message.MessageResult == MessageBoxResult.Yes)
                             {
                                 switchView = true;
                             }
                         }
                     }
 
-                    var categoryIds = templateInfo.CategoryIds;
+                    var categoryIds = templateInfo.SelectedCategories;
 
                     if (elementsOption == 2 & switchView)
                     {
@@ -2158,7 +2158,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     {
                         // Selection scope restores the saved elements as the model selection, so
                         // ElementsOptionChanged below builds categories from them.
-                        var profileElements = GetElementsByIds(templateInfo.ElementIds);
+                        var profileElements = GetElementsByIds(templateInfo.Elements);
                         hasElements = profileElements.Any();
                         _uidocument.Selection.SetElementIds(profileElements.Select(e => e.Id).ToList());
                     }
@@ -2201,15 +2201,15 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
                 // SelectedParameter is read right after this message, so any parameter change it
                 // causes must already have happened by then.
-                EventAggregator.Instance.Publish<string>(templateInfo.ParameterName, Context.SetSelectedParameter);
+                EventAggregator.Instance.Publish<string>(templateInfo.SelectedParameter, Context.SetSelectedParameter);
 
                 if (hasElements && SelectedParameter == null)
                 {
-                    if (templateInfo.ParameterName != null)
+                    if (templateInfo.SelectedParameter != null)
                     {
-                        // The warning reads GroupColors[0], so a profile with a parameter name
+                        // The warning reads Colors[0], so a profile with a parameter name
                         // needs at least one group colour here.
-                        ProfileReports.Current.Reports.Add(new OFReport { State = ReportStates.Warning, Message = string.Format(Resources.ProfileParameterNotFound, templateInfo.ParameterName, templateInfo.GroupColors[0].StorageType) });
+                        ProfileReports.Current.Reports.Add(new OFReport { State = ReportStates.Warning, Message = string.Format(Resources.ProfileParameterNotFound, templateInfo.SelectedParameter, templateInfo.Colors[0].ParameterType) });
                     }
                 }
                 else if (hasElements)
@@ -2217,7 +2217,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     // Saved groups are matched by category, family and type name. Double values
                     // then match by number (row Value parsed from text, null as 0) and other types
                     // by text. Example: a saved 3.5 matches a row whose Value is "3.5".
-                    foreach (var groupColor in templateInfo.GroupColors)
+                    foreach (var groupColor in templateInfo.Colors)
                     {
                         if (missingCategoryIds.Contains(groupColor.CategoryId))
                         {
@@ -2226,9 +2226,9 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
                         var matchingCollections = Collections.Where(c => c.CategoryName == groupColor.CategoryName && c.FamilyName == groupColor.FamilyName && c.TypeName == groupColor.TypeName).ToList();
 
-                        if (groupColor.StorageType == StorageType.Double)
+                        if (groupColor.ParameterType == StorageType.Double)
                         {
-                            matchingCollections = matchingCollections.Where(c => (c.Value == null ? 0d : double.Parse(c.Value.ToString())) == groupColor.Value).ToList();
+                            matchingCollections = matchingCollections.Where(c => (c.SortingValue == null ? 0d : double.Parse(c.SortingValue.ToString())) == groupColor.DoubleValue).ToList();
                         }
                         else
                         {
@@ -2240,7 +2240,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                             // Matching rows take the saved colour and are recoloured at once; a
                             // group with no match is reported.
                             matchingCollections.ForEach(c => c.Color = groupColor.Color);
-                            colorizer.ApplyColors(matchingCollections);
+                            colorizer.UpdateAppliedColorSet(matchingCollections);
                         }
                         else
                         {
@@ -2364,11 +2364,11 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             if (ElementsOption == 4)
             {
-                templateInfo.ElementIds = selectedCategories.SelectMany(c => c.Elements).Select(e => e.Id.GetIdValue()).ToList();
+                templateInfo.Elements = selectedCategories.SelectMany(c => c.Elements).Select(e => e.Id.GetIdValue()).ToList();
             }
             else
             {
-                templateInfo.CategoryIds = selectedCategories.Select(c => c.CategoryId).ToList();
+                templateInfo.SelectedCategories = selectedCategories.Select(c => c.CategoryId).ToList();
 
                 if (ElementsOption == 2)
                 {
@@ -2377,7 +2377,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 }
                 else if (ElementsOption == 3)
                 {
-                    templateInfo.ElementIds = Categories.Cast<CategoryViewModel>().SelectMany(c => c.Elements).Select(e => e.Id.GetIdValue()).ToList();
+                    templateInfo.Elements = Categories.Cast<CategoryViewModel>().SelectMany(c => c.Elements).Select(e => e.Id.GetIdValue()).ToList();
                 }
             }
 
@@ -2385,8 +2385,8 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // the same fields.
             if (SelectedParameter != null)
             {
-                templateInfo.ParameterName = SelectedParameter.Name;
-                templateInfo.GroupColors = new List<GroupColor>();
+                templateInfo.SelectedParameter = SelectedParameter.Name;
+                templateInfo.Colors = new List<GroupColor>();
 
                 foreach (var collection in Collections)
                 {
@@ -2396,17 +2396,17 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     groupColor.FamilyName = collection.FamilyName;
                     groupColor.TypeName = collection.TypeName;
                     groupColor.CategoryName = collection.CategoryName;
-                    groupColor.StorageType = collection.ParameterType;
+                    groupColor.ParameterType = collection.ParameterType;
 
                     // Double values are stored as numbers parsed from the row's Value text (null
                     // as 0), which is the form ProfileChanged compares against.
-                    if (groupColor.StorageType == StorageType.Double)
+                    if (groupColor.ParameterType == StorageType.Double)
                     {
-                        groupColor.Value = double.Parse(collection.Value == null ? "0" : collection.Value.ToString());
+                        groupColor.DoubleValue = double.Parse(collection.SortingValue == null ? "0" : collection.SortingValue.ToString());
                     }
 
                     groupColor.Color = collection.Color;
-                    templateInfo.GroupColors.Add(groupColor);
+                    templateInfo.Colors.Add(groupColor);
                 }
             }
 
