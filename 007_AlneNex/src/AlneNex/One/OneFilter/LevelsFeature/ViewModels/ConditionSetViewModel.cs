@@ -1,7 +1,7 @@
 /*
  * Backs one condition-set row of the levels window. Each row has an upper and a lower
- * ConditionInformation, and their choices are copied into FilterCriterion.LevelFilter and
- * FilterCriterion.RefPlaneFilter. GeneralInit loads levels and non-vertical reference planes from
+ * ConditionInformation, and their choices are copied into FilterCriterion.Filter1 and
+ * FilterCriterion.Filter2. GeneralInit loads levels and non-vertical reference planes from
  * the active Revit document into lists that both halves share as combo sources. For each half the
  * user can type a name prefix to narrow the list, pick an item from it, or pick a reference plane
  * in the model while the window is minimized. Rows are created and removed through static members,
@@ -11,11 +11,14 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using AlneNex.One.Commons.Enums;
+using AlneNex.One.Commons.Services;
+using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.OneFilter.LevelsFeature.Enums;
 using AlneNex.One.OneFilter.LevelsFeature.Model;
 using AlneNex.One.OneFilter.LevelsFeature.UI.Windows;
 using AlneNex.One.UIBehaviours.Extensions;
+using Markers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -60,15 +63,15 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
             // MParentControl is static, so this assignment changes the panel for every row.
             MParentControl = stackPanel;
             GeneralInit();
-            UpperConditionInformation.LvFilterComboIsEnabled = 0;
-            FilterCriterion.LevelFilter.Condition = (LevelValueFilter)UpperConditionInformation.LvFilterComboIsEnabled;
-            LowerConditionInformation.LvFilterComboIsEnabled = 1;
-            FilterCriterion.RefPlaneFilter.Condition = (LevelValueFilter)LowerConditionInformation.LvFilterComboIsEnabled;
+            UpperConditionInformation.LevelCondition = 0;
+            FilterCriterion.Filter1.Condition = (LevelValueFilter)UpperConditionInformation.LevelCondition;
+            LowerConditionInformation.LevelCondition = 1;
+            FilterCriterion.Filter2.Condition = (LevelValueFilter)LowerConditionInformation.LevelCondition;
 
             LevelRpName = items;
 
-            UpperConditionInformation.TitleComboIsEnabled = 0;
-            LowerConditionInformation.TitleComboIsEnabled = 1;
+            UpperConditionInformation.SelectedTitle = 0;
+            LowerConditionInformation.SelectedTitle = 1;
         }
 
         /// <summary>
@@ -84,8 +87,8 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
             GeneralInit();
 
             LevelRpName = new List<string>(items);
-            FillUIData(UpperConditionInformation, filterCriterion.LevelFilter);
-            FillUIData(LowerConditionInformation, filterCriterion.RefPlaneFilter);
+            FillUIData(UpperConditionInformation, filterCriterion.Filter1);
+            FillUIData(LowerConditionInformation, filterCriterion.Filter2);
         }
 
         /// <summary>
@@ -181,21 +184,21 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
         {
             get
             {
-                return new Command(RemoveOperation);
+                return new CommandBase(RemoveOperation);
             }
         }
         public CommandBase ChangeInLevelCondition
         {
             get
             {
-                return new Command(LevelSelectedItemChanged);
+                return new CommandBase(LevelSelectedItemChanged);
             }
         }
         public CommandBase ChangeInRpCondition
         {
             get
             {
-                return new Command(ReferencePlaneSelectedItemChanged);
+                return new CommandBase(ReferencePlaneSelectedItemChanged);
             }
         }
 
@@ -209,10 +212,10 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
         {
             GetLevelsFromRevitDoumnet();
             GetReferencePlanesFromRevitDocument();
-            UpperConditionInformation.UpperComboDataSource = LevelFilterItemsView;
-            LowerConditionInformation.UpperComboDataSource = LevelFilterItemsView;
-            UpperConditionInformation.LowerComboDataSource = RefPlaneFilterItemsView;
-            LowerConditionInformation.LowerComboDataSource = RefPlaneFilterItemsView;
+            UpperConditionInformation.LevelInformation = LevelFilterItemsView;
+            LowerConditionInformation.LevelInformation = LevelFilterItemsView;
+            UpperConditionInformation.RpInformation = RefPlaneFilterItemsView;
+            LowerConditionInformation.RpInformation = RefPlaneFilterItemsView;
         }
 
         /// <summary>
@@ -222,9 +225,9 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
         /// </summary>
         private void FillUIData(ConditionInformation conditionInformation, Filter conditionFilter)
         {
-            conditionInformation.TitleComboIsEnabled = conditionFilter.SelectionTye;
-            conditionInformation.LvFilterComboIsEnabled = (int)conditionFilter.Condition;
-            conditionInformation.TitleSelectedItem = conditionInformation.UpperComboDataSource.Find(e => e.Id == conditionFilter.SelectedElementId);
+            conditionInformation.SelectedTitle = conditionFilter.SelectionTye;
+            conditionInformation.LevelCondition = (int)conditionFilter.Condition;
+            conditionInformation.SelectedInformation = conditionInformation.LevelInformation.Find(e => e.Id == conditionFilter.SelectedElementId);
         }
 
 
@@ -269,11 +272,11 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
         /// </summary>
         private void LevelSelectedItemChanged()
         {
-            SelectionItemChanged(FilterCriterion.LevelFilter, UpperConditionInformation);
+            SelectionItemChanged(FilterCriterion.Filter1, UpperConditionInformation);
         }
         private void ReferencePlaneSelectedItemChanged()
         {
-            SelectionItemChanged(FilterCriterion.RefPlaneFilter, LowerConditionInformation);
+            SelectionItemChanged(FilterCriterion.Filter2, LowerConditionInformation);
         }
 
         /// <summary>
@@ -284,8 +287,8 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
         public void SelectPlaneT1(Window window)
         {
             GetReferencePlanesFromRevitDocument();
-            UpperConditionInformation.LowerComboDataSource = RefPlaneFilterItemsView;
-            UpperConditionInformation.InUpperConditionItemTemplateWithImage = UpperConditionInformation.LowerComboDataSource;
+            UpperConditionInformation.RpInformation = RefPlaneFilterItemsView;
+            UpperConditionInformation.Information = UpperConditionInformation.RpInformation;
             
             GettingReferencePlane(window, true);
         }
@@ -293,8 +296,8 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
         public void SelectPlaneT2(Window window)
         {
             GetReferencePlanesFromRevitDocument();
-            LowerConditionInformation.LowerComboDataSource = RefPlaneFilterItemsView;
-            LowerConditionInformation.InUpperConditionItemTemplateWithImage = LowerConditionInformation.LowerComboDataSource;
+            LowerConditionInformation.RpInformation = RefPlaneFilterItemsView;
+            LowerConditionInformation.Information = LowerConditionInformation.RpInformation;
             GettingReferencePlane(window, false);
         }
 
@@ -314,19 +317,19 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
 
             if (null == elementDef)
             {
-                window.ReportMessage("Please select a reference plane that is located on the floor level which was assigned.", MessageBoxButtons.Ok);
+                ShowMessage.Show("Please select a reference plane that is located on the floor level which was assigned.", window, MessageBoxButtons.OK);
                 return;
             }
 
             if (isT1)
             {
-                UpperConditionInformation.TitleSelectedItem = elementDef;
-                NotifyUpperTitleSelected();
+                UpperConditionInformation.SelectedInformation = elementDef;
+                SelectionInTitle1();
             }
             else
             {
-                LowerConditionInformation.TitleSelectedItem = elementDef;
-                NotifyLowerTitleSelected();
+                LowerConditionInformation.SelectedInformation = elementDef;
+                SelectionInTitle2();
             }
 
 
@@ -334,7 +337,7 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
 
         /// <summary>
         /// Minimizes the window so the user can pick in the Revit view. PickObject throws when the
-        /// pick is cancelled or fails; the exception is reported through ErrorMessagingService and
+        /// pick is cancelled or fails; the exception is written to the trace log and
         /// ElementRefPlane keeps its previous value. The restore comes after the catch, so the
         /// window returns in both cases.
         /// </summary>
@@ -344,12 +347,12 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
             try
             {
 
-                UIDocument uiDocument = CommandApplication.Current.GetUIDocument();
+                UIDocument uiDocument = RevitService.CurrentUIApplication.ActiveUIDocument;
                 ElementRefPlane = uiDocument.Document.GetElement(uiDocument.Selection.PickObject(ObjectType.Element, new ReferencePlaneSelectionFilter()));
             }
             catch (Exception ex)
             {
-                ErrorMessagingService.ReportInternalErrorPlus(CryptoGraphy.AlneNex, ex);
+                Support.Trace.LogError(ex);
             }
             window.WindowState = WindowState.Normal;
         }
@@ -368,7 +371,7 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
             }
             catch (Exception ex)
             {
-                ErrorMessagingService.ReportInternalErrorPlus(CryptoGraphy.AlneNex, ex);
+                Support.Trace.LogError(ex);
             }
 
         }
@@ -380,7 +383,7 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
         private void GetLevelsFromRevitDoumnet()
         {
             //Collect All Levels From Revit Document
-            new FilteredElementCollector(CommandApplication.Current.GetUIDocument().Document)
+            new FilteredElementCollector(RevitService.CurrentUIApplication.ActiveUIDocument.Document)
                .OfCategory(BuiltInCategory.OST_Levels).ToElements().Cast<Level>().ToList().ForEach(PopulateLevelsListFromRevit);
         }
         /// <summary>
@@ -391,7 +394,7 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
         private void GetReferencePlanesFromRevitDocument()
         {
             //Collect All Reference Plane From Revit Document
-            new FilteredElementCollector(CommandApplication.Current.GetUIDocument().Document)
+            new FilteredElementCollector(RevitService.CurrentUIApplication.ActiveUIDocument.Document)
                .OfClass(typeof(ReferencePlane)).ToElements().Cast<ReferencePlane>().ToList().ForEach(PopualteRPListFromRevit);
         }
 
@@ -412,13 +415,13 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
         /// </summary>
         private void TextChanged(ConditionInformation conditionInformation)
         {
-            if (conditionInformation.TitleComboIsEnabled == 0)
+            if (conditionInformation.SelectedTitle == 0)
             {
-                conditionInformation.InUpperConditionItemTemplateWithImage = GetTextChangedContent(conditionInformation, LevelFilterItemsView);
+                conditionInformation.Information = GetTextChangedContent(conditionInformation, LevelFilterItemsView);
             }
             else
             {
-                conditionInformation.InUpperConditionItemTemplateWithImage = GetTextChangedContent(conditionInformation, RefPlaneFilterItemsView);
+                conditionInformation.Information = GetTextChangedContent(conditionInformation, RefPlaneFilterItemsView);
             }
         }
         /// <summary>
@@ -430,16 +433,16 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
         private List<ElementInformation> GetTextChangedContent(ConditionInformation ci, List<ElementInformation> elementInformations)
         {
             List<ElementInformation> currentElements;
-            if (string.IsNullOrEmpty(ci.TextChangeInTitle))
+            if (string.IsNullOrEmpty(ci.FilterText))
             {
                 currentElements = new List<ElementInformation>(elementInformations);
-                ci.IsExpanderOpen = false;
+                ci.IsDropDownVisible = false;
             }
             else
             {
-                var textChangedContent = elementInformations.Where(x => x.Name.StartsWith(ci.TextChangeInTitle, StringComparison.CurrentCultureIgnoreCase)).ToList();
+                var textChangedContent = elementInformations.Where(x => x.Name.StartsWith(ci.FilterText, StringComparison.CurrentCultureIgnoreCase)).ToList();
                 currentElements = new List<ElementInformation>(textChangedContent);
-                ci.IsExpanderOpen = textChangedContent.Any();
+                ci.IsDropDownVisible = textChangedContent.Any();
             }
 
             return currentElements;
@@ -448,12 +451,12 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
         [BindableMethod("SelectionInTitle1")]
         public void SelectionInTitle1()
         {
-            this.SelectionInTitle(FilterCriterion.LevelFilter, UpperConditionInformation);
+            this.SelectionInTitle(FilterCriterion.Filter1, UpperConditionInformation);
         }
         [BindableMethod("SelectionInTitle2")]
         public void SelectionInTitle2()
         {
-            this.SelectionInTitle(FilterCriterion.RefPlaneFilter, LowerConditionInformation);
+            this.SelectionInTitle(FilterCriterion.Filter2, LowerConditionInformation);
         }
 
         /// <summary>
@@ -462,7 +465,7 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
         /// </summary>
         private void SelectionItemChanged(Filter filter, ConditionInformation conditionInfomation)
         {
-            filter.Condition = (LevelValueFilter)conditionInfomation.LvFilterComboIsEnabled;
+            filter.Condition = (LevelValueFilter)conditionInfomation.LevelCondition;
 
         }
 
@@ -472,20 +475,20 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
         private void SelectionInTitle(Filter filter, ConditionInformation conditionInformation)
         {
             // With no selected item, nothing changes.
-            if (conditionInformation.SelectionItem == null)
+            if (conditionInformation.SelectedInformation == null)
             {
                 return;
             }
             //changing text Of TextBoxes
-            conditionInformation.TextChangeInTitle = conditionInformation.SelectionItem.Name;
+            conditionInformation.FilterText = conditionInformation.SelectedInformation.Name;
             //set Expander from Open to Close >>>Related to ListView Inside The Expander
-            conditionInformation.IsExpanderOpen = false;
+            conditionInformation.IsDropDownVisible = false;
             // The element id comes from the item's UniqueId through UniqueId.GetIdFromString. The
             // title and condition indices are copied too, so the filter matches all three combos
             // at the moment of choice.
-            filter.SelectedElementId = UniqueId.GetIdFromString(conditionInformation.SelectionItem.UniqueId).Value;
-            filter.SelectionTye = conditionInformation.TitleComboIsEnabled;
-            filter.Condition = (LevelValueFilter)conditionInformation.LvFilterComboIsEnabled;
+            filter.SelectedElementId = UniqueId.GetIdFromString(conditionInformation.SelectedInformation.UniqueId).Value;
+            filter.SelectionTye = conditionInformation.SelectedTitle;
+            filter.Condition = (LevelValueFilter)conditionInformation.LevelCondition;
         }
         /// <summary>
         /// Predicate for Find: true when the item's UniqueId maps to the picked plane's id. When no
@@ -526,7 +529,7 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
             // Planes whose normal has a Z component of zero, within DoubleUtils.AlmostEqual, are
             // vertical and are skipped. A plane with normal (0, 0, 1) is horizontal and listed;
             // one with normal (1, 0, 0) is not.
-            if (DoubleUtils.AlmostEqual(refPlane.Normal.Z, 0))
+            if (refPlane.Normal.Z.IsAlmostEqual(0))
             {
                 return;
             }

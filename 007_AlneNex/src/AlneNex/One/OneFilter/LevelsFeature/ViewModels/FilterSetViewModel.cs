@@ -41,7 +41,7 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
 			FilterSetUIs = filterSet;
 			SelectedCustomItems = items;
 			MParentControl = stackPanel;
-			this.IsEnableRemove = FilterSetUIs.IsRemovable;
+			this.IsEnableRemove = FilterSetUIs.IsRemoveEnable;
 			this.FilterScheme = new FilterScheme();
 			// SelectedCondition is still 0 here, so a new scheme starts with the LogicalConditions
 			// value cast from 0.
@@ -53,28 +53,28 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
 		{
 			get
 			{
-				return new CommandBase(AddFilterSet, param: null);
+				return new CommandBase(AddFilterSet);
 			}
 		}
 		public CommandBase Remove
 		{
 			get
 			{
-				return new CommandBase(RemoveOperation, param: null);
+				return new CommandBase(RemoveOperation);
 			}
 		}
 		public CommandBase Rule
 		{
 			get
 			{
-				return new CommandBase(AddRule, param: null);
+				return new CommandBase(AddRule);
 			}
 		}
 		public CommandBase SelectionChangeInLogicalCondition
 		{
 			get
 			{
-				return new CommandBase(ChangeLogicalCondition, param: null);
+				return new CommandBase(ChangeLogicalCondition);
 			}
 		}
 		private void ChangeLogicalCondition()
@@ -125,9 +125,9 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
 			List<FilterSetViewModel> mAll = UIControlExpand.Select(filterSet => (FilterSetViewModel)filterSet.DataContext).ToList();
 			foreach (var m in mAll)
 			{
-				// Emptied before each group's conditions are recreated from its ParameterValues.
+				// Emptied before each group's conditions are recreated from its FilterCriteria.
 				AllConditionSetViewModel.Clear();
-				ConditionSetViewModel.CreateConditionSetUIs(items, m.FilterSetUIs.ConditionPanel, m.FilterScheme.ParameterValues);
+				ConditionSetViewModel.CreateConditionSetUIs(items, m.FilterSetUIs.ConditionPanel, m.FilterScheme.FilterCriteria);
 			}
 		}
 		private static void ApplyScheme(FilterScheme Scheme, FilterSetUI FilterSetUI, bool IsEnableRemove = true)
@@ -138,7 +138,7 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
 			if (mFilterSetViewModel != null)
 			{
 				mFilterSetViewModel.SelectedCondition = (int)Scheme.LogicalCondition;
-				mFilterSetViewModel.FilterScheme.ParameterValues = Scheme.ParameterValues;
+				mFilterSetViewModel.FilterScheme.FilterCriteria = Scheme.FilterCriteria;
 				mFilterSetViewModel.IsEnableRemove= IsEnableRemove;
 			}
 		}
@@ -167,13 +167,13 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
 			}
 			catch (Exception ex)
 			{
-				Holder1654.LogError(SharedInstanceHolder089.GetInstance(), ex);
+				Trace.LogError(ex);
 			}
 		}
 		private void AddRule()
 		{
 			ConditionSetUI conditionSetUI = ConditionSetViewModel.CreateConditionSetUI(SelectedCustomItems, this.FilterSetUIs.ConditionPanel);
-			AllConditionSetViewModel.Add(conditionSetUI.ViewModel);
+			AllConditionSetViewModel.Add(conditionSetUI.ConditionSetViewModels);
 		}
 
 		internal static List<FilterScheme> CollectSchemes()
@@ -184,14 +184,14 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
 			foreach (FilterSetUI mFilterSetUI in MParentControl.Children)
 			{
 				var scheme = new FilterScheme();
-				scheme.LogicalCondition = mFilterSetUI.ViewModel.FilterScheme.LogicalCondition;
+				scheme.LogicalCondition = mFilterSetUI.FilterSetViewModels.FilterScheme.LogicalCondition;
 				foreach (ConditionSetUI ConditionSetUI in mFilterSetUI.ConditionPanel.Children)
 				{
-					scheme.ParameterValues.Add(ConditionSetUI.ViewModel.ConditionScheme);
+					scheme.FilterCriteria.Add(ConditionSetUI.ConditionSetViewModels.FilterCriterion);
 				}
 				// Groups with no conditions are left out, so there can be fewer schemes than
 				// groups.
-				if (scheme.ParameterValues.Count!=0)
+				if (scheme.FilterCriteria.Count!=0)
 				{
 					schemes.Add(scheme);
 				}

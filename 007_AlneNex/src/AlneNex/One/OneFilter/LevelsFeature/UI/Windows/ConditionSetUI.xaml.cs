@@ -34,6 +34,11 @@ public partial class ConditionSetUI : UserControl
         }
     }
 
+    /// <summary>
+    /// The rows that expand and collapse together: every row's view model.
+    /// </summary>
+    internal static List<ConditionSetViewModel> MCollapseExpand() => AllConditionSetViewModel;
+
     public ConditionSetUI(List<string> items, StackPanel stackPanel)
     {
         InitializeComponent();
@@ -57,7 +62,7 @@ public partial class ConditionSetUI : UserControl
     {
         // Runs on Loaded, once the control is placed, so the window looked up from it is the one
         // hosting the row.
-        ThemeUtil.SetThemeAccordingToCurrentApplicationTheme(SwatchHelper_Addin.GetWindow(this));
+        ThemeUtil.SetThemeAccordingToCurrentApplicationTheme(Window.GetWindow(this));
         ViewUtil.HandleSizeOfUIElements(this);
     }
 }

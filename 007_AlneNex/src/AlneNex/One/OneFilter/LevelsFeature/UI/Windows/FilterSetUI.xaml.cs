@@ -64,7 +64,7 @@ public partial class FilterSetUI : UserControl
 
     private void UserControl_Loaded(object sender, RoutedEventArgs e)
     {
-        ThemeUtil.SetThemeAccordingToCurrentApplicationTheme(SwatchHelper_Addin.GetWindow(this));
+        ThemeUtil.SetThemeAccordingToCurrentApplicationTheme(Window.GetWindow(this));
         ViewUtil.HandleSizeOfUIElements(this);
     }
 }
