@@ -2,11 +2,12 @@
  * Wraps a WPF ProgressBar and a percentage TextBlock behind its own Text, Minimum, Maximum and
  * Value dependency properties. Each property-changed callback copies the new value straight onto
  * the matching inner control, so bindings to this control drive the visible bar. The percentage
- * text starts as "0%" both on load and after Reset. On load the control passes its window's view
- * model to Holder1924.InitializeViewModel and passes itself to StaticHolder054.NotifyLoaded.
+ * text starts as "0%" both on load and after Reset. On load the control has its window's view
+ * model bind its commands and logs that it loaded.
  */
 using System.Windows;
 using System.Windows.Controls;
+using AlneNex.One.Commons.ViewModels;
 using Support;
 
 namespace AlneNex.One.OneFilter.ContainsFeature.UI.Controls
@@ -105,8 +106,8 @@ namespace AlneNex.One.OneFilter.ContainsFeature.UI.Controls
             // Window.GetWindow needs the control to sit in a window's visual tree, which holds
             // once Loaded is raised.
             var w = Window.GetWindow(this);
-            Holder1924.InitializeViewModel(SharedInstance131.GetViewModel(w));
-            StaticHolder054.NotifyLoaded(this);
+            _ = (w?.DataContext as ViewModelBase)?.Commands;
+            Log.Instance?.Info($"{nameof(CustomProgressBar)} {Name} loaded");
             infoText.Text = Holder1064.Text + " ";
         }
     }
