@@ -3,6 +3,7 @@
  * for the report grid.
  */
 using AlneNex.One.Commons.Attributes;
+using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Models;
 using System.Windows.Controls;
 
@@ -18,5 +19,9 @@ namespace AlneNex.One.OneFilter.CommonLibrary.Models
             get =>  _warning;
             set => _warning = value;
         }
+
+        public ReportStates State { get => ReportState; set => ReportState = value; }
+
+        public string Message { get => Warning; set => Warning = value; }
     }
 }
