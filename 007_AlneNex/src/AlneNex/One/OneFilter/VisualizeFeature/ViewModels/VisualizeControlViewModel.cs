@@ -183,8 +183,8 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             // For the preferences value of each parameter.
             var defaultPrefers = VisualizeSettings.Current.Preferences;
-            VisualizeSettings.Current.Saturation = defaultPrefers.Saturation;
-            VisualizeSettings.Current.Lightness = defaultPrefers.Lightness;
+            VisualizeSettings.Current.Saturation = defaultPrefers.MinLightness;
+            VisualizeSettings.Current.Lightness = defaultPrefers.MaxLightness;
             VisualizeSettings.Current.ApplyViewFill = _applyViewFill = defaultPrefers.ApplyViewFill;
             VisualizeSettings.Current.Gradient.DefaultColorRamp = _defaultColorRamp = defaultPrefers.DefaultColorRamp;
             ColorRamps = new ObservableCollection<ColorRamp>(defaultPrefers.ColorRamps);
@@ -782,7 +782,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             // Within a tolerance of 1e-05 the values count as unchanged. Example: saturation 0.5
             // to 0.6 sets the flag, while 0.5 to 0.500001 does not.
-            if (Math.Abs(VisualizeSettings.Current.Saturation - visualizePreferences.Saturation) <= 1e-05 && Math.Abs(VisualizeSettings.Current.Lightness - visualizePreferences.Lightness) <= 1e-05)
+            if (Math.Abs(VisualizeSettings.Current.Saturation - visualizePreferences.MinLightness) <= 1e-05 && Math.Abs(VisualizeSettings.Current.Lightness - visualizePreferences.MaxLightness) <= 1e-05)
             {
                 _pushOrchPropBackup = false;
             }
@@ -792,8 +792,8 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 _pushOrchPropBackup = true;
             }
 
-            VisualizeSettings.Current.Saturation = visualizePreferences.Saturation;
-            VisualizeSettings.Current.Lightness = visualizePreferences.Lightness;
+            VisualizeSettings.Current.Saturation = visualizePreferences.MinLightness;
+            VisualizeSettings.Current.Lightness = visualizePreferences.MaxLightness;
             VisualizeSettings.Current.ApplyViewFill = _applyViewFill = visualizePreferences.ApplyViewFill;
             VisualizeSettings.Current.Gradient.DefaultColorRamp = visualizePreferences.DefaultColorRamp;
             // The whole preferences object is stored too, so the next tab instance starts from it.
