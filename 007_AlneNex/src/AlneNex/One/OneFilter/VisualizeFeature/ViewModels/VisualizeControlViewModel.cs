@@ -607,7 +607,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 // chosen legend is looked up in Update mode.
                 var legendViews = new FilteredElementCollector(_document).OfClass(typeof(View)).Cast<View>().Where(view => view.ViewType == ViewType.Legend);
                 var legendNames = legendViews.Select(view => (string)typeof(View).GetProperty(sortProperty).GetValue(view)).ToList();
-                var createLegendDialog = new CreateLegendWindow(legendNames, true, TrackerContext.Current);
+                var createLegendDialog = new CreateLegendWindow(legendNames, true, Log.Instance);
 
                 createLegendDialog.Owner = Owner;
 
@@ -655,7 +655,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
                         // Drawing inputs are read from the used range of the "Legend" sheet; the
                         // workbook is closed and the engine disposed before any drawing starts.
-                        outputData = FeatureFlags.ReadDrawingInputs(workbook.Worksheets[LegendWorksheetName].UsedRange, excelImportOptions, TrackerContext.Current);
+                        outputData = FeatureFlags.ReadDrawingInputs(workbook.Worksheets[LegendWorksheetName].UsedRange, excelImportOptions, Log.Instance);
                         workbook?.Close();
                     }
 
@@ -695,7 +695,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
                         // The cell size is truncated to an int for the progress window, which
                         // draws the inputs into the target legend.
-                        var legendProgressWindow = new CreateLegendProgressWindow(_uidocument, createLegendDialog.CreationMode, viewToUpdate, (int)excelImportOptions.CellSize, "OneFilter", selection, TrackerContext.Current);
+                        var legendProgressWindow = new CreateLegendProgressWindow(_uidocument, createLegendDialog.CreationMode, viewToUpdate, (int)excelImportOptions.CellSize, "OneFilter", selection, Log.Instance);
 
                         legendProgressWindow.SetLegend(outputData);
                         legendProgressWindow.LegendName = createLegendDialog.LegendName;
@@ -982,7 +982,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // external event with this window as owner.
             var elements = Collections.Where(c => c.IsSelected && c.IsVisible).SelectMany(e => e.ContainedElements).ToList();
 
-            EventsHelper.SectionBoxInitializeExternalEvent("OneFilter", _uidocument, SectionBoxPluginOpened.FromPlugin, TrackerContext.Current, elements, wnd);
+            EventsHelper.SectionBoxInitializeExternalEvent("OneFilter", _uidocument, SectionBoxPluginOpened.FromPlugin, Log.Instance, elements, wnd);
         }
 
         /// <summary>
@@ -2085,7 +2085,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         {
             // Tracking wraps the profile application; the activation handler is detached so the
             // view and selection changes made here do not trigger a refresh.
-            TrackerContext.Current.TrackStart();
+            AlneNex.One.Utility.Tracker.ModuleTracker.PushMethodStart("OneFilter");
             Owner.Activated -= OnOwnerActivated;
 
             var templateInfo = profileInfo as VisualizeTemplateInfo;
@@ -2288,7 +2288,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // view switch as a change.
             viewId = _uidocument.ActiveGraphicalView.Id.GetIdValue();
             Owner.Activated += OnOwnerActivated;
-            TrackerContext.Current.TrackEnd();
+            AlneNex.One.Utility.Tracker.ModuleTracker.PushMethodEnd("OneFilter");
         }
 
         private string GetElementsOptionName(int elementsOption)
