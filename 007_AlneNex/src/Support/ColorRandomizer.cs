@@ -141,6 +141,11 @@ namespace Support
             HslColors = tempHslColors;
         }
 
+        /// <summary>
+        /// Colours the items with the gradient's default ramp of the current settings (used when no ramp is chosen).
+        /// </summary>
+        public void ApplyDefaultGradient(IEnumerable<IColorable> items) => ApplyColorRamp(VisualizeSettings.Current.Gradient.DefaultColorRamp, items);
+
         public void ApplyColorRamp(ColorRamp colorRamp, IEnumerable<IColorable> items)
         {
             Dictionary<object, List<IColorable>> groupedDictionary = items.OrderBy(x => x.SortingValue, new NameComparer(true)).ThenBy(x => x.CategoryName).GroupBy(x => x.SortingValue).ToDictionary(x => x.Key, x => x.ToList());
