@@ -2151,7 +2151,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                         }
                         else
                         {
-                            ProfileReports.Current.Reports.Add(new OFReport { State = ReportStates.Warning, Message = string.Format(Resources.ProfileViewNotFound, templateInfo.ViewName) });
+                            ReportViewModel.Instance.Reports.Add(new OFReport { State = ReportStates.Warning, Message = string.Format(Resources.ProfileViewNotFound, templateInfo.ViewName) });
                         }
                     }
                     else if (elementsOption == 3)
@@ -2186,7 +2186,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                             if (!Categories.Cast<CategoryViewModel>().Any(c => c.CategoryId == categoryId))
                             {
                                 // The category id is cast to BuiltInCategory for the message text.
-                                ProfileReports.Current.Reports.Add(new OFReport { State = ReportStates.Warning, Message = string.Format(Resources.ProfileCategoryNotFound, (BuiltInCategory)categoryId) });
+                                ReportViewModel.Instance.Reports.Add(new OFReport { State = ReportStates.Warning, Message = string.Format(Resources.ProfileCategoryNotFound, (BuiltInCategory)categoryId) });
                                 missingCategoryIds.Add(categoryId);
                             }
                         }
@@ -2209,7 +2209,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     {
                         // The warning reads Colors[0], so a profile with a parameter name
                         // needs at least one group colour here.
-                        ProfileReports.Current.Reports.Add(new OFReport { State = ReportStates.Warning, Message = string.Format(Resources.ProfileParameterNotFound, templateInfo.SelectedParameter, templateInfo.Colors[0].ParameterType) });
+                        ReportViewModel.Instance.Reports.Add(new OFReport { State = ReportStates.Warning, Message = string.Format(Resources.ProfileParameterNotFound, templateInfo.SelectedParameter, templateInfo.Colors[0].ParameterType) });
                     }
                 }
                 else if (hasElements)
@@ -2244,14 +2244,14 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                         }
                         else
                         {
-                            ProfileReports.Current.Reports.Add(new OFReport { State = ReportStates.Warning, Message = string.Format(Resources.ProfileGroupNotFound, $"{groupColor.CategoryName} {groupColor.FamilyName} {groupColor.TypeName} {groupColor.ParameterValue}") });
+                            ReportViewModel.Instance.Reports.Add(new OFReport { State = ReportStates.Warning, Message = string.Format(Resources.ProfileGroupNotFound, $"{groupColor.CategoryName} {groupColor.FamilyName} {groupColor.TypeName} {groupColor.ParameterValue}") });
                         }
                     }
                 }
 
                 // Reports gathered during the whole call (missing elements, view, categories,
                 // parameter or groups) are shown together and cleared when the window closes.
-                var reports = ProfileReports.Current.Reports;
+                var reports = ReportViewModel.Instance.Reports;
 
                 if (reports != null && reports.Count > 0)
                 {
@@ -2267,10 +2267,10 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                         title = title + Resources.ProfileReportTitleSuffix;
                     }
 
-                    var reportsDialog = new ProfileReportsWindow(ProfileReports.Current, title);
+                    var reportsDialog = new ProfileReportsWindow(ReportViewModel.Instance, title);
                     reportsDialog.Owner = Owner;
                     reportsDialog.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-                    reportsDialog.Closed += (sender, args) => ProfileReports.Current.Reports.Clear();
+                    reportsDialog.Closed += (sender, args) => ReportViewModel.Instance.Reports.Clear();
 
                     _ = reportsDialog.ShowDialog();
                 }
@@ -2332,7 +2332,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 }
                 else
                 {
-                    ProfileReports.Current.Reports.Add(new OFReport { State = ReportStates.Warning, Message = string.Format(Resources.ProfileElementNotFound, elementId) });
+                    ReportViewModel.Instance.Reports.Add(new OFReport { State = ReportStates.Warning, Message = string.Format(Resources.ProfileElementNotFound, elementId) });
                 }
             }
 
