@@ -1,39 +1,55 @@
 using System.Collections.Generic;
 using System.Linq;
+using AlneNex.One.OneFilter;
 using AlneNex.One.OneFilter.Enums;
 using AlneNex.One.OneFilter.Models;
+using AlneNex.One.Tests.Start;
 using Autodesk.Revit.DB;
 using Xunit;
 
 namespace AlneNex.One.Tests.OneFilter;
 
-// The Filter tab: a category's type rows, kept or dropped by a parameter rule, give their elements
-// over the whole model, the active view or the current selection.
+// The Filter tab: the document's category rows, a checked category's element tree (category, type,
+// element), its elements kept or dropped by a parameter rule over the whole model, the active view
+// or the current selection.
+[Collection(RevitSession.Name)]
 public class FilterRuleTests
 {
-    private static CustomItem Row(Element type, bool inView, bool selected, string width)
-    {
-        var row = new CustomItem { TypeElement = type, ActiveFilter = new Filter { IsInActiveView = inView, IsSelectedInView = selected } };
-        row.ParameterInfoCollection["Width"] = new List<ParameterInfo> { new ParameterInfo { Name = "Width", Value = width, FilterType = FilterTypes.NumberFilter } };
-        return row;
-    }
-
     [Fact]
-    public void A_category_filtered_by_a_parameter_rule_gives_its_passing_rows_over_model_view_and_selection()
+    public void A_category_row_of_the_document_filtered_by_a_parameter_rule_gives_its_passing_elements_over_model_view_and_selection()
     {
         var doc = new Document("Project1");
-        var t1 = doc.Add(new WallType { Name = "Generic 300" });
-        var t2 = doc.Add(new WallType { Name = "Generic 250" });
-        var t3 = doc.Add(new WallType { Name = "Generic 100" });
-        var walls = new CustomItem { Name = "Walls", IsCate = true };
-        walls.Children.AddRange(new[] { Row(t1, true, false, "300"), Row(t2, false, true, "250.5"), Row(t3, true, true, "100") });
+        var walls = Category.GetCategory(doc, BuiltInCategory.OST_Walls);
+        var thick = doc.Add(new WallType { Name = "Generic 300", Category = walls });
+        var thin = doc.Add(new WallType { Name = "Generic 100", Category = walls });
+        Element Wall(string name, ElementId type, double width)
+        {
+            var wall = doc.Add(new Element { Name = name, Category = walls, TypeId = type });
+            wall.AddParameter(new Parameter("Width", StorageType.Double, width));
+            return wall;
+        }
+        var w1 = Wall("W1", thick.Id, 300);
+        var w2 = Wall("W2", thick.Id, 250.5);
+        Wall("W3", thin.Id, 100);
+        doc.Add(new Element { Name = "D1", Category = Category.GetCategory(doc, BuiltInCategory.OST_Doors) });
+
+        var rows = Utils.InitMarkShareParameter(doc);
+        var wallRow = rows.Single(r => r.Id == walls.Id.Value);
+        var tree = Utils.CollectElementsIfCategories(doc, new List<CategoryCollection> { wallRow }, null).Single();
         var rule = new ParameterInfo { Name = "Width" };
+        var types = CustomItem.CollectLeafItems(tree, null);
+        foreach (var element in types.SelectMany(t => t.Children))
+        {
+            element.IsEnabled = element.HasParameter(rule) && element.CheckParamValue(rule, ParamValueFilters.IsGreaterThan, "200");
+            element.ActiveFilter = new Filter { IsInActiveView = element.TypeElement.Id != w2.Id, IsSelectedInView = element.TypeElement.Id == w2.Id };
+        }
 
-        walls.Children.ForEach(row => row.IsEnabled = row.HasParameter(rule) && row.CheckParamValue(rule, ParamValueFilters.IsGreaterThan, "200"));
-
-        Assert.Equal(new[] { t1.Id, t2.Id }, walls.GetElementIds(false, false));
-        Assert.Equal(new[] { t1.Id }, walls.GetElementIds(true, false));
-        Assert.Equal(new[] { t2.Id }, walls.GetElementIds(false, true));
-        Assert.False(walls.Children[0].CheckParamValue(rule, ParamValueFilters.IsLessThanOrEqualTo, "299.9"));
+        Assert.Equal(2, rows.Count);
+        Assert.Equal(new[] { "Generic 100", "Generic 300" }, types.Select(t => t.Name).OrderBy(n => n));
+        var thickRow = types.Single(t => t.TypeElement.Id == thick.Id);
+        Assert.Equal(new[] { w1.Id, w2.Id }, thickRow.GetElementIds(false, false));
+        Assert.Equal(new[] { w1.Id }, thickRow.GetElementIds(true, false));
+        Assert.Equal(new[] { w2.Id }, thickRow.GetElementIds(false, true));
+        Assert.Empty(types.Single(t => t.TypeElement.Id == thin.Id).GetElementIds(false, false));
     }
 }

@@ -195,6 +195,11 @@ namespace AlneNex.One.OneFilter.ViewModels
             // Update UI
             UpdateTotalProgress();
         }
+
+        /// <summary>
+        /// Called when the window closes before the collection finished: the collection stops.
+        /// </summary>
+        public void Close(bool isCancelled) => IsCancelled = isCancelled;
     }
 
     /// <summary>

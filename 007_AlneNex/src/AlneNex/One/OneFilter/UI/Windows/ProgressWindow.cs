@@ -118,12 +118,12 @@ namespace AlneNex.One.OneFilter.UI.Windows
                     }
 
 
-                    // Iterates a snapshot, attaching each item whose Id equals a category's
-                    // CategoryID to that category. For example, an item with Id 42 goes under the
-                    // category with CategoryID 42, and items with no match are skipped.
+                    // Iterates a snapshot, attaching each item to the category of its name. For
+                    // example, an item of Walls goes under the Walls row, and items with no match
+                    // are skipped.
                     foreach (CustomItem customEle in oldCustomItems.ToList())
                     {
-                        var categoryItem = oldCategoryCollections.FirstOrDefault(x => x.CategoryID.IntegerValue == customEle.Id.IntegerValue);
+                        var categoryItem = oldCategoryCollections.FirstOrDefault(x => x.Name == customEle.CategoryName);
                         if (categoryItem != null)
                         {
                             Utils.AddChildren(categoryItem, customEle);
@@ -148,7 +148,7 @@ namespace AlneNex.One.OneFilter.UI.Windows
         private void wndProgres_Loaded(object sender, RoutedEventArgs e)
         {
             // Shows the PleaseWait resource followed by a space before any work starts.
-            Utils.SetTextBlock(summaryLabel, string.Format("{0} ", Application.Current.FindResource("PleaseWait")));
+            Utils.SetTextBlock(summaryLabel, string.Format("{0} ", System.Windows.Application.Current.FindResource("PleaseWait")));
         }
     }
 }
