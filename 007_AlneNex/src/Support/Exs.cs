@@ -1,9 +1,11 @@
 /*
  * Process-wide static holders for category and element lists, each kept in a full and a filtered
- * form, plus a parameter-info lookup keyed by a long id. Nothing here fills them. Any code can
+ * form, plus a parameter-info lookup keyed by a long id. Nothing here fills them; Reset empties them. Any code can
  * read or replace each list through its property, so every reader sees whatever was assigned last.
  */
 using System.Collections.Generic;
+using System.Linq;
+using AlneNex.One.OneFilter.Enums;
 using CategoryCollection = AlneNex.One.OneFilter.CategoryCollection;
 using CustomItem = AlneNex.One.OneFilter.Models.CustomItem;
 using ParameterInfo = AlneNex.One.OneFilter.Models.ParameterInfo;
@@ -46,6 +48,35 @@ namespace Support
         {
             get => _filterAllElementCollection;
             set => _filterAllElementCollection = value;
+        }
+
+        /// <summary>
+        /// Forgets the lists and the filter's category rows and trees, so the next window loads
+        /// them from the document again.
+        /// </summary>
+        internal static void Reset()
+        {
+            _allCatCollection = _filterAllCatCollection = null;
+            _allElementCollection = _filterAllElementCollection = null;
+            AlneNex.One.OneFilter.Utils.ListCategoryFilter = null;
+            AlneNex.One.OneFilter.Constant.SelectedTreeForSetting = new List<CategoryCollection>();
+            AlneNex.One.OneFilter.Constant.SelectedTreeForNameView = new List<CustomItem>();
+            AlneNex.One.OneFilter.Constant.OriginalTreeForNameView = new List<CustomItem>();
+        }
+
+        /// <summary>
+        /// The distinct values the parameter has on the given type rows (Type), on their elements
+        /// (Instance) or on both, in order: the value box's suggestions.
+        /// </summary>
+        internal static List<string> GetValues(List<CustomItem> items, ParameterInfo parameter, ParameterFilterTypes kind)
+        {
+            var nodes = kind == ParameterFilterTypes.Instance ? new List<CustomItem>() : items.ToList();
+            if (kind != ParameterFilterTypes.Type)
+            {
+                nodes.AddRange(items.SelectMany(i => i.Children));
+            }
+            return nodes.Where(n => n.ParameterInfoCollection.ContainsKey(parameter.Name)).SelectMany(n => n.ParameterInfoCollection[parameter.Name])
+                .Where(p => p.HasValue && p.Value != null).Select(p => p.Value).Distinct().OrderBy(v => v).ToList();
         }
     }
 

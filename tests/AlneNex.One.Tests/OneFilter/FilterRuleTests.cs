@@ -4,6 +4,7 @@ using AlneNex.One.OneFilter;
 using AlneNex.One.OneFilter.Enums;
 using AlneNex.One.OneFilter.Models;
 using AlneNex.One.Tests.Start;
+using Support;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Xunit;
@@ -60,5 +61,6 @@ public class FilterRuleTests
         Assert.Equal(new[] { w1.Id }, thickRow.GetElementIds(true, false));
         Assert.Equal(new[] { w2.Id }, thickRow.GetElementIds(false, true));
         Assert.Empty(types.Single(t => t.TypeElement.Id == thin.Id).GetElementIds(false, false));
+        Assert.Equal(new[] { "100", "250.5", "300" }, FilterCollectionCache.GetValues(types, rule, ParameterFilterTypes.Instance));
     }
 }
