@@ -81,7 +81,7 @@ public class Command
             }
 
             // The active element ids seed the new selection form.
-            List<ElementId> elementIds = CategoryFilters.GetActiveElementIds(uiDoc);
+            List<ElementId> elementIds = CategoryFilters.GetSelectedElementIds(uiDoc);
             UI_MainWindow.CurrentMainWindow = new UI_MainWindow(uiDoc, elementIds, 0);
             this.ShowForm(UI_MainWindow.CurrentMainWindow);
             WindowHandler.AssignHandleWindowAndFocus(UI_MainWindow.CurrentMainWindow);

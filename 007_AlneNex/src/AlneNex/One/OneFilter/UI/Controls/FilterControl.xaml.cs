@@ -183,7 +183,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			}
 			SelectionInfo.SaveCurrentSelection();
 			// Appends every selection stored in the document to the shared SavedSelections list.
-			foreach (SelectionInfo selection in CategoryFilters.GetSelections(doc))
+			foreach (SelectionInfo selection in SelectionLabels.GetLinkedSelections(doc))
 			{
 				SelectionInfo.SavedSelections.Add(selection);
 			}
@@ -564,9 +564,9 @@ namespace AlneNex.One.OneFilter.UI.Controls
 				ProgressWindow progressWindow = new(uidoc, source, false);
 				progressWindow.Owner = mainWindow;
 				progressWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-				progressWindow.IsChecked = isChecked;
+				progressWindow.SelectAll = isChecked;
 				progressWindow.ShowDialog();
-				result = progressWindow.IsCanceled;
+				result = progressWindow.IsCancelled;
 				if (!result)
 				{
 					// Only categories that have a CustomItem after the dialog get their selection
@@ -872,7 +872,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			}
 			catch (Exception ex)
 			{
-				CategoryFilters.ShowMessage(ex);
+				SelectionLabels.ShowMessage(ex);
 			}
 		}
 
@@ -1199,7 +1199,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			}
 			catch (Exception ex)
 			{
-				CategoryFilters.ShowMessage(ex);
+				SelectionLabels.ShowMessage(ex);
 			}
 		}
 
@@ -1218,7 +1218,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			}
 			catch (Exception ex)
 			{
-				CategoryFilters.ShowMessage(ex);
+				SelectionLabels.ShowMessage(ex);
 			}
 		}
 
