@@ -7,7 +7,6 @@
  */
 using System.Windows;
 using System.Windows.Controls;
-using AlneNex.One.Commons.ViewModels;
 using Support;
 
 namespace AlneNex.One.OneFilter.ContainsFeature.UI.Controls
@@ -106,8 +105,8 @@ namespace AlneNex.One.OneFilter.ContainsFeature.UI.Controls
             // Window.GetWindow needs the control to sit in a window's visual tree, which holds
             // once Loaded is raised.
             var w = Window.GetWindow(this);
-            _ = (w?.DataContext as ViewModelBase)?.Commands;
-            Log.Instance?.Info($"{nameof(CustomProgressBar)} {Name} loaded");
+            w.GetViewModel().InitializeViewModel();
+            this.NotifyLoaded();
             infoText.Text = Holder1064.Text + " ";
         }
     }
