@@ -1,15 +1,15 @@
 /*
- * What the sheet manager's controls do when they load: they read the view model of the window they
- * sit in, have its [BindableMethod] commands bound before their own bindings ask for them, and log
- * that they loaded.
+ * What the sheet manager's and the filter tool's controls do when they load (written from their
+ * Loaded handlers): they read the view model of the window they sit in, have its [BindableMethod]
+ * commands bound before their own bindings ask for them, and log that they loaded.
  */
 using System.Windows;
 using System.Windows.Controls;
-using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Interfaces;
+using AlneNex.One.Commons.ViewModels;
 
-namespace AlneNex.One.SheetGen;
+namespace AlneNex.One;
 
 internal static class ControlLoadedHooks
 {
