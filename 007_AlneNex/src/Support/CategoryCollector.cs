@@ -12,8 +12,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
+using AlneNex.One.Commons.Services;
+using AlneNex.One.OneFilter.CommonLibrary;
 using AlneNex.One.OneFilter.CommonLibrary.UI.Controls;
 using AlneNex.One.OneFilter.CommonLibrary.ViewModels;
+using AlneNex.One.OneFilter.ContainsFeature.Models;
 
 namespace Support
 {
@@ -84,15 +87,15 @@ namespace Support
 
 		private readonly Document document;
 		/// <summary>
-		/// Stores the document and starts both element caches empty, then runs `akpr` last, after
-		/// the maps are fresh.
+		/// Stores the document and starts both element caches empty, then runs `Initialize` last,
+		/// after the maps are fresh.
 		/// </summary>
 		public CategoryCollector(Document doc)
 		{
 			document = doc;
 			elementsByCategory = new Dictionary<BuiltInCategory, IList<Element>>();
 			activeViewElementsByCategory = new Dictionary<BuiltInCategory, IList<Element>>();
-			akpr();
+			Initialize();
 		}
 
 		/// <summary>
@@ -135,6 +138,32 @@ namespace Support
 			}
 		}
 
+		/// <summary>
+		/// Categories the flattening step finds that are no model categories.
+		/// </summary>
+		public List<Category> UnsupportedCategories { get; } = new List<Category>();
+
+		/// <summary>
+		/// Fills the fresh whole-document cache with the elements of each container type (written
+		/// from its callers: the constructor, after the maps are made, and the Contains tab before
+		/// it reads the containers).
+		/// </summary>
+		public void Initialize()
+		{
+			foreach (ICategoryViewModel container in containersCategories)
+			{
+				GetElementsOfCategory((BuiltInCategory)container.CategoryId);
+			}
+		}
+
+		/// <summary>
+		/// The Contains tab's window closes: the shared caches are emptied.
+		/// </summary>
+		public void Dispose()
+		{
+			Reset();
+		}
+
 		public Dictionary<long, List<ICategoryViewModel>> SubCategories
 		{
 			get
@@ -150,10 +179,10 @@ namespace Support
 		/// </summary>
 		private static List<string> CreateBoardWords(params string[] words)
 		{
-			List<string> boardWords = StringListFactory.cuuv();
+			List<string> boardWords = new List<string>();
 			foreach (string word in words)
 			{
-				StringCollector.bhaq(boardWords, word);
+				boardWords.Add(word);
 			}
 			return boardWords;
 		}
@@ -164,9 +193,9 @@ namespace Support
 		/// </summary>
 		private static CategoryViewModel CreateCategory(long categoryId, params string[] words)
 		{
-			CategoryViewModel category = CategoryViewModelFactory.chfk();
-			CategoryIdAssigner.cgsi(category, categoryId);
-			CategoryRuleBinder.cepc(category, CreateBoardWords(words));
+			CategoryViewModel category = new CategoryViewModel();
+			category.CategoryId = categoryId;
+			category.CategoryType = CreateBoardWords(words);
 			return category;
 		}
 
@@ -180,109 +209,109 @@ namespace Support
 			// -1 marks "no view cached", so the first view-based query always rebuilds.
 			activeViewIdForCategories = -1L;
 			activeViewIdForElements = -1L;
-			List<ICategoryViewModel> list = InstanceHolder2566.cscj();
-			CategoryListAppender.cgit(list, CreateCategory(-2008013L, "3"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000267L, "7"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008126L, "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008150L, "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008130L, "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001000L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000038L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000100L, "1", "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008081L, "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008128L, "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008149L, "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008132L, "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000170L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000340L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000171L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008083L, "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000023L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008016L, "3"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008010L, "3"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008123L, "3"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008124L, "3"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008160L, "3"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008000L, "3"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008015L, "3"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008037L, "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001040L, "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001060L, "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001370L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008085L, "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008020L, "3"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008050L, "5"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000032L, "1", "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000080L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001100L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000151L, "7"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008087L, "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001120L, "1", "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000051L, "7"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001140L, "1", "3", "5"));
-			CategoryListAppender.cgit(list, CreateCategory(-2003400L, "7"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008212L, "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008193L, "3", "5"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008203L, "3", "4", "5"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008232L, "1", "3", "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008231L, "7"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008208L, "5"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008228L, "3"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000095L, "7"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008077L, "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001180L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2006131L, "6"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000269L, "7"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008055L, "5"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008049L, "5"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008122L, "5"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008161L, "5"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008044L, "5"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001360L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001160L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008234L, "1", "3", "5"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000126L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001220L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000180L, "1", "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008079L, "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000996L, "1", "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001350L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008099L, "5"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000120L, "1", "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2009003L, "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001327L, "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001330L, "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2009030L, "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2009017L, "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2009016L, "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001300L, "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001320L, "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2009009L, "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2009000L, "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2009060L, "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001354L, "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001336L, "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2006274L, "2", "6"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008075L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000011L, "1", "2"));
-			CategoryListAppender.cgit(list, CreateCategory(-2000014L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2008039L, "4"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001260L, "1"));
-			CategoryListAppender.cgit(list, CreateCategory(-2006130L, "6"));
-			CategoryListAppender.cgit(list, CreateCategory(-2006138L, "6"));
-			CategoryListAppender.cgit(list, CreateCategory(-2006135L, "6"));
-			CategoryListAppender.cgit(list, CreateCategory(-2006241L, "6"));
-			CategoryListAppender.cgit(list, CreateCategory(-2006133L, "6"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001049L, "7"));
-			CategoryListAppender.cgit(list, CreateCategory(-2006271L, "7"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001055L, "7"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001043L, "7"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001036L, "7"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001046L, "7"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001058L, "7"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001039L, "7"));
-			CategoryListAppender.cgit(list, CreateCategory(-2001052L, "7"));
-			CategoryListAppender.cgit(list, CreateCategory(-2006261L, "6"));
+			List<ICategoryViewModel> list = new List<ICategoryViewModel>();
+			list.Add(CreateCategory(-2008013L, "3"));
+			list.Add(CreateCategory(-2000267L, "7"));
+			list.Add(CreateCategory(-2008126L, "4"));
+			list.Add(CreateCategory(-2008150L, "4"));
+			list.Add(CreateCategory(-2008130L, "4"));
+			list.Add(CreateCategory(-2001000L, "1"));
+			list.Add(CreateCategory(-2000038L, "1"));
+			list.Add(CreateCategory(-2000100L, "1", "2"));
+			list.Add(CreateCategory(-2008081L, "4"));
+			list.Add(CreateCategory(-2008128L, "4"));
+			list.Add(CreateCategory(-2008149L, "4"));
+			list.Add(CreateCategory(-2008132L, "4"));
+			list.Add(CreateCategory(-2000170L, "1"));
+			list.Add(CreateCategory(-2000340L, "1"));
+			list.Add(CreateCategory(-2000171L, "1"));
+			list.Add(CreateCategory(-2008083L, "4"));
+			list.Add(CreateCategory(-2000023L, "1"));
+			list.Add(CreateCategory(-2008016L, "3"));
+			list.Add(CreateCategory(-2008010L, "3"));
+			list.Add(CreateCategory(-2008123L, "3"));
+			list.Add(CreateCategory(-2008124L, "3"));
+			list.Add(CreateCategory(-2008160L, "3"));
+			list.Add(CreateCategory(-2008000L, "3"));
+			list.Add(CreateCategory(-2008015L, "3"));
+			list.Add(CreateCategory(-2008037L, "4"));
+			list.Add(CreateCategory(-2001040L, "4"));
+			list.Add(CreateCategory(-2001060L, "4"));
+			list.Add(CreateCategory(-2001370L, "1"));
+			list.Add(CreateCategory(-2008085L, "4"));
+			list.Add(CreateCategory(-2008020L, "3"));
+			list.Add(CreateCategory(-2008050L, "5"));
+			list.Add(CreateCategory(-2000032L, "1", "2"));
+			list.Add(CreateCategory(-2000080L, "1"));
+			list.Add(CreateCategory(-2001100L, "1"));
+			list.Add(CreateCategory(-2000151L, "7"));
+			list.Add(CreateCategory(-2008087L, "4"));
+			list.Add(CreateCategory(-2001120L, "1", "4"));
+			list.Add(CreateCategory(-2000051L, "7"));
+			list.Add(CreateCategory(-2001140L, "1", "3", "5"));
+			list.Add(CreateCategory(-2003400L, "7"));
+			list.Add(CreateCategory(-2008212L, "4"));
+			list.Add(CreateCategory(-2008193L, "3", "5"));
+			list.Add(CreateCategory(-2008203L, "3", "4", "5"));
+			list.Add(CreateCategory(-2008232L, "1", "3", "4"));
+			list.Add(CreateCategory(-2008231L, "7"));
+			list.Add(CreateCategory(-2008208L, "5"));
+			list.Add(CreateCategory(-2008228L, "3"));
+			list.Add(CreateCategory(-2000095L, "7"));
+			list.Add(CreateCategory(-2008077L, "4"));
+			list.Add(CreateCategory(-2001180L, "1"));
+			list.Add(CreateCategory(-2006131L, "6"));
+			list.Add(CreateCategory(-2000269L, "7"));
+			list.Add(CreateCategory(-2008055L, "5"));
+			list.Add(CreateCategory(-2008049L, "5"));
+			list.Add(CreateCategory(-2008122L, "5"));
+			list.Add(CreateCategory(-2008161L, "5"));
+			list.Add(CreateCategory(-2008044L, "5"));
+			list.Add(CreateCategory(-2001360L, "1"));
+			list.Add(CreateCategory(-2001160L, "1"));
+			list.Add(CreateCategory(-2008234L, "1", "3", "5"));
+			list.Add(CreateCategory(-2000126L, "1"));
+			list.Add(CreateCategory(-2001220L, "1"));
+			list.Add(CreateCategory(-2000180L, "1", "2"));
+			list.Add(CreateCategory(-2008079L, "4"));
+			list.Add(CreateCategory(-2000996L, "1", "2"));
+			list.Add(CreateCategory(-2001350L, "1"));
+			list.Add(CreateCategory(-2008099L, "5"));
+			list.Add(CreateCategory(-2000120L, "1", "2"));
+			list.Add(CreateCategory(-2009003L, "2"));
+			list.Add(CreateCategory(-2001327L, "2"));
+			list.Add(CreateCategory(-2001330L, "2"));
+			list.Add(CreateCategory(-2009030L, "2"));
+			list.Add(CreateCategory(-2009017L, "2"));
+			list.Add(CreateCategory(-2009016L, "2"));
+			list.Add(CreateCategory(-2001300L, "2"));
+			list.Add(CreateCategory(-2001320L, "2"));
+			list.Add(CreateCategory(-2009009L, "2"));
+			list.Add(CreateCategory(-2009000L, "2"));
+			list.Add(CreateCategory(-2009060L, "2"));
+			list.Add(CreateCategory(-2001354L, "2"));
+			list.Add(CreateCategory(-2001336L, "2"));
+			list.Add(CreateCategory(-2006274L, "2", "6"));
+			list.Add(CreateCategory(-2008075L, "1"));
+			list.Add(CreateCategory(-2000011L, "1", "2"));
+			list.Add(CreateCategory(-2000014L, "1"));
+			list.Add(CreateCategory(-2008039L, "4"));
+			list.Add(CreateCategory(-2001260L, "1"));
+			list.Add(CreateCategory(-2006130L, "6"));
+			list.Add(CreateCategory(-2006138L, "6"));
+			list.Add(CreateCategory(-2006135L, "6"));
+			list.Add(CreateCategory(-2006241L, "6"));
+			list.Add(CreateCategory(-2006133L, "6"));
+			list.Add(CreateCategory(-2001049L, "7"));
+			list.Add(CreateCategory(-2006271L, "7"));
+			list.Add(CreateCategory(-2001055L, "7"));
+			list.Add(CreateCategory(-2001043L, "7"));
+			list.Add(CreateCategory(-2001036L, "7"));
+			list.Add(CreateCategory(-2001046L, "7"));
+			list.Add(CreateCategory(-2001058L, "7"));
+			list.Add(CreateCategory(-2001039L, "7"));
+			list.Add(CreateCategory(-2001052L, "7"));
+			list.Add(CreateCategory(-2006261L, "6"));
 			// The table is published only after every entry is added, so no reader can see it half
 			// built.
 			categories = list;
@@ -290,95 +319,95 @@ namespace Support
 			// `CategoryViewModelBuilder.blkz`, then given a metadata value by
 			// `CategoryMetadataWriter.cfmf`; each container draws that value from a different
 			// source.
-			List<ICategoryViewModel> containers = InstanceHolder2566.cscj();
-			CategoryViewModel container = CategoryViewModelBuilder.blkz((BuiltInCategory)(-2003200L), CreateBoardWords("7"));
-			CategoryMetadataWriter.cfmf(container, StaticHolder3232.cogy());
-			CategoryListAppender.cgit(containers, container);
-			container = CategoryViewModelBuilder.blkz((BuiltInCategory)(-2000160L), CreateBoardWords("1"));
-			CategoryMetadataWriter.cfmf(container, CategoryColorSource.bmzh());
-			CategoryListAppender.cgit(containers, container);
+			List<ICategoryViewModel> containers = new List<ICategoryViewModel>();
+			CategoryViewModel container = new CategoryViewModel((BuiltInCategory)(-2003200L), CreateBoardWords("7"));
+			container.Name = StaticHolder3232.cogy();
+			containers.Add(container);
+			container = new CategoryViewModel((BuiltInCategory)(-2000160L), CreateBoardWords("1"));
+			container.Name = CategoryColorSource.bmzh();
+			containers.Add(container);
 			// This id value is also a top-level entry in `categories` and a key in the
 			// sub-category map, so it appears in three tables.
-			container = CategoryViewModelBuilder.blkz((BuiltInCategory)(-2003400L), CreateBoardWords("7"));
-			CategoryMetadataWriter.cfmf(container, InstanceHolder0463.bepn());
-			CategoryListAppender.cgit(containers, container);
-			container = CategoryViewModelBuilder.blkz((BuiltInCategory)(-2003600L), CreateBoardWords("7"));
-			CategoryMetadataWriter.cfmf(container, SharedInstance003.azhz());
-			CategoryListAppender.cgit(containers, container);
+			container = new CategoryViewModel((BuiltInCategory)(-2003400L), CreateBoardWords("7"));
+			container.Name = InstanceHolder0463.bepn();
+			containers.Add(container);
+			container = new CategoryViewModel((BuiltInCategory)(-2003600L), CreateBoardWords("7"));
+			container.Name = SharedInstance003.azhz();
+			containers.Add(container);
 			// This container's category comes from a call rather than a literal, so it is fixed
 			// only when the static constructor runs.
-			BuiltInCategory builtInCategory = SharedInstance217.baah();
-			container = CategoryViewModelBuilder.blkz(builtInCategory, CreateBoardWords("7"));
-			CategoryMetadataWriter.cfmf(container, CategoryTransparencySource.dbug());
-			CategoryListAppender.cgit(containers, container);
-			container = CategoryViewModelBuilder.blkz((BuiltInCategory)(-2006000L), CreateBoardWords("7"));
-			CategoryMetadataWriter.cfmf(container, Holder1834.cddo());
-			CategoryListAppender.cgit(containers, container);
+			BuiltInCategory builtInCategory = ContainerCategories.Zone;
+			container = new CategoryViewModel(builtInCategory, CreateBoardWords("7"));
+			container.Name = CategoryTransparencySource.dbug();
+			containers.Add(container);
+			container = new CategoryViewModel((BuiltInCategory)(-2006000L), CreateBoardWords("7"));
+			container.Name = Holder1834.cddo();
+			containers.Add(container);
 			containersCategories = containers;
 			// Each group is built in a fresh list and stored under its parent id value with
 			// `SubCategoryMapAdder.cgvs`. A new list is taken for every group so groups never
 			// share entries.
-			Dictionary<long, List<ICategoryViewModel>> subCategoryMap = SubCategoryMapFactory.cefh();
-			List<ICategoryViewModel> subCategoryList = InstanceHolder2566.cscj();
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2003415L, "7"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2003412L, "7"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2003414L, "7"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2003417L, "7"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2003413L, "7"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2003411L, "7"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2003416L, "7"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2003403L, "7"));
-			SubCategoryMapAdder.cgvs(subCategoryMap, -2003400L, subCategoryList);
-			subCategoryList = InstanceHolder2566.cscj();
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2001392L, "1", "2"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2000898L, "1", "2"));
-			SubCategoryMapAdder.cgvs(subCategoryMap, -2000032L, subCategoryList);
-			subCategoryList = InstanceHolder2566.cscj();
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2000066L, "7"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2000831L, "7"));
-			SubCategoryMapAdder.cgvs(subCategoryMap, -2000051L, subCategoryList);
-			subCategoryList = InstanceHolder2566.cscj();
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2006265L, "6"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2006263L, "6"));
-			SubCategoryMapAdder.cgvs(subCategoryMap, -2006261L, subCategoryList);
-			subCategoryList = InstanceHolder2566.cscj();
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2000181L, "1", "2"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2000182L, "1", "2"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2000997L, "1", "2"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2003500L, "1", "2"));
-			SubCategoryMapAdder.cgvs(subCategoryMap, -2000011L, subCategoryList);
-			subCategoryList = InstanceHolder2566.cscj();
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2001390L, "1", "2"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2001391L, "1", "2"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2001393L, "1", "2"));
-			SubCategoryMapAdder.cgvs(subCategoryMap, -2000035L, subCategoryList);
-			subCategoryList = InstanceHolder2566.cscj();
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2000995L, "2"));
-			SubCategoryMapAdder.cgvs(subCategoryMap, -2001320L, subCategoryList);
-			subCategoryList = InstanceHolder2566.cscj();
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2000952L, "1"));
-			SubCategoryMapAdder.cgvs(subCategoryMap, -2000126L, subCategoryList);
-			subCategoryList = InstanceHolder2566.cscj();
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2006203L, "6"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2006204L, "6"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2006202L, "6"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2006205L, "6"));
-			SubCategoryMapAdder.cgvs(subCategoryMap, -2006130L, subCategoryList);
-			subCategoryList = InstanceHolder2566.cscj();
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2006245L, "6"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2006246L, "6"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2006248L, "6"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2006134L, "6"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2006137L, "6"));
-			SubCategoryMapAdder.cgvs(subCategoryMap, -2006241L, subCategoryList);
-			subCategoryList = InstanceHolder2566.cscj();
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2006221L, "6"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2006219L, "6"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2006225L, "6"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2006136L, "6"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2006132L, "6"));
-			CategoryListAppender.cgit(subCategoryList, CreateCategory(-2006229L, "6"));
-			SubCategoryMapAdder.cgvs(subCategoryMap, -2006131L, subCategoryList);
+			Dictionary<long, List<ICategoryViewModel>> subCategoryMap = new Dictionary<long, List<ICategoryViewModel>>();
+			List<ICategoryViewModel> subCategoryList = new List<ICategoryViewModel>();
+			subCategoryList.Add(CreateCategory(-2003415L, "7"));
+			subCategoryList.Add(CreateCategory(-2003412L, "7"));
+			subCategoryList.Add(CreateCategory(-2003414L, "7"));
+			subCategoryList.Add(CreateCategory(-2003417L, "7"));
+			subCategoryList.Add(CreateCategory(-2003413L, "7"));
+			subCategoryList.Add(CreateCategory(-2003411L, "7"));
+			subCategoryList.Add(CreateCategory(-2003416L, "7"));
+			subCategoryList.Add(CreateCategory(-2003403L, "7"));
+			subCategoryMap.Add(-2003400L, subCategoryList);
+			subCategoryList = new List<ICategoryViewModel>();
+			subCategoryList.Add(CreateCategory(-2001392L, "1", "2"));
+			subCategoryList.Add(CreateCategory(-2000898L, "1", "2"));
+			subCategoryMap.Add(-2000032L, subCategoryList);
+			subCategoryList = new List<ICategoryViewModel>();
+			subCategoryList.Add(CreateCategory(-2000066L, "7"));
+			subCategoryList.Add(CreateCategory(-2000831L, "7"));
+			subCategoryMap.Add(-2000051L, subCategoryList);
+			subCategoryList = new List<ICategoryViewModel>();
+			subCategoryList.Add(CreateCategory(-2006265L, "6"));
+			subCategoryList.Add(CreateCategory(-2006263L, "6"));
+			subCategoryMap.Add(-2006261L, subCategoryList);
+			subCategoryList = new List<ICategoryViewModel>();
+			subCategoryList.Add(CreateCategory(-2000181L, "1", "2"));
+			subCategoryList.Add(CreateCategory(-2000182L, "1", "2"));
+			subCategoryList.Add(CreateCategory(-2000997L, "1", "2"));
+			subCategoryList.Add(CreateCategory(-2003500L, "1", "2"));
+			subCategoryMap.Add(-2000011L, subCategoryList);
+			subCategoryList = new List<ICategoryViewModel>();
+			subCategoryList.Add(CreateCategory(-2001390L, "1", "2"));
+			subCategoryList.Add(CreateCategory(-2001391L, "1", "2"));
+			subCategoryList.Add(CreateCategory(-2001393L, "1", "2"));
+			subCategoryMap.Add(-2000035L, subCategoryList);
+			subCategoryList = new List<ICategoryViewModel>();
+			subCategoryList.Add(CreateCategory(-2000995L, "2"));
+			subCategoryMap.Add(-2001320L, subCategoryList);
+			subCategoryList = new List<ICategoryViewModel>();
+			subCategoryList.Add(CreateCategory(-2000952L, "1"));
+			subCategoryMap.Add(-2000126L, subCategoryList);
+			subCategoryList = new List<ICategoryViewModel>();
+			subCategoryList.Add(CreateCategory(-2006203L, "6"));
+			subCategoryList.Add(CreateCategory(-2006204L, "6"));
+			subCategoryList.Add(CreateCategory(-2006202L, "6"));
+			subCategoryList.Add(CreateCategory(-2006205L, "6"));
+			subCategoryMap.Add(-2006130L, subCategoryList);
+			subCategoryList = new List<ICategoryViewModel>();
+			subCategoryList.Add(CreateCategory(-2006245L, "6"));
+			subCategoryList.Add(CreateCategory(-2006246L, "6"));
+			subCategoryList.Add(CreateCategory(-2006248L, "6"));
+			subCategoryList.Add(CreateCategory(-2006134L, "6"));
+			subCategoryList.Add(CreateCategory(-2006137L, "6"));
+			subCategoryMap.Add(-2006241L, subCategoryList);
+			subCategoryList = new List<ICategoryViewModel>();
+			subCategoryList.Add(CreateCategory(-2006221L, "6"));
+			subCategoryList.Add(CreateCategory(-2006219L, "6"));
+			subCategoryList.Add(CreateCategory(-2006225L, "6"));
+			subCategoryList.Add(CreateCategory(-2006136L, "6"));
+			subCategoryList.Add(CreateCategory(-2006132L, "6"));
+			subCategoryList.Add(CreateCategory(-2006229L, "6"));
+			subCategoryMap.Add(-2006131L, subCategoryList);
 			subCategories = subCategoryMap;
 		}
 
@@ -390,19 +419,19 @@ namespace Support
 		{
 			if (activeDocCategories != null)
 			{
-				SingletonHolder0813.cacm(activeDocCategories);
+				activeDocCategories.Resest();
 			}
 			if (activeViewCategories != null)
 			{
-				SingletonHolder0813.cacm(activeViewCategories);
+				activeViewCategories.Resest();
 			}
 			if (elementsByCategory != null)
 			{
-				ElementMapClearer.bmoo(elementsByCategory);
+				elementsByCategory.Clear();
 			}
 			if (activeViewElementsByCategory != null)
 			{
-				ElementMapClearer.bmoo(activeViewElementsByCategory);
+				activeViewElementsByCategory.Clear();
 			}
 			activeViewIdForCategories = -1L;
 			activeViewIdForElements = -1L;
@@ -417,27 +446,27 @@ namespace Support
 		{
 			// All three checks must pass: the key is present, its value is not null and it has at
 			// least one element.
-			if (SharedInstance232.babp(elementsByCategory, cat) && Holder2934.cdmu(elementsByCategory, cat) != null && System.Linq.Enumerable.Any(Holder2934.cdmu(elementsByCategory, cat)))
+			if (elementsByCategory.ContainsKey(cat) && elementsByCategory[cat] != null && System.Linq.Enumerable.Any(elementsByCategory[cat]))
 			{
 				// The cached list itself is returned, not a copy, so changes made by the caller
 				// show up in later calls.
-				return Holder2934.cdmu(elementsByCategory, cat);
+				return elementsByCategory[cat];
 			}
 			// `StaticHolder154.byzg` is called on the key before the new list is stored under it,
 			// so a stale or empty entry never sits beside the new one.
-			StaticHolder154.byzg(elementsByCategory, cat);
+			elementsByCategory.Remove(cat);
 			// Builds a whole-document collector from `document` and narrows it to `cat`. The
 			// view-based method differs only in building the collector from the view id.
-			List<Element> list = System.Linq.Enumerable.ToList(InstanceHolder0434.burd(ElementCollectionConverter.byal(ScheduleSilentOption.ctlt(DeltaBeacon.bqro(document), cat))));
+			List<Element> list = new FilteredElementCollector(document).OfCategory(cat).WhereElementIsNotElementType().ToElements().ToList();
 			// Size rule: an element whose value from `ElementSizeProvider.cswd`, passed through
 			// `Holder2353.bwpt`, is 1.0E-4 or less is dropped. With values 0.00005, 0.0001 and
 			// 0.0002, the first two go and 0.0002 stays. The `Any` check skips the removal pass
 			// when nothing qualifies.
-			if (System.Linq.Enumerable.Any(list, (Element a) => Holder2353.bwpt(ElementSizeProvider.cswd(a)) <= 1.0E-4))
+			if (System.Linq.Enumerable.Any(list, (Element a) => (a as SpatialElement)?.Area <= 1.0E-4))
 			{
-				InstanceHolder3963.bfti(list, (Element a) => Holder2353.bwpt(ElementSizeProvider.cswd(a)) <= 1.0E-4);
+				list.RemoveAll((Element a) => (a as SpatialElement)?.Area <= 1.0E-4);
 			}
-			InstanceHolder3444.bvps(elementsByCategory, cat, list);
+			elementsByCategory.Add(cat, list);
 			return list;
 		}
 
@@ -448,7 +477,7 @@ namespace Support
 		/// </summary>
 		public IList<ICategoryViewModel> GetCategoriesOfElements(IEnumerable<Element> elements)
 		{
-			List<ICategoryViewModel> list = InstanceHolder2566.cscj();
+			List<ICategoryViewModel> list = new List<ICategoryViewModel>();
 			// Null or empty input returns a new empty list, never null.
 			if (elements == null || !System.Linq.Enumerable.Any(elements))
 			{
@@ -457,31 +486,31 @@ namespace Support
 			// Elements with no category are skipped. Grouping uses the comparer from
 			// `SharedInstanceHolder174.bska`, so two `Category` objects that it treats as equal
 			// fall into one group even if they are different instances.
-			Dictionary<Category, List<Element>>.Enumerator enumerator = SingletonHolder401.ddpm(System.Linq.Enumerable.ToDictionary(System.Linq.Enumerable.GroupBy(System.Linq.Enumerable.Where(elements, (Element e) => e.Category != null), (Element e) => e.Category, SharedInstanceHolder174.bska()), (IGrouping<Category, Element> w) => w.Key, (IGrouping<Category, Element> l) => System.Linq.Enumerable.ToList(l)));
+			Dictionary<Category, List<Element>>.Enumerator enumerator = (System.Linq.Enumerable.ToDictionary(System.Linq.Enumerable.GroupBy(System.Linq.Enumerable.Where(elements, (Element e) => e.Category != null), (Element e) => e.Category, ElementIdEquality.CategoryComparer), (IGrouping<Category, Element> w) => w.Key, (IGrouping<Category, Element> l) => System.Linq.Enumerable.ToList(l))).GetEnumerator();
 			try
 			{
-				while (SingletonHolder2262.dejg(ref enumerator))
+				while (enumerator.MoveNext())
 				{
-					KeyValuePair<Category, List<Element>> current = ScheduleHeightOption.csye(ref enumerator);
+					KeyValuePair<Category, List<Element>> current = enumerator.Current;
 					// Takes the first top-level entry that has a sub-category with the same id
 					// value that is not custom. If two parents list the same sub-category, the
 					// earlier one in `Categories` wins. This reads each entry's own
 					// `SubCategories`, not the static sub-category map.
-					ICategoryViewModel categoryViewModel = System.Linq.Enumerable.FirstOrDefault(Categories, (ICategoryViewModel c) => c.SubCategories != null && c.SubCategories.Any((ICategoryViewModel sc) => sc.BuiltInCategoryId == current.Key.Id.IntegerValue && !sc.IsCustomCategory));
-					// With no parent found, the shared `StringList.Strings` list is used.
+					ICategoryViewModel categoryViewModel = System.Linq.Enumerable.FirstOrDefault(Categories, (ICategoryViewModel c) => c.SubCategories != null && c.SubCategories.Any((ICategoryViewModel sc) => sc.CategoryId == current.Key.Id.IntegerValue && !sc.IsCustomCategory));
+					// With no parent found, the shared `CategoryElementFlattening.General` list is used.
 					// Otherwise the words come from the parent through
 					// `CategoryViewModelFilterNames.cebl`, so a sub-category listed under a parent
 					// inherits that parent's tagging.
-					List<string> relatedBoardWords = (categoryViewModel == null) ? StringList.Strings : CategoryViewModelFilterNames.cebl(categoryViewModel);
+					List<string> relatedBoardWords = (categoryViewModel == null) ? CategoryElementFlattening.General : categoryViewModel.CategoryType;
 					// A group whose word list is null gets no entry in the result.
 					if (relatedBoardWords != null)
 					{
 						// The new entry is made from the group's category id value, so it stands
 						// for the element's own category rather than its parent.
-						ICategoryViewModel categoryViewModel2 = CategoryViewModelBuilder.blkz((BuiltInCategory)ElementIdValueReader.dbyo(CategoryIdExtractor.bybp(SheetKey.dgiv(ref current))), relatedBoardWords);
-						CategoryMetadataWriter.cfmf(categoryViewModel2, InstanceHolder1892.bdrt(SheetKey.dgiv(ref current)));
-						InstanceHolder186.bcjb(categoryViewModel2, SingletonHolder283.ddfm(ref current));
-						CategoryListAppender.cgit(list, categoryViewModel2);
+						CategoryViewModel categoryViewModel2 = new CategoryViewModel((BuiltInCategory)current.Key.Id.Value, relatedBoardWords);
+						categoryViewModel2.Name = current.Key.Name;
+						categoryViewModel2.ContainElement = current.Value;
+						list.Add(categoryViewModel2);
 					}
 				}
 			}
@@ -502,30 +531,30 @@ namespace Support
 		{
 			// Starts from the document's active view and then tries a second source. If that call
 			// throws, the error is ignored and the first view is kept.
-			View activeView = DocumentActiveViewGetter.btfo(document);
+			View activeView = document.ActiveView;
 			try
 			{
-				activeView = ActiveViewProvider.chwi(SharedInstanceHolder294.bsug(document));
+				activeView = document.GetActiveUIDocument().GetActiveView();
 			}
 			catch (Exception)
 			{
 			}
 			// A hit needs a non-null, non-empty list and the same view id. Switching views makes
 			// every category miss, and the first rebuild stores the new id.
-			if (SharedInstance232.babp(activeViewElementsByCategory, cat) && Holder2934.cdmu(activeViewElementsByCategory, cat) != null && System.Linq.Enumerable.Any(Holder2934.cdmu(activeViewElementsByCategory, cat)) && ElementIdValueReader.dbyo(InstanceHolder0943.betq(activeView)) == activeViewIdForElements)
+			if (activeViewElementsByCategory.ContainsKey(cat) && activeViewElementsByCategory[cat] != null && System.Linq.Enumerable.Any(activeViewElementsByCategory[cat]) && activeView.Id.Value == activeViewIdForElements)
 			{
-				return Holder2934.cdmu(activeViewElementsByCategory, cat);
+				return activeViewElementsByCategory[cat];
 			}
-			StaticHolder154.byzg(activeViewElementsByCategory, cat);
+			activeViewElementsByCategory.Remove(cat);
 			// The id is stored before the query runs. Categories cached under the old view then
 			// pass the id check too, because the id is shared by all categories.
-			activeViewIdForElements = ElementIdValueReader.dbyo(InstanceHolder0943.betq(activeView));
-			List<Element> list = System.Linq.Enumerable.ToList(InstanceHolder0434.burd(ElementCollectionConverter.byal(ScheduleSilentOption.ctlt(Holder48.bnzc(document, InstanceHolder0943.betq(activeView)), cat))));
-			if (System.Linq.Enumerable.Any(list, (Element a) => Holder2353.bwpt(ElementSizeProvider.cswd(a)) <= 1.0E-4))
+			activeViewIdForElements = activeView.Id.Value;
+			List<Element> list = new FilteredElementCollector(document, activeView.Id).OfCategory(cat).WhereElementIsNotElementType().ToElements().ToList();
+			if (System.Linq.Enumerable.Any(list, (Element a) => (a as SpatialElement)?.Area <= 1.0E-4))
 			{
-				InstanceHolder3963.bfti(list, (Element a) => Holder2353.bwpt(ElementSizeProvider.cswd(a)) <= 1.0E-4);
+				list.RemoveAll((Element a) => (a as SpatialElement)?.Area <= 1.0E-4);
 			}
-			InstanceHolder3444.bvps(activeViewElementsByCategory, cat, list);
+			activeViewElementsByCategory.Add(cat, list);
 			return list;
 		}
 
@@ -535,18 +564,18 @@ namespace Support
 		/// </summary>
 		public bool IsActiveViewEligibleForChange(BuiltInCategory cat)
 		{
-			View activeView = DocumentActiveViewGetter.btfo(document);
+			View activeView = document.ActiveView;
 			try
 			{
-				activeView = ActiveViewProvider.chwi(SharedInstanceHolder294.bsug(document));
+				activeView = document.GetActiveUIDocument().GetActiveView();
 			}
 			catch (Exception ex)
 			{
 				// Unlike the element query, a failure here is logged before falling back to the
 				// first view.
-				Holder1654.LogError(SharedInstanceHolder089.bscz(), ex, "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\OneFilter\\ContainsFeature\\Data\\Collector.cs", "IsActiveViewEligibleForChange");
+				Trace.LogError(ex);
 			}
-			if (SharedInstance232.babp(activeViewElementsByCategory, cat) && Holder2934.cdmu(activeViewElementsByCategory, cat) != null && System.Linq.Enumerable.Any(Holder2934.cdmu(activeViewElementsByCategory, cat)) && ElementIdValueReader.dbyo(InstanceHolder0943.betq(activeView)) == activeViewIdForElements)
+			if (activeViewElementsByCategory.ContainsKey(cat) && activeViewElementsByCategory[cat] != null && System.Linq.Enumerable.Any(activeViewElementsByCategory[cat]) && activeView.Id.Value == activeViewIdForElements)
 			{
 				return false;
 			}
@@ -565,12 +594,12 @@ namespace Support
 			}
 			// Elements come from `ActiveDocumentSource.cerx`, not from the `document` field, so
 			// the list follows that source even if this collector was made for another document.
-			Dictionary<Category, List<Element>> dictionary = ElementsByCategoryBuilder.cfiu(ActiveDocumentSource.cerx());
-			activeDocCategories = InstanceHolder2566.cscj();
+			Dictionary<Category, List<Element>> dictionary = RevitService.CurrentUIApplication.ActiveUIDocument.Document.GetElementCategoryGroup();
+			activeDocCategories = new List<ICategoryViewModel>();
 			// A new list is assigned first and then filled by `CategoryElementFlattening.akru`,
 			// with the sub-category map and the grouped elements. The last argument is false here
 			// and true in the view version.
-			CategoryElementFlattening.akru(CollectorContextFactory.bnsd(this), subCategories, dictionary, activeDocCategories, false);
+			CategoryElementFlattening.Flatten(UnsupportedCategories, subCategories, dictionary, activeDocCategories, false);
 			return activeDocCategories;
 		}
 
@@ -578,35 +607,35 @@ namespace Support
 		{
 			// When `StaticHolder1392.cnsh` rejects the document, the last list is returned
 			// unchanged and may be null.
-			if (!StaticHolder1392.cnsh(document))
+			if (!document.IsValidObject)
 			{
 				return activeViewCategories;
 			}
-			View activeView = DocumentActiveViewGetter.btfo(document);
+			View activeView = document.ActiveView;
 			try
 			{
-				activeView = ActiveViewProvider.chwi(SharedInstanceHolder294.bsug(document));
+				activeView = document.GetActiveUIDocument().GetActiveView();
 			}
 			catch (Exception ex)
 			{
-				Holder1654.LogError(SharedInstanceHolder089.bscz(), ex, "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\OneFilter\\ContainsFeature\\Data\\Collector.cs", "GetCategoriesInActiveView");
+				Trace.LogError(ex);
 			}
 			// Reused only when it is non-empty and was built for the same view id.
-			if (activeViewCategories != null && System.Linq.Enumerable.Any(activeViewCategories) && ElementIdValueReader.dbyo(InstanceHolder0943.betq(activeView)) == activeViewIdForCategories)
+			if (activeViewCategories != null && System.Linq.Enumerable.Any(activeViewCategories) && activeView.Id.Value == activeViewIdForCategories)
 			{
 				return activeViewCategories;
 			}
 			// Stores the view id before building, so a rebuild that ends with an empty list is
 			// retried on the next call, because the `Any` check then fails.
-			activeViewIdForCategories = ElementIdValueReader.dbyo(InstanceHolder0943.betq(activeView));
+			activeViewIdForCategories = activeView.Id.Value;
 			// Groups every element the view collector returns that has a category. Unlike the
 			// element queries, no size filter is applied, so tiny elements still count toward a
 			// category.
-			Dictionary<Category, List<Element>> dictionary = System.Linq.Enumerable.ToDictionary(System.Linq.Enumerable.GroupBy(System.Linq.Enumerable.Where(ElementCollectionConverter.byal(Holder48.bnzc(document, InstanceHolder0943.betq(activeView))), (Element e) => e.Category != null), (Element e) => e.Category, SharedInstanceHolder174.bska()), (IGrouping<Category, Element> w) => w.Key, (IGrouping<Category, Element> l) => System.Linq.Enumerable.ToList(l));
-			activeViewCategories = InstanceHolder2566.cscj();
+			Dictionary<Category, List<Element>> dictionary = System.Linq.Enumerable.ToDictionary(System.Linq.Enumerable.GroupBy(System.Linq.Enumerable.Where(new FilteredElementCollector(document, activeView.Id).WhereElementIsNotElementType(), (Element e) => e.Category != null), (Element e) => e.Category, ElementIdEquality.CategoryComparer), (IGrouping<Category, Element> w) => w.Key, (IGrouping<Category, Element> l) => System.Linq.Enumerable.ToList(l));
+			activeViewCategories = new List<ICategoryViewModel>();
 			// Same flattening as the document version, with the flag set to true and the view's
 			// elements as input.
-			CategoryElementFlattening.akru(CollectorContextFactory.bnsd(this), subCategories, dictionary, activeViewCategories, true);
+			CategoryElementFlattening.Flatten(UnsupportedCategories, subCategories, dictionary, activeViewCategories, true);
 			return activeViewCategories;
 		}
 	}

@@ -29,7 +29,7 @@ internal partial class CategoryProvider
 
 internal static class CategoryElementFlattening
 {
-    private static readonly List<string> General = new List<string> { ((int)CategoryRegistry.DICategoryType.General).ToString() };
+    internal static readonly List<string> General = new List<string> { ((int)CategoryRegistry.DICategoryType.General).ToString() };
 
     internal static void Flatten(List<Category> unsupported, Dictionary<long, List<ICategoryViewModel>> related,
         Dictionary<Category, List<Element>> groups, IList<ICategoryViewModel> target, bool sortByName)

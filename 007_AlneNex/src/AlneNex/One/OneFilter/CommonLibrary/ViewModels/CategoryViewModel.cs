@@ -105,6 +105,10 @@ public class CategoryViewModel : ViewModelBase, ICategoryViewModel
 
     public bool IsExisted { get; set; }
 
+    public List<ICategoryViewModel> SubCategories { get; set; }
+
+    public bool IsCustomCategory { get; set; }
+
     /// <summary>
     ///     Gets or sets flag representing category selection.
     /// </summary>

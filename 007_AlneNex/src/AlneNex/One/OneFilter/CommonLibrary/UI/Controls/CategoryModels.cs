@@ -41,5 +41,15 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
         /// Whether the category already exists, for the navigator's hide-existing option.
         /// </summary>
         bool IsExisted { get; set; }
+
+        /// <summary>
+        /// The categories listed under this one, when it heads a group.
+        /// </summary>
+        List<ICategoryViewModel> SubCategories { get; set; }
+
+        /// <summary>
+        /// Whether the row stands for a category the user made rather than a built-in one.
+        /// </summary>
+        bool IsCustomCategory { get; set; }
     }
 }

@@ -1,0 +1,11 @@
+/*
+ * Holder of a hidden text the category collector names one of its container types with (written
+ * from its caller; the text itself is not in the code base, so the member returns its own name).
+ */
+namespace Support
+{
+    internal static class SharedInstance003
+    {
+        internal static string azhz() => nameof(azhz);
+    }
+}
