@@ -64,6 +64,12 @@ namespace AlneNex.One.Commons.ViewModels
             set => SetProperty(ref _title, value);
         }
 
+        /// <summary>
+        /// Whether the reports come from applying a profile (the profile report window then drops
+        /// its first column). Nothing sets it yet.
+        /// </summary>
+        public bool IsProfiling { get; set; }
+
         protected List<ReportColumn> GetColumns(Type type) => ReportColumn.GetColumns(type);
 
         public abstract void ExportToExcel();

@@ -21,5 +21,12 @@ namespace AlneNex.One.Commons.LegendUtil.Models
         public ElementId ContentTextStyleId { get; set; }
         public double TitleFontSize { get; set; }
         public double ContentFontSize { get; set; }
+
+        /// <summary>
+        /// The font colours a legend's text cells take: TextColor for a cell with text,
+        /// EmptyValueColor for a blank one. Nothing sets them yet, so both stay Color.Empty.
+        /// </summary>
+        public System.Drawing.Color TextColor { get; set; }
+        public System.Drawing.Color EmptyValueColor { get; set; }
     }
 }

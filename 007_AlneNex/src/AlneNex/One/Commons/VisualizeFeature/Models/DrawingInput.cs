@@ -32,4 +32,13 @@ public class DrawingInput : CellInfo
     public double LineWidth { get; set; }
     public BorderLinestyles CellBorderLinestyle { get; set; }
 
+    /// <summary>
+    /// Gives the cell's font the colour (a cell read without a font gets a default one).
+    /// </summary>
+    public void SetFontColor(System.Drawing.Color color)
+    {
+        CellFont ??= new FontInfo();
+        CellFont.FontColor = color;
+    }
+
 }

@@ -29,6 +29,12 @@ namespace AlneNex.One.Commons.VisualizeFeature.Models
 
         public ViewType Type => viewType;
 
+        /// <summary>
+        /// Whether the view takes graphic overrides, so colours can be written to it (the view
+        /// picker's check-all leaves the others unchecked).
+        /// </summary>
+        public bool CanCreateRecord => view != null && view.AreGraphicsOverridesAllowed();
+
         public string ViewTypeString => Type.ToString();
 
         public View Element

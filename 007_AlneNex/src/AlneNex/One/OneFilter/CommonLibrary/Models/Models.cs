@@ -23,5 +23,10 @@ namespace AlneNex.One.OneFilter.CommonLibrary.Models
     public interface ITaskStatus
     {
         bool IsCancelled { get; set; }
+
+        /// <summary>
+        /// Set once the task's transaction committed.
+        /// </summary>
+        bool Success { get; }
     }
 }

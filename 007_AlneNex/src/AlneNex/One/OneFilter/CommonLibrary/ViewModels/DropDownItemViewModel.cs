@@ -56,4 +56,9 @@ public class DropDownItemViewModel
     get;
     set;
   }
+
+  /// <summary>
+  /// Marks the entry a drop-down starts on and returns to (the colour tab's no-op reset entry).
+  /// </summary>
+  public bool IsDefault { get; set; }
 }

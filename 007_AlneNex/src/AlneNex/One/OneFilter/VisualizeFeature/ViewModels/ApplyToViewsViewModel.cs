@@ -176,10 +176,19 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
         #region Methods
 
+        /// <summary>
+        /// The picker window; dialogs and the progress window are placed against it.
+        /// </summary>
+        private Window Window { get; set; }
+
+        private void SetWindow(Window window) => Window = window;
+
+        private static CommandBase CreateCommand(Action execute) => new CommandBase(execute);
+
 
         private void Load()
         {
-            var views = _doc.GetViews().Select(v=>new ViewElement(v)).ToList();
+            var views = ViewCacheFilters.GetViews(_doc).Select(v=>new ViewElement(v)).ToList();
 
             // Name order is set here and again through the SortDescription on the collection view,
             // so rows keep Name order after every refresh.
@@ -188,7 +197,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // Builds one entry per distinct view type as judged by SelectionNamedItemComparer.
             // Each entry's index is the view type cast to int, and SearchTextFilter compares
             // against that index.
-            var viewTypes = views.Select(v => new SelectionNamedItem((int)v.Type, v.CategoryName)).Distinct(new SelectionNamedItemComparer())
+            var viewTypes = views.Select(v => new SelectionNamedItem((int)v.Type, v.ViewTypeString)).Distinct(new SelectionNamedItemComparer())
                 .ToList();
 
             viewTypes.Sort((a,b)=>string.Compare(a.Name,b.Name));
@@ -203,7 +212,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             ViewsView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
 
-            // SearchTextFilter handles a null SelectedViewType: null?.Index != 0 is true, and the
+            // SearchTextFilter handles a null SelectedViewType: null?.EnumValue != 0 is true, and the
             // type comparison with null is false, so every row would be hidden. Setting
             // SelectedViewType to the first entry before RefreshViews avoids this.
             ViewsView.Filter = SearchTextFilter;
@@ -221,34 +230,34 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
         /// <summary>
         /// Only checked rows reach the progress window, copied into a list when the command runs.
-        /// The progress window is shown modeless, with its owner taken from
-        /// SingletonHolder2345.cpij(Window).
+        /// The progress window is shown modeless, owned by the tool's window that owns this picker,
+        /// and the picker closes.
         /// </summary>
         private void ApplyingColorCommand()
         {
-            if (Views.Any(x => x.IsChecked))
+            if (Views.Any(x => x.IsSelected))
             {
                 var prog = new ApplyingColorProgressWindow(_uiDocument,_resetColor);
 
                 prog.Collections = _collections;
 
-                prog.SelectedViews = Views.Where(x=>x.IsChecked).ToList();
+                prog.Views = Views.Where(x=>x.IsSelected).ToList();
 
-                prog.Owner = SingletonHolder2345.cpij(Window);
+                prog.Owner = CommonUtils.GetMainWindow(Window);
 
                 prog.WindowStartupLocation = WindowStartupLocation.CenterScreen;
 
-                prog.Title = OneFilter.GetInstance().Name;
+                prog.Title = OneFilter.Core.Config.Application.Name;
 
-                prog.Icon = OneFilterIcons.GetInstance().Icon;
+                prog.Icon = Window.Icon;
 
-                InstanceHolder378.bczf(Window);
+                Window.Close();
 
                 prog.Show();
             }
             else
             {
-                    MyMessageBox.Show(_resetColor ? L.LS("SelectAtLeastOneViewResetColors") : L.LS("ApplyAtLeastOneView"),Window,250);
+                    ShowMessage.Show(_resetColor ? L.LS("SelectAtLeastOneViewResetColors") : L.LS("ApplyAtLeastOneView"),Window,250);
             }
 
         }
@@ -269,7 +278,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         {
             foreach (var each in Views.Where(x=>x != null && x.CanCreateRecord))
             {
-               each.Update(ischecked);
+               each.IsSelected = ischecked;
             }
 
             UpdateStatus();
@@ -296,11 +305,11 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         [BindableMethod("ViewChecked")]
         public void ViewChecked(object sender)
         {
-            var senderCheckBox = sender.CastTo<CheckBox>();
+            var senderCheckBox = (CheckBox)sender;
 
             foreach (var each in SelectedViews)
             {
-                each?.Update(senderCheckBox.IsChecked.GetValueOrDefault());
+                if (each != null) each.IsSelected = senderCheckBox.IsChecked.GetValueOrDefault();
             }
 
             UpdateStatus();
@@ -319,16 +328,16 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             {
                 var views = ViewsView.SourceCollection.Cast<ViewElement>();
 
-                var checkedCount = views.Count(x => x.IsChecked);
+                var checkedCount = views.Count(x => x.IsSelected);
 
                 StatusText = string.Format(L.LS("CheckedViewCountFromTotalViews"),views.Count(),checkedCount);
             }
         }
 
         /// <summary>
-        /// The tests run in order: view type, then name via PublicFunction.CaseInsensitiveContains,
+        /// The tests run in order: view type, then name (contained, whatever the case),
         /// then the hide-unchecked switch. Any failure leaves canView false. Each call also writes
-        /// the result to the row's Visible property. Any object that is not a ViewElement is always
+        /// the result to the row's PassedFilter property. Any object that is not a ViewElement is always
         /// rejected.
         /// </summary>
         public bool SearchTextFilter(object o)
@@ -339,9 +348,9 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
                 var searchText = SearchText;
 
-                if (SelectedViewType?.Index != 0)
+                if (SelectedViewType?.EnumValue != 0)
                 {
-                    canView= (int)viewElement.Type == SelectedViewType?.Index ;
+                    canView= (int)viewElement.Type == SelectedViewType?.EnumValue ;
                 }
 
                 if (canView)
@@ -349,7 +358,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     // A null or empty search text skips the name test.
                     if (!string.IsNullOrEmpty(searchText))
                     {
-                        canView = PublicFunction.CaseInsensitiveContains(viewElement.Name,searchText);
+                        canView = viewElement.Name != null && viewElement.Name.IndexOf(searchText, StringComparison.OrdinalIgnoreCase) >= 0;
                     }
                 }
 
@@ -359,7 +368,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     // only on the next RefreshViews.
                     if (HideUnselectedViews)
                     {
-                        if (viewElement.IsChecked==false)
+                        if (viewElement.IsSelected==false)
                         {
                             canView = false;
                         }
@@ -367,7 +376,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 }
 
 
-                viewElement.Visible = canView;
+                viewElement.PassedFilter = canView;
                 return canView;
             }
 
@@ -378,7 +387,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         public void ContextMenuOpening(ContextMenuEventArgs e)
         {
             // The first menu item's text reads in the plural when more than one row is selected.
-            e.GetMenuItem(0).CastTo<MenuItem>().Update(SelectedViews.Count > 1 ? L.LS("CheckSelectedViews"): L.LS("CheckView"));
+            ((MenuItem)((FrameworkElement)e.Source).ContextMenu.Items[0]).Header = SelectedViews.Count > 1 ? L.LS("CheckSelectedViews"): L.LS("CheckView");
 
             // The menu is suppressed by marking the event handled whenever
             // Window.HasMouseClicked() returns true.
@@ -398,9 +407,9 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 // straight away. Choosing Cancel opens nothing.
                 if (SelectedViews.Count > 10)
                 {
-                    if (MyMessageBox.Show($"{L.LS("AreYouSureToOpen")} {SelectedViews.Count} {L.LS("Views")}?",
+                    if (ShowMessage.Show($"{L.LS("AreYouSureToOpen")} {SelectedViews.Count} {L.LS("Views")}?",
                             Window, 260,
-                            MessageBoxButtons.OkCancel) == false)
+                            MessageBoxButtons.OKCancel) == false)
                     {
                         return;
                     }
@@ -408,11 +417,11 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
                 foreach (var each in SelectedViews)
                 {
-                    // Rows without a ProperView are skipped. Each remaining view is opened and
+                    // Rows without a view are skipped. Each remaining view is opened and
                     // activated in turn, so the last one in the selection ends up active.
-                    if (each.ProperView is not null)
+                    if (each.Element is not null)
                     {
-                        _uiDocument.OpenAndActivateView(each.ProperView);
+                        _uiDocument.ActiveView = each.Element;
                     }
 
                 }

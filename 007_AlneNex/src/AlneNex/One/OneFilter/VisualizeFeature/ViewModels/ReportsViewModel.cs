@@ -57,7 +57,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
         private void OnSaveCommandExecuted()
         {
-            ModelUtils.SaveReports(Application.Current.MainWindow, this.Reports);
+            ModelUtils.SaveReports(System.Windows.Application.Current.MainWindow, this.Reports);
         }
     }
 }

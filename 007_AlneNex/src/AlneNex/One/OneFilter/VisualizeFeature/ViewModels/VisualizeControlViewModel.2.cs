@@ -1,9 +1,11 @@
 /*
  * The rest of VisualizeControlViewModel: the window the tab lives in, the toolbar flags that
- * follow the rows and the scope, and the search that the row and category filters use.
+ * follow the rows and the scope, the search that the row and category filters use, and the
+ * elements that isolation can't take.
  */
 using System;
 using System.Windows;
+using Autodesk.Revit.DB;
 
 namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 {
@@ -51,5 +53,10 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         /// </summary>
         private static bool ContainsText(string text, string search) =>
             text != null && text.IndexOf(search, StringComparison.CurrentCultureIgnoreCase) >= 0;
+
+        /// <summary>
+        /// An element that can't be hidden in the active view, so temporary isolation can't take it.
+        /// </summary>
+        private bool IsUnsupportedElement(ElementId id) => !(_document.GetElement(id)?.CanBeHidden(_document.ActiveView) ?? false);
     }
 }

@@ -11,6 +11,7 @@
  */
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Extensions;
 using AlneNex.One.Commons.LegendUtil.Models;
@@ -28,6 +29,7 @@ using AlneNex.One.OneFilter.CommonLibrary.ViewModels;
 using AlneNex.One.OneFilter.VisualizeFeature.Models;
 using AlneNex.One.OneFilter.VisualizeFeature.UI.Windows;
 using AlneNex.One.ParaManager.Models;
+using AlneNex.One.SectionBox.Helpers;
 using AlneNex.One.SectionBox.Models.Enums;
 using AlneNex.One.UIBehaviours.Extensions;
 using Support;
@@ -45,6 +47,7 @@ using System.Windows.Media;
 using MessageBoxButtons = AlneNex.One.Commons.Enums.MessageBoxButtons;
 using MessageBoxResult = AlneNex.One.Commons.Enums.MessageBoxResult;
 using Report = AlneNex.One.Commons.Models.Report;
+using ReportsWindow = AlneNex.One.OneFilter.VisualizeFeature.UI.Windows.ReportsWindow;
 
 namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 {
@@ -79,7 +82,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         private readonly ColorRamp _defaultColorRamp;
         private ObservableCollection<ColorRamp> _colorRamps;
         /// <summary>
-        /// Snapshot of the model selection at the last check; RefreshTab and OnOwnerActivated
+        /// Snapshot of the model selection at the last check; ShowOnStartup and OnOwnerActivated
         /// compare it by element id as a set to detect a changed selection.
         /// </summary>
         private IList<Element> elements;
@@ -132,7 +135,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             Owner = wnd;
             colorizer = new ColorRandomizer();
             categoryBuilder = new CategoryProvider(_document);
-            // Recorded now so that a later RefreshTab or activation can tell whether the user
+            // Recorded now so that a later ShowOnStartup or activation can tell whether the user
             // switched views.
             viewId = _document.ActiveView.Id.GetIdValue();
 
@@ -166,7 +169,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             };
 
             SelectedResetOverrideAction = ResetOverridesActions.First();
-            // Initial selection snapshot for the set comparison in RefreshTab and
+            // Initial selection snapshot for the set comparison in ShowOnStartup and
             // OnOwnerActivated.
             elements = ViewElementQueries.GetSelectedElements(_uidocument).ToList();
 
@@ -185,8 +188,8 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             var defaultPrefers = VisualizeSettings.Current.Preferences;
             VisualizeSettings.Current.Saturation = defaultPrefers.MinLightness;
             VisualizeSettings.Current.Lightness = defaultPrefers.MaxLightness;
-            VisualizeSettings.Current.ApplyViewFill = _applyViewFill = defaultPrefers.ApplyViewFill;
-            VisualizeSettings.Current.Gradient.DefaultColorRamp = _defaultColorRamp = defaultPrefers.DefaultColorRamp;
+            VisualizeSettings.Current.ApplyViewFill = _applyViewFill = defaultPrefers.VisualizeEdges;
+            VisualizeSettings.Current.Gradient.DefaultColorRamp = _defaultColorRamp = defaultPrefers.SelectedEdgeColorRamp;
             ColorRamps = new ObservableCollection<ColorRamp>(defaultPrefers.ColorRamps);
 
             // SelectedColorRamp stays null when there are no ramps, and ExecuteColorRampChanged
@@ -503,11 +506,11 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         {
             // The chosen item is recognised by comparing its display text with the resource
             // strings.
-            if (SelectedResetOverrideAction.Text == ResetOverridesActionResource.OwnTab)
+            if (SelectedResetOverrideAction.Name == ResetOverridesActionResource.OwnTab)
             {
                 ResetCurrentView();
             }
-            else if (SelectedResetOverrideAction.Text == ResetOverridesActionResource.AllTabsOneTime)
+            else if (SelectedResetOverrideAction.Name == ResetOverridesActionResource.AllTabsOneTime)
             {
                 ResetAllViews();
             }
@@ -625,7 +628,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     // Without parameter values, the legend keeps the first row of each category
                     // name. Example: ordered rows Walls/A, Walls/B, Doors/X become Walls/A and
                     // Doors/X.
-                    if (!createLegendDialog.ShowParameterValues)
+                    if (!createLegendDialog.ItemizeInstancesChecked)
                     {
                         var collections = new List<ElementsCollection>();
 
@@ -637,15 +640,15 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                         elementsCollections = collections;
                     }
 
-                    TextStyleResult textStyleResult = createLegendDialog.SelectedTextStyle;
+                    TextStyleResult textStyleResult = createLegendDialog.TextStyleResult;
 
                     // Builds a workbook from the rows; the out workbook may be null, in which case
                     // there is nothing to draw.
-                    LegendStyles2.BuildLegendWorkbook(elementsCollections, selectedItems, excelEngine, createLegendDialog.IncludeReports, textStyleResult.FontName, textStyleResult.FontSize, out IWorkbook workbook);
+                    LegendStyles2.BuildLegendWorkbook(elementsCollections, selectedItems, excelEngine, createLegendDialog.IsCustomTextStyle, textStyleResult.ContentFontSize, textStyleResult.TitleFontSize, out IWorkbook workbook);
 
                     ExcelImportOptions excelImportOptions = new ExcelImportOptions();
 
-                    excelImportOptions.LegendWidth = createLegendDialog.OutputLegendWidth;
+                    excelImportOptions.ViewScaleFactor = createLegendDialog.ViewScale;
 
                     List<DrawingInput> outputData = null;
 
@@ -655,7 +658,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
                         // Drawing inputs are read from the used range of the "Legend" sheet; the
                         // workbook is closed and the engine disposed before any drawing starts.
-                        outputData = FeatureFlags.ReadDrawingInputs(workbook.Worksheets[LegendWorksheetName].UsedRange, excelImportOptions, Log.Instance);
+                        outputData = ProgressViewModel.PrepareExcelInput(workbook.Worksheets[LegendWorksheetName].UsedRange, excelImportOptions, _document);
                         workbook?.Close();
                     }
 
@@ -669,15 +672,15 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                         // otherwise; cells with a null StringValue keep their colour.
                         foreach (var drawingInput in outputData)
                         {
-                            if (drawingInput.StringValue != null)
+                            if (drawingInput.Value != null)
                             {
-                                drawingInput.SetFontColor(string.IsNullOrWhiteSpace(drawingInput.StringValue) ? textStyleResult.EmptyValueColor : textStyleResult.TextColor);
+                                drawingInput.SetFontColor(string.IsNullOrWhiteSpace(drawingInput.Value) ? textStyleResult.EmptyValueColor : textStyleResult.TextColor);
                             }
                         }
 
                         // Create draws a new legend (null target view); Update looks the chosen
                         // legend up by name and leaves the target null when no name matches.
-                        switch (createLegendDialog.CreationMode)
+                        switch (createLegendDialog.Mode)
                         {
                             case CreationMode.Create:
 
@@ -686,19 +689,19 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                                 break;
                             case CreationMode.Update:
 
-                                viewToUpdate = legendViews.FirstOrDefault(x => x.Name == createLegendDialog.SelectedLegendName);
+                                viewToUpdate = legendViews.FirstOrDefault(x => x.Name == createLegendDialog.NewName);
 
                                 break;
                         }
 
-                        bool selection = createLegendDialog.IncludeReports;
+                        bool selection = createLegendDialog.IsCustomTextStyle;
 
                         // The cell size is truncated to an int for the progress window, which
                         // draws the inputs into the target legend.
-                        var legendProgressWindow = new CreateLegendProgressWindow(_uidocument, createLegendDialog.CreationMode, viewToUpdate, (int)excelImportOptions.CellSize, "OneFilter", selection, Log.Instance);
+                        var legendProgressWindow = new CreateLegendProgressWindow(_uidocument, createLegendDialog.Mode, viewToUpdate, (int)excelImportOptions.ViewScaleFactor, "OneFilter", selection, Log.Instance);
 
-                        legendProgressWindow.SetLegend(outputData);
-                        legendProgressWindow.LegendName = createLegendDialog.LegendName;
+                        legendProgressWindow.DrawingInputs = outputData;
+                        legendProgressWindow.ViewName = createLegendDialog.NewName;
                         legendProgressWindow.Owner = Owner;
 
                         _ = legendProgressWindow.ShowDialog();
@@ -794,8 +797,8 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
             VisualizeSettings.Current.Saturation = visualizePreferences.MinLightness;
             VisualizeSettings.Current.Lightness = visualizePreferences.MaxLightness;
-            VisualizeSettings.Current.ApplyViewFill = _applyViewFill = visualizePreferences.ApplyViewFill;
-            VisualizeSettings.Current.Gradient.DefaultColorRamp = visualizePreferences.DefaultColorRamp;
+            VisualizeSettings.Current.ApplyViewFill = _applyViewFill = visualizePreferences.VisualizeEdges;
+            VisualizeSettings.Current.Gradient.DefaultColorRamp = visualizePreferences.SelectedEdgeColorRamp;
             // The whole preferences object is stored too, so the next tab instance starts from it.
             VisualizeSettings.Current.Preferences = visualizePreferences;
 
@@ -901,11 +904,11 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             {
                 var applyColorsDialog = new ApplyingColorProgressWindow(_uidocument, false);
 
-                applyColorsDialog.ApplyColor(visualizeableCategories);
+                applyColorsDialog.Collections = visualizeableCategories;
                 applyColorsDialog.Owner = wnd;
                 applyColorsDialog.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-                applyColorsDialog.ApplyViewFill = _applyViewFill;
-                applyColorsDialog.DefaultColorRamp = _defaultColorRamp;
+                applyColorsDialog.VisualizeEdges = _applyViewFill;
+                applyColorsDialog.SelectedEdgeColorRamp = _defaultColorRamp;
 
                 _ = applyColorsDialog.ShowDialog();
 
@@ -982,7 +985,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // external event with this window as owner.
             var elements = Collections.Where(c => c.IsSelected && c.IsVisible).SelectMany(e => e.ContainedElements).ToList();
 
-            EventsHelper.SectionBoxInitializeExternalEvent("OneFilter", _uidocument, SectionBoxPluginOpened.FromPlugin, Log.Instance, elements, wnd);
+            SectionBoxManager.ShowSectionBox("OneFilter", _uidocument, SectionBoxPluginOpened.FromPlugin, Log.Instance, elements, wnd);
         }
 
         /// <summary>
@@ -993,7 +996,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         public void Isolate(Window owner)
         {
             // The view is marked as isolated by this control before the ids are gathered.
-            ClassViewer.SetViewIsolatedState(ControlType.Visualize);
+            SelectionInfo.HasAlreadyApplied(ControlType.Visualize);
 
             List<ElementId> elementsToIsolate = GetElementsToIsolate();
 
@@ -1198,7 +1201,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             {
                 switch (discipline)
                 {
-                    case Disciplines.Architectural:
+                    case Disciplines.Architecture:
                         elementsCollections.Add(DisciplinesResource.Architectural, (int)discipline);
                         break;
                     case Disciplines.Structure:
@@ -1207,7 +1210,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     case Disciplines.Electrical:
                         elementsCollections.Add(DisciplinesResource.Electrical, (int)discipline);
                         break;
-                    case Disciplines.Mechanic:
+                    case Disciplines.Mechanical:
                         elementsCollections.Add(DisciplinesResource.Mechanical, (int)discipline);
                         break;
                     case Disciplines.MEP:
@@ -1460,7 +1463,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             SetStatusCount(0);
         }
 
-        private static void GroupElementsByValue(Dictionary<CollectionKey, List<Element>> groupedElements, KeyValuePair<ElementId, List<Element>> typeElements, ElementType elementType, Definition definition, ParameterEnum parameterKind)
+        internal static void GroupElementsByValue(Dictionary<CollectionKey, List<Element>> groupedElements, KeyValuePair<ElementId, List<Element>> typeElements, ElementType elementType, Definition definition, ParameterEnum parameterKind)
         {
             foreach (var element in typeElements.Value)
             {
@@ -1731,9 +1734,9 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         }
 
         /// <summary>
-        /// Refreshes current tab.
+        /// Refreshes current tab (the main window calls it on each visit to the tab).
         /// </summary>
-        public void RefreshTab()
+        public void ShowOnStartup()
         {
             // Does nothing once the document is no longer valid.
             if (!_document.IsValidObject)
@@ -1800,7 +1803,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 var view = _document?.ActiveView;
 
                 // Runs the scope checks only while the tab at index 3 is the selected one.
-                if (view != null && TabsState.SelectedIndex == 3)
+                if (view != null && CurrentTab == 3)
                 {
                     View activeView;
 
@@ -2000,9 +2003,9 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     // Raise, and on completion it flips _canIsolate and the menu label.
                     var isolateCommand = new IsolateViewCommand();
                     isolateCommand.Elements = elementIdsToSelect;
-                    VisualizeExternalEvents.Handler.SetCommand(isolateCommand);
+                    GeneralFunction.RaiseEvent(RevitApplication.EventHandler, isolateCommand);
                     isolateCommand.TaskFinished += OnIsolationToggled;
-                    VisualizeExternalEvents.Event.Raise();
+                    RevitApplication.EventHandler.Raise();
 
                     return;
                 }
@@ -2016,9 +2019,9 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // Reset path: sends a disable-isolate command through the same external event and
             // handler.
             var disableCommand = new DisableTemporaryIsolateCommand();
-            VisualizeExternalEvents.Handler.SetCommand(disableCommand);
+            GeneralFunction.RaiseEvent(RevitApplication.EventHandler, disableCommand);
             disableCommand.TaskFinished += OnIsolationToggled;
-            VisualizeExternalEvents.Event.Raise();
+            RevitApplication.EventHandler.Raise();
         }
 
         /// <summary>

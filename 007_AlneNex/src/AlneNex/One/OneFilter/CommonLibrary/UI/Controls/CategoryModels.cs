@@ -17,7 +17,11 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
         Electrical = 4,
         Piping = 5,
         Infrastructure = 6,
-        General = 7
+        General = 7,
+        // The colour tab's discipline filter lists these too; no category carries them yet.
+        MEP = 8,
+        HVAC = 9,
+        StructuralReinforcement = 10
     }
 
     public interface ICategoryViewModel

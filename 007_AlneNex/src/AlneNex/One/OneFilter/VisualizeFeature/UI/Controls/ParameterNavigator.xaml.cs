@@ -2,6 +2,7 @@
  * User control for browsing parameters that creates its own ParameterNavigatorViewModel as data
  * context and, when loaded, applies the Revit language and the accent colour from Preferences.
  */
+using AlneNex.One.Commons.Constants;
 using AlneNex.One.OneFilter.VisualizeFeature.ViewModels;
 using System.Windows;
 using System.Windows.Controls;

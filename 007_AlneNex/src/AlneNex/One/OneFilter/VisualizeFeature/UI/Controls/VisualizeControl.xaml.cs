@@ -1,12 +1,16 @@
 /*
  * Code-behind that creates the view model as data context, attaches a selection behavior to the
  * families grid, and forwards check-all clicks and profile calls to the view model.
+ * The main window's Apply and profile bar reach the tab through Apply, FilterState, Save and
+ * LoadSettings (the template as XML).
  * Double-clicking a row opens a color dialog for that group and then reapplies the visualization.
  * Sorting on the parameter value column is replaced by a custom comparer whose direction
  * alternates with each click.
  */
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
+using System.Xml.Serialization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -54,7 +58,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.UI.Controls
             var chkSender = sender as CheckBox;
             if (chkSender != null)
             {
-                ((VisualizeControlViewModel)this.DataContext).FamiliesCheckAll(chkSender.IsChecked.Value);
+                ((VisualizeControlViewModel)this.DataContext).SelectAllElements(chkSender.IsChecked.Value);
             }
         }
 
@@ -93,6 +97,33 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.UI.Controls
         public VisualizeTemplateInfo SaveProfile()
         {
             return (DataContext as VisualizeControlViewModel).SaveProfile();
+        }
+
+        /// <summary>
+        /// The main window's Apply on this tab: the checked rows' colours go to the active view.
+        /// </summary>
+        public void Apply() => (DataContext as VisualizeControlViewModel).ApplyColorsCommand.Execute(_parentWindow);
+
+        /// <summary>
+        /// The profile bar keeps a profile as text: the tab's template written as XML.
+        /// </summary>
+        public string FilterState() => Write(AddProfile());
+
+        public string Save() => Write(SaveProfile());
+
+        public void LoadSettings(string settings)
+        {
+            if (string.IsNullOrEmpty(settings))
+                return;
+            using var reader = new StringReader(settings);
+            ProfileChanged((VisualizeTemplateInfo)new XmlSerializer(typeof(VisualizeTemplateInfo)).Deserialize(reader));
+        }
+
+        private static string Write(VisualizeTemplateInfo info)
+        {
+            using var writer = new StringWriter();
+            new XmlSerializer(typeof(VisualizeTemplateInfo)).Serialize(writer, info);
+            return writer.ToString();
         }
 
         /// <summary>
@@ -135,8 +166,8 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.UI.Controls
         /// </summary>
         private void ctrlVisualize_Loaded(object sender, RoutedEventArgs e)
         {
-            Holder1924.InitializeViewModel(SharedInstance131.GetViewModel(Window.GetWindow(this)));
-            StaticHolder054.NotifyLoaded(this);
+            Window.GetWindow(this).GetViewModel().InitializeViewModel();
+            this.NotifyLoaded();
         }
     }
 }

@@ -49,7 +49,7 @@ public partial class ApplyToViewsWindow
             var viewModel = this.DataContext as ApplyToViewsViewModel;
             // Passes the header box's new checked state to every row; without an
             // ApplyToViewsViewModel as DataContext, the click does nothing.
-            viewModel?.ActivateAll(checkBox.IsChecked.Value);
+            viewModel?.SelectAllViews(checkBox.IsChecked.Value);
         }
     }
 

@@ -1,8 +1,8 @@
 /*
  * Shows the progress of one colour task on model views and closes when that task finishes. When
  * content renders, it builds either a reset task or an apply task from the caller's properties and
- * subscribes to the task's progress and finish events. It then queues the task on
- * UxDocProvider.EventHandler and raises UxDocProvider.ExternalEvent. Progress reports are
+ * subscribes to the task's progress and finish events. It then queues the task on the add-in's
+ * shared external event and raises it. Progress reports are
  * marshalled onto the window's dispatcher. On finish it shows a notice if the task succeeded, then
  * closes; closing while a task is still held asks that task to cancel.
  */
@@ -14,6 +14,8 @@ using System.Windows;
 using System.Windows.Threading;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.Commons.VisualizeFeature.UI.Windows;
 using AlneNex.One.OneFilter.CommonLibrary;
@@ -65,8 +67,8 @@ public partial class ApplyingColorProgressWindow
             updateTask.ReadProgress += UpdateVisibilityTask_ReadProgressChanged;
             updateTask.TaskFinished += () => SetDatabase(updateTask);
             _task = updateTask;
-            UxDocProvider.EventHandler.AddTask(updateTask);
-            UxDocProvider.ExternalEvent.Raise();
+            GeneralFunction.RaiseEvent(RevitApplication.EventHandler, updateTask);
+            RevitApplication.EventHandler.Raise();
         }
         else
         {
@@ -81,8 +83,8 @@ public partial class ApplyingColorProgressWindow
             _task = updateTask;
             updateTask.ReadProgress += UpdateVisibilityTask_ReadProgressChanged;
             updateTask.TaskFinished += () => SetDatabase(updateTask);
-            UxDocProvider.EventHandler.AddTask(updateTask);
-            UxDocProvider.ExternalEvent.Raise();
+            GeneralFunction.RaiseEvent(RevitApplication.EventHandler, updateTask);
+            RevitApplication.EventHandler.Raise();
         }
     }
 
@@ -115,17 +117,17 @@ public partial class ApplyingColorProgressWindow
     {
         if (_reset)
         {
-            NotificationWindow.Show(Constants.VisualizeMessages.ColorsResetMessage, Window.GetWindow(this), 250d);
+            ShowMessage.Show(Constants.VisualizeMessages.ColorsResetMessage, Window.GetWindow(this), 250d);
             return;
         }
 
-        NotificationWindow.Show(Constants.VisualizeMessages.ColorsAppliedMessage, Window.GetWindow(this), 250d);
+        ShowMessage.Show(Constants.VisualizeMessages.ColorsAppliedMessage, Window.GetWindow(this), 250d);
     }
 
     private delegate void ProgressCallback(int index, int count, int percent);
 
     /// <summary>
-    /// Only a reset waits: it polls IsSuccessful every 100 ms for up to 5000 ms, at most 50 sleeps,
+    /// Only a reset waits: it polls Success every 100 ms for up to 5000 ms, at most 50 sleeps,
     /// then uses whatever the flag holds.
     /// </summary>
     private void SetDatabase(ITaskStatus task)
@@ -133,7 +135,7 @@ public partial class ApplyingColorProgressWindow
         if (_reset)
         {
             int counter = 0;
-            while (!task.IsSuccessful)
+            while (!task.Success)
             {
                 counter += 100;
                 Thread.Sleep(100);
@@ -143,7 +145,7 @@ public partial class ApplyingColorProgressWindow
                 }
             }
         }
-        var success = task.IsSuccessful;
+        var success = task.Success;
 
         // Cleared before Close so the Closed handler does not ask a finished task to cancel.
         _task = null; //clear memory
@@ -160,7 +162,10 @@ public partial class ApplyingColorProgressWindow
     /// Closing the window mid-run asks the held task to cancel; once SetDatabase has run, _task is
     /// null and nothing happens.
     /// </summary>
-    private void wndParameterProgres_Closed(object sender, EventArgs e) => _task?.RequestCancellation(true);
+    private void wndParameterProgres_Closed(object sender, EventArgs e)
+    {
+        if (_task != null) _task.IsCancelled = true;
+    }
 
     private void wndParameterProgres_Loaded(object sender, System.Windows.RoutedEventArgs e)
     {

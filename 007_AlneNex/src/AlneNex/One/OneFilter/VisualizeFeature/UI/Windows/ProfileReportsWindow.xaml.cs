@@ -1,9 +1,9 @@
 /*
- * Shows a report view model's Collection in a grid, with a label describing the view, and exports
- * the report as HTML on request. The constructor shapes the grid after InitializeComponent. In
- * profiling mode the first column defined in XAML is dropped. When ReportColumns has entries,
+ * Shows a report view model's Reports in a grid, with a label describing the view, and exports
+ * them on request through the view model's own export (SaveIssue). The constructor shapes the grid after InitializeComponent. In
+ * profiling mode the first column defined in XAML is dropped. When Columns has entries,
  * automatic column generation is switched off and a read-only text column is added for each entry
- * that is not a parameter.
+ * not skipped on display.
  */
 using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.ViewModels;
@@ -35,21 +35,21 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.UI.Windows
             }
 
             // Add report columns if those exist
-            if (this.viewModel.ReportColumns != null)
+            if (this.viewModel.Columns != null)
             {
-                if (this.viewModel.ReportColumns.Count > 0)
+                if (this.viewModel.Columns.Count > 0)
                 {
                     // With auto-generation off, only the declared columns appear, and entries with
                     // IsParameter set get no column from this loop.
                     this.reportGrid.AutoGenerateColumns = false;
-                    foreach (var item in this.viewModel.ReportColumns)
+                    foreach (var item in this.viewModel.Columns)
                     {
-                        if (!item.IsParameter)
+                        if (!item.SkipOnDisplay)
                         {
                             this.reportGrid.Columns.Add(new DataGridTextColumn
                             {
-                                Binding = new Binding(item.Binding),
-                                Header = item.Header,
+                                Binding = new Binding(item.PropertyName),
+                                Header = item.Name,
                                 Width = item.Width,
                                 IsReadOnly = true
                             });
@@ -60,10 +60,12 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.UI.Windows
 
             // Items are bound after the columns exist, and each column's binding path is resolved
             // against the items in Collection.
-            this.reportGrid.ItemsSource = this.viewModel.Collection;
+            this.reportGrid.ItemsSource = this.viewModel.Reports;
             CommonUtils.ApplyRevitLangIfExist(this);
-            CommonUtils.ApplyAccent(viewModel.Accent);
+            CommonUtils.ApplyAccent(Commons.Constants.Preferences.GetAccentColor());
         }
+
+        private void ApplyAccent() => CommonUtils.ApplyAccent(Commons.Constants.Preferences.GetAccentColor());
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
@@ -73,7 +75,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.UI.Windows
         private void btnSaveIssue_Click(object sender, RoutedEventArgs e)
         {
             // Export is left entirely to the view model.
-            this.viewModel.ExportAsHtmlFile();
+            this.viewModel.SaveIssue();
         }
     }
 }

@@ -1,6 +1,6 @@
 /*
  * Lists reports through a ReportsViewModel and raises OnClose as the window begins closing, so a
- * subscriber can react.
+ * subscriber can react. It takes the user's accent colour as it opens.
  */
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -21,6 +21,8 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.UI.Windows
             ApplyAccent();
             InitializeComponent();
         }
+
+        private void ApplyAccent() => CommonUtils.ApplyAccent(Commons.Constants.Preferences.GetAccentColor());
 
         private void wndReports_Closing(object sender, CancelEventArgs e)
         {
