@@ -1333,9 +1333,9 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         }
 
         /// <summary>
-        /// Reset logic
+        /// Reset logic (the main window's reset on this tab)
         /// </summary>
-        public void Reset(bool resetViewMode = true)
+        public void ResetVisualizeSettings(bool resetViewMode = true)
         {
             // Returns the tab to its initial state: no checks, all disciplines, empty search, no
             // rows or parameter, preview on and randomize off.
