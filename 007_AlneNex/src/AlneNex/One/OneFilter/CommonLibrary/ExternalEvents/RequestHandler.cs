@@ -14,6 +14,10 @@ namespace AlneNex.One.OneFilter.CommonLibrary.ExternalEvents
 
         internal static RequestHandler CurrentInstancce { get; } = new RequestHandler();
 
+        internal void SetCommand(ExternalEventInfo request) => Context = request;
+
+        internal void SetRequest(ExternalEventInfo request) => Context = request;
+
         public void Execute(UIApplication app) => Context?.Execute(app);
 
         public string GetName() => nameof(RequestHandler);

@@ -20,6 +20,8 @@ using AlneNex.One.OneFilter.CommonLibrary.UI.Controls;
 using AlneNex.One.OneFilter.CommonLibrary.ViewModels;
 using AlneNex.One.OneFilter.ContainsFeature.Models;
 using AlneNex.One.OneFilter.ContainsFeature.UI;
+using AlneNex.One.Commons.UI.Windows;
+using AlneNex.One.SectionBox.Helpers;
 using AlneNex.One.SectionBox.Models.Enums;
 using AlneNex.One.UIBehaviours.Extensions;
 using AlneNex.One.UIBehaviours.Input;
@@ -100,7 +102,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         // The call order matters: the collector must be initialized and ElementsOption set to 1
         // before Init, because Init reads SelectedType from the collector and branches on
         // ElementsOption.
-        AlneNex.One.Commons.Logger.CommonLogger.LogMethodRunTime(IoC.AddinName);
+        Trace.WriteEnterMethod(nameof(ContainsControlViewModel));
         Container = wnd;
 
         // Closing the window disposes the collector, and every activation of the window re-reads
@@ -119,7 +121,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         // The Contains message carries a dictionary whose first key becomes the new ElementsOption
         // and whose values are the elements passed in from another tab.
         EventAggregator.Instance.Subscribe<Dictionary<int, IEnumerable<Element>>>(this, PostMessages, AlneNex.One.OneFilter.CommonLibrary.Messaging.Context.ContainsButtonClicked);
-        AlneNex.One.Commons.Logger.CommonLogger.LogMethodEndTime(IoC.AddinName);
+        Trace.WriteExitMethod(nameof(ContainsControlViewModel));
     }
 
 
@@ -143,7 +145,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         get => elementsOption; set
         {
             elementsOption = value;
-            this.Changed("ElementsOption");
+            OnPropertyChanged("ElementsOption");
         }
     }
 
@@ -192,7 +194,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
     {
         // Reads the collector on every access, so the bound list follows whatever the collector
         // currently returns.
-        get { return _ContainerTypeSelector.GetCollection(); }
+        get { return _ContainerTypeSelector.ContainersCategories; }
     }
 
     public AlneNex.One.OneFilter.CommonLibrary.UI.Controls.ICategoryViewModel SelectedType
@@ -201,7 +203,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         {
             // With nothing chosen yet, the first type from the collector is used; every list
             // builder casts its Id to BuiltInCategory, so the collection must not be empty.
-            return selectedType ?? _ContainerTypeSelector.GetCollection().First();
+            return selectedType ?? _ContainerTypeSelector.ContainersCategories.First();
         }
         set
         {
@@ -325,7 +327,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         set
         {
             containerLabel = value;
-            this.Changed("ContainerLabel");
+            OnPropertyChanged("ContainerLabel");
         }
     }
 
@@ -430,16 +432,16 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         //In Current Document
         if (ElementsOption == 1)
         {
-            categories = _ContainerTypeSelector.CategoriesElementsInCurrentDocument();
+            categories = _ContainerTypeSelector.GetCategoriesInActiveDoc();
             // Containers built here are never marked as linked, even in link mode; only
             // OnUseLinkedFilesAction adds containers with the linked flag set.
-            containers = _ContainerTypeSelector.GetLevelAsSelectableElements((BuiltInCategory)SelectedType.Id).Select(x => new ContainerViewModel(_document, x, false, ""));
+            containers = _ContainerTypeSelector.GetElementsOfCategory((BuiltInCategory)SelectedType.CategoryId).Select(x => new ContainerViewModel(_document, x, false, ""));
         }
         //Within Link
         else if (ElementsOption == 2)
         {
-            categories = _ContainerTypeSelector.CategoriesElementsInLinkFiles();
-            containers = _ContainerTypeSelector.GetLevelsInRevitLinkInstance((BuiltInCategory)SelectedType.Id).Select(x => new ContainerViewModel(_document, x, false, ""));
+            categories = _ContainerTypeSelector.GetCategoriesInActiveView();
+            containers = _ContainerTypeSelector.GetElementsOfCategoryInActiveView((BuiltInCategory)SelectedType.CategoryId).Select(x => new ContainerViewModel(_document, x, false, ""));
         }
         Categories = new ObservableCollection<AlneNex.One.OneFilter.CommonLibrary.UI.Controls.ICategoryViewModel>(categories.OrderBy(x => x.Name));
         Containers = new ObservableCollection<ContainerViewModel>(containers);
@@ -455,7 +457,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         // so the custom column shows values for that parameter.
         Containers.ToList().ForEach(container =>
         {
-            container.CustomParameterValueUpdated(_document, SelectedCustomParam);
+            container.SetParameterValue(_document, SelectedCustomParam);
         });
     }
 
@@ -469,7 +471,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         {
             // The query is deferred: Any runs it once, and each consumer that enumerates the
             // published sequence calls GetElement again.
-            var list = CalculatedMappings.Where(x => x.IsChecked && PassesElementFilter(x)).SelectMany(x => x.Contained.Select(y => _document.GetElement(new ElementId(y.Id))));
+            var list = CalculatedMappings.Where(x => x.IsSelected && PassesElementFilter(x)).SelectMany(x => x.ContainedElements.Select(y => _document.GetElement(new ElementId(y.ElementId))));
             if (list.Any()) { EventAggregator.Instance.Publish(list, AlneNex.One.OneFilter.CommonLibrary.Messaging.Context.ElementsPassedFromOtherTab); }
         }
     }
@@ -485,16 +487,18 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         ElementsOption = passedElements.First().Key;
 
         CategoryCollector collector = _ContainerTypeSelector;
-        List<AlneNex.One.OneFilter.CommonLibrary.UI.Controls.ICategoryViewModel> categories = new List<AlneNex.One.OneFilter.CommonLibrary.UI.Controls.ICategoryViewModel>(collector.GetCategoriesOf(passedElements.First().Value));
-        categories.ForEach(category => category.IsChecked = true);
+        List<AlneNex.One.OneFilter.CommonLibrary.UI.Controls.ICategoryViewModel> categories = new List<AlneNex.One.OneFilter.CommonLibrary.UI.Controls.ICategoryViewModel>(collector.GetCategoriesOfElements(passedElements.First().Value));
+        categories.ForEach(category => category.IsSelected = true);
 
         IEnumerable<ContainerViewModel> containers = null;
         // Containers are always taken from the current document here, whatever ElementsOption the
         // message set.
-        containers = _ContainerTypeSelector.GetLevelAsSelectableElements((BuiltInCategory)SelectedType.Id).Select(x => new ContainerViewModel(_document, x, false, ""));
+        containers = _ContainerTypeSelector.GetElementsOfCategory((BuiltInCategory)SelectedType.CategoryId).Select(x => new ContainerViewModel(_document, x, false, ""));
 
         Categories = new ObservableCollection<AlneNex.One.OneFilter.CommonLibrary.UI.Controls.ICategoryViewModel>(categories.OrderBy(x => x.Name));
-        IsolationOptions.Reset();
+        isolateModeActive = true;
+        IsolateMenuItemLabel = Local.IsolateElements;
+        IsolateChecked = false;
         ElementsPassFromLevelsTab = passedElements.Values.SelectMany(x => x).ToList();
 
         Containers = new ObservableCollection<ContainerViewModel>(containers);
@@ -507,7 +511,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
 
     private void Init()
     {
-        AlneNex.One.Commons.Logger.CommonLogger.LogMethodRunTime(IoC.AddinName);
+        Trace.WriteEnterMethod(nameof(ContainsControlViewModel));
         // The current selection and any linked selections are registered before the lists are
         // built, so the panel starts from what the user already had selected.
         SelectionInfo.SaveCurrentSelection();
@@ -520,14 +524,14 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         //In Current Document
         if (ElementsOption == 1)
         {
-            categories = _ContainerTypeSelector.CategoriesElementsInCurrentDocument();
-            containers = _ContainerTypeSelector.GetLevelAsSelectableElements((BuiltInCategory)SelectedType.Id).Select(x => new ContainerViewModel(_document, x, false, ""));
+            categories = _ContainerTypeSelector.GetCategoriesInActiveDoc();
+            containers = _ContainerTypeSelector.GetElementsOfCategory((BuiltInCategory)SelectedType.CategoryId).Select(x => new ContainerViewModel(_document, x, false, ""));
         }
         //Within Link
         else if (ElementsOption == 2)
         {
-            categories = _ContainerTypeSelector.CategoriesElementsInLinkFiles();
-            containers = _ContainerTypeSelector.GetLevelsInRevitLinkInstance((BuiltInCategory)SelectedType.Id).Select(x => new ContainerViewModel(_document, x, false, ""));
+            categories = _ContainerTypeSelector.GetCategoriesInActiveView();
+            containers = _ContainerTypeSelector.GetElementsOfCategoryInActiveView((BuiltInCategory)SelectedType.CategoryId).Select(x => new ContainerViewModel(_document, x, false, ""));
         }
         Categories = new ObservableCollection<AlneNex.One.OneFilter.CommonLibrary.UI.Controls.ICategoryViewModel>(categories.OrderBy(x => x.Name));
         Containers = new ObservableCollection<ContainerViewModel>(containers);
@@ -542,8 +546,8 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         IsolateMenuItemLabel = Local.IsolateElements;
         // The isolate toggle starts unchecked; EnableIsolateElements and IsolationFinished later
         // set it from the real state of the active view.
-        IsIsolateChecked = false;
-        AlneNex.One.Commons.Logger.CommonLogger.LogMethodEndTime(IoC.AddinName);
+        IsolateChecked = false;
+        Trace.WriteExitMethod(nameof(ContainsControlViewModel));
     }
 
     /// <summary>
@@ -554,20 +558,20 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
     {
         foreach (AlneNex.One.OneFilter.CommonLibrary.UI.Controls.ICategoryViewModel category in Categories)
         {
-            category.IsChecked = false;
+            category.IsSelected = false;
         }
         foreach (ContainerViewModel container in Containers)
         {
-            container.IsChecked = false;
+            container.IsSelected = false;
         }
         CollectionViewSource.GetDefaultView(ContainerCollection).Refresh();
         CalculatedMappings?.Clear();
 
-        IsSectionBoxEnabled = false;
+        SectionBoxEnabled = false;
         IsSetValueEnabled = false;
-        IsIsolateEnabled = false;
+        IsolateEnabled = false;
         IsSelectEnabled = false;
-        IsExportEnabled = false;
+        ExportToExcelEnabled = false;
         IsZoomEnabled = false;
 
         // Reapplies the linked-files checkbox: linked containers are appended again when it is
@@ -612,16 +616,16 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
 
         foreach (ElementsContainer list in CalculatedMappings.Where(x => PassesElementFilter(x)))
         {
-            NumberOfAllElements += list.ElementsCount;
-            if (list.IsChecked)
+            NumberOfAllElements += list.InstanceCount;
+            if (list.IsSelected)
             {
-                NumberOfCheckedElements += list.ElementsCount;
+                NumberOfCheckedElements += list.InstanceCount;
             }
         }
 
         RaiseSelectedContainersChanged();
         RaiseCheckedElementsChanged();
-        CheckedElementsText = string.Format(Local.ElementsChecked, NumberOfAllElements, NumberOfCheckedElements);
+        FilterStatus = string.Format(Local.ElementsChecked, NumberOfAllElements, NumberOfCheckedElements);
 
     }
 
@@ -637,9 +641,9 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
 
         if (!SelectionLabels.HasActiveView(_uidocument))
         {
-            IsIsolateEnabled = false;
+            IsolateEnabled = false;
         }
-        else if (CalculatedMappings.Any(x => x.IsChecked && PassesElementFilter(x)))
+        else if (CalculatedMappings.Any(x => x.IsSelected && PassesElementFilter(x)))
         {
             if (_uidocument.ActiveView.IsTemporaryHideIsolateActive())
             {
@@ -656,17 +660,17 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
             isolate = false;
         }
 
-        IsIsolateEnabled = isolate;
+        IsolateEnabled = isolate;
 
         // The toggle is synced only while Contains is the active control type, so this panel does
         // not overwrite another panel's isolation state.
-        if (SelectionInfo.ActiveControlType == ControlType.Contains)
+        if (IsolationSource == ControlType.Contains)
         {
             if (selected)
             {
-                if (!IsIsolateChecked)
+                if (!IsolateChecked)
                 {
-                    IsIsolateChecked = true;
+                    IsolateChecked = true;
                     // Returning here skips the uncheck branch below once the toggle has just been
                     // set.
                     return;
@@ -674,9 +678,9 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
             }
             if (!selected)
             {
-                if (IsIsolateChecked)
+                if (IsolateChecked)
                 {
-                    IsIsolateChecked = false;
+                    IsolateChecked = false;
                 }
             }
         }
@@ -688,19 +692,19 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
     /// </summary>
     public void EnableDisableSelectionControls()
     {
-        if (!CalculatedMappings.Any(x => x.IsChecked && PassesElementFilter(x)))
+        if (!CalculatedMappings.Any(x => x.IsSelected && PassesElementFilter(x)))
         {
             IsSelectEnabled = false;
             IsSetValueEnabled = false;
-            IsExportEnabled = false;
-            IsIsolateEnabled = false;
+            ExportToExcelEnabled = false;
+            IsolateEnabled = false;
             return;
         }
 
         IsSelectEnabled = true;
         IsSetValueEnabled = true;
-        IsExportEnabled = true;
-        IsIsolateEnabled = true;
+        ExportToExcelEnabled = true;
+        IsolateEnabled = true;
     }
 
     /// <summary>
@@ -714,12 +718,12 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         if (container is null) return false;
         if (string.IsNullOrEmpty(ElementsSearchText)) return true;
 
-        if (TextMatcher.ContainsText(container.ContainerName, ElementsSearchText)
-            || TextMatcher.ContainsText(container.CategoryName, ElementsSearchText)
-            || TextMatcher.ContainsText(container.FamilyName, ElementsSearchText))
+        if (ContainsText(container.ContainerElementName, ElementsSearchText)
+            || ContainsText(container.CategoryName, ElementsSearchText)
+            || ContainsText(container.FamilyName, ElementsSearchText))
             return true;
 
-        return TextMatcher.ContainsText(container.TypeName, ElementsSearchText);
+        return ContainsText(container.TypeName, ElementsSearchText);
     }
 
     /// <summary>
@@ -736,7 +740,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         bool isContent = false;
         if (!string.IsNullOrEmpty(ContainersSearchText))
         {
-            isContent = TextMatcher.ContainsText(container.Name, ContainersSearchText) || TextMatcher.ContainsText(container.Number, ContainersSearchText);
+            isContent = ContainsText(container.Name, ContainersSearchText) || ContainsText(container.Number, ContainersSearchText);
         }
         else
         {
@@ -747,7 +751,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         {
             if (HideUncheckedContainersChecked)
             {
-                isContent = container.IsChecked;
+                isContent = container.IsSelected;
             }
             else
             {
@@ -762,9 +766,9 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
     {
         // Elements are resolved by id in the current document, so the list holds whatever
         // GetElement returns for each contained id.
-        List<Element> Elements = CalculatedMappings.Where(x => x.IsChecked && PassesElementFilter(x)).SelectMany(x => x.Contained.Select(y => _document.GetElement(new ElementId(y.Id)))).ToList();
+        List<Element> Elements = CalculatedMappings.Where(x => x.IsSelected && PassesElementFilter(x)).SelectMany(x => x.ContainedElements.Select(y => _document.GetElement(new ElementId(y.ElementId)))).ToList();
 
-        AlneNex.One.Revit.Operations.FilterOwnerplugin.CreateSectionAndLaunchCommand("OneFilter", _uidocument, SectionBoxPluginOpened.FromPlugin, IoC.AddinName, Elements, wnd);
+        SectionBoxManager.ShowSectionBox("OneFilter", _uidocument, SectionBoxPluginOpened.FromPlugin, Log.Instance, Elements, wnd);
     }
 
     /// <summary>
@@ -773,10 +777,10 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
     /// </summary>
     protected override List<ElementId> GetSelectedElements(Window wnd)
     {
-        var elementsId = CalculatedMappings.Where(x => x.IsChecked && PassesElementFilter(x)).SelectMany(x => x.Contained.Select(y => new ElementId(y.Id))).ToList();
+        var elementsId = CalculatedMappings.Where(x => x.IsSelected && PassesElementFilter(x)).SelectMany(x => x.ContainedElements.Select(y => new ElementId(y.ElementId))).ToList();
         if (elementsId.Count == 0)
         {
-            ViewPin.Notify(Local.NoElementsSelected, wnd, 250d);
+            ShowMessage.Show(Local.NoElementsSelected, wnd, 250);
             return elementsId;
         }
         _uidocument.Selection.SetElementIds(new List<ElementId>());
@@ -792,7 +796,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         if (UseLinkedFilesChecked)
         {
             ElementFilter filter = null;
-            BuiltInCategory category = (BuiltInCategory)SelectedType.Id;
+            BuiltInCategory category = (BuiltInCategory)SelectedType.CategoryId;
             // The filter is chosen once from the selected type; a type not listed here leaves it
             // null, and then no linked elements are collected.
             if (category == BuiltInCategory.OST_Rooms)
@@ -807,7 +811,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
             {
                 filter = new SpaceFilter();
             }
-            else if (SelectedType.Id == ContainerCategories.ZoneId)
+            else if (SelectedType.CategoryId == ContainerCategories.ZoneId)
             {
                 filter = new ElementCategoryFilter(ContainerCategories.Zone);
             }
@@ -884,12 +888,12 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
     /// </summary>
     private void Isolate(Window wnd)
     {
-        SelectionInfo.HasAlreadyApplied(ControlType.Contains);
+        IsolationSource = ControlType.Contains;
 
-        var elements = CalculatedMappings.Where(x => x.IsChecked && PassesElementFilter(x))
-            .SelectMany(y => y.Contained.Select(z => new ElementId(z.Id))).ToList();
+        var elements = CalculatedMappings.Where(x => x.IsSelected && PassesElementFilter(x))
+            .SelectMany(y => y.ContainedElements.Select(z => new ElementId(z.ElementId))).ToList();
 
-        IsolateElements(wnd, elements, ControlType.Contains);
+        Isolate(wnd, elements, ControlType.Contains);
     }
 
     /// <summary>
@@ -898,15 +902,15 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
     /// </summary>
     public void SetValue(Window owner)
     {
-        if (CalculatedMappings.Any(x => x.IsChecked && PassesElementFilter(x)))
+        if (CalculatedMappings.Any(x => x.IsSelected && PassesElementFilter(x)))
         {
-            var dialog = new SetValueWindow(_uidocument, CalculatedMappings.Where(x => x.IsChecked && PassesElementFilter(x)), owner);
+            var dialog = new SetValueWindow(_uidocument, CalculatedMappings.Where(x => x.IsSelected && PassesElementFilter(x)), owner);
             dialog.WindowStartupLocation = WindowStartupLocation.CenterOwner;
 
             _ = dialog.ShowDialog();
             return;
         }
-        ViewPin.Notify(Local.NoContentToSetParameter, Container, 250d);
+        ShowMessage.Show(Local.NoContentToSetParameter, Container, 250);
     }
 
     /// <summary>
@@ -917,9 +921,9 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
     {
         List<ElementId> elementIdCache = new List<ElementId>();
 
-        foreach (ElementsContainer container in CalculatedMappings.Where(x => x.IsChecked && PassesElementFilter(x)))
+        foreach (ElementsContainer container in CalculatedMappings.Where(x => x.IsSelected && PassesElementFilter(x)))
         {
-            elementIdCache.AddRange(container.Contained.Select(x => new ElementId(x.Id)));
+            elementIdCache.AddRange(container.ContainedElements.Select(x => new ElementId(x.ElementId)));
         }
 
         try
@@ -930,7 +934,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
             }
             else
             {
-                ViewPin.Notify(Local.NoElementsSelected, Container, 250d);
+                ShowMessage.Show(Local.NoElementsSelected, Container, 250);
             }
         }
         catch (Exception ex)
@@ -946,7 +950,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
     /// </summary>
     private void OnExportActionChanged()
     {
-        IEnumerable<ElementsContainer> containers = CalculatedMappings.Where(x => x.IsChecked && PassesElementFilter(x));
+        IEnumerable<ElementsContainer> containers = CalculatedMappings.Where(x => x.IsSelected && PassesElementFilter(x));
         switch (SelectedExportAction.Action)
         {
             case ExportAction.Excel:
@@ -979,7 +983,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
 
         foreach (ElementsContainer container in (IList)e)
         {
-            Elements.AddRange(container.Contained.Select(x => new ElementId(x.Id)));
+            Elements.AddRange(container.ContainedElements.Select(x => new ElementId(x.ElementId)));
         }
 
         try
@@ -1016,7 +1020,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
             List<ElementId> Elements = new List<ElementId>();
             foreach (object item in items)
             {
-                Elements.AddRange((item as ElementsContainer).Contained.Select(x => new ElementId(x.Id)));
+                Elements.AddRange((item as ElementsContainer).ContainedElements.Select(x => new ElementId(x.ElementId)));
             }
 
             // Ids that IsNotIsolatable flags are removed before isolating and counted so the user
@@ -1040,10 +1044,10 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
             {
                 if (excluded.Count > 0)
                 {
-                    ViewPin.Notify(message, Container, 250d);
+                    ShowMessage.Show(message, Container, 250);
                 }
 
-                IsolateViewCommand isolateCommand = new IsolateViewCommand { ElementIds = Elements };
+                IsolateViewCommand isolateCommand = new IsolateViewCommand { Elements = Elements };
                 // The isolate runs through an external event; OnIsolationToggled is hooked to
                 // TaskFinished so the mode flag flips only after the command has completed.
                 ExternalEventHandlerProvider.Handler.SetCommand(isolateCommand);
@@ -1053,7 +1057,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
             }
 
             message += Local.NoElementsToIsolate;
-            ViewPin.Notify(message, Container, 250d);
+            ShowMessage.Show(message, Container, 250);
             return;
         }
 
@@ -1084,7 +1088,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
 
         foreach (ElementsContainer container in (IList)e)
         {
-            Elements.AddRange(container.Contained.Select(x => new ElementId(x.Id)));
+            Elements.AddRange(container.ContainedElements.Select(x => new ElementId(x.ElementId)));
         }
         try
         {
@@ -1112,7 +1116,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
             {
                 return;
             }
-            Elements.Add(new ElementId(container.Id));
+            Elements.Add(container.ContainerElement.Id);
         }
         try
         {
@@ -1141,7 +1145,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
             {
                 return;
             }
-            Elements.Add(new ElementId(container.Id));
+            Elements.Add(container.ContainerElement.Id);
         }
         try
         {
@@ -1176,26 +1180,26 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
     {
         if (ElementsOption == 1)
         {
-            Containers = new ObservableCollection<ContainerViewModel>(_ContainerTypeSelector.GetLevelAsSelectableElements((BuiltInCategory)SelectedType.Id).Select(x =>
+            Containers = new ObservableCollection<ContainerViewModel>(_ContainerTypeSelector.GetElementsOfCategory((BuiltInCategory)SelectedType.CategoryId).Select(x =>
             {
                 ContainerViewModel container = new ContainerViewModel(_document, x, false, "");
-                container.IsChecked = false;
+                container.IsSelected = false;
                 return container;
             }));
         }
         else if (ElementsOption == 2)
         {
-            Containers = new ObservableCollection<ContainerViewModel>(_ContainerTypeSelector.GetLevelsInRevitLinkInstance((BuiltInCategory)SelectedType.Id).Select(x =>
+            Containers = new ObservableCollection<ContainerViewModel>(_ContainerTypeSelector.GetElementsOfCategoryInActiveView((BuiltInCategory)SelectedType.CategoryId).Select(x =>
             {
                 ContainerViewModel container = new ContainerViewModel(_document, x, false, "");
-                container.IsChecked = false;
+                container.IsSelected = false;
                 return container;
             }));
         }
 
         // Zones and masses hide the sheet-format column set; every other type hides the general
         // format set.
-        if (SelectedType.Id == ContainerCategories.ZoneId || SelectedType.Id == (long)BuiltInCategory.OST_Mass)
+        if (SelectedType.CategoryId == ContainerCategories.ZoneId || SelectedType.CategoryId == (long)BuiltInCategory.OST_Mass)
         {
             var columns = new List<string>();
             columns.AddRange(Formats.GetSheetFormats());
@@ -1231,11 +1235,11 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
 
         if (Containers.Count > 0)
         {
-            ContainerLabel = Containers.First().CategoryName;
+            ContainerLabel = Containers.First().ContainerElement.Category?.Name;
 
             // The parameter is looked up on the first container only, and that result is used for
             // the whole list.
-            SelectedCustomParam = Containers.First().FindParameter(Parameters);
+            SelectedCustomParam = Containers.First().GetDefaultParameter(Parameters);
         }
     }
 
@@ -1257,19 +1261,19 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
     {
         if (!SelectionLabels.HasActiveView(_uidocument))
         {
-            IsIsolateEnabled = false;
-            IsIsolateChecked = false;
+            IsolateEnabled = false;
+            IsolateChecked = false;
             return;
         }
 
-        if (CalculatedMappings.Any(x => x.IsChecked && PassesElementFilter(x)))
+        if (CalculatedMappings.Any(x => x.IsSelected && PassesElementFilter(x)))
         {
             if (_uidocument.ActiveView.IsTemporaryHideIsolateActive())
             {
-                IsIsolateChecked = true;
+                IsolateChecked = true;
                 return;
             }
-            IsIsolateChecked = false;
+            IsolateChecked = false;
         }
 
     }
@@ -1288,12 +1292,12 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
     {
         if (ElementsOption == 2)
         {
-            var categories = _ContainerTypeSelector.CategoriesElementsInLinkFiles();
+            var categories = _ContainerTypeSelector.GetCategoriesInActiveView();
             Categories = new ObservableCollection<AlneNex.One.OneFilter.CommonLibrary.UI.Controls.ICategoryViewModel>(categories.OrderBy(x => x.Name).ToList());
 
-            if (_ContainerTypeSelector.HasLinkedElements((BuiltInCategory)SelectedType.Id))
+            if (_ContainerTypeSelector.IsActiveViewEligibleForChange((BuiltInCategory)SelectedType.CategoryId))
             {
-                Containers = new ObservableCollection<ContainerViewModel>(_ContainerTypeSelector.GetLevelsInRevitLinkInstance((BuiltInCategory)SelectedType.Id).Select(x => new ContainerViewModel(_document, x, false, "")));
+                Containers = new ObservableCollection<ContainerViewModel>(_ContainerTypeSelector.GetElementsOfCategoryInActiveView((BuiltInCategory)SelectedType.CategoryId).Select(x => new ContainerViewModel(_document, x, false, "")));
                 ContainerCollection = CollectionViewSource.GetDefaultView(Containers);
                 ContainerCollection.Filter += PassesContainerFilter;
                 // The rebuilt containers start unchecked, so the select-all flag is cleared to
@@ -1302,4 +1306,70 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
             }
         }
     }
+
+    #region Written from the callers
+
+    private bool _isSelectEnabled;
+    private bool _isSetValueEnabled;
+    private bool _isZoomEnabled;
+    private string _filterStatus;
+    private string _allContainersLabel;
+
+    /// <summary>
+    /// The window the tab lives in; notices are shown over it.
+    /// </summary>
+    public Window Container { get; set; }
+
+    public bool IsSelectEnabled
+    {
+        get => _isSelectEnabled;
+        set { _isSelectEnabled = value; OnPropertyChanged(() => IsSelectEnabled); }
+    }
+
+    public bool IsSetValueEnabled
+    {
+        get => _isSetValueEnabled;
+        set { _isSetValueEnabled = value; OnPropertyChanged(() => IsSetValueEnabled); }
+    }
+
+    public bool IsZoomEnabled
+    {
+        get => _isZoomEnabled;
+        set { _isZoomEnabled = value; OnPropertyChanged(() => IsZoomEnabled); }
+    }
+
+    /// <summary>
+    /// The status line: all and checked elements of the mappings shown.
+    /// </summary>
+    public string FilterStatus
+    {
+        get => _filterStatus;
+        set { _filterStatus = value; OnPropertyChanged(() => FilterStatus); }
+    }
+
+    /// <summary>
+    /// The header of the select-all box of the containers, after the chosen container type.
+    /// </summary>
+    public string AllContainersLabel
+    {
+        get => _allContainersLabel;
+        set { _allContainersLabel = value; OnPropertyChanged(() => AllContainersLabel); }
+    }
+
+    private void RaiseSelectedContainersChanged() => OnPropertyChanged(() => Containers);
+
+    private void RaiseCheckedElementsChanged() => OnPropertyChanged(() => CalculatedMappings);
+
+    /// <summary>
+    /// Whether the text holds the searched text, whatever the case.
+    /// </summary>
+    private static bool ContainsText(string text, string search) =>
+        text != null && text.IndexOf(search, StringComparison.CurrentCultureIgnoreCase) >= 0;
+
+    /// <summary>
+    /// An element that can't be hidden in the active view, so temporary isolation can't take it.
+    /// </summary>
+    private bool IsNotIsolatable(ElementId id) => !(_document.GetElement(id)?.CanBeHidden(_document.ActiveView) ?? false);
+
+    #endregion
 }
