@@ -66,6 +66,12 @@ internal static class FilterCaches
         return results;
     }
 
+    /// <summary>
+    /// A part as container: the elements of the given categories within its extents.
+    /// </summary>
+    internal static Dictionary<ContainerKey, ElementsContainer> GetElementsByPartsInsideContainter(Document doc, Element part, List<long> categoryIds, ICustomLogger logger) =>
+        GetElementsByCoordinateFilterExtended(doc, part, categoryIds, new List<View>(), logger);
+
     private static XYZ GetPoint(Element element)
     {
         if (element.Location is LocationPoint locationPoint)

@@ -25,10 +25,10 @@ internal class MappingEventHandler : ExternalEventInfo
 
     public override void Execute(UIApplication app)
     {
-        Tracker.MethodInfo();
+        Trace.WriteEnterMethod(nameof(Execute));
         try
         {
-            using var trans = _doc.NewTransaction($"{Tracker.AssemblyName}_mapping");
+            using var trans = new Transaction(_doc, $"{typeof(MappingEventHandler).Assembly.GetName().Name}_mapping");
             trans.Start();
 
             // A throw from any step here skips Commit and goes straight to the catch.
@@ -39,13 +39,13 @@ internal class MappingEventHandler : ExternalEventInfo
         }
         catch (Exception e)
         {
-            Tracker.Catch(e);
+            Trace.LogError(e);
         }
 
 
         // The event is null when no listener has subscribed.
         TaskFinished?.Invoke();
-        Tracker.MethodInfo();
+        Trace.WriteExitMethod(nameof(Execute));
     }
 
     #region Events

@@ -1356,6 +1356,26 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         set { _allContainersLabel = value; OnPropertyChanged(() => AllContainersLabel); }
     }
 
+    /// <summary>
+    /// The categories shown with each category, by its id (the collector's table).
+    /// </summary>
+    internal Dictionary<long, List<AlneNex.One.OneFilter.CommonLibrary.UI.Controls.ICategoryViewModel>> RelatedCategories => _ContainerTypeSelector.SubCategories;
+
+    /// <summary>
+    /// The checked mappings that pass the search, for the value builder.
+    /// </summary>
+    internal IEnumerable<ElementsContainer> GetCheckedContainers() => CalculatedMappings.Where(x => x.IsSelected && PassesElementFilter(x));
+
+    /// <summary>
+    /// The rows' checks changed: the status line and the buttons follow.
+    /// </summary>
+    internal void ResetContainerSelection()
+    {
+        InitializeContainersView();
+        EnableDisableSelectionControls();
+        EnableIsolateElements();
+    }
+
     private void RaiseSelectedContainersChanged() => OnPropertyChanged(() => Containers);
 
     private void RaiseCheckedElementsChanged() => OnPropertyChanged(() => CalculatedMappings);

@@ -13,6 +13,7 @@ using Support;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Interfaces;
+using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.OneFilter.CommonLibrary.UI.Controls;
 using AlneNex.One.OneFilter.CommonLibrary.UI.Windows;
 using AlneNex.One.OneFilter.ContainsFeature.Models;
@@ -94,10 +95,10 @@ namespace AlneNex.One.OneFilter.ContainsFeature.UI.Controls
             // On every activation of the parent window, checks whether any listed container
             // element has stopped being a valid model object, and if so shows a message and clears
             // the temporary selection.
-            if (GridDataContext.Containers.Any(x => !x.Element.IsValidObject))
+            if (GridDataContext.Containers.Any(x => !x.ContainerElement.IsValidObject))
             {
-                bool result = MessageNotification.ShowMessage(@"Select at least one container!", CurrentMainWindow, 250);
-                SelectionWindow.ClearAllTemporarySelection(this);
+                bool result = ShowMessage.Show(@"Select at least one container!", CurrentMainWindow, 250);
+                GridDataContext.ResetControls();
             }
         }
 
@@ -112,7 +113,7 @@ namespace AlneNex.One.OneFilter.ContainsFeature.UI.Controls
 
         private void txtSearchElements_TextChanged(object sender, TextChangedEventArgs e)
         {
-            this.GridDataContext.FamiliesSearchText = elementSearchBox.Text;
+            this.GridDataContext.ElementsSearchText = elementSearchBox.Text;
             if (this.selectedFamiliesGrid.ItemsSource != null)
             {
                 CollectionViewSource.GetDefaultView(this.selectedFamiliesGrid.ItemsSource).Refresh();
@@ -125,7 +126,7 @@ namespace AlneNex.One.OneFilter.ContainsFeature.UI.Controls
             {
                 foreach (var item in this.selectedFamiliesGrid.ItemsSource)
                 {
-                    elementsCount += ((ElementsContainer)item).ElementsCount;
+                    elementsCount += ((ElementsContainer)item).InstanceCount;
                 }
             }
 
@@ -148,7 +149,7 @@ namespace AlneNex.One.OneFilter.ContainsFeature.UI.Controls
             {
                 foreach (var item in this.selectedFamiliesGrid.ItemsSource)
                 {
-                    elementsCount += ((ElementsContainer)item).ElementsCount;
+                    elementsCount += ((ElementsContainer)item).InstanceCount;
                 }
             }
 
@@ -173,7 +174,7 @@ namespace AlneNex.One.OneFilter.ContainsFeature.UI.Controls
                     foreach (var item in this.selectedFamiliesGrid.ItemsSource)
                     {
                         ((ElementsContainer)item).IsSelected = true;
-                        elementsCount += ((ElementsContainer)item).ElementsCount;
+                        elementsCount += ((ElementsContainer)item).InstanceCount;
                     }
                 }
                 else
@@ -181,7 +182,7 @@ namespace AlneNex.One.OneFilter.ContainsFeature.UI.Controls
                     foreach(var item in this.selectedFamiliesGrid.ItemsSource)
                     {
                         ((ElementsContainer)item).IsSelected = false;
-                        elementsCount += ((ElementsContainer)item).ElementsCount;
+                        elementsCount += ((ElementsContainer)item).InstanceCount;
                     }
                 }
 
@@ -211,14 +212,14 @@ namespace AlneNex.One.OneFilter.ContainsFeature.UI.Controls
                 {
                     foreach(var item in this.containersGrid.ItemsSource)
                     {
-                        ((ContainerViewModel)item).IsChecked = true;
+                        ((ContainerViewModel)item).IsSelected = true;
                     }
                 }
                 else
                 {
                     foreach (var item in this.containersGrid.ItemsSource)
                     {
-                        ((ContainerViewModel)item).IsChecked = false;
+                        ((ContainerViewModel)item).IsSelected = false;
                     }
                 }
             }
@@ -256,7 +257,7 @@ namespace AlneNex.One.OneFilter.ContainsFeature.UI.Controls
                 if (!this.GridDataContext.isolateModeActive)
                 {
                     this.GridDataContext.isolateModeActive = true;
-                    this.GridDataContext.ShowNotification("Temporary isolate is not available in the active view.");
+                    ShowMessage.Show("Temporary isolate is not available in the active view.", CurrentMainWindow, 250);
                 }
             }
         }
@@ -268,7 +269,7 @@ namespace AlneNex.One.OneFilter.ContainsFeature.UI.Controls
             var item = (ContainerViewModel)(sender as CheckBox).DataContext;
             foreach(var container in this.containersGrid.SelectedItems)
             {
-                ((ContainerViewModel)container).IsChecked = item.IsChecked;
+                ((ContainerViewModel)container).IsSelected = item.IsSelected;
             }
         }
 
@@ -295,7 +296,7 @@ namespace AlneNex.One.OneFilter.ContainsFeature.UI.Controls
                 }
             }
 
-            bool k = MessageNotification.ShowMessage(@"You need to select subordinates 
+            bool k = ShowMessage.Show(@"You need to select subordinates 
 from the list !", CurrentMainWindow, 250);
         }
 
@@ -308,7 +309,7 @@ from the list !", CurrentMainWindow, 250);
             // exists, so keys from different containers must not repeat.
             Dictionary<ContainerKey, ElementsContainer> filterResultsMaster = new Dictionary<ContainerKey, ElementsContainer>();
 
-            progressBar.ResetProgress();
+            progressBar.Reset();
             var selectedCategories = this.GridDataContext.Categories
                                      .Where(x => x.IsSelected)
                                      .Select(s => new NameIdPair<string, long>(s.Name, s.CategoryId))
@@ -319,9 +320,9 @@ from the list !", CurrentMainWindow, 250);
             // again. E.g. one checked category with two related ones gives three ids.
             foreach (dynamic category in selectedCategories.ToList())
             {
-                if (CategoryRelations.Instance.RelatedCategories.ContainsKey(category.Id))
+                if (GridDataContext.RelatedCategories.ContainsKey(category.Id))
                 {
-                    IEnumerable<NameIdPair<string, long>> relatedCategories = (CategoryRelations.Instance.RelatedCategories[category.Id] as List<ICategoryViewModel>)
+                    IEnumerable<NameIdPair<string, long>> relatedCategories = (GridDataContext.RelatedCategories[category.Id] as List<ICategoryViewModel>)
                                                                               .Select(s => new NameIdPair<string, long>(s.Name, s.CategoryId));
                     selectedCategories.AddRange(relatedCategories);
                 }
@@ -329,18 +330,18 @@ from the list !", CurrentMainWindow, 250);
 
             // Each checked container becomes Name, a space and Number, e.g. "Office" and "101"
             // give "Office 101".
-            List<NamedElement<string, Element>> selectedContainers = GridDataContext.Containers
-                                                                     .Where(x => x.IsChecked)
-                                                                     .Select(s => new NamedElement<string, Element>(string.Concat(s.Name, " ", s.Number), s.Element))
+            List<NameIdPair<string, Element>> selectedContainers = GridDataContext.Containers
+                                                                     .Where(x => x.IsSelected)
+                                                                     .Select(s => new NameIdPair<string, Element>(string.Concat(s.Name, " ", s.Number), s.ContainerElement))
                                                                      .ToList();
 
             if (!selectedCategories.Any() || !selectedContainers.Any())
             {
-                string s = GridDataContext.SelectedContainerCategory.Name;
+                string s = GridDataContext.SelectedType.Name;
                 // Unless the category is "Mass" or the schedule key resource text, the name is cut
                 // before its last 's', e.g. "Rooms" becomes "Room".
                 s = (!s.Equals("Mass") && !s.Equals(Properties.Resources.ScheduleKeyValueParam) ? s.Substring(0, s.LastIndexOf('s')) : s);
-                bool notfiy = MessageNotification.ShowMessage("Please select " + s + ".", CurrentMainWindow, 300);
+                bool notfiy = ShowMessage.Show("Please select " + s + ".", CurrentMainWindow, 300);
                 return;
             }
 
@@ -355,7 +356,7 @@ from the list !", CurrentMainWindow, 250);
             // Caches are initialized and the family list emptied first so results of an earlier
             // run do not mix in.
             FilterCaches.Initialize();
-            GridDataContext.ClearAllFamilies();
+            GridDataContext.ClearMapping();
 
             // OfClass narrows docCollector itself, so the Cast sees only views; only area plans
             // with an associated level are kept and passed to every coordinate filter call.
@@ -377,26 +378,26 @@ from the list !", CurrentMainWindow, 250);
                 // The filter is chosen by element kind: spatial elements and elements of two fixed
                 // category ids use the coordinate filter, parts use the parts filter, and any
                 // other element adds nothing.
-                var spatialElement = i.Element as SpatialElement;
+                var spatialElement = i.Id as SpatialElement;
                 if (spatialElement != null)
                 {
-                    filterResults = FilterCaches.GetElementsByCoordinateFilterExtended(_doc, spatialElement, selectedCategories.Select(s => s.Id).ToList(), areaPlans, (ICustomLogger)CustomLogger.Instance);
+                    filterResults = FilterCaches.GetElementsByCoordinateFilterExtended(_doc, spatialElement, selectedCategories.Select(s => s.Id).ToList(), areaPlans, Log.Instance);
                 }
-                else if (i.Element is Part)
+                else if (i.Id is Part)
                 {
-                    filterResults = FilterCaches.GetElementsByPartsInsideContainter(_doc, i.Element, selectedCategories.Select(s => s.Id).ToList(), CustomLogger.Instance);
+                    filterResults = FilterCaches.GetElementsByPartsInsideContainter(_doc, i.Id, selectedCategories.Select(s => s.Id).ToList(), Log.Instance);
                 }
                 else
                 {
-                    var familyInstance = i.Element as FamilyInstance;
+                    var familyInstance = i.Id as FamilyInstance;
                     // Family instances qualify only with this exact category id.
-                    if (familyInstance != null && i.Element.Category.Id.Value == -2003400L)
+                    if (familyInstance != null && i.Id.Category.Id.Value == -2003400L)
                     {
-                        filterResults = FilterCaches.GetElementsByCoordinateFilterExtended(_doc, familyInstance, selectedCategories.Select(s => s.Id).ToList(), areaPlans, (ICustomLogger)CustomLogger.Instance);
+                        filterResults = FilterCaches.GetElementsByCoordinateFilterExtended(_doc, familyInstance, selectedCategories.Select(s => s.Id).ToList(), areaPlans, Log.Instance);
                     }
-                    else if (i.Element != null && i.Element.Category.Id.Value == -2006000L)
+                    else if (i.Id != null && i.Id.Category.Id.Value == -2006000L)
                     {
-                        filterResults = FilterCaches.GetElementsByCoordinateFilterExtended(_doc, i.Element, selectedCategories.Select(s => s.Id).ToList(), areaPlans, (ICustomLogger)CustomLogger.Instance);
+                        filterResults = FilterCaches.GetElementsByCoordinateFilterExtended(_doc, i.Id, selectedCategories.Select(s => s.Id).ToList(), areaPlans, Log.Instance);
                     }
                 }
 
@@ -412,7 +413,7 @@ from the list !", CurrentMainWindow, 250);
             // those ids and containers left empty are dropped; e.g. a container holding ids 5, 6,
             // 7 with only 6 preselected keeps 6, and one holding only 7 disappears.
             Dictionary<ContainerKey, ElementsContainer> filteredResults = new Dictionary<ContainerKey, ElementsContainer>();
-            if (GridDataContext.SelectedElements.Count > 0)
+            if (GridDataContext.ElementsPassFromLevelsTab.Count > 0)
             {
                 List<ContainerKey> zeroRemover = new List<ContainerKey>();
                 foreach(var item in filterResultsMaster)
@@ -420,9 +421,9 @@ from the list !", CurrentMainWindow, 250);
                     filteredResults.Add(item.Key, item.Value);
 
                     List<ContainedElement> notSelected = new List<ContainedElement>();
-                    foreach (ContainedElement element in item.Value.Elements)
+                    foreach (ContainedElement element in item.Value.ContainedElements)
                     {
-                        if (!GridDataContext.SelectedElements.Select(x => x.Id.Value).ToList().Contains(element.Id))
+                        if (!GridDataContext.ElementsPassFromLevelsTab.Select(x => x.Id.Value).ToList().Contains(element.ElementId))
                         {
                             notSelected.Add(element);
                         }
@@ -430,9 +431,9 @@ from the list !", CurrentMainWindow, 250);
 
                     // Removal happens after the scan because removing from Elements while
                     // enumerating it would throw.
-                    notSelected.ForEach(x => filteredResults[item.Key].Elements.Remove(x));
+                    notSelected.ForEach(x => filteredResults[item.Key].ContainedElements.Remove(x));
 
-                    if (filteredResults[item.Key].Elements.Count == 0)
+                    if (filteredResults[item.Key].ContainedElements.Count == 0)
                     {
                         zeroRemover.Add(item.Key);
                     }
@@ -449,12 +450,10 @@ from the list !", CurrentMainWindow, 250);
                 filterResultsMaster = new Dictionary<ContainerKey, ElementsContainer>(filteredResults);
             }
 
-            // LoadFamilies builds the family rows from FilterResults, so the assignment must come
-            // first.
-            GridDataContext.FilterResults = filterResultsMaster;
-            GridDataContext.LoadFamilies();
+            // The family rows are the mappings the view model holds.
+            GridDataContext.PopulateMapping(filterResultsMaster);
 
-            progressBar.Percentage = "0%";
+            progressBar.Text = "0%";
             progressBar.Value = 0;
 
             // When the filters produced reports they are shown, and closing the window empties
@@ -485,7 +484,7 @@ from the list !", CurrentMainWindow, 250);
             // Value 6 of Maximum 12 gives "50% - Office 101".
             _currentProgressBar.Value = _currentProgressBar.Value + this._checkpoint;
             string percentValue = string.Format("{0:0}", this.progressBar.Value * 100 / this.progressBar.Maximum);
-            this.progressBar.Percentage = string.Concat(
+            this.progressBar.Text = string.Concat(
                 percentValue, "% - ",
                 this._categoryName);
         }
@@ -503,7 +502,7 @@ from the list !", CurrentMainWindow, 250);
                 var eCont = (ElementsContainer)item;
                 if(eCont.IsSelected)
                 {
-                    tmpElCount += eCont.ElementsCount;
+                    tmpElCount += eCont.InstanceCount;
                 }
             }
 
@@ -516,7 +515,7 @@ from the list !", CurrentMainWindow, 250);
                     var eCont = (ElementsContainer)item;
                     if (eCont.IsSelected)
                     {
-                        total += eCont.ElementsCount;
+                        total += eCont.InstanceCount;
                     }
                 }
             }
@@ -534,14 +533,14 @@ from the list !", CurrentMainWindow, 250);
             // View model and caches are cleared first, then the header checkboxes, category
             // checkboxes, progress bar and status line return to their initial values.
             this.GridDataContext.ResetControls();
-            FilterCaches.Clear();
+            FilterCaches.Initialize();
 
             selectAllFamiliesCheckBox.IsChecked = false;
             selectAllContainersCheckBox.IsChecked = false;
 
-            this.categoryNavigator.ResetCheckboxesToInitialState();
+            this.categoryNavigator.Reset();
 
-            progressBar.ResetProgress();
+            progressBar.Reset();
 
             this.GridDataContext.FilterStatus = string.Format(Properties.Resources.TaskTitle, 0, 0);
         }
@@ -594,8 +593,56 @@ from the list !", CurrentMainWindow, 250);
         private void ContainsCtrl_Loaded(object sender, RoutedEventArgs e)
         {
             // Records a use under the host window's title and gives the panel focus.
-            ApplicationRecord.RecordUse(Window.GetWindow(this).Title);
+            this.NotifyLoaded();
             Focus();
+        }
+
+        /// <summary>
+        /// The main window's progress bar, which the calculation advances.
+        /// </summary>
+        public void ProgressBarInit(CustomProgressBar bar) => progressBar = bar;
+
+        /// <summary>
+        /// The main window's Calculate (through MappingEventHandler): the contained elements of the
+        /// checked containers.
+        /// </summary>
+        public void UpdateSelectedOptions() => DoCalculations();
+
+        /// <summary>
+        /// After a calculation the family grid starts at its first row.
+        /// </summary>
+        public int SelectedIndex
+        {
+            get => selectedFamiliesGrid.SelectedIndex;
+            set => selectedFamiliesGrid.SelectedIndex = value;
+        }
+
+        public bool SetSelectedItemByDefault { get; set; }
+
+        /// <summary>
+        /// The main window's Reset of the tab.
+        /// </summary>
+        public void ClearMepTree() => Reset();
+
+        /// <summary>
+        /// The main window's Apply: the contained elements of the checked rows are selected.
+        /// </summary>
+        public void Apply() => GridDataContext.Select();
+
+        /// <summary>
+        /// The tab's mappings, for the main window's Set Values.
+        /// </summary>
+        public ContainsControlViewModel Mep => GridDataContext;
+
+        /// <summary>
+        /// The main window comes back while the tab shows: the status line and the isolate toggle
+        /// follow the model and the view again.
+        /// </summary>
+        public void UpdateMep()
+        {
+            GridDataContext.MappingsCollection?.Refresh();
+            GridDataContext.InitializeContainersView();
+            GridDataContext.EnableIsolateElements();
         }
     }
 }
