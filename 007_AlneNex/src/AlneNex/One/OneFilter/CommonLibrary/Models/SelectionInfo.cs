@@ -36,6 +36,11 @@ namespace AlneNex.One.OneFilter.CommonLibrary.Models
 
         public string Name { get; set; }
 
+        /// <summary>
+        /// The selection's name, as the saved-selection lists read it.
+        /// </summary>
+        public string SelectionName => Name;
+
         public System.Collections.Generic.List<Autodesk.Revit.DB.ElementId> SelectedElements { get; set; }
 
         internal static System.Collections.ObjectModel.ObservableCollection<SelectionInfo> SavedSelections { get => _SavedSelections; set => _SavedSelections = value; }
@@ -55,6 +60,12 @@ namespace AlneNex.One.OneFilter.CommonLibrary.Models
             newSavedSelectionInfo.Name = Support.DocumentHelper.bntk();
             SavedSelections.Add(newSavedSelectionInfo);
         }
+
+        /// <summary>
+        /// A tab isolates: it becomes the tab whose isolation the toolbar follows.
+        /// </summary>
+        internal static void HasAlreadyApplied(ControlType controlType) =>
+            AlneNex.One.OneFilter.CommonLibrary.ViewModels.ControlViewModel.IsolationSource = controlType;
         #endregion
 
     }

@@ -10,5 +10,11 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.Models
         public long CategoryId { get; set; }
         public string FamilyName { get; set; }
         public string TypeName { get; set; }
+
+        // The names the selection lists group by; they read and write the fields above, so equality
+        // stays on those four.
+        public string Category { get => CategoryName; set => CategoryName = value; }
+        public string Family { get => FamilyName; set => FamilyName = value; }
+        public string Type { get => TypeName; set => TypeName = value; }
     }
 }

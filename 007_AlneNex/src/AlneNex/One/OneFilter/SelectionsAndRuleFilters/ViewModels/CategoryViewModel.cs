@@ -118,6 +118,48 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
             }
         }
         /// <summary>
+        /// The category id under the name the selection lists read it by.
+        /// </summary>
+        public long Id => CategoryId;
+
+        /// <summary>
+        /// The entry's check, under the name the filter lists read and set it by.
+        /// </summary>
+        public bool Checked
+        {
+            get => IsSelected;
+            set => IsSelected = value;
+        }
+
+        /// <summary>
+        /// Whether the entry passed the lists' last category search; entries start shown.
+        /// </summary>
+        public bool IsVisible { get; set; } = true;
+
+        /// <summary>
+        /// The elements the entry holds.
+        /// </summary>
+        public IEnumerable<Element> ContainingElements => _elements.Keys;
+
+        /// <summary>
+        /// The entry's collections, under the name the rule filters read them by.
+        /// </summary>
+        public IEnumerable<ElementsCollection> ElementsCollections => Collections;
+
+        /// <summary>
+        /// The discipline tags of the entry, which the discipline filter matches.
+        /// </summary>
+        public List<string> GetDisciplines() => CategoryType ?? new List<string>();
+
+        /// <summary>
+        /// Takes the given collections out of the entry's collections.
+        /// </summary>
+        public void RemoveCollections(IEnumerable<ElementsCollection> collections)
+        {
+            if (_collections != null) _collections = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Except(_collections, collections));
+        }
+
+        /// <summary>
         /// Whether the entry can be checked; entries start enabled.
         /// </summary>
         public bool IsEnabled { get; set; }
