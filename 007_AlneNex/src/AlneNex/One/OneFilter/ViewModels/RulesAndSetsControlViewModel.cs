@@ -41,6 +41,19 @@ namespace AlneNex.One.OneFilter.ViewModels
         #region Properties
         public bool IsFamilyDocument => _document.IsFamilyDocument;
 
+        private string _selectionText;
+
+        /// <summary>The tab's count line: the checked instances of the listed ones.</summary>
+        public string SelectionText
+        {
+            get => _selectionText;
+            set
+            {
+                _selectionText = value;
+                OnPropertyChanged(() => SelectionText);
+            }
+        }
+
         /// <summary>A collection view source</summary>
         public System.ComponentModel.ICollectionView CustomItems
         {

@@ -19,6 +19,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Profiles;
 using AlneNex.One.Commons.UI.Windows;
@@ -26,6 +27,8 @@ using AlneNex.One.OneFilter.CommonLibrary.Models;
 using AlneNex.One.OneFilter.Models;
 using AlneNex.One.OneFilter.ViewModels;
 using AlneNex.One.OneFilter.UI.Windows;
+using AlneNex.One.OneFilter.VisualizeFeature.UI.Windows;
+using AlneNex.One.SectionBox.Helpers;
 using AlneNex.One.SectionBox.Models.Enums;
 using AlneNex.One.OneFilter.Enums;
 using Support;
@@ -119,7 +122,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         /// </summary>
         public RulesAndSetsControl(UIDocument uidoc, UI_MainWindow wnd)
         {
-            Logger.LogBeginMethod();
+            Logger.LogEvent(nameof(RulesAndSetsControl));
 
             CurrentMainWindow = wnd;
             mUiDocument = uidoc;
@@ -129,7 +132,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 
             InitializeComponent();
 
-            Logger.LogEndMethod();
+            Logger.LogSuccess(nameof(RulesAndSetsControl));
         }
 
         /// <summary>
@@ -138,17 +141,17 @@ namespace AlneNex.One.OneFilter.UI.Controls
         /// model, binds categories and binds the sheets collector with the total-model flag. Every
         /// call, the first included, rebinds the extensible storage properties.
         /// </summary>
-        public void BindInitialValues(List<ElementId> elements)
+        public void SelectSets(List<ElementId> elements)
         {
             if (mIsFirstTime)
             {
-                UIHelper.BindCollectors(this, elements);
+                CurrentListOfSelectedElements = elements;
                 UIFilterSet.CreateFilterSet(null, FilterPanel);
                 FilterPanel.IsEnabled = false;
                 // Checking the radio raises rdWholeModel_Checked. If the tree has no ItemsSource
                 // yet, that handler stops after refreshing scope and doesn't fill the grid.
                 WholeModelRadio.IsChecked = true;
-                UIHelper.BindCategories(this, elements);
+                BindInitialState(elements);
                 mIsFirstTime = false;
                 bool totalModel = CategoryFilters.IsTotalModelActivated(mUiDocument);
                 UIHelper.BindSheetsCollector(this, totalModel);
@@ -158,23 +161,23 @@ namespace AlneNex.One.OneFilter.UI.Controls
 
         /// <summary>
         /// Pushes profile information twice: once for the full category list and once for
-        /// UIHelper.Categories marked as a pending action. When the view changed and the scope is
+        /// Categories.GetCustomItems() marked as a pending action. When the view changed and the scope is
         /// Active view, membership in the view may differ, so the tree is filtered again and the
         /// grid rebuilt. Otherwise only the grid's action buttons are refreshed.
         /// </summary>
-        public void RefreshSelection(bool isViewChanged)
+        public void RefreshActiveView(bool isViewChanged)
         {
-            CategoryFilters.AddProfileInformation(mUiDocument, ProfileUtility.GetCategories(), CurrentListOfSelectedElements, isViewChanged, false);
+            CategoryFilters.RefreshElementState(mUiDocument, Categories.GetCategoryCollections(), CurrentListOfSelectedElements, isViewChanged, false);
 
             // The items are copied into a new list, so AddProfileInformation gets a list separate
-            // from UIHelper.Categories.
+            // from Categories.GetCustomItems().
             var selectedCats = new List<CustomItem>();
-            foreach (var item in UIHelper.Categories)
+            foreach (var item in Categories.GetCustomItems())
             {
                 selectedCats.Add(item);
             }
 
-            CategoryFilters.AddProfileInformation(mUiDocument, selectedCats, CurrentListOfSelectedElements, isViewChanged, false, ActionState.PendingAction);
+            CategoryFilters.InitSelectionBlocksForCategories(mUiDocument, selectedCats, CurrentListOfSelectedElements, isViewChanged, false, null);
             if (isViewChanged && ActiveViewRadio.IsChecked == true)
             {
                 if (CategoryTreeView.ItemsSource != null)
@@ -185,7 +188,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             }
             else
             {
-                FilterCollectionCache.AddButtons(mUiDocument, FamiliesDataGrid, IsolateButton, ControlType.RulesAndSets);
+                FilterCollectionCache.BindCategoriesAndSelection(mUiDocument, FamiliesDataGrid, IsolateButton, ControlType.RulesAndSets);
             }
         }
 
@@ -201,7 +204,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 CurrentTemPlateInfo = new TemPlateInfo();
             }
             FilterCollectionCache.UnCheckAllLeaves(CategoryFilterComboBox);
-            BindCategoriesWithPreProfileSettings(true, ProfileUtility.GetCategories());
+            BindCategoriesWithPreProfileSettings(true, Categories.GetCategoryCollections());
         }
 
         /// <summary>
@@ -210,7 +213,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         /// through their shared Scope group, so the check that follows normally leaves the Active
         /// view option disabled.
         /// </summary>
-        public void CheckIsValidForSelection(bool isValidForSelection)
+        public void SetCommands(bool isValidForSelection)
         {
             ActiveViewRadio.IsEnabled = true;
             if (!isValidForSelection)
@@ -230,7 +233,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         {
             // GetDefaultView returns the one shared view for this collection. The filter set here
             // is therefore the one that every later Refresh on the tree's ItemsSource re-runs.
-            var categoryCollectionView = CollectionViewSource.GetDefaultView(ProfileUtility.GetCategories());
+            var categoryCollectionView = CollectionViewSource.GetDefaultView(Categories.GetCategoryCollections());
             categoryCollectionView.Filter = EditorTextFilter;
             CategoryTreeView.ItemsSource = categoryCollectionView;
         }
@@ -266,7 +269,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 // their state.
                 allCategories.AddRange(CategoryTreeView.Items.Cast<CategoryCollection>().ToList());
                 var existingCats = new List<string>();
-                existingCats.AddRange(allCategories.Select(p => p.CategoryName).ToList());
+                existingCats.AddRange(allCategories.Select(p => p.Name).ToList());
                 foreach (CategoryCollection category in allCategories)
                 {
                     category.IsSelected = true;
@@ -280,9 +283,9 @@ namespace AlneNex.One.OneFilter.UI.Controls
                     AllCategoriesCheckBox.Checked -= chkAllCategory_Checked;
                     AllCategoriesCheckBox.IsChecked = false;
                     AllCategoriesCheckBox.Checked += chkAllCategory_Checked;
-                    foreach (var category in ProfileUtility.GetCategories())
+                    foreach (var category in Categories.GetCategoryCollections())
                     {
-                        if (existingCats.Contains(category.CategoryName))
+                        if (existingCats.Contains(category.Name))
                         {
                             category.IsSelected = true;
                         }
@@ -296,7 +299,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             }
             catch (Exception ex)
             {
-                Logger.GetLogger().LogError(Logger.GetError(ex));
+                Log.Exception(ex);
             }
             // Restored after the try/catch, so a thrown error does not leave tree check boxes
             // suppressed.
@@ -321,7 +324,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             }
             catch (Exception ex)
             {
-                Logger.GetLogger().LogError(Logger.GetError(ex));
+                Log.Exception(ex);
             }
             AllowTreeViewCheckBoxEvent = true;
         }
@@ -399,7 +402,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             if (category == null) { return false; }
             bool resultOfCatSel;
             List<string> selectedCats = new List<string>();
-            foreach (var i in CategoryFilterComboBox.Items.Values)
+            foreach (var i in CategoryFilterComboBox.SelectedItems.Values)
             {
                 // The combo values are unboxed as int and turned into strings, because FilterKeys
                 // is compared as strings. When nothing is picked in the combo box, the list is
@@ -407,19 +410,19 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 int ind = (int)i;
                 selectedCats.Add(ind.ToString());
             }
-            resultOfCatSel = category.FilterKeys.Any(p => selectedCats.Contains(p));
+            resultOfCatSel = category.CatType.Any(p => selectedCats.Contains(p));
             if (resultOfCatSel)
             {
                 if (ActiveViewRadio.IsChecked == true)
                 {
-                    resultOfCatSel = category.IsInActiveView;
+                    resultOfCatSel = category.CurrentFilter.IsInActiveView;
                 }
             }
             if (resultOfCatSel)
             {
                 if (!string.IsNullOrEmpty(CategorySearchBox.Text))
                 {
-                    resultOfCatSel = CategoryUtility.FilterCategories(category.CategoryName, CategorySearchBox.Text);
+                    resultOfCatSel = MatchesSearch(category.Name, CategorySearchBox.Text);
                 }
             }
             if (resultOfCatSel)
@@ -431,9 +434,9 @@ namespace AlneNex.One.OneFilter.UI.Controls
             }
             // The visibility is mirrored only for categories whose items are loaded. A null
             // CustomItem means the category has not been loaded yet.
-            if (category.CustomItem != null)
+            if (category.CateAsCustomItem != null)
             {
-                category.CustomItem.IsVisible = resultOfCatSel;
+                category.CateAsCustomItem.IsEnabled = resultOfCatSel;
             }
             return resultOfCatSel;
         }
@@ -445,8 +448,8 @@ namespace AlneNex.One.OneFilter.UI.Controls
         private void rdWholeModel_Checked(object sender, RoutedEventArgs e)
         {
             // The user selects the whole model
-            UIHelper.Refresh(false);
-            UIHelper.RefreshScopeBox(this, false);
+            IsActiveView = false;
+            UICondition.IsActiveView = false;
             if (CategoryTreeView.ItemsSource == null) { return; }
             CollectionViewSource.GetDefaultView(CategoryTreeView.ItemsSource).Refresh();
             var @bool = FillDataGrid();
@@ -460,10 +463,10 @@ namespace AlneNex.One.OneFilter.UI.Controls
         private void rdActiveView_Checked(object sender, RoutedEventArgs e)
         {
             // The user selects the active view
-            UIHelper.Refresh(true);
-            UIHelper.RefreshScopeBox(this, true);
+            IsActiveView = true;
+            UICondition.IsActiveView = true;
             if (CategoryTreeView.ItemsSource == null) { return; }
-            UIHelper.Refresh(CurrentMainWindow.FilterControl, false, false);
+            CurrentMainWindow.FilterControl.RefreshSelection(false, false);
             // update the treeview filtering
             CollectionViewSource.GetDefaultView(CategoryTreeView.ItemsSource).Refresh();
             if (!FillDataGrid())
@@ -500,7 +503,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 {
                     foreach (CustomItem customItem in FamiliesDataGrid.SelectedItems)
                     {
-                        customItem.IsSelected = item.IsSelected;
+                        customItem.IsChecked = item.IsChecked;
                     }
                     CalculateSelectedInstances();
                     ToggleSelectionControls();
@@ -517,7 +520,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             if (FamiliesDataGrid.ItemsSource == null) { return; }
             foreach (CustomItem customItem in FamiliesDataGrid.Items)
             {
-                customItem.IsSelected = true;
+                customItem.IsChecked = true;
             }
             CalculateSelectedInstances();
             ToggleSelectionControls();
@@ -528,7 +531,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             if (FamiliesDataGrid.ItemsSource == null) { return; }
             foreach (CustomItem customItem in FamiliesDataGrid.Items)
             {
-                customItem.IsSelected = false;
+                customItem.IsChecked = false;
             }
             CalculateSelectedInstances();
             ToggleSelectionControls();
@@ -550,28 +553,28 @@ namespace AlneNex.One.OneFilter.UI.Controls
             // applies the requested checking and rebinds the grid through a new filtered view. On
             // cancel, the tree selection is cut down to the categories that passed MatchesCategory
             // and the grid is bound empty.
-            Logger.LogBeginMethod();
+            Logger.LogEvent(nameof(FillDataGrid));
             var allCategories = GetAllCategoriesBasedOnSheets();
             bool isCancelled = false;
             // A category whose CustomItem is still null has no item tree yet. Only those go to the
             // progress dialog.
-            var notLoadedCategories = allCategories.Where(p => p.CustomItem == null).ToList();
+            var notLoadedCategories = allCategories.Where(p => p.CateAsCustomItem == null).ToList();
             if (notLoadedCategories.Count != 0)
             {
                 var progressWindow = new ProgressWindow(mUiDocument, notLoadedCategories, false);
-                progressWindow.Owner = UIHelper.GetOwnerWindow(this);
+                progressWindow.Owner = Window.GetWindow(this);
                 progressWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                 // When the caller asks for every item to be checked, the progress window is told
                 // to check the items it produces as well.
-                progressWindow.CheckAllItems = addSingleItemAnyStatus;
+                progressWindow.SelectAll = addSingleItemAnyStatus;
                 progressWindow.ShowDialog();
                 isCancelled = progressWindow.IsCancelled;
                 if (!isCancelled)
                 {
                     // After a completed dialog, only the categories that pass IsLoadedCategory
                     // have their items registered as a pending profile action.
-                    var loadedItems = notLoadedCategories.Where(IsLoadedCategory).Select(p => p.CustomItem).ToList();
-                    CategoryFilters.AddProfileInformation(mUiDocument, loadedItems, CurrentListOfSelectedElements, true, true, ActionState.PendingAction);
+                    var loadedItems = notLoadedCategories.Where(IsLoadedCategory).Select(p => p.CateAsCustomItem).ToList();
+                    CategoryFilters.InitSelectionBlocksForCategories(mUiDocument, loadedItems, CurrentListOfSelectedElements, true, true, null);
                 }
             }
             var allFamilies = new List<CustomItem>();
@@ -582,26 +585,26 @@ namespace AlneNex.One.OneFilter.UI.Controls
             {
                 foreach (var category in availableCategories)
                 {
-                    CustomItem.CollectLeafItems(category.CustomItem, allFamilies, false);
+                    CustomItem.CollectLeafItems(category.CateAsCustomItem, allFamilies, false);
                 }
             }
             // Rows are ordered by category, then family. For example, Walls/Basic comes after
             // Doors/Single-Flush and Doors/Double-Glass.
-            allFamilies = allFamilies.OrderBy(p => p.ElementCategory).ThenBy(p => p.FamilyName).ToList();
+            allFamilies = allFamilies.OrderBy(p => p.CategoryName).ThenBy(p => p.FamilyName).ToList();
             // Without a selected category or the all flag, each row keeps the IsSelected value it
             // already had.
             if (selectedCategory != null)
             {
-                foreach (var item in allFamilies.Where(p => p.ElementCategory == selectedCategory.CategoryName))
+                foreach (var item in allFamilies.Where(p => p.CategoryName == selectedCategory.Name))
                 {
-                    item.IsSelected = true;
+                    item.IsChecked = true;
                 }
             }
             else if (addSingleItemAnyStatus)
             {
-                allFamilies.ForEach(p => p.IsSelected = true);
+                allFamilies.ForEach(p => p.IsChecked = true);
             }
-            ProfileUtility.GetCategories().Where(IsCategoryVisible).ToList().ForEach(p => p.CustomItem.IsChecked = true);
+            Categories.GetCategoryCollections().Where(IsCategoryVisible).ToList().ForEach(p => p.CateAsCustomItem.IsChecked = true);
             if (isCancelled)
             {
                 foreach (CategoryCollection category in CategoryTreeView.Items)
@@ -625,9 +628,9 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 FamiliesDataGrid.ItemsSource = dataGridView;
                 CalculateSelectedElementsFromDataGrid();
                 ToggleSelectionControls();
-                FilterCollectionCache.AddButtons(mUiDocument, FamiliesDataGrid, IsolateButton, ControlType.RulesAndSets);
+                FilterCollectionCache.BindCategoriesAndSelection(mUiDocument, FamiliesDataGrid, IsolateButton, ControlType.RulesAndSets);
             }
-            Logger.LogEndMethod();
+            Logger.LogSuccess(nameof(FillDataGrid));
             return result;
         }
 
@@ -638,10 +641,10 @@ namespace AlneNex.One.OneFilter.UI.Controls
         private List<CategoryCollection> GetAllCategoriesBasedOnSheets()
         {
             List<CategoryCollection> allCategories = new List<CategoryCollection>();
-            allCategories.AddRange(ProfileUtility.GetCategories().Where(p => p.IsSelected).ToList());
+            allCategories.AddRange(Categories.GetCategoryCollections().Where(p => p.IsSelected).ToList());
             if (ActiveViewRadio.IsChecked == true)
             {
-                allCategories = allCategories.Where(p => p.IsInActiveView).ToList();
+                allCategories = allCategories.Where(p => p.CurrentFilter.IsInActiveView).ToList();
             }
             return allCategories;
         }
@@ -665,7 +668,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
                     UIFilterSet.UpdateCalculatedPropertyAtAll(mSelectedCustomItems);
                     foreach (var item in customItems)
                     {
-                        CategoryUtility.SetTemporaryItem(item, true);
+                        item.Reset(true);
                     }
                 }
             }
@@ -690,11 +693,12 @@ namespace AlneNex.One.OneFilter.UI.Controls
             var result = true;
             if (result)
             {
-                result = item.IsVisible;
+                // A type row shows while it and its category node are enabled.
+                result = item.IsEnabled && item.ParentItem?.IsEnabled != false;
 
                 if (result)
                 {
-                    result = item.SuperItems.FirstOrDefault(p => p.IsVisible) != null;
+                    result = item.Children.FirstOrDefault(p => p.IsEnabled) != null;
                 }
             }
             if (result)
@@ -702,7 +706,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 result = false;
                 if (ActiveViewRadio.IsChecked == true)
                 {
-                    if (item.IsInActiveView)
+                    if (item.ActiveFilter.IsInActiveView)
                     {
                         result = true;
                     }
@@ -717,9 +721,9 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 string searchText = ElementSearchBox.Text;
                 if (!string.IsNullOrEmpty(searchText))
                 {
-                    result = CategoryUtility.FilterCategories(item.ElementCategory, searchText)
-                        || CategoryUtility.FilterCategories(item.FamilyName, searchText)
-                        || CategoryUtility.FilterCategories(item.TypeName, searchText);
+                    result = MatchesSearch(item.CategoryName, searchText)
+                        || MatchesSearch(item.FamilyName, searchText)
+                        || MatchesSearch(item.Name, searchText);
                 }
             }
             return result;
@@ -733,9 +737,9 @@ namespace AlneNex.One.OneFilter.UI.Controls
             int iCount = 0;
             foreach (CustomItem item in FamiliesDataGrid.Items)
             {
-                var allItems = UIHelper.SearchListForValue(item, ActiveViewRadio.IsChecked == true, false);
-                item.ShowSuperItemNotification(allItems.Count);
-                iCount += item.ActualInstance;
+                var allItems = item.GetFilteredItems(ActiveViewRadio.IsChecked == true, false);
+                item.InstanceCount = allItems.Count;
+                iCount += item.InstanceCount;
             }
             mTotalInstanceCount = iCount;
             CalculateSelectedInstances();
@@ -749,12 +753,12 @@ namespace AlneNex.One.OneFilter.UI.Controls
             int instanceCount = 0;
             foreach (CustomItem item in FamiliesDataGrid.Items)
             {
-                if (item.IsSelected)
+                if (item.IsChecked)
                 {
-                    instanceCount += item.ActualInstance;
+                    instanceCount += item.InstanceCount;
                 }
             }
-            (DataContext as RulesAndSetsControlViewModel).SelectionText = StringUtility.GetMessage(ControlTexts.SELECTED_INSTANCES_OF_TOTAL, mTotalInstanceCount, instanceCount);
+            (DataContext as RulesAndSetsControlViewModel).SelectionText = string.Format(ControlTexts.SELECTED_INSTANCES_OF_TOTAL, mTotalInstanceCount, instanceCount);
         }
 
         #endregion Filtering
@@ -772,29 +776,29 @@ namespace AlneNex.One.OneFilter.UI.Controls
             // item gets SetTemporaryItem(false). Otherwise the item gets SetTemporaryItem(true)
             // and all its SuperItems are returned. For example, two sets where one is empty apply
             // no narrowing.
-            Logger.LogBeginMethod();
+            Logger.LogEvent(nameof(ApplyFilter));
             var filterSets = UIFilterSet.GetFilterSets();
             var all = filterSets.Count != 0 && filterSets.All(p => p.FilterConditions.Count != 0);
-            filterSets = filterSets.OrderBy(p => p.AndOrCondition).ToList();
+            filterSets = filterSets.OrderBy(p => p.LogicalCondition).ToList();
             foreach (var filterSet in filterSets)
             {
                 // The results are stored on the shared FilterCondition objects.
                 // EvaluateInstanceConditions later combines them with the instance results, so
                 // this item's type results must be computed just before its SuperItems are
                 // evaluated.
-                foreach (var filterCondition in filterSet.FilterConditions.Where(p => p.Parameter.FilterType == ParameterFilterTypes.Type).ToList())
+                foreach (var filterCondition in filterSet.FilterConditions.Where(p => p.FilterParam.ParameterFilterType == ParameterFilterTypes.Type).ToList())
                 {
                     var condition = false;
-                    var parameter = filterCondition.Parameter;
-                    if (parameter.FilterType == ParameterFilterTypes.Type)
+                    var parameter = filterCondition.FilterParam;
+                    if (parameter.ParameterFilterType == ParameterFilterTypes.Type)
                     {
                         // A condition whose parameter the item lacks counts as false.
-                        if (UIConditionUtility.HasParameter(item1, parameter))
+                        if (item1.HasParameter(parameter))
                         {
-                            condition = UIConditionUtility.CheckInstance(item1, parameter, filterCondition.FilterOperator, filterCondition.Value);
+                            condition = item1.CheckParamValue(parameter, filterCondition.LogicalCondition, filterCondition.Value);
                         }
                     }
-                    filterCondition.ActualResult = condition;
+                    filterCondition.ConditionResult = condition;
                 }
             }
             if (all)
@@ -802,20 +806,20 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 var customItem = PopulateAndGetMatchingInstances(filterSets, all, item1);
                 if (customItem.Count > 0)
                 {
-                    item1.IsVisible = true;
+                    item1.IsEnabled = true;
                     return customItem;
                 }
                 else
                 {
-                    CategoryUtility.SetTemporaryItem(item1, false);
+                    item1.Reset(false);
                 }
             }
             else
             {
-                CategoryUtility.SetTemporaryItem(item1, true);
-                return item1.SuperItems;
+                item1.Reset(true);
+                return item1.Children;
             }
-            Logger.LogEndMethod();
+            Logger.LogSuccess(nameof(ApplyFilter));
             return new List<CustomItem>();
         }
 
@@ -829,7 +833,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             var totalItems = new List<CustomItem>();
             foreach (var item in GetAllCategoriesBasedOnSheets())
             {
-                CustomItem.CollectLeafItems(item.CustomItem, totalItems, false);
+                CustomItem.CollectLeafItems(item.CateAsCustomItem, totalItems, false);
             }
             foreach (var item in totalItems)
             {
@@ -851,9 +855,9 @@ namespace AlneNex.One.OneFilter.UI.Controls
         /// </summary>
         private List<CustomItem> PopulateAndGetMatchingInstances(List<FilterSet> filterSets, bool all, CustomItem item1)
         {
-            var customItems = item1.SuperItems;
+            var customItems = item1.Children;
             // First, we hide all the elements
-            customItems.ForEach(p => p.IsVisible = false);
+            customItems.ForEach(p => p.IsEnabled = false);
 
             // Now, we will determine which all elements satisfies the filter conditions
             var newLst = new List<CustomItem>();
@@ -866,7 +870,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 bool matches = false;
                 if (all)
                 {
-                    matches = filterSets.Select(p => p.ActualResult).ToList().All(p => p);
+                    matches = filterSets.Select(p => p.SetResult).ToList().All(p => p);
                 }
                 else
                 {
@@ -877,7 +881,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
                     newLst.Add(item);
                 }
             }
-            newLst.ForEach(p => p.IsVisible = true);
+            newLst.ForEach(p => p.IsEnabled = true);
             return newLst;
         }
 
@@ -889,32 +893,32 @@ namespace AlneNex.One.OneFilter.UI.Controls
         /// </summary>
         private static void EvaluateInstanceConditions(CustomItem item, FilterSet filterSet)
         {
-            foreach (var filterCondition in filterSet.FilterConditions.Where(p => p.Parameter.FilterType == ParameterFilterTypes.Instance).ToList())
+            foreach (var filterCondition in filterSet.FilterConditions.Where(p => p.FilterParam.ParameterFilterType == ParameterFilterTypes.Instance).ToList())
             {
                 var condition = false;
-                if (filterCondition.Parameter.FilterType == ParameterFilterTypes.Instance)
+                if (filterCondition.FilterParam.ParameterFilterType == ParameterFilterTypes.Instance)
                 {
-                    if (UIConditionUtility.HasParameter(item, filterCondition.Parameter))
+                    if (item.HasParameter(filterCondition.FilterParam))
                     {
                         //Here, we check the condition
-                        condition = UIConditionUtility.CheckInstance(item, filterCondition.Parameter, filterCondition.FilterOperator, filterCondition.Value);
+                        condition = item.CheckParamValue(filterCondition.FilterParam, filterCondition.LogicalCondition, filterCondition.Value);
                     }
                 }
-                filterCondition.ActualResult = condition;
+                filterCondition.ConditionResult = condition;
             }
-            var actRes = filterSet.FilterConditions.Select(p => p.ActualResult).ToList();
-            if (filterSet.AndOrCondition == LogicalConditions.Or)
+            var actRes = filterSet.FilterConditions.Select(p => p.ConditionResult).ToList();
+            if (filterSet.LogicalCondition == LogicalConditions.Or)
             {
-                filterSet.ActualResult = actRes.Any(p => p);
+                filterSet.SetResult = actRes.Any(p => p);
                 return;
             }
-            filterSet.ActualResult = actRes.All(p => p);
+            filterSet.SetResult = actRes.All(p => p);
         }
 
         /// <summary>
         /// A method to select the list of elements in Revit
         /// </summary>
-        public void Select()
+        public void ApplyAllFeatures()
         {
             try
             {
@@ -927,7 +931,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             }
             catch (Exception x)
             {
-                CategoryFilters.LogError(x);
+                Log.Exception(x);
             }
         }
 
@@ -947,18 +951,17 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 {
                     mDocument.ActiveView.DisableTemporaryViewMode(TemporaryViewMode.TemporaryHideIsolate);
                 }
-                var allElements = FilterCollectionCache.GetSelectedElementIds(mDocument, CurrentMainWindow, FamiliesDataGrid, false, false);
+                var allElements = FilterCollectionCache.FillDoc(mDocument, CurrentMainWindow, FamiliesDataGrid, false, false);
                 if (allElements != null)
                 {
                     if (allElements.Count > 0)
                     {
                         var isolateCommand = new IsolateViewCommand();
-                        isolateCommand.ElementIds = allElements;
+                        isolateCommand.Elements = allElements;
                         isolateCommand.TaskFinished += TaskFinished;
-                        // The command is handed to the handler before Raise, so it is in place
-                        // when Revit runs the external event.
-                        ExternalEventHandlerProvider.GetHandler().SetCommand(isolateCommand);
-                        ExternalEventRequest v = AddinAppHandler.GetExternalHandler().Raise();
+                        // The command is queued on the shared external event, which Revit runs
+                        // when it allows API calls.
+                        GeneralFunction.RaiseEvent(RevitApplication.EventHandler, isolateCommand);
                         return;
                     }
                 }
@@ -967,8 +970,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             }
             var disableCommand = new DisableTemporaryIsolateCommand();
             disableCommand.TaskFinished += TaskFinished;
-            ExternalEventHandlerProvider.GetHandler().SetCommand(disableCommand);
-            ExternalEventRequest request = AddinAppHandler.GetExternalHandler().Raise();
+            GeneralFunction.RaiseEvent(RevitApplication.EventHandler, disableCommand);
         }
 
         /// <summary>
@@ -989,7 +991,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             var allElements = GetCheckedElementIds();
             if (allElements.Count == 0)
             {
-                var @bool = ProfileUtility.AnimateButton(useRightSheetButton ? ControlTexts.NO_ELEMENTS_SELECTED_TO_SAVE : ControlTexts.NO_ELEMENTS_SELECTED, CurrentMainWindow, 250);
+                var @bool = ShowMessage.Show(useRightSheetButton ? ControlTexts.NO_ELEMENTS_SELECTED_TO_SAVE : ControlTexts.NO_ELEMENTS_SELECTED, CurrentMainWindow, 250);
                 return allElements;
             }
             mUiDocument.Selection.SetElementIds(new List<ElementId>());
@@ -1005,9 +1007,9 @@ namespace AlneNex.One.OneFilter.UI.Controls
             var allElements = new List<ElementId>();
             foreach (CustomItem item in FamiliesDataGrid.Items)
             {
-                if (item.IsSelected)
+                if (item.IsChecked)
                 {
-                    allElements.AddRange(item.Instances(ActiveViewRadio.IsChecked == true, false));
+                    allElements.AddRange(item.GetElementIds(ActiveViewRadio.IsChecked == true, false));
                 }
             }
             return allElements;
@@ -1021,29 +1023,29 @@ namespace AlneNex.One.OneFilter.UI.Controls
         private void BtnReset_Click(object sender, RoutedEventArgs e)
         {
             var selTypeInCats = new List<CustomItem>();
-            foreach (var item in UIHelper.Categories)
+            foreach (var item in Categories.GetCustomItems())
             {
                 CustomItem.CollectLeafItems(item, selTypeInCats, false);
             }
             foreach (var item in selTypeInCats)
             {
-                item.IsSelected = false;
+                item.IsChecked = false;
             }
             FamiliesDataGrid.ItemsSource = null;
-            foreach (var item in ProfileUtility.GetCategories())
+            foreach (var item in Categories.GetCategoryCollections())
             {
                 item.IsSelected = false;
             }
             CategoryTreeView.ItemsSource = null;
             CategoryFilterComboBox.SelectedItems = null;
             CurrentTemPlateInfo = new TemPlateInfo();
-            UIHelper.BindCategories(this, CurrentListOfSelectedElements);
+            BindInitialState(CurrentListOfSelectedElements);
         }
 
         private void BtnExportToExcel_Click(object sender, RoutedEventArgs e)
         {
             // Exports the grid's rows through FilterCollectionCache with both options off.
-            FilterCollectionCache.ExportToExcel(mUiDocument, FamiliesDataGrid, false, false);
+            FilterCollectionCache.InitSelectionFamiliesExport(mUiDocument, FamiliesDataGrid, false, false);
         }
 
         /// <summary>
@@ -1054,11 +1056,11 @@ namespace AlneNex.One.OneFilter.UI.Controls
         private void btnClearApply_Click(object sender, RoutedEventArgs e)
         {
             UIFilterSet.ClearConditionRows(FilterPanel);
-            foreach (var category in ProfileUtility.GetCategories().Where(p => p.IsSelected))
+            foreach (var category in Categories.GetCategoryCollections().Where(p => p.IsSelected))
             {
-                foreach (var item in category.CustomItem.SuperItems)
+                foreach (var item in category.CateAsCustomItem.Children)
                 {
-                    CategoryUtility.SetTemporaryItem(item, true);
+                    item.Reset(true);
                 }
             }
             if (FamiliesDataGrid.ItemsSource != null)
@@ -1091,7 +1093,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             var selectedElements = GetCheckedElementIds(true);
             if (selectedElements.Count > 0)
             {
-                FilterCollectionCache.SaveSelectionToApplicationProfile(mDocument, CurrentMainWindow, selectedElements, ButtonSelectAsSelections_Clicked);
+                SelectionLabels.CreateSelectionSet(mDocument, CurrentMainWindow, selectedElements, ButtonSelectAsSelections_Clicked);
             }
         }
 
@@ -1101,7 +1103,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         /// </summary>
         void ButtonSelectAsSelections_Clicked(SelectionInfo selectionInfo)
         {
-            ActiveSelectionRegistry.Current.AddSelection(selectionInfo);
+            ActiveSelectionRegistry.Instance.Register(selectionInfo);
         }
 
         /// <summary>
@@ -1114,9 +1116,9 @@ namespace AlneNex.One.OneFilter.UI.Controls
             var selectedElements = new List<ElementId>();
             foreach (CustomItem item in FamiliesDataGrid.Items)
             {
-                if (item.IsSelected)
+                if (item.IsChecked)
                 {
-                    selectedElements.AddRange(item.Instances(ActiveViewRadio.IsChecked == true, false));
+                    selectedElements.AddRange(item.GetElementIds(ActiveViewRadio.IsChecked == true, false));
                 }
             }
             if (selectedElements.Count == 0)
@@ -1155,7 +1157,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             }
             catch (Exception y)
             {
-                CategoryFilters.LogError(y);
+                Log.Exception(y);
             }
         }
 
@@ -1180,7 +1182,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             }
             catch (Exception y)
             {
-                CategoryFilters.LogError(y);
+                Log.Exception(y);
             }
         }
 
@@ -1238,7 +1240,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 
             foreach (CustomItem customItem1 in FamiliesDataGrid.SelectedItems)
             {
-                selectedElementIds.AddRange(customItem1.Instances(ActiveViewRadio.IsChecked == true, false));
+                selectedElementIds.AddRange(customItem1.GetElementIds(ActiveViewRadio.IsChecked == true, false));
             }
             return selectedElementIds;
         }
@@ -1246,7 +1248,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         /// <summary>
         /// Resets all the settings
         /// </summary>
-        public void ResetAll()
+        public void ResetUI()
         {
             // Tree events are suppressed while everything is cleared. The grid's ItemsSource is
             // cleared before the header check box is reset, so BtnFamilyUnSelectALL_Click returns
@@ -1254,18 +1256,18 @@ namespace AlneNex.One.OneFilter.UI.Controls
             // recount shows zero of zero.
             AllowTreeViewCheckBoxEvent = false;
             var selTypeInCats = new List<CustomItem>();
-            foreach (var item in UIHelper.Categories)
+            foreach (var item in Categories.GetCustomItems())
             {
                 CustomItem.CollectLeafItems(item, selTypeInCats, false);
             }
             foreach (var item in selTypeInCats)
             {
-                item.IsSelected = false;
+                item.IsChecked = false;
             }
             FamiliesDataGrid.ItemsSource = null;
             AllCategoriesCheckBox.IsChecked = false;
             SelectAllFamiliesCheckBox.IsChecked = false;
-            foreach (var item in ProfileUtility.GetCategories())
+            foreach (var item in Categories.GetCategoryCollections())
             {
                 item.IsSelected = false;
             }
@@ -1273,7 +1275,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             CategoryFilterComboBox.SelectedItems = null;
             CurrentTemPlateInfo = new TemPlateInfo();
             UIFilterSet.ClearConditionRows(FilterPanel);
-            UIHelper.BindCategories(this, CurrentListOfSelectedElements);
+            BindInitialState(CurrentListOfSelectedElements);
             AllowTreeViewCheckBoxEvent = true;
             CalculateSelectedElementsFromDataGrid();
         }
@@ -1288,7 +1290,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         /// If the profile change in actual window changes, this event will be called
         /// We must clear the window
         /// </summary>
-        public void ProfileChanged()
+        public void PrfFilterUserControl_ProfileChanged()
         {
             // Without a profile template, only the category combo box is refreshed. Otherwise
             // categories are selected from the template's ids, and ids missing from the document
@@ -1306,24 +1308,24 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 }
                 if (templateInfo != null)
                 {
-                    ProfileUtility.GetCategories().ForEach(p => p.IsSelected = false);
-                    foreach (var item in templateInfo.Categories)
+                    Categories.GetCategoryCollections().ForEach(p => p.IsSelected = false);
+                    foreach (var item in templateInfo.SelectedCategories)
                     {
-                        // The template stores built-in categories, and their int value is matched
-                        // against CategoryId. An id with no match is cast back to BuiltInCategory
-                        // only to name it in the warning.
-                        int builtInCategoryId = (int)item;
-                        var category = ProfileUtility.GetCategories().FirstOrDefault(p => p.CategoryId == builtInCategoryId);
+                        // The template stores built-in category ids, matched against the category
+                        // Id. An id with no match is cast back to BuiltInCategory only to name it
+                        // in the warning.
+                        long builtInCategoryId = item;
+                        var category = Categories.GetCategoryCollections().FirstOrDefault(p => p.Id == builtInCategoryId);
                         if (category != null)
                         {
                             category.IsSelected = true;
                         }
                         else
                         {
-                            var report1 = AddinAppHandler.ReportManager.Reports;
+                            var report1 = ReportViewModel.Instance.Reports;
                             OFReport oFReport = new OFReport();
                             oFReport.State = ReportStates.Warning;
-                            oFReport.Log = StringUtility.GetMessage(Texts.CATEGORY_X_DOES_NOT_EXIST_IN_THE_CURRENT_DOCUMENT_HENCE_SKIPPING_THE_CATEGORY, (BuiltInCategory)builtInCategoryId);
+                            oFReport.Message = string.Format(Texts.CATEGORY_X_DOES_NOT_EXIST_IN_THE_CURRENT_DOCUMENT_HENCE_SKIPPING_THE_CATEGORY, (BuiltInCategory)builtInCategoryId);
                             report1.Add(oFReport);
                         }
                     }
@@ -1366,12 +1368,12 @@ namespace AlneNex.One.OneFilter.UI.Controls
                         {
                             // A single condition whose parameter is not common to the current
                             // items blocks restoring all sets, not only the set that holds it.
-                            if (parameters.FirstOrDefault(p => p == filterCondition.Parameter) == null)
+                            if (parameters.FirstOrDefault(p => p == filterCondition.FilterParam) == null)
                             {
-                                var report = AddinAppHandler.ReportManager.Reports;
+                                var report = ReportViewModel.Instance.Reports;
                                 OFReport oFReport = new OFReport();
                                 oFReport.State = ReportStates.Warning;
-                                oFReport.Log = StringUtility.GetMessage(Texts.CATEGORY_PARAMETER_X_IN_FILTERSET_WILL_BE_SKIPPED, filterCondition.Parameter.Name, filterCondition.Parameter.Id);
+                                oFReport.Message = string.Format(Texts.CATEGORY_PARAMETER_X_IN_FILTERSET_WILL_BE_SKIPPED, filterCondition.FilterParam.Name, filterCondition.FilterParam.Id);
                                 report.Add(oFReport);
                                 @bool = true;
                             }
@@ -1389,14 +1391,14 @@ namespace AlneNex.One.OneFilter.UI.Controls
                     // Applies whichever rules FilterPanel now holds. These are the restored sets,
                     // or the previous rows when restoring was skipped.
                     ApplyFilter();
-                    FamiliesDataGrid.Items.Cast<CustomItem>().ToList().ForEach(p => p.IsSelected = true);
+                    FamiliesDataGrid.Items.Cast<CustomItem>().ToList().ForEach(p => p.IsChecked = true);
 
-                    var reps = AddinAppHandler.ReportManager.Reports;
+                    var reps = ReportViewModel.Instance.Reports;
                     // A null report list counts as no reports.
                     bool isValid = reps == null ? false : reps.Count > 0;
                     if (isValid)
                     {
-                        var window = new ReportsWindow(AddinAppHandler.ReportManager, false);
+                        var window = new ProfileReportsWindow(ReportViewModel.Instance, CurrentMainWindow.FiltersProfile.GetCurrentSelectedProfile());
                         window.Owner = CurrentMainWindow;
                         window.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                         // Closing the window clears the reports, so the next profile load shows
@@ -1407,28 +1409,28 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 }
                 else
                 {
-                    UIHelper.RefreshCategoryComboBox(this);
+                    FilterCollectionCache.RefreshCategoryListView(CategoryFilterComboBox);
                 }
             }
             catch (Exception x)
             {
                 // Any failure in loading the profile is shown to the user as a task dialog with an
                 // OK button.
-                var @bool = ProfileUtility.ShowTaskDialog(StringUtility.GetMessage(x.Message), CurrentMainWindow, 250, MessageBoxButtons.OK);
+                var @bool = ShowMessage.Show(x.Message, CurrentMainWindow, 250, MessageBoxButtons.OK);
             }
         }
 
         private void Window_ClosedEvent(object sender, EventArgs e)
         {
-            ProfileUtility.ClearReports(AddinAppHandler.ReportManager.Reports);
+            ReportViewModel.Instance.Reports.Clear();
         }
 
-        public void AddProfile()
+        public void PrfFilterUserControl_AddProfile()
         {
             AddOrModifyProfile();
         }
 
-        public void SaveProfile()
+        public void PrfFilterUserControl_SaveProfile()
         {
             AddOrModifyProfile();
         }
@@ -1451,7 +1453,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 
             // Items is the filtered tree view, so only selected categories that pass
             // EditorTextFilter are saved.
-            CurrentTemPlateInfo.Categories = CategoryTreeView.Items.Cast<CategoryCollection>().Where(p => p.IsSelected).Select(p => p.CategoryId).ToList();
+            CurrentTemPlateInfo.SelectedCategories = CategoryTreeView.Items.Cast<CategoryCollection>().Where(p => p.IsSelected).Select(p => p.Id).ToList();
             CurrentTemPlateInfo.FilterSets = UIFilterSet.GetFilterSets();
             ProfileUtility.AddTemporaryTemPlateInfoToProfile(CurrentMainWindow.FiltersProfile, CurrentTemPlateInfo);
         }
@@ -1481,7 +1483,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             // Checked instance ids are resolved to elements and passed to the section box plugin
             // together with the "OneFilter" source tag.
             var elements = GetCheckedElementIds().Select(GetElement).ToList();
-            UtilityLibrary.OpenSectionBoxPlugin("OneFilter", mUiDocument, SectionBoxPluginOpened.FromPlugin, Logger.GetLogger(), elements, CurrentMainWindow);
+            SectionBoxManager.ShowSectionBox("OneFilter", mUiDocument, SectionBoxPluginOpened.FromPlugin, Log.Instance, elements, CurrentMainWindow);
         }
 
         private void dgIsolateHighLightedElements_Click(object sender, RoutedEventArgs e)
@@ -1515,26 +1517,24 @@ namespace AlneNex.One.OneFilter.UI.Controls
                     {
                         if (expectedElements.Count > 0)
                         {
-                            var @bool = ProfileUtility.AnimateButton(errorMessage, CurrentMainWindow, 250);
+                            var @bool = ShowMessage.Show(errorMessage, CurrentMainWindow, 250);
                         }
                         var isolateCommand = new IsolateViewCommand();
-                        isolateCommand.ElementIds = selectedElements;
-                        ExternalEventHandlerProvider.GetHandler().SetCommand(isolateCommand);
+                        isolateCommand.Elements = selectedElements;
                         // Subscribed before Raise, so OnIsolateTaskFinished is attached before
                         // Revit runs the external event.
                         isolateCommand.TaskFinished += OnIsolateTaskFinished;
-                        ExternalEventRequest res = AddinAppHandler.GetExternalHandler().Raise();
+                        GeneralFunction.RaiseEvent(RevitApplication.EventHandler, isolateCommand);
                         return;
                     }
                 }
                 errorMessage = errorMessage + ControlTexts.NO_ELEMENTS_EXIST_TO_HIGHLIGHT_1;
-                var dlg = ProfileUtility.AnimateButton(errorMessage, CurrentMainWindow, 250);
+                var dlg = ShowMessage.Show(errorMessage, CurrentMainWindow, 250);
                 return;
             }
             var disableCommand = new DisableTemporaryIsolateCommand();
-            ExternalEventHandlerProvider.GetHandler().SetCommand(disableCommand);
             disableCommand.TaskFinished += OnIsolateTaskFinished;
-            ExternalEventRequest res2 = AddinAppHandler.GetExternalHandler().Raise();
+            GeneralFunction.RaiseEvent(RevitApplication.EventHandler, disableCommand);
         }
 
         private void OnIsolateTaskFinished()
@@ -1554,8 +1554,8 @@ namespace AlneNex.One.OneFilter.UI.Controls
         {
             // The view model comes from the hosting window and is initialized before UIHelper is
             // told this control has loaded.
-            UIHelper.InitializeViewModel(UIHelper.GetViewModel(Window.GetWindow(this)));
-            UIHelper.NotifyLoaded(this);
+            Window.GetWindow(this).GetViewModel().InitializeViewModel();
+            this.NotifyLoaded();
         }
 
         private Element GetElement(ElementId elementId)
@@ -1564,5 +1564,56 @@ namespace AlneNex.One.OneFilter.UI.Controls
             // that is not in the document.
             return mDocument.GetElement(elementId);
         }
+
+        /// <summary>
+        /// Unchecks every row of the loaded categories; with clearCategories the category picks
+        /// are cleared too (the window calls it when it closes).
+        /// </summary>
+        public void UnSelectAll(bool clearCategories)
+        {
+            var leaves = new List<CustomItem>();
+            foreach (var item in Categories.GetCustomItems())
+            {
+                CustomItem.CollectLeafItems(item, leaves, false);
+            }
+            leaves.ForEach(p => p.IsChecked = false);
+            if (clearCategories)
+            {
+                Categories.GetCategoryCollections().ForEach(p => p.IsSelected = false);
+            }
+        }
+
+        /// <summary>
+        /// Stops this tab's view model from answering the window's visualize clicks.
+        /// </summary>
+        public void UnSubscribe()
+        {
+            EventAggregator.Instance.Unsubscribe<int>(DataContext, CommonLibrary.Messaging.Context.VisualizeButtonClicked);
+        }
+
+        /// <summary>
+        /// A category whose element tree the progress dialog built.
+        /// </summary>
+        private static bool IsLoadedCategory(CategoryCollection category) => category.IsProcessed;
+
+        /// <summary>
+        /// A category that has an element tree to take rows from.
+        /// </summary>
+        private static bool MatchesCategory(CategoryCollection category) => category.CateAsCustomItem != null;
+
+        /// <summary>
+        /// A loaded category that the tree filter leaves visible.
+        /// </summary>
+        private static bool IsCategoryVisible(CategoryCollection category) => category.CateAsCustomItem != null && category.CateAsCustomItem.IsEnabled;
+
+        /// <summary>
+        /// An id the document no longer holds, which can't be isolated.
+        /// </summary>
+        private bool IsMissingElement(ElementId elementId) => mDocument.GetElement(elementId) == null;
+
+        /// <summary>
+        /// The search boxes match any part of a name, ignoring case.
+        /// </summary>
+        private static bool MatchesSearch(string text, string search) => text != null && text.IndexOf(search, StringComparison.OrdinalIgnoreCase) >= 0;
     }
 }
