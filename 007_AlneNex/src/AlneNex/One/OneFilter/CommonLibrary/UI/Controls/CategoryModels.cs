@@ -17,7 +17,11 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
         Electrical = 4,
         Piping = 5,
         Infrastructure = 6,
-        General = 7
+        General = 7,
+        // The colour tab's discipline filter lists these too; no category carries them yet.
+        MEP = 8,
+        HVAC = 9,
+        StructuralReinforcement = 10
     }
 
     public interface ICategoryViewModel
@@ -41,5 +45,15 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
         /// Whether the category already exists, for the navigator's hide-existing option.
         /// </summary>
         bool IsExisted { get; set; }
+
+        /// <summary>
+        /// The categories listed under this one, when it heads a group.
+        /// </summary>
+        List<ICategoryViewModel> SubCategories { get; set; }
+
+        /// <summary>
+        /// Whether the row stands for a category the user made rather than a built-in one.
+        /// </summary>
+        bool IsCustomCategory { get; set; }
     }
 }
