@@ -67,12 +67,12 @@ namespace AlneNex.One.OneFilter.UI.Windows
         }
 
         /// <summary>
-        /// Brings the window forward and then closes it through CommonCloseWindow.
+        /// Brings the window forward and then closes it.
         /// </summary>
         private void _bgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            this.ActiveDialog();
-            this.CommonCloseWindow(true);
+            Activate();
+            Close();
         }
 
         public void DoWork()
@@ -94,9 +94,9 @@ namespace AlneNex.One.OneFilter.UI.Windows
 
                     parallelCate.Add(categoryItem);
                 });
-                // The bag loses order, so the list is sorted by CategoryName afterwards.
+                // The bag loses order, so the list is sorted by category name afterwards.
                 // SelectedTreeForSetting gets a new list, separate from ListCategoryFilter.
-                var listCategory = parallelCate.ToList().OrderBy(x=>x.CategoryName).ToList();
+                var listCategory = parallelCate.ToList().OrderBy(x=>x.Name).ToList();
                 Constant.SelectedTreeForSetting = listCategory;
             }
             catch (Exception ex)
@@ -140,11 +140,11 @@ namespace AlneNex.One.OneFilter.UI.Windows
                 }
 
 
-                // Iterates a snapshot and attaches each item to the category whose CategoryID
-                // matches its Id. Items without a match are skipped.
+                // Iterates a snapshot and attaches each item to the category of its name. Items
+                // without a match are skipped.
                 foreach (CustomItem customEle in oldCustomItems.ToList())
                 {
-                    var categoryItem = oldCategoryCollections.FirstOrDefault(x => x.CategoryID.IntegerValue == customEle.Id.IntegerValue);
+                    var categoryItem = oldCategoryCollections.FirstOrDefault(x => x.Name == customEle.CategoryName);
                     if (categoryItem != null)
                     {
                         Utils.AddChildren(categoryItem, customEle);
@@ -177,10 +177,10 @@ namespace AlneNex.One.OneFilter.UI.Windows
                 // up to a second.
                 while (workerThread.IsAlive)
                 {
-                    DispatcherUtil.DoEvents();
+                    System.Windows.Forms.Application.DoEvents();
                     Thread.Sleep(1000);
                 }
-                this.CommonCloseWindow(true);
+                Close();
             }
         }
 
