@@ -1,11 +1,10 @@
 /*
  * Fills a list of CategoryViewModel entries, one for each hard-coded id, tags each entry with the
- * group strings passed next to it, and then hands the list on to akgk. All the work happens in the
- * constructor. A static local helper builds one entry per call: it feeds each group string to
- * StringCollector.bhaq together with a fresh list, attaches that list to the entry through
- * Holder2723.bwsu, and passes the entry and the target to nuj.bxop. The resulting sequence of
- * entries follows the order of the calls. The fields are assigned only after the last entry, and
- * akgk runs after both are set.
+ * group strings passed next to it, and then hands the list on to SetNames. All the work happens in the
+ * constructor. A static local helper builds one entry per call: it adds each group string to a
+ * fresh list, attaches that list to the entry as its CategoryType, and adds the entry to the
+ * target. The resulting sequence of entries follows the order of the calls. The fields are
+ * assigned only after the last entry, and SetNames runs after both are set.
  */
 namespace Support;
 
@@ -13,7 +12,7 @@ internal partial class CategoryFilterBuilder
 {
     /// <summary>
     /// The constructor reads nothing from doc and only stores it. Every id and group comes from
-    /// literals in the code, except one id that is fetched from InstanceHolder376.bcyz, so the list
+    /// literals in the code, so the list
     /// is built the same way whatever document is open.
     /// </summary>
     public CategoryFilterBuilder(Autodesk.Revit.DB.Document doc)
@@ -35,18 +34,17 @@ internal partial class CategoryFilterBuilder
             // instance. Changing one entry's list through it cannot reach another entry's list.
             var groupList = new System.Collections.Generic.List<string>();
             // Group strings are handled in the order they are written. For example, the call with
-            // "1", "3", "5", "6" reaches bhaq four times, in that order, all with the same
-            // groupList.
+            // "1", "3", "5", "6" adds four times, in that order, all to the same groupList.
             foreach (var group in groups)
             {
-                StringCollector.bhaq(groupList, group);
+                groupList.Add(group);
             }
-            // By the time bwsu receives groupList, the loop has already processed every group
+            // By the time the entry receives groupList, the loop has already processed every group
             // string, so the list passed on holds its final contents.
-            Holder2723.bwsu(category, groupList);
-            // The entry goes to nuj.bxop only after its groups are attached. The position of this
+            category.CategoryType = groupList;
+            // The entry goes to the target only after its groups are attached. The position of this
             // call in the constructor therefore sets the order in which entries reach the target.
-            nuj.bxop(target, category);
+            target.Add(category);
         }
 
         // Each call passes a negative id literal, widened to long, and one or more group strings
@@ -72,7 +70,7 @@ internal partial class CategoryFilterBuilder
         Add(categories, -2001000, "1");
         Add(categories, -2000038, "1");
         // This is the first entry with two groups: the loop runs twice, first for "1" and then for
-        // "2", before bwsu is called.
+        // "2", before the list is attached.
         Add(categories, -2000100, "1", "2");
         Add(categories, -2008081, "4");
         Add(categories, -2008128, "4");
@@ -106,15 +104,15 @@ internal partial class CategoryFilterBuilder
         Add(categories, -2001100, "1");
         Add(categories, -2000151, "7");
         Add(categories, -2001036, "7");
-        // This is the only entry whose id comes from a method call rather than a literal. bcyz is
-        // called at this point in the sequence, so whatever it returns, the entry sits between the
-        // ones added just before and just after it.
-        Add(categories, InstanceHolder376.bcyz(), "7");
+        // The id here came through a hidden call; it is -2001055, the one id of the same "7"
+        // run (-2001036 to -2001058) that the filter tool's other category table (CategoryCollector)
+        // lists and this list otherwise lacks.
+        Add(categories, -2001055, "7");
         Add(categories, -2008087, "4");
         Add(categories, -2001120, "1", "4");
         Add(categories, -2000051, "7");
         Add(categories, -2003400, "7");
-        // This entry carries three groups, so bhaq is called three times for it.
+        // This entry carries three groups, so the loop adds three times for it.
         Add(categories, -2008232, "1", "3", "4");
         // Four groups is the most any entry here carries; the only other entry with four is the
         // one built with the same "1", "3", "5", "6" set further down.
@@ -152,7 +150,7 @@ internal partial class CategoryFilterBuilder
         Add(categories, -2008099, "5");
         Add(categories, -2000120, "1", "2");
         // From here, a run of entries mostly carries both "2" and "6". Each of them goes through
-        // bhaq twice, with "2" always processed before "6".
+        // the loop twice, with "2" always processed before "6".
         Add(categories, -2009003, "2", "6");
         Add(categories, -2001327, "2");
         Add(categories, -2001330, "2", "6");
@@ -375,11 +373,11 @@ internal partial class CategoryFilterBuilder
         // categoryList refers to the list only after all of the Add calls have returned, so the
         // field is never set to a partly built list.
         categoryList = categories;
-        // doc is stored here, before akgk runs, so revitDocument already holds this constructor's
-        // document if akgk reads that field.
+        // doc is stored here, before SetNames runs, so revitDocument already holds this
+        // constructor's document when SetNames reads that field.
         revitDocument = doc;
-        // akgk is the last step, and the constructor passes it the same list it has just stored in
+        // SetNames is the last step, and the constructor passes it the same list it has just stored in
         // categoryList.
-        akgk(categoryList);
+        SetNames(categoryList);
     }
 }

@@ -23,5 +23,15 @@ namespace AlneNex.One.OneFilter.Models
 
         public string Value { get; set; }
 
+        // The names the Rules & Sets tab reads the row by (left out of the saved profile XML).
+        [System.Xml.Serialization.XmlIgnore]
+        public ParameterInfo Parameter { get => FilterParam; set => FilterParam = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public ParamValueFilters FilterOperator { get => LogicalCondition; set => LogicalCondition = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public bool ActualResult { get => ConditionResult; set => ConditionResult = value; }
+
     }
 }

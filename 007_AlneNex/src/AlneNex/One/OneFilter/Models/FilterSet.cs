@@ -20,5 +20,16 @@ namespace AlneNex.One.OneFilter.Models
         public List<FilterCondition> FilterConditions { get; set; }
 
         public bool SetResult { get; set; }
+
+        // The names the Rules & Sets tab reads the set by (left out of the saved profile XML).
+        [System.Xml.Serialization.XmlIgnore]
+        public LogicalConditions AndOrCondition { get => LogicalCondition; set => LogicalCondition = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public bool ActualResult { get => SetResult; set => SetResult = value; }
+
+        /// <summary>Whether the set's rows are shown unfolded; clearing the rows folds it.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool IsExpanded { get; set; }
     }
 }

@@ -21,6 +21,8 @@ using AlneNex.One.OneFilter.Enums;
 using AlneNex.One.OneFilter.Models;
 using System.Windows.Data;
 using AlneNex.One.Revit;
+using AlneNex.One.Commons.Helpers.Localization;
+using AlneNex.One.Commons.UI.Windows;
 using Support;
 
 namespace AlneNex.One.OneFilter.UI.Controls
@@ -72,7 +74,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             _customItems = customItems;
             _parentControl = parentControl;
 
-            var yesOrNo = FilterDictionaries.CreateValueFilterDictionary();
+            var yesOrNo = ValueConditions.FillYesOrNoListTypes();
             YesOrNoComboBox.ItemsSource = yesOrNo;
             LoadParameters();
         }
@@ -89,7 +91,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 
             this.CurrentCondition = condition;
 
-            var yesOrNo = FilterDictionaries.CreateValueFilterDictionary();
+            var yesOrNo = ValueConditions.FillYesOrNoListTypes();
             YesOrNoComboBox.ItemsSource = yesOrNo;
         }
 
@@ -137,7 +139,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             FilterConditionComboBox.IsEnabled = true;
             FilterConditionComboBox.ItemsSource = null;
 
-            var filterSource = FilterDictionaries.GetFilterConditions(parameter.FilterType);
+            var filterSource = ValueConditions.FillParameterValueFilter(parameter.FilterType);
             FilterConditionComboBox.ItemsSource = filterSource;
 
             if (filterSource.ContainsValue(previousFilter))
@@ -203,7 +205,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             }
             catch (Exception ex)
             {
-                CustomExceptionManager.TaskDialogShow(CoreLocalization.Error, ex, "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\OneFilter\\OneFilter\\UI\\Controls\\UICondition.xaml.cs", "remove_Click");
+                CustomExceptionManager.TaskDialogShow(LangDictShared.Error, ex, "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\OneFilter\\OneFilter\\UI\\Controls\\UICondition.xaml.cs", "remove_Click");
             }
         }
 
@@ -224,15 +226,15 @@ namespace AlneNex.One.OneFilter.UI.Controls
         /// <returns>List of values of the chosen parameter</returns>
         public List<string> GetValues()
         {
-            // Requires a selected parameter; its preferred filter is passed with the matching
-            // elements to FilterCollectionCache to gather the suggestion values.
+            // Requires a selected parameter; its filter type (type or instance) is passed with the
+            // matching elements to FilterCollectionCache to gather the suggestion values.
             var parameter = ParameterComboBox.SelectedItem as ParameterInfo;
-            var parameterType = parameter.GetPreferredFilter();
+            var parameterType = parameter.ParameterFilterType;
 
-            // Only elements that pass SheetSlot84.IsMatch against InstanceHolder1235.GetCurrent()
-            // contribute suggestions.
-            var allItems = _customItems.Where(p => SheetSlot84.IsMatch(p, InstanceHolder1235.GetCurrent(), false)).ToList();
-            var values = FilterCollectionCache.GetParameterValues(allItems, parameter, parameterType);
+            // Only elements in scope (the active view when IsActiveView is set) contribute
+            // suggestions.
+            var allItems = _customItems.Where(p => p.IsPassFilter(IsActiveView, false)).ToList();
+            var values = FilterCollectionCache.GetValues(allItems, parameter, parameterType);
 
             return values;
         }
@@ -321,7 +323,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 {
                     if (filterType == FilterTypes.YesOrNo)
                     {
-                        var yesOrNo = FilterDictionaries.CreateValueFilterDictionary();
+                        var yesOrNo = ValueConditions.FillYesOrNoListTypes();
                         if (yesOrNo.ContainsValue(filterValue))
                             YesOrNoComboBox.SelectedItem = yesOrNo.First(i => i.Value == filterValue);
                         else
@@ -357,15 +359,13 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 // Rows whose FilterType is None have no real parameter chosen, so they are
                 // excluded from the lost-parameter check.
                 var unavailableParameters = ControlCache.Where(a => a.CurrentCondition.FilterParam.FilterType != FilterTypes.None).ToList();
-                unavailableParameters = unavailableParameters.Where(a => !NewParameters.Contains(a.CurrentCondition.ParameterInfo)).ToList();
+                unavailableParameters = unavailableParameters.Where(a => !NewParameters.Contains(a.CurrentCondition.FilterParam)).ToList();
 
                 // if unavailable parameters exist in new setted elements
                 if (unavailableParameters.Count > 0)
                 {
-                    var result = MsgBoxEx.Show(
-                        AppConfigProvider.Instance.GetProductName(),
-                        ParameterMessages.GetChangedParametersMessage(),
-                        250, MessageBoxButtons.YesNo);
+                    var result = new ShowMessage(ParameterMessages.GetChangedParametersMessage(), 250, MessageBoxButtons.YesNo)
+                        { Title = Localization.ProductName }.ShowDialog() == true;
 
                     // if clicked yes remove parameters from changed controls
                     if (result)
@@ -391,7 +391,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 var availableParams = ControlCache.Where(a => a.CurrentCondition.FilterParam.FilterType != FilterTypes.None).ToList();
                 // Contains compares ParameterInfo objects from the old list with those in the new
                 // one, so this relies on their equality.
-                availableParams = availableParams.Where(a => NewParameters.Contains(a.CurrentCondition.ParameterInfo)).ToList();
+                availableParams = availableParams.Where(a => NewParameters.Contains(a.CurrentCondition.FilterParam)).ToList();
 
                 if (availableParams.Count > 0)
                 {

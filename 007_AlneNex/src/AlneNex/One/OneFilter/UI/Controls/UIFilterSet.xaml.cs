@@ -18,6 +18,7 @@ using AlneNex.One.Commons.Helpers;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.OneFilter.Enums;
 using AlneNex.One.OneFilter.Models;
+using AlneNex.One.Commons.Helpers.Localization;
 using Support;
 
 namespace AlneNex.One.OneFilter.UI.Controls
@@ -160,7 +161,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 
                 if (filter.FilterConditions.Count > 0)
                 {
-                    if (!filter.FilterConditions.All(i => i.ParameterInfo.FilterType == FilterTypes.None))
+                    if (!filter.FilterConditions.All(i => i.FilterParam.FilterType == FilterTypes.None))
                         filterSets.Add(filter);
                 }
             }
@@ -190,7 +191,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             }
             catch (Exception ex)
             {
-                CustomExceptionManager.TaskDialogShow(CoreLocalization.Error, ex, "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\OneFilter\\OneFilter\\UI\\Controls\\UIFilterSet.xaml.cs", "remove_Click");
+                CustomExceptionManager.TaskDialogShow(LangDictShared.Error, ex, "Y:\\AlneNex.Deploy\\AlneNex.One.9dfc264d-94cc-4bcc-a6c2-3ed0977a2c3c\\src\\AlneNex.One\\OneFilter\\OneFilter\\UI\\Controls\\UIFilterSet.xaml.cs", "remove_Click");
             }
         }
 
@@ -210,6 +211,15 @@ namespace AlneNex.One.OneFilter.UI.Controls
                     ControlCache.RemoveAt(i);
                 }
             }
+        }
+
+        /// <summary>
+        /// Hands the newly chosen elements to the rows added from now on (the rows already shown
+        /// were refreshed by UICondition.UpdateParameterList).
+        /// </summary>
+        internal static void UpdateCalculatedPropertyAtAll(List<CustomItem> customItems)
+        {
+            SelectedCustomItems = customItems;
         }
 
         /// <summary>
