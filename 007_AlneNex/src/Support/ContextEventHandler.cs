@@ -29,7 +29,7 @@ internal class ContextEventHandler(UIDocument uidoc) : ExternalEventInfo
         {
             var result = Program.VisualizeForm.ResetOverridesOnViews(uidoc);
 
-            EventAggregator.Instance.Publish<long>(Context, Id);
+            EventAggregator.Instance.Publish<long>(Id, Context);
 
             if (taskFinished != null)
             {

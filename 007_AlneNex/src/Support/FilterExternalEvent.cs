@@ -20,10 +20,10 @@ internal partial class FilterExternalEvent : ExternalEventInfo
 {
     public delegate void TaskFinishedHandler();
 
-    public LevelsFeatureViewModel LevelsFeatureViewModel { get; set; }
+    public LevelsFeatureViewModel ViewModel { get; set; }
 
     /// <summary>
-    /// Raised after the list items are added, and only when a handler is subscribed.
+    /// Raised after the filtered ids are handed over, and only when a handler is subscribed.
     /// </summary>
     public event TaskFinishedHandler TaskFinished;
 
@@ -32,7 +32,9 @@ internal partial class FilterExternalEvent : ExternalEventInfo
         UIDocument uidoc = app.ActiveUIDocument;
         // Collection happens here because Revit allows document access only from the API context
         // this event provides.
-        LevelsFeatureViewModel.AddListItems(CollectElements(uidoc.Document, LevelsFeatureViewModel.GetAllSelectedCategoriesFromManualLabelAndCategoryButton()));
+        // The ids go to FilteredElementIds, which the tab's TaskFinished callback narrows its
+        // groups to.
+        ViewModel.FilteredElementIds = CollectElements(uidoc.Document, ViewModel.SelectedCategories);
         TaskFinished?.Invoke();
     }
 

@@ -365,7 +365,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 if (unavailableParameters.Count > 0)
                 {
                     var result = new ShowMessage(ParameterMessages.GetChangedParametersMessage(), 250, MessageBoxButtons.YesNo)
-                        { Title = Localization.ProductName }.ShowDialog() == true;
+                        { Title = AlneNex.One.Commons.Helpers.Localization.Localization.ProductName }.ShowDialog() == true;
 
                     // if clicked yes remove parameters from changed controls
                     if (result)
