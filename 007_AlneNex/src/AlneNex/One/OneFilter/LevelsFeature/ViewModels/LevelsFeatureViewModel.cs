@@ -18,8 +18,10 @@ using System.Windows.Data;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Models;
+using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.Commons.Profiles;
 using AlneNex.One.UIBehaviours.Extensions;
+using AlneNex.One.UIBehaviours.Input;
 using AlneNex.One.OneFilter.CommonLibrary.Messaging;
 using AlneNex.One.OneFilter.CommonLibrary.Models;
 using AlneNex.One.OneFilter.CommonLibrary.UI.Controls;
@@ -51,7 +53,7 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
         EventAggregator.Instance.Subscribe<int>(this, SetProfileForContainsButton, Context.ContainsButtonClicked);
         EventAggregator.Instance.Subscribe<CategoryViewModel>(this, GettingSelectedCategoryElementInfo, Context.LevelsCategoryChecked);
         EventAggregator.Instance.Subscribe<CategoryViewModel>(this, GettingSelectedCategoryElementInfo, Context.LevelsCategoryUnhecked);
-        EventAggregator.Instance.Subscribe<bool>(CategoriesAllChecked, GettingAllCategory, Context.LevelsAllCategoryChecked);
+        EventAggregator.Instance.Subscribe<bool>(AllCategoriesSelected, GettingAllCategory, Context.LevelsAllCategoryChecked);
         SetProfileForImageTemplate();
         // Builds Categories and its filtered view for the initial SelectedMode before any category
         // message can arrive.
@@ -79,8 +81,8 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
     }
 
 
-    public CommandBase FilterElements => ToCommand(FilterLevelsElements);
-    public CommandBase ClearFilters => ToCommand(ClearLevelsFilters);
+    public CommandBase FilterElements => new DelegateCommand(FilterLevelsElements, x => true);
+    public CommandBase ClearFilters => new DelegateCommand(ClearLevelsFilters, x => true);
 
     /// <summary>
     /// Picks the category source by view mode, sorts it by name into a notifying collection, and
@@ -97,12 +99,12 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
                 GetCategoriesByFamilyInstanceType(categoryBuilder,false),
             _ => null
         };
-        Categories = categories.OrderBy<ICategoryViewModel, string>(category => category.Name).ToNotifyCollection<ICategoryViewModel>();
-        CategoriesFilteredViewModel = CollectionViewSource.GetDefaultView(Categories);
+        Categories = new ObservableCollection<ICategoryViewModel>(categories.OrderBy<ICategoryViewModel, string>(category => category.Name));
+        CategoriesView = CollectionViewSource.GetDefaultView(Categories);
 
-        var categoriesFilter = CategoriesFilteredViewModel;
+        var categoriesFilter = CategoriesView;
         categoriesFilter.Filter += CategoriesFilter;
-        CategoriesFilteredViewModel.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
+        CategoriesView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
     }
 
     /// <summary>
@@ -127,14 +129,14 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
     /// </summary>
     public void GettingSelectedCategoryElementInfo(CategoryViewModel tempCats)
     {
-        CategoriesAllChecked = Categories.All(category => category.IsChecked);
+        AllCategoriesSelected = Categories.All(category => category.IsSelected);
         // Becomes true as soon as any category is checked.
-        AllNotChecked = Categories.Any(x => x.IsChecked); 
+        AllNotChecked = Categories.Any(x => x.IsSelected); 
 
         var levelsElementGroupByCategory =
             new Dictionary<CollectionKey, List<Element>>();
         SelectedCategories = Categories
-            .Where(category => category.IsChecked).ToList();
+            .Where(category => category.IsSelected).ToList();
         var levelssLst = GetLevelsProfiles();
 
         foreach (var tempCategoryViewModel in SelectedCategories.Cast<CategoryViewModel>())
@@ -157,7 +159,7 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
                 // on every element of that type.
                 var firstParam = GetParameterOfLevels(levelssLst, typeGroup.Value);
 
-                var parameterWrapped = firstParam is not null ? firstParam.Wrap()
+                var parameterWrapped = firstParam is not null ? new ParameterViewModel(firstParam)
                     : null;
 
                 var collectionKeyGroupedElements = GetCollectionKeyForFilterAndGroupedElements(parameterWrapped,
@@ -165,12 +167,12 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
 
                 // Adds this type's groups to the combined dictionary that becomes the displayed
                 // collections.
-                levelsElementGroupByCategory.Add(collectionKeyGroupedElements);
+                foreach (var pair in collectionKeyGroupedElements) levelsElementGroupByCategory.Add(pair.Key, pair.Value);
             }
         }
 
         UpdateElementsCollections(levelsElementGroupByCategory);
-        ElementsTotal();
+        SetStatusCount();
     }
 
     /// <summary>
@@ -183,7 +185,7 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
     {
         foreach (var level in levelssLst)
         {
-            if (typeGroup[0].GetAllParameters(true).FirstOrDefault(parameter => parameter.Definition.Name == level.Name) is { } param)
+            if (AlneNex.One.OneFilter.ContainsFeature.ViewModels.ContainsExtensions.GetAllParameters(typeGroup[0], true).FirstOrDefault(parameter => parameter.Definition.Name == level.Name) is { } param)
                 return param;
         }
         return null;
@@ -199,15 +201,15 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
     {
         var elementsCollectionAsIList = from levelElement in levelsElementGroupByCategory
             select new ElementsCollection(levelElement.Key, levelElement.Value);
-        ElementsCollectionInfo = elementsCollectionAsIList.ToList().ToNotifyCollection();
-        ElementsCollectionView = CollectionViewSource.GetDefaultView(ElementsCollectionInfo);
+        Collections = new ObservableCollection<ElementsCollection>(elementsCollectionAsIList);
+        ElementsCollections = CollectionViewSource.GetDefaultView(Collections);
 
-        ((ListCollectionView)ElementsCollectionView).CustomSort = new ElementsCollectionComparer(true);
-        ElementsCollectionView.Filter = ApplyElementsFilter;
+        ((ListCollectionView)ElementsCollections).CustomSort = new ElementsCollectionComparer(true);
+        ElementsCollections.Filter = ApplyElementsFilter;
         int ElementsCount = 0 ;
-        foreach (var tempLevelElementGroup in ElementsCollectionInfo.Where(x => ApplyElementsFilter(x)))
+        foreach (var tempLevelElementGroup in Collections.Where(x => ApplyElementsFilter(x)))
         {
-            ElementsCount += tempLevelElementGroup.Count;
+            ElementsCount += tempLevelElementGroup.InstanceCount;
         }
         NumberOfInSelectedScopeElements = ElementsCount ;
     }
@@ -227,13 +229,13 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
 
             CollectionKey key = default;
             // Holds the element's category id, not the element's own id.
-            key.ElementId = tempelement.Category.Id.Value;
-            key.FamilyAndType = type?.FamilyName ?? "N/A";
-            key.Type = type?.Name ?? "N/A";
-            key.ParamName = tempParameter?.GetValue<string>() ?? "N/A";
-            key.ParamValue = tempParameter != null ? tempParameter.GetValue<double>() : 0;
-            key.ParamType = tempParameter?.Definition?.Name ?? "N/A";
-            key.StorageType = tempParameter != null ? tempParameter.StorageType : StorageType.None;
+            key.CategoryId = tempelement.Category.Id.Value;
+            key.FamilyName = type?.FamilyName ?? "N/A";
+            key.TypeName = type?.Name ?? "N/A";
+            key.ParameterValue = tempParameter?.AsValueString() ?? "N/A";
+            key.DoubleValue = tempParameter != null ? tempParameter.AsDouble() : 0;
+            key.ParameterName = tempParameter?.Definition?.Name ?? "N/A";
+            key.ParameterType = tempParameter != null ? tempParameter.StorageType : StorageType.None;
             // Creates the list on the first element of a key and appends to it for later ones.
             if (!collectionKeyGroupedElements.ContainsKey(key))
             {
@@ -256,7 +258,7 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
     {
         var levelsElementGroupByCategory = new Dictionary<CollectionKey, List<Element>>();
         var levelssLst = GetLevelsProfiles();
-        foreach (var tempCategoryViewModel in Categories.Where(category => category.IsChecked).Cast<CategoryViewModel>())
+        foreach (var tempCategoryViewModel in Categories.Where(category => category.IsSelected).Cast<CategoryViewModel>())
         {
             var levelElementsGroupByTypeId = tempCategoryViewModel.Elements
                 .GroupBy(x => x.GetTypeId())
@@ -271,7 +273,7 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
                 // when no element of the type survives the filter.
                 var firstParam = GetParameterOfLevels(levelssLst, typeGroup.Value);
 
-                var parameterWrapped = firstParam is not null ? firstParam.Wrap()
+                var parameterWrapped = firstParam is not null ? new ParameterViewModel(firstParam)
                     : null;
 
                 // Intersect keeps the group's order and drops duplicates; a type with no surviving
@@ -282,30 +284,30 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
                 var collectionKeyGroupedElements = GetCollectionKeyForFilterAndGroupedElements(parameterWrapped,
                     filteredElements, type);
 
-                levelsElementGroupByCategory.Add(collectionKeyGroupedElements);
+                foreach (var pair in collectionKeyGroupedElements) levelsElementGroupByCategory.Add(pair.Key, pair.Value);
             }
         }
 
         UpdateElementsCollections(levelsElementGroupByCategory);
-        ElementsTotal();
+        SetStatusCount();
     }
 
     /// <summary>
-    /// The bool payload is not used; CategoriesAllChecked alone decides whether every category is
+    /// The bool payload is not used; AllCategoriesSelected alone decides whether every category is
     /// checked or unchecked before the base class reloads elements.
     /// </summary>
     public void GettingAllCategory(bool tempValue)
     {
-        if (CategoriesAllChecked)
+        if (AllCategoriesSelected)
         {
-            Categories.ToList().ForEach(x=> x.Checked(true));
+            Categories.ToList().ForEach(x=> x.IsSelected = true);
         }
         else
         {
-            Categories.ToList().ForEach(x=> x.Checked(false));
+            Categories.ToList().ForEach(x=> x.IsSelected = false);
         }
         
-        GettingSelectedElements();
+        GettingSelectedCategoryElementInfo(null);
     }
 
     private void SetProfileForVisualizeButton(int controlType)
@@ -320,8 +322,8 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
         // Deferred query over visible, checked collections, with each element fetched again from
         // the document by id. Any() runs it once, and whoever enumerates the published sequence
         // runs it again.
-        var selectedElements = ElementsCollectionInfo.Where(tempELevelCollection => tempELevelCollection.IsVisible && tempELevelCollection.InfoChecked == true)
-            .SelectMany(tempElementColleciton => tempElementColleciton.Elements.Select(tempEle => _document.GetElement(tempEle.Id)));
+        var selectedElements = Collections.Where(tempELevelCollection => tempELevelCollection.IsVisible && tempELevelCollection.IsSelected)
+            .SelectMany(tempElementColleciton => tempElementColleciton.ContainedElements.Select(tempEle => _document.GetElement(tempEle.Id)));
 
         if (selectedElements.Any())
         {
@@ -340,8 +342,8 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
             return;
         }
         
-        var selectedElements = ElementsCollectionInfo.Where (tempELevelCollection => tempELevelCollection.IsVisible && tempELevelCollection.InfoChecked == true)
-            .SelectMany(tempElementColleciton =>  tempElementColleciton.Elements.Select(tempEle => _document.GetElement(tempEle.Id)));
+        var selectedElements = Collections.Where (tempELevelCollection => tempELevelCollection.IsVisible && tempELevelCollection.IsSelected)
+            .SelectMany(tempElementColleciton =>  tempElementColleciton.ContainedElements.Select(tempEle => _document.GetElement(tempEle.Id)));
 
         var selectedViewMode = new Dictionary<int, IEnumerable<Element>> { { (int)SelectedMode, selectedElements } };
 
@@ -358,13 +360,13 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
     /// </summary>
     protected override List<ElementId> GetSelectedElements(Window wnd)
     {
-        var curSelected = ElementsCollectionInfo.Where(x => x.IsVisible && x.InfoChecked == true)
-            .SelectMany(x =>  x.Elements.Select(y => y.Id))
+        var curSelected = Collections.Where(x => x.IsVisible && x.IsSelected)
+            .SelectMany(x =>  x.ContainedElements.Select(y => y.Id))
             .ToList();
         
         if (curSelected.Count == 0)
         {
-            var switchIsSuccess = TooltipNotifier.Show(NotificationMessages.NoElementsSelected, OwnerWindow, 250d);
+            var switchIsSuccess = ShowMessage.Show(AlneNex.One.LanguageDictionary.LangDictCommon.NoElementsSelected, Owner, 250);
             return curSelected;
         }
         _uidocument.Selection.SetElementIds(new List<ElementId>());
@@ -388,17 +390,17 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
     {
         foreach (var category in Categories)
         {
-            category.Checked(false);
+            category.IsSelected = false;
         }
         SetProfileForImageTemplate();
         FilterElementsTree = "";
-        ElementsCollectionInfo?.Clear();
+        Collections?.Clear();
 
-        CategoriesAllChecked = false;
+        AllCategoriesSelected = false;
         SelectOptionsProfile = null;
-        ElementsCollectionView?.Refresh();
+        ElementsCollections?.Refresh();
         ProfileTemplateVisible = false;
-        AllCategorySelected = false;
+        AllCategoriesSelected = false;
         AllNotChecked = true;
 
         if (resetViewMode)
@@ -407,14 +409,14 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
         }
 
         FilterSetViewModel.ClearFilterSetControls();
-        ElementsTotal();
+        SetStatusCount();
         NumberOfInSelectedScopeElements = 0;
     }
 
     private void ClearLevelsFilters()
     {
         FilterSetViewModel.ClearFilterSetControls();
-        GettingSelectedElements();
+        GettingSelectedCategoryElementInfo(null);
     }
 
     /// <summary>
@@ -437,12 +439,12 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
     public LevelControlTemplateInfo SetChangeToTemplate()
     {
         var levelControlsTemplateInfo = new LevelControlTemplateInfo();
-        levelControlsTemplateInfo.ViewMode = (int)SelectedMode;
-        IEnumerable<CategoryViewModel> categories = Categories.Cast<CategoryViewModel>().Where(category => category.IsChecked);
+        levelControlsTemplateInfo.ElementsOption = (int)SelectedMode;
+        IEnumerable<CategoryViewModel> categories = Categories.Cast<CategoryViewModel>().Where(category => category.IsSelected);
 
-        levelControlsTemplateInfo.SelectedCategoriesId = categories.Select(element => element.CategoryId).ToList();
+        levelControlsTemplateInfo.SelectedCategories = categories.Select(element => element.CategoryId).ToList();
         
-        levelControlsTemplateInfo.SelectedFiltersInfo = FilterSetViewModel.CollectSchemes();
+        levelControlsTemplateInfo.FilterSets = FilterSetViewModel.CollectSchemes();
         return levelControlsTemplateInfo;
     }
 
@@ -456,26 +458,26 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
             return;
         }
 
-        AllCategorySelected = true;
-        SelectedMode = (ViewMode)levelControlsTemplateInfo.ViewMode;
+        AllCategoriesSelected = true;
+        SelectedMode = (ViewMode)levelControlsTemplateInfo.ElementsOption;
         // Ids with no matching category are skipped; categories already checked stay checked.
-        foreach (long tempId in levelControlsTemplateInfo.SelectedCategoriesId)
+        foreach (long tempId in levelControlsTemplateInfo.SelectedCategories)
         {
             Categories.ToList().ForEach(x =>
             {
                 if (((CategoryViewModel)x).CategoryId == tempId)
                 {
-                    x.IsChecked = true;
+                    x.IsSelected = true;
                 }
             });
         }
         // Elements are reloaded only after every saved category is checked, and filter sets are
         // rebuilt after that inside ControlPanel.
-        GettingSelectedElements();
+        GettingSelectedCategoryElementInfo(null);
         List<string> filterDialogOpenedId = new ();
         filterDialogOpenedId.Add("Level");
         filterDialogOpenedId.Add("ReferencePlane");
-        FilterSetViewModel.RebuildFilterSets(filterDialogOpenedId, ControlPanel, levelControlsTemplateInfo.SelectedFiltersInfo);
+        FilterSetViewModel.RebuildFilterSets(filterDialogOpenedId, ControlPanel, levelControlsTemplateInfo.FilterSets);
     }
 
     /// <summary>
@@ -485,13 +487,13 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
     [BindableMethod("LevelsElementsOptionChanged")]
     public void LevelsElementsOptionChanged()
     {
-        ElementsCollectionInfo = new ObservableCollection<ElementsCollection>();
-        ElementsCollectionView = CollectionViewSource.GetDefaultView(ElementsCollectionInfo);
-        CategoriesAllChecked = false;
+        Collections = new ObservableCollection<ElementsCollection>();
+        ElementsCollections = CollectionViewSource.GetDefaultView(Collections);
+        AllCategoriesSelected = false;
         var visualizeTags = Categories.ToList();
-        visualizeTags.ForEach(category => category.Checked(false));
+        visualizeTags.ForEach(category => category.IsSelected = false);
         SetLevelFamilyType();
-        ElementsTotal();
+        SetStatusCount();
         NumberOfInSelectedScopeElements = 0;
     }
 
@@ -506,7 +508,7 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
     
     /// <summary>
     /// The published true reaches GettingAllCategory through the constructor subscription, which
-    /// then reads CategoriesAllChecked.
+    /// then reads AllCategoriesSelected.
     /// </summary>
     [BindableMethod("LevelsAllCategorySelected")]
     public void LevelsAllCategorySelected()
@@ -520,9 +522,69 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
     [BindableMethod("Isolate")]
     public void Isolate()
     {
-        VisibilityAdjustment.IsolateEnd(ControlType.Levels);
-        var selectedElements = GetSelectedUniqueIdss;
+        IsolateChecked = false;
+        var selectedElements = GetElementsToIsolate();
         
-        IsolateElements(OwnerWindow, selectedElements, ControlType.Levels);
+        Isolate(Owner, selectedElements, ControlType.Levels);
+    }
+
+    private ViewMode _selectedMode;
+    private bool _allNotChecked = true;
+    private int _numberOfInSelectedScopeElements;
+    private string _filterElementsTree;
+    private ProfileTemplate _selectOptionsProfile;
+    private bool _profileTemplateVisible;
+    private bool _allCollectionsChecked;
+
+    /// <summary>
+    /// Whether the tab lists types or instances (written from its callers: the category list, the
+    /// Contains hand-over and the profile read and write it).
+    /// </summary>
+    public ViewMode SelectedMode
+    {
+        get => _selectedMode;
+        set { _selectedMode = value; OnPropertyChanged(() => SelectedMode); }
+    }
+
+    /// <summary>
+    /// True while no category is checked.
+    /// </summary>
+    public bool AllNotChecked
+    {
+        get => _allNotChecked;
+        set { _allNotChecked = value; OnPropertyChanged(() => AllNotChecked); }
+    }
+
+    /// <summary>
+    /// The elements in the groups the search lets through.
+    /// </summary>
+    public int NumberOfInSelectedScopeElements
+    {
+        get => _numberOfInSelectedScopeElements;
+        set { _numberOfInSelectedScopeElements = value; OnPropertyChanged(() => NumberOfInSelectedScopeElements); }
+    }
+
+    public string FilterElementsTree
+    {
+        get => _filterElementsTree;
+        set { _filterElementsTree = value; OnPropertyChanged(() => FilterElementsTree); }
+    }
+
+    public ProfileTemplate SelectOptionsProfile
+    {
+        get => _selectOptionsProfile;
+        set { _selectOptionsProfile = value; OnPropertyChanged(() => SelectOptionsProfile); }
+    }
+
+    public bool ProfileTemplateVisible
+    {
+        get => _profileTemplateVisible;
+        set { _profileTemplateVisible = value; OnPropertyChanged(() => ProfileTemplateVisible); }
+    }
+
+    public bool AllCollectionsChecked
+    {
+        get => _allCollectionsChecked;
+        set { _allCollectionsChecked = value; OnPropertyChanged(() => AllCollectionsChecked); }
     }
 }
