@@ -12,7 +12,7 @@ internal partial class CategoryFilterBuilder
 {
     /// <summary>
     /// The constructor reads nothing from doc and only stores it. Every id and group comes from
-    /// literals in the code, so the list
+    /// literals in the code, except one id that is fetched from InstanceHolder376.bcyz, so the list
     /// is built the same way whatever document is open.
     /// </summary>
     public CategoryFilterBuilder(Autodesk.Revit.DB.Document doc)
@@ -104,10 +104,7 @@ internal partial class CategoryFilterBuilder
         Add(categories, -2001100, "1");
         Add(categories, -2000151, "7");
         Add(categories, -2001036, "7");
-        // The id here came through a hidden call; it is -2001055, the one id of the same "7"
-        // run (-2001036 to -2001058) that the filter tool's other category table (CategoryCollector)
-        // lists and this list otherwise lacks.
-        Add(categories, -2001055, "7");
+        Add(categories, InstanceHolder376.bcyz(), "7");
         Add(categories, -2008087, "4");
         Add(categories, -2001120, "1", "4");
         Add(categories, -2000051, "7");
