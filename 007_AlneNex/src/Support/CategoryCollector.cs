@@ -173,8 +173,7 @@ namespace Support
 		}
 
 		/// <summary>
-		/// Passes each given word to `StringCollector.bhaq` with a new list from
-		/// `StringListFactory.cuuv`, in argument order; with no words the list is returned as
+		/// Adds each given word to a new list, in argument order; with no words the list is returned as
 		/// created.
 		/// </summary>
 		private static List<string> CreateBoardWords(params string[] words)
@@ -316,8 +315,7 @@ namespace Support
 			// built.
 			categories = list;
 			// Container entries are built from a `BuiltInCategory` plus words through
-			// `CategoryViewModelBuilder.blkz`, then given a metadata value by
-			// `CategoryMetadataWriter.cfmf`; each container draws that value from a different
+			// the entry's constructor, then given a name; each container draws that name from a different
 			// source.
 			List<ICategoryViewModel> containers = new List<ICategoryViewModel>();
 			CategoryViewModel container = new CategoryViewModel((BuiltInCategory)(-2003200L), CreateBoardWords("7"));
@@ -345,7 +343,7 @@ namespace Support
 			containers.Add(container);
 			containersCategories = containers;
 			// Each group is built in a fresh list and stored under its parent id value with
-			// `SubCategoryMapAdder.cgvs`. A new list is taken for every group so groups never
+			// `Add`. A new list is taken for every group so groups never
 			// share entries.
 			Dictionary<long, List<ICategoryViewModel>> subCategoryMap = new Dictionary<long, List<ICategoryViewModel>>();
 			List<ICategoryViewModel> subCategoryList = new List<ICategoryViewModel>();
@@ -452,14 +450,14 @@ namespace Support
 				// show up in later calls.
 				return elementsByCategory[cat];
 			}
-			// `StaticHolder154.byzg` is called on the key before the new list is stored under it,
+			// The key is removed before the new list is stored under it,
 			// so a stale or empty entry never sits beside the new one.
 			elementsByCategory.Remove(cat);
 			// Builds a whole-document collector from `document` and narrows it to `cat`. The
 			// view-based method differs only in building the collector from the view id.
 			List<Element> list = new FilteredElementCollector(document).OfCategory(cat).WhereElementIsNotElementType().ToElements().ToList();
-			// Size rule: an element whose value from `ElementSizeProvider.cswd`, passed through
-			// `Holder2353.bwpt`, is 1.0E-4 or less is dropped. With values 0.00005, 0.0001 and
+			// Size rule: a spatial element (room, area, space) whose area is 1.0E-4 or less is
+			// dropped; other elements have no area and stay. With values 0.00005, 0.0001 and
 			// 0.0002, the first two go and 0.0002 stays. The `Any` check skips the removal pass
 			// when nothing qualifies.
 			if (System.Linq.Enumerable.Any(list, (Element a) => (a as SpatialElement)?.Area <= 1.0E-4))
@@ -484,7 +482,7 @@ namespace Support
 				return list;
 			}
 			// Elements with no category are skipped. Grouping uses the comparer from
-			// `SharedInstanceHolder174.bska`, so two `Category` objects that it treats as equal
+			// `ElementIdEquality.CategoryComparer`, so two `Category` objects that it treats as equal
 			// fall into one group even if they are different instances.
 			Dictionary<Category, List<Element>>.Enumerator enumerator = (System.Linq.Enumerable.ToDictionary(System.Linq.Enumerable.GroupBy(System.Linq.Enumerable.Where(elements, (Element e) => e.Category != null), (Element e) => e.Category, ElementIdEquality.CategoryComparer), (IGrouping<Category, Element> w) => w.Key, (IGrouping<Category, Element> l) => System.Linq.Enumerable.ToList(l))).GetEnumerator();
 			try
@@ -499,7 +497,7 @@ namespace Support
 					ICategoryViewModel categoryViewModel = System.Linq.Enumerable.FirstOrDefault(Categories, (ICategoryViewModel c) => c.SubCategories != null && c.SubCategories.Any((ICategoryViewModel sc) => sc.CategoryId == current.Key.Id.IntegerValue && !sc.IsCustomCategory));
 					// With no parent found, the shared `CategoryElementFlattening.General` list is used.
 					// Otherwise the words come from the parent through
-					// `CategoryViewModelFilterNames.cebl`, so a sub-category listed under a parent
+					// its `CategoryType`, so a sub-category listed under a parent
 					// inherits that parent's tagging.
 					List<string> relatedBoardWords = (categoryViewModel == null) ? CategoryElementFlattening.General : categoryViewModel.CategoryType;
 					// A group whose word list is null gets no entry in the result.
@@ -592,11 +590,11 @@ namespace Support
 			{
 				return activeDocCategories;
 			}
-			// Elements come from `ActiveDocumentSource.cerx`, not from the `document` field, so
+			// Elements come from the active UI document of `RevitService`, not from the `document` field, so
 			// the list follows that source even if this collector was made for another document.
 			Dictionary<Category, List<Element>> dictionary = RevitService.CurrentUIApplication.ActiveUIDocument.Document.GetElementCategoryGroup();
 			activeDocCategories = new List<ICategoryViewModel>();
-			// A new list is assigned first and then filled by `CategoryElementFlattening.akru`,
+			// A new list is assigned first and then filled by `CategoryElementFlattening.Flatten`,
 			// with the sub-category map and the grouped elements. The last argument is false here
 			// and true in the view version.
 			CategoryElementFlattening.Flatten(UnsupportedCategories, subCategories, dictionary, activeDocCategories, false);
@@ -605,7 +603,7 @@ namespace Support
 
 		public List<ICategoryViewModel> GetCategoriesInActiveView()
 		{
-			// When `StaticHolder1392.cnsh` rejects the document, the last list is returned
+			// When the document is no longer valid, the last list is returned
 			// unchanged and may be null.
 			if (!document.IsValidObject)
 			{
