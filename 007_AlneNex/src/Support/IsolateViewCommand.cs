@@ -55,6 +55,9 @@ namespace Support
         /// </summary>
         public System.Collections.Generic.List<Autodesk.Revit.DB.ElementId>? Elements { get => _Elements; set => _Elements = value; }
 
+        /// <summary>The elements to isolate, as the tabs name them.</summary>
+        public System.Collections.Generic.List<Autodesk.Revit.DB.ElementId>? ElementIds { get => _Elements; set => _Elements = value; }
+
         #endregion
         #region -----------------< Methods >-----------------
 

@@ -125,6 +125,46 @@ public class CategoryCollection : ModelBase
         set => isProcessed = value;
     }
 
+    #region Names the tabs call (written from their callers)
+
+    /// <summary>The row's tick as the Filter tab and the profiles name it; raised under both names.</summary>
+    public bool IsChecked
+    {
+        get => IsSelected;
+        set
+        {
+            IsSelected = value;
+            OnPropertyChanged(nameof(IsChecked));
+        }
+    }
+
+    public bool enableDisable => IsSelected;
+
+    public string CategoryName => Name;
+
+    public string ColCategoryName => Name;
+
+    public long CategoryId => Id;
+
+    public long CateGorieId => Id;
+
+    public ElementId CategoryID => new(Id);
+
+    /// <summary>The category's type tags the category-type box filters on.</summary>
+    public List<string> Tags => CatType ?? new List<string>();
+
+    public List<string> FilterKeys => Tags;
+
+    public bool IsInActiveView => CurrentFilter.IsInActiveView;
+
+    public CustomItem CustomItem
+    {
+        get => CateAsCustomItem;
+        set => CateAsCustomItem = value;
+    }
+
+    #endregion
+
     /// <summary>
     /// Returns a new list in the same order with one copy per entry, each made by the copy
     /// constructor, so the inner lists stay shared. An empty input gives an empty list, while a

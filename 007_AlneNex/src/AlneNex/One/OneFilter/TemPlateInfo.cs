@@ -51,6 +51,10 @@ namespace AlneNex.One.OneFilter
 
         public SelectionTypes SelectionType { get; set; }
 
+        /// <summary>The checked categories' ids, as the Rules &amp; Sets tab names them.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<long> Categories { get => SelectedCategories; set => SelectedCategories = value; }
+
         #endregion
 
 

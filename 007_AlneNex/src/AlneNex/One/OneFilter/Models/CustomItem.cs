@@ -672,6 +672,70 @@ namespace AlneNex.One.OneFilter.Models
         #endregion Static
 
         #endregion Private Methods
+
+        #region Members the tabs call (written from their callers)
+
+        private int elementsCount;
+        private int actualInstance;
+
+        /// <summary>The row's tick, as the Rules &amp; Sets tab names it.</summary>
+        public bool IsSelected { get => IsChecked; set => IsChecked = value; }
+
+        /// <summary>Id of the category a category node stands for (the progress window hangs the tree under it).</summary>
+        public ElementId Id { get; set; }
+
+        public string ParentName => CategoryName;
+
+        public string ElementCategory => CategoryName;
+
+        public string TypeName => Name;
+
+        public bool IsInActiveView => ActiveFilter.IsInActiveView;
+
+        /// <summary>The instances under a type node.</summary>
+        public List<CustomItem> SuperItems => Children;
+
+        /// <summary>Shown by the Rules &amp; Sets tab's filter; set false by its rules.</summary>
+        public bool IsVisible { get; set; } = true;
+
+        /// <summary>Set by the Filter tab's parameter rule; a new node counts as matched.</summary>
+        public bool IsMatched { get; set; } = true;
+
+        public bool IsIncluded { get; set; } = true;
+
+        public int ElementsCount
+        {
+            get => elementsCount;
+            set { elementsCount = value; OnPropertyChanged(nameof(ElementsCount)); }
+        }
+
+        public int ActualInstance => actualInstance;
+
+        /// <summary>Shows how many of the node's instances are in scope.</summary>
+        public void ShowSuperItemNotification(int count)
+        {
+            actualInstance = count;
+            OnPropertyChanged(nameof(ActualInstance));
+        }
+
+        public List<ElementId> Instances(bool isActiveView, bool isSelection) => GetElementIds(isActiveView, isSelection);
+
+        public List<CustomItem> GetChildItems(bool isActiveView, bool isSelection) => GetFilteredItems(isActiveView, isSelection);
+
+        /// <summary>Every node beneath this one, depth first.</summary>
+        public List<CustomItem> GetAllChildren() => Children.SelectMany(c => new[] { c }.Concat(c.GetAllChildren())).ToList();
+
+        public bool CheckParameterName(ParameterInfo parameterInfo) => ParameterInfoCollection.ContainsKey(parameterInfo.Name);
+
+        public bool ParsFilterValues(ParameterInfo parameterInfo, ParamValueFilters pValueFilter, string txtValue) => CheckParamValue(parameterInfo, pValueFilter, txtValue);
+
+        public bool ExistsIn(OneFilter.Models.Enums.ViewSelectionMode mode) =>
+            IsPassFilter(mode == OneFilter.Models.Enums.ViewSelectionMode.ActiveView, mode == OneFilter.Models.Enums.ViewSelectionMode.CurrentSelection);
+
+        /// <summary>Ticks (or clears) the row.</summary>
+        public void Highlight(bool on) => IsChecked = on;
+
+        #endregion
     }
 
     /// <summary>

@@ -37,6 +37,11 @@ namespace AlneNex.One.OneFilter.Models
 
         public ParameterFilterTypes ParameterFilterType { get; set; }
 
+        public StorageType StorageType => ParameterStorageType;
+
+        /// <summary>Whether the parameter is read on types or on instances.</summary>
+        public ParameterFilterTypes GetPreferredFilter() => ParameterFilterType;
+
         public int ParamUnitType { get; set; }
 
         public int ParamDisplayUnitType { get; set; }

@@ -42,6 +42,9 @@ public class ControlViewModel : ViewModelBase
 
   internal static ControlType IsolationSource { get; set; }
 
+  /// <summary>The document the panel's grid exports are written for.</summary>
+  protected UIDocument ControlDispatcher => _uidocument;
+
   public ControlViewModel(UIDocument uiDoc)
   {
     _document = uiDoc.Document;

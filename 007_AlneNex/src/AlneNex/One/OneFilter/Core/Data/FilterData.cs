@@ -62,7 +62,7 @@ namespace AlneNex.One.OneFilter
                 {
                     break;
                 }
-                var node = new CustomItem { Name = category.Name, CategoryName = category.Name, IsCate = true };
+                var node = new CustomItem { Name = category.Name, CategoryName = category.Name, IsCate = true, Id = new ElementId(category.Id) };
                 var groups = category.ListOfElements.GroupBy(e => e.GetTypeId()).ToList();
                 progress?.SetType(groups.Count);
                 foreach (var group in groups)
