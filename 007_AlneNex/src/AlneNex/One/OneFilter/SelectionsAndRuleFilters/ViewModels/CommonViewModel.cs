@@ -22,6 +22,12 @@ using AlneNex.One.Commons;
 using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.UI.UserControls;
+using AlneNex.One.Commons.UI.Windows;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.Extensions;
+using AlneNex.One.LanguageDictionary;
+using AlneNex.One.Revit.Comparers;
+using AlneNex.One.SheetGen;
 using AlneNex.One.OneFilter.CommonLibrary.ViewModels;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters.Models;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters.UI.Windows;
@@ -95,9 +101,13 @@ public partial class CommonViewModel : ControlViewModel
         ElementsCollections = [];
         InitFilterItemsSource();
         InitCategoriesFilterSource();
-        UIInitHelper.SetHostElementsFilter();
-        ActionsHelper.EnableSelectionIfAny(this);
+        ToggleSelectionControls();
     }
+
+    /// <summary>
+    /// The window the tab sits in: owner of its messages and progress window.
+    /// </summary>
+    protected Window CurrentWnd { get; set; }
 
     public CommandBase ExportActionChangedCommand => new(ExportActionChangedM, null);
 
@@ -327,7 +337,7 @@ public partial class CommonViewModel : ControlViewModel
     public void Select()
     {
         var selectedElementIds = new List<ElementId>();
-        var checkedCollections = ElementsCollections.Where(p => p.Checked && p.IsVisible).ToList();
+        var checkedCollections = ElementsCollections.Where(p => p.IsSelected && p.PassedFilter).ToList();
         foreach (var elementsCollection in checkedCollections) selectedElementIds.AddRange(elementsCollection.Elements);
 
         try
@@ -335,7 +345,7 @@ public partial class CommonViewModel : ControlViewModel
             if (selectedElementIds.Count > 0)
                 _uidocument.Selection.SetElementIds(selectedElementIds);
             else
-                CrossMessageBox.MsgBox(Messages.SelectErrorMessage, CurrentWnd, 250d);
+                ShowMessage.Show(LangDictOF.PleaseSelectAtLeastOneElementToApply, CurrentWnd, 250d);
         }
         catch (Exception e)
         {
@@ -351,10 +361,10 @@ public partial class CommonViewModel : ControlViewModel
     private void OnControlActivated(object o, EventArgs e)
     {
         if (ElementsOption != 2) return;
-        if (_lastActiveView != _document.ActiveView.Id.GetLongCrossVersion())
+        if (_lastActiveView != _document.ActiveView.Id.Value)
         {
-            ActionsHelper.UIEnabledOptions(this);
-            _lastActiveView = _document.ActiveView.Id.GetLongCrossVersion();
+            ToggleSelectionControls();
+            _lastActiveView = _document.ActiveView.Id.Value;
         }
     }
 
@@ -367,7 +377,7 @@ public partial class CommonViewModel : ControlViewModel
     {
         Categories = new ObservableCollection<CategoryViewModel>();
         _cache ??= new CategoryFilterBuilder(_document);
-        _dynamicCategoriesDictionary = _cache.GetCategoriesDictionary().ToDictionary(p => p.Id, q => q);
+        _dynamicCategoriesDictionary = _cache.Categories.ToDictionary(p => p.CategoryId, q => q);
     }
 
     #region COMMANDS
@@ -375,8 +385,9 @@ public partial class CommonViewModel : ControlViewModel
     [BindableMethod]
     public void ElementsOptionChanged()
     {
-        ActionsHelper.EnableSelectionIfAny(this);
-        ActionsHelper.ClearAndCollectData(this);
+        ToggleSelectionControls();
+        ClearView();
+        Init();
     }
 
     /// <summary>
@@ -386,7 +397,7 @@ public partial class CommonViewModel : ControlViewModel
     /// </summary>
     private void ExportActionChangedM()
     {
-        var selectedColl = ElementsCollections.Where(p => p.Checked && p.IsVisible);
+        var selectedColl = ElementsCollections.Where(p => p.IsSelected && p.PassedFilter);
         switch (SelectedExportAction.Action)
         {
             case ExportAction.Excel:
@@ -415,14 +426,13 @@ public partial class CommonViewModel : ControlViewModel
         Categories?.Clear();
         ElementsCollections?.Clear();
         Collections?.Refresh();
-        OptionsEnabled = false;
-        OkIsEnabled = false;
+        ToggleSelectionControls();
         if (SelectionItems != null)
             foreach (SelectionItem selectionItem in SelectionItems.OfType<SelectionItem>())
-                selectionItem.Checked = false;
+                selectionItem.IsSelected = false;
         if (Categories != null)
             foreach (var catsViewModel in Categories)
-                catsViewModel.Checked = false;
+                catsViewModel.IsSelected = false;
     }
 
     /// <summary>
@@ -445,24 +455,24 @@ public partial class CommonViewModel : ControlViewModel
     /// </summary>
     public void ToggleSelectionControls()
     {
-        if (ElementsCollections == null || !ElementsCollections.Any(p => p.Checked && p.IsVisible))
+        if (ElementsCollections == null || !ElementsCollections.Any(p => p.IsSelected && p.PassedFilter))
         {
-            ExportIsEnabled = false;
-            ShowIsEnabled = false;
-            IsolateIsEnabled = false;
-            SelectIsEnabled = false;
+            ExportToExcelEnabled = false;
+            SectionBoxEnabled = false;
+            IsolateEnabled = false;
+            SaveSelectionEnabled = false;
         }
         else
         {
-            ExportIsEnabled = true;
-            ShowIsEnabled = true;
-            IsolateIsEnabled = true;
-            SelectIsEnabled = true;
+            ExportToExcelEnabled = true;
+            SectionBoxEnabled = true;
+            IsolateEnabled = true;
+            SaveSelectionEnabled = true;
         }
 
         if (!SelectionLabels.IsValidObject(_uidocument))
         {
-            SelectIsEnabled = false;
+            SaveSelectionEnabled = false;
         }
     }
 
@@ -477,7 +487,7 @@ public partial class CommonViewModel : ControlViewModel
         var selectionItem = o as SelectionItem;
         if (selectionItem == null) return false;
         var res = false;
-        if (SelectedFilter.Value == FilterElementsValue.ByCheckedSelectionItems)
+        if (SelectedFilter.Name == FilterElementsValue.ByCheckedSelectionItems)
         {
             if (selectionItem.IsSelected)
                 res = true;
@@ -490,27 +500,27 @@ public partial class CommonViewModel : ControlViewModel
         }
 
         if (res)
-            res = string.IsNullOrEmpty(SelectionItemsSearchText) || Support.Extensions.Contains(selectionItem.Name,
-                SelectionItemsSearchText);
+            res = string.IsNullOrEmpty(SelectionItemsSearchText) || selectionItem.Name.ContainsIgnoreCase(SelectionItemsSearchText);
 
         if (res)
         {
             if (HideUncheckedSelectionItemsChecked)
-                res = selectionItem.Checked;
+                res = selectionItem.IsSelected;
             else
                 res = true;
         }
 
         // The predicate records its result on the item, because SelectAllSelectionItems later acts
         // only on items with IsVisible set.
-        selectionItem.IsVisible = res;
+        selectionItem.FilterPassed = res;
         return res;
     }
 
     public void Reset()
     {
-        ActionsHelper.ClearAndCollectData(this);
-        ActionsHelper.OkIsEnabled(this);
+        ClearView();
+        Init();
+        ToggleSelectionControls();
         // ElementsOption goes back to 1 after data is collected again, the same value the
         // constructor sets.
         ElementsOption = 1;
@@ -545,24 +555,24 @@ public partial class CommonViewModel : ControlViewModel
     public void SelectAllSelectionItems()
     {
         if (SelectionItems == null) return;
-        var elements = SelectionItems.Where(p => p.IsVisible).ToList();
-        var checkedV = elements.All(p => p.Checked);
+        var elements = SelectionItems.Where(p => p.FilterPassed).ToList();
+        var checkedV = elements.All(p => p.IsSelected);
         if (AllSelectionItemsSelected)
         {
             // All() is true on an empty list, so an empty visible set returns here and the
             // progress routine never sees zero items.
             if (checkedV) return;
             var progress = new CollcetiongElementsProgress();
-            progress.SetWindowOwner(CurrentWnd);
+            progress.Owner = CurrentWnd;
             progress.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-            progress.WorkAction += () => CheckSelectionItemsWithProgress(progress, elements);
+            progress.CollectingAction += () => CheckSelectionItemsWithProgress(progress, elements);
             progress.ShowDialog();
         }
         else
         {
-            if (elements.All(p => !p.Checked)) return;
-            foreach (var sel in elements.OfType<SelectionItem>()) sel.Checked = AllSelectionItemsSelected;
-            ActionsHelper.OkIsEnabled(this);
+            if (elements.All(p => !p.IsSelected)) return;
+            foreach (var sel in elements.OfType<SelectionItem>()) sel.IsSelected = AllSelectionItemsSelected;
+            ToggleSelectionControls();
         }
 
         // Categories gets a new collection and view rather than a refresh, so the search filter
@@ -572,7 +582,6 @@ public partial class CommonViewModel : ControlViewModel
         CategoriesView = CollectionViewSource.GetDefaultView(Categories);
         CategoriesView.Filter += MatchesCategorySearch;
         CategoriesView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
-        DataGridHelper.OpenDropDowns(this);
     }
 
     /// <summary>
@@ -586,10 +595,10 @@ public partial class CommonViewModel : ControlViewModel
         var processed = 1;
         var denominator = elements.Count > 20 ? 10 : 5;
         var total = elements.Count;
-        foreach (var select in ListChunking.ChunkBy(elements, denominator))
+        foreach (var select in elements.Chunk(denominator).Select(chunk => chunk.ToList()))
         {
             var percentProcessed = processed * 100 / total;
-            progress.SetProgress(percentProcessed);
+            progress.TrackProgress(percentProcessed);
             CheckSelectionItemsChunk(progress, ref processed, select);
             if (progress.IsCancelled) return;
         }
@@ -604,10 +613,10 @@ public partial class CommonViewModel : ControlViewModel
     {
         foreach (var sel in select.OfType<SelectionItem>())
         {
-            sel.Checked = AllSelectionItemsSelected;
+            sel.IsSelected = AllSelectionItemsSelected;
             // Elements are collected only when the item has none yet, so items already collected
             // are not fetched again before being added to their categories.
-            if (sel.Elements == null) sel.CollectElements();
+            if (sel.Elements == null) sel.PopulateElements();
             PopulateItem(sel);
             processed = processed + 1;
             if (progress.IsCancelled) return;
@@ -622,18 +631,18 @@ public partial class CommonViewModel : ControlViewModel
     public void SelectAllCategories()
     {
         if (Categories == null) return;
-        var visibleCats = Categories.Where(p => p.IsVisible);
+        var visibleCats = Categories.Where(p => p.FilterPassed);
         if (AllCategoriesSelected)
         {
-            if (visibleCats.All(p => p.Checked)) return;
+            if (visibleCats.All(p => p.IsSelected)) return;
             foreach (var cat in visibleCats)
-                if (!cat.Checked) cat.Checked = true;
+                if (!cat.IsSelected) cat.IsSelected = true;
         }
         else
         {
-            if (visibleCats.All(p => p.Checked == false)) return;
+            if (visibleCats.All(p => p.IsSelected == false)) return;
             foreach (var cat in visibleCats)
-                if (cat.Checked) cat.Checked = false;
+                if (cat.IsSelected) cat.IsSelected = false;
         }
     }
 
@@ -661,7 +670,7 @@ public partial class CommonViewModel : ControlViewModel
     /// </summary>
     public void PopulateElementsCollections()
     {
-        var checkedV = Categories.Where(p => p.Checked && p.IsVisible);
+        var checkedV = Categories.Where(p => p.IsSelected && p.FilterPassed);
         var res = checkedV.SelectMany(p => p.Elements.Keys).Distinct(new ElementComparer()).GroupBy(r => r.GetTypeId())
             .ToDictionary(p => p.Key, q => q.ToList());
 
@@ -672,16 +681,16 @@ public partial class CommonViewModel : ControlViewModel
 
             foreach (var elem in pair.Value)
             {
-                var elemCat = elem.Category?.GetSubCategory();
+                var elemCat = elem.Category?.GetParentCategory();
                 var filterKey = new CollectionKey();
-                var defaultValue = elemCat?.GetString() ?? elem.GetString();
-                filterKey.Category = defaultValue;
+                var defaultValue = elemCat?.Name ?? elem.Name;
+                filterKey.CategoryName = defaultValue;
                 // -1 marks elements with no category, the same value the populate methods use.
-                filterKey.CategoryId = elemCat?.Id.GetLongCrossVersion() ?? -1L;
-                var defaultValueType = type?.GetString() ?? "N/A";
-                filterKey.Type = defaultValueType;
+                filterKey.CategoryId = elemCat?.Id.Value ?? -1L;
+                var defaultValueType = type?.Name ?? "N/A";
+                filterKey.TypeName = defaultValueType;
                 var defaultValueFam = type?.FamilyName ?? "N/A";
-                filterKey.Family = defaultValueFam;
+                filterKey.FamilyName = defaultValueFam;
 
                 if (!dictionary.ContainsKey(filterKey))
                 {
@@ -698,9 +707,9 @@ public partial class CommonViewModel : ControlViewModel
 
         // Collections are sorted by category, then family, then type before being wrapped in a new
         // view, and the elements search filter is attached to that new view.
-        var orderedCollections = dictionary.Select(p => new ElementsCollection(_document, p.Key.Category,
+        var orderedCollections = dictionary.Select(p => new ElementsCollection(_document, p.Key.CategoryName,
                 p.Key.CategoryId, p.Value.Select(q => q.Id)))
-            .OrderBy(q => q.Category).ThenBy(m => m.Family).ThenBy(n => n.Type);
+            .OrderBy(q => q.CategoryName).ThenBy(m => m.FamilyName).ThenBy(n => n.TypeName);
         ElementsCollections = new ObservableCollection<ElementsCollection>(orderedCollections);
         Collections = CollectionViewSource.GetDefaultView(ElementsCollections);
         Collections.Filter += MatchesElementsSearch;
@@ -725,7 +734,7 @@ public partial class CommonViewModel : ControlViewModel
     public void UnpopulateItem(SelectionItem item)
     {
         if (item.Elements == null) return;
-        var res = item.Elements.GroupBy(r => r.Category?.GetSubCategory()?.Id.GetLongCrossVersion() ?? -1L).
+        var res = item.Elements.GroupBy(r => r.Category?.GetParentCategory()?.Id.Value ?? -1L).
             ToDictionary(
                     p => p.Key,
                     q => q.ToList()
@@ -735,7 +744,7 @@ public partial class CommonViewModel : ControlViewModel
         {
             if (!_dynamicCategoriesDictionary.ContainsKey(pair.Key)) continue;
             if (_dynamicCategoriesDictionary[pair.Key] == null) continue;
-            foreach (var elem in pair.Value) _dynamicCategoriesDictionary[pair.Key].RemoveElement(elem);
+            foreach (var elem in pair.Value) _dynamicCategoriesDictionary[pair.Key].Remove(elem);
         }
     }
 
@@ -747,7 +756,7 @@ public partial class CommonViewModel : ControlViewModel
     public void PopulateItem(SelectionItem item)
     {
         if (item.Elements == null) return;
-        var res = item.Elements.GroupBy(r => r.Category?.GetSubCategory()?.Id.GetLongCrossVersion() ?? -1L).
+        var res = item.Elements.GroupBy(r => r.Category?.GetParentCategory()?.Id.Value ?? -1L).
             ToDictionary(
                 p => p.Key,
                 q => q.ToList()
@@ -757,7 +766,7 @@ public partial class CommonViewModel : ControlViewModel
         {
             if (!_dynamicCategoriesDictionary.ContainsKey(pair.Key)) continue;
             if (_dynamicCategoriesDictionary[pair.Key] == null) continue;
-            foreach (var elem in pair.Value) _dynamicCategoriesDictionary[pair.Key].AddElement(elem);
+            foreach (var elem in pair.Value) _dynamicCategoriesDictionary[pair.Key].Add(elem);
         }
     }
 
@@ -771,10 +780,10 @@ public partial class CommonViewModel : ControlViewModel
     {
         var collSelected = (sender as System.Windows.Controls.CheckBox).DataContext as ElementsCollection;
         foreach (var elementsCollection in HighlightedCollections)
-            elementsCollection.Checked = collSelected.Checked;
+            elementsCollection.IsSelected = collSelected.IsSelected;
         var total = 0;
-        foreach (var elementsCollection in ElementsCollections.Where(p => p.IsVisible))
-            total += elementsCollection.ElementCount;
+        foreach (var elementsCollection in ElementsCollections.Where(p => p.PassedFilter))
+            total += elementsCollection.InstanceCount;
         ToggleSelectionControls();
         SetStatusCount(total);
     }
@@ -789,16 +798,16 @@ public partial class CommonViewModel : ControlViewModel
     {
         var enabledCount = 0;
 
-        var enabledItems = ElementsCollections.Where(p => p.IsVisible);
+        var enabledItems = ElementsCollections.Where(p => p.PassedFilter);
         foreach (var collection in enabledItems)
-            if (collection.Checked)
-                enabledCount += collection.ElementCount;
+            if (collection.IsSelected)
+                enabledCount += collection.InstanceCount;
 
         if (total == 0)
             foreach (var collection in enabledItems)
-                total += collection.ElementCount;
+                total += collection.InstanceCount;
 
-        StatusBarDetails = string.Format(locals_helper.locals.status_details, total, enabledCount);
+        StatusText = string.Format(locals_helper.locals.status_details, total, enabledCount);
     }
 
     [BindableMethod]
@@ -835,7 +844,7 @@ public partial class CommonViewModel : ControlViewModel
     public void SearchTextChanged(WatermarkTextBox searchBox, DataGrid dg)
     {
         if (dg.ItemsSource == null) return;
-        ElementsSearchText = searchBox.UCText;
+        ElementsSearchText = searchBox.Text;
         CollectionViewSource.GetDefaultView(dg.ItemsSource).Refresh();
         ToggleSelectionControls();
         SetStatusCount();
@@ -845,7 +854,7 @@ public partial class CommonViewModel : ControlViewModel
     public void SelectionItemsSearchTextChanged(WatermarkTextBox searchBox, TreeView tv)
     {
         if (tv.ItemsSource == null) return;
-        SelectionItemsSearchText = searchBox.UCText;
+        SelectionItemsSearchText = searchBox.Text;
         CollectionViewSource.GetDefaultView(tv.ItemsSource).Refresh();
         ToggleSelectionControls();
         SetStatusCount();
@@ -855,7 +864,7 @@ public partial class CommonViewModel : ControlViewModel
     public void CatsSearchTextChanged(WatermarkTextBox searchBox, TreeView tv)
     {
         if (tv.ItemsSource == null) return;
-        CategoriesSearchText = searchBox.UCText;
+        CategoriesSearchText = searchBox.Text;
         CollectionViewSource.GetDefaultView(tv.ItemsSource).Refresh();
         ToggleSelectionControls();
         SetStatusCount();
@@ -871,11 +880,11 @@ public partial class CommonViewModel : ControlViewModel
         if (collection == null) return false;
         var res = true;
         if (!string.IsNullOrEmpty(ElementsSearchText))
-            res = Support.Extensions.Contains(collection.Family, ElementsSearchText) ||
-                  Support.Extensions.Contains(collection.Category, ElementsSearchText) ||
-                  Support.Extensions.Contains(collection.Type, ElementsSearchText);
+            res = collection.FamilyName.ContainsIgnoreCase(ElementsSearchText) ||
+                  collection.CategoryName.ContainsIgnoreCase(ElementsSearchText) ||
+                  collection.TypeName.ContainsIgnoreCase(ElementsSearchText);
 
-        collection.IsVisible = res;
+        collection.PassedFilter = res;
         return res;
     }
 
@@ -903,16 +912,16 @@ public partial class CommonViewModel : ControlViewModel
         }
 
         var res = false;
-        if (selectionItem.GetDisciplines().Any(p => disciplineIds.Contains(p)))
+        if (selectionItem.CategoryType.Any(p => disciplineIds.Contains(p)))
             res = true;
 
         if (res)
             if (!string.IsNullOrEmpty(CategoriesSearchText))
-                res = Support.Extensions.Contains(selectionItem.Name, CategoriesSearchText);
+                res = selectionItem.Name.ContainsIgnoreCase(CategoriesSearchText);
 
-        if (res) res = HideUncheckedCatsChecked ? selectionItem.Checked : true;
+        if (res) res = HideUncheckedCatsChecked ? selectionItem.IsSelected : true;
 
-        selectionItem.IsVisible = res;
+        selectionItem.FilterPassed = res;
         return res;
     }
 
@@ -935,22 +944,22 @@ public partial class CommonViewModel : ControlViewModel
                 case Disciplines.Architecture:
                     disciplines.Add(locals_helper.locals.label_architecture, (int)dis);
                     break;
-                case Disciplines.Structural:
+                case Disciplines.Structure:
                     disciplines.Add(locals_helper.locals.label_structural, (int)dis);
                     break;
-                case Disciplines.HVAC:
+                case Disciplines.Mechanical:
                     disciplines.Add(locals_helper.locals.label_hvac, (int)dis);
                     break;
                 case Disciplines.Electrical:
                     disciplines.Add(locals_helper.locals.label_electrical, (int)dis);
                     break;
-                case Disciplines.Plumbing:
+                case Disciplines.Piping:
                     disciplines.Add(locals_helper.locals.label_plumbing, (int)dis);
                     break;
                 case Disciplines.Infrastructure:
                     disciplines.Add(locals_helper.locals.label_infrastructure, (int)dis);
                     break;
-                case Disciplines.Other:
+                case Disciplines.General:
                     disciplines.Add(locals_helper.locals.label_other, (int)dis);
                     break;
             }
@@ -1021,27 +1030,32 @@ public partial class CommonViewModel : ControlViewModel
 
             if (ids != null && ids.Count > 0)
             {
-                if (specialIds.Count > 0) CrossMessageBox.MsgBox(message, MessageBoxButtons.OK);
+                if (specialIds.Count > 0) ShowMessage.Show(message, MessageBoxButtons.OK);
                 var isolateCommand = new IsolateViewCommand();
-                isolateCommand.ElementIds = ids;
-                EventHandlersRefs.Handler.Command = isolateCommand;
+                isolateCommand.Elements = ids;
+                GeneralFunction.RaiseEvent(RevitApplication.EventHandler, isolateCommand);
                 // Both commands report back through OnIsolationTaskFinished, which flips _adding
                 // only once the command finishes, not when it is raised.
                 isolateCommand.TaskFinished += OnIsolationTaskFinished;
-                EventHandlersRefs.External.Raise();
+                RevitApplication.EventHandler.Raise();
                 return;
             }
 
             message = string.Concat(message, locals_helper.locals.label_select_prompt);
-            CrossMessageBox.MsgBox(message, CurrentWnd, MessageBoxButtons.OK);
+            ShowMessage.Show(message, CurrentWnd, MessageBoxButtons.OK);
             return;
         }
 
         var command = new DisableTemporaryIsolateCommand();
-        EventHandlersRefs.Handler.Command = command;
+        GeneralFunction.RaiseEvent(RevitApplication.EventHandler, command);
         command.TaskFinished += OnIsolationTaskFinished;
-        EventHandlersRefs.External.Raise();
+        RevitApplication.EventHandler.Raise();
     }
+
+    /// <summary>
+    /// Whether the element of the id has a carriage return in its name.
+    /// </summary>
+    private bool ContainsCarriageReturn(ElementId id) => _document.GetElement(id)?.Name?.Contains('\r') == true;
 
     /// <summary>
     /// After isolating, _adding becomes false and the menu label offers to reset the view. After
@@ -1087,11 +1101,11 @@ public partial class CommonViewModel : ControlViewModel
     internal void SetCollectionsVisibility(bool res)
     {
         var total = 0;
-        var enabledItems = ElementsCollections.Where(p => p.IsVisible);
+        var enabledItems = ElementsCollections.Where(p => p.PassedFilter);
         foreach (var selection in enabledItems)
         {
-            selection.Checked = res;
-            total += selection.ElementCount;
+            selection.IsSelected = res;
+            total += selection.InstanceCount;
         }
 
         ToggleSelectionControls();

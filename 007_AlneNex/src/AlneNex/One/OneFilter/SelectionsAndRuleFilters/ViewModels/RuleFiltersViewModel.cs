@@ -3,23 +3,28 @@
  * item checks, category picks and model changes. The constructor stores itself in the static
  * _instance, subscribes its handlers on the shared EventAggregator and hooks a document-change
  * callback, and UnsubscribeFromNotifiers later releases those same subscriptions. Init builds
- * SelectableItems from a FilteredElementCollector, and OnDocumentChanged then adds newly created
- * filters and drops deleted ones. Checked items and categories fill SelectedItems, and its checked
+ * SelectionItems from a FilteredElementCollector, and OnDocumentChanged then adds newly created
+ * filters and drops deleted ones. Checked items and categories fill ElementsCollections, and its checked
  * collections that have elements supply the ids for isolate, section box, selection and hand-off
  * to another tab.
  */
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
+using System.Windows.Data;
 using Autodesk.Revit.DB;
 using AlneNex.One.OneFilter.CommonLibrary.Messaging;
 using AlneNex.One.OneFilter.CommonLibrary.Models;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters.Models;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels.Base;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels.Interfaces;
+using AlneNex.One.SectionBox.Helpers;
 using AlneNex.One.SectionBox.Models.Enums;
+using AlneNex.One.Commons.UI.Windows;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.UIBehaviours.Extensions;
 using Support;
 
@@ -57,7 +62,7 @@ public class RuleFiltersViewModel : CommonViewModel
     {
         // Assigned before subscribing, so UnsubscribeFromNotifiers later targets this same object.
         _instance = this;
-        CommonDataTemplateSelector.Create(this, DataTemplateResources.GetRuleFilterTemplates());
+        Init();
         // Each subscription is keyed by this instance, the payload type and a Context value, and
         // the Unsubscribe calls repeat that triple, so any subscription added here needs a
         // matching line there.
@@ -68,9 +73,9 @@ public class RuleFiltersViewModel : CommonViewModel
         EventAggregator.Instance.Subscribe<CategoryViewModel>(this, CategorySelected, Context.FilterCategoryChecked);
         EventAggregator.Instance.Subscribe<CategoryViewModel>(this, CategoryUnselected, Context.FilterCategoryUnhecked);
         EventAggregator.Instance.Subscribe<object>(this, OnInvalidFilterItem, Context.InvalidFilterItem);
-        // Routes the platform's document-change notifications, tied to wnd, into
-        // OnDocumentChanged.
-        RevitEventWrapperForSelectionTab.Create(wnd, OnDocumentChanged);
+        // Routes the document-change notifications into OnDocumentChanged until wnd closes.
+        _uidocument.Application.Application.DocumentChanged += OnDocumentChanged;
+        wnd.Closed += (_, _) => _uidocument.Application.Application.DocumentChanged -= OnDocumentChanged;
     }
     #endregion
     #region Notification Subscribing/Unsubscribing
@@ -87,7 +92,7 @@ public class RuleFiltersViewModel : CommonViewModel
         EventAggregator.Instance.Unsubscribe<CategoryViewModel>(_instance, Context.FilterCategoryChecked);
         EventAggregator.Instance.Unsubscribe<CategoryViewModel>(_instance, Context.FilterCategoryUnhecked);
         EventAggregator.Instance.Unsubscribe<object>(_instance, Context.InvalidFilterItem);
-        _instance = RuleFilterHolder.RuleFilters;
+        _instance = null;
     }
     #endregion
     #region RevitEventWrapperForSelectionTab
@@ -98,9 +103,9 @@ public class RuleFiltersViewModel : CommonViewModel
         if (_document is null || !_document.IsValidObject)
             return;
 
-        int num1 = SelectedTabIndex;
+        int num1 = ElementsOption;
         // True only for tab index 2; index 1 and every other index give false. The flag is passed
-        // to GetElementsByParameterFilterId, and Init uses the same mapping.
+        // to each new row, and Init uses the same mapping.
         bool flag = num1 switch
         {
             1 => false,
@@ -120,9 +125,9 @@ public class RuleFiltersViewModel : CommonViewModel
                 // twice. Only new filters are built and announced through NewRuleFilterCreated.
                 // For example, if ids 10 and 12 are listed and the document holds 10, 11 and 12,
                 // only 11 is added.
-                if (!SelectableItems.Any((item) => item.SelectionElement.ElementId.IntegerValue == elem2.Id.IntegerValue))
+                if (!SelectionItems.Any((item) => item.Id == elem2.Id.Value))
                 {
-                    SelectableItems.Add(AlneNexRevitUtils.GetElementsByParameterFilterId(_uidocument, elem2, flag));
+                    SelectionItems.Add(new RuleBasedFiltersItem(_uidocument, elem2, flag));
                     EventAggregator.Instance.Publish<ParameterFilterElement>(elem2, Context.NewRuleFilterCreated);
                 }
             }
@@ -130,9 +135,9 @@ public class RuleFiltersViewModel : CommonViewModel
         finally { enumerator?.Dispose(); }
 
         bool flag1 = false;
-        // Works on a ToList snapshot, because removing from SelectableItems while enumerating it
+        // Works on a ToList snapshot, because removing from SelectionItems while enumerating it
         // directly would invalidate the enumerator.
-        IEnumerator<RuleBasedFiltersItem> enumerator1 = SelectableItems.OfType<RuleBasedFiltersItem>().ToList().GetEnumerator();
+        IEnumerator<RuleBasedFiltersItem> enumerator1 = SelectionItems.OfType<RuleBasedFiltersItem>().ToList().GetEnumerator();
         try
         {
             while (enumerator1.MoveNext())
@@ -140,28 +145,28 @@ public class RuleFiltersViewModel : CommonViewModel
                 RuleBasedFiltersItem selectionsItem = enumerator1.Current;
                 // A filter deleted from the model reports IsValidObject as false, so its item is
                 // dropped.
-                if (!selectionsItem.ParamsFilter.IsValidObject)
+                if (!selectionsItem.FilterElement.IsValidObject)
                 {
-                    SelectableItems.Remove(selectionsItem);
+                    SelectionItems.Remove(selectionsItem);
                     flag1 = true;
                 }
             }
         }
         finally { enumerator1?.Dispose(); }
 
-        // The section box is closed only when at least one item was removed.
+        // The isolate button is disabled only when at least one item was removed.
         if (flag1)
-            AlneNexRevitUtils.CloseSectionBox(this);
+            IsolateEnabled = false;
 
         // The counter is refreshed on every valid change, even when nothing was added or removed.
-        AlneNexRevitUtils.UpdateTotalCounter(this);
+        ToggleSelectionControls();
     }
     #endregion
     #region Overrides
     public override void Init()
     {
-        AlneNexRevitUtils.RideThenCloseSectionBox(this);
-        int num1 = SelectedTabIndex;
+        base.Init();
+        int num1 = ElementsOption;
         bool flag = num1 switch
         {
             1 => false,
@@ -171,10 +176,10 @@ public class RuleFiltersViewModel : CommonViewModel
         // Outside tab 2 the list is always rebuilt from the document and sorted by Name.
         if (!flag)
         {
-            SelectableItems = (from _ in new FilteredElementCollector(_document).OfClass(typeof(ParameterFilterElement)).Cast<ParameterFilterElement>()
-                               select AlneNexRevitUtils.GetElementsByParameterFilterId(_uidocument, _, flag) into elem
+            SelectionItems = new ObservableCollection<ISelectionItem>(from _ in new FilteredElementCollector(_document).OfClass(typeof(ParameterFilterElement)).Cast<ParameterFilterElement>()
+                               select new RuleBasedFiltersItem(_uidocument, _, flag) into elem
                                orderby elem.Name
-                               select elem).ToExtendedObservableCollectionFromCollection();
+                               select elem);
         }
         else
         {
@@ -183,21 +188,21 @@ public class RuleFiltersViewModel : CommonViewModel
             // followed by view 300 reuses the list, while view 301 rebuilds it and records 301.
             if (_lastActiveView != _document.ActiveView.Id.Value)
             {
-                SelectableItems = _lastActiveViewSelectionItems = (from _ in new FilteredElementCollector(_document).OfClass(typeof(ParameterFilterElement)).Cast<ParameterFilterElement>()
-                                                                   select AlneNexRevitUtils.GetElementsByParameterFilterId(_uidocument, _, flag) into elem
+                SelectionItems = _lastActiveViewSelectionItems = new ObservableCollection<ISelectionItem>(from _ in new FilteredElementCollector(_document).OfClass(typeof(ParameterFilterElement)).Cast<ParameterFilterElement>()
+                                                                   select new RuleBasedFiltersItem(_uidocument, _, flag) into elem
                                                                    orderby elem.Name
-                                                                   select elem).ToExtendedObservableCollectionFromCollection();
+                                                                   select elem);
                 // Recorded after the rebuild, so the next Init compares against this view.
                 _lastActiveView = _document.ActiveView.Id.Value;
             }
             else
             {
-                SelectableItems = _lastActiveViewSelectionItems;
+                SelectionItems = _lastActiveViewSelectionItems;
             }
         }
 
-        TotalFilteredElements = SelectableItems.GetChangedItems();
-        ICollectionView _collectionViewSource = FilterViewSource;
+        SelectionItemsView = CollectionViewSource.GetDefaultView(SelectionItems);
+        ICollectionView _collectionViewSource = SelectionItemsView;
         // Attaches SelectionItemsFilter so the list view shows only the items that pass it.
         _collectionViewSource.Filter += SelectionItemsFilter;
     }
@@ -205,43 +210,39 @@ public class RuleFiltersViewModel : CommonViewModel
     [BindableMethod("CategoryUnselected")]
     public override void CategoryUnselected(CategoryViewModel cat)
     {
-        // Takes from cat the SelectedItems collections that belong to it; ExceptSelected is then
-        // rebuilt from SelectedItems minus the collections cat still holds.
-        cat.RemoveCollections(SelectedItems.Where((elementsBundle) => elementsBundle.Category == cat));
-        IEnumerable<ElementsCollection> _allSelection = SelectedItems.Except(cat.ElementsCollections);
-        ExceptSelected = _allSelection.IterateGroups();
-        TotalFilteredElements = SelectedItems.GetChangedItems();
-        ICollectionView _collectionViewSource = ElementsViewSource;
+        // Keeps in cat the collections that belong to it; the collections are then rebuilt
+        // without them.
+        cat.Collections = ElementsCollections.Where((elementsBundle) => elementsBundle.CategoryId == cat.CategoryId);
+        IEnumerable<ElementsCollection> _allSelection = ElementsCollections.Except(cat.Collections);
+        ElementsCollections = new ObservableCollection<ElementsCollection>(_allSelection);
+        Collections = CollectionViewSource.GetDefaultView(ElementsCollections);
+        ICollectionView _collectionViewSource = Collections;
         _collectionViewSource.Filter += MatchesElementsSearch;
-        AlneNexRevitUtils.UpdateTotalCounter(this);
+        ToggleSelectionControls();
         // The visualized count restarts at 0 after any category change.
-        VisualizedItemsCount = 0;
+        SetStatusCount(0);
     }
 
     private void OnInvalidFilterItem(object item)
     {
-        // The section box is closed before WaitingFilteredSelectionTask runs.
-        AlneNexRevitUtils.CloseSectionBox(this);
-        AlneNexRevitUtils.WaitingFilteredSelectionTask(this);
+        // Both isolate flags are cleared.
+        IsolateEnabled = false;
+        IsolateChecked = false;
     }
 
     [BindableMethod("CategorySelected")]
     public override void CategorySelected(CategoryViewModel cat)
     {
-        // Adds every collection of cat with no duplicate check.
-        foreach (ElementsCollection item1 in cat.ElementsCollections)
-        {
-            ElementsCollection _selectionCollection = item1;
-            SelectedItems.Add(_selectionCollection);
-        }
+        // Rebuilds the collections from the checked categories' elements.
+        PopulateElementsCollections();
 
-        // Sorts by Name, then Subcategory, then Group before grouping.
-        ExceptSelected = SelectedItems.OrderBy((ElementsCollection x) => x.Name).ThenBy((ElementsCollection x) => x.Subcategory).ThenBy((ElementsCollection x) => x.Group).IterateGroups();
-        TotalFilteredElements = SelectedItems.GetChangedItems();
-        ICollectionView _collectionViewSource = ElementsViewSource;
+        // Sorts by category, then family, then type.
+        ElementsCollections = new ObservableCollection<ElementsCollection>(ElementsCollections.OrderBy((ElementsCollection x) => x.CategoryName).ThenBy((ElementsCollection x) => x.FamilyName).ThenBy((ElementsCollection x) => x.TypeName));
+        Collections = CollectionViewSource.GetDefaultView(ElementsCollections);
+        ICollectionView _collectionViewSource = Collections;
         _collectionViewSource.Filter += MatchesElementsSearch;
-        AlneNexRevitUtils.UpdateTotalCounter(this);
-        VisualizedItemsCount = 0;
+        ToggleSelectionControls();
+        SetStatusCount(0);
     }
     #endregion
     #region Actions
@@ -249,13 +250,13 @@ public class RuleFiltersViewModel : CommonViewModel
     {
         // filterIndex is compared with the element id's integer value, so the payload is an
         // element id and not a list position. The first match wins, and no match does nothing.
-        ISelectionItem dynamicItem = SelectableItems.FirstOrDefault((selectionsBundle) => selectionsBundle.SelectionElement.ElementId.IntegerValue == filterIndex);
+        ISelectionItem dynamicItem = SelectionItems.FirstOrDefault((selectionsBundle) => selectionsBundle.Id == filterIndex);
         // Only unchecked items change, so repeated passes of the same filter do not notify again.
-        if (dynamicItem is not null && !dynamicItem.IsChecked)
+        if (dynamicItem is not null && !dynamicItem.IsSelected)
         {
-            dynamicItem.IsChecked = true;
+            dynamicItem.IsSelected = true;
             // Notifies after IsChecked is set, so subscribers see the checked state.
-            dynamicItem.NotifyChecked();
+            dynamicItem.ItemSelected();
         }
     }
 
@@ -267,7 +268,7 @@ public class RuleFiltersViewModel : CommonViewModel
 
         // The sequence is deferred, so element lookups run again each time it is enumerated, both
         // here in Any and by subscribers.
-        IEnumerable<Autodesk.Revit.DB.Element> _elementCollection = SelectedItems.Where((c) => c.IsChecked && c.HasElements).SelectMany(GetCollectionElements);
+        IEnumerable<Autodesk.Revit.DB.Element> _elementCollection = ElementsCollections.Where((c) => c.IsSelected && c.PassedFilter).SelectMany(GetCollectionElements);
         if (_elementCollection.Any())
             EventAggregator.Instance.Publish<IEnumerable<Autodesk.Revit.DB.Element>>(_elementCollection, Context.ElementsPassedFromOtherTab);
     }
@@ -276,18 +277,18 @@ public class RuleFiltersViewModel : CommonViewModel
     public void SectionBox(Window wnd)
     {
         // Materialized with ToList before it goes to RideSectionBox.
-        List<Autodesk.Revit.DB.Element> elements = SelectedItems.Where((c) => c.IsChecked && c.HasElements).SelectMany(GetSectionBoxElements).ToList();
-        AlneNexRevitUtils.RideSectionBox("OneFilter", _uidocument, SectionBoxPluginOpened.FromPlugin, SectionBoxSettings.Current, elements, wnd);
+        List<Autodesk.Revit.DB.Element> elements = ElementsCollections.Where((c) => c.IsSelected && c.PassedFilter).SelectMany(GetSectionBoxElements).ToList();
+        SectionBoxManager.ShowSectionBox("OneFilter", _uidocument, SectionBoxPluginOpened.FromPlugin, Log.Instance, elements, wnd);
     }
 
     [BindableMethod("Isolate")]
     public void Isolate(Window owner)
     {
         // Set to RuleFilters before the isolate call, which receives the same ControlType.
-        WindowAndInstructionIso.Init(ControlType.RuleFilters);
+        IsolationSource = ControlType.RuleFilters;
         // Only checked collections that have elements contribute ids.
-        List<ElementId> elementsColl = SelectedItems.Where((selectionEntry) => selectionEntry.IsChecked && selectionEntry.HasElements).SelectMany((selectionEntry) => selectionEntry.Elements).ToList();
-        AlneNexRevitUtils.RideIsolateByCategory(this, owner, elementsColl, ControlType.RuleFilters);
+        List<ElementId> elementsColl = ElementsCollections.Where((selectionEntry) => selectionEntry.IsSelected && selectionEntry.PassedFilter).SelectMany((selectionEntry) => selectionEntry.Elements).ToList();
+        Isolate(owner, elementsColl, ControlType.RuleFilters);
     }
     #endregion
     #region Check
@@ -295,59 +296,59 @@ public class RuleFiltersViewModel : CommonViewModel
     public void FilterItemUnChecked(SelectionItem item)
     {
         // Items without ElementData are ignored.
-        if (item.ElementData is null)
+        if (item.Elements is null)
             return;
 
-        RemoveVisualizedItem(item);
+        UnpopulateItem(item);
         // Only categories that contain at least one element are shown.
-        VisualizedCategories = _dynamicCategoriesDictionary.Values.Where((category) => category.ContainingElements.Any()).IterateGroups();
-        TotalFilteredElements = SelectedItems.GetChangedItems();
-        ICollectionView _collectionViewSource = CategoriesViewSource;
+        Categories = new ObservableCollection<CategoryViewModel>(_dynamicCategoriesDictionary.Values.Where((category) => category.Elements.Any()));
+        CategoriesView = CollectionViewSource.GetDefaultView(Categories);
+        ICollectionView _collectionViewSource = CategoriesView;
         _collectionViewSource.Filter += MatchesCategorySearch;
         // Sorts the category view by Name, ascending.
-        CategoriesViewSource.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
-        AlneNexRevitUtils.RefreshSectionBoxButtons(this);
+        CategoriesView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
+        ToggleSelectionControls();
     }
 
     [BindableMethod("FilterItemChecked")]
     public void FilterItemChecked(SelectionItem item)
     {
-        if (item.ElementData is null)
+        if (item.Elements is null)
             return;
 
-        AddVisualizedItem(item);
-        VisualizedCategories = _dynamicCategoriesDictionary.Values.Where((category) => category.ContainingElements.Any()).IterateGroups();
-        TotalFilteredElements = SelectedItems.GetChangedItems();
-        ICollectionView _collectionViewSource = CategoriesViewSource;
+        PopulateItem(item);
+        Categories = new ObservableCollection<CategoryViewModel>(_dynamicCategoriesDictionary.Values.Where((category) => category.Elements.Any()));
+        CategoriesView = CollectionViewSource.GetDefaultView(Categories);
+        ICollectionView _collectionViewSource = CategoriesView;
         _collectionViewSource.Filter += MatchesCategorySearch;
-        CategoriesViewSource.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
-        AlneNexRevitUtils.RefreshSectionBoxButtons(this);
+        CategoriesView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
+        ToggleSelectionControls();
     }
 
     public override void IsolationFinished()
     {
-        // With no elements, both section-box flags are cleared. With elements but no checked
+        // With nothing isolated, both isolate flags are cleared. With an isolation but no checked
         // collection, neither flag changes.
-        if (!AlneNexRevitUtils.HasElements(_uidocument))
+        if (!SelectionLabels.IsIsolated(_uidocument))
         {
-            ShowAndCloseSectionBoxButtons = false;
-            ShowSectionBoxes = false;
+            IsolateEnabled = false;
+            IsolateChecked = false;
         }
         else
         {
-            bool _anyItemsLeft = SelectedItems.Any((bundle) => bundle.IsChecked && bundle.HasElements);
+            bool _anyItemsLeft = ElementsCollections.Any((bundle) => bundle.IsSelected && bundle.PassedFilter);
             if (_anyItemsLeft)
             {
-                // ShowSectionBoxes then follows whether the active view has an active section box.
-                bool _isBoxActive = AlneNexRevitUtils.IsSectionBoxActive(_uidocument.ActiveView);
+                // IsolateChecked then follows whether the active view has a temporary isolation.
+                bool _isBoxActive = _uidocument.ActiveView.IsTemporaryHideIsolateActive();
                 if (_isBoxActive)
                 {
-                    ShowSectionBoxes = true;
+                    IsolateChecked = true;
                     return;
                 }
                 else
                 {
-                    ShowSectionBoxes = false;
+                    IsolateChecked = false;
                     return;
                 }
             }
@@ -357,16 +358,14 @@ public class RuleFiltersViewModel : CommonViewModel
     #region Helpers
     protected override List<ElementId> GetSelectedElements(Window wnd)
     {
-        List<ElementId> _elementIds = SelectedItems.Where((item) => item.IsChecked && item.HasElements).SelectMany((elementsCollection) => elementsCollection.Elements).ToList();
-        // When no ids qualify, LocateWpfAndClose runs with 250.0; otherwise the radio-button
-        // states are reset and a message is shown. The list is returned either way.
+        List<ElementId> _elementIds = ElementsCollections.Where((item) => item.IsSelected && item.PassedFilter).SelectMany((elementsCollection) => elementsCollection.Elements).ToList();
+        // When no ids qualify, a message is shown. The list is returned either way.
         if (_elementIds.Count is 0)
         {
-            _ = AlneNexRevitUtils.LocateWpfAndClose(AlneNexRevitUtils.ScheduleRadioButtonStates(), MainTabViewModel, 250.0);
+            ShowMessage.Show(LangDictOF.PleaseSelectAtLeastOneElementToApply, CurrentWnd, 250.0);
             return _elementIds;
         }
 
-        AlneNexRevitUtils.ResetAllRadioButtonStatesAndShowMessage(Context.NoButtonsAreActive.Convert(_uidocument), DataTemplateResources.SelectionMessage);
         return _elementIds;
     }
 

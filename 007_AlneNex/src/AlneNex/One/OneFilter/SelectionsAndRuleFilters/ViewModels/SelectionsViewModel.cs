@@ -15,7 +15,10 @@ using AlneNex.One.OneFilter.CommonLibrary.Models;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters.Models;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels.Base;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels.Interfaces;
+using AlneNex.One.SectionBox.Helpers;
 using AlneNex.One.SectionBox.Models.Enums;
+using AlneNex.One.Commons.UI.Windows;
+using AlneNex.One.LanguageDictionary;
 using AlneNex.One.UIBehaviours.Extensions;
 using Support;
 using System;
@@ -44,7 +47,7 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
         public SelectionsViewModel(UIDocument uidoc, Window wnd) : base(uidoc, wnd)
         {
             _ueSelectionsViewModel = this;
-            Classification.GetClassifiedElementsCount();
+            Init();
 
             EventAggregator.Instance.Subscribe<SelectionItem>(this, SelectionItemChecked, Context.SelectionItemChecked);
             EventAggregator.Instance.Subscribe<SelectionItem>(this, SelectionItemUnChecked, Context.SelectionItemUnChecked);
@@ -60,37 +63,15 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
             EventAggregator.Instance.Subscribe<SelectionInfo>(this, OnNewSavedSelectionCreated, Context.NewSavedSelectionCreated);
             EventAggregator.Instance.Subscribe<SelectionInfo>(this, OnSavedSelectionUpdated, Context.SavedSelectionUpdated);
 
-            // Redrawing the saved selections is tied to the window closing, not to disposal of
-            // this object.
             wnd.Closed += OnWindowClosed;
         }
 
         /// <summary>
-        /// Redraws each saved selection whose SelectionFilterElement is contained in
-        /// _currentSavedSelectionsNames and skips the rest. The isolate button is disabled only if
-        /// at least one redraw happened, while DisableEsc is published on every close.
+        /// Sets the toolbar's enabled flags once more when the window closes.
         /// </summary>
         private void OnWindowClosed(object? sender, EventArgs e)
         {
-            bool redrawn = false;
-
-            foreach (var item in SelectionItems.OfType<SavedSelectionItem>())
-            {
-                if (!_currentSavedSelectionsNames.Contains(item.SelectionFilterElement))
-                {
-                    continue;
-                }
-
-                var r1 = _selectionTransparentFilter.Redraw(SelectionItems, item);
-                redrawn = true;
-            }
-
-            if (redrawn)
-            {
-                Context.DisableIsolateButton.Publish(this);
-            }
-
-            Context.DisableEsc.Publish(this);
+            ToggleSelectionControls();
         }
 
         /// <summary>
@@ -121,11 +102,11 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
 
         public override void Init()
         {
-            Classification.UpdateDynamicCategories(_document, _dynamicCategoriesDictionary);
+            base.Init();
 
             // Only a BlockCommand result of 2 turns view-selection mode on. For example, 0, 1 or
             // any other value gives false, and a fresh list is then built on every Init.
-            bool viewSelectionIsEnabled = BlockCommand() switch
+            bool viewSelectionIsEnabled = ElementsOption switch
             {
                 0 => false,
                 1 => false,
@@ -171,14 +152,14 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
         /// </summary>
         private void OnSavedSelectionUpdated(SelectionInfo si)
         {
-            Context.DisableIsolateButton.Publish(this);
+            IsolateEnabled = false;
 
             bool viewSelectionIsEnabled;
             // Same rule as Init: only a BlockCommand result of 2 enables view selection.
-            if (BlockCommand() == 2) viewSelectionIsEnabled = true;
+            if (ElementsOption == 2) viewSelectionIsEnabled = true;
             else viewSelectionIsEnabled = false;
 
-            var existingSelectionItem = SelectionItems.FirstOrDefault(x => x is SavedSelectionItem savedItem && savedItem.Name == si.SelectionName);
+            var existingSelectionItem = SelectionItems.FirstOrDefault(x => x is SavedSelectionItem savedItem && savedItem.Name == si.Name);
 
             if (existingSelectionItem != null)
             {
@@ -197,66 +178,62 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
         /// </summary>
         private void OnNewSavedSelectionCreated(SelectionInfo si)
         {
-            Context.DisableIsolateButton.Publish(this);
+            IsolateEnabled = false;
 
             bool viewSelectionIsEnabled;
-            if (BlockCommand() == 2) viewSelectionIsEnabled = true;
+            if (ElementsOption == 2) viewSelectionIsEnabled = true;
             else viewSelectionIsEnabled = false;
 
             SelectionItems.Add(new SavedSelectionItem(_uidocument, si, viewSelectionIsEnabled));
         }
 
         /// <summary>
-        /// Keeps in cat.Elements the collections whose element category hash equals cat.Id, so
-        /// CategorySelected can add them back later. Where is deferred and reads the instance
+        /// Keeps in cat.Collections the collections of the category's id. Where is deferred and reads the instance
         /// current at this call, which is replaced just below, so the query keeps enumerating that
         /// earlier instance.
         /// </summary>
         [BindableMethod(nameof(CategoryUnselected))]
         public override void CategoryUnselected(CategoryViewModel cat)
         {
-            cat.Elements = ElementsCollections.Where(x => x.Element.Category.GetHashCode() == cat.Id);
+            cat.Collections = ElementsCollections.Where(x => x.CategoryId == cat.CategoryId);
 
-            var remaining = ElementsCollections.Except(cat.Elements);
+            var remaining = ElementsCollections.Except(cat.Collections);
 
             // The remaining collections are copied into a new ObservableCollection, which makes
             // the Except result concrete before the old instance is dropped.
             ElementsCollections = new ObservableCollection<ElementsCollection>(remaining);
 
-            ElementsCollectionsView = CollectionViewSource.GetDefaultView(ElementsCollections);
+            Collections = CollectionViewSource.GetDefaultView(ElementsCollections);
 
-            ICollectionView viewCollection = ElementsCollectionsView;
+            ICollectionView viewCollection = Collections;
             // The new instance has its own default view, so the search filter must be attached
             // again.
             viewCollection.Filter += MatchesElementsSearch;
 
-            Context.DisableEsc.Publish(this);
+            ToggleSelectionControls();
             // Both category handlers end with these same two notifications.
-            Context.SelectionSelected.Publish(0);
+            SetStatusCount(0);
         }
 
         /// <summary>
-        /// Appends the category's stored collections to the current instance, then replaces it with
+        /// Rebuilds the collections from the checked categories' elements, then replaces them with
         /// a copy sorted by CategoryName, FamilyName and Name. For example, (Walls, Basic Wall, A)
         /// and (Doors, Single, B) end up with Doors first.
         /// </summary>
         [BindableMethod(nameof(CategorySelected))]
         public override void CategorySelected(CategoryViewModel cat)
         {
-            foreach (var item in cat.Elements)
-            {
-                ElementsCollections.Add(item);
-            }
+            PopulateElementsCollections();
 
-            ElementsCollections = new ObservableCollection<ElementsCollection>(ElementsCollections.OrderBy(x => x.CategoryName).ThenBy(x => x.FamilyName).ThenBy(x => x.Name));
+            ElementsCollections = new ObservableCollection<ElementsCollection>(ElementsCollections.OrderBy(x => x.CategoryName).ThenBy(x => x.FamilyName).ThenBy(x => x.TypeName));
 
-            ElementsCollectionsView = CollectionViewSource.GetDefaultView(ElementsCollections);
+            Collections = CollectionViewSource.GetDefaultView(ElementsCollections);
 
-            ICollectionView viewCollection = ElementsCollectionsView;
+            ICollectionView viewCollection = Collections;
             viewCollection.Filter += MatchesElementsSearch;
 
-            Context.DisableEsc.Publish(this);
-            Context.SelectionSelected.Publish(0);
+            ToggleSelectionControls();
+            SetStatusCount(0);
         }
 
         /// <summary>
@@ -264,8 +241,8 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
         /// </summary>
         private void OnInvalidSelectionItem(object obj)
         {
-            Context.DisableIsolateButton.Publish(this);
-            Context.DisableUnIsolateButton.Publish(this);
+            IsolateEnabled = false;
+            IsolateChecked = false;
         }
 
         /// <summary>
@@ -278,10 +255,10 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
 
             if (currentSelectionItem != null)
             {
-                if (!currentSelectionItem.Disabled)
+                if (currentSelectionItem.FilterPassed)
                 {
-                    currentSelectionItem.IsCheckboxChecked = true;
-                    _selectionTransparentFilter.Visualize(currentSelectionItem);
+                    currentSelectionItem.IsSelected = true;
+                    currentSelectionItem.ItemSelected();
                 }
             }
         }
@@ -295,7 +272,7 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
         {
             if (status == 4)
             {
-                var collection = ElementsCollections.Where(x => x.IsChecked && x.IsValid).SelectMany(GetElements);
+                var collection = ElementsCollections.Where(x => x.IsSelected && x.PassedFilter).SelectMany(GetElements);
                 if (collection.Any())
                 {
                     EventAggregator.Instance.Publish<IEnumerable<Element>>(collection, Context.ElementsPassedFromOtherTab);
@@ -308,7 +285,7 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
         /// </summary>
         private IEnumerable<Element> GetElements(ElementsCollection arg)
         {
-            return arg.Ids.Select(GetElement);
+            return arg.Elements.Select(GetElement);
         }
 
         private Element GetElement(ElementId x)
@@ -318,14 +295,14 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
 
         /// <summary>
         /// Unlike the visualize path, the element list is made concrete with ToList before it is
-        /// handed to Classification.SectionBoxFunction.
+        /// handed to the section box window.
         /// </summary>
         [BindableMethod("SectionBox")]
         public void SectionBox(Window wnd)
         {
-            var elems = ElementsCollections.Where(x => x.IsChecked && x.IsValid).SelectMany(GetSectionBoxElements).ToList();
+            var elems = ElementsCollections.Where(x => x.IsSelected && x.PassedFilter).SelectMany(GetSectionBoxElements).ToList();
 
-            Classification.SectionBoxFunction("OneFilter", _uidocument, SectionBoxPluginOpened.FromPlugin, _levelName, elems, wnd);
+            SectionBoxManager.ShowSectionBox("OneFilter", _uidocument, SectionBoxPluginOpened.FromPlugin, Log.Instance, elems, wnd);
         }
 
         /// <summary>
@@ -333,7 +310,7 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
         /// </summary>
         private IEnumerable<Element> GetSectionBoxElements(ElementsCollection arg)
         {
-            return arg.Ids.Select(GetSectionBoxElement);
+            return arg.Elements.Select(GetSectionBoxElement);
         }
 
         private Element GetSectionBoxElement(ElementId x)
@@ -348,11 +325,11 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
         [BindableMethod("Isolate")]
         public void Isolate(Window owner)
         {
-            Context.LastPackageControl.Publish(ControlType.Selections);
+            IsolationSource = ControlType.Selections;
 
-            var elems = ElementsCollections.Where(x => x.IsChecked && x.IsValid).SelectMany(x => x.Ids).ToList();
+            var elems = ElementsCollections.Where(x => x.IsSelected && x.PassedFilter).SelectMany(x => x.Elements).ToList();
 
-            IsolateElements(owner, elems, ControlType.Selections);
+            Isolate(owner, elems, ControlType.Selections);
         }
 
         /// <summary>
@@ -363,25 +340,25 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
         [BindableMethod("SelectionItemUnChecked")]
         public void SelectionItemUnChecked(SelectionItem item)
         {
-            if (item.Element is null)
+            if (item.Elements is null)
             {
                 return;
             }
 
-            _selectedElements.Remove(item);
+            UnpopulateItem(item);
 
-            Categories = new ObservableCollection<CategoryViewModel>(Classification.GetDynamicCategories(_dynamicCategoriesDictionary).Where(x => x.Id != -1 && x.ElementsDictionary.Any()));
+            Categories = new ObservableCollection<CategoryViewModel>(_dynamicCategoriesDictionary.Values.Where(x => x.CategoryId != -1 && x.Elements.Any()));
 
-            var cat = Classification.GetDynamicCategories(_dynamicCategoriesDictionary).FirstOrDefault(x => x.Id == -1);
+            var cat = _dynamicCategoriesDictionary.Values.FirstOrDefault(x => x.CategoryId == -1);
 
             if (cat is not null)
             {
-                if (cat.ElementsDictionary.Any())
+                if (cat.Elements.Any())
                 {
                     // The match is on the exact type, so subclasses of FamilyInstance fall into
                     // the non-instance group.
-                    var ElementsInCategoryWithInstanceType = cat.ElementsDictionary.Keys.Where(x => x.GetType() == typeof(FamilyInstance));
-                    var ElementsInCategoryWithoutInstanceType = cat.ElementsDictionary.Keys.Where(x => x.GetType() != typeof(FamilyInstance));
+                    var ElementsInCategoryWithInstanceType = cat.Elements.Keys.Where(x => x.GetType() == typeof(FamilyInstance));
+                    var ElementsInCategoryWithoutInstanceType = cat.Elements.Keys.Where(x => x.GetType() != typeof(FamilyInstance));
 
                     if (ElementsInCategoryWithInstanceType.Any())
                     {
@@ -392,7 +369,7 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
 
                         foreach (KeyValuePair<string, List<Element>> pair in dict)
                         {
-                            SelectedElementsCollections.Add(new(pair.Key, pair.Value));
+                            Categories.Add(new(pair.Key, pair.Value));
                         }
                     }
 
@@ -401,41 +378,41 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
                         // All non-instance elements form a single collection named after the first
                         // one. For example, walls W1 and W2 become one collection named W1 holding
                         // both.
-                        SelectedElementsCollections.Add(new(ElementsInCategoryWithoutInstanceType.First().Name, ElementsInCategoryWithoutInstanceType.ToList()));
+                        Categories.Add(new(ElementsInCategoryWithoutInstanceType.First().Name, ElementsInCategoryWithoutInstanceType.ToList()));
                     }
                 }
             }
 
-            SelectedElementsCollectionsView = CollectionViewSource.GetDefaultView(SelectedElementsCollections);
+            CategoriesView = CollectionViewSource.GetDefaultView(Categories);
 
-            ICollectionView viewCollection = SelectedElementsCollectionsView;
+            ICollectionView viewCollection = CategoriesView;
             viewCollection.Filter += MatchesCategorySearch;
             // The view shows the collections in ascending Name order.
-            SelectedElementsCollectionsView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
+            CategoriesView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
 
-            Context.NoneComboboxSelectedIndex.Publish(this);
+            ToggleSelectionControls();
         }
 
         [BindableMethod("SelectionItemChecked")]
         public void SelectionItemChecked(SelectionItem item)
         {
-            if (item.Element is null)
+            if (item.Elements is null)
             {
                 return;
             }
 
-            _selectedElements.Add(item);
+            PopulateItem(item);
 
-            Categories = new ObservableCollection<CategoryViewModel>(Classification.GetDynamicCategories(_dynamicCategoriesDictionary).Where(x => x.Id != -1 && x.ElementsDictionary.Any()));
+            Categories = new ObservableCollection<CategoryViewModel>(_dynamicCategoriesDictionary.Values.Where(x => x.CategoryId != -1 && x.Elements.Any()));
 
-            var cat = Classification.GetDynamicCategories(_dynamicCategoriesDictionary).FirstOrDefault(x => x.Id == -1);
+            var cat = _dynamicCategoriesDictionary.Values.FirstOrDefault(x => x.CategoryId == -1);
 
             if (cat is not null)
             {
-                if (cat.ElementsDictionary.Any())
+                if (cat.Elements.Any())
                 {
-                    var ElementsInCategoryWithInstanceType = cat.ElementsDictionary.Keys.Where(x => x.GetType() == typeof(FamilyInstance));
-                    var ElementsInCategoryWithoutInstanceType = cat.ElementsDictionary.Keys.Where(x => x.GetType() != typeof(FamilyInstance));
+                    var ElementsInCategoryWithInstanceType = cat.Elements.Keys.Where(x => x.GetType() == typeof(FamilyInstance));
+                    var ElementsInCategoryWithoutInstanceType = cat.Elements.Keys.Where(x => x.GetType() != typeof(FamilyInstance));
 
                     if (ElementsInCategoryWithInstanceType.Any())
                     {
@@ -443,24 +420,24 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
 
                         foreach (KeyValuePair<string, List<Element>> pair in dict)
                         {
-                            SelectedElementsCollections.Add(new(pair.Key, pair.Value));
+                            Categories.Add(new(pair.Key, pair.Value));
                         }
                     }
 
                     if (ElementsInCategoryWithoutInstanceType.Any())
                     {
-                        SelectedElementsCollections.Add(new(ElementsInCategoryWithoutInstanceType.First().Name, ElementsInCategoryWithoutInstanceType.ToList()));
+                        Categories.Add(new(ElementsInCategoryWithoutInstanceType.First().Name, ElementsInCategoryWithoutInstanceType.ToList()));
                     }
                 }
             }
 
-            SelectedElementsCollectionsView = CollectionViewSource.GetDefaultView(SelectedElementsCollections);
+            CategoriesView = CollectionViewSource.GetDefaultView(Categories);
 
-            ICollectionView viewCollection = SelectedElementsCollectionsView;
+            ICollectionView viewCollection = CategoriesView;
             viewCollection.Filter += MatchesCategorySearch;
-            SelectedElementsCollectionsView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
+            CategoriesView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
 
-            Context.NoneComboboxSelectedIndex.Publish(this);
+            ToggleSelectionControls();
         }
 
         /// <summary>
@@ -474,19 +451,19 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
             if (!SelectionLabels.IsIsolated(_uidocument))
             {
                 IsolateEnabled = false;
-                UnIsolateEnabled = false;
+                IsolateChecked = false;
             }
             else
             {
-                if (ElementsCollections.Any(x => x.IsChecked && x.IsValid))
+                if (ElementsCollections.Any(x => x.IsSelected && x.PassedFilter))
                 {
                     if (_uidocument.ActiveView.IsTemporaryHideIsolateActive())
                     {
-                        UnIsolateEnabled = true;
+                        IsolateChecked = true;
                     }
                     else
                     {
-                        UnIsolateEnabled = false;
+                        IsolateChecked = false;
                     }
                 }
             }
@@ -498,16 +475,13 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
         /// </summary>
         protected override List<ElementId> GetSelectedElements(Window wnd)
         {
-            var selectedElementsIds = ElementsCollections.Where(x => x.IsChecked && x.IsValid).SelectMany(x => x.Ids).ToList();
+            var selectedElementsIds = ElementsCollections.Where(x => x.IsSelected && x.PassedFilter).SelectMany(x => x.Elements).ToList();
 
             if (selectedElementsIds.Count() == 0)
             {
-                WindowsUtils.UnhideWindowAfterSelectionFailed(_currentWnd, SectionBoxPluginOpened.FromPlugin);
+                ShowMessage.Show(LangDictOF.PleaseSelectAtLeastOneElementToApply, CurrentWnd, 250d);
                 return selectedElementsIds;
             }
-
-            // The wallpapers collector is marked isolated only when there are ids to return.
-            _wallpapersCollector.Get(_uidocument).Isolated = true;
 
             return selectedElementsIds;
         }

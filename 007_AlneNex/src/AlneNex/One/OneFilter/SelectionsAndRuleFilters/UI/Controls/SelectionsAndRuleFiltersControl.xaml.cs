@@ -50,6 +50,19 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.UI.Controls
         }
         #endregion Constructor
 
+        #region Methods
+
+        /// <summary>
+        /// The main window's Apply on this tab: selects the checked element groups in Revit.
+        /// </summary>
+        public void Apply() => (DataContext as CommonViewModel)?.Select();
+
+        /// <summary>
+        /// The main window's Reset on this tab: clears the lists and collects them again.
+        /// </summary>
+        public void Reset() => (DataContext as CommonViewModel)?.Reset();
+        #endregion Methods
+
         #region Event Handlers
 
         /// <summary>
