@@ -32,6 +32,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using AlneNex.One.SectionBox.Models.Enums;
 using Support;
+using AlneNex.One.SheetGen;
 
 namespace AlneNex.One.OneFilter.UI.Controls
 {
@@ -127,7 +128,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 		/// <summary>
 		/// Shows the license column in the element grid only when the license is valid.
 		/// </summary>
-		protected override void ApplyLicense(bool isLicenseValid) => LicenseColumn.Visibility = isLicenseValid ? Visibility.Visible : Visibility.Collapsed;
+		protected override void ApplyLicense(bool isLicenseValid) => LicenseColumn.Visibility = isLicenseValid ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
 
 		/// <summary>
 		/// Order matters: element state is refreshed for the incoming selection before the view
@@ -137,33 +138,33 @@ namespace AlneNex.One.OneFilter.UI.Controls
 		/// </summary>
 		public FilterControl(UIDocument uidoc, List<ElementId> elements, UI_MainWindow wnd)
 		{
-			Logger.LogStart(App.Instance, LogSourcePath, ".ctor");
+			Logger.LogStart(Log.Instance, LogSourcePath, ".ctor");
 			mainWindow = wnd;
 			this.uidoc = uidoc;
 			doc = uidoc.Document;
-			CurrentSelectedElements = elements;
-			if (CurrentSelectedElements.Count > 0)
+			CurrentListOfSelectedElements = elements;
+			if (CurrentListOfSelectedElements.Count > 0)
 			{
 				// Scope flags are only recomputed here when something is selected, so the
 				// current-selection radio button can be enabled from them in BindInitialState.
-				CategoryFilters.RefreshElementState(this.uidoc, Categories.GetCategoryCollections(), CurrentSelectedElements, false, true);
+				CategoryFilters.RefreshElementState(this.uidoc, Categories.GetCategoryCollections(), CurrentListOfSelectedElements, false, true);
 			}
 			FilterControlViewModel value = new(this.uidoc, wnd);
 			value.SetRevitDocument(this);
 			DataContext = value;
 			InitializeComponent();
 			BindInitialState(elements);
-			Logger.LogEnd(App.Instance, LogSourcePath, ".ctor");
+			Logger.LogEnd(Log.Instance, LogSourcePath, ".ctor");
 		}
 
 		/// <summary>
 		/// Sets up the category filter types, picks the starting scope, and records the current and
 		/// stored selections before binding the category tree. The elements argument is not read;
-		/// the scope choice uses CurrentSelectedElements.
+		/// the scope choice uses CurrentListOfSelectedElements.
 		/// </summary>
 		public void BindInitialState(List<ElementId> elements)
 		{
-			Logger.LogStart(App.Instance, LogSourcePath, nameof(BindInitialState));
+			Logger.LogStart(Log.Instance, LogSourcePath, nameof(BindInitialState));
 			if (CurrentTemPlateInfo == null)
 			{
 				CurrentTemPlateInfo = new TemPlateInfo();
@@ -172,7 +173,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			// Current-selection scope starts checked only if something is selected and at least
 			// one category has elements in that selection; otherwise the panel opens on the whole
 			// model.
-			if (CurrentSelectedElements.Count > 0 && Categories.GetCategoryCollections().Any((CategoryCollection c) => c.Scope.InCurrentSelection))
+			if (CurrentListOfSelectedElements.Count > 0 && Categories.GetCategoryCollections().Any((CategoryCollection c) => c.CurrentFilter.IsSelectedInView))
 			{
 				CurrentSelectionRadio.IsEnabled = true;
 				CurrentSelectionRadio.IsChecked = true;
@@ -188,7 +189,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 				SelectionInfo.SavedSelections.Add(selection);
 			}
 			BindCategoriesInitialState();
-			Logger.LogEnd(App.Instance, LogSourcePath, nameof(BindInitialState));
+			Logger.LogEnd(Log.Instance, LogSourcePath, nameof(BindInitialState));
 		}
 
 		/// <summary>
@@ -218,7 +219,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			if (CurrentSelectionRadio.IsChecked.GetValueOrDefault())
 			{
 				List<ElementId> selectedIds = CategoryFilters.GetSelectedElementIds(uidoc);
-				List<ElementId> currentIds = CurrentSelectedElements;
+				List<ElementId> currentIds = CurrentListOfSelectedElements;
 				// Compared as sets, so a selection that is reordered but otherwise unchanged does
 				// not trigger a refresh; a null stored list always counts as changed.
 				selectionChanged = currentIds == null || !EnumerableExtensions.SetEquals(currentIds, selectedIds, EqualityComparer<ElementId>.Default);
@@ -226,7 +227,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 				{
 					selectionChanged = checkForCurrentSelection;
 				}
-				CurrentSelectedElements = selectedIds;
+				CurrentListOfSelectedElements = selectedIds;
 			}
 			if (!selectionChanged && !viewChanged)
 			{
@@ -234,14 +235,14 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			}
 			// Both the categories and the element trees are rebuilt with the flags, so only the
 			// parts that changed are recomputed.
-			CategoryFilters.RefreshElementState(uidoc, Categories.GetCategoryCollections(), CurrentSelectedElements, viewChanged, selectionChanged);
+			CategoryFilters.RefreshElementState(uidoc, Categories.GetCategoryCollections(), CurrentListOfSelectedElements, viewChanged, selectionChanged);
 			List<CustomItem> items = [];
 			foreach (CustomItem item in Categories.GetCustomItems())
 			{
 				items.Add(item);
 			}
-			CategoryFilters.InitSelectionBlocksForCategories(uidoc, items, CurrentSelectedElements, viewChanged, selectionChanged, null);
-			if (CurrentSelectedElements.Count > 0 && Categories.GetCategoryCollections().Any((CategoryCollection c) => c.Scope.InCurrentSelection))
+			CategoryFilters.InitSelectionBlocksForCategories(uidoc, items, CurrentListOfSelectedElements, viewChanged, selectionChanged, null);
+			if (CurrentListOfSelectedElements.Count > 0 && Categories.GetCategoryCollections().Any((CategoryCollection c) => c.CurrentFilter.IsSelectedInView))
 			{
 				CurrentSelectionRadio.IsEnabled = true;
 			}
@@ -295,7 +296,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 		/// </summary>
 		internal void ResetAll()
 		{
-			Logger.LogStart(App.Instance, LogSourcePath, "Reset");
+			Logger.LogStart(Log.Instance, LogSourcePath, "Reset");
 			List<CustomItem> newparametersSelections = [];
 			foreach (CustomItem item in Categories.GetCustomItems())
 			{
@@ -318,9 +319,9 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			CategoryFilterCombo.SelectedItems = null;
 			ParameterTypeCombo.ItemsSource = null;
 			CurrentTemPlateInfo = new TemPlateInfo();
-			BindInitialState(CurrentSelectedElements);
+			BindInitialState(CurrentListOfSelectedElements);
 			SetCountForCategory();
-			Logger.LogEnd(App.Instance, LogSourcePath, "Reset");
+			Logger.LogEnd(Log.Instance, LogSourcePath, "Reset");
 		}
 
 		/// <summary>
@@ -334,7 +335,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			viewSource.Filter = EditorTextFilter;
 			CategoryTree.ItemsSource = viewSource;
 			ParameterTypeCombo.ItemsSource = Enum.GetValues(typeof(ParameterFilterTypes)).Cast<ParameterFilterTypes>();
-			ParameterTypeCombo.SelectedItem = CurrentTemPlateInfo.DefParameterFilterType;
+			ParameterTypeCombo.SelectedItem = CurrentTemPlateInfo.ParameterFilterType;
 		}
 
 		private void chkAllCategory_Checked(object sender, RoutedEventArgs e)
@@ -428,11 +429,11 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			bool flag1 = fil.Tags.Any((string tag) => filters.Contains(tag));
 			if (flag1 && ActiveViewRadio.IsChecked.GetValueOrDefault())
 			{
-				flag1 = fil.Scope.InActiveView;
+				flag1 = fil.CurrentFilter.IsInActiveView;
 			}
 			if (flag1 && CurrentSelectionRadio.IsChecked.GetValueOrDefault())
 			{
-				flag1 = fil.Scope.InCurrentSelection;
+				flag1 = fil.CurrentFilter.IsSelectedInView;
 			}
 			if (flag1 && !string.IsNullOrWhiteSpace(CategorySearchBox.Text))
 			{
@@ -572,7 +573,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 					// Only categories that have a CustomItem after the dialog get their selection
 					// blocks initialised, with both view and selection treated as changed.
 					List<CustomItem> cats = source.Where((CategoryCollection c) => c.CustomItem != null).Select((CategoryCollection c) => c.CustomItem).ToList();
-					CategoryFilters.InitSelectionBlocksForCategories(uidoc, cats, CurrentSelectedElements, true, true, null);
+					CategoryFilters.InitSelectionBlocksForCategories(uidoc, cats, CurrentListOfSelectedElements, true, true, null);
 				}
 			}
 			List<CustomItem> checkAllCats = [];
@@ -647,11 +648,11 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			list.AddRange(Categories.GetCategoryCollections().Where((CategoryCollection p) => p.IsChecked).ToList());
 			if (CurrentSelectionRadio.IsChecked == true)
 			{
-				list = list.Where((CategoryCollection p) => p.Scope.InCurrentSelection).ToList();
+				list = list.Where((CategoryCollection p) => p.CurrentFilter.IsSelectedInView).ToList();
 			}
 			if (ActiveViewRadio.IsChecked == true)
 			{
-				list = list.Where((CategoryCollection p) => p.Scope.InActiveView).ToList();
+				list = list.Where((CategoryCollection p) => p.CurrentFilter.IsInActiveView).ToList();
 			}
 			return list;
 		}
@@ -665,7 +666,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 		{
 			ParameterFilterTypes filterType = (ParameterFilterTypes)ParameterTypeCombo.SelectedItem;
 			List<ParameterInfo> parameters = CustomItem.CollectParameters(items, filterType);
-			ParameterInfo selectedParameter = CurrentTemPlateInfo.SelectedParameter;
+			ParameterInfo selectedParameter = CurrentTemPlateInfo.ParameterFilter;
 			ParameterInfo noneParameter = new()
 			{
 				Name = Extensions.StringExtension.MultiLanguageResource("None"),
@@ -708,7 +709,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			bool result = false;
 			if (ActiveViewRadio.IsChecked == true)
 			{
-				if (customItem.Scope.InActiveView)
+				if (customItem.ActiveFilter.IsInActiveView)
 				{
 					result = true;
 				}
@@ -722,7 +723,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 				result = false;
 				if (CurrentSelectionRadio.IsChecked == true)
 				{
-					if (customItem.Scope.InCurrentSelection)
+					if (customItem.ActiveFilter.IsSelectedInView)
 					{
 						result = true;
 					}
@@ -822,13 +823,13 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			parameterInfo.IsMatched = false;
 			if (ActiveViewRadio.IsChecked.GetValueOrDefault())
 			{
-				parameterInfo.IsMatched = parameterInfo.Scope.InActiveView;
-				list = list.Where((CustomItem p) => p.Scope.InActiveView).ToList();
+				parameterInfo.IsMatched = parameterInfo.ActiveFilter.IsInActiveView;
+				list = list.Where((CustomItem p) => p.ActiveFilter.IsInActiveView).ToList();
 			}
 			else if (CurrentSelectionRadio.IsChecked.GetValueOrDefault())
 			{
-				parameterInfo.IsMatched = parameterInfo.Scope.InCurrentSelection;
-				list = list.Where((CustomItem p) => p.Scope.InCurrentSelection).ToList();
+				parameterInfo.IsMatched = parameterInfo.ActiveFilter.IsSelectedInView;
+				list = list.Where((CustomItem p) => p.ActiveFilter.IsSelectedInView).ToList();
 			}
 			else
 			{
@@ -879,7 +880,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 		private void btnIsolate_Click(object sender, RoutedEventArgs e)
 		{
 			Logger.LogButton(ControlType.Filter);
-			if (IsolateButton.IsOn.GetValueOrDefault())
+			if (IsolateButton.IsChecked.GetValueOrDefault())
 			{
 				if (doc.ActiveView.IsTemporaryHideIsolateActive())
 				{
@@ -895,7 +896,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 					Handlers.ExternalEventHandler.ExternalEvent.Raise();
 					return;
 				}
-				IsolateButton.IsOn = false;
+				IsolateButton.IsChecked = false;
 				return;
 			}
 			DisableTemporaryIsolateCommand disableCommand = new();
@@ -926,7 +927,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			{
 				// Read before any control changes, because the template fields are cleared at the
 				// end of this branch.
-				string valueCondition = CurrentTemPlateInfo.ValueCondition;
+				string valueCondition = CurrentTemPlateInfo.FilterConidtion;
 				string dataTypeValue = CurrentTemPlateInfo.FilterValue;
 				ParameterInfo pInfo = (ParameterInfo)ParameterNameCombo.SelectedItem;
 				ParameterValueCombo.IsEnabled = true;
@@ -937,13 +938,13 @@ namespace AlneNex.One.OneFilter.UI.Controls
 				YesNoCombo.ItemsSource = dictionary;
 				if (pInfo.FilterType == FilterTypes.YesOrNo)
 				{
-					ValueSearchBox.Visibility = Visibility.Hidden;
-					YesNoCombo.Visibility = Visibility.Visible;
+					ValueSearchBox.Visibility = System.Windows.Visibility.Hidden;
+					YesNoCombo.Visibility = System.Windows.Visibility.Visible;
 				}
 				else
 				{
-					ValueSearchBox.Visibility = Visibility.Visible;
-					YesNoCombo.Visibility = Visibility.Hidden;
+					ValueSearchBox.Visibility = System.Windows.Visibility.Visible;
+					YesNoCombo.Visibility = System.Windows.Visibility.Hidden;
 				}
 				GetValues();
 				Dictionary<string, ParamValueFilters> conditions = ValueConditions.FillParameterValueFilter(pInfo.FilterType);
@@ -988,7 +989,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 				// Cleared so the saved condition and value are applied once, right after a
 				// template loads, and not reapplied when the user later picks another parameter.
 				CurrentTemPlateInfo.FilterValue = "";
-				CurrentTemPlateInfo.ValueCondition = "";
+				CurrentTemPlateInfo.FilterConidtion = "";
 				return;
 			}
 			ParameterValueCombo.ItemsSource = null;
@@ -998,8 +999,8 @@ namespace AlneNex.One.OneFilter.UI.Controls
 
 		private void SetParameterFilterControls()
 		{
-			ValueSearchBox.Visibility = Visibility.Visible;
-			YesNoCombo.Visibility = Visibility.Hidden;
+			ValueSearchBox.Visibility = System.Windows.Visibility.Visible;
+			YesNoCombo.Visibility = System.Windows.Visibility.Hidden;
 			ValueSearchBox.IsEnabled = false;
 			ValueSearchBox.Text = "";
 		}
@@ -1016,7 +1017,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 		/// </summary>
 		internal void ApplyFilters()
 		{
-			if (YesNoCombo.Visibility == Visibility.Visible)
+			if (YesNoCombo.Visibility == System.Windows.Visibility.Visible)
 			{
 				ValueSearchBox.Text = YesNoCombo.SelectedValue == null ? "" : (string)YesNoCombo.SelectedValue;
 			}
@@ -1088,8 +1089,8 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			// Resets the parameter to "None" and the type combo to its second entry, which also
 			// rebuilds the parameter list through the type handler.
 			ParameterTypeCombo.SelectedIndex = 1;
-			YesNoCombo.Visibility = Visibility.Hidden;
-			ValueSearchBox.Visibility = Visibility.Visible;
+			YesNoCombo.Visibility = System.Windows.Visibility.Hidden;
+			ValueSearchBox.Visibility = System.Windows.Visibility.Visible;
 			ParamFilterValue.ResetAutoComplete(ValueSearchBox);
 			ValueSearchBox.Clear();
 			// Every descendant of each checked category is included again, undoing exclusions from
@@ -1133,7 +1134,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 
 		private void BtnExportToExcel_Click(object sender, RoutedEventArgs e)
 		{
-			FilterCollectionCache.InitSelectionFamiliesExport(uidoc, ElementsGrid, false, false);
+			FilterCollectionCache.ExportToExcel(uidoc, ElementsGrid, false, false);
 		}
 
 		/// <summary>
@@ -1145,7 +1146,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			List<ElementId> elementIds = mainWindow.GetValidatedElements(true);
 			if (elementIds.Count > 0)
 			{
-				FilterCollectionCache.InitSelectionBlocks(doc, mainWindow, elementIds, RefreshButtonSelection);
+				FilterCollectionCache.SaveSelectionToApplicationProfile(doc, mainWindow, elementIds, RefreshButtonSelection);
 			}
 		}
 
@@ -1333,7 +1334,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			// Uses the main window's checked elements, not the grid highlights; ids are resolved
 			// to elements in this document.
 			List<Element> selectedElements = mainWindow.CollectCheckedElements().Select(GetElement).ToList();
-			SectionBoxOpener.InitializeAndOpenSectionBox("OneFilter", uidoc, SectionBoxPluginOpened.FromPlugin, App.Instance, selectedElements, mainWindow);
+			AlneNex.One.SectionBox.Helpers.SectionBoxManager.ShowSectionBox("OneFilter", uidoc, SectionBoxPluginOpened.FromPlugin, Log.Instance, selectedElements, mainWindow);
 		}
 
 		private void UserControl_Loaded(object sender, RoutedEventArgs e)
