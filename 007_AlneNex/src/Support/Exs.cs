@@ -155,6 +155,8 @@ namespace Support
             }
         }
 
+        internal static void InitSelectionFamiliesExport(UIDocument uidoc, DataGrid grid, bool csv, bool googleDrive) => ExportToExcel(uidoc, grid, csv, googleDrive);
+
         internal static void ExportAsync(UIDocument uidoc, DataGrid grid, bool csv, bool googleDrive) => ExportToExcel(uidoc, grid, csv, googleDrive);
     }
 

@@ -91,6 +91,19 @@ namespace AlneNex.One.OneFilter.ViewModels
         } // IsCurrentSelectionChecked
 
 
+        private string _isolateButtonText;
+
+        /// <summary>The isolate button's text: the element counts of the grid and of its ticked rows.</summary>
+        public string IsolateButtonText
+        {
+            get => _isolateButtonText;
+            set
+            {
+                _isolateButtonText = value;
+                OnPropertyChanged(() => IsolateButtonText);
+            }
+        }
+
         /// <summary>Model control</summary>
         public FilterControl ModelControl { get => _modelControl; internal set => _modelControl = value; }
         #endregion

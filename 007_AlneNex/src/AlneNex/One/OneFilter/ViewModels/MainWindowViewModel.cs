@@ -43,7 +43,7 @@ namespace AlneNex.One.OneFilter.ViewModels
             #region Start
             // Usage logging brackets the constructor: UsageStart here, and UsageEnd as its last
             // step.
-            UsageStart(Logger.Instance);
+            UsageStart(Log.Instance);
 
             // Reset is called before the two subscriptions below, so they are added after it and
             // are not affected by it.
@@ -74,7 +74,7 @@ namespace AlneNex.One.OneFilter.ViewModels
             IsUserWorking(true);
 
             // Here is just for loging
-            UsageEnd(Logger.Instance);
+            UsageEnd(Log.Instance);
         } // MainWindowViewModel
 
 
@@ -152,7 +152,7 @@ namespace AlneNex.One.OneFilter.ViewModels
                 .Select(x => _document.GetElement(x)).ToList();
 
             // The "OneFilter" name and FromPlugin tell the section box tool who opened it and how.
-            OpenSectionBox("OneFilter", _uidoc, AlneNex.One.SectionBox.Models.Enums.SectionBoxPluginOpened.FromPlugin, Logger.Instance, elementsToPass, modelWnd);
+            OpenSectionBox("OneFilter", _uidoc, AlneNex.One.SectionBox.Models.Enums.SectionBoxPluginOpened.FromPlugin, Log.Instance, elementsToPass, modelWnd);
         } // SectionBox
 
         /// <summary>Spins the model.</summary>
@@ -176,7 +176,7 @@ namespace AlneNex.One.OneFilter.ViewModels
             }
             catch (EmptyException excpt)
             {
-                Logger.Instance.LogError(excpt);
+                Log.Instance.LogError(excpt);
                 bool result = Wnd.ShowInfoDialog(excpt.Message, this.GetSelectionContext(), 250);
             }
         } // Visualize
@@ -197,7 +197,7 @@ namespace AlneNex.One.OneFilter.ViewModels
             }
             catch (EmptyException excpt)
             {
-                Logger.Instance.LogError(excpt);
+                Log.Instance.LogError(excpt);
                 bool result = Wnd.ShowInfoDialog(excpt.Message, this.GetSelectionContext(), 250);
             }
         } // Contains 

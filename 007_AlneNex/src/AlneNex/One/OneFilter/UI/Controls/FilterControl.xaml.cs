@@ -150,7 +150,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 				CategoryFilters.RefreshElementState(this.uidoc, Categories.GetCategoryCollections(), CurrentListOfSelectedElements, false, true);
 			}
 			FilterControlViewModel value = new(this.uidoc, wnd);
-			value.SetRevitDocument(this);
+			value.ModelControl = this;
 			DataContext = value;
 			InitializeComponent();
 			BindInitialState(elements);
@@ -1353,11 +1353,11 @@ namespace AlneNex.One.OneFilter.UI.Controls
 		{
 			if (DataContext is FilterControlViewModel filterControlViewModel)
 			{
-				if (filterControlViewModel.IsActiveView)
+				if (filterControlViewModel.IsActiveViewChecked)
 				{
 					return ViewSelectionMode.ActiveView;
 				}
-				return (filterControlViewModel.IsCurrentSelection ? ViewSelectionMode.CurrentSelection : ViewSelectionMode.WholeModel);
+				return (filterControlViewModel.IsCurrentSelectionChecked ? ViewSelectionMode.CurrentSelection : ViewSelectionMode.WholeModel);
 			}
 			return ViewSelectionMode.WholeModel;
 		}

@@ -123,10 +123,10 @@ public partial class UI_MainWindow : AlneNexWindow
             // The category and filter lists are static, so they are created empty only when the
             // category list has never been set. Later windows keep whatever the lists already
             // hold.
-            if (Profile.CategoriesForProfiles == null)
+            if (FilterProfile.CategoriesForProfiles == null)
             {
-                FilterProfile.FiltersForProfile = new System.Collections.Generic.List<CustomItem>();
-                Profile.CategoriesForProfiles = new System.Collections.Generic.List<CustomItem>();
+                FilterProfile.FiltersForProfile = new System.Collections.Generic.List<TemPlateInfo>();
+                FilterProfile.CategoriesForProfiles = new System.Collections.Generic.List<CategoryCollection>();
             }
 
             Title = $"{NamingConventions.GetAlneNexWindowName(this)} {OneFilterPlugin.GetAppVersionFromInstaller()}";
@@ -445,7 +445,7 @@ public partial class UI_MainWindow : AlneNexWindow
 
         #region Selections Profile
         /// <summary>
-        /// Looks up the selected profile name in Profile.FiltersForProfile. On a match, it checks
+        /// Looks up the selected profile name in FilterProfile.FiltersForProfile. On a match, it checks
         /// the stored categories, loads the profile, sets the scope radio, applies the filters and
         /// highlights every grid row. Without a match, the Filter tab is reset. Either way the
         /// element counts are recalculated, and any exception is shown in a message box.
@@ -456,7 +456,7 @@ public partial class UI_MainWindow : AlneNexWindow
             {
                 TemPlateInfo info = null;
                 if (SelectionsProfile.GetCurrentSelectedProfile() != null)
-                    info = Profile.FiltersForProfile?.FirstOrDefault(t => t.FilterName == SelectionsProfile.GetCurrentSelectedProfile());
+                    info = FilterProfile.FiltersForProfile?.FirstOrDefault(t => t.FilterName == SelectionsProfile.GetCurrentSelectedProfile());
                 if (info != null)
                 {
                     // Clears every category first, so only the profile's categories end up
@@ -465,7 +465,7 @@ public partial class UI_MainWindow : AlneNexWindow
                     // Each stored id is matched against CateGorieId as an int. For example, with
                     // stored ids A and B where only A is listed, A is checked and B adds one
                     // warning to the report collector.
-                    foreach (var catId in info.carName)
+                    foreach (var catId in info.SelectedCategories)
                     {
                         var catCol = FilterProfile.CategoriesForProfiles.FirstOrDefault(t => t.CateGorieId == (int)catId);
                         if (catCol != null)
@@ -572,8 +572,8 @@ public partial class UI_MainWindow : AlneNexWindow
         /// </summary>
         private string ValidateProfileSelection(Profile profile)
         {
-            TemPlateInfo info = Profile.FiltersForProfile?.FirstOrDefault(t => t.FilterName == profile.FilterName);
-            if (profile.FilterName != null && info?.carName != null && info.carName.Count > 0)
+            TemPlateInfo info = FilterProfile.FiltersForProfile?.FirstOrDefault(t => t.FilterName == profile.FilterName);
+            if (profile.FilterName != null && info?.SelectedCategories != null && info.SelectedCategories.Count > 0)
             {
                 return "Filter Profile can't be used in selection.";
             }
@@ -829,4 +829,10 @@ public partial class UI_MainWindow : AlneNexWindow
 
 
 
+
+    /// <summary>The filter window a tab's view model works for.</summary>
+    internal static class MainWindowContext
+    {
+        internal static UI_MainWindow AsMainWindow(this Window window) => window as UI_MainWindow;
+    }
 }
