@@ -93,7 +93,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 		/// Static, so the parameter type, parameter, value condition and value it holds are shared
 		/// by every FilterControl and survive when the control is rebuilt; ResetAll replaces it.
 		/// </summary>
-		internal static TemPlateInfo CurrentTemPlateInfo { get; set; } = new TemPlateInfo();
+		internal static TemPlateInfo CurrentTemPlateInfo { get => SelectionProfile.Current; set => SelectionProfile.Current = value; }
 
 		public bool IsIsloationEnabled
 		{

@@ -826,13 +826,13 @@ public partial class UI_MainWindow : AlneNexWindow
         }
         #endregion
     }
+}
 
-
-
-
+namespace AlneNex.One.OneFilter.ViewModels
+{
     /// <summary>The filter window a tab's view model works for.</summary>
     internal static class MainWindowContext
     {
-        internal static UI_MainWindow AsMainWindow(this Window window) => window as UI_MainWindow;
+        internal static UI.Windows.UI_MainWindow AsMainWindow(this System.Windows.Window window) => window as UI.Windows.UI_MainWindow;
     }
 }
