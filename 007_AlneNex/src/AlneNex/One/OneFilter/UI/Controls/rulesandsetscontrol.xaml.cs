@@ -4,8 +4,8 @@
  * box, the category tree and the search boxes all lead to FillDataGrid. FillDataGrid loads
  * categories that have not been loaded yet through a progress dialog, gathers their leaf items and
  * rebinds the families grid through a filtered view. Apply runs ApplyFilter, which tests
- * type-level conditions on each item and instance-level conditions on each of its SuperItems, and
- * sets the IsVisible flags that GridViewFilter reads. Isolation goes through external-event
+ * type-level conditions on each item and instance-level conditions on each of its element rows, and
+ * sets the IsEnabled flags that GridViewFilter reads. Isolation goes through external-event
  * commands whose TaskFinished callbacks update state afterwards. Profiles carry scope, categories
  * and filter sets both ways through the static CurrentTemPlateInfo.
  */
@@ -52,7 +52,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         private UI_MainWindow mMainWindow;
         private bool mIsControlLoaded;
         /// <summary>
-        /// Guards the one-time setup in BindInitialValues. It is cleared on the first pass, so
+        /// Guards the one-time setup in SelectSets. It is cleared on the first pass, so
         /// later calls only rebind the extensible storage properties.
         /// </summary>
         private bool mIsFirstTime = true;
@@ -70,7 +70,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         private bool mHighlightRightClicked;
         /// <summary>
         /// Static, so every instance shares it. It holds the scope, categories and filter sets for
-        /// the profile being edited. Reset, ResetAll and ProfileChanged replace it, and
+        /// the profile being edited. Reset, ResetUI and PrfFilterUserControl_ProfileChanged replace it, and
         /// AddOrModifyProfile fills it before saving.
         /// </summary>
         internal static TemPlateInfo CurrentTemPlateInfo { get; set; } = new TemPlateInfo();
@@ -92,7 +92,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         /// </summary>
         public List<ElementId> NewListOfSelectedElements { get; set; } = new List<ElementId>();
         /// <summary>
-        /// Passed to CategoryFilters.AddProfileInformation and to UIHelper.BindCategories as the
+        /// Passed to CategoryFilters.RefreshElementState and to BindInitialState as the
         /// current selection when categories are rebuilt.
         /// </summary>
         public List<ElementId> CurrentListOfSelectedElements { get; set; } = new List<ElementId>();
@@ -101,11 +101,11 @@ namespace AlneNex.One.OneFilter.UI.Controls
         /// <summary>
         /// The leaf items last bound to the grid after the parameter list update succeeded. It is
         /// null when the grid was filled with nothing. New filter sets are built from it, and
-        /// ProfileChanged takes common parameters from it.
+        /// PrfFilterUserControl_ProfileChanged takes common parameters from it.
         /// </summary>
         private List<CustomItem> mSelectedCustomItems { get; set; }
         /// <summary>
-        /// The sum of ActualInstance over the rows that pass the grid filter. It is recomputed in
+        /// The sum of InstanceCount over the rows that pass the grid filter. It is recomputed in
         /// CalculateSelectedElementsFromDataGrid and is the total shown in the selection text.
         /// </summary>
         public int mTotalInstanceCount { get; set; }
@@ -169,7 +169,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         {
             CategoryFilters.RefreshElementState(mUiDocument, Categories.GetCategoryCollections(), CurrentListOfSelectedElements, isViewChanged, false);
 
-            // The items are copied into a new list, so AddProfileInformation gets a list separate
+            // The items are copied into a new list, so InitSelectionBlocksForCategories gets a list separate
             // from Categories.GetCustomItems().
             var selectedCats = new List<CustomItem>();
             foreach (var item in Categories.GetCustomItems())
@@ -239,7 +239,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         }
 
         /// <summary>
-        /// Filtering the tree again also rewrites each category's CustomItem.IsVisible in
+        /// Filtering the tree again also rewrites each category's CustomItem.IsEnabled in
         /// EditorTextFilter. The grid is rebuilt because GridViewFilter reads those flags.
         /// </summary>
         private void txtSearchCategory_TextChanged(object sender, TextChangedEventArgs e)
@@ -391,7 +391,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         /// <summary>
         /// A category passes when any of its FilterKeys is among the combo box values, it lies in
         /// the active view when that scope is chosen, its name matches the search text, and, when
-        /// hiding is on, it is selected. The result is also written to CustomItem.IsVisible, which
+        /// hiding is on, it is selected. The result is also written to CustomItem.IsEnabled, which
         /// GridViewFilter checks. Filtering the tree therefore also hides that category's grid
         /// rows. For example, values 3 and 7 give keys "3" and "7", so FilterKeys ["7"] passes the
         /// first test.
@@ -441,7 +441,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             return resultOfCatSel;
         }
         /// <summary>
-        /// The UIHelper scope and the scope box are refreshed before the bound check. With the
+        /// The scope flags of the control and of the condition rows are set before the bound check. With the
         /// active-view test gone, the tree is filtered again and the grid refilled from the whole
         /// model.
         /// </summary>
@@ -591,7 +591,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             // Rows are ordered by category, then family. For example, Walls/Basic comes after
             // Doors/Single-Flush and Doors/Double-Glass.
             allFamilies = allFamilies.OrderBy(p => p.CategoryName).ThenBy(p => p.FamilyName).ToList();
-            // Without a selected category or the all flag, each row keeps the IsSelected value it
+            // Without a selected category or the all flag, each row keeps the IsChecked value it
             // already had.
             if (selectedCategory != null)
             {
@@ -652,7 +652,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         /// <summary>
         /// With items, the parameter list is updated first. Only on success are the items kept, the
         /// filter panel enabled, calculated properties refreshed and each item given
-        /// SetTemporaryItem(true). With no items, the stored list is dropped, the panel disabled
+        /// Reset(true). With no items, the stored list is dropped, the panel disabled
         /// and its condition rows cleared, and the result is true.
         /// </summary>
         private bool FillDataGridActually(List<CustomItem> customItems)
@@ -772,9 +772,9 @@ namespace AlneNex.One.OneFilter.UI.Controls
         {
             // Tests every Type-level condition against the item itself and stores the result on
             // the condition. Rules count only when at least one set exists and every set has a
-            // condition. Then only the matching SuperItems stay visible, and if none match the
-            // item gets SetTemporaryItem(false). Otherwise the item gets SetTemporaryItem(true)
-            // and all its SuperItems are returned. For example, two sets where one is empty apply
+            // condition. Then only the matching element rows stay visible, and if none match the
+            // item gets Reset(false). Otherwise the item gets Reset(true)
+            // and all its element rows are returned. For example, two sets where one is empty apply
             // no narrowing.
             Logger.LogEvent(nameof(ApplyFilter));
             var filterSets = UIFilterSet.GetFilterSets();
@@ -784,7 +784,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
             {
                 // The results are stored on the shared FilterCondition objects.
                 // EvaluateInstanceConditions later combines them with the instance results, so
-                // this item's type results must be computed just before its SuperItems are
+                // this item's type results must be computed just before its element rows are
                 // evaluated.
                 foreach (var filterCondition in filterSet.FilterConditions.Where(p => p.FilterParam.ParameterFilterType == ParameterFilterTypes.Type).ToList())
                 {
@@ -826,7 +826,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         /// <summary>
         /// Runs the per-item filter over every leaf of the selected in-scope categories, not only
         /// the rows the grid shows. It then filters the grid again and recounts. The visible result
-        /// comes from the IsVisible flags the per-item pass sets.
+        /// comes from the IsEnabled flags the per-item pass sets.
         /// </summary>
         private void ApplyFilter()
         {
@@ -847,10 +847,10 @@ namespace AlneNex.One.OneFilter.UI.Controls
         }
 
         /// <summary>
-        /// First hides every SuperItem of the item. Each one is then evaluated against every set,
+        /// First hides every element row of the item. Each one is then evaluated against every set,
         /// and it matches only when every set's ActualResult is true, so sets are joined by AND.
         /// Only the matches are made visible again. For example, set A (Or) with results true and
-        /// false gives true. Set B (And) with results true and false gives false, so the SuperItem
+        /// false gives true. Set B (And) with results true and false gives false, so the element row
         /// is hidden.
         /// </summary>
         private List<CustomItem> PopulateAndGetMatchingInstances(List<FilterSet> filterSets, bool all, CustomItem item1)
@@ -886,7 +886,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         }
 
         /// <summary>
-        /// Recomputes only the Instance-level conditions for this SuperItem, then combines all of
+        /// Recomputes only the Instance-level conditions for this element row, then combines all of
         /// the set's conditions. The combination includes the Type-level results ApplyFilter just
         /// stored. For example, with And, a type result of true and an instance result of false
         /// make the set false. With Or, the same results make it true.
@@ -1017,7 +1017,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 
         /// <summary>
         /// Unchecks every leaf item, unbinds grid and tree, clears the category picks and the
-        /// template, and rebinds the categories. Unlike ResetAll, it leaves tree events on, keeps
+        /// template, and rebinds the categories. Unlike ResetUI, it leaves tree events on, keeps
         /// the filter rows and doesn't reset the check boxes.
         /// </summary>
         private void BtnReset_Click(object sender, RoutedEventArgs e)
@@ -1049,8 +1049,8 @@ namespace AlneNex.One.OneFilter.UI.Controls
         }
 
         /// <summary>
-        /// Clears the rule rows. Every SuperItem of the selected categories then gets
-        /// SetTemporaryItem(true), the same state ApplyFilter gives items when no complete rule set
+        /// Clears the rule rows. Every element row of the selected categories then gets
+        /// Reset(true), the same state ApplyFilter gives items when no complete rule set
         /// exists. The grid is filtered again and recounted.
         /// </summary>
         private void btnClearApply_Click(object sender, RoutedEventArgs e)
@@ -1552,8 +1552,8 @@ namespace AlneNex.One.OneFilter.UI.Controls
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // The view model comes from the hosting window and is initialized before UIHelper is
-            // told this control has loaded.
+            // The view model comes from the hosting window and is initialized before the control
+            // logs that it has loaded.
             Window.GetWindow(this).GetViewModel().InitializeViewModel();
             this.NotifyLoaded();
         }
