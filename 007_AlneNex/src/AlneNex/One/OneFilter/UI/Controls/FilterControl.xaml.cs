@@ -685,7 +685,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 					ParameterNameCombo.SelectedItem = match;
 					return;
 				}
-				ObservableCollection<Report> reports = ReportCenter.Current.Reports;
+				ObservableCollection<Report> reports = ReportCollector.Instance.Reports;
 				OFReport report = new();
 				report.State = ReportStates.Warning;
 				report.Message = string.Format(Extensions.StringExtension.MultiLanguageResource("ParameterNotFound"), selectedParameter.Name, selectedParameter.StorageType);

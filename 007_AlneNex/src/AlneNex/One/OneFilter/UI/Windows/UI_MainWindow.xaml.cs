@@ -228,7 +228,7 @@ public partial class UI_MainWindow : AlneNexWindow
         private void Window_Activated(object sender, EventArgs e)
         {
           
-            if (ContainsTab.Visibility == Visibility.Visible)
+            if (ContainsTab.Visibility == System.Windows.Visibility.Visible)
                 ContainsControl.UpdateMep();
           
 
@@ -274,9 +274,9 @@ public partial class UI_MainWindow : AlneNexWindow
             // Brings the selected tab up to date and clears leftover Contains, Visualize and Rules
             // & Sets selections before the remaining bars load.
             RefreshActiveTab();
-            if (ContainsTab.Visibility == Visibility.Visible)
+            if (ContainsTab.Visibility == System.Windows.Visibility.Visible)
                 ContainsControl.ClearMepTree();
-            if (VisualizeTab.Visibility == Visibility.Visible)
+            if (VisualizeTab.Visibility == System.Windows.Visibility.Visible)
                 (VisualizeControl?.DataContext as VisualizeControlViewModel)?.UpdateSelectionHighlightComponent(true);
             RulesAndSetsControl.SelectSets(new List<ElementId>());
 
@@ -485,7 +485,7 @@ public partial class UI_MainWindow : AlneNexWindow
                     // filter controls are refreshed from it.
                     SelectionProfile.Load(info);
                     FilterControl.RefreshCheckedAppFilterProfiles();
-                    FilterControl.CategoryFilterCombo.Refresh();
+                    FilterCollectionCache.RefreshCategoryListView(FilterControl.CategoryFilterCombo);
 
                     switch (SelectionProfile.Current.SelectionType)
                     {
