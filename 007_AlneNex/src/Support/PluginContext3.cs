@@ -79,5 +79,15 @@ namespace Support
         /// </summary>
         internal static double DisplayScale { get => AlneNex.One.Commons.Services.RevitService.CurrentUIApplication.ActiveUIDocument.Document.ActiveView.Scale; }
         #endregion
+
+        /// <summary>
+        /// Names the running plug-in (the command's start) and gives it its folder under the
+        /// add-in's per-user folders, failures there going to the logger above.
+        /// </summary>
+        internal static void Setup(string pluginName)
+        {
+            PluginName = pluginName;
+            CurrentFolderHandler = new FolderPaths("AlneNexOne", pluginName, LoggerInstance);
+        }
     }
 }

@@ -46,6 +46,7 @@ namespace AlneNex.One.OneFilter.Enums
     {
         Type,
         Instance,
-        Both
+        Both,
+        None
     }
 }

@@ -32,6 +32,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using AlneNex.One.SectionBox.Models.Enums;
 using Support;
+using AlneNex.One.Commons.Core;
 using AlneNex.One.SheetGen;
 
 namespace AlneNex.One.OneFilter.UI.Controls
@@ -892,8 +893,8 @@ namespace AlneNex.One.OneFilter.UI.Controls
 					IsolateViewCommand command = new();
 					command.ElementIds = elementIds;
 					command.TaskFinished += TaskFinished;
-					Handlers.ExternalEventHandler.Instance.Command = command;
-					Handlers.ExternalEventHandler.ExternalEvent.Raise();
+					GeneralFunction.RaiseEvent(RevitApplication.EventHandler, command);
+					RevitApplication.EventHandler.Raise();
 					return;
 				}
 				IsolateButton.IsChecked = false;
@@ -901,8 +902,8 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			}
 			DisableTemporaryIsolateCommand disableCommand = new();
 			disableCommand.TaskFinished += TaskFinished;
-			Handlers.ExternalEventHandler.Instance.Command = disableCommand;
-			Handlers.ExternalEventHandler.ExternalEvent.Raise();
+			GeneralFunction.RaiseEvent(RevitApplication.EventHandler, disableCommand);
+			RevitApplication.EventHandler.Raise();
 		}
 
 		public void TaskFinished()
@@ -1294,25 +1295,25 @@ namespace AlneNex.One.OneFilter.UI.Controls
 				{
 					if (elementsForAllSelections.Count > 0)
 					{
-						Misc.WriteBalloonTips(text, mainWindow, 250d);
+						AlneNex.One.Commons.UI.Windows.ShowMessage.Show(text, mainWindow, 250d);
 					}
 					IsolateViewCommand command = new();
 					command.ElementIds = highlightId;
-					Handlers.ExternalEventHandler.Instance.Command = command;
+					GeneralFunction.RaiseEvent(RevitApplication.EventHandler, command);
 					// The callback flips showFamilies only after the command has run, so the menu
 					// header changes only once the isolate or reset has actually happened.
 					command.TaskFinished += HideCatTaskFinished;
-					Handlers.ExternalEventHandler.ExternalEvent.Raise();
+					RevitApplication.EventHandler.Raise();
 					return;
 				}
 				text = text + Extensions.StringExtension.MultiLanguageResource("noElementToBeShow");
-				Misc.WriteBalloonTips(text, mainWindow, 250d);
+				AlneNex.One.Commons.UI.Windows.ShowMessage.Show(text, mainWindow, 250d);
 				return;
 			}
 			DisableTemporaryIsolateCommand disableCommand = new();
-			Handlers.ExternalEventHandler.Instance.Command = disableCommand;
+			GeneralFunction.RaiseEvent(RevitApplication.EventHandler, disableCommand);
 			disableCommand.TaskFinished += HideCatTaskFinished;
-			Handlers.ExternalEventHandler.ExternalEvent.Raise();
+			RevitApplication.EventHandler.Raise();
 		}
 
 		/// <summary>

@@ -31,6 +31,8 @@ using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.OneFilter.ContainsFeature.UI.Controls;
 using Support;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.Utils.CommonUtils;
 
 namespace AlneNex.One.OneFilter.UI.Windows
 {
@@ -90,6 +92,11 @@ public partial class UI_MainWindow : AlneNexWindow
         /// </summary>
         private bool init = true;
 
+        /// <summary>
+        /// Logs the start and end of a step of the window (its type and method name) to the filter log.
+        /// </summary>
+        private void tracker(Type type, string methodName) => Logger.LogEvent($"{type?.Name}.{methodName}");
+
 
         /// <summary>
         /// The preselected elements reach FilterControl only when selectedTabIndex is 0. For
@@ -105,7 +112,7 @@ public partial class UI_MainWindow : AlneNexWindow
             InitializeComponent();
             DataContext = new ViewModels.MainWindowViewModel(this,uiDoc);
             this.Resources.MergedDictionaries.Add(CommonResources.GetMergedDictionaryResource());
-            this.Title = string.Concat(OneFilterPlugin.GetAppVersionFromInstaller() ?? "");
+            this.Title = string.Concat(AlneNexApplication.GetVersion() ?? "");
             List<ElementId> elements2  = selectedTabIndex==0?elements:new List<ElementId>();
             FilterControl = new FilterControl(uiDoc, elements2, this);
             FilterTab.Content = FilterControl;
@@ -129,7 +136,7 @@ public partial class UI_MainWindow : AlneNexWindow
                 FilterProfile.CategoriesForProfiles = new System.Collections.Generic.List<CategoryCollection>();
             }
 
-            Title = $"{NamingConventions.GetAlneNexWindowName(this)} {OneFilterPlugin.GetAppVersionFromInstaller()}";
+            Title = $"{OneFilter.Core.Config.Application.Name} {AlneNexApplication.GetVersion()}";
             this.SetWindowIconAccordingToVersion();
             this.tracker(System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType, System.Reflection.MethodInfo.GetCurrentMethod().Name);
         }
@@ -164,7 +171,7 @@ public partial class UI_MainWindow : AlneNexWindow
             List<ElementId> elements = CollectCheckedElements();
             if(elements.Count == 0)
             {
-                MessageBoxCentralized.Show(
+                ShowMessage.Show(
                     isSaveFilter
                     ? "Please select at least one save filter."
                     : "Please select at least one element to apply Selection.", this, 250d);
@@ -208,7 +215,7 @@ public partial class UI_MainWindow : AlneNexWindow
             if (MainTabControl.SelectedIndex == -1)
                 return;
 
-            var isLicenseValid = uiDoc.IsCurrentLicenseValid();
+            var isLicenseValid = this.IsLicenseValid();
             switch (MainTabControl.SelectedIndex)
             {
                 case 0:
@@ -346,7 +353,7 @@ public partial class UI_MainWindow : AlneNexWindow
         }
 
         /// <summary>
-        /// Passes ContainsControl and the document to the event raised under EE.CTIMH. The Reset,
+        /// Passes ContainsControl and the document to the add-in's external event. The Reset,
         /// Calculate, Set Values and Apply buttons are disabled around the raise and enabled again
         /// as soon as Raise returns.
         /// </summary>
@@ -356,7 +363,8 @@ public partial class UI_MainWindow : AlneNexWindow
 
 
             var ctIMHObj = new MappingEventHandler(ContainsControl, doc);
-            UIApp.AppExternalEvent.GetEvent(EE.CTIMH).Raise(ctIMHObj);
+            GeneralFunction.RaiseEvent(RevitApplication.EventHandler, ctIMHObj);
+            RevitApplication.EventHandler.Raise();
          
 
             ResetButton.IsEnabled = CalcButton.IsEnabled = SetValueButton.IsEnabled = ApplyButton.IsEnabled = true;
@@ -548,7 +556,7 @@ public partial class UI_MainWindow : AlneNexWindow
             }
             catch (Exception ex)
             {
-                MessageBoxCentralized.Show(ex.Message, Settings.Settings.Instance.CommonSettings.ApplicationTitle, 250d);
+                ShowMessage.Show(ex.Message, this, 250d);
             }
         }
 
