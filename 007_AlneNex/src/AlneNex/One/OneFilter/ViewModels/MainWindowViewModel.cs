@@ -14,6 +14,7 @@ using AlneNex.One.OneFilter.CommonLibrary.Messaging;
 using AlneNex.One.OneFilter.CommonLibrary.Models;
 using AlneNex.One.OneFilter.CommonLibrary.ViewModels;
 using AlneNex.One.OneFilter.UI.Windows;
+using AlneNex.One.Commons.UI.Windows;
 using System;
 using System.Linq;
 using System.Windows;
@@ -41,9 +42,9 @@ namespace AlneNex.One.OneFilter.ViewModels
         public MainWindowViewModel(Window modelWnd, UIDocument uidoc)
         {
             #region Start
-            // Usage logging brackets the constructor: UsageStart here, and UsageEnd as its last
+            // Usage logging brackets the constructor: LogBeginMethod here, and LogEndMethod as its last
             // step.
-            UsageStart(Log.Instance);
+            UI.Logger.LogBeginMethod();
 
             // Reset is called before the two subscriptions below, so they are added after it and
             // are not affected by it.
@@ -71,10 +72,10 @@ namespace AlneNex.One.OneFilter.ViewModels
 
             // Set the visualize context
             this.SetSelectionContext(modelWnd);
-            IsUserWorking(true);
+            IsInitialized = true;
 
             // Here is just for loging
-            UsageEnd(Log.Instance);
+            UI.Logger.LogEndMethod();
         } // MainWindowViewModel
 
 
@@ -83,21 +84,21 @@ namespace AlneNex.One.OneFilter.ViewModels
         /// <summary>Spin the model with the provided parameters.</summary>
         public CommandBase<UI_MainWindow> VisualizeCommand
         {
-            // Each read builds a new command, and InstanceHolder3093.MainWindowPredicate decides
+            // Each read builds a new command, and IsMainWindowGiven decides
             // whether it can run; the same holds for the two commands below.
-            get => new(Visualize, InstanceHolder3093.MainWindowPredicate);
+            get => new(Visualize, IsMainWindowGiven);
         } // VisualizeCommand
 
         /// <summary>Create a section box around the selected element(s)</summary>
         public CommandBase<UI_MainWindow> SectionBoxCommand
         {
-            get => new(SectionBox, InstanceHolder3093.MainWindowPredicate);
+            get => new(SectionBox, IsMainWindowGiven);
         } // SectionBoxCommand
 
         /// <summary>Visualize the object based on the provided contains check.</summary>
         public CommandBase<UI_MainWindow> ContainsCommand
         {
-            get => new(Contains, InstanceHolder3093.MainWindowPredicate);
+            get => new(Contains, IsMainWindowGiven);
         } // ContainsCommand
 
 
@@ -115,8 +116,8 @@ namespace AlneNex.One.OneFilter.ViewModels
             set
             {
                 _selectedTabIndex = value;
-                StoreSelectedTabIndex(value);
-                TrackTabSelection(value);
+                VisualizeFeature.ViewModels.VisualizeControlViewModel.CurrentTab = value;
+                SelectionsAndRuleFilters.ViewModels.RuleFiltersViewModel.CurrentTab = value;
                 this.OnPropertyChanged(() => SelectedTabIndex);
             }
         } // SelectedTabIndex
@@ -139,6 +140,15 @@ namespace AlneNex.One.OneFilter.ViewModels
             this.SetActiveTabItem(OneFilterTabIndex.FilterTab);
         } // InitializeFilter
 
+        /// <summary>Switches the window to the given tab through the bound SelectedTabIndex.</summary>
+        private void SetActiveTabItem(OneFilterTabIndex tab)
+        {
+            SelectedTabIndex = (int)tab;
+        } // SetActiveTabItem
+
+        /// <summary>The window commands run only when the window is passed as their parameter.</summary>
+        private static bool IsMainWindowGiven(UI_MainWindow modelWnd) => modelWnd != null;
+
 
         #region Button Methods
         /// <summary>
@@ -152,7 +162,7 @@ namespace AlneNex.One.OneFilter.ViewModels
                 .Select(x => _document.GetElement(x)).ToList();
 
             // The "OneFilter" name and FromPlugin tell the section box tool who opened it and how.
-            OpenSectionBox("OneFilter", _uidoc, AlneNex.One.SectionBox.Models.Enums.SectionBoxPluginOpened.FromPlugin, Log.Instance, elementsToPass, modelWnd);
+            AlneNex.One.SectionBox.Helpers.SectionBoxManager.ShowSectionBox("OneFilter", _uidoc, AlneNex.One.SectionBox.Models.Enums.SectionBoxPluginOpened.FromPlugin, Log.Instance, elementsToPass, modelWnd);
         } // SectionBox
 
         /// <summary>Spins the model.</summary>
@@ -177,7 +187,7 @@ namespace AlneNex.One.OneFilter.ViewModels
             catch (EmptyException excpt)
             {
                 Log.Instance.LogError(excpt);
-                bool result = Wnd.ShowInfoDialog(excpt.Message, this.GetSelectionContext(), 250);
+                bool result = ShowMessage.Show(excpt.Message, this.GetSelectionContext(), 250);
             }
         } // Visualize
 
@@ -198,7 +208,7 @@ namespace AlneNex.One.OneFilter.ViewModels
             catch (EmptyException excpt)
             {
                 Log.Instance.LogError(excpt);
-                bool result = Wnd.ShowInfoDialog(excpt.Message, this.GetSelectionContext(), 250);
+                bool result = ShowMessage.Show(excpt.Message, this.GetSelectionContext(), 250);
             }
         } // Contains 
         #endregion
