@@ -1,16 +1,14 @@
 /*
  * The warnings the filter window gathers while it loads a profile (written from its callers: a
  * saved category or parameter the document lacks); the window shows them once and clears them.
+ * They go to the tool's one shared report list (ReportViewModel), which the reports window shows.
  */
-using System.Collections.ObjectModel;
-using AlneNex.One.Commons.Models;
+using Support;
 
 namespace AlneNex.One.OneFilter
 {
-    internal sealed class ReportCollector
+    internal static class ReportCollector
     {
-        internal static ReportCollector Instance { get; } = new ReportCollector();
-
-        public ObservableCollection<Report> Reports { get; } = new ObservableCollection<Report>();
+        internal static ReportViewModel Instance => ReportViewModel.Instance;
     }
 }

@@ -906,6 +906,13 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			RevitApplication.EventHandler.Raise();
 		}
 
+		/// <summary>
+		/// The elements of one grid row in the given scope (active view, current selection) when the
+		/// row is ticked, none otherwise: the main window gathers the checked elements row by row.
+		/// </summary>
+		internal List<ElementId> GetSelectedElementIdsFromCustomItem(CustomItem item, bool isActiveView, bool isSelection) =>
+			item.IsChecked ? item.GetElementIds(isActiveView, isSelection) : new List<ElementId>();
+
 		public void TaskFinished()
 		{
 			RefreshSelection(true, false);

@@ -375,7 +375,7 @@ public partial class UI_MainWindow : AlneNexWindow
         /// </summary>
         private void btnSetVal_Click(object sender, RoutedEventArgs e)
         {
-            SetValues.Set(ContainsControl.Mep, this);
+            ContainsControl.Mep.SetValue(this);
         }
 
         /// <summary>
