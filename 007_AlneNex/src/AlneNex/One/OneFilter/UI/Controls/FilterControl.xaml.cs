@@ -757,7 +757,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 		/// Sets each visible row's ElementsCount to the number of its children in the current
 		/// scope, and keeps the total for the isolate button text.
 		/// </summary>
-		private void SetCountForCategory()
+		internal void SetCountForCategory()
 		{
 			int num = 0;
 			foreach (CustomItem customItem in ElementsGrid.Items)

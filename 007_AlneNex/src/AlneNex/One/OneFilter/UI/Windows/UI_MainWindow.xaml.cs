@@ -142,12 +142,12 @@ public partial class UI_MainWindow : AlneNexWindow
         }
 
         /// <summary>
-        /// Forwards to FilterControl.ApplyFilterMove. The same call with (false, false) is how
-        /// activation and tabs 0 and 1 refresh the Filter tab.
+        /// Forwards to FilterControl.RefreshSelection (a forced view or selection change). The same
+        /// call with (false, false) is how activation and tabs 0 and 1 refresh the Filter tab.
         /// </summary>
         internal void SetFilterFlags(bool isAddFilter , bool isContains)
         {
-            FilterControl.ApplyFilterMove(isAddFilter,isContains);
+            FilterControl.RefreshSelection(isAddFilter,isContains);
         }
 
 
@@ -245,7 +245,7 @@ public partial class UI_MainWindow : AlneNexWindow
                 {
                     if (uiDoc.ActiveView != null)
                     {
-                        FilterControl.ApplyFilterMove(false, false);
+                        FilterControl.RefreshSelection(false, false);
                         _isAppAffected = false;
                     }
                 }
@@ -552,7 +552,7 @@ public partial class UI_MainWindow : AlneNexWindow
                     FilterControl.ResetAll();
                 }
 
-                FilterControl.CalculateAllElements();
+                FilterControl.SetCountForCategory();
             }
             catch (Exception ex)
             {
@@ -778,7 +778,7 @@ public partial class UI_MainWindow : AlneNexWindow
                     // Each visit to the Filter or Rules & Sets tab re-runs the filter move.
                     case 1:
                     case 0:
-                        FilterControl.ApplyFilterMove(false, false);
+                        FilterControl.RefreshSelection(false, false);
                         break;
                 }
             }
