@@ -31,6 +31,8 @@ using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.OneFilter.ContainsFeature.UI.Controls;
 using Support;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.Utils.CommonUtils;
 
 namespace AlneNex.One.OneFilter.UI.Windows
 {
@@ -90,6 +92,11 @@ public partial class UI_MainWindow : AlneNexWindow
         /// </summary>
         private bool init = true;
 
+        /// <summary>
+        /// Logs the start and end of a step of the window (its type and method name) to the filter log.
+        /// </summary>
+        private void tracker(Type type, string methodName) => Logger.LogEvent($"{type?.Name}.{methodName}");
+
 
         /// <summary>
         /// The preselected elements reach FilterControl only when selectedTabIndex is 0. For
@@ -105,7 +112,7 @@ public partial class UI_MainWindow : AlneNexWindow
             InitializeComponent();
             DataContext = new ViewModels.MainWindowViewModel(this,uiDoc);
             this.Resources.MergedDictionaries.Add(CommonResources.GetMergedDictionaryResource());
-            this.Title = string.Concat(OneFilterPlugin.GetAppVersionFromInstaller() ?? "");
+            this.Title = string.Concat(AlneNexApplication.GetVersion() ?? "");
             List<ElementId> elements2  = selectedTabIndex==0?elements:new List<ElementId>();
             FilterControl = new FilterControl(uiDoc, elements2, this);
             FilterTab.Content = FilterControl;
@@ -123,24 +130,24 @@ public partial class UI_MainWindow : AlneNexWindow
             // The category and filter lists are static, so they are created empty only when the
             // category list has never been set. Later windows keep whatever the lists already
             // hold.
-            if (Profile.CategoriesForProfiles == null)
+            if (FilterProfile.CategoriesForProfiles == null)
             {
-                FilterProfile.FiltersForProfile = new System.Collections.Generic.List<CustomItem>();
-                Profile.CategoriesForProfiles = new System.Collections.Generic.List<CustomItem>();
+                FilterProfile.FiltersForProfile = new System.Collections.Generic.List<TemPlateInfo>();
+                FilterProfile.CategoriesForProfiles = new System.Collections.Generic.List<CategoryCollection>();
             }
 
-            Title = $"{NamingConventions.GetAlneNexWindowName(this)} {OneFilterPlugin.GetAppVersionFromInstaller()}";
+            Title = $"{OneFilter.Core.Config.Application.Name} {AlneNexApplication.GetVersion()}";
             this.SetWindowIconAccordingToVersion();
             this.tracker(System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType, System.Reflection.MethodInfo.GetCurrentMethod().Name);
         }
 
         /// <summary>
-        /// Forwards to FilterControl.ApplyFilterMove. The same call with (false, false) is how
-        /// activation and tabs 0 and 1 refresh the Filter tab.
+        /// Forwards to FilterControl.RefreshSelection (a forced view or selection change). The same
+        /// call with (false, false) is how activation and tabs 0 and 1 refresh the Filter tab.
         /// </summary>
         internal void SetFilterFlags(bool isAddFilter , bool isContains)
         {
-            FilterControl.ApplyFilterMove(isAddFilter,isContains);
+            FilterControl.RefreshSelection(isAddFilter,isContains);
         }
 
 
@@ -164,7 +171,7 @@ public partial class UI_MainWindow : AlneNexWindow
             List<ElementId> elements = CollectCheckedElements();
             if(elements.Count == 0)
             {
-                MessageBoxCentralized.Show(
+                ShowMessage.Show(
                     isSaveFilter
                     ? "Please select at least one save filter."
                     : "Please select at least one element to apply Selection.", this, 250d);
@@ -208,7 +215,7 @@ public partial class UI_MainWindow : AlneNexWindow
             if (MainTabControl.SelectedIndex == -1)
                 return;
 
-            var isLicenseValid = uiDoc.IsCurrentLicenseValid();
+            var isLicenseValid = this.IsLicenseValid();
             switch (MainTabControl.SelectedIndex)
             {
                 case 0:
@@ -228,7 +235,7 @@ public partial class UI_MainWindow : AlneNexWindow
         private void Window_Activated(object sender, EventArgs e)
         {
           
-            if (ContainsTab.Visibility == Visibility.Visible)
+            if (ContainsTab.Visibility == System.Windows.Visibility.Visible)
                 ContainsControl.UpdateMep();
           
 
@@ -238,7 +245,7 @@ public partial class UI_MainWindow : AlneNexWindow
                 {
                     if (uiDoc.ActiveView != null)
                     {
-                        FilterControl.ApplyFilterMove(false, false);
+                        FilterControl.RefreshSelection(false, false);
                         _isAppAffected = false;
                     }
                 }
@@ -274,9 +281,9 @@ public partial class UI_MainWindow : AlneNexWindow
             // Brings the selected tab up to date and clears leftover Contains, Visualize and Rules
             // & Sets selections before the remaining bars load.
             RefreshActiveTab();
-            if (ContainsTab.Visibility == Visibility.Visible)
+            if (ContainsTab.Visibility == System.Windows.Visibility.Visible)
                 ContainsControl.ClearMepTree();
-            if (VisualizeTab.Visibility == Visibility.Visible)
+            if (VisualizeTab.Visibility == System.Windows.Visibility.Visible)
                 (VisualizeControl?.DataContext as VisualizeControlViewModel)?.UpdateSelectionHighlightComponent(true);
             RulesAndSetsControl.SelectSets(new List<ElementId>());
 
@@ -346,7 +353,7 @@ public partial class UI_MainWindow : AlneNexWindow
         }
 
         /// <summary>
-        /// Passes ContainsControl and the document to the event raised under EE.CTIMH. The Reset,
+        /// Passes ContainsControl and the document to the add-in's external event. The Reset,
         /// Calculate, Set Values and Apply buttons are disabled around the raise and enabled again
         /// as soon as Raise returns.
         /// </summary>
@@ -356,7 +363,8 @@ public partial class UI_MainWindow : AlneNexWindow
 
 
             var ctIMHObj = new MappingEventHandler(ContainsControl, doc);
-            UIApp.AppExternalEvent.GetEvent(EE.CTIMH).Raise(ctIMHObj);
+            GeneralFunction.RaiseEvent(RevitApplication.EventHandler, ctIMHObj);
+            RevitApplication.EventHandler.Raise();
          
 
             ResetButton.IsEnabled = CalcButton.IsEnabled = SetValueButton.IsEnabled = ApplyButton.IsEnabled = true;
@@ -367,7 +375,7 @@ public partial class UI_MainWindow : AlneNexWindow
         /// </summary>
         private void btnSetVal_Click(object sender, RoutedEventArgs e)
         {
-            SetValues.Set(ContainsControl.Mep, this);
+            ContainsControl.Mep.SetValue(this);
         }
 
         /// <summary>
@@ -445,7 +453,7 @@ public partial class UI_MainWindow : AlneNexWindow
 
         #region Selections Profile
         /// <summary>
-        /// Looks up the selected profile name in Profile.FiltersForProfile. On a match, it checks
+        /// Looks up the selected profile name in FilterProfile.FiltersForProfile. On a match, it checks
         /// the stored categories, loads the profile, sets the scope radio, applies the filters and
         /// highlights every grid row. Without a match, the Filter tab is reset. Either way the
         /// element counts are recalculated, and any exception is shown in a message box.
@@ -456,7 +464,7 @@ public partial class UI_MainWindow : AlneNexWindow
             {
                 TemPlateInfo info = null;
                 if (SelectionsProfile.GetCurrentSelectedProfile() != null)
-                    info = Profile.FiltersForProfile?.FirstOrDefault(t => t.FilterName == SelectionsProfile.GetCurrentSelectedProfile());
+                    info = FilterProfile.FiltersForProfile?.FirstOrDefault(t => t.FilterName == SelectionsProfile.GetCurrentSelectedProfile());
                 if (info != null)
                 {
                     // Clears every category first, so only the profile's categories end up
@@ -465,7 +473,7 @@ public partial class UI_MainWindow : AlneNexWindow
                     // Each stored id is matched against CateGorieId as an int. For example, with
                     // stored ids A and B where only A is listed, A is checked and B adds one
                     // warning to the report collector.
-                    foreach (var catId in info.carName)
+                    foreach (var catId in info.SelectedCategories)
                     {
                         var catCol = FilterProfile.CategoriesForProfiles.FirstOrDefault(t => t.CateGorieId == (int)catId);
                         if (catCol != null)
@@ -485,7 +493,7 @@ public partial class UI_MainWindow : AlneNexWindow
                     // filter controls are refreshed from it.
                     SelectionProfile.Load(info);
                     FilterControl.RefreshCheckedAppFilterProfiles();
-                    FilterControl.CategoryFilterCombo.Refresh();
+                    FilterCollectionCache.RefreshCategoryListView(FilterControl.CategoryFilterCombo);
 
                     switch (SelectionProfile.Current.SelectionType)
                     {
@@ -544,11 +552,11 @@ public partial class UI_MainWindow : AlneNexWindow
                     FilterControl.ResetAll();
                 }
 
-                FilterControl.CalculateAllElements();
+                FilterControl.SetCountForCategory();
             }
             catch (Exception ex)
             {
-                MessageBoxCentralized.Show(ex.Message, Settings.Settings.Instance.CommonSettings.ApplicationTitle, 250d);
+                ShowMessage.Show(ex.Message, this, 250d);
             }
         }
 
@@ -572,8 +580,8 @@ public partial class UI_MainWindow : AlneNexWindow
         /// </summary>
         private string ValidateProfileSelection(Profile profile)
         {
-            TemPlateInfo info = Profile.FiltersForProfile?.FirstOrDefault(t => t.FilterName == profile.FilterName);
-            if (profile.FilterName != null && info?.carName != null && info.carName.Count > 0)
+            TemPlateInfo info = FilterProfile.FiltersForProfile?.FirstOrDefault(t => t.FilterName == profile.FilterName);
+            if (profile.FilterName != null && info?.SelectedCategories != null && info.SelectedCategories.Count > 0)
             {
                 return "Filter Profile can't be used in selection.";
             }
@@ -770,7 +778,7 @@ public partial class UI_MainWindow : AlneNexWindow
                     // Each visit to the Filter or Rules & Sets tab re-runs the filter move.
                     case 1:
                     case 0:
-                        FilterControl.ApplyFilterMove(false, false);
+                        FilterControl.RefreshSelection(false, false);
                         break;
                 }
             }
@@ -826,7 +834,13 @@ public partial class UI_MainWindow : AlneNexWindow
         }
         #endregion
     }
+}
 
-
-
+namespace AlneNex.One.OneFilter.ViewModels
+{
+    /// <summary>The filter window a tab's view model works for.</summary>
+    internal static class MainWindowContext
+    {
+        internal static UI.Windows.UI_MainWindow AsMainWindow(this System.Windows.Window window) => window as UI.Windows.UI_MainWindow;
+    }
 }
