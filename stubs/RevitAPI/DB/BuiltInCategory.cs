@@ -39,6 +39,8 @@ namespace Autodesk.Revit.DB
         OST_RvtLinks = -2001352,
         OST_ElectricalFixtures = -2001060,
         OST_ElectricalEquipment = -2001040,
+        OST_PlumbingFixtures = -2001160,
+        OST_PipeCurves = -2008044,
         OST_DataDevices = -2008083,
         OST_TelephoneDevices = -2008075,
         OST_Parts = -2002000,

@@ -389,7 +389,7 @@ public partial class UI_MainWindow : AlneNexWindow
             FlashMessageHandler.UnsubscribeFromAllSources();
             FilterProfile.CategoriesForProfiles.ForEach(categoryCollection => categoryCollection.IsChecked = false);
             RulesAndSetsControl.UnSelectAll(false);
-            Filter.lstAppFilterProfile.ForEach(categoryCollection => categoryCollection.IsChecked = false);
+            Categories.GetCategoryCollections().ForEach(categoryCollection => categoryCollection.IsChecked = false);
             RulesAndSetsControl.UnSelectAll(true);
             RulesAndSetsControl.UnSubscribe();
             FilterElementsHelper.SetAllSelectionSetHilghtHelper(false);
@@ -808,6 +808,23 @@ public partial class UI_MainWindow : AlneNexWindow
                 ContainsControl = new ContainsControl(uiDoc, this);
                 ContainsTab.Content = ContainsControl;
             }
+        }
+
+        /// <summary>
+        /// Readies the Visualize tab before the Visualize button passes it the checked elements:
+        /// its control (and the view model that takes them) exists only once created.
+        /// </summary>
+        internal void UpdateSpinSettings()
+        {
+            SetVisualize();
+        }
+
+        /// <summary>
+        /// Readies the Contains tab the same way before the Contains button switches to it.
+        /// </summary>
+        internal void UpdateContainsSettings()
+        {
+            SetContains();
         }
 
         /// <summary>

@@ -1,7 +1,8 @@
 /*
  * The rest of VisualizeControlViewModel: the window the tab lives in, the toolbar flags that
- * follow the rows and the scope, the search that the row and category filters use, and the
- * elements that isolation can't take.
+ * follow the rows and the scope, the search that the row and category filters use, the
+ * elements that isolation can't take, and the clearing of the rows' selection that the main
+ * window asks for.
  */
 using System;
 using System.Windows;
@@ -58,5 +59,22 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         /// An element that can't be hidden in the active view, so temporary isolation can't take it.
         /// </summary>
         private bool IsUnsupportedElement(ElementId id) => !(_document.GetElement(id)?.CanBeHidden(_document.ActiveView) ?? false);
+
+        /// <summary>
+        /// The main window's Loaded clears (true) the rows' selection left from before, then sets
+        /// the selection controls from the rows.
+        /// </summary>
+        public void UpdateSelectionHighlightComponent(bool clearSelection)
+        {
+            if (clearSelection)
+            {
+                foreach (var collection in Collections)
+                {
+                    collection.IsSelected = false;
+                }
+            }
+
+            ToggleSelectionControls();
+        }
     }
 }
