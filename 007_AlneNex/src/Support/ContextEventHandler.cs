@@ -7,6 +7,7 @@ using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.VisualizeFeature;
 using AlneNex.One.OneFilter.CommonLibrary.Messaging;
+using AlneNex.One.OneFilter.VisualizeFeature.Core;
 
 namespace Support;
 

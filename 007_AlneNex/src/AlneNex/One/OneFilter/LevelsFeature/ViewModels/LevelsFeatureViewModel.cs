@@ -108,6 +108,21 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
     }
 
     /// <summary>
+    /// Type mode: the categories of the model's elements that have a type, each with those elements.
+    /// </summary>
+    private IList<ICategoryViewModel> GetCategoriesByFamilySymbolType(CategoryProvider provider) =>
+        provider.GetCategoriesOfElements(new FilteredElementCollector(_document).WhereElementIsNotElementType()
+            .Where(element => element.GetTypeId() != ElementId.InvalidElementId).ToList());
+
+    /// <summary>
+    /// Instance mode: the categories of the family instances, in the whole model or (inActiveView)
+    /// in the active view, each with those instances.
+    /// </summary>
+    private IList<ICategoryViewModel> GetCategoriesByFamilyInstanceType(CategoryProvider provider, bool inActiveView) =>
+        provider.GetCategoriesOfElements((inActiveView ? new FilteredElementCollector(_document, _document.ActiveView.Id) : new FilteredElementCollector(_document))
+            .OfClass(typeof(FamilyInstance)).ToList());
+
+    /// <summary>
     /// Revit model access has to happen inside an API context, so the work is queued on the shared
     /// external event handler and raised rather than run directly.
     /// </summary>

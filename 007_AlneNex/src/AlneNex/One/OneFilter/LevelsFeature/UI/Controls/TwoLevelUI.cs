@@ -1,8 +1,10 @@
 /*
  * The Levels tab (written from the main window that hosts it): the elements between two levels or
- * reference planes, filtered by category and by filter sets, through LevelsFeatureViewModel. Its
- * profile is the view model's template written as XML.
+ * reference planes, filtered by category and by filter sets, through LevelsFeatureViewModel. The
+ * panel starts with one filter set (a profile rebuilds the sets on it). Its profile is the view
+ * model's template written as XML.
  */
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Controls;
 using System.Xml.Serialization;
@@ -20,6 +22,7 @@ namespace TwoLevel
         public TwoLevelUI(UIDocument uiDoc, UI_MainWindow window)
         {
             var panel = new StackPanel();
+            FilterSetViewModel.CreateFilterSetUi(new List<string> { "Level", "ReferencePlane" }, panel);
             viewModel = new LevelsFeatureViewModel(uiDoc, window, panel);
             DataContext = viewModel;
             Content = panel;
