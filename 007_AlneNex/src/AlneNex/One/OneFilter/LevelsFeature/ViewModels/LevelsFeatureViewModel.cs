@@ -111,16 +111,29 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
     /// Type mode: the categories of the model's elements that have a type, each with those elements.
     /// </summary>
     private IList<ICategoryViewModel> GetCategoriesByFamilySymbolType(CategoryProvider provider) =>
-        provider.GetCategoriesOfElements(new FilteredElementCollector(_document).WhereElementIsNotElementType()
-            .Where(element => element.GetTypeId() != ElementId.InvalidElementId).ToList());
+        GetCategoriesOf(provider, new FilteredElementCollector(_document).WhereElementIsNotElementType()
+            .Where(element => element.GetTypeId() != ElementId.InvalidElementId));
 
     /// <summary>
     /// Instance mode: the categories of the family instances, in the whole model or (inActiveView)
     /// in the active view, each with those instances.
     /// </summary>
     private IList<ICategoryViewModel> GetCategoriesByFamilyInstanceType(CategoryProvider provider, bool inActiveView) =>
-        provider.GetCategoriesOfElements((inActiveView ? new FilteredElementCollector(_document, _document.ActiveView.Id) : new FilteredElementCollector(_document))
-            .OfClass(typeof(FamilyInstance)).ToList());
+        GetCategoriesOf(provider, (inActiveView ? new FilteredElementCollector(_document, _document.ActiveView.Id) : new FilteredElementCollector(_document))
+            .OfClass(typeof(FamilyInstance)));
+
+    /// <summary>
+    /// Rows of their own for this tab, tagged from the provider's category table: the provider's
+    /// lists are cached for every tab, and their rows' check state is shared.
+    /// </summary>
+    private static IList<ICategoryViewModel> GetCategoriesOf(CategoryProvider provider, IEnumerable<Element> elements)
+    {
+        var rows = new List<ICategoryViewModel>();
+        var groups = elements.Where(element => element.IsValidAndSupported())
+            .GroupBy(element => element.Category, ElementIdEquality.CategoryComparer).ToDictionary(group => group.Key, group => group.ToList());
+        CategoryElementFlattening.Flatten(null, new Dictionary<long, List<ICategoryViewModel>> { { 0, provider.Categories.ToList() } }, groups, rows, true);
+        return rows;
+    }
 
     /// <summary>
     /// Revit model access has to happen inside an API context, so the work is queued on the shared
