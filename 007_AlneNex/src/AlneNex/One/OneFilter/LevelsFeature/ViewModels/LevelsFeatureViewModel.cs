@@ -54,7 +54,6 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
         EventAggregator.Instance.Subscribe<CategoryViewModel>(this, GettingSelectedCategoryElementInfo, Context.LevelsCategoryChecked);
         EventAggregator.Instance.Subscribe<CategoryViewModel>(this, GettingSelectedCategoryElementInfo, Context.LevelsCategoryUnhecked);
         EventAggregator.Instance.Subscribe<bool>(AllCategoriesSelected, GettingAllCategory, Context.LevelsAllCategoryChecked);
-        SetProfileForImageTemplate();
         // Builds Categories and its filtered view for the initial SelectedMode before any category
         // message can arrive.
         SetLevelFamilyType();
@@ -420,7 +419,6 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
         {
             category.IsSelected = false;
         }
-        SetProfileForImageTemplate();
         FilterElementsTree = "";
         Collections?.Clear();
 
