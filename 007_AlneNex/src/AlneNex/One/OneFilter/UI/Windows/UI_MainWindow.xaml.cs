@@ -119,12 +119,17 @@ public partial class UI_MainWindow : AlneNexWindow
             RulesAndSetsControl = new RulesAndSetsControl(uiDoc, this);
             RulesTab.Content = RulesAndSetsControl;
             // The Contains tab gets content only when doc.ContainsElectricalOrPlumbingElements()
-            // returns false. Otherwise ContainsControl stays null and the tab is left empty.
+            // returns false. Otherwise ContainsControl stays null and the tab is left empty and
+            // hidden, so the Activated and Loaded steps that check the tab's visibility skip it.
             if (!doc.ContainsElectricalOrPlumbingElements())
             {
                 ContainsControl = new ContainsControl(uiDoc, this);
                 ContainsControl.ProgressBarInit(ProgressBar);
                 ContainsTab.Content = ContainsControl;
+            }
+            else
+            {
+                ContainsTab.Visibility = System.Windows.Visibility.Collapsed;
             }
 
             // The category and filter lists are static, so they are created empty only when the
