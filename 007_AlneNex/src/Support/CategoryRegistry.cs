@@ -12,7 +12,8 @@ namespace Support;
 internal static class CategoryRegistry
 {
     /// <summary>
-    /// Both lists are null until a caller assigns them, because this class never fills them.
+    /// Both lists are null until the filter command's start gives them an empty list
+    /// (InitializePathAndCategoryDictionaries) or a caller assigns them; this class never fills them.
     /// </summary>
     private static List<CategoryCollection> categoryCollections;
     private static List<CategoryCollection> annotationCategoryCollection;
@@ -142,6 +143,25 @@ internal static class CategoryRegistry
     /// every later lookup.
     /// </summary>
     internal static IReadOnlyDictionary<long, List<CategoryCollection>> CategoriesById => catsMappings;
+
+    /// <summary>
+    /// Run by the filter command before each window: gives both category lists an empty list where
+    /// none is set yet. The related-categories map needs nothing, it is built with the class.
+    /// </summary>
+    internal static void InitializePathAndCategoryDictionaries()
+    {
+        categoryCollections ??= new List<CategoryCollection>();
+        annotationCategoryCollection ??= new List<CategoryCollection>();
+    }
+
+    /// <summary>
+    /// Run by the filter command when it rebuilds its caches: both category lists start empty again.
+    /// </summary>
+    internal static void InitializeResultDataTable()
+    {
+        categoryCollections = new List<CategoryCollection>();
+        annotationCategoryCollection = new List<CategoryCollection>();
+    }
 
     [Serializable]
     public enum DICategoryType

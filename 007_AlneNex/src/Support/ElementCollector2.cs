@@ -32,6 +32,11 @@ namespace Support
             var categoriesInWholeModel = this.GetCategoriesInWholeModel();
         }
 
+        /// <summary>
+        /// The document the collector reads (the filter command builds its category rows from it).
+        /// </summary>
+        internal Document Document => doc;
+
         public void Reset()
         {
             this.elementId = -1L;

@@ -659,6 +659,21 @@ namespace AlneNex.One.OneFilter.UI.Controls
 		}
 
 		/// <summary>
+		/// Expands the category tree's items of the checked categories, whose rows the grid shows,
+		/// and collapses the others; run after the grid's rows or ticks change.
+		/// </summary>
+		internal void SetExpantion()
+		{
+			foreach (CategoryCollection category in CategoryTree.Items)
+			{
+				if (CategoryTree.ItemContainerGenerator.ContainerFromItem(category) is TreeViewItem item)
+				{
+					item.IsExpanded = category.IsChecked;
+				}
+			}
+		}
+
+		/// <summary>
 		/// Fills the parameter name list for the given leaves and type. A localized "None" entry is
 		/// always put at index 0, so SelectedIndex &gt; 0 elsewhere in this class means a real
 		/// parameter is chosen.
@@ -876,6 +891,16 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			{
 				SelectionLabels.ShowMessage(ex);
 			}
+		}
+
+		/// <summary>
+		/// Takes the ids the window is about to select in the model as the tab's current selection,
+		/// so the selection the window makes itself is not taken for a change of selection on the
+		/// next refresh.
+		/// </summary>
+		internal void SelectFromMainWindow(List<ElementId> elementIds)
+		{
+			CurrentListOfSelectedElements = elementIds;
 		}
 
 		private void btnIsolate_Click(object sender, RoutedEventArgs e)
@@ -1324,6 +1349,14 @@ namespace AlneNex.One.OneFilter.UI.Controls
 		}
 
 		/// <summary>
+		/// True for an id whose element is a view: a view can't be isolated in a view.
+		/// </summary>
+		private bool IsSameViewType(ElementId elementId)
+		{
+			return doc.GetElement(elementId) is View;
+		}
+
+		/// <summary>
 		/// Flips the show/hide state and sets the menu header to match.
 		/// </summary>
 		private void HideCatTaskFinished()
@@ -1343,6 +1376,32 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			// to elements in this document.
 			List<Element> selectedElements = mainWindow.CollectCheckedElements().Select(GetElement).ToList();
 			AlneNex.One.SectionBox.Helpers.SectionBoxManager.ShowSectionBox("OneFilter", uidoc, SectionBoxPluginOpened.FromPlugin, Log.Instance, selectedElements, mainWindow);
+		}
+
+		/// <summary>
+		/// Ticks the category rows the loaded selection profile names and clears the others, so the
+		/// scope's refresh that follows builds the grid from the profile's categories.
+		/// </summary>
+		internal void RefreshCheckedAppFilterProfiles()
+		{
+			List<long> profileCategories = CurrentTemPlateInfo.SelectedCategories ?? [];
+			foreach (CategoryCollection category in Categories.GetCategoryCollections())
+			{
+				category.IsChecked = profileCategories.Contains(category.CateGorieId);
+			}
+			if (CategoryTree.ItemsSource != null)
+			{
+				CollectionViewSource.GetDefaultView(CategoryTree.ItemsSource).Refresh();
+			}
+		}
+
+		/// <summary>
+		/// Stops what the tab follows when the window unloads: its view model's listening for the
+		/// window's Visualize click (the Rules &amp; Sets tab's UnSubscribe does the same for its own).
+		/// </summary>
+		internal void StopAllTracing()
+		{
+			EventAggregator.Instance.Unsubscribe<int>(DataContext, CommonLibrary.Messaging.Context.VisualizeButtonClicked);
 		}
 
 		private void UserControl_Loaded(object sender, RoutedEventArgs e)
