@@ -54,7 +54,6 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
         EventAggregator.Instance.Subscribe<CategoryViewModel>(this, GettingSelectedCategoryElementInfo, Context.LevelsCategoryChecked);
         EventAggregator.Instance.Subscribe<CategoryViewModel>(this, GettingSelectedCategoryElementInfo, Context.LevelsCategoryUnhecked);
         EventAggregator.Instance.Subscribe<bool>(AllCategoriesSelected, GettingAllCategory, Context.LevelsAllCategoryChecked);
-        SetProfileForImageTemplate();
         // Builds Categories and its filtered view for the initial SelectedMode before any category
         // message can arrive.
         SetLevelFamilyType();
@@ -105,6 +104,34 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
         var categoriesFilter = CategoriesView;
         categoriesFilter.Filter += CategoriesFilter;
         CategoriesView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
+    }
+
+    /// <summary>
+    /// Type mode: the categories of the model's elements that have a type, each with those elements.
+    /// </summary>
+    private IList<ICategoryViewModel> GetCategoriesByFamilySymbolType(CategoryProvider provider) =>
+        GetCategoriesOf(provider, new FilteredElementCollector(_document).WhereElementIsNotElementType()
+            .Where(element => element.GetTypeId() != ElementId.InvalidElementId));
+
+    /// <summary>
+    /// Instance mode: the categories of the family instances, in the whole model or (inActiveView)
+    /// in the active view, each with those instances.
+    /// </summary>
+    private IList<ICategoryViewModel> GetCategoriesByFamilyInstanceType(CategoryProvider provider, bool inActiveView) =>
+        GetCategoriesOf(provider, (inActiveView ? new FilteredElementCollector(_document, _document.ActiveView.Id) : new FilteredElementCollector(_document))
+            .OfClass(typeof(FamilyInstance)));
+
+    /// <summary>
+    /// Rows of their own for this tab, tagged from the provider's category table: the provider's
+    /// lists are cached for every tab, and their rows' check state is shared.
+    /// </summary>
+    private static IList<ICategoryViewModel> GetCategoriesOf(CategoryProvider provider, IEnumerable<Element> elements)
+    {
+        var rows = new List<ICategoryViewModel>();
+        var groups = elements.Where(element => element.IsValidAndSupported())
+            .GroupBy(element => element.Category, ElementIdEquality.CategoryComparer).ToDictionary(group => group.Key, group => group.ToList());
+        CategoryElementFlattening.Flatten(null, new Dictionary<long, List<ICategoryViewModel>> { { 0, provider.Categories.ToList() } }, groups, rows, true);
+        return rows;
     }
 
     /// <summary>
@@ -392,7 +419,6 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
         {
             category.IsSelected = false;
         }
-        SetProfileForImageTemplate();
         FilterElementsTree = "";
         Collections?.Clear();
 
