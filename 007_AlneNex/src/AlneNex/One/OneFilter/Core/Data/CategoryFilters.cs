@@ -1,7 +1,7 @@
 /*
  * The Filter tab's scope marks (written from the filter control's calls): which category rows and
  * which element tree nodes lie in the active view and in the current selection. The whole-model
- * scope needs no mark.
+ * scope needs no mark; it is the only one when there is no active view.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -15,6 +15,12 @@ namespace AlneNex.One.OneFilter
     public static class CategoryFilters
     {
         public static List<ElementId> GetSelectedElementIds(UIDocument uidoc) => uidoc.Selection.GetElementIds().ToList();
+
+        /// <summary>
+        /// True when the whole model is the only scope there is: the UI document has no active view
+        /// to narrow to.
+        /// </summary>
+        public static bool IsTotalModelActivated(UIDocument uidoc) => !Support.SelectionLabels.HasActiveView(uidoc);
 
         private static HashSet<ElementId> InActiveView(UIDocument uidoc) =>
             new FilteredElementCollector(uidoc.Document, uidoc.ActiveView.Id).ToElementIds().ToHashSet();

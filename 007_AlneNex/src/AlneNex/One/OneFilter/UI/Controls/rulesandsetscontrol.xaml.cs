@@ -53,7 +53,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         private bool mIsControlLoaded;
         /// <summary>
         /// Guards the one-time setup in SelectSets. It is cleared on the first pass, so
-        /// later calls only rebind the extensible storage properties.
+        /// later calls only mark the control loaded.
         /// </summary>
         private bool mIsFirstTime = true;
         /// <summary>
@@ -138,8 +138,9 @@ namespace AlneNex.One.OneFilter.UI.Controls
         /// <summary>
         /// The first call does the full setup. It binds the collectors and adds one empty filter
         /// set to FilterPanel, which stays disabled until the grid has items. It then checks Whole
-        /// model, binds categories and binds the sheets collector with the total-model flag. Every
-        /// call, the first included, rebinds the extensible storage properties.
+        /// model, binds categories and offers Active view only when the document has an active
+        /// view (otherwise the whole model is the only scope). Every call, the first included,
+        /// marks the control loaded.
         /// </summary>
         public void SelectSets(List<ElementId> elements)
         {
@@ -154,9 +155,9 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 BindInitialState(elements);
                 mIsFirstTime = false;
                 bool totalModel = CategoryFilters.IsTotalModelActivated(mUiDocument);
-                UIHelper.BindSheetsCollector(this, totalModel);
+                SetCommands(!totalModel);
             }
-            UIConditionUtility.BindExtensibleStorageProperties(this, true);
+            IsControlLoaded = true;
         }
 
         /// <summary>
@@ -944,7 +945,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
         /// </summary>
         private void btnIsolate_Click(object sender, RoutedEventArgs e)
         {
-            ProfileUtility.ClosePopups(ControlType.RulesAndSets);
+            Logger.LogButton(ControlType.RulesAndSets);
             if (IsolateButton.IsChecked == true)
             {
                 if (mDocument.ActiveView.IsTemporaryHideIsolateActive())

@@ -8,6 +8,7 @@
  * Constant.SelectedTreeForSetting, which CollectElementInCategory later reads.
  */
 using Autodesk.Revit.DB;
+using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.OneFilter.Models;
 using Support;
@@ -36,13 +37,13 @@ namespace AlneNex.One.OneFilter.UI.Windows
         /// </summary>
         public UIProgressWindow(Document doc)
         {
-            SetWindowLibrary(Utils.AppContext);
-            this.ShowCloseButton();
+            SetValues(Utils.AppContext);
+            ButtonState = ButtonStates.CloseOnly;
             _doc = doc;
         }
         public UIProgressWindow(Document doc, List<CategoryCollection> categoryCollections, bool fromFilter)
         {
-            this.ShowCloseButton();
+            ButtonState = ButtonStates.CloseOnly;
             _doc = doc;
             _categoryCollections = categoryCollections;
             _fromFilter = fromFilter;
