@@ -1,5 +1,5 @@
 /*
- * Loads category and shared-parameter data for the filter and offers the same
+ * Loads category data for the filter and offers the same
  * element-to-category-tree merge as ProgressWindow. A window built with only a document runs
  * DoWork on its own thread when first rendered, keeps the dispatcher pumping until that thread
  * ends, then closes. This happens only while Utils.ListCategoryFilter is still null. A window
@@ -80,10 +80,10 @@ namespace AlneNex.One.OneFilter.UI.Windows
         {
             try
             {
-                // Shared-parameter info is built first, before InitMarkShareParameter produces the
-                // category list.
-                ShareParameterInfos.InitAllShareParameter(new ElementCollector2(_doc));
-                Utils.InitAllShareParameter();
+                // The filter's lists are rebuilt first, as the filter command rebuilds its caches,
+                // before InitMarkShareParameter produces the category list.
+                ModuleController.InitializePropertiesLists(new ElementCollector2(_doc));
+                CategoryRegistry.InitializeResultDataTable();
                 // Assigned only if the calls above succeed. If one of them throws, the field stays
                 // null and the next window opening runs the load again.
                 Utils.ListCategoryFilter = Utils.InitMarkShareParameter(_doc);
