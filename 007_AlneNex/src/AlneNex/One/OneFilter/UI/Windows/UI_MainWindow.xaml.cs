@@ -410,13 +410,6 @@ public partial class UI_MainWindow : AlneNexWindow
             // were bound to.
             RulesAndSetsControl.CategoryTreeView.ItemsSource = null;
             FilterControl.CategoryTree.ItemsSource = null;
-
-            // Visibility is reset only when both the EE.HFV event and its root exist. The
-            // null-conditional makes a missing event skip this step.
-            if (OneFilterPlugin.ApiExternalEvent.GetEvent(EE.HFV)?.root != null)
-            {
-                HealingHelper.ResetVisibilitySetting(OneFilterPlugin.ApiExternalEvent.GetEvent(EE.HFV)?.root);
-            }
             this.tracker(System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType, System.Reflection.MethodInfo.GetCurrentMethod().Name);
         }
 
