@@ -80,12 +80,8 @@ namespace AlneNex.One.OneFilter.UI.Windows
         {
             try
             {
-                // The filter's lists are rebuilt first, as the filter command rebuilds its caches,
-                // before InitMarkShareParameter produces the category list.
-                ModuleController.InitializePropertiesLists(new ElementCollector2(_doc));
-                CategoryRegistry.InitializeResultDataTable();
-                // Assigned only if the calls above succeed. If one of them throws, the field stays
-                // null and the next window opening runs the load again.
+                // If InitMarkShareParameter throws, the field stays null and the next window opening
+                // runs the load again.
                 Utils.ListCategoryFilter = Utils.InitMarkShareParameter(_doc);
 
                 ConcurrentBag<CategoryCollection> parallelCate = new ConcurrentBag<CategoryCollection>();
