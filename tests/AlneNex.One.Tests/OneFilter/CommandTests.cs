@@ -12,15 +12,17 @@ namespace AlneNex.One.Tests.OneFilter;
 [Collection(RevitSession.Name)]
 public class CommandTests
 {
-    [Fact]
-    public void The_OneFilter_button_runs_the_command_through_its_loader_proxy_and_a_refused_licence_ends_it_before_the_window()
+    [Theory]
+    [InlineData("AlneNex.One.OneFilter.Command")]
+    [InlineData("AlneNex.One.OneFilter.ToggleSelectionManagerPaneCommand")]
+    public void The_OneFilter_and_Selections_Manager_buttons_run_their_commands_through_the_loader_proxy_and_a_refused_licence_ends_them(string commandType)
     {
         var uiApplication = new UIApplication(new RevitApplication { VersionNumber = "2025" });
         var application = new UIControlledApplication(uiApplication);
         application.ControlledApplication.LogFilename = Path.Combine(Directory.CreateTempSubdirectory("OneFilterCommand").FullName, "journal.0001.txt");
         new Main().OnStartup(application);
         uiApplication.OpenDocument(new Document("Project1"));
-        var proxy = (IExternalCommand)Activator.CreateInstance(typeof(Main).Assembly.GetType("AlneNex.One.OneFilter.Command", throwOnError: true)!)!;
+        var proxy = (IExternalCommand)Activator.CreateInstance(typeof(Main).Assembly.GetType(commandType, throwOnError: true)!)!;
         string message = null;
 
         var result = proxy.Execute(new ExternalCommandData(uiApplication), ref message, new ElementSet());
