@@ -1,5 +1,6 @@
 /*
- * Wraps one settable flag, CancelRequested, which starts as false.
+ * Wraps one settable flag, CancelRequested, which starts as false. UndoChanges, the health tab's
+ * undo, raises it, so a running health check stops before its next family.
  */
 namespace Support
 {
@@ -8,6 +9,8 @@ namespace Support
         #region Public Properties
 
         public bool CancelRequested { get; set; }
+
+        public void UndoChanges() => CancelRequested = true;
 
         #endregion
     }

@@ -122,6 +122,21 @@ public class FamilyReviserTests
     }
 
     [Fact]
+    public void The_health_tabs_apply_writes_a_renamed_type_into_the_document()
+    {
+        var model = new FamilyReviserModel();
+        var manager = new FamilyTypeManager(model.UiDoc, false);
+        var built = new List<FamilyTypeInfo>();
+        manager.BuildFamilyTypeInfoList(built, manager.GetFamiliesInDocument(model.Doc, true));
+        var rows = FamilyTypeInfo.CloneAndClearCache(built);
+        rows.Single(r => r.ElementID == model.Door900.Id.Value).ChangeTypeName("900", "910", NameModificationWays.Replace, built, built, rows);
+
+        FamilyTypeReports.UpdateFamilies(model.Doc, rows);
+
+        Assert.Equal("910", model.Door900.Name);
+    }
+
+    [Fact]
     public void A_rename_to_an_existing_family_name_is_refused_and_not_written()
     {
         var model = new FamilyReviserModel();

@@ -2,13 +2,15 @@
  * The Excel round trip of the edit tab: the rows are written to a workbook (or a CSV file) with
  * their type id, category, family name and type name, and a workbook edited by the user is read
  * back into the rows as new family and type names. On import a line is ignored when its id is not
- * among the rows or its category was changed.
+ * among the rows or its category was changed. UpdateFamilies writes the rows' renamed families and
+ * types into the document through the edit tab's writer.
  */
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
+using AlneNex.One.FamilyReviser.Handlers;
 using AlneNex.One.FamilyReviser.Models;
 using AlneNex.One.LanguageDictionary;
 using Syncfusion.XlsIO;
@@ -40,6 +42,17 @@ namespace Support
             var dialog = new Microsoft.Win32.OpenFileDialog { Filter = "Excel (*.xlsx)|*.xlsx" };
             if (dialog.ShowDialog() == true)
                 Read(dialog.FileName, rows, originalFamilyTypes, allFamilyTypes, currentFamilyTypes);
+        }
+
+        /// <summary>
+        /// Hands the rows to the edit tab's EditEventHandler, which writes the family and type names
+        /// marked Modified into the active document when Revit runs its external event.
+        /// </summary>
+        public static void UpdateFamilies(Document doc, List<FamilyTypeInfo> rows)
+        {
+            EditEventHandler.Instance.IsCancelled = false;
+            EditEventHandler.Instance.UpdatedItems = rows.ToDictionary(row => row);
+            EditEventHandler.ExternalEvent.Raise();
         }
 
         internal static void Write(string path, List<FamilyTypeInfo> rows, bool csv)

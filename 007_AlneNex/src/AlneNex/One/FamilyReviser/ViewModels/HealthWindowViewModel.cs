@@ -196,12 +196,12 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         internal void ApplyFamilyTypes()
         {
             // Writes the current FamilyInfoList into the document through FamilyTypeReports.
-            FamilyTypeReports.ExportToExcel(_UIDocument.Document, FamilyInfoList, false);
+            FamilyTypeReports.UpdateFamilies(_UIDocument.Document, FamilyInfoList);
         }
 
         private void OnUndoChangesCommand()
         {
-            _notificationHelper.CancelRequested = true;
+            _notificationHelper.UndoChanges();
         }
         #endregion
     }

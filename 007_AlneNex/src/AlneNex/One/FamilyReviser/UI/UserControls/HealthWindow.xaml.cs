@@ -93,7 +93,7 @@ public partial class HealthWindow
     }
 
     /// <summary>
-    /// Only the HealthValue and Health columns get custom handling; other columns fall through to
+    /// Only the HealthValue and status columns get custom handling; other columns fall through to
     /// the grid's default sort.
     /// </summary>
     private void dgFamilyList_Sorting(object sender, DataGridSortingEventArgs e)
@@ -102,7 +102,7 @@ public partial class HealthWindow
         if (memberName == null)
             return;
 
-        if (memberName != "HealthValue" && memberName != "Health")
+        if (memberName != "HealthValue" && memberName != "FamilyHealth.Health")
             return;
 
         var view = (ListCollectionView) CollectionViewSource.GetDefaultView(familyList.ItemsSource);
