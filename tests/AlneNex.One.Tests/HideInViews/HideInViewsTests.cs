@@ -8,6 +8,7 @@ using AlneNex.One.HideInViews.Data.Models.Enums;
 using AlneNex.One.HideInViews.Interfaces;
 using AlneNex.One.HideInViews.Reports;
 using AlneNex.One.HideInViews.Services;
+using AlneNex.One.HideInViews.UI.ViewModels;
 using AlneNex.One.LanguageDictionary;
 using AlneNex.One.Tests.Start;
 using Autodesk.Revit.DB;
@@ -137,6 +138,19 @@ public class HideInViewsTests
         Assert.False(level3.GetCategoryHidden(note.Category.Id));
         Assert.Equal(new[] { ("Level 2", LangDictHV.NothingToHideInView), ("Level 3", LangDictHV.ViewControlledByViewTemplate) },
             reporting.Reports.Select(r => (r.ViewName, r.Description)));
+    }
+
+    [Fact]
+    public void Category_mode_excludes_and_unticks_the_views_whose_template_keeps_their_categories()
+    {
+        doc.Add(new ViewPlan { Name = "Level 3", ViewTemplateId = doc.Add(new ViewPlan { Name = "Template", IsTemplate = true }).Id });
+        var viewModel = new MainViewModel { Views = dataService.GetSupportedViews() };
+        viewModel.Views.ForEach(v => v.IsChecked = true);
+
+        viewModel.HideMode = HideMode.Category;
+
+        Assert.Equal(new[] { ("Level 1", true), ("Level 2", true), ("Level 3", false) }, viewModel.Views.Select(v => (v.ViewName, v.Include)));
+        Assert.Equal(new[] { "Level 1", "Level 2" }, viewModel.Views.Where(v => v.IsChecked).Select(v => v.ViewName));
     }
 
     [Fact]

@@ -40,6 +40,8 @@ namespace AlneNex.One.HideInViews.Services
                  ViewName = v.Name,
                  ViewType = (long)v.ViewType,
                  ViewTypeName = v.ViewType.ToString(),
+                 // A view template keeps the view's categories, so Category mode can't change them.
+                 AreCategoriesContained = v.ViewTemplateId != ElementId.InvalidElementId,
                  IsChecked = v.Id.Value == selectedViewId
                 })
                 .OrderBy(v => v.ViewName)
