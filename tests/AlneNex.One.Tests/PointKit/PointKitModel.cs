@@ -43,10 +43,10 @@ internal sealed class PointKitModel
     public Level AddLevel(string name, double elevation) => Doc.Add(new Level { Name = name, Elevation = elevation });
 
     /// <summary>What the level-wise selection window does when Select is pressed.</summary>
-    public void SelectBetween(PointCloudInstance pointCloud, double firstOffset, double nextOffset)
+    public void SelectBetween(double firstOffset, double nextOffset, params PointCloudInstance[] pointClouds)
     {
         LevelwiseSelectionEvent.Initialize();
-        var viewModel = new AlneNex.One.PointKit.ViewModels.LevelwiseSelectionViewModel(new List<PointCloudInstance> { pointCloud })
+        var viewModel = new AlneNex.One.PointKit.ViewModels.LevelwiseSelectionViewModel(pointClouds.ToList())
         {
             FirstLevelOffset = firstOffset,
             NextLevelOffset = nextOffset

@@ -119,8 +119,8 @@ public class PointKitTests
         var upper = PointKitModel.Coordinates((1.5f, 2f, 3f), (4.25f, 0.5f, 6f), (8f, 8f, 9.5f));
         Assert.False(model.IsAvailable("UndoAvailableIfOpenDoc"));
 
-        model.SelectBetween(cloud, 0, 0);
-        model.SelectBetween(cloud, 2, 5);
+        model.SelectBetween(0, 0, cloud);
+        model.SelectBetween(2, 5, cloud);
         Assert.Equal(upper, PointKitModel.Selected(cloud));
         Assert.True(model.IsAvailable("UndoAvailableIfOpenDoc"));
         Assert.False(model.IsAvailable("RedoAvailableIfOpenDoc"));
@@ -146,6 +146,27 @@ public class PointKitTests
     }
 
     [Fact]
+    public void Undo_and_redo_take_back_and_redo_a_selection_over_two_clouds_whole()
+    {
+        var model = new PointKitModel();
+        model.AddLevel("Level 1", 0);
+        model.AddLevel("Level 2", 5);
+        var first = model.Import(XyzFile());
+        var second = model.Import(XyzFile());
+        SelectionState.ClearSelection();
+        var lower = PointKitModel.Coordinates((0f, 0f, 0f), (2f, 7f, 1f), (1.5f, 2f, 3f));
+        var upper = PointKitModel.Coordinates((1.5f, 2f, 3f), (4.25f, 0.5f, 6f), (8f, 8f, 9.5f));
+
+        model.SelectBetween(0, 0, first, second);
+        model.SelectBetween(2, 5, first, second);
+        model.RunCommand("AlneNex.One.PointKit.UndoCommand");
+        Assert.All(new[] { first, second }, c => Assert.Equal(lower, PointKitModel.Selected(c)));
+
+        model.RunCommand("AlneNex.One.PointKit.RedoCommand");
+        Assert.All(new[] { first, second }, c => Assert.Equal(upper, PointKitModel.Selected(c)));
+    }
+
+    [Fact]
     public void A_new_selection_after_an_undo_drops_the_undone_steps()
     {
         var model = new PointKitModel();
@@ -154,9 +175,9 @@ public class PointKitTests
         var cloud = model.Import(XyzFile());
         SelectionState.ClearSelection();
 
-        model.SelectBetween(cloud, 0, 0);
+        model.SelectBetween(0, 0, cloud);
         model.RunCommand("AlneNex.One.PointKit.UndoCommand");
-        model.SelectBetween(cloud, 2, 5);
+        model.SelectBetween(2, 5, cloud);
         model.RunCommand("AlneNex.One.PointKit.RedoCommand");
 
         Assert.Empty(SelectionState.RedoSelections);

@@ -2,10 +2,10 @@
  * The selection steps on the lists of SelectionState.cs. A step (a SelectionInfo) carries clip
  * planes; applying it makes them the selection filter of its point cloud, so the points on the
  * inner side of every plane are the selected ones. ExecuteScene applies a new step: it is saved,
- * recorded among all operations and the redo list is emptied. Undo moves the last saved step to
- * the redo list and gives its cloud the filter of that cloud's step before (none if there is
- * none); Redo applies the last undone step again; Reset clears the filter of every cloud a step
- * touched and forgets all steps.
+ * recorded among all operations and the redo list is emptied. Undo moves the last selection's
+ * steps (as many as the clouds it cut) to the redo list and gives each cloud the filter of that
+ * cloud's step before (none if there is none); Redo applies the last undone selection's steps
+ * again; Reset clears the filter of every cloud a step touched and forgets all steps.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -62,24 +62,34 @@ namespace Support
         {
             if (SavedSelections.Count == 0) return;
 
-            var last = SavedSelections[SavedSelections.Count - 1];
-            SavedSelections.RemoveAt(SavedSelections.Count - 1);
-            RedoSelections.Add(last);
+            // One selection over several clouds saved a step per cloud, each with the count of
+            // clouds it cut (SelectedPointClouds), so that many steps go back together.
+            var steps = SavedSelections[SavedSelections.Count - 1].SelectedPointClouds;
+            for (var i = 0; i < steps && SavedSelections.Count > 0; i++)
+            {
+                var last = SavedSelections[SavedSelections.Count - 1];
+                SavedSelections.RemoveAt(SavedSelections.Count - 1);
+                RedoSelections.Add(last);
 
-            var before = SavedSelections.LastOrDefault(s => s.PointCloud?.Id == last.PointCloud?.Id);
-            Apply(doc, last.PointCloud, before);
+                var before = SavedSelections.LastOrDefault(s => s.PointCloud?.Id == last.PointCloud?.Id);
+                Apply(doc, last.PointCloud, before);
+            }
         }
 
         internal static void Redo(Document doc)
         {
             if (RedoSelections.Count == 0) return;
 
-            var next = RedoSelections[RedoSelections.Count - 1];
-            RedoSelections.RemoveAt(RedoSelections.Count - 1);
-            SavedSelections.Add(next);
+            var steps = RedoSelections[RedoSelections.Count - 1].SelectedPointClouds;
+            for (var i = 0; i < steps && RedoSelections.Count > 0; i++)
+            {
+                var next = RedoSelections[RedoSelections.Count - 1];
+                RedoSelections.RemoveAt(RedoSelections.Count - 1);
+                SavedSelections.Add(next);
 
-            Apply(doc, next.PointCloud, next);
-            PointCloudInstance = next.PointCloud;
+                Apply(doc, next.PointCloud, next);
+                PointCloudInstance = next.PointCloud;
+            }
         }
 
         internal static void Reset(Document doc)
