@@ -269,16 +269,20 @@ public sealed class SheetLinkTests : IDisposable
     public async Task A_single_table_goes_into_the_chosen_morta_table_and_a_refused_upload_is_reported()
     {
         using var server = new MortaStandInServer().Start();
+        // A table of the upload's own name, listed before the chosen one, is left as it is.
+        var neighbour = server.AddTable("Wall Schedule", "Mark");
+        neighbour.Rows.Add(new() { ["Mark"] = "X1" });
         var existing = server.AddTable("Walls", "Mark");
         var context = new UploadContext(new Login { Address = server.BaseAddress });
         var table = new AlneNex.One.Morta.Model.CustomTable.TableInfo { Name = "Wall Schedule", ParameterModels = [new() { Name = "Mark" }], Rows = [["W1"]] };
         var single = new SingleTableUploadViewModel(context, new OneTable(table));
         await single.LoadTablesAsync();
-        single.SelectedTable = single.Tables.Single();
+        single.SelectedTable = single.Tables.Single(t => t.Name == "Walls");
 
         await single.UploadAsync();
 
         Assert.Equal(["W1"], existing.Rows.Select(r => r["Mark"]));
+        Assert.Equal(["X1"], neighbour.Rows.Select(r => r["Mark"]));
         Assert.Equal(ReportStates.Successful, Assert.Single(single.Reports).ReportState);
 
         var other = new SingleTableUploadViewModel(context, new OneTable(new() { Name = "Walls", ParameterModels = [new() { Name = "Height" }], Rows = [["3"]] }));

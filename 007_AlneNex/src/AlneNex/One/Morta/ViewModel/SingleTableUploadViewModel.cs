@@ -121,21 +121,21 @@ namespace AlneNex.One.Morta.ViewModel
             reports = new List<Report>();
             if (Table == null) return;
             Table.Name = string.IsNullOrWhiteSpace(TableName) ? Table.Name : TableName;
-            if (SelectedTable != null) Table.Id = SelectedTable.Id;
+            Table.Id = SelectedTable?.Id;
             await UploadMultipleToMorta(Table, SelectedTable != null);
             ShowReports();
         }
 
         /// <summary>
-        /// Uploads one table and reports it: into the Morta table of its id or name when there is
-        /// one (emptied first with overwrite), else into a new table.
+        /// Uploads one table and reports it: into the Morta table of its id (of its name when it has
+        /// no id) when there is one (emptied first with overwrite), else into a new table.
         /// </summary>
         protected async Task UploadMultipleToMorta(TableInfo table, bool overwrite)
         {
             try
             {
                 var existing = (await Context.Client.GetTablesAsync())
-                    .FirstOrDefault(t => (table.Id != null && t.Id == table.Id) || t.Name == table.Name);
+                    .FirstOrDefault(t => table.Id != null ? t.Id == table.Id : t.Name == table.Name);
                 if (existing == null)
                 {
                     await Context.Client.CreateTableAsync(table);
