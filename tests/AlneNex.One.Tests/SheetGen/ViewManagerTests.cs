@@ -86,6 +86,24 @@ public class ViewManagerTests : IDisposable
         Assert.All([level1Row, copy], r => Assert.Equal(UpdateStates.Updated, r.CurrentState));
     }
 
+    /// <summary>
+    /// The grid's name column ends an edit in the row's UpdateName, and the Apply button's Apply()
+    /// hands every row of the views and templates to the job, which renames only the marked one.
+    /// (Apply() itself can't run here: its Execute names the window, whose WPF assembly this machine
+    /// lacks.)
+    /// </summary>
+    [Fact]
+    public void A_name_typed_in_the_grid_is_applied_to_its_view_among_all_the_rows()
+    {
+        Row("Level 2").UpdateName("South");
+
+        var reports = Apply(views.ToList());
+
+        Assert.Empty(reports);
+        Assert.Equal(["{3D}", "Level 1", "Notes", "South"], doc.AllElements.OfType<View>().Select(v => v.Name).Order());
+        Assert.All(views, r => Assert.Equal(UpdateStates.Updated, r.CurrentState));
+    }
+
     [Fact]
     public void A_drafting_view_proposed_as_a_dependent_copy_is_reported_and_stays_proposed()
     {

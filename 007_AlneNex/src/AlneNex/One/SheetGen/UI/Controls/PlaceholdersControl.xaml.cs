@@ -31,7 +31,9 @@ public partial class PlaceholdersControl
         InitializeComponent();
         this.Loaded += PlaceholdersControl_Loaded;
 
-        _sheetsRepository = ContainerHolder.SecondaryContainer.GetService<ISheetCellEditHandler<PlaceholderSheet>>(false);
+        // The cell check (Support/SheetCellEditHandler.cs) is not in the build: without it an edit is
+        // taken as typed.
+        _sheetsRepository = ContainerHolder.SecondaryContainer.GetService<ISheetCellEditHandler<PlaceholderSheet>>(true);
     }
 
     private void dgSheets_BeginningEdit(object sender, DataGridBeginningEditEventArgs e)
@@ -41,11 +43,14 @@ public partial class PlaceholdersControl
 
     private void dgSheets_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
     {
-        EditValidationResult result =
-            this._sheetsRepository.HandleCellEdit(this.SheetsGrid,
-                e, GetAvailableSheetNumbers);
+        if (this._sheetsRepository != null)
+        {
+            EditValidationResult result =
+                this._sheetsRepository.HandleCellEdit(this.SheetsGrid,
+                    e, GetAvailableSheetNumbers);
 
-        this.SheetsGrid.ApplyEditResult(this.dgSheets_CellEditEnding, result);
+            this.SheetsGrid.ApplyEditResult(this.dgSheets_CellEditEnding, result);
+        }
         if (ViewModel != null) ViewModel.IsEditing = false;
     }
 

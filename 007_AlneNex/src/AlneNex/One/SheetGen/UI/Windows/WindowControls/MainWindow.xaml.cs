@@ -1,8 +1,8 @@
 /*
  * The sheet manager's main window: the sheets grid with its parameter columns and actions, and the
  * placeholders tab. Its view model comes from the container; the window keeps itself with the open
- * windows, so the command brings it forward on a second run, and tells the view model when it
- * closes.
+ * windows, so the command brings it forward on a second run; its closing runs the view model's
+ * WindowClosedCmd.
  */
 using System;
 using System.Linq;
@@ -39,7 +39,6 @@ namespace AlneNex.One.SheetGen.Windows.WindowControls
             };
             ShowParameterColumns();
             mtdServiceProvider.SetService(this);
-            Closed += (_, _) => _viewModel.ExecWindowClosedCmd();
         }
 
         /// <summary>

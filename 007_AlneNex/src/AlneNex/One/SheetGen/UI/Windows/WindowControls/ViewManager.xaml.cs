@@ -4,6 +4,7 @@
  * the sheet manager is open too, the view manager follows its settings.
  */
 using System.Windows;
+using System.Windows.Controls;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.SheetGen.Models.Interfaces;
 
@@ -46,6 +47,17 @@ namespace AlneNex.One.SheetGen.Windows.WindowControls
         }
 
         partial void InitializeViewModel();
+
+        /// <summary>
+        /// A name typed in a grid's name column goes through the row's UpdateName, which marks the
+        /// row renamed, so Apply sends it; the column shows the name one way.
+        /// </summary>
+        private void Grid_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
+        {
+            if (e.EditAction == DataGridEditAction.Commit && e.Column.SortMemberPath == nameof(ViewManagerView.ViewName)
+                && e.EditingElement is TextBox box && e.Row.Item is ViewManagerView row)
+                row.UpdateName(box.Text);
+        }
 
         public void BringIntoView()
         {
