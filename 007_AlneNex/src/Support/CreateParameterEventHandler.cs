@@ -217,9 +217,9 @@ namespace Support
                                     // then skipped.
                                     stats = transactionCreate.RollBack();
 
-                                    if (ParameterUtils.IsBuiltInGroup(pi.Group))
+                                    if (ParameterUtils.IsBuiltInGroup(pi.GroupTypeId))
                                     {
-                                        AddReport(reports, pi, string.Concat(LabelUtils.GetLabelForGroup(pi.Group), LanDict.ParameterAlreadyCreatedByAnotherUser));
+                                        AddReport(reports, pi, string.Concat(LabelUtils.GetLabelForGroup(pi.GroupTypeId), LanDict.ParameterAlreadyCreatedByAnotherUser));
                                     }
                                     else if (pi.Definition != null && ParameterFilters.IsBindingRestricted(pi.Definition))
                                     {

@@ -103,11 +103,17 @@ namespace AlneNex.One.ParaManager.Models
             set => SelectedMap = Maps.FirstOrDefault(m => m.Map == (value ? MappingEnum.Instance : MappingEnum.Type)) ?? SelectedMap;
         }
 
+        /// <summary>The group the row is under, as the grid's group column picks it.</summary>
+        public GroupInfo Group { get => SelectedGroup; set => SelectedGroup = value; }
+
+        /// <summary>The data type chosen for the row, as the grid's data type column picks it.</summary>
+        public ParameterTypeInfo DataType { get => SelectedDataType; set => SelectedDataType = value; }
+
         /// <summary>The type id of the group the row is under.</summary>
-        public ForgeTypeId Group => SelectedGroup == null ? null : new ForgeTypeId(SelectedGroup.Value);
+        public ForgeTypeId GroupTypeId => SelectedGroup == null ? null : new ForgeTypeId(SelectedGroup.Value);
 
         /// <summary>The data type the parameter is made with: a family type row's category, else the selected type's spec.</summary>
-        public ForgeTypeId DataType =>
+        public ForgeTypeId DataTypeId =>
             SelectedDataType?.IsParamType == true && SelectedCategory != null
                 ? Autodesk.Revit.DB.Category.GetBuiltInCategoryTypeId(SelectedCategory.BuiltInCategory)
                 : SelectedDataType?.Key;

@@ -94,14 +94,14 @@ namespace Support
                     .FirstOrDefault(d => d.GUID == parameter.GUID);
                 if (definition != null)
                 {
-                    return familyManager.AddParameter(definition, parameter.Group, parameter.Instance);
+                    return familyManager.AddParameter(definition, parameter.GroupTypeId, parameter.Instance);
                 }
             }
             if (parameter.SelectedDataType?.IsParamType == true && parameter.SelectedCategory != null)
             {
-                return familyManager.AddParameter(parameter.Name, parameter.Group, Category.GetCategory(document, parameter.SelectedCategory.BuiltInCategory), parameter.Instance);
+                return familyManager.AddParameter(parameter.Name, parameter.GroupTypeId, Category.GetCategory(document, parameter.SelectedCategory.BuiltInCategory), parameter.Instance);
             }
-            return familyManager.AddParameter(parameter.Name, parameter.Group, parameter.DataType, parameter.Instance);
+            return familyManager.AddParameter(parameter.Name, parameter.GroupTypeId, parameter.DataTypeId, parameter.Instance);
         }
 
         /// <summary>Applies the row's name, kind and group to the family parameter (a built-in one keeps its name and group).</summary>
@@ -123,9 +123,9 @@ namespace Support
                     familyManager.MakeType(parameter);
                 }
             }
-            if (!isBuiltIn && parameterInfo.Group != null && parameter.Definition.GetGroupTypeId() != parameterInfo.Group)
+            if (!isBuiltIn && parameterInfo.GroupTypeId != null && parameter.Definition.GetGroupTypeId() != parameterInfo.GroupTypeId)
             {
-                parameter.Definition.SetGroupTypeId(parameterInfo.Group);
+                parameter.Definition.SetGroupTypeId(parameterInfo.GroupTypeId);
             }
             if (parameterInfo.IsFormula && parameter.Formula != parameterInfo.Formula)
             {
@@ -236,7 +236,7 @@ namespace Support
             {
                 return existing;
             }
-            var options = new ExternalDefinitionCreationOptions(parameter.Name, parameter.DataType)
+            var options = new ExternalDefinitionCreationOptions(parameter.Name, parameter.DataTypeId)
             {
                 Visible = parameter.IsVisible,
                 UserModifiable = parameter.IsUserModifiable,

@@ -77,7 +77,7 @@ namespace Support
             }
             var binding = NewBinding(context, categories, parameter.Instance);
             var bindings = context.Document.ParameterBindings;
-            var isCreated = bindings.Insert(definition, binding, parameter.Group) || bindings.ReInsert(definition, binding, parameter.Group);
+            var isCreated = bindings.Insert(definition, binding, parameter.GroupTypeId) || bindings.ReInsert(definition, binding, parameter.GroupTypeId);
             if (isCreated)
             {
                 parameter.Definition = definition;
@@ -97,7 +97,7 @@ namespace Support
             var current = bindings.get_Item(parameter.Definition);
             var categories = context.GetCategorySet(parameter.Categories.Where(c => c.IsChecked == true).ToList());
             var binding = NewBinding(context, categories, parameter.Instance);
-            bindings.ReInsert(parameter.Definition, binding, parameter.Group);
+            bindings.ReInsert(parameter.Definition, binding, parameter.GroupTypeId);
             return current != null && (current is InstanceBinding) != parameter.Instance;
         }
 
