@@ -380,14 +380,8 @@ namespace Support
                                     var stats = transactionDelete.Start("ParaManager_DeleteParameter");
                                     try
                                     {
-                                        // The id lookup runs only for shared or newly created
-                                        // parameters. For any other item the parameter stays null,
-                                        // nothing is removed, and the item is still marked
-                                        // ToDelete after the commit.
-                                        if (pi.IsSharedParameter || pi.IsNewParameter)
-                                        {
-                                            parameter = document.FamilyManager.GetParameters().FirstOrDefault(_ => _.Id.Value == pi.KeyOfDefinition);
-                                        }
+                                        // The parameter is looked up by its id (KeyOfDefinition).
+                                        parameter = document.FamilyManager.GetParameters().FirstOrDefault(_ => _.Id.Value == pi.KeyOfDefinition);
 
                                         if (parameter != null)
                                         {

@@ -75,6 +75,26 @@ public class ParaManagerTests
     }
 
     [Fact]
+    public void Deleting_removes_a_family_parameter_that_is_neither_shared_nor_new_and_refuses_a_built_in_one()
+    {
+        var doc = new Document("Chair", isFamilyDocument: true);
+        uiApp.OpenDocument(doc);
+        GlobalProperties.IsFamilyDocument = true;
+        doc.FamilyManager.NewType("Type 1");
+        var width = doc.FamilyManager.AddParameter("Width", GroupTypeId.Geometry, SpecTypeId.Length, false);
+        var row = new ParameterInfo(width.Definition) { KeyOfDefinition = width.Id.Value, State = UpdateStates.ToDelete };
+        var builtIn = new ParameterInfo { Name = "Mark", KeyOfDefinition = -1001, State = UpdateStates.ToDelete };
+
+        // The built-in row's refusal goes to the report window, which is WPF: here the run stops there.
+        var stop = Record.Exception(() => Apply(row, builtIn));
+
+        Assert.IsType<FileNotFoundException>(stop);
+        Assert.Empty(doc.FamilyManager.Parameters.Cast<FamilyParameter>());
+        Assert.Equal(UpdateStates.ToDelete, row.State);
+        Assert.Equal(UpdateStates.Existing, builtIn.State);
+    }
+
+    [Fact]
     public void Parameters_exported_to_a_workbook_come_back_with_the_workbook_changes()
     {
         var doc = Open(new Document("Project1"));
