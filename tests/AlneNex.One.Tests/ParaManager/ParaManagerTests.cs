@@ -26,6 +26,15 @@ public class ParaManagerTests
         return doc;
     }
 
+    private Document Chair()
+    {
+        var doc = new Document("Chair", isFamilyDocument: true);
+        uiApp.OpenDocument(doc);
+        GlobalProperties.IsFamilyDocument = true;
+        doc.FamilyManager.NewType("Type 1");
+        return doc;
+    }
+
     private static ParameterInfo NewRow(string name, bool instance, params BuiltInCategory[] categories)
     {
         var row = new ParameterInfo { Name = name, Instance = instance };
@@ -58,10 +67,7 @@ public class ParaManagerTests
     [Fact]
     public void Apply_renames_a_family_parameter_given_a_prefix()
     {
-        var doc = new Document("Chair", isFamilyDocument: true);
-        uiApp.OpenDocument(doc);
-        GlobalProperties.IsFamilyDocument = true;
-        doc.FamilyManager.NewType("Type 1");
+        var doc = Chair();
         var width = doc.FamilyManager.AddParameter("Width", GroupTypeId.Geometry, SpecTypeId.Length, false);
         var row = new ParameterInfo(width.Definition) { KeyOfDefinition = width.Id.Value };
 
@@ -77,10 +83,7 @@ public class ParaManagerTests
     [Fact]
     public void Deleting_removes_a_family_parameter_that_is_neither_shared_nor_new_and_refuses_a_built_in_one()
     {
-        var doc = new Document("Chair", isFamilyDocument: true);
-        uiApp.OpenDocument(doc);
-        GlobalProperties.IsFamilyDocument = true;
-        doc.FamilyManager.NewType("Type 1");
+        var doc = Chair();
         var width = doc.FamilyManager.AddParameter("Width", GroupTypeId.Geometry, SpecTypeId.Length, false);
         var row = new ParameterInfo(width.Definition) { KeyOfDefinition = width.Id.Value, State = UpdateStates.ToDelete };
         var builtIn = new ParameterInfo { Name = "Mark", KeyOfDefinition = -1001, State = UpdateStates.ToDelete };
@@ -168,10 +171,7 @@ public class ParaManagerTests
     [Fact]
     public void A_new_family_parameter_whose_name_the_family_has_is_refused()
     {
-        var doc = new Document("Chair", isFamilyDocument: true);
-        uiApp.OpenDocument(doc);
-        GlobalProperties.IsFamilyDocument = true;
-        doc.FamilyManager.NewType("Type 1");
+        var doc = Chair();
         doc.FamilyManager.AddParameter("Width", GroupTypeId.Geometry, SpecTypeId.Length, false);
         var row = NewRow("Width", false);
 
