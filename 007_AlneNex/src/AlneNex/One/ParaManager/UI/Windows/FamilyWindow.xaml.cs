@@ -87,9 +87,9 @@ namespace AlneNex.One.ParaManager.UI.Windows
             InitializeComponent();
             Svc.Logger.LogStart();
             // The behavior is attached to the grid and pushes the grid's selected items into a
-            // SelectedParameters property through a binding with no explicit source.
+            // ParameterSelections property through a binding with no explicit source.
             var viewModel = new DataGridSelectionBehavior<ParameterInfo>();
-            BindingOperations.SetBinding(viewModel, DataGridSelectionBehavior<ParameterInfo>.SelectedItemsProperty, new System.Windows.Data.Binding("SelectedParameters"));
+            BindingOperations.SetBinding(viewModel, DataGridSelectionBehavior<ParameterInfo>.SelectedItemsProperty, new System.Windows.Data.Binding("ParameterSelections"));
             Interaction.GetBehaviors(this.ParametersGrid).Add(viewModel);
             doc = document;
             Title = "";

@@ -9,6 +9,9 @@ using System.Windows.Controls;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.ParaManager.Core.Models;
 using AlneNex.One.ParaManager.ViewModels;
+using AlneNex.One.UIBehaviours.Behaviors;
+using Microsoft.Xaml.Behaviors;
+using System.Windows.Data;
 
 namespace AlneNex.One.ParaManager.UI.Windows
 {
@@ -24,6 +27,10 @@ namespace AlneNex.One.ParaManager.UI.Windows
             // DataContext set just above.
             _vm = new GroupsSettingViewModel(this, UpdateOnSelectionChanged);
             DataContext = _vm;
+            // The grid's selected groups reach SelectedItems, which the delete command reads.
+            var selection = new DataGridSelectionBehavior<DefinitionGroupInfo>();
+            BindingOperations.SetBinding(selection, DataGridSelectionBehavior<DefinitionGroupInfo>.SelectedItemsProperty, new Binding("SelectedItems"));
+            Interaction.GetBehaviors(abbreviationItems).Add(selection);
         }
 
         private void dgAbrreviationItems_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
