@@ -171,12 +171,17 @@ public partial class MainWindowViewModel
     private void RefreshInstances() => _ = RunInitializationAsync();
 
     /// <summary>
-    /// The list shows the instances in scope of the checked types.
+    /// The list shows the instances in scope of the checked types, through a view that the search
+    /// filters and that sorts by parameter value, as ResetParameters builds it.
     /// </summary>
     private void OnTypeSelectionChangedAsync()
     {
         FilteredInstances = FilterInstances(IsInScope);
         Instances = FilteredInstances;
+        var view = new System.Windows.Data.ListCollectionView(FilteredInstances);
+        view.Filter += MatchesSearch;
+        view.CustomSort = new InstanceParameterComparer(true);
+        InstancesView = view;
         UpdateExpanderStates();
         UpdateSelectedStatus();
     }

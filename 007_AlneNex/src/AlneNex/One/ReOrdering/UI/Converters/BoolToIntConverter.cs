@@ -1,6 +1,6 @@
 /*
  * Converts a CurrentState value into a bool that is true when the state's integer value equals the
- * converter parameter, and converts back into the CurrentState that the parameter names.
+ * converter parameter, and converts a true back into the CurrentState that the parameter names.
  */
 using System;
 using System.Globalization;
@@ -39,7 +39,9 @@ namespace AlneNex.One.ReOrdering.UI.Converters
 
         public override object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // The incoming value is not read; a null or non-string parameter gives WholeModel.
+            // Only a checked button names a state: a radio button unchecked by its group leaves
+            // the source as it is. A null or non-string parameter gives WholeModel.
+            if (value is not true) return System.Windows.Data.Binding.DoNothing;
             var val = parameter                                     as string;
             if(val is not null)
             {

@@ -8,6 +8,7 @@ using System.Windows;
 using AlneNex.One.Commons.Extensions;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.ReOrdering.Core.DI.Interfaces;
+using AlneNex.One.ReOrdering.Core.Models.Enums;
 using AlneNex.One.UIBehaviours.Extensions;
 using Support;
 
@@ -31,6 +32,12 @@ public partial class SaveRuleWindow : AlneNexWindow, ISaveRule
     private void btnCancel_Click(object sender, RoutedEventArgs e)
     {
         Close();
+    }
+
+    private void btnSave_Click(object sender, RoutedEventArgs e)
+    {
+        // A name already in Names updates that rule; any other name saves a new one.
+        Apply(Names?.Contains(NewName) == true ? nameof(SavingMode.Update) : nameof(SavingMode.Save));
     }
 
     [BindableMethod("Apply")]
