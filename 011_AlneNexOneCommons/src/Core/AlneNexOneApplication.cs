@@ -2,9 +2,11 @@
  * The add-in's application class: the loader creates it (its full name is the loader's
  * IsolatedApplicationFullClassName) and hands it Revit's start-up and shutdown. After the shared
  * start of AlneNexExternalApplication it keeps the host's UI application, switches to the saved
- * interface language, starts PointKit's document handlers and point cloud engine, builds the ribbon, whose buttons run the loader's proxy commands, and starts
+ * interface language (its texts read from the add-in's own folder when the installed language
+ * folder has no en-US file: the add-in ships AlneNexLang.en-US.xaml beside its files), starts PointKit's document handlers and point cloud engine, builds the ribbon, whose buttons run the loader's proxy commands, and starts
  * the licensing of the add-in.
  */
+using System.IO;
 using AlneNex.Licensing;
 using AlneNex.One.Commons.AppManagement;
 using AlneNex.One.Commons.Helpers;
@@ -27,6 +29,8 @@ namespace AlneNex.One.Commons.Core
         {
             base.OnStartup();
             RevitService.CurrentUIApplication = GetUIApplication();
+            if (!File.Exists(LanguageDictionary.LanguageDictionary.GetResourceFilePath("en-US")))
+                LangValueManager.ResourcesFolder = Path.GetDirectoryName(typeof(AlneNexOneApplication).Assembly.Location);
             AlneNexOptionVM.ApplySavedLanguage(Application.ControlledApplication.Language);
             new AlneNex.One.PointKit.RibbonHandler().Start(Application);
             AlneNexOneRibbon.Build(Application, ExternalCommandHelper.GetLoaderAssemblyPath());
