@@ -45,9 +45,19 @@ namespace Support
         {
             var dialog = new UI_NewName(doc, SelectionInfo.SavedSelections.Select(s => s.Name).ToList()) { Owner = owner };
             if (dialog.ShowDialog() != true) return;
-            var selection = new SelectionInfo { Id = -1, Name = dialog.NewName, SelectedElements = elementIds };
+            created(SaveSelectionSet(dialog.NewName, elementIds));
+        }
+
+        /// <summary>
+        /// Saves the elements as a new selection under the name: queued on the shared external
+        /// event and raised, as the other callers of the event do.
+        /// </summary>
+        internal static SelectionInfo SaveSelectionSet(string name, List<ElementId> elementIds)
+        {
+            var selection = new SelectionInfo { Id = -1, Name = name, SelectedElements = elementIds };
             GeneralFunction.RaiseEvent(RevitApplication.EventHandler, new SaveFiltersEvent { CurrentSelectionInfo = selection, SelectedElements = elementIds });
-            created(selection);
+            RevitApplication.EventHandler.Raise();
+            return selection;
         }
 
         internal static void ShowException(Exception ex) => MessageBox.Show(ex.Message);

@@ -8,6 +8,7 @@ using Autodesk.Revit.UI;
 using Support;
 using Xunit;
 using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
+using SharedEvent = AlneNex.One.Commons.Core.RevitApplication;
 
 namespace AlneNex.One.Tests.OneFilter;
 
@@ -43,16 +44,17 @@ public class FilterJobsTests
     }
 
     [Fact]
-    public void Saving_the_filtered_elements_as_a_selection_writes_a_selection_filter_and_lists_it()
+    public void Saving_the_filtered_elements_as_a_selection_writes_a_selection_filter_through_the_shared_event_and_lists_it()
     {
         var uiApp = new UIApplication(new RevitApplication());
         var doc = new Document("Project1");
         var walls = Category.GetCategory(doc, BuiltInCategory.OST_Walls);
         var w1 = doc.Add(new Element { Name = "W1", Category = walls });
         uiApp.OpenDocument(doc);
-        var info = new SelectionInfo { Id = -1, Name = "Walls to check" };
+        SharedEvent.Initialize();
 
-        new SaveFiltersEvent { CurrentSelectionInfo = info, SelectedElements = new List<ElementId> { w1.Id } }.Execute(uiApp);
+        // What Save as Selection runs once the name dialog is confirmed.
+        var info = SelectionLabels.SaveSelectionSet("Walls to check", new List<ElementId> { w1.Id });
 
         var saved = new FilteredElementCollector(doc).OfClass(typeof(SelectionFilterElement)).Cast<SelectionFilterElement>().Single();
         Assert.Equal("Walls to check", saved.Name);
