@@ -15,6 +15,9 @@ public class CommandTests
     [Theory]
     [InlineData("AlneNex.One.OneFilter.Command")]
     [InlineData("AlneNex.One.OneFilter.ToggleSelectionManagerPaneCommand")]
+    [InlineData("SelectionsManager.Commands.RegisterSelectionsManagerCommand")]
+    [InlineData("SelectionsManager.Commands.MonitorOnIdlingCommand")]
+    [InlineData("SelectionsManager.Commands.MonitorOnViewActivatedCommand")]
     public void The_OneFilter_and_Selections_Manager_buttons_run_their_commands_through_the_loader_proxy_and_a_refused_licence_ends_them(string commandType)
     {
         var uiApplication = new UIApplication(new RevitApplication { VersionNumber = "2025" });

@@ -1,19 +1,65 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using AlneNex.One.Commons.Core.Base;
+using AlneNex.One.OneFilter;
+using AlneNex.One.OneFilter.CommonLibrary.Messaging;
+using AlneNex.One.OneFilter.CommonLibrary.ViewModels;
 using AlneNex.One.OneFilter.Views.Dockable;
 using AlneNex.One.Tests.Start;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using SelectionsManager.ViewModels;
+using Support;
 using Xunit;
 using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
 
 namespace AlneNex.One.Tests.OneFilter;
 
-// The Selections Manager pane lists the model's rule-based filters; the monitors keep it in step.
+// The Selections Manager pane lists the model's rule-based filters, the monitors keep it in step, and
+// a picked row is handed on to the filter window.
 [Collection(RevitSession.Name)]
 public class SelectionsManagerPaneTests
 {
+    /// <summary>
+    /// The add-in's command (the loader holds a proxy of the same full name) run as Revit runs it
+    /// once the licence check has passed (the licence stand-in refuses every check).
+    /// </summary>
+    private static Result RunBehindLicence(string fullName, UIApplication uiApp)
+    {
+        var command = (ExternalCommandBase)Activator.CreateInstance(typeof(SelectionsManagerPane).Assembly.GetType(fullName, true)!)!;
+        typeof(ExternalCommandBase).GetField("_uiApp", BindingFlags.NonPublic | BindingFlags.Instance)!.SetValue(command, uiApp);
+        return command.Execute();
+    }
+
+    [Fact]
+    public void A_row_picked_in_the_pane_reaches_the_filter_window_at_once_or_when_it_opens()
+    {
+        var uiApp = new UIApplication(new RevitApplication());
+        var doc = new Document("Project1");
+        var walls = ParameterFilterElement.Create(doc, "Walls", new List<ElementId>());
+        var filters = new RuleBasedFiltersViewModel();
+        filters.Initialize(uiApp.OpenDocument(doc));
+        // What the filter window's view models listen for (the window and its Selections and Rule Filters tabs).
+        var received = new List<(Context, int)>();
+        EventAggregator.Instance.Subscribe<int>(received, i => received.Add((Context.SelectionPassedFromSelectionsManager, i)), Context.SelectionPassedFromSelectionsManager);
+        EventAggregator.Instance.Subscribe<int>(received, i => received.Add((Context.FilterPassedFromSelectionsManager, i)), Context.FilterPassedFromSelectionsManager);
+
+        InitViewModel.IsInitialized = false;
+        filters.PassSelection(filters.Items[0]);
+        Assert.Empty(received);
+        // The window opens: its view model applies the waiting pick.
+        InitViewModel.IsInitialized = true;
+        PendingSelection.Take()?.Apply();
+        filters.PassSelection(filters.Items[1]);
+        InitViewModel.IsInitialized = false;
+        EventAggregator.Instance.Unsubscribe<int>(received, Context.SelectionPassedFromSelectionsManager);
+        EventAggregator.Instance.Unsubscribe<int>(received, Context.FilterPassedFromSelectionsManager);
+
+        Assert.Equal(new[] { (Context.FilterPassedFromSelectionsManager, (int)walls.Id.Value), (Context.SelectionPassedFromSelectionsManager, 1) }, received);
+    }
+
     [Fact]
     public void The_pane_list_follows_filters_added_renamed_and_deleted_when_Revit_is_idle()
     {
@@ -25,11 +71,7 @@ public class SelectionsManagerPaneTests
         filters.Initialize(uiDoc);
         SelectionsManagerPane.Filters = filters;
         SelectionsManagerPane.Document = doc;
-        string message = null;
-        // The add-in's command (the loader holds a proxy of the same full name).
-        var monitor = (IExternalCommand)System.Activator.CreateInstance(
-            typeof(SelectionsManagerPane).Assembly.GetType("SelectionsManager.Commands.MonitorOnIdlingCommand", true)!)!;
-        Assert.Equal(Result.Succeeded, monitor.Execute(new ExternalCommandData(uiApp), ref message, new ElementSet()));
+        Assert.Equal(Result.Succeeded, RunBehindLicence("SelectionsManager.Commands.MonitorOnIdlingCommand", uiApp));
 
         var doors = ParameterFilterElement.Create(doc, "Doors", new List<ElementId>());
         walls.Name = "Walls 2";
@@ -58,10 +100,7 @@ public class SelectionsManagerPaneTests
         var second = new Document("Project2");
         ParameterFilterElement.Create(second, "Doors", new List<ElementId>());
         var plan = second.Add(new ViewPlan { Name = "Level 1" });
-        string message = null;
-        var monitor = (IExternalCommand)System.Activator.CreateInstance(
-            typeof(SelectionsManagerPane).Assembly.GetType("SelectionsManager.Commands.MonitorOnViewActivatedCommand", true)!)!;
-        monitor.Execute(new ExternalCommandData(uiApp), ref message, new ElementSet());
+        RunBehindLicence("SelectionsManager.Commands.MonitorOnViewActivatedCommand", uiApp);
 
         uiApp.ActivateView(plan);
 

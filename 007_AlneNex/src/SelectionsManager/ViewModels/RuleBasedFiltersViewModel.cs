@@ -4,7 +4,8 @@
  * SelectionHandler; later additions go in front of that last item. Filters announced through the
  * event aggregator are added there as well, and DeleteSelection removes items on request.
  * SyncWithDocument adds missing filters, retitles renamed ones and drops items whose element is no
- * longer valid. Initialize must run before any other method, since they all read _doc or _uidoc.
+ * longer valid. PassSelection hands a picked item on to the filter window. Initialize must run
+ * before any other method, since they all read _doc or _uidoc.
  */
 using System;
 using System.Collections.Generic;
@@ -100,6 +101,20 @@ namespace SelectionsManager.ViewModels
         {
           
         }
+
+        /// <summary>
+        /// Hands the picked row on to the filter window: a filter row under its element id (the
+        /// Rule Filters tab finds its row by that id), the new-selection row under its index, for
+        /// the Selections tab. With the window closed, the next window applies it when it opens.
+        /// </summary>
+        public void PassSelection(ISelectionItem item)
+        {
+            if (item is FilterSelection filter)
+                AlneNex.One.OneFilter.PendingSelection.Pass((int)filter.ParameterFilterElement.Id.Value, Context.FilterPassedFromSelectionsManager);
+            else if (item != null)
+                AlneNex.One.OneFilter.PendingSelection.Pass(Items.IndexOf(item), Context.SelectionPassedFromSelectionsManager);
+        }
+
         public void DeleteSelection(ISelectionItem item)
         {
             if(item == null)

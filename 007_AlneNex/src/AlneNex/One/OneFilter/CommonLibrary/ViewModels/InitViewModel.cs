@@ -1,6 +1,7 @@
 /*
- * Records once per process that initialization has run; the flag is static, so every instance and
- * caller sees the same value.
+ * Records that the filter window's initialization has run and the window is still open: set when
+ * its view model is built, cleared when the window closes. The flag is static, so every instance
+ * and caller (the Selections Manager's pending selection) sees the same value.
  */
 using AlneNex.One.Commons.ViewModels;
 

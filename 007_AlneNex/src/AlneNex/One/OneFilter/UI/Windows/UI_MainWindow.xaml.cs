@@ -657,14 +657,17 @@ public partial class UI_MainWindow : AlneNexWindow
 
         /// <summary>
         /// Runs the cleanup for closing: it removes the view activation behavior, resets the
-        /// profile selection highlight and drops the last evaluation.
+        /// profile selection highlight and drops the last evaluation. The window is no longer the
+        /// open one, so the next run of the command builds a new window and the Selections
+        /// Manager keeps its picks for it.
         /// </summary>
         private void AlneNexWindow_Closed(object sender, EventArgs e)
         {
             BehaviorUtility.Remove(BehaviorUtility.ViewWindowActivationBehavior);
             HighlightProfileOnRbtnSelectionHelper.ResetSelectionOnClosingUI();
             FilterHelper.RemoveLastEvaluation();
-           
+            CurrentMainWindow = null;
+            CommonLibrary.ViewModels.InitViewModel.IsInitialized = false;
         }
 
         #region Visualize Feature
