@@ -1,12 +1,13 @@
 /*
  * The Levels tab (written from the main window that hosts it): the elements between two levels or
  * reference planes, filtered by category and by filter sets, through LevelsFeatureViewModel. The
- * panel starts with one filter set (a profile rebuilds the sets on it). Its profile is the view
- * model's template written as XML.
+ * panel starts with one filter set (a profile rebuilds the sets on it), with the Filter and Clear
+ * buttons of the view model under it. Its profile is the view model's template written as XML.
  */
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Xml.Serialization;
 using Autodesk.Revit.UI;
 using AlneNex.One.OneFilter.LevelsFeature.Model;
@@ -25,7 +26,11 @@ namespace TwoLevel
             FilterSetViewModel.CreateFilterSetUi(new List<string> { "Level", "ReferencePlane" }, panel);
             viewModel = new LevelsFeatureViewModel(uiDoc, window, panel);
             DataContext = viewModel;
-            Content = panel;
+            var filter = new Button { Content = "Filter" };
+            filter.SetBinding(ButtonBase.CommandProperty, nameof(LevelsFeatureViewModel.FilterElements));
+            var clear = new Button { Content = "Clear" };
+            clear.SetBinding(ButtonBase.CommandProperty, nameof(LevelsFeatureViewModel.ClearFilters));
+            Content = new StackPanel { Children = { panel, filter, clear } };
         }
 
         public void UpdateAvailableTags() => viewModel.LevelsElementsOptionChanged();
