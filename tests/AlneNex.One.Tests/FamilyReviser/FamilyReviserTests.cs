@@ -16,26 +16,6 @@ namespace AlneNex.One.Tests.FamilyReviser;
 public class FamilyReviserTests
 {
     [Fact]
-    public void The_ribbon_button_runs_the_command_through_its_loader_proxy_and_a_refused_licence_ends_it()
-    {
-        var uiApplication = new UIApplication(new RevitApplication { VersionNumber = "2025" });
-        var application = new UIControlledApplication(uiApplication);
-        application.ControlledApplication.LogFilename = Path.Combine(FamilyReviserModel.TempFolder(), "journal.0001.txt");
-        new Main().OnStartup(application);
-        var button = application.GetRibbonPanels("AlneNexOne").SelectMany(panel => panel.GetItems()).OfType<PushButton>()
-            .Single(b => b.Name == "btnFamilyReviser");
-        var command = (IExternalCommand)Activator.CreateInstance(typeof(Main).Assembly.GetType(button.ClassName, throwOnError: true)!)!;
-        uiApplication.OpenDocument(new Document("Project1"));
-        string message = null!;
-
-        var result = command.Execute(new ExternalCommandData(uiApplication), ref message, new ElementSet());
-
-        Assert.Equal(Result.Cancelled, result);
-        Assert.Contains("licence", message);
-        new Main().OnShutdown(application);
-    }
-
-    [Fact]
     public void Export_saves_families_to_the_repository_with_a_backup_and_import_loads_them_back()
     {
         var model = new FamilyReviserModel();

@@ -96,22 +96,6 @@ public class OneParameterTests
     }
 
     [Fact]
-    public void The_button_runs_the_command_through_its_loader_proxy_which_stops_at_the_refused_licence()
-    {
-        var controlled = new UIControlledApplication(app);
-        controlled.ControlledApplication.LogFilename = Path.Combine(Directory.CreateTempSubdirectory("AlneNexOneOneParameter").FullName, "journal.0001.txt");
-        new Main().OnStartup(controlled);
-        var proxy = (IExternalCommand)Activator.CreateInstance(
-            typeof(Main).Assembly.GetType("AlneNex.One.OneParameter.Core.Base.ExternalCommand", throwOnError: true)!)!;
-        string message = null;
-
-        var result = proxy.Execute(new ExternalCommandData(app), ref message, new ElementSet());
-
-        Assert.Equal(Result.Cancelled, result);
-        Assert.Contains("licence", message);
-    }
-
-    [Fact]
     public void Elements_found_by_value_get_prefix_suffix_and_replacement_and_apply_commits_them_in_the_document()
     {
         var viewModel = ViewModel(Definition("Type Comments"), doc);

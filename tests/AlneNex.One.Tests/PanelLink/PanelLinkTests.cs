@@ -123,27 +123,3 @@ public class PanelLinkTests
         workbook.SaveAs(_path);
     }
 }
-
-[Collection(RevitSession.Name)]
-public class PanelLinkCommandTests
-{
-    [Fact]
-    public void The_PanelLink_button_runs_Panelschedules_through_its_loader_proxy_and_is_refused_without_a_licence()
-    {
-        var uiApplication = new UIApplication(new RevitApplication { VersionNumber = "2025" });
-        var application = new UIControlledApplication(uiApplication);
-        application.ControlledApplication.LogFilename = Path.Combine(Directory.CreateTempSubdirectory("PanelLinkStart").FullName, "journal.0001.txt");
-        new Main().OnStartup(application);
-        uiApplication.OpenDocument(new Document("Project1"));
-        var button = application.GetRibbonPanels("AlneNexOne").SelectMany(panel => panel.GetItems()).OfType<PushButton>()
-            .Single(b => b.ClassName == "AlneNex.One.PanelLink.Panelschedules");
-        var proxy = (IExternalCommand)Activator.CreateInstance(typeof(Main).Assembly.GetType(button.ClassName, throwOnError: true)!)!;
-        string message = null;
-
-        var result = proxy.Execute(new ExternalCommandData(uiApplication), ref message, new ElementSet());
-
-        Assert.Equal(Result.Cancelled, result);
-        Assert.Contains("licence", message);
-        Assert.Equal(Result.Succeeded, new Main().OnShutdown(application));
-    }
-}

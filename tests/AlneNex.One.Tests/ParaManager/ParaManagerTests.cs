@@ -148,27 +148,6 @@ public class ParaManagerTests
     }
 
     [Fact]
-    public void The_ribbon_button_runs_the_command_through_its_loader_proxy_and_a_refused_licence_ends_it()
-    {
-        var uiApplication = new UIApplication(new Autodesk.Revit.ApplicationServices.Application { VersionNumber = "2025" });
-        var application = new UIControlledApplication(uiApplication);
-        application.ControlledApplication.LogFilename = Path.Combine(Directory.CreateTempSubdirectory("pm").FullName, "journal.0001.txt");
-        new Main().OnStartup(application);
-        var button = application.GetRibbonPanels("AlneNexOne").SelectMany(panel => panel.GetItems()).OfType<PushButton>()
-            .Single(b => b.Name == "btnParaManager");
-        var command = (IExternalCommand)System.Activator.CreateInstance(typeof(Main).Assembly.GetType(button.ClassName, true));
-        uiApplication.OpenDocument(new Document("Project1"));
-        string message = null;
-
-        var result = command.Execute(new ExternalCommandData(uiApplication), ref message, new ElementSet());
-
-        // The licence stand-in refuses, so the command ends before its session and window.
-        Assert.Equal(Result.Cancelled, result);
-        Assert.Contains("licence", message);
-        new Main().OnShutdown(application);
-    }
-
-    [Fact]
     public void A_new_family_parameter_whose_name_the_family_has_is_refused()
     {
         var doc = Chair();

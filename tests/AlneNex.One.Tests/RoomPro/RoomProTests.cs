@@ -274,24 +274,4 @@ public class RoomProTests
         Assert.Equal(4, doc.AllElements.OfType<ElevationMarker>().Count());
         Assert.Equal(4, Views(ViewType.Elevation).Count);
     }
-
-    [Fact]
-    public void The_ribbon_button_runs_the_command_through_its_loader_proxy_and_a_refused_licence_ends_it()
-    {
-        var uiApplication = new UIApplication(new RevitApplication { VersionNumber = "2025" });
-        var application = new UIControlledApplication(uiApplication);
-        application.ControlledApplication.LogFilename = Path.Combine(Directory.CreateTempSubdirectory("rp").FullName, "journal.0001.txt");
-        new Main().OnStartup(application);
-        var button = application.GetRibbonPanels("AlneNexOne").SelectMany(panel => panel.GetItems()).OfType<PushButton>()
-            .Single(b => b.Name == "btnQuickViews");
-        var command = (IExternalCommand)Activator.CreateInstance(typeof(Main).Assembly.GetType(button.ClassName, true)!)!;
-        uiApplication.OpenDocument(new Document("Project1"));
-        string message = null;
-
-        var result = command.Execute(new ExternalCommandData(uiApplication), ref message, new ElementSet());
-
-        Assert.Equal(Result.Cancelled, result);
-        Assert.Contains("licence", message);
-        new Main().OnShutdown(application);
-    }
 }

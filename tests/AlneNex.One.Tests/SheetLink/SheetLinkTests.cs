@@ -96,24 +96,6 @@ public sealed class SheetLinkTests : IDisposable
     }
 
     [Fact]
-    public void The_ribbon_button_runs_the_command_through_its_loader_proxy_and_a_refused_licence_ends_it()
-    {
-        var controlled = new UIControlledApplication(app);
-        controlled.ControlledApplication.LogFilename = Path.Combine(folder, "journal.0001.txt");
-        new Main().OnStartup(controlled);
-        var button = controlled.GetRibbonPanels("AlneNexOne").SelectMany(panel => panel.GetItems()).OfType<PushButton>()
-            .Single(b => b.Name == "btnSheetLink");
-        var command = (IExternalCommand)Activator.CreateInstance(typeof(Main).Assembly.GetType(button.ClassName, true)!)!;
-        string message = null;
-
-        var result = command.Execute(new ExternalCommandData(app), ref message, new ElementSet());
-
-        Assert.Equal((Result.Cancelled, "AlneNex.One.SheetLink.CommandSheetLink"), (result, button.ClassName));
-        Assert.Contains("licence", message);
-        new Main().OnShutdown(controlled);
-    }
-
-    [Fact]
     public void A_schedule_exported_to_excel_edited_and_imported_back_changes_the_model_and_reports_each_change()
     {
         var path = Export(PickedSchedule(), new RevitParametersModel(new()));

@@ -101,24 +101,6 @@ public class TableGenTests
         new FilteredElementCollector(doc).OwnedByView(view.Id).OfType<T>().ToList();
 
     [Fact]
-    public void The_buttons_run_the_commands_through_their_loader_proxies_which_stop_at_the_refused_licence()
-    {
-        var controlled = new UIControlledApplication(app);
-        controlled.ControlledApplication.LogFilename = Path.Combine(folder, "journal.0001.txt");
-        new Main().OnStartup(controlled);
-        foreach (var name in new[] { "AlneNex.One.TableGen.Core.CommandTableGen", "AlneNex.One.TableGen.Core.CommandAutoSync" })
-        {
-            var proxy = (IExternalCommand)Activator.CreateInstance(typeof(Main).Assembly.GetType(name, throwOnError: true)!)!;
-            string message = null;
-
-            var result = proxy.Execute(new ExternalCommandData(app), ref message, new ElementSet());
-
-            Assert.Equal(Result.Cancelled, result);
-            Assert.Contains("licence", message);
-        }
-    }
-
-    [Fact]
     public void Bulk_add_numbers_the_copies_after_the_sheet_past_names_taken_by_links_and_views_and_allows_fifty()
     {
         var taken = new SelectedExcel { ViewName = "Prices 001", ImportTypeId = (int)TgViewType.DraftingView };

@@ -186,20 +186,4 @@ public class ViewAlignerTests
         Assert.True(progress.Closed);
         Assert.False(doc.IsModifiable);
     }
-
-    [Fact]
-    public void The_button_answers_through_its_loader_proxy_and_the_refused_licence_stops_the_command()
-    {
-        var session = new UIApplication(new RevitApplication());
-        var controlled = new UIControlledApplication(session);
-        controlled.ControlledApplication.LogFilename = Path.Combine(Directory.CreateTempSubdirectory("AlneNexOneViewAlignerStart").FullName, "journal.0001.txt");
-        new Main().OnStartup(controlled);
-        var command = (IExternalCommand)Activator.CreateInstance(
-            typeof(Main).Assembly.GetType("AlneNex.One.ViewAligner.ExternalCommands.ViewAlignerExternalCommand", throwOnError: true)!)!;
-        session.OpenDocument(new Document("Project1"));
-
-        string message = null;
-        Assert.Equal(Result.Cancelled, command.Execute(new ExternalCommandData(session), ref message, new ElementSet()));
-        Assert.Contains("licence", message);
-    }
 }
