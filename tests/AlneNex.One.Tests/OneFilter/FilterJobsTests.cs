@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using AlneNex.One.Commons.Core;
+using AlneNex.One.Commons.VisualizeFeature.Models;
 using AlneNex.One.OneFilter.CommonLibrary.Models;
 using AlneNex.One.OneFilter.SelectionsManager.Enums;
 using AlneNex.One.Tests.Start;
@@ -13,7 +15,8 @@ using SharedEvent = AlneNex.One.Commons.Core.RevitApplication;
 namespace AlneNex.One.Tests.OneFilter;
 
 // The Filter tab's jobs on the model: isolate and hide of the filtered elements in the active view
-// (and the reset that ends them), and saving them as a selection.
+// (and the reset that ends them), saving them as a selection, and the colour reset of the active view or
+// of the views ticked in the Visualize tab's views dialog.
 [Collection(RevitSession.Name)]
 public class FilterJobsTests
 {
@@ -79,5 +82,30 @@ public class FilterJobsTests
 
         Assert.True(reset.Success);
         Assert.False(plan.GetElementOverrides(w1.Id).ProjectionLineColor.IsValid);
+    }
+
+    // The views dialog in reset mode hands its ticked views to the reset job on the shared event (the
+    // dialog's view model and progress window are WPF).
+    [Fact]
+    public void Resetting_the_views_ticked_in_the_views_dialog_clears_their_colour_overrides_and_leaves_the_other_views()
+    {
+        var uiApp = new UIApplication(new RevitApplication());
+        var doc = new Document("Project1");
+        var level1 = doc.Add(new ViewPlan { Name = "Level 1" });
+        var level2 = doc.Add(new ViewPlan { Name = "Level 2" });
+        var w1 = doc.Add(new Element { Name = "W1", Category = Category.GetCategory(doc, BuiltInCategory.OST_Walls) });
+        uiApp.OpenDocument(doc).ActiveView = level2;
+        SharedEvent.Initialize();
+        var red = new OverrideGraphicSettings().SetProjectionLineColor(new Color(255, 0, 0));
+        level1.SetElementOverrides(w1.Id, red);
+        level2.SetElementOverrides(w1.Id, red);
+        var reset = new ResetOverridesHandler { Views = new List<ViewElement> { new ViewElement(level1) } };
+
+        GeneralFunction.RaiseEvent(SharedEvent.EventHandler, reset);
+        SharedEvent.EventHandler.Raise();
+
+        Assert.True(reset.Success);
+        Assert.False(level1.GetElementOverrides(w1.Id).ProjectionLineColor.IsValid);
+        Assert.True(level2.GetElementOverrides(w1.Id).ProjectionLineColor.IsValid);
     }
 }
