@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using AlneNex.One.Commons.Core;
+using AlneNex.One.OneFilter.CommonLibrary.Messaging;
 using AlneNex.One.OneFilter.CommonLibrary.Models;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels;
 using AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels.Base;
@@ -47,5 +48,33 @@ public class SavedSelectionTests
         row.PopulateElements();
         Assert.Equal("Level 1 walls", row.Label);
         Assert.Equal(new[] { "W2" }, row.Elements.Select(e => e.Name));
+    }
+
+    // The Selections tab's tree: a row's check box runs the row's Selected command.
+    [Fact]
+    public void Ticking_a_saved_selection_in_the_tab_hands_it_with_its_elements_to_the_tab_and_unticking_takes_it_back()
+    {
+        var uiApp = new UIApplication(new RevitApplication());
+        var doc = new Document("Project1");
+        var w1 = doc.Add(new Element { Name = "W1", Category = Category.GetCategory(doc, BuiltInCategory.OST_Walls) });
+        var saved = SelectionFilterElement.Create(doc, "Walls to check");
+        saved.SetElementIds(new List<ElementId> { w1.Id });
+        var uiDoc = uiApp.OpenDocument(doc);
+        uiDoc.ActiveView = doc.Add(new ViewPlan { Name = "Level 1" });
+        SelectionItem.Reset();
+        var row = new SavedSelectionItem(uiDoc, saved, isActiveView: false);
+        var received = new List<(Context, SelectionItem)>();
+        EventAggregator.Instance.Subscribe<SelectionItem>(received, i => received.Add((Context.SelectionItemChecked, i)), Context.SelectionItemChecked);
+        EventAggregator.Instance.Subscribe<SelectionItem>(received, i => received.Add((Context.SelectionItemUnChecked, i)), Context.SelectionItemUnChecked);
+
+        row.IsSelected = true;
+        row.Commands["Selected"].Execute(null);
+        row.IsSelected = false;
+        row.Commands["Selected"].Execute(null);
+        EventAggregator.Instance.Unsubscribe<SelectionItem>(received, Context.SelectionItemChecked);
+        EventAggregator.Instance.Unsubscribe<SelectionItem>(received, Context.SelectionItemUnChecked);
+
+        Assert.Equal(new[] { (Context.SelectionItemChecked, (SelectionItem)row), (Context.SelectionItemUnChecked, row) }, received);
+        Assert.Equal(new[] { "W1" }, row.Elements.Select(e => e.Name));
     }
 }
