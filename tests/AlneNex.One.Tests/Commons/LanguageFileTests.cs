@@ -1,4 +1,6 @@
 using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
 using AlneNex.One.Commons.Core;
 using AlneNex.One.HideInViews.Data.Models;
 using AlneNex.One.HideInViews.Interfaces;
@@ -66,5 +68,52 @@ public class LanguageFileTests
         viewModel.HideCommand.Execute(null);
 
         Assert.Equal(new[] { "No elements selected" }, reporting.Messages);
+    }
+
+    /// <summary>
+    /// The add-in's XAML pages: its own folder (the SDK's default glob) and the folders its Page items
+    /// include, less its Page Remove items.
+    /// </summary>
+    private static IEnumerable<string> BuiltXamlFiles()
+    {
+        var folder = new DirectoryInfo(AppContext.BaseDirectory);
+        while (!File.Exists(Path.Combine(folder.FullName, "007_AlneNex", "AlneNex.One.csproj"))) folder = folder.Parent!;
+        var projectFolder = Path.Combine(folder.FullName, "007_AlneNex");
+        string FullPath(string item) => Path.GetFullPath(Path.Combine(projectFolder, item.Replace('\\', '/')));
+        var pages = XDocument.Load(Path.Combine(projectFolder, "AlneNex.One.csproj")).Descendants("Page").ToList();
+        var removed = pages.Select(p => (string?)p.Attribute("Remove")).OfType<string>().Select(FullPath).ToList();
+        var globbed = pages.Select(p => (string?)p.Attribute("Include")).OfType<string>()
+            .Select(item => FullPath(item).Replace("/**/*.xaml", "")).Prepend(projectFolder);
+        return globbed.SelectMany(f => Directory.EnumerateFiles(f, "*.xaml", SearchOption.AllDirectories))
+            .Where(f => !f.Contains("/bin/") && !f.Contains("/obj/"))
+            .Where(f => !removed.Any(r => r.EndsWith("**") ? f.StartsWith(r.TrimEnd('*')) : f == r));
+    }
+
+    [Fact]
+    public void Every_x_Static_text_of_the_built_XAML_is_read_without_its_holder_failing()
+    {
+        // A holder with no English throws KeyNotFoundException or answers "" unless the language file holds its key.
+        var addIn = typeof(LangValueManager).Assembly;
+        var read = new List<string>();
+        var failed = new List<string>();
+        foreach (var file in BuiltXamlFiles())
+        {
+            var namespaces = XDocument.Load(file).Descendants().SelectMany(e => e.Attributes())
+                .Where(a => a.IsNamespaceDeclaration && a.Value.StartsWith("clr-namespace:"))
+                .ToDictionary(a => a.Name.LocalName, a => a.Value["clr-namespace:".Length..].Split(';')[0]);
+            foreach (Match match in Regex.Matches(File.ReadAllText(file), @"x:Static\s+(\w+):(\w+)\.(\w+)"))
+            {
+                var property = addIn.GetType(namespaces[match.Groups[1].Value] + "." + match.Groups[2].Value)
+                    ?.GetProperty(match.Groups[3].Value, BindingFlags.Public | BindingFlags.Static);
+                if (property?.PropertyType != typeof(string)) continue;
+                var text = match.Groups[2].Value + "." + match.Groups[3].Value;
+                try { if (string.IsNullOrEmpty((string?)property.GetValue(null))) failed.Add(text + " is empty"); }
+                catch (TargetInvocationException ex) { failed.Add(text + ": " + ex.InnerException!.GetType().Name); }
+                read.Add(text);
+            }
+        }
+
+        Assert.Contains("LangDictCommon.ViewName", read);
+        Assert.Empty(failed);
     }
 }
