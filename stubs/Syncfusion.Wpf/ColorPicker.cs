@@ -9,7 +9,19 @@ namespace Syncfusion.Windows.Shared
     {
         public static readonly DependencyProperty ColorProperty = DependencyProperty.Register(
             "Color", typeof(Color), typeof(ColorPicker),
-            new FrameworkPropertyMetadata(Colors.Black, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+            new FrameworkPropertyMetadata(Colors.Black, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
+                (d, e) => ((ColorPicker)d).Brush = new SolidColorBrush((Color)e.NewValue)));
+
+        // The picked colour as a brush, set with each colour picked.
+        public static readonly DependencyProperty BrushProperty = DependencyProperty.Register(
+            "Brush", typeof(Brush), typeof(ColorPicker),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+        public Brush Brush
+        {
+            get => (Brush)GetValue(BrushProperty);
+            set => SetValue(BrushProperty, value);
+        }
 
         public Color Color
         {
