@@ -1302,15 +1302,12 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         }
 
         /// <summary>
-        /// Routes a committed cell edit through the same rename logic as find and replace. Display
-        /// index 0 is the family name and 1 the type name.
+        /// Routes a committed cell edit through the same rename logic as find and replace, and
+        /// cancels the grid edit when the text is refused or the rename set the name.
         /// </summary>
         [BindableMethod(nameof(DatagridCellEditEnding))]
         public void DatagridCellEditEnding(System.Windows.Controls.DataGrid dg, System.Windows.Controls.DataGridCellEditEndingEventArgs e)
         {
-            //Get the element that the user changed
-            FamilyTypeInfo ft = (e.Row.Item as FamilyTypeInfo);
-
             //If user CANCELS
             if (e.EditAction != System.Windows.Controls.DataGridEditAction.Commit)
                 return;
@@ -1319,43 +1316,44 @@ namespace AlneNex.One.FamilyReviser.ViewModels
 
             // Text containing a forbidden character cancels the edit, so the cell keeps its
             // earlier value.
-            if (CheckIfStringContainsForbiddenChar(editedTextBox.Text, true, null))
+            if (CheckIfStringContainsForbiddenChar(editedTextBox.Text, true, null)
+                || RenameInCell(e.Row.Item as FamilyTypeInfo, e.Column.DisplayIndex, editedTextBox.Text))
             {
                 e.Cancel = true;
                 dg.CancelEdit();
                 dg.CancelEdit();
-                return;
             }
+        }
 
+        /// <summary>
+        /// The cell edit's rename. Display index 0 is the family name and 1 the type name. True
+        /// when the edited name is marked changed or refused, so the grid edit is cancelled and the
+        /// binding does not write the edited text over what the rename logic set.
+        /// </summary>
+        internal bool RenameInCell(FamilyTypeInfo ft, int displayIndex, string text)
+        {
             //Only modify the element if the value has changed.
-            bool isFamilyChanged = e.Column.DisplayIndex == 0 && editedTextBox.Text != ft.FamilyInfo.Name;
-            bool isTypeChanged = e.Column.DisplayIndex == 1 && editedTextBox.Text != ft.TypeName;
+            bool isFamilyChanged = displayIndex == 0 && text != ft.FamilyInfo.Name;
+            bool isTypeChanged = displayIndex == 1 && text != ft.TypeName;
             if (!(isFamilyChanged | isTypeChanged))
-                return;
+                return false;
 
             //Check which column was edited 
             PreChange();
-            if (e.Column.DisplayIndex == 0)
+            if (displayIndex == 0)
             {
                 string oldName = ft.FamilyInfo.Name;
-                ft.ChangeFamilyName(oldName, editedTextBox.Text, NameModificationWays.Replace, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
+                ft.ChangeFamilyName(oldName, text, NameModificationWays.Replace, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
                 ft.UpdateFamilyNameOnError(oldName);
             }
-            else if (e.Column.DisplayIndex == 1)
+            else if (displayIndex == 1)
             {
                 string oldName = ft.TypeName;
-                ft.ChangeTypeName(oldName, editedTextBox.Text, NameModificationWays.Replace, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
-                ft.UpdateFamilyNameOnError(oldName);
+                ft.ChangeTypeName(oldName, text, NameModificationWays.Replace, OriginalListOfFamilyTypeInfo, FullListOfFamilyTypeInfo, FamilyInfoList);
+                ft.UpdateTypeNameOnError(oldName);
             }
 
-            // When the row records a pending change, the grid edit is cancelled so the binding
-            // does not write the edited text box value over what the rename logic set.
-            if (ft.FamilyChangeInfo?.IsPropertyChanged == true || ft.TypeChangeInfo?.IsPropertyChanged == true)
-            {
-                e.Cancel = true;
-                dg.CancelEdit();
-                dg.CancelEdit();
-            }
+            return (displayIndex == 0 ? ft.FamilyChangeInfo : ft.TypeChangeInfo).UpdateState != UpdateStates.None;
         }
 
         [BindableMethod(nameof(DatagridPreviewTextInput))]

@@ -3,6 +3,8 @@
  * selection behaviour added in code. The first Initialize call creates the view model from the
  * document, parent window and this control and makes it the DataContext; later calls reuse it, so
  * state persists across tab switches. ClearCache forwards to that view model and logs any failure.
+ * The category-group combo and the grid's cell edits and selection are handed to the view model
+ * with the grid they act on.
  */
 using System;
 using System.Windows;
@@ -69,6 +71,12 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
 
 
         
+        private void filterComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e) => _ev?.SelectionValueChanged(familyDataGrid, filterComboBox);
+
+        private void familyDataGrid_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e) => _ev.DatagridCellEditEnding(familyDataGrid, e);
+
+        private void familyDataGrid_SelectionChanged(object sender, SelectionChangedEventArgs e) => _ev?.DataGridSelectionChanged(familyDataGrid, e);
+
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             // Dropped: Window.GetWindow(this).GetViewModel().InitializeViewModel() and this.NotifyLoaded(); the main window holds no view model and nothing listens for a loaded notice.
