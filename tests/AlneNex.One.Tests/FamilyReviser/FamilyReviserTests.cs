@@ -4,6 +4,10 @@ using AlneNex.One.FamilyReviser.FamilyReviser.Enums;
 using AlneNex.One.Tests.Start;
 using AlneNex.One.FamilyReviser.Handlers;
 using AlneNex.One.FamilyReviser.Models;
+using AlneNex.One.FamilyReviser.ViewModels;
+using System.Collections.ObjectModel;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Support;
@@ -133,7 +137,26 @@ public class FamilyReviserTests
     }
 
     [Fact]
-    public void A_workset_rule_picks_the_matching_types_and_their_instances_move_to_the_chosen_workset()
+    public void A_name_typed_in_the_edit_grid_is_marked_changed_and_written_by_apply()
+    {
+        var model = new FamilyReviserModel();
+        var full = new FamilyTypeManager(model.UiDoc, false).GetAllFamilyTypes();
+        FamilyReviserData.OriginalFamilyTypes = full;
+        var editTab = new EditWindowViewModel { FullListOfFamilyTypeInfo = full, FamilyInfoList = FamilyTypeInfo.CloneAndClearCache(full) };
+        var row = editTab.FamilyInfoList.Single(r => r.ElementID == model.Door900.Id.Value);
+
+        Assert.True(editTab.RenameInCell(row, 0, "WINDOW"));
+        Assert.True(editTab.RenameInCell(row, 1, "910"));
+
+        Assert.Equal(("Door", "910", true), (row.FamilyInfo.Name, row.TypeName, row.IsPropertyChanged));
+        EditEventHandler.Instance.IsCancelled = false;
+        EditEventHandler.Instance.UpdatedItems = FamilyTypeInfo.MapIndexToType(editTab.FamilyInfoList);
+        EditEventHandler.ExternalEvent.Raise();
+        Assert.Equal(("Door", "910"), (model.Door.Name, model.Door900.Name));
+    }
+
+    [Fact]
+    public void A_workset_rule_set_up_in_the_tab_moves_the_matching_families_to_the_chosen_workset()
     {
         var model = new FamilyReviserModel();
         model.Doc.IsWorkshared = true;
@@ -141,27 +164,38 @@ public class FamilyReviserTests
         var doorsWorkset = Workset.Create(model.Doc, "Doors");
         foreach (var instance in model.Doc.AllElements.OfType<FamilyInstance>())
             instance.AddParameter(new Parameter(BuiltInParameter.ELEM_PARTITION_PARAM, StorageType.Integer, walls.Id.IntegerValue));
-        model.Door900.AddParameter(new Parameter(BuiltInParameter.ALL_MODEL_TYPE_COMMENTS, StorageType.String, "Fire"));
+        foreach (var type in model.Doc.AllElements.OfType<FamilySymbol>().Where(t => t.Name is "900" or "W1"))
+            type.AddParameter(new Parameter(BuiltInParameter.ALL_MODEL_TYPE_COMMENTS, StorageType.String, "Fire"));
         var reader = new RevitDataReader(model.Doc);
         WorksetStore.Initialize(reader.GetWorksets(false));
-        var rule = new Rule(true)
-        {
-            FirstParameter = reader.GetCommonParameters().Single(p => p.BuiltInParameter == BuiltInParameter.ALL_MODEL_TYPE_COMMENTS),
-            FirstParameterValue = "fire"
-        };
         var rows = new FamilyTypeManager(model.UiDoc, false).GetAllFamilyTypes();
+        var worksetTab = WorksetTab(reader, rows);
+        var rule = new Rule(true) { IsChecked = true, FirstParameterEvaluation = "Contains", FirstParameterValue = "Fir" };
+        rule.FirstParameter = reader.GetCommonParameters().Single(p => p.BuiltInParameter == BuiltInParameter.ALL_MODEL_TYPE_COMMENTS);
+        rule.SelectedCategories.Add(model.Door.FamilyCategory.Name);
+        worksetTab.RuleItemsSource.Add(rule);
 
-        var matching = rows.Where(r => rule.EvaluateRule(reader, r.ElementID)).ToList();
-        matching.ForEach(r => r.Workset = WorksetStore.Find("Doors"));
+        var shown = rows.Where(worksetTab.WorksetsTextFilter).ToList();
+        shown.ForEach(r => r.Workset = r.Worksets.First(w => w.Id == doorsWorkset.Id.IntegerValue));
         WorkSetEventHandler.Instance.IsCancelled = false;
-        WorkSetEventHandler.Instance.FamilyTypes = matching;
+        WorkSetEventHandler.Instance.FamilyTypes = rows.Where(r => r.OriginalWorkset.Id != r.Workset.Id).ToList();
         WorkSetEventHandler.ExternalEvent.Raise();
 
-        Assert.Equal(new[] { "900" }, matching.Select(r => r.TypeName));
+        Assert.Equal(new[] { "900" }, shown.Select(r => r.TypeName));
         int WorksetOf(string typeName) => model.Doc.AllElements.OfType<FamilyInstance>().Single(i => i.Name == typeName)
             .get_Parameter(BuiltInParameter.ELEM_PARTITION_PARAM).AsInteger();
-        Assert.Equal(doorsWorkset.Id.IntegerValue, WorksetOf("900"));
-        Assert.Equal(walls.Id.IntegerValue, WorksetOf("W1"));
+        Assert.Equal((doorsWorkset.Id.IntegerValue, walls.Id.IntegerValue), (WorksetOf("900"), WorksetOf("W1")));
+    }
+
+    /// <summary>The workset tab's view model as its window holds it, without the window and its wait dialog.</summary>
+    private static WorkSetViewModel WorksetTab(RevitDataReader reader, List<FamilyTypeInfo> rows)
+    {
+        var worksetTab = (WorkSetViewModel)RuntimeHelpers.GetUninitializedObject(typeof(WorkSetViewModel));
+        typeof(WorkSetViewModel).GetField("_documentInfoViewModel", BindingFlags.Instance | BindingFlags.NonPublic)!.SetValue(worksetTab, reader);
+        worksetTab.WorksetListOfFamilyTypeInfo = rows;
+        worksetTab.Categories = new CategoryInfo().GetCategoryList(rows);
+        worksetTab.RuleItemsSource = new ObservableCollection<Rule>();
+        return worksetTab;
     }
 
     [Theory]

@@ -5,7 +5,8 @@
  * header pass their work to that view model. The new-workset button hands a delegate along with
  * the host's Worksets command; the delegate reconciles the cached workset list with the document's
  * worksets and moves rows whose workset has gone. A per-row combo choice made from the keyboard is
- * copied to every row. Sorting on a name column goes through a custom comparer.
+ * copied to every row. Sorting on a name column goes through a custom comparer. A rule name edited
+ * in the rule grid is checked by the view model.
  */
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Core;
@@ -170,6 +171,11 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
         private void chkRuleSelectAllUnChecked(object sender, RoutedEventArgs e)
         {
             _workSetViewModel.RulesAllUnChecked(ruleDataGrid);
+        }
+
+        private void dgRules_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
+        {
+            _workSetViewModel.DatagridCellEditEnding(sender, e);
         }
 
         private void dgWorkSetFamily_Sorting(object sender, DataGridSortingEventArgs e)
