@@ -1,8 +1,9 @@
 /*
  * Lets the user choose which sheet parameters are used, with both lists bound to the view model's
- * AvailableParams and UsedParams, and returns the choice through DialogResult. The view model can
- * come through the constructor or later through ISheetsParameterManager.DataContext. Init then
- * attaches behaviors that copy each list's selection into SelectedAvailableParams and
+ * AvailableParamsCollectionView and UsedParamsCollectionView, which its WindowLoadedCmd fills when
+ * the window loads; OK runs its ApplyChangesCmd and returns the choice through DialogResult. The
+ * view model can come through the constructor or later through ISheetsParameterManager.DataContext.
+ * Init then attaches behaviors that copy each list's selection into SelectedAvailableParams and
  * SelectedUsedParams. Both lists share one key handler, and the fields hold its type-ahead state
  * per window; MatchesKeyBuffer tests a parameter name against the typed text.
  */
