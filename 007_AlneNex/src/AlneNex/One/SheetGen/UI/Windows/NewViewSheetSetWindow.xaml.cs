@@ -43,6 +43,8 @@ namespace AlneNex.One.SheetGen.UI.Windows
             set
             {
                 _availableSets = value;
+                // The name check compares the typed name with these sets.
+                ((CanSaveValidationProperties)Resources["NameCheck"]).SheetsSets = value;
                 OnPropertyChanged("Sets");
             }
         }
@@ -67,7 +69,11 @@ namespace AlneNex.One.SheetGen.UI.Windows
             if (OkButton.Content.ToString() == Labels.Save)
                 this.Mode = SavingMode.Save;
             else
+            {
                 this.Mode = SavingMode.Update;
+                // The name check's warning keeps an existing set's name from reaching NewName.
+                NewName = NameTextBox.Text.Trim();
+            }
 
             this.DialogResult = true;
             Close();
