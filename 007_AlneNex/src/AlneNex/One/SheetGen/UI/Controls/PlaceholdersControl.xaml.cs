@@ -1,7 +1,8 @@
 /*
  * Links a placeholder-sheet grid to a cell-edit handler taken from a service container. Starting
  * an edit sets the view model's IsEditingSheet flag. Ending one passes the grid, the event and a
- * number-source delegate to the handler, applies the result and clears the flag. The number source
+ * number-source delegate to the handler, applies the result and clears the flag; without the
+ * handler a value typed in a parameter column goes to the row's parameter. The number source
  * joins placeholder sheets with existing sheets, so an edited number is checked against both.
  */
 using System;
@@ -17,6 +18,7 @@ namespace AlneNex.One.SheetGen.UI.Controls;
 public partial class PlaceholdersControl
 {
     private readonly ISheetCellEditHandler<PlaceholderSheet> _sheetsRepository;
+    private readonly int _fixedColumns;
     private PlaceholdersViewModel2 _viewModel;
 
     private PlaceholdersViewModel2 ViewModel
@@ -29,6 +31,7 @@ public partial class PlaceholdersControl
     public PlaceholdersControl()
     {
         InitializeComponent();
+        _fixedColumns = SheetsGrid.Columns.Count;
         this.Loaded += PlaceholdersControl_Loaded;
 
         // The cell check (Support/SheetCellEditHandler.cs) is not in the build: without it an edit is
@@ -51,6 +54,8 @@ public partial class PlaceholdersControl
 
             this.SheetsGrid.ApplyEditResult(this.dgSheets_CellEditEnding, result);
         }
+        else if (e.Row.Item is PlaceholderSheet row)
+            e.ApplyParameterEdit(ViewModel?.ColumnCollection, row.Parameters, (parameter, text) => parameter.SetValue(text, row));
         if (ViewModel != null) ViewModel.IsEditing = false;
     }
 
@@ -63,8 +68,19 @@ public partial class PlaceholdersControl
         return placeholderSheets.Concat(existingSheets);
     }
 
+    /// <summary>
+    /// The parameter columns the view model builds follow the grid's own columns; the view model is
+    /// subscribed to on the first load.
+    /// </summary>
     private void PlaceholdersControl_Loaded(object sender, RoutedEventArgs e)
     {
+        if (_viewModel == null && ViewModel != null)
+            ViewModel.PropertyChanged += (_, args) =>
+            {
+                if (args.PropertyName == nameof(PlaceholdersViewModel2.ColumnCollection))
+                    SheetsGrid.ShowParameterColumns(_fixedColumns, ViewModel.ColumnCollection);
+            };
+        SheetsGrid.ShowParameterColumns(_fixedColumns, ViewModel?.ColumnCollection);
         Window.GetWindow(this).GetViewModel().InitializeViewModel();
         this.NotifyLoaded();
     }

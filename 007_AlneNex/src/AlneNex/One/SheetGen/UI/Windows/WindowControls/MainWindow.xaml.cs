@@ -54,10 +54,17 @@ namespace AlneNex.One.SheetGen.Windows.WindowControls
 
         private void ShowParameterColumns()
         {
-            while (SheetsGrid.Columns.Count > _fixedColumns)
-                SheetsGrid.Columns.RemoveAt(_fixedColumns);
-            foreach (var column in _viewModel.ColumnCollection ?? Enumerable.Empty<DataGridColumn>())
-                SheetsGrid.Columns.Add(column);
+            SheetsGrid.ShowParameterColumns(_fixedColumns, _viewModel.ColumnCollection);
+        }
+
+        /// <summary>
+        /// A value typed in a parameter column goes through the row's parameter, which marks the
+        /// sheet modified, so Apply writes it.
+        /// </summary>
+        private void SheetsGrid_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
+        {
+            if (e.Row.Item is SheetInfo row)
+                e.ApplyParameterEdit(_viewModel.ColumnCollection, row.Parameters, (parameter, text) => parameter.SetValue(text, row));
         }
 
         private void SheetsGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -7,6 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.SheetGen.Models.Interfaces;
+using AlneNex.One.SheetGen.ViewModels;
 
 namespace AlneNex.One.SheetGen.Windows.WindowControls
 {
@@ -41,22 +42,37 @@ namespace AlneNex.One.SheetGen.Windows.WindowControls
             }
         }
 
+        /// <summary>
+        /// The columns of the parameters chosen in the view model's Parameters dialog follow the
+        /// views grid's own columns.
+        /// </summary>
         public void InitializeContent()
         {
             InitializeViewModel();
+            int fixedColumns = ViewsGrid.Columns.Count;
+            var viewModel = (ViewManagerViewModel)DataContext;
+            viewModel.PropertyChanged += (_, e) =>
+            {
+                if (e.PropertyName == nameof(ViewManagerViewModel.ColumnCollection))
+                    ViewsGrid.ShowParameterColumns(fixedColumns, viewModel.ColumnCollection);
+            };
+            ViewsGrid.ShowParameterColumns(fixedColumns, viewModel.ColumnCollection);
         }
 
         partial void InitializeViewModel();
 
         /// <summary>
         /// A name typed in a grid's name column goes through the row's UpdateName, which marks the
-        /// row renamed, so Apply sends it; the column shows the name one way.
+        /// row renamed, so Apply sends it; the column doesn't write the name itself. A value typed
+        /// in a parameter column goes through the row's SetParameterValue the same way.
         /// </summary>
         private void Grid_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
             if (e.EditAction == DataGridEditAction.Commit && e.Column.SortMemberPath == nameof(ViewManagerView.ViewName)
                 && e.EditingElement is TextBox box && e.Row.Item is ViewManagerView row)
                 row.UpdateName(box.Text);
+            else if (e.Row.Item is ViewManagerView view)
+                e.ApplyParameterEdit(((ViewManagerViewModel)DataContext).ColumnCollection, view.Parameters, (parameter, text) => view.SetParameterValue(parameter, text));
         }
 
         public void BringIntoView()
