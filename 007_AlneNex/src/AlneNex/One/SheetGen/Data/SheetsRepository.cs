@@ -1,6 +1,7 @@
 /*
  * The sheet rows of the open document that the sheet manager works on, read once per window from
- * the document's sheets and then changed by the user until they are applied.
+ * the document's sheets (with the document's revisions the sheet holds) and then changed by the
+ * user until they are applied.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -36,6 +37,19 @@ public static class SheetsRepository
             UpdateState = UpdateStates.Updated
         };
         info.AcceptChanges();
+        // Every revision of the document, ticked where the sheet holds it; a tick marks the row
+        // changed, so Apply assigns the ticked ones.
+        var held = sheet.GetAdditionalRevisionIds();
+        foreach (var id in Revision.GetAllRevisionIds(sheet.Document))
+        {
+            var revision = new RevisionParameter { Name = sheet.Document.GetElement(id).Name, RevisionId = id.Value, IsSelected = held.Contains(id) };
+            revision.PropertyChanged += (_, _) =>
+            {
+                if (info.UpdateState == UpdateStates.Updated)
+                    info.UpdateState = UpdateStates.Modified;
+            };
+            info.RevisionInfo.SelectedRevisions.Add(revision);
+        }
         return info;
     }
 }
