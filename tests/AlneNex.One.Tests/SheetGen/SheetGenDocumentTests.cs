@@ -2,6 +2,7 @@ using AlneNex.One.Commons.Container;
 using AlneNex.One.Commons.Core;
 using AlneNex.One.Commons.Models;
 using AlneNex.One.SheetGen;
+using AlneNex.One.SheetGen.Core.Models;
 using AlneNex.One.SheetGen.Data;
 using AlneNex.One.SheetGen.Models;
 using AlneNex.One.SheetGen.Services;
@@ -18,8 +19,8 @@ namespace AlneNex.One.Tests.SheetGen;
 /// <summary>
 /// The sheet manager's changes applied to the document as the main window applies them: the rows go to
 /// the creation job that the command registers, queued on the add-in's shared external event. The
-/// document holds the template sheet A101 "Plans" with the floor plan "Level 1" placed on it, and the
-/// placeholder P201 "Details".
+/// document holds the template sheet A101 "Plans" (its "Drawn By" is "JD") with the floor plan
+/// "Level 1" placed on it, and the placeholder P201 "Details".
 /// </summary>
 [Collection(RevitSession.Name)]
 public class SheetGenDocumentTests : IDisposable
@@ -36,6 +37,7 @@ public class SheetGenDocumentTests : IDisposable
         template = ViewSheet.Create(doc, ElementId.InvalidElementId);
         template.SheetNumber = "A101";
         template.Name = "Plans";
+        template.AddParameter(new Parameter("Drawn By", StorageType.String, "JD"));
         plan = doc.Add(new View(ViewType.FloorPlan) { Name = "Level 1" });
         Viewport.Create(doc, template.Id, plan.Id, new XYZ(1, 1, 0));
         placeholder = ViewSheet.CreatePlaceholder(doc);
@@ -101,17 +103,59 @@ public class SheetGenDocumentTests : IDisposable
     }
 
     [Fact]
-    public void A_revision_checked_on_a_sheet_row_is_assigned_to_the_sheet_when_the_changes_are_applied()
+    public void Two_placeholders_ticked_in_the_placeholder_tab_without_a_template_become_sheets_with_their_numbers_and_names()
     {
-        var revision = Revision.Create(doc);
-        var row = Row("A101");
-        row.RevisionInfo.SelectedRevisions.Add(new RevisionParameter { Name = revision.Name, RevisionId = revision.Id.Value, IsSelected = true });
-        row.UpdateState = UpdateStates.Modified;
+        var second = ViewSheet.CreatePlaceholder(doc);
+        second.SheetNumber = "P202";
+        second.Name = "Sections";
+        // The tab's rows as PlaceholdersViewModel.Initialize makes them (its "none" template) and
+        // ticks them; MainWindowViewModel makes the rows of the options its Create publishes.
+        var none = new SheetInfo { SheetId = -1L, Name = "None", Template = new SheetTemplate { Name = "None", Path = string.Empty } };
+        var rows = new[] { placeholder, second }
+            .SelectMany(p => NewRows(new CreateFromPlaceholderOptions
+            {
+                Placeholder = new PlaceholderSheet { SheetId = p.Id.Value, SheetNumber = p.SheetNumber, Name = p.Name },
+                Template = none,
+                IsChecked = true
+            }))
+            .ToList();
 
-        var (success, reports) = Apply([row]);
+        var (success, reports) = Apply(rows);
 
         Assert.True(success, string.Join("; ", reports.Select(r => r.Warning)));
-        Assert.Equal([revision.Id], template.GetAdditionalRevisionIds());
+        Assert.Equal(("Details", "Sections"), (SheetInDocument("P201").Name, SheetInDocument("P202").Name));
+        Assert.DoesNotContain(doc.AllElements.OfType<ViewSheet>(), s => s.IsPlaceholder);
+    }
+
+    [Fact]
+    public void A_value_typed_for_a_sheet_parameter_marks_the_row_changed_and_is_written_when_the_changes_are_applied()
+    {
+        var drawnBy = ParametersManagerService.Instance.AllParameters.Single(p => p.Name == "Drawn By");
+        new SheetInfoParameterService(doc).EnsureAndPopulate(SheetsRepository.Sheets, [drawnBy]);
+        var row = Row("A101");
+
+        row.Parameters.Single(p => p.Parameter.Equals(drawnBy)).SetValue("AB", row);
+        var (success, reports) = Apply(SheetsRepository.Sheets);
+
+        Assert.True(success, string.Join("; ", reports.Select(r => r.Warning)));
+        Assert.Equal("AB", template.LookupParameter("Drawn By").AsString());
+    }
+
+    [Fact]
+    public void A_revision_ticked_on_a_sheet_row_is_assigned_to_the_sheet_beside_the_one_it_holds_when_the_changes_are_applied()
+    {
+        var held = Revision.Create(doc);
+        var added = Revision.Create(doc);
+        template.SetAdditionalRevisionIds([held.Id]);
+        SheetsRepository.Load(doc);
+        var revisions = Row("A101").RevisionInfo.SelectedRevisions;
+        Assert.Equal([true, false], revisions.Select(r => r.IsSelected));
+
+        revisions[1].IsSelected = true;
+        var (success, reports) = Apply(SheetsRepository.Sheets);
+
+        Assert.True(success, string.Join("; ", reports.Select(r => r.Warning)));
+        Assert.Equal([held.Id, added.Id], template.GetAdditionalRevisionIds());
     }
 
     [Fact]

@@ -62,8 +62,12 @@ public class CreateFromPlaceholderOptions : CreateSheetOptions<SheetInfo>
 {
     private bool _isChecked;
 
+    /// <summary>
+    /// A placeholder becomes one sheet, which takes its number.
+    /// </summary>
     public CreateFromPlaceholderOptions()
     {
+        NumberToCreate = 1;
     }
 
     public bool IsChecked

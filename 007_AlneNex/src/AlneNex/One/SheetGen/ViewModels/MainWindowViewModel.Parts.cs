@@ -29,8 +29,8 @@ namespace AlneNex.One.SheetGen.ViewModels
         private static bool CanOpenNewSheetFromContext(object item) => item is SheetInfo;
 
         /// <summary>
-        /// Sheets from several placeholders are made in the new sheet window, whose placeholder tab
-        /// lists every placeholder.
+        /// Sheets from several placeholders are made in the new sheet window's placeholder tab,
+        /// which lists every placeholder; its Create hands the ticked ones back to this view model.
         /// </summary>
         private static void ApplyPlaceholderEditAction(MainWindowViewModel viewModel)
         {

@@ -1,6 +1,6 @@
 /*
- * Hosts the sheets tab, and closes itself and unsubscribes once a SheetsNewHost message arrives
- * through the shared EventAggregator.
+ * Hosts the sheets tab and the placeholders tab, and closes itself and unsubscribes once a
+ * SheetsNewHost message arrives through the shared EventAggregator.
  */
 using AlneNex.One.Commons.WindowControl;
 using Support;
