@@ -1,9 +1,12 @@
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using AlneNex.Loader;
 using AlneNex.One.ParaManager;
 using AlneNex.One.ParaManager.Core.Models.Enums;
+using AlneNex.One.ParaManager.Core.Models;
 using AlneNex.One.ParaManager.Models;
+using AlneNex.One.ParaManager.ViewModels;
 using AlneNex.One.Tests.Start;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -160,5 +163,38 @@ public class ParaManagerTests
         Assert.IsType<FileNotFoundException>(stop);
         Assert.Single(doc.FamilyManager.Parameters.Cast<FamilyParameter>(), p => p.Definition.Name == "Width");
         Assert.Equal(UpdateStates.ToCreate, row.State);
+    }
+
+    [Fact]
+    public void A_choice_copied_to_three_selected_rows_sets_all_three()
+    {
+        Open(new Document("Project1"));
+        // The model's constructor takes its window (WPF); copying reads nothing else of it.
+        var model = (ModelParameterModel)RuntimeHelpers.GetUninitializedObject(typeof(ModelParameterModel));
+        var rows = new[] { NewRow("A", true), NewRow("B", true), NewRow("C", false) }.ToList();
+        var group = rows[0].Groups.Last();
+        var area = rows[0].DataTypes.First(t => t.Key == SpecTypeId.Area);
+
+        // The names the grids' combo boxes bind their SelectedValue to (ModelWindow.xaml, FamilyWindow.xaml).
+        model.ChangeBindingByProperty(rows, "SelectedDataType", area);
+        model.ChangeBindingByProperty(rows, "SelectedGroup", group);
+
+        Assert.All(rows, r => Assert.Same(area, r.SelectedDataType));
+        Assert.All(rows, r => Assert.Same(group, r.SelectedGroup));
+    }
+
+    [Fact]
+    public void A_new_group_shows_in_the_groups_dialog_list()
+    {
+        var model = (GroupsSettingViewModel)RuntimeHelpers.GetUninitializedObject(typeof(GroupsSettingViewModel));
+        model.SharedGroups = [new DefinitionGroupInfo { Name = "Walls" }];
+        var changed = new System.Collections.Generic.List<string>();
+        model.PropertyChanged += (_, e) => changed.Add(e.PropertyName);
+
+        model.GroupName = "Doors";
+        model.CreateGroupCommand.Execute(null);
+
+        Assert.Contains(nameof(model.Abbreviations), changed);
+        Assert.Equal(new[] { "Doors", "Walls" }, model.Abbreviations.Select(g => g.Name));
     }
 }

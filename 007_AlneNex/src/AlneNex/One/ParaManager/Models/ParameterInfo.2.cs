@@ -100,7 +100,11 @@ namespace AlneNex.One.ParaManager.Models
         public bool Instance
         {
             get => IsInstance;
-            set => SelectedMap = Maps.FirstOrDefault(m => m.Map == (value ? MappingEnum.Instance : MappingEnum.Type)) ?? SelectedMap;
+            set
+            {
+                SelectedMap = Maps.FirstOrDefault(m => m.Map == (value ? MappingEnum.Instance : MappingEnum.Type)) ?? SelectedMap;
+                OnPropertyChanged();
+            }
         }
 
         /// <summary>The group the row is under, as the grid's group column picks it.</summary>

@@ -76,8 +76,9 @@ public partial class GroupsSettingViewModel:ViewModelBase
         }
         set
         {
-            // Assigning the same instance raises no notification; a new instance does, which
-            // CreateGroup relies on when it binds a freshly sorted collection.
+            // Assigning the same instance raises no notification; a new instance does, also under
+            // Abbreviations, the name the dialog's grid binds, which CreateGroup relies on when it
+            // binds a freshly sorted collection.
             if (ReferenceEquals(sharedGroups, value))
             {
                 return;
@@ -85,6 +86,7 @@ public partial class GroupsSettingViewModel:ViewModelBase
 
             sharedGroups = value;
             OnPropertyChanged(GetSharedGroups, "SharedGroups");
+            OnPropertyChanged(nameof(Abbreviations));
         }
     }
 

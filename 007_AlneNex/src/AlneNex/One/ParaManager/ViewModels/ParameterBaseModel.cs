@@ -416,15 +416,17 @@ namespace AlneNex.One.ParaManager.ViewModels
         /// </summary>
         public void ChangeBindingByProperty(List<ParameterInfo> parameters, ComboBox comboBox)
         {
-            // An empty list or a single row is left unchanged.
-            if(parameters.Count<=1) return;
-
             // Uses the name that the GetName extension returns for the combo box's SelectedValue
             // binding. It is matched against ParameterInfo property names, and any name not listed
-            // below does nothing.
-            string property = comboBox.GetName(Selector.SelectedValueProperty);
-            // The whole selected item, not the SelectedValue, is assigned to each row.
-            dynamic allowedBinding = comboBox.SelectedItem;
+            // below does nothing. The whole selected item, not the SelectedValue, is assigned to
+            // each row.
+            ChangeBindingByProperty(parameters, comboBox.GetName(Selector.SelectedValueProperty), comboBox.SelectedItem);
+        }
+
+        public void ChangeBindingByProperty(List<ParameterInfo> parameters, string property, dynamic allowedBinding)
+        {
+            // An empty list or a single row is left unchanged.
+            if(parameters.Count<=1) return;
 
             switch (property)
             {

@@ -241,7 +241,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 }
                 else if (AppTabs.SelectedIndex == 1)
                 {
-                    CategoryMapperView.RefreshGrid();
+                    CategoryMapperView.Initialize(_viewModel);
                 }
                 else if (AppTabs.SelectedIndex == 2)
                 {
