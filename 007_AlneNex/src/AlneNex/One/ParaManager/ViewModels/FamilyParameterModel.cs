@@ -43,6 +43,9 @@ namespace AlneNex.One.ParaManager.ViewModels
         {
             OwnerWindow = window;
             StatusBarModel = new StatusBarViewModel(false) { };
+            // The family storage filters (all, shared, family, built-in) that FilterParameters and
+            // the family window's type header read.
+            Bindings = ParametersStorge.CreateFilters(false);
         }
 
         #endregion

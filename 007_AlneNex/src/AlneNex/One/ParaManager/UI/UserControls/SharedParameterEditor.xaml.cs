@@ -16,7 +16,9 @@ using Autodesk.Revit.DB;
 using AlneNex.One.ParaManager.ViewModels;
 using AlneNex.One.ParaManager.Core.Models;
 using AlneNex.One.ParaManager.Models;
+using AlneNex.One.UIBehaviours.Behaviors;
 using AlneNex.One.UIBehaviours.Extensions;
+using Microsoft.Xaml.Behaviors;
 using Support;
 
 namespace AlneNex.One.ParaManager.UI.UserControls
@@ -31,6 +33,11 @@ namespace AlneNex.One.ParaManager.UI.UserControls
         public SharedParameterEditor()
         {
             InitializeComponent();
+            // The grid's highlighted rows reach the view model's SelectedItems, which its batch
+            // and menu actions read.
+            var selection = new DataGridSelectionBehavior<SharedParameterInfo>();
+            System.Windows.Data.BindingOperations.SetBinding(selection, DataGridSelectionBehavior<SharedParameterInfo>.SelectedItemsProperty, new System.Windows.Data.Binding("SelectedItems"));
+            Interaction.GetBehaviors(ParameterGrid).Add(selection);
         }
 
         private void txtFamiliesSearch_TextChanged(object sender, TextChangedEventArgs e)

@@ -24,6 +24,8 @@ using AlneNex.One.ParaManager.CustomDataGrid;
 using AlneNex.One.ParaManager.Models;
 using AlneNex.One.ParaManager.UI.Windows;
 using AlneNex.One.ParaManager.ViewModels;
+using AlneNex.One.UIBehaviours.Behaviors;
+using Microsoft.Xaml.Behaviors;
 using Support;
 using NestedElementParameter = AlneNex.One.ParaManager.Models.NestedElementParameter;
 using NestedFamily = AlneNex.One.ParaManager.Models.NestedFamily;
@@ -44,6 +46,11 @@ public partial class NestedType
 	public NestedType()
 	{
 		InitializeComponent();
+		// The families grid's highlighted rows reach the view model's SelectedItems, which its
+		// context menu's commands read.
+		var selection = new DataGridSelectionBehavior<NestedFamily>();
+		BindingOperations.SetBinding(selection, DataGridSelectionBehavior<NestedFamily>.SelectedItemsProperty, new System.Windows.Data.Binding("SelectedItems"));
+		Interaction.GetBehaviors(familiesGrid).Add(selection);
 	}
 
 	/// <summary>
