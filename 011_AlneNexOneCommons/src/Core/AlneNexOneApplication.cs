@@ -3,7 +3,8 @@
  * IsolatedApplicationFullClassName) and hands it Revit's start-up and shutdown. After the shared
  * start of AlneNexExternalApplication it keeps the host's UI application, switches to the saved
  * interface language (its texts read from the add-in's own folder when the installed language
- * folder has no en-US file: the add-in ships AlneNexLang.en-US.xaml beside its files), starts PointKit's document handlers and point cloud engine, builds the ribbon, whose buttons run the loader's proxy commands, and starts
+ * folder has no en-US file: the add-in ships AlneNexLang.en-US.xaml beside its files), gives OneFilter
+ * the category title of Revit's language (its category navigator reads it), starts PointKit's document handlers and point cloud engine, builds the ribbon, whose buttons run the loader's proxy commands, and starts
  * the licensing of the add-in.
  */
 using System.IO;
@@ -32,6 +33,7 @@ namespace AlneNex.One.Commons.Core
             if (!File.Exists(LanguageDictionary.LanguageDictionary.GetResourceFilePath("en-US")))
                 LangValueManager.ResourcesFolder = Path.GetDirectoryName(typeof(AlneNexOneApplication).Assembly.Location);
             AlneNexOptionVM.ApplySavedLanguage(Application.ControlledApplication.Language);
+            AlneNex.One.OneFilter.CommonLibrary.RevitLocalization.RevitLocalization.Instance = new(Application.ControlledApplication.Language);
             new AlneNex.One.PointKit.RibbonHandler().Start(Application);
             AlneNexOneRibbon.Build(Application, ExternalCommandHelper.GetLoaderAssemblyPath());
             StartLicensing();

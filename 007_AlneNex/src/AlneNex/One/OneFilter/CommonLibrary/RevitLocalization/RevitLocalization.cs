@@ -47,7 +47,8 @@ namespace AlneNex.One.OneFilter.CommonLibrary.RevitLocalization
         };
 
         /// <summary>
-        /// Stays null until assigned, and readers dereference it without a check.
+        /// Set from Revit's language when the add-in starts (AlneNexOneApplication), before any
+        /// window is built; readers dereference it without a check.
         /// </summary>
         internal static RevitLocalization Instance { get; set; }
     }
