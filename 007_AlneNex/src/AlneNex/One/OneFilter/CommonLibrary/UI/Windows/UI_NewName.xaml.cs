@@ -29,8 +29,9 @@ public partial class UI_NewName : INewName
   public UI_NewName(Document doc, List<string> existingNames)
   {
     InitializeComponent();
-    // Points the OK button's bindings at this window, so its bound Apply method is found here.
-    okButton.DataContext = this;
+    // OK applies the name, and so does Enter in the name box while OK is enabled.
+    okButton.Click += (_, _) => Apply();
+    nameTextBox.KeyDown += (sender, args) => OnKeyDown(sender, args, okButton.IsEnabled);
 
     ItemsNames = existingNames;
     FilterItemsNames = new List<string>(doc.GetExistingFilterNames().Select(a => a.GetName()));
