@@ -34,30 +34,38 @@ public class SelectionsManagerPaneTests
     }
 
     [Fact]
-    public void A_row_picked_in_the_pane_reaches_the_filter_window_at_once_or_when_it_opens()
+    public void A_filter_picked_with_the_window_closed_waits_for_the_Rule_Filters_tab_the_opening_window_switches_to()
     {
         var uiApp = new UIApplication(new RevitApplication());
         var doc = new Document("Project1");
         var walls = ParameterFilterElement.Create(doc, "Walls", new List<ElementId>());
         var filters = new RuleBasedFiltersViewModel();
         filters.Initialize(uiApp.OpenDocument(doc));
-        // What the filter window's view models listen for (the window and its Selections and Rule Filters tabs).
-        var received = new List<(Context, int)>();
-        EventAggregator.Instance.Subscribe<int>(received, i => received.Add((Context.SelectionPassedFromSelectionsManager, i)), Context.SelectionPassedFromSelectionsManager);
-        EventAggregator.Instance.Subscribe<int>(received, i => received.Add((Context.FilterPassedFromSelectionsManager, i)), Context.FilterPassedFromSelectionsManager);
+        // What listens to the picks: the window's view model (it switches tabs) and the Rule Filters tab (it checks the filter).
+        var window = new List<(Context, int)>();
+        var ruleFiltersTab = new List<int>();
+        EventAggregator.Instance.Subscribe<int>(window, i => window.Add((Context.SelectionPassedFromSelectionsManager, i)), Context.SelectionPassedFromSelectionsManager);
+        EventAggregator.Instance.Subscribe<int>(window, i => window.Add((Context.FilterPassedFromSelectionsManager, i)), Context.FilterPassedFromSelectionsManager);
 
         InitViewModel.IsInitialized = false;
         filters.PassSelection(filters.Items[0]);
-        Assert.Empty(received);
-        // The window opens: its view model applies the waiting pick.
+        Assert.Empty(window);
+        // The window opens: its view model switches to the waiting pick's tab, built only then, which takes the pick.
         InitViewModel.IsInitialized = true;
-        PendingSelection.Take()?.Apply();
+        PendingSelection.Waiting?.Apply();
+        EventAggregator.Instance.Subscribe<int>(ruleFiltersTab, ruleFiltersTab.Add, Context.FilterPassedFromSelectionsManager);
+        PendingSelection.Take(Context.FilterPassedFromSelectionsManager)?.Apply();
+        // With the window open, the new-selection row switches it to the Selections tab at once.
         filters.PassSelection(filters.Items[1]);
         InitViewModel.IsInitialized = false;
-        EventAggregator.Instance.Unsubscribe<int>(received, Context.SelectionPassedFromSelectionsManager);
-        EventAggregator.Instance.Unsubscribe<int>(received, Context.FilterPassedFromSelectionsManager);
+        PendingSelection.Drop();
+        EventAggregator.Instance.Unsubscribe<int>(window, Context.SelectionPassedFromSelectionsManager);
+        EventAggregator.Instance.Unsubscribe<int>(window, Context.FilterPassedFromSelectionsManager);
+        EventAggregator.Instance.Unsubscribe<int>(ruleFiltersTab, Context.FilterPassedFromSelectionsManager);
 
-        Assert.Equal(new[] { (Context.FilterPassedFromSelectionsManager, (int)walls.Id.Value), (Context.SelectionPassedFromSelectionsManager, 1) }, received);
+        var wallsId = (int)walls.Id.Value;
+        Assert.Equal(new[] { wallsId }, ruleFiltersTab);
+        Assert.Equal(new[] { (Context.FilterPassedFromSelectionsManager, wallsId), (Context.FilterPassedFromSelectionsManager, wallsId), (Context.SelectionPassedFromSelectionsManager, 1) }, window);
     }
 
     [Fact]

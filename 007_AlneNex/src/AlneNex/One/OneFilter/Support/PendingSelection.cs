@@ -1,8 +1,10 @@
 /*
- * A selection the Selections Manager passed on before the filter window could take it (written from
- * its callers, the pane's list and the window's view model): the pane passes a pick on, published
- * at once while a filter window is open and else kept; taken once by the next window, it is applied
- * by publishing its index again under its message, now that the window's tabs listen.
+ * A selection the Selections Manager passed on before the tab that lists it could take it (written
+ * from its callers, the pane's list, the window's view model and the Rule Filters tab): the pane
+ * passes a pick on, published at once while a filter window is open, and kept until that tab takes
+ * it. The tab is built only when first shown, after the window's view model has switched to it on
+ * the pick (the next window does so on the kept pick); once it listens, it takes the pick and
+ * publishes its index again under its message. A closing window drops what is kept.
  */
 using AlneNex.One.OneFilter.CommonLibrary.Messaging;
 using AlneNex.One.OneFilter.CommonLibrary.ViewModels;
@@ -19,25 +21,30 @@ namespace AlneNex.One.OneFilter
         private Context context;
 
         /// <summary>
-        /// Passes a pick on under its message: at once while a filter window is open, else as the
-        /// selection the next window applies (a later pick replaces a waiting one).
+        /// Passes a pick on under its message: at once while a filter window is open; either way
+        /// it waits for the tab that lists it (a later pick replaces a waiting one).
         /// </summary>
         internal static void Pass(int index, Context context)
         {
-            var selection = new PendingSelection { index = index, context = context };
+            pending = new PendingSelection { index = index, context = context };
             if (InitViewModel.IsInitialized)
-                selection.Apply();
-            else
-                pending = selection;
+                pending.Apply();
         }
 
-        /// <summary>The waiting selection, or null; either way none waits afterwards.</summary>
-        internal static PendingSelection Take()
+        /// <summary>The waiting selection, or null, left waiting.</summary>
+        internal static PendingSelection Waiting => pending;
+
+        /// <summary>The waiting selection under that message, which then no longer waits, or null.</summary>
+        internal static PendingSelection Take(Context context)
         {
-            var selection = pending;
-            pending = null;
+            var selection = pending?.context == context ? pending : null;
+            if (selection is not null)
+                pending = null;
             return selection;
         }
+
+        /// <summary>Drops the waiting selection.</summary>
+        internal static void Drop() => pending = null;
 
         internal void Apply() => EventAggregator.Instance.Publish(index, context);
     }

@@ -1,7 +1,7 @@
 /*
  * Sets up the add-in's main window and turns its buttons into messages for the tab view models.
  * The constructor clears the shared event aggregator, subscribes to selection and filter messages
- * from the selections manager, applies any pending selection and stores the window as the
+ * from the selections manager, switches to the tab of any pending selection and stores the window as the
  * selection context. Visualize and Contains first refresh their settings from the window, then
  * publish the current tab index so the matching tab view model can react, and finally switch tabs.
  * If the settings are empty, they log the error and show a dialog instead. The section box command
@@ -56,10 +56,10 @@ namespace AlneNex.One.OneFilter.ViewModels
             EventAggregator.Instance.Subscribe<int>(this, this.InitializeFilter, Context.FilterPassedFromSelectionsManager);
             #endregion
 
-            // Apply the pending selection here if any:
-            var pendingSelection = PendingSelection.Take();
-            // Apply runs only when Take returned a selection; a null result means nothing was
-            // waiting.
+            // Switch to the tab of the pending selection if any (the tab, built when first shown,
+            // takes the selection itself):
+            var pendingSelection = PendingSelection.Waiting;
+            // Apply runs only when a selection waits; null means nothing was waiting.
             if (pendingSelection is not null)
             {
                 pendingSelection.Apply();
@@ -133,11 +133,11 @@ namespace AlneNex.One.OneFilter.ViewModels
 
 
 
-        /// <summary>Opens the filter tab.</summary>
+        /// <summary>Opens the Rule Filters tab, which lists the filter.</summary>
         /// <param name="filterId"></param>
         public void InitializeFilter(int filterId)
         {
-            this.SetActiveTabItem(OneFilterTabIndex.FilterTab);
+            this.SetActiveTabItem(OneFilterTabIndex.RuleFiltersTab);
         } // InitializeFilter
 
         /// <summary>Switches the window to the given tab through the bound SelectedTabIndex.</summary>

@@ -12,5 +12,6 @@ namespace AlneNex.One.OneFilter.ViewModels
         ContainsTab = 2,
         SearchTab = 3,
         SelectionsTab = 4,
+        RuleFiltersTab = 5,
     }
 }

@@ -73,6 +73,8 @@ public class RuleFiltersViewModel : CommonViewModel
         EventAggregator.Instance.Subscribe<CategoryViewModel>(this, CategorySelected, Context.FilterCategoryChecked);
         EventAggregator.Instance.Subscribe<CategoryViewModel>(this, CategoryUnselected, Context.FilterCategoryUnhecked);
         EventAggregator.Instance.Subscribe<object>(this, OnInvalidFilterItem, Context.InvalidFilterItem);
+        // The tab is built when first shown, after a filter picked in the Selections Manager switched to it.
+        PendingSelection.Take(Context.FilterPassedFromSelectionsManager)?.Apply();
         // Routes the document-change notifications into OnDocumentChanged until wnd closes.
         _uidocument.Application.Application.DocumentChanged += OnDocumentChanged;
         wnd.Closed += (_, _) => _uidocument.Application.Application.DocumentChanged -= OnDocumentChanged;

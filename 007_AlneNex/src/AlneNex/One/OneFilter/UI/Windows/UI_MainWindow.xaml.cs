@@ -659,7 +659,7 @@ public partial class UI_MainWindow : AlneNexWindow
         /// Runs the cleanup for closing: it removes the view activation behavior, resets the
         /// profile selection highlight and drops the last evaluation. The window is no longer the
         /// open one, so the next run of the command builds a new window and the Selections
-        /// Manager keeps its picks for it.
+        /// Manager keeps its picks for it (a pick this window already had is dropped).
         /// </summary>
         private void AlneNexWindow_Closed(object sender, EventArgs e)
         {
@@ -668,6 +668,7 @@ public partial class UI_MainWindow : AlneNexWindow
             FilterHelper.RemoveLastEvaluation();
             CurrentMainWindow = null;
             CommonLibrary.ViewModels.InitViewModel.IsInitialized = false;
+            PendingSelection.Drop();
         }
 
         #region Visualize Feature
