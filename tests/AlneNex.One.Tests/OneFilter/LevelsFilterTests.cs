@@ -1,16 +1,19 @@
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using AlneNex.One.OneFilter.CommonLibrary.UI.Controls;
 using AlneNex.One.OneFilter.CommonLibrary.ViewModels;
 using AlneNex.One.OneFilter.Enums;
 using AlneNex.One.OneFilter.LevelsFeature.Enums;
 using AlneNex.One.OneFilter.LevelsFeature.Model;
+using AlneNex.One.OneFilter.LevelsFeature.ViewModels;
 using Autodesk.Revit.DB;
 using Support;
 using Xunit;
 
 namespace AlneNex.One.Tests.OneFilter;
 
-// The Levels tab's Filter: the checked categories' elements that lie between the chosen level and horizontal reference plane.
+// The Levels tab's Filter: the checked categories' elements that lie between the level and horizontal reference plane
+// chosen in a condition row.
 public class LevelsFilterTests
 {
     [Fact]
@@ -20,17 +23,28 @@ public class LevelsFilterTests
         var floor1 = Level.Create(doc, 0);
         var plane = doc.Add(new ReferencePlane { BubbleEnd = new XYZ(0, 0, 10), FreeEnd = new XYZ(1, 0, 10), Normal = XYZ.BasisZ });
         var walls = Category.GetCategory(doc, BuiltInCategory.OST_Walls);
+        ElementInformation Listed(Element element) { var info = new ElementInformation(); info.Populate(element); return info; }
         Element Wall(double bottom, double top) => doc.Add(new Element { Category = walls, BoundingBox = new BoundingBoxXYZ { Min = new XYZ(0, 0, bottom), Max = new XYZ(1, 1, top) } });
         var inside = Wall(0, 10);
         var above = Wall(10, 20);
         var below = Wall(-5, 0);
         var rows = new List<ICategoryViewModel> { new CategoryViewModel(walls, new List<string>(), new List<Element> { inside, above, below }) };
-        var between = new FilterCriterion();
-        between.Filter1.SelectedElementId = floor1.Id.Value;
-        between.Filter1.Condition = LevelValueFilter.Above;
-        between.Filter2.SelectionTye = 1;
-        between.Filter2.SelectedElementId = plane.Id.Value;
-        between.Filter2.Condition = LevelValueFilter.Below;
+        // A condition row added to a set, as its controls set it: the level half (title Level, the level, Above), the plane
+        // half (title ReferencePlane, the plane, Below). Its constructors take its WPF control and panel, so the row is
+        // made without them and given the lists its start reads from the document.
+        var row = (ConditionSetViewModel)RuntimeHelpers.GetUninitializedObject(typeof(ConditionSetViewModel));
+        row.FilterCriterion = new FilterCriterion();
+        row.UpperConditionInformation = new ConditionInformation { LevelInformation = { Listed(floor1) } };
+        row.LowerConditionInformation = new ConditionInformation { RpInformation = { Listed(plane) } };
+        row.UpperConditionInformation.SelectedTitle = 0;
+        row.UpperConditionInformation.SelectedInformation = row.UpperConditionInformation.Information[0];
+        row.Commands["SelectionInTitle1"].Execute(null);
+        row.LowerConditionInformation.SelectedTitle = 1;
+        row.LowerConditionInformation.SelectedInformation = row.LowerConditionInformation.Information[0];
+        row.Commands["SelectionInTitle2"].Execute(null);
+        row.LowerConditionInformation.LevelCondition = 1;
+        row.ChangeInRpCondition.Execute(null);
+        var between = row.FilterCriterion;
         var underFloor = new FilterCriterion();
         underFloor.Filter1.SelectedElementId = floor1.Id.Value;
         underFloor.Filter1.Condition = LevelValueFilter.Below;

@@ -5,7 +5,8 @@
  * the active Revit document into lists that both halves share as combo sources. For each half the
  * user can type a name prefix to narrow the list, pick an item from it, or pick a reference plane
  * in the model while the window is minimized. Rows are created and removed through static members,
- * so MParentControl and UIControlExpand are shared by every row.
+ * so MParentControl and UIControlExpand are shared by every row. The row's controls reach its
+ * [BindableMethod] methods through Commands.
  */
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -14,6 +15,7 @@ using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Services;
 using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.Commons.Models;
+using AlneNex.One.Commons.ViewModels;
 using AlneNex.One.OneFilter.LevelsFeature.Enums;
 using AlneNex.One.OneFilter.LevelsFeature.Model;
 using AlneNex.One.OneFilter.LevelsFeature.UI.Windows;
@@ -27,7 +29,7 @@ using System.Windows.Controls;
 
 namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
 {
-    public partial class ConditionSetViewModel : ModelBase
+    public partial class ConditionSetViewModel : ViewModelBase
     {
         private List<string> customItems;
         private List<ElementInformation> levelFilterItemsView = new List<ElementInformation>();
