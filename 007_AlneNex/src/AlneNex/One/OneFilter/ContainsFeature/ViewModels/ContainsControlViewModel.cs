@@ -1237,8 +1237,9 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         {
             ContainerLabel = Containers.First().ContainerElement.Category?.Name;
 
-            // The parameter is looked up on the first container only, and that result is used for
-            // the whole list.
+            // The parameters are read from the first container only, and the default among them is
+            // used for the whole list.
+            Parameters = Containers.First().GetParameter();
             SelectedCustomParam = Containers.First().GetDefaultParameter(Parameters);
         }
     }

@@ -47,6 +47,8 @@ namespace AlneNex.One.OneFilter.UI.Controls
         public UIFilterSet(List<CustomItem> customItems, StackPanel parentControl)
         {
             InitializeComponent();
+            // The combo lists the operators in LogicalConditions order: its index and its item are the operator.
+            LogicalConditionComboBox.ItemsSource = Enum.GetValues(typeof(LogicalConditions));
             SelectedCustomItems = customItems;
             _parentControl = parentControl;
         }
