@@ -106,18 +106,28 @@ public class FamilyReviserTests
     }
 
     [Fact]
-    public void The_health_tabs_apply_writes_a_renamed_type_into_the_document()
+    public void Rows_exported_to_a_workbook_and_renamed_there_come_back_through_the_import_as_changed_names()
     {
         var model = new FamilyReviserModel();
-        var manager = new FamilyTypeManager(model.UiDoc, false);
-        var built = new List<FamilyTypeInfo>();
-        manager.BuildFamilyTypeInfoList(built, manager.GetFamiliesInDocument(model.Doc, true));
-        var rows = FamilyTypeInfo.CloneAndClearCache(built);
-        rows.Single(r => r.ElementID == model.Door900.Id.Value).ChangeTypeName("900", "910", NameModificationWays.Replace, built, built, rows);
+        var full = new FamilyTypeManager(model.UiDoc, false).GetAllFamilyTypes();
+        var rows = FamilyTypeInfo.CloneAndClearCache(full);
+        var path = Path.Combine(FamilyReviserModel.TempFolder(), "families.xlsx");
+        FamilyTypeReports.Write(path, rows, false);
+        using (var engine = new Syncfusion.XlsIO.ExcelEngine())
+        {
+            var workbook = engine.Excel.Workbooks.Open(path);
+            var sheet = workbook.Worksheets[0];
+            var line = Enumerable.Range(2, rows.Count).Single(l => sheet.Range[l, 1].Text == model.Door900.Id.Value.ToString());
+            sheet.Range[line, 4].Text = "910";
+            workbook.Save();
+            workbook.Close();
+        }
 
-        FamilyTypeReports.UpdateFamilies(model.Doc, rows);
+        FamilyTypeReports.Read(path, rows, full, full, rows);
 
-        Assert.Equal("910", model.Door900.Name);
+        var door = rows.Single(r => r.ElementID == model.Door900.Id.Value);
+        Assert.Equal(("910", true), (door.TypeName, door.IsPropertyChanged));
+        Assert.All(rows.Where(r => r != door), r => Assert.False(r.IsPropertyChanged));
     }
 
     [Fact]

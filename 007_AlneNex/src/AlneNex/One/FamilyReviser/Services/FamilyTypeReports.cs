@@ -2,15 +2,13 @@
  * The Excel round trip of the edit tab: the rows are written to a workbook (or a CSV file) with
  * their type id, category, family name and type name, and a workbook edited by the user is read
  * back into the rows as new family and type names. On import a line is ignored when its id is not
- * among the rows or its category was changed. UpdateFamilies writes the rows' renamed families and
- * types into the document through the edit tab's writer.
+ * among the rows or its category was changed. UpdateFamilies is the health tab's export of its rows.
  */
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
-using AlneNex.One.FamilyReviser.Handlers;
 using AlneNex.One.FamilyReviser.Models;
 using AlneNex.One.LanguageDictionary;
 using Syncfusion.XlsIO;
@@ -45,15 +43,9 @@ namespace Support
         }
 
         /// <summary>
-        /// Hands the rows to the edit tab's EditEventHandler, which writes the family and type names
-        /// marked Modified into the active document when Revit runs its external event.
+        /// The health tab's Excel export (its footer's export button): the checked rows to a workbook.
         /// </summary>
-        public static void UpdateFamilies(Document doc, List<FamilyTypeInfo> rows)
-        {
-            EditEventHandler.Instance.IsCancelled = false;
-            EditEventHandler.Instance.UpdatedItems = rows.ToDictionary(row => row);
-            EditEventHandler.ExternalEvent.Raise();
-        }
+        public static void UpdateFamilies(Document doc, List<FamilyTypeInfo> rows) => ExportToExcel(doc, rows, false);
 
         internal static void Write(string path, List<FamilyTypeInfo> rows, bool csv)
         {

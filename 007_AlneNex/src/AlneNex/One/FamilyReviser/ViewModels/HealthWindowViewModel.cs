@@ -195,7 +195,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
 
         internal void ApplyFamilyTypes()
         {
-            // Writes the current FamilyInfoList into the document through FamilyTypeReports.
+            // Exports the current FamilyInfoList to a workbook through FamilyTypeReports.
             FamilyTypeReports.UpdateFamilies(_UIDocument.Document, FamilyInfoList);
         }
 
