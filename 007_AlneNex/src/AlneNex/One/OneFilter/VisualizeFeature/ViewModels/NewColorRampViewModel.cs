@@ -2,7 +2,7 @@
  * Creates or edits a named colour ramp in a dialog. The constructor records the mode and plug-in
  * context, and in edit mode it pre-fills the name and brush from the given ramp. AddCommand builds
  * a new ColorRamp from Name and DefinedBrush and publishes it through the shared event aggregator.
- * The channel is chosen by context and mode, and the window is hidden afterwards.
+ * The channel is chosen by context and mode, and the window is closed afterwards.
  */
 using AlneNex.One.Commons.Models;
 using AlneNex.One.Commons.VisualizeFeature.Models;
@@ -132,13 +132,14 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
         private Brush definedBrush;
 
         /// <summary>
-        /// The dialog this view model drives, hidden once the ramp is added.
+        /// The dialog this view model drives, closed once the ramp is added: only its Closed handler
+        /// gives its owner back (Edit opens it modeless over a disabled owner).
         /// </summary>
         private Window window;
 
         private void AssignWindow(Window wnd) => window = wnd;
 
-        private static void Hide(NewColorRampViewModel viewModel) => viewModel.window?.Hide();
+        private static void Hide(NewColorRampViewModel viewModel) => viewModel.window?.Close();
 
         private string name;
         private string buttonLabel;
