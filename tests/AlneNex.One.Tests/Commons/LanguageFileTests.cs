@@ -7,6 +7,7 @@ using AlneNex.One.HideInViews.Interfaces;
 using AlneNex.One.HideInViews.Reports;
 using AlneNex.One.HideInViews.UI.ViewModels;
 using AlneNex.One.LanguageDictionary;
+using AlneNex.One.OneFilter.CommonLibrary.RevitLocalization;
 using AlneNex.One.ParaManager;
 using AlneNex.One.ParaManager.Models.Enums;
 using AlneNex.One.Tests.Start;
@@ -32,6 +33,7 @@ public class LanguageFileTests
         var application = new UIControlledApplication(uiApp);
         application.ControlledApplication.LogFilename = Path.Combine(Directory.CreateTempSubdirectory("AlneNexOneLang").FullName, "journal.0001.txt");
         LangValueManager.ResourcesFolder = Directory.CreateTempSubdirectory("AlneNexLang").FullName;
+        RevitLocalization.Instance = null;
         // The start sets the language before the ribbon, whose WPF images and tooltips end it on this machine.
         new AlneNexOneApplication().OnStartup(application);
     }
@@ -42,6 +44,13 @@ public class LanguageFileTests
         public void Report(string message) => Messages.Add(message);
         public void Report(Exception ex) => throw ex;
         public void Report(List<HideInViewsReport> reports, string title) { }
+    }
+
+    [Fact]
+    public void The_start_gives_the_filter_windows_category_navigator_the_annotation_symbols_title_in_Revits_language()
+    {
+        // The Contains tab's navigator reads it while the filter window opens.
+        Assert.Equal("Annotation Symbols", RevitLocalization.Instance.AnnotationSymbolsValue);
     }
 
     [Fact]
