@@ -77,6 +77,29 @@ public class FamilyReviserTests
     }
 
     [Fact]
+    public void Only_the_families_ticked_in_the_export_grid_are_exported_to_the_repository_folder()
+    {
+        var model = new FamilyReviserModel();
+        var folder = FamilyReviserModel.TempFolder();
+        var exportTab = new ExportViewModel();
+        SetField(exportTab, "exportHelper", new ExportTabHelper(model.UiDoc));
+        SetField(exportTab, "repositoryHelper", new RepositoryWindowHelper());
+        SetField(exportTab, "_repositories", new List<RepositoryInfo>());
+        var rows = new ExportTabHelper(model.UiDoc).GetListFamilyTypeInfo(model.UiDoc, true).SelectMany(c => c.Children).ToList();
+        rows.ForEach(r => (r.ToExport, r.SelectedRepository) = (true, new RepositoryInfo(true, "Repo", folder)));
+        exportTab.DataGridSource = rows;
+        exportTab.SelectedItems = rows.Where(r => r.Name == "Window").ToList();
+
+        exportTab.OnExportSelectionChanged(false);
+
+        Assert.True(exportTab.ExportTicked(rows));
+        Assert.Equal(new[] { "Door.rfa" }, Directory.GetFiles(folder).Select(Path.GetFileName));
+    }
+
+    private static void SetField(object target, string name, object value) =>
+        target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic)!.SetValue(target, value);
+
+    [Fact]
     public void Rename_by_find_and_replace_is_written_to_the_model_and_undo_restores_the_names()
     {
         var model = new FamilyReviserModel();

@@ -144,10 +144,17 @@ namespace AlneNex.One.FamilyReviser.Models
         /// Set by the export tab's filters to what the tree and grid display after a pass.
         /// </summary>
         public bool IsIncluded { get; set; }
+        private bool _toExport;
+
         /// <summary>
-        /// Marks a grid row to be saved to its repository when the export runs.
+        /// Marks a grid row to be saved to its repository when the export runs; the grid's tick
+        /// shows it.
         /// </summary>
-        public bool ToExport { get; set; }
+        public bool ToExport
+        {
+            get { return _toExport; }
+            set { _toExport = value; OnPropertyChanged("ToExport"); }
+        }
         /// <summary>
         /// Family and type nodes of editable families; category nodes stay false.
         /// </summary>

@@ -1065,8 +1065,20 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             ExportEventHandler.Instance.ProgressChanged += OnProgressChanged;
             ExportEventHandler.Instance.ProgressFinished += OnProgressFinished;
 
+            if (ExportTicked(userCont.familyDataGrid.Items))
+                return;
+
+            FamilyReviserModeless.MessageBoxShow(LangDictFR.SelectFamToBeExported, Parent?.Title, MessageBoxButton.OK, MessageBoxImage.Information);
+        }
+
+        /// <summary>
+        /// The WPF-free half of UpdateModel: the given grid rows marked ToExport go to the export
+        /// handler, whose event is raised; false when no row is marked.
+        /// </summary>
+        internal bool ExportTicked(System.Collections.IEnumerable rows)
+        {
             var tmpListSelected = new List<TreeViewInfo>();
-            foreach (TreeViewInfo info in userCont.familyDataGrid.Items)
+            foreach (TreeViewInfo info in rows)
                 if (info.ToExport)
                     tmpListSelected.Add(info);
 
@@ -1078,10 +1090,9 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 ExportEventHandler.Instance.Items = tmpListSelected;
                 ExportEventHandler.Instance.RepositorySettings = _repositorySettings;
                 ExternalEventRequest requestId = ExportEventHandler.ExternalEvent.Raise();
-                return;
+                return true;
             }
-
-            FamilyReviserModeless.MessageBoxShow(LangDictFR.SelectFamToBeExported, Parent?.Title, MessageBoxButton.OK, MessageBoxImage.Information);
+            return false;
         }
 
         /// <summary>

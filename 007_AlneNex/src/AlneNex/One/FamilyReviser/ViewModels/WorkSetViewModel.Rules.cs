@@ -212,7 +212,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// <summary>
         /// Stores the chosen first parameter in CurrentRule. For the "(Custom)" entry, when it is
         /// numeric and the current condition parses as Contains, it resets the view model's
-        /// SelectedIndex property, not combobox.SelectedIndex.
+        /// SelectedIndex property (the first condition's combo), not combobox.SelectedIndex.
         /// </summary>
         [BindableMethod("RulesCommonParamChanged")]
         public virtual void RulesCommonParamChanged(ComboBox combobox)
