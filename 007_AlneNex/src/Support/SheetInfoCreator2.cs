@@ -99,6 +99,7 @@ internal partial class SheetInfoCreator2 : SheetCreatorBase<SheetInfo>, ISheetCr
     {
         base.SetSheetParameters(sheet, rvtSheet);
         SetRevisionParameters(sheet, rvtSheet);
+        UpdateTitleBlock(sheet, rvtSheet);
     }
 
     public void SetViewTemplateUtils(AlneNex.One.SheetGen.Core.Helpers.ViewTemplateUtils viewTemplateUtils)

@@ -46,6 +46,7 @@ public class SheetGenDocumentTests : IDisposable
         uiApplication.OpenDocument(doc).ActiveView = plan;
         DocumentAccessProvider.Instance.Init(uiApplication);
         ParametersManagerService.Reset();
+        ParameterValuesCacheService.Reset();
         ParametersManagerService.Instance.Load(doc);
         SheetsRepository.Load(doc);
         SheetGenServices.RegisterJobs(ContainerHolder.SecondaryContainer, doc);
@@ -139,6 +140,29 @@ public class SheetGenDocumentTests : IDisposable
 
         Assert.True(success, string.Join("; ", reports.Select(r => r.Warning)));
         Assert.Equal("AB", template.LookupParameter("Drawn By").AsString());
+    }
+
+    /// <summary>
+    /// The title block cell's combo lists the title block types the cache holds; a pick sets the
+    /// row's value, as the cell's binding does.
+    /// </summary>
+    [Fact]
+    public void A_title_block_picked_in_a_sheet_row_marks_it_changed_and_is_placed_on_the_sheet_when_the_changes_are_applied()
+    {
+        var category = Category.GetCategory(doc, BuiltInCategory.OST_TitleBlocks);
+        var a1 = doc.Add(new FamilySymbol { Name = "A1", Category = category });
+        var a0 = doc.Add(new FamilySymbol { Name = "A0", Category = category });
+        doc.Add(new FamilyInstance { Symbol = a1, OwnerViewId = template.Id, Location = new LocationPoint(XYZ.Zero) });
+        new SheetInfoParameterService(doc).EnsureAndPopulate(SheetsRepository.Sheets, [Constants.TitleBlock]);
+        var row = Row("A101");
+        var titleBlock = row.Parameters.Single(p => p.Parameter.Equals(Constants.TitleBlock));
+        Assert.Equal(("A1", UpdateStates.Updated), (titleBlock.Value.StringValue, row.UpdateState));
+
+        titleBlock.Value = ParameterValuesCacheService.GetCachedValues(titleBlock.Type).Single(v => v.StringValue == "A0");
+        var (success, reports) = Apply(SheetsRepository.Sheets);
+
+        Assert.True(success, string.Join("; ", reports.Select(r => r.Warning)));
+        Assert.Equal(a0.Id, Assert.Single(template.FindTitleBlocks()).Symbol.Id);
     }
 
     [Fact]

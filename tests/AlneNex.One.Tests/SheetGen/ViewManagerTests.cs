@@ -41,6 +41,7 @@ public class ViewManagerTests : IDisposable
         uiApplication.OpenDocument(doc).ActiveView = doc.AllElements.OfType<View>().Single(v => v.Name == "{3D}");
         DocumentAccessProvider.Instance.Init(uiApplication);
         ParametersManagerService.Reset();
+        ParameterValuesCacheService.Reset();
         views = new(ViewCacheFilters.GetViews(doc).Select(v => new ViewManagerView(v) { CurrentState = UpdateStates.Updated }));
     }
 
@@ -84,6 +85,30 @@ public class ViewManagerTests : IDisposable
         Assert.Equal("north", Assert.Single(doc.AllElements.OfType<TextNote>(), n => n.OwnerViewId == made.Id).Text);
         Assert.DoesNotContain(doc.AllElements.OfType<View>(), v => v.Name == "Level 2");
         Assert.All([level1Row, copy], r => Assert.Equal(UpdateStates.Updated, r.CurrentState));
+    }
+
+    /// <summary>
+    /// The view template cell is enabled for a view and its combo lists the view templates the
+    /// cache holds; a pick sets the row's value, as the cell's binding does.
+    /// </summary>
+    [Fact]
+    public void A_view_template_picked_in_a_view_row_marks_it_changed_and_is_assigned_to_the_view_when_the_changes_are_applied()
+    {
+        var plan = doc.Add(new View(ViewType.FloorPlan) { Name = "Architectural Plan", IsTemplate = true });
+        level1.AddParameter(new Parameter(BuiltInParameter.VIEW_TEMPLATE, StorageType.ElementId, ElementId.InvalidElementId));
+        var viewTemplate = ParametersManagerService.Instance.AllViewParameters.Single(p => p.IsViewTemplate());
+        var row = Row("Level 1");
+        var value = new ViewParameterModel(viewTemplate);
+        row.AddParameter(value);
+        value.SetValue(level1.get_Parameter(BuiltInParameter.VIEW_TEMPLATE), viewTemplate, row);
+        Assert.True(row.IsViewTemplateEnabled);
+
+        value.Value = ParameterValuesCacheService.GetCachedValues(value.Type).Single(v => v.StringValue == "Architectural Plan");
+        var reports = Apply(views.ToList());
+
+        Assert.Empty(reports);
+        Assert.Equal(plan.Id, level1.get_Parameter(BuiltInParameter.VIEW_TEMPLATE).AsElementId());
+        Assert.Equal(UpdateStates.Updated, row.CurrentState);
     }
 
     /// <summary>

@@ -163,6 +163,13 @@ public class SheetParameterServiceBase<TSheet> : ISheetParameterService<TSheet> 
 
                 sheet.AddParameter(parameter);
                 parameter.SetRevitParameter(setter(parameter), selectParameter, template);
+                // A value picked in the grid afterwards marks a row the document holds as changed,
+                // so Apply writes it.
+                parameter.OnValueChanged = _ =>
+                {
+                    if (sheet.UpdateState == UpdateStates.Updated)
+                        sheet.UpdateState = UpdateStates.Modified;
+                };
             }
     }
 }

@@ -94,16 +94,19 @@ internal partial class SheetInfoCreator2
     }
 
     /// <summary>
-    /// Gives the new sheet the title block type chosen in the row's title block column, when one is
-    /// chosen and differs from the sheet's.
+    /// Gives the sheet the title block type chosen in the row's title block column, when one is
+    /// chosen and differs from the sheet's: a new sheet once it is made, a changed one when its
+    /// values are written.
     /// </summary>
-    private void UpdateTitleBlock(ViewSheet sheet)
+    private void UpdateTitleBlock(ViewSheet sheet) => UpdateTitleBlock(_currentSheet, sheet);
+
+    private void UpdateTitleBlock(SheetInfo row, ViewSheet sheet)
     {
-        var chosen = _currentSheet?.Parameters
+        var chosen = row?.Parameters
             .FirstOrDefault(p => p.Parameter != null && p.Parameter.IsTitleBlockBuiltIn())?.Value as ParameterIdValue;
-        if (chosen == null || chosen.Id <= 1)
-            return;
         var existing = sheet.FindTitleBlocks().FirstOrDefault();
+        if (chosen == null || chosen.Id <= 1 || existing?.Symbol?.Id.Value == chosen.Id)
+            return;
         _titleBlockUpdateService.ChangeTitleBlock(sheet, existing, chosen.Id);
     }
 

@@ -69,7 +69,7 @@ internal static class Functions
     };
 
     /// <summary>
-    /// A column whose cell picks the value among the window's resource list of the given key.
+    /// A column whose cell picks the value among the cached values of the parameter's kind.
     /// </summary>
     public static Tuple<DataGridTemplateColumn, FrameworkElementFactory> ConstructInlineColumn(
         int index, SelectionParameter parameter, string itemsSourceKey, Window window, bool useValueChange, bool readOnly)
@@ -94,7 +94,7 @@ internal static class Functions
 }
 
 /// <summary>
-/// The key of the window resource that lists a parameter's values; empty for a typed parameter.
+/// The name of the list of a parameter's values; empty for a typed parameter.
 /// </summary>
 internal static class ParameterCaptions
 {

@@ -1,7 +1,7 @@
 /*
  * Builds the grid columns of the sheet parameters: a text column per typed parameter, and for
- * list parameters a column whose cell chooses among the values the window's resource of the given
- * key holds. Cells bind to the row's parameter at the column's position. A text cell doesn't write
+ * list parameters a column whose cell chooses among the values ParameterValuesCacheService holds
+ * for the parameter's kind. Cells bind to the row's parameter at the column's position. A text cell doesn't write
  * the typed text itself: the grid's edit ending hands it to the row's parameter, which marks the
  * row changed. The grids show the columns after their own fixed ones.
  */
@@ -23,7 +23,7 @@ internal static class DataGridColumnExtensions
         int index, SelectionParameter parameter, string itemsSourceKey, Window window, bool useValueChange)
     {
         var factory = new FrameworkElementFactory(typeof(ComboBox));
-        factory.SetValue(ItemsControl.ItemsSourceProperty, window?.TryFindResource(itemsSourceKey));
+        factory.SetValue(ItemsControl.ItemsSourceProperty, ParameterValuesCacheService.GetCachedValues(ParameterTypeHelper.ParametersType(parameter)));
         factory.SetValue(ItemsControl.DisplayMemberPathProperty, nameof(ParameterStringValue.DisplayValue));
         factory.SetBinding(Selector.SelectedItemProperty, new Binding(ValuePath(index))
         {

@@ -159,8 +159,17 @@ public class ViewManagerView : ModelBase
                                               && p.Parameter.Equals(parameter));
     }
 
+    /// <summary>
+    /// A value picked in the grid marks the view changed, so Apply writes it.
+    /// </summary>
     public void AddParameter(ParameterModel parameter)
     {
+        parameter.OnValueChanged = _ =>
+        {
+            IsModified = true;
+            if (CurrentState == UpdateStates.Updated)
+                CurrentState = UpdateStates.Modified;
+        };
         Parameters.Add(parameter);
     }
 
@@ -214,6 +223,13 @@ public class ViewManagerView : ModelBase
         }).ToList();
         return copy;
     }
+
+    /// <summary>
+    /// Enable the grid's view template and scope box cells.
+    /// </summary>
+    public bool IsViewTemplateEnabled => IsViewTemplateControlEnabled();
+
+    public bool IsScopeBoxEnabled => IsScopeBoxControlEnabled();
 
     /// <summary>
     /// Views that have a view template assigned take their template from it, unless the template
