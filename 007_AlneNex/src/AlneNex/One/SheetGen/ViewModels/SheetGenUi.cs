@@ -94,11 +94,11 @@ namespace AlneNex.One.SheetGen
 
         public string SearchScope { get; set; }
 
-        public ObservableCollection<ViewSheetSetInfo> ViewSheetSets { get; set; } = new()
-        {
-            new ViewSheetSetInfo(Labels.AllSheetSets, null),
-            new ViewSheetSetInfo(Labels.LandmarkNone, null)
-        };
+        /// <summary>
+        /// The sheet set choices the search service reads from the document: the summary and none
+        /// entries, then the document's sets.
+        /// </summary>
+        public ObservableCollection<ViewSheetSetInfo> ViewSheetSets => Services.SheetsSearchService.Instance.ViewSets;
 
         public bool ShowToTrash
         {

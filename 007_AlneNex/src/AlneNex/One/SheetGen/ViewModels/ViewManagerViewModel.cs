@@ -711,7 +711,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         }
 
         public bool TogglingViewsClicked { get => _togglingViewsClicked; set => _togglingViewsClicked = value; }
-        public ObservableCollection<SelectionParameter> ViewParameters { get => _viewParameters; set => _viewParameters = value; }
+        public ObservableCollection<SelectionParameter> ViewParameters { get => _viewParameters; set { _viewParameters = value; OnPropertyChanged(); } }
 
         #endregion
 
