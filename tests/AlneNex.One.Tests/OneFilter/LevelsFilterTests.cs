@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using AlneNex.One.OneFilter.CommonLibrary.Messaging;
 using AlneNex.One.OneFilter.CommonLibrary.UI.Controls;
 using AlneNex.One.OneFilter.CommonLibrary.ViewModels;
 using AlneNex.One.OneFilter.Enums;
@@ -52,5 +53,29 @@ public class LevelsFilterTests
         Assert.Equal(new List<ElementId> { inside.Id }, FilterExternalEvent.CollectElements(doc, rows, new List<FilterScheme> { new() { FilterCriteria = { between } } }));
         Assert.Equal(new List<ElementId> { inside.Id, below.Id }, FilterExternalEvent.CollectElements(doc, rows, new List<FilterScheme> { new() { LogicalCondition = LogicalConditions.Or, FilterCriteria = { between, underFloor } } }));
         Assert.Empty(FilterExternalEvent.CollectElements(doc, rows, new List<FilterScheme> { new() { FilterCriteria = { between, underFloor } } }));
+    }
+
+    // The tab's category list: a ticked row runs its LevelsCategorySelected, which hands the row to the tab's view
+    // model on the Levels context (its regrouping and its read of the filter sets' panel are WPF, so a list takes the
+    // rows handed over here), and Filter collects the elements of those rows.
+    [Fact]
+    public void A_category_picked_in_the_Levels_tab_limits_the_filtered_elements_to_it()
+    {
+        var doc = new Document("Project1");
+        var walls = Category.GetCategory(doc, BuiltInCategory.OST_Walls);
+        var floors = Category.GetCategory(doc, BuiltInCategory.OST_Floors);
+        var wall = doc.Add(new Element { Name = "W1", Category = walls });
+        var floor = doc.Add(new Element { Name = "F1", Category = floors });
+        var wallsRow = new CategoryViewModel(walls, new List<string>(), new List<Element> { wall });
+        var floorsRow = new CategoryViewModel(floors, new List<string>(), new List<Element> { floor });
+        var picked = new List<ICategoryViewModel>();
+        EventAggregator.Instance.Subscribe<CategoryViewModel>(picked, picked.Add, Context.LevelsCategoryChecked);
+
+        wallsRow.IsSelected = true;
+        wallsRow.Commands["LevelsCategorySelected"].Execute(null);
+        floorsRow.Commands["LevelsCategorySelected"].Execute(null);
+        EventAggregator.Instance.Unsubscribe<CategoryViewModel>(picked, Context.LevelsCategoryChecked);
+
+        Assert.Equal(new[] { wall.Id }, FilterExternalEvent.CollectElements(doc, picked, new List<FilterScheme>()));
     }
 }

@@ -2,8 +2,9 @@
  * Wraps a container element, such as a room or a host, for display in a list. It chooses a label
  * from the room name and number, the mark, or the element's string form, and it tracks selection.
  * It also lists the container's parameters for the user to choose from, offers a default, and
- * reads the chosen parameter's value as text into Number. Only CustomParameter and IsSelected
- * raise change notifications, so changes to the other properties are not pushed to the view.
+ * reads the chosen parameter's value as text into Number (the grid's custom column). Only
+ * CustomParameter, Number and IsSelected raise change notifications, so changes to the other
+ * properties are not pushed to the view.
  */
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.ViewModels;
@@ -80,7 +81,11 @@ namespace AlneNex.One.OneFilter.ContainsFeature.ViewModels
         public string Number
         {
             get => _number;
-            set => _number = value;
+            set
+            {
+                _number = value;
+                OnPropertyChanged<string>(() => Number);
+            }
         }
 
         public bool IsLinked
@@ -132,10 +137,10 @@ namespace AlneNex.One.OneFilter.ContainsFeature.ViewModels
         {
             if (parameterInfo != null)
             {
-                // The stored id is cast to a built-in parameter, and its value is read as
-                // formatted display text for this document.
-                var parameter = this.ContainerElement.get_Parameter((BuiltInParameter)parameterInfo.Id);
-                this.Number = parameter.AsValueString();
+                // The parameter with the stored id among the container's own (built-in, project or
+                // shared), read as formatted display text; a container without it shows nothing.
+                var parameter = this.ContainerElement.GetAllParameters(false).FirstOrDefault(p => p.Id.Value == parameterInfo.Id);
+                this.Number = parameter?.AsValueString();
             }
             else
                 this.Number = string.Empty;

@@ -608,9 +608,13 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
         set { _profileTemplateVisible = value; OnPropertyChanged(() => ProfileTemplateVisible); }
     }
 
+    /// <summary>
+    /// The elements grid's header tick: checking or unchecking it does the same to every group the
+    /// grid shows.
+    /// </summary>
     public bool AllCollectionsChecked
     {
         get => _allCollectionsChecked;
-        set { _allCollectionsChecked = value; OnPropertyChanged(() => AllCollectionsChecked); }
+        set { _allCollectionsChecked = value; OnPropertyChanged(() => AllCollectionsChecked); SelectAllElements(value); }
     }
 }

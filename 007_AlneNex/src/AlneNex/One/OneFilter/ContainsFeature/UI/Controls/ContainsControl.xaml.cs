@@ -87,6 +87,9 @@ namespace AlneNex.One.OneFilter.ContainsFeature.UI.Controls
 
             DataContext = vm;
             InitializeComponent();
+            // ContainersDG_Sorting tells the name and custom parameter columns by these headers.
+            containerNameColumn.Header = Properties.Resources.ElemTrgEWT;
+            customParameterColumn.Header = Properties.Resources.OwnerEWT;
             containerTypeCombo.DataContext = vm;
             vm.RefreshContainerList();
         }

@@ -79,6 +79,13 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.UI.Controls
         }
 
         /// <summary>
+        /// The search box filters the elements grid through the view model (its text is
+        /// ElementsSearchText).
+        /// </summary>
+        private void RuleSearchTextBox_TextChanged(object sender, TextChangedEventArgs e) =>
+            (DataContext as CommonViewModel)?.SearchTextChanged(RuleSearchTextBox, ElementsDataGrid);
+
+        /// <summary>
         /// WPF raises Loaded again each time the control re-enters the visual tree, so these calls
         /// can run more than once.
         /// </summary>

@@ -62,6 +62,13 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.UI.Controls
             }
         }
 
+        /// <summary>
+        /// The search box filters the families grid through the view model (its text is
+        /// ElementsSearchText).
+        /// </summary>
+        private void SearchTextBox_TextChanged(object sender, TextChangedEventArgs e) =>
+            ((VisualizeControlViewModel)DataContext).SearchTextChanged(SearchTextBox, FamiliesDataGrid);
+
         private void Row_DoubleClick(object sender, MouseButtonEventArgs e)
         {
             var masterGrid = e.OriginalSource as DependencyObject;

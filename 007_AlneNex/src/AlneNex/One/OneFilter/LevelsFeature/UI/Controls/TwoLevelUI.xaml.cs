@@ -1,13 +1,13 @@
 /*
  * The Levels tab (written from the main window that hosts it): the elements between two levels or
  * reference planes, filtered by category and by filter sets, through LevelsFeatureViewModel. The
- * panel starts with one filter set (a profile rebuilds the sets on it), with the Filter and Clear
- * buttons of the view model under it. Its profile is the view model's template written as XML.
+ * filter sets' panel starts with one set (a profile rebuilds the sets on it), with the Filter and
+ * Clear buttons of the view model under it, then the categories to check and the grid of the checked
+ * categories' element groups. Its profile is the view model's template written as XML.
  */
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using System.Xml.Serialization;
 using Autodesk.Revit.UI;
 using AlneNex.One.OneFilter.LevelsFeature.Model;
@@ -16,21 +16,16 @@ using AlneNex.One.OneFilter.UI.Windows;
 
 namespace TwoLevel
 {
-    public class TwoLevelUI : UserControl
+    public partial class TwoLevelUI : UserControl
     {
         private readonly LevelsFeatureViewModel viewModel;
 
         public TwoLevelUI(UIDocument uiDoc, UI_MainWindow window)
         {
-            var panel = new StackPanel();
-            FilterSetViewModel.CreateFilterSetUi(new List<string> { "Level", "ReferencePlane" }, panel);
-            viewModel = new LevelsFeatureViewModel(uiDoc, window, panel);
+            InitializeComponent();
+            FilterSetViewModel.CreateFilterSetUi(new List<string> { "Level", "ReferencePlane" }, FilterSetsPanel);
+            viewModel = new LevelsFeatureViewModel(uiDoc, window, FilterSetsPanel);
             DataContext = viewModel;
-            var filter = new Button { Content = "Filter" };
-            filter.SetBinding(ButtonBase.CommandProperty, nameof(LevelsFeatureViewModel.FilterElements));
-            var clear = new Button { Content = "Clear" };
-            clear.SetBinding(ButtonBase.CommandProperty, nameof(LevelsFeatureViewModel.ClearFilters));
-            Content = new StackPanel { Children = { panel, filter, clear } };
         }
 
         public void UpdateAvailableTags() => viewModel.LevelsElementsOptionChanged();
