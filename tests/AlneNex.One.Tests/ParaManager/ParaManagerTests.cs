@@ -197,4 +197,30 @@ public class ParaManagerTests
         Assert.Contains(nameof(model.Abbreviations), changed);
         Assert.Equal(new[] { "Doors", "Walls" }, model.Abbreviations.Select(g => g.Name));
     }
+
+    [Fact]
+    public void Tick_all_in_the_family_parameters_panel_then_the_transfer_hands_the_ticked_parameters_to_the_ticked_families()
+    {
+        var doc = Open(new Document("Project1"));
+        foreach (var name in new[] { "Chair", "Desk", "Lamp" }) doc.Add(new Family { Name = name });
+        var rows = new[] { NewRow("Rating", false), NewRow("Cost Code", true) };
+        foreach (var row in rows) row.IsSharedParameter = true;
+        // The panel's model is made by its window (WPF) and filters through WPF views: built here without them.
+        var panel = (TransferParameterModel)RuntimeHelpers.GetUninitializedObject(typeof(TransferParameterModel));
+        panel.Parameters = new(rows);
+        panel.FamiliesByInstance = new(ParameterFilters.GetFamiliesByParameters(doc, []));
+        panel.ModelParameterModel = (ModelParameterModel)RuntimeHelpers.GetUninitializedObject(typeof(ModelParameterModel));
+        panel.AssignSharedParameter(false); // the model window's family parameters tab
+
+        panel.Commands["SetAllParametersStatus"].Execute(true); // the header tick
+        panel.FamiliesByInstance.Where(f => f.Name != "Lamp").ToList().ForEach(f => f.IsChecked = true);
+        // The handler's Execute names the model and report windows (WPF): here the run stops on entering it.
+        var stop = Record.Exception(() => panel.RaiseExternalEvent()); // Apply on that tab
+        panel.RemoveEvent();
+
+        Assert.IsType<FileNotFoundException>(stop);
+        Assert.All(rows, r => Assert.True(r.IsSelected));
+        Assert.Equal(new[] { "Chair", "Desk" }, TransformParameterHandler.Instance.Families.Select(f => f.Name));
+        Assert.Equal(rows, TransformParameterHandler.Instance.Parameters);
+    }
 }

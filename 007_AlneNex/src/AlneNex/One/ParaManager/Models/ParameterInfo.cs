@@ -685,6 +685,8 @@ namespace AlneNex.One.ParaManager.Models
             {
                 _isChecked = value;
                 OnPropertyChanged("IsChecked");
+                // The grids' row ticks show it as IsSelected.
+                OnPropertyChanged(nameof(IsSelected));
             }
         }
 

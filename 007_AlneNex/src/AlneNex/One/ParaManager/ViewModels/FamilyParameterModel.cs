@@ -112,7 +112,7 @@ namespace AlneNex.One.ParaManager.ViewModels
 
             foreach (var selectedItem in selectedItems.Where(a => CanApplyEdit(a)))
             {
-                selectedItem.IsEnabled = isChecked;
+                selectedItem.IsSelected = isChecked;
             }
             // Raises a change notification for the model itself so bindings that depend on the
             // checked rows re-evaluate.
@@ -131,7 +131,7 @@ namespace AlneNex.One.ParaManager.ViewModels
 
                 foreach (var selectedItem in selectedItems)
                 {
-                    (selectedItem as ParameterInfo).IsEnabled = isChecked;
+                    (selectedItem as ParameterInfo).IsSelected = isChecked;
                 }
             }
             this.NotifyOfPropertyChange(this);
