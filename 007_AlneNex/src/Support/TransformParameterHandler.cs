@@ -75,12 +75,8 @@ namespace Support
             // When the current window is a ModelWindow, its list is refreshed; otherwise
             // FamiliesToEdit is. Execute does this both at the start and at the end, so family
             // states match the document before and after editing.
-            var win = AlneNex.One.ParaManager.Globals.ModelWindow as ModelWindow;
-            if (win != null)
-            {
-                FamilyStateUpdater.Update(win.TransformView.ItemsSource, doc);
-            }
-            else
+            var win = !AlneNex.One.ParaManager.Globals.ModelWindowIsClosed && UpdateModelWindowFamilies(doc);
+            if (!win)
             {
                 FamilyStateUpdater.Update(FamiliesToEdit, doc);
             }
@@ -325,9 +321,9 @@ namespace Support
             // suppress all warning
             app.Application.FailuresProcessing -= FamilyUpdater_FailureHandler;
 
-            if (win != null)
+            if (win)
             {
-                FamilyStateUpdater.Update(win.TransformView.ItemsSource, doc);
+                UpdateModelWindowFamilies(doc);
             }
             else
             {
@@ -341,9 +337,7 @@ namespace Support
             // plain success message appears when the list is empty.
             if (reports.Count > 0)
             {
-                ReportsWindow windowReport = new ReportsWindow(reports.Cast<Report>().ToList().MapTo(), false);
-                windowReport.Owner = AlneNex.One.ParaManager.Globals.ModelWindow;
-                var result = windowReport.ShowDialog();
+                ShowReports(reports);
             }
             else if (!errorMessage)
             {

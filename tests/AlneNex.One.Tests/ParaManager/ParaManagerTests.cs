@@ -199,10 +199,10 @@ public class ParaManagerTests
     }
 
     [Fact]
-    public void Tick_all_in_the_family_parameters_panel_then_the_transfer_hands_the_ticked_parameters_to_the_ticked_families()
+    public void Tick_all_in_the_family_parameters_panel_then_the_transfer_writes_the_parameters_to_the_ticked_families()
     {
         var doc = Open(new Document("Project1"));
-        foreach (var name in new[] { "Chair", "Desk", "Lamp" }) doc.Add(new Family { Name = name });
+        var families = new[] { "Chair", "Desk", "Lamp" }.Select(name => doc.Add(new Family { Name = name })).ToList();
         var rows = new[] { NewRow("Rating", false), NewRow("Cost Code", true) };
         foreach (var row in rows) row.IsSharedParameter = true;
         // The panel's model is made by its window (WPF) and filters through WPF views: built here without them.
@@ -214,13 +214,17 @@ public class ParaManagerTests
 
         panel.Commands["SetAllParametersStatus"].Execute(true); // the header tick
         panel.FamiliesByInstance.Where(f => f.Name != "Lamp").ToList().ForEach(f => f.IsChecked = true);
-        // The handler's Execute names the model and report windows (WPF): here the run stops on entering it.
-        var stop = Record.Exception(() => panel.RaiseExternalEvent()); // Apply on that tab
+        // Revit runs a raised event later; the stand-in runs it at once unless no session is set. So Apply
+        // queues it here, the window's progress and finish handlers (WPF) are taken off, then the event runs.
+        ExternalEvent.Application = null;
+        panel.RaiseExternalEvent(); // Apply on that tab
         panel.RemoveEvent();
+        ExternalEvent.Application = uiApp;
+        // The reports go to the report window, which is WPF: here the run stops there.
+        var stop = Record.Exception(() => TransformParameterHandler.HandlerEvent.Raise());
 
+        var written = families.Select(f => doc.EditFamily(f).FamilyManager.GetParameters().Select(p => p.Definition.Name).OrderBy(n => n).ToArray());
+        Assert.Equal(new[] { ["Cost Code", "Rating"], ["Cost Code", "Rating"], new string[0] }, written);
         Assert.IsType<FileNotFoundException>(stop);
-        Assert.All(rows, r => Assert.True(r.IsSelected));
-        Assert.Equal(new[] { "Chair", "Desk" }, TransformParameterHandler.Instance.Families.Select(f => f.Name));
-        Assert.Equal(rows, TransformParameterHandler.Instance.Parameters);
     }
 }

@@ -3,19 +3,23 @@
  * its family and parameter lists, the report rows of a transfer, the steps its Execute calls (make a
  * family parameter, set the new parameters' values per type, keep warnings quiet, load the edited
  * family back, bring the family list up to date) and the texts of its reports. Written from Execute
- * and its callers.
+ * and its callers. The model window's list and the report window (WPF) are reached through methods
+ * of their own, so Execute runs where WPF is not at hand.
  */
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.UI;
 using AlneNex.One.Commons.Enums;
 using AlneNex.One.Commons.Models;
+using AlneNex.One.Commons.UI.Windows;
 using AlneNex.One.LanguageDictionary;
 using AlneNex.One.ParaManager.Core.Models.Enums;
 using AlneNex.One.ParaManager.Models;
+using AlneNex.One.ParaManager.UI.Windows;
 using AlneNex.One.ParaManager.ViewModels;
 
 namespace Support
@@ -67,6 +71,27 @@ namespace Support
 
         private static void AddSuccessReport(List<TransferReportInfo> reports, ParameterInfo parameter, string familyName, string message) =>
             reports.Add(new TransferReportInfo { ParameterName = parameter.Name, FamilyName = familyName, Description = message, ReportState = ReportStates.Successful });
+
+        /// <summary>Brings the family list of the open model window up to date; false when there is none.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static bool UpdateModelWindowFamilies(Document doc)
+        {
+            var win = AlneNex.One.ParaManager.Globals.ModelWindow as ModelWindow;
+            if (win != null)
+            {
+                FamilyStateUpdater.Update(win.TransformView.ItemsSource, doc);
+            }
+            return win != null;
+        }
+
+        /// <summary>The modal report window, owned by the current window.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void ShowReports(List<TransferReportInfo> reports)
+        {
+            ReportsWindow windowReport = new ReportsWindow(reports.Cast<Report>().ToList().MapTo(), false);
+            windowReport.Owner = AlneNex.One.ParaManager.Globals.ModelWindow;
+            var result = windowReport.ShowDialog();
+        }
 
         private static FamilyParameter CreateFamilyParameter(Document document, ParameterInfo parameter) => CreateParameterEventHandler.CreateFamilyParameter(document, parameter);
 
