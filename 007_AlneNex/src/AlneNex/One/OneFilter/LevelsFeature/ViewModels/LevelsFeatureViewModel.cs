@@ -58,6 +58,7 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
         // message can arrive.
         SetLevelFamilyType();
         FilteredElementIds = new List<ElementId>();
+        SelectedCategories = new List<ICategoryViewModel>();
     }
 
 
