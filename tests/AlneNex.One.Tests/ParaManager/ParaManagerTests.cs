@@ -198,8 +198,10 @@ public class ParaManagerTests
         Assert.Equal(new[] { "Doors", "Walls" }, model.Abbreviations.Select(g => g.Name));
     }
 
-    [Fact]
-    public void Tick_all_in_the_family_parameters_panel_then_the_transfer_writes_the_parameters_to_the_ticked_families()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void Tick_all_in_the_family_parameters_panel_then_the_transfer_writes_the_parameters_to_the_ticked_families(bool madeWithAdd)
     {
         var doc = Open(new Document("Project1"));
         var families = new[] { "Chair", "Desk", "Lamp" }.Select(name => doc.Add(new Family { Name = name })).ToList();
@@ -207,7 +209,13 @@ public class ParaManagerTests
         foreach (var row in rows) row.IsSharedParameter = true;
         // The panel's model is made by its window (WPF) and filters through WPF views: built here without them.
         var panel = (TransferParameterModel)RuntimeHelpers.GetUninitializedObject(typeof(TransferParameterModel));
-        panel.Parameters = new(rows);
+        panel.Parameters = new(madeWithAdd ? [] : rows);
+        if (madeWithAdd)
+        {
+            panel.CancelDatagridCellEdit = () => { }; // the window's hook ends the grid's cell edit (WPF)
+            foreach (var row in rows) panel.AddCommand.Execute(null); // the panel's Add button
+            foreach (var (made, row) in panel.Parameters.Zip(rows)) (made.Name, made.Value, made.Instance) = (row.Name, "A1", row.Instance);
+        }
         panel.FamiliesByInstance = new(ParameterFilters.GetFamiliesByParameters(doc, []));
         panel.ModelParameterModel = (ModelParameterModel)RuntimeHelpers.GetUninitializedObject(typeof(ModelParameterModel));
         panel.AssignSharedParameter(false); // the model window's family parameters tab

@@ -241,6 +241,8 @@ namespace AlneNex.One.ParaManager.ViewModels
             // null.
             if (fromModel) parameter.EntryType = parameter.AllowedEntryTypes.FirstOrDefault(a => a.ParameterStorge == ParametersStorgeEnum.SharedParameter);
             else parameter.EntryType = parameter.AllowedEntryTypes.FirstOrDefault(a => a.ParameterStorge == ParametersStorgeEnum.FamilyParameter);
+            // The kind the grids read (IsSystemParameter, EnableState) follows the entry type.
+            parameter.IsFamilyParameter = parameter.EntryType?.Storge == ParametersStorgeEnum.FamilyParameter;
             // Picks the allowed type whose TypeString is "Text". The value is null if there is
             // none.
             parameter.TypeValue = parameter.AllowedTypes.FirstOrDefault(x => x.TypeString != null && x.TypeString == "Text");
