@@ -144,25 +144,28 @@ public class SheetGenDocumentTests : IDisposable
 
     /// <summary>
     /// The title block cell's combo lists the title block types the cache holds; a pick sets the
-    /// row's value, as the cell's binding does.
+    /// row's value, as the cell's binding does. "None", the combo's first entry, removes the title
+    /// block.
     /// </summary>
-    [Fact]
-    public void A_title_block_picked_in_a_sheet_row_marks_it_changed_and_is_placed_on_the_sheet_when_the_changes_are_applied()
+    [Theory]
+    [InlineData("A0", "A0")]
+    [InlineData("None", null)]
+    public void A_title_block_picked_in_a_sheet_row_marks_it_changed_and_is_placed_on_the_sheet_and_None_removes_it_when_the_changes_are_applied(string picked, string placed)
     {
         var category = Category.GetCategory(doc, BuiltInCategory.OST_TitleBlocks);
         var a1 = doc.Add(new FamilySymbol { Name = "A1", Category = category });
-        var a0 = doc.Add(new FamilySymbol { Name = "A0", Category = category });
+        doc.Add(new FamilySymbol { Name = "A0", Category = category });
         doc.Add(new FamilyInstance { Symbol = a1, OwnerViewId = template.Id, Location = new LocationPoint(XYZ.Zero) });
         new SheetInfoParameterService(doc).EnsureAndPopulate(SheetsRepository.Sheets, [Constants.TitleBlock]);
         var row = Row("A101");
         var titleBlock = row.Parameters.Single(p => p.Parameter.Equals(Constants.TitleBlock));
         Assert.Equal(("A1", UpdateStates.Updated), (titleBlock.Value.StringValue, row.UpdateState));
 
-        titleBlock.Value = ParameterValuesCacheService.GetCachedValues(titleBlock.Type).Single(v => v.StringValue == "A0");
+        titleBlock.Value = ParameterValuesCacheService.GetCachedValues(titleBlock.Type).Single(v => v.StringValue == picked);
         var (success, reports) = Apply(SheetsRepository.Sheets);
 
         Assert.True(success, string.Join("; ", reports.Select(r => r.Warning)));
-        Assert.Equal(a0.Id, Assert.Single(template.FindTitleBlocks()).Symbol.Id);
+        Assert.Equal(placed, template.FindTitleBlocks().SingleOrDefault()?.Symbol.Name);
     }
 
     [Fact]

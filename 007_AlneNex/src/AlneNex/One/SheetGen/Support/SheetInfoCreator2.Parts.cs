@@ -95,8 +95,8 @@ internal partial class SheetInfoCreator2
 
     /// <summary>
     /// Gives the sheet the title block type chosen in the row's title block column, when one is
-    /// chosen and differs from the sheet's: a new sheet once it is made, a changed one when its
-    /// values are written.
+    /// chosen and differs from the sheet's, or removes it when "None" is chosen: a new sheet once
+    /// it is made, a changed one when its values are written.
     /// </summary>
     private void UpdateTitleBlock(ViewSheet sheet) => UpdateTitleBlock(_currentSheet, sheet);
 
@@ -105,7 +105,7 @@ internal partial class SheetInfoCreator2
         var chosen = row?.Parameters
             .FirstOrDefault(p => p.Parameter != null && p.Parameter.IsTitleBlockBuiltIn())?.Value as ParameterIdValue;
         var existing = sheet.FindTitleBlocks().FirstOrDefault();
-        if (chosen == null || chosen.Id <= 1 || existing?.Symbol?.Id.Value == chosen.Id)
+        if (chosen == null || chosen.Id == 1 || existing?.Symbol?.Id.Value == chosen.Id)
             return;
         _titleBlockUpdateService.ChangeTitleBlock(sheet, existing, chosen.Id);
     }

@@ -51,10 +51,11 @@ namespace AlneNex.One.SheetGen.ViewModels
         }
 
         /// <summary>
-        /// A sheet is in a set when the set's views hold the sheet's element.
+        /// A sheet is in a set when the set's views hold the sheet's element; views deleted since
+        /// the set was read are no longer in it.
         /// </summary>
         private static bool IsSheetInSet(ViewSheetSetInfo set, SheetInfo sheet) =>
-            set.Items != null && set.Items.Any(item => item.Item?.Id.Value == sheet.SheetId);
+            set.Items != null && set.Items.Any(item => item.Item is { IsValidObject: true } && item.Item.Id.Value == sheet.SheetId);
 
         private static bool IsMatchingSet(ViewSheetSet set, INewViewSheetSet dialog) => set.Name == dialog.NewName;
 
