@@ -26,13 +26,13 @@ namespace AlneNex.One.Tests.SheetGen;
 public class SheetGenDocumentTests : IDisposable
 {
     private readonly Document doc = new("Project1");
+    private readonly UIApplication uiApplication = new(new RevitApplication());
     private readonly ViewSheet template;
     private readonly ViewSheet placeholder;
     private readonly View plan;
 
     public SheetGenDocumentTests()
     {
-        var uiApplication = new UIApplication(new RevitApplication());
         AlneNexApplication.Initialize(2025, "AlneNexOne", "AlneNexOne");
         template = ViewSheet.Create(doc, ElementId.InvalidElementId);
         template.SheetNumber = "A101";
@@ -44,15 +44,23 @@ public class SheetGenDocumentTests : IDisposable
         placeholder.SheetNumber = "P201";
         placeholder.Name = "Details";
         uiApplication.OpenDocument(doc).ActiveView = plan;
-        DocumentAccessProvider.Instance.Init(uiApplication);
         ParametersManagerService.Reset();
         ParameterValuesCacheService.Reset();
         ParametersManagerService.Instance.Load(doc);
-        SheetsRepository.Load(doc);
-        SheetGenServices.RegisterJobs(ContainerHolder.SecondaryContainer, doc);
+        Start();
     }
 
     public void Dispose() => ParametersManagerService.Reset();
+
+    /// <summary>
+    /// MainCommand's start on the active document, up to its window.
+    /// </summary>
+    private void Start()
+    {
+        DocumentAccessProvider.Instance.Init(uiApplication);
+        SheetsRepository.Load(DocumentAccessProvider.Instance.CurrentDocument);
+        SheetGenServices.RegisterJobs(ContainerHolder.SecondaryContainer, DocumentAccessProvider.Instance.CurrentDocument);
+    }
 
     private SheetInfo Row(string number) => SheetsRepository.Sheets.Single(s => s.SheetNumber == number);
 
@@ -164,6 +172,45 @@ public class SheetGenDocumentTests : IDisposable
         Assert.True(success, string.Join("; ", reports.Select(r => r.Warning)));
         Assert.Equal(a0.Id, Assert.Single(template.FindTitleBlocks()).Symbol.Id);
     }
+
+    /// <summary>
+    /// Two starts in one session: after the first has filled this document's title block cell, a
+    /// start on another document offers that document's types in its sheet's cell, after the empty
+    /// and several-values entries, and shows the one its sheet holds.
+    /// </summary>
+    [Fact]
+    public void A_start_on_another_document_offers_its_title_block_types_in_the_title_block_cell()
+    {
+        TitleBlockTypes(doc, "TB-A1", "TB-A3");
+        Assert.Equal(["TB-A1", "TB-A3"], Offered(TitleBlockCell("A101")));
+        var other = new Document("Project2");
+        var sheet = ViewSheet.Create(other, ElementId.InvalidElementId);
+        sheet.SheetNumber = "S101";
+        var a1 = TitleBlockTypes(other, "A0 Landscape", "A1 Landscape", "A2 Portrait")[1];
+        other.Add(new FamilyInstance { Symbol = a1, OwnerViewId = sheet.Id, Location = new LocationPoint(XYZ.Zero) });
+        uiApplication.OpenDocument(other);
+
+        Start();
+
+        var cell = TitleBlockCell("S101");
+        Assert.Equal(["A0 Landscape", "A1 Landscape", "A2 Portrait"], Offered(cell));
+        Assert.Equal("A1 Landscape", cell.Value.StringValue);
+    }
+
+    private static FamilySymbol[] TitleBlockTypes(Document document, params string[] names) =>
+        names.Select(name => document.Add(new FamilySymbol { Name = name, Category = Category.GetCategory(document, BuiltInCategory.OST_TitleBlocks) })).ToArray();
+
+    /// <summary>
+    /// The row's title block cell as the main window fills it, through the started document's services.
+    /// </summary>
+    private ParameterModel TitleBlockCell(string number)
+    {
+        ContainerHolder.SecondaryContainer.GetService<ISheetInfoParameterService>().EnsureAndPopulate(SheetsRepository.Sheets, [Constants.TitleBlock]);
+        return Row(number).Parameters.Single(p => p.Parameter.Equals(Constants.TitleBlock));
+    }
+
+    private static IEnumerable<string> Offered(ParameterModel cell) =>
+        ParameterValuesCacheService.GetCachedValues(cell.Type).Skip(2).Select(v => v.StringValue);
 
     [Fact]
     public void A_revision_ticked_on_a_sheet_row_is_assigned_to_the_sheet_beside_the_one_it_holds_when_the_changes_are_applied()

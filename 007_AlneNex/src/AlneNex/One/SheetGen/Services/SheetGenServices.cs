@@ -2,8 +2,8 @@
  * Registers the sheet manager's services in the secondary container for the document the command
  * starts on: the document itself, the sheet and view services of the sheets-and-views library, the
  * sheet and placeholder creators, parameter services, repositories, jobs, window services, view
- * models and dialogs. A registration made earlier for the same type is replaced, so a second start
- * on another document takes that document.
+ * models and dialogs. A registration made earlier for the same type is replaced and the cached value
+ * lists are dropped, so a second start on another document takes that document.
  */
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.Container;
@@ -34,6 +34,7 @@ public static class SheetGenServices
     internal static void RegisterJobs(IoC container, Document document)
     {
         container.Dispose();
+        ParameterValuesCacheService.Reset();
 
         container.RegisterSingleton(document);
         container.RegisterSingleton<ICustomLogger>(_ => GeneralFunction.GetService<ICustomLogger>());

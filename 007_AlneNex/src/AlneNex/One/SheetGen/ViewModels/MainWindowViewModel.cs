@@ -935,10 +935,12 @@ namespace AlneNex.One.SheetGen.ViewModels
 
         /// <summary>
         /// Removes this instance's subscriptions so that messages stop reaching it after the window
-        /// closes, then saves the panel width without waiting for the save to finish.
+        /// closes and drops the sheet sets, so the next start reads the open document's, then saves
+        /// the panel width without waiting for the save to finish.
         /// </summary>
         public void ExecWindowClosedCmd()
         {
+            SheetsSearchService.Instance.Dispose();
             EventAggregator.Instance.Unsubscribe<object>(this, Context.BuildColumns);
             EventAggregator.Instance.Unsubscribe<SheetItemCollection<PlaceholderSheet>>(this);
             EventAggregator.Instance.Unsubscribe<ParametersDialogResult>(this);
