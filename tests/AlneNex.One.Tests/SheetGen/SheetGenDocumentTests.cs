@@ -45,7 +45,6 @@ public class SheetGenDocumentTests : IDisposable
         placeholder.Name = "Details";
         uiApplication.OpenDocument(doc).ActiveView = plan;
         ParametersManagerService.Reset();
-        ParameterValuesCacheService.Reset();
         ParametersManagerService.Instance.Load(doc);
         Start();
     }
