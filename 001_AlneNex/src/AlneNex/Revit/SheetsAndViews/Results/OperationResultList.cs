@@ -30,10 +30,10 @@ public class OperationResultList<TValue, TResult>
     {
         this.summaryMessage = summaryMessage;
 
-        successes = new ReadOnlyCollection<TResult>(results.Where(r => r.IsSuccess).ToList());
+        successes = new ReadOnlyCollection<TResult>(Items.Where(r => r.IsSuccess).ToList());
 
         failures = new ReadOnlyCollection<TResult>(
-            results.Where(r => !r.IsSuccess).ToList());
+            Items.Where(r => !r.IsSuccess).ToList());
 
         allSucceeded = Failures.Count == 0;
     }
