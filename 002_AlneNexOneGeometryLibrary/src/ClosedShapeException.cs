@@ -21,6 +21,7 @@ namespace AlneNex.One.GeometryLibrary
 
         protected ClosedShapeException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
+            this.ErrorMessage = info.GetString("ErrorMessage");
         }
 
         public string ErrorMessage { get; set; }
@@ -28,6 +29,7 @@ namespace AlneNex.One.GeometryLibrary
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
+            info.AddValue("ErrorMessage", this.ErrorMessage);
         }
     }
 }

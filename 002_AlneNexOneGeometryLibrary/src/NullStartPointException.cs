@@ -20,6 +20,7 @@ namespace AlneNex.One.GeometryLibrary
 
         protected NullStartPointException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
+            this.ErrorMessage = info.GetString("ErrorMessage");
         }
 
         public string ErrorMessage { get; set; }
@@ -27,6 +28,7 @@ namespace AlneNex.One.GeometryLibrary
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
+            info.AddValue("ErrorMessage", this.ErrorMessage);
         }
     }
 }
