@@ -137,11 +137,11 @@ namespace AlneNex.One.GeometryLibrary.Point
             Point3D nearestPoint = this.ProjectPointOnLine(line);
 
             double dist = Math.Sqrt(Math.Pow(nearestPoint.X - this.X, 2) + Math.Pow(nearestPoint.Y - this.Y, 2));
-            Point3D direction = (line.Vector).CrossProduct(new Point3D(0, 0, 1));
+            Point3D direction = (line.Vector).CrossProduct(new Point3D(0, 0, 1)).Normalize();
 
             Point3D p2 = (p1 - nearestPoint).Normalize();
 
-            // Distance stays positive only when the normalized offset equals Vector × +Z per axis
+            // Distance stays positive only when the normalized offset equals normalized Vector × +Z per axis
             // within 0.00001; for line (0,0,0)-(1,0,0) that is (0,-1,0), so point (0.5,-2) ends as
             // (0.5,0,2) and (0.5,2) as (0.5,0,-2).
             if (!(direction.Equals(p2, 0.00001)))
