@@ -1,6 +1,6 @@
 /*
- * Signals that neither of a chain's two free endpoints is exactly the start point of a segment, so
- * the ordering walk has nowhere to begin.
+ * Signals that neither of a chain's two free endpoints is exactly the start or end point of a
+ * segment, so the ordering walk has nowhere to begin.
  */
 using System;
 using System.Runtime.Serialization;

@@ -1,9 +1,9 @@
 /*
  * Puts unordered line segments into one open, connected chain. Endpoints are first counted with a
  * 0.0001 tolerance to find the chain's two free ends; the walk then starts from a free end that is
- * exactly some segment's start and repeatedly takes a remaining segment touching the current
- * point, at its start or, reversed, at its end. Segments come back in walk order but keep their
- * original direction, and ToVertices lists each one's start point.
+ * exactly some segment's start or end and repeatedly takes a remaining segment touching the
+ * current point within 0.0001, at its start or, reversed, at its end. Segments come back in walk
+ * order but keep their original direction, and ToVertices lists each one's start point.
  */
 using System;
 using System.Collections.Generic;
@@ -43,8 +43,8 @@ namespace AlneNex.One.GeometryLibrary
                 throw new UnconnectedShapeException("Lines have one start and no end");
 
             // Contains uses exact equality, so if neither free end is exactly some segment's start
-            // point the result is null.
-            BasePoint startPoint = onlyStarts.Select(gr => gr.First()).FirstOrDefault(p => start.Contains(p));
+            // or end point the result is null.
+            BasePoint startPoint = onlyStarts.Select(gr => gr.First()).FirstOrDefault(p => start.Contains(p) || end.Contains(p));
             if (startPoint == null)
                 throw new NullStartPointException("Lines have no start point");
 
@@ -80,10 +80,10 @@ namespace AlneNex.One.GeometryLibrary
                 // Continuing the example, nothing starts at (1,0) but B ends there, so B is taken,
                 // currentPoint becomes its start (2,0), and B keeps its original direction in
                 // output.
-                currentLine = remainingLines.FirstOrDefault(l => l.StartPoint.Equals(currentPoint));
+                currentLine = remainingLines.FirstOrDefault(l => new BasePointComparer(0.0001).Equals(l.StartPoint, currentPoint));
                 if (currentLine == null)
                 {
-                    currentLine = remainingLines.FirstOrDefault(l => l.EndPoint.Equals(currentPoint));
+                    currentLine = remainingLines.FirstOrDefault(l => new BasePointComparer(0.0001).Equals(l.EndPoint, currentPoint));
 
                     if (currentLine == null)
                         throw new ClosedShapeException("Lines are not connected");

@@ -44,11 +44,19 @@ public class GeometryTests
     }
 
     [Fact]
-    public void Free_ends_that_start_no_segment_give_no_start_point()
+    public void Free_ends_that_start_no_segment_still_give_the_chain()
     {
         var lines = new[] { L(1, 0, 0, 0), L(1, 0, 2, 0) };
 
-        Assert.Throws<NullStartPointException>(() => lines.GetOrderedOpenConnectedLines());
+        Assert.Equal(lines, lines.GetOrderedOpenConnectedLines());
+    }
+
+    [Fact]
+    public void Segments_meeting_within_the_tolerance_are_walked_as_one_chain()
+    {
+        var lines = new[] { L(0, 0, 1, 0), L(1.00001, 0, 2, 0) };
+
+        Assert.Equal(lines, lines.GetOrderedOpenConnectedLines());
     }
 
     [Fact]
