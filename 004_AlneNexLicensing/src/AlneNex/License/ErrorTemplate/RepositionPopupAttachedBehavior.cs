@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Runtime.CompilerServices;
 
 namespace AlneNex.License.ErrorTemplate;
 
@@ -11,6 +12,8 @@ public class RepositionPopupAttachedBehavior : DependencyObject
         DependencyProperty.RegisterAttached("RepositionPopup", typeof(bool),
             typeof(Popup),
             new(false, OnRepositionPopupChanged));
+
+    private static readonly ConditionalWeakTable<Popup, RepositionPopupAttachedBehavior> Behaviors = new();
 
     public static bool GetRepositionPopup(Popup popup)
         => (bool)popup.GetValue(RepositionPopupProperty);
@@ -27,7 +30,9 @@ public class RepositionPopupAttachedBehavior : DependencyObject
         if (obj._popup == null)
             return;
 
-        if (Window.GetWindow(obj._popup.PlacementTarget) is not { } window)
+        obj = Behaviors.GetValue(obj._popup, p => new RepositionPopupAttachedBehavior { _popup = p });
+
+        if (obj._popup!.PlacementTarget is null || Window.GetWindow(obj._popup.PlacementTarget) is not { } window)
             return;
 
         if (e.NewValue is not null)
