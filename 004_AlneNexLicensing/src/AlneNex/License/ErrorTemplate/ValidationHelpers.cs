@@ -69,8 +69,10 @@ public static class ValidationHelpers
         {
             foreach (var collection in names.Take(names.Length - 1))
             {
-                rootValue = rootValue.GetType().GetProperty(collection)!
-                    .GetValue(rootValue)!;
+                var prop = rootValue?.GetType().GetProperty(collection);
+                if (prop == null)
+                    return false;
+                rootValue = prop.GetValue(rootValue)!;
             }
         }
 
