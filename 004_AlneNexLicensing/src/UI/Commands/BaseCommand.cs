@@ -65,7 +65,14 @@ namespace AlneNex.Licensing.UI.Commands
         /// <param name="parameter">Parameter supplied with the command</param>
         public async virtual void Execute(object? parameter)
         {
-            await ExecuteCommandAsync(parameter);
+            try
+            {
+                await ExecuteCommandAsync(parameter);
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Trace.TraceError(ex.ToString());
+            }
         }
 
         public abstract Task ExecuteCommandAsync(object? parameter);
