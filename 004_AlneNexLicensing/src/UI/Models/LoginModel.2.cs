@@ -106,7 +106,7 @@ namespace AlneNex.Licensing.UI.Models
             if (propertyName == nameof(UserName))
             {
                 string email_pattern = @"^[^@\s]+@[^@\s]+\.[^@\s]+$";
-                valid = Regex.IsMatch(UserName, email_pattern) || string.IsNullOrEmpty(UserName);
+                valid = string.IsNullOrEmpty(UserName) || Regex.IsMatch(UserName, email_pattern);
             }
 
             return valid;
