@@ -2552,10 +2552,10 @@ namespace AlneNex.One.LanguageDictionary
 				}
 				catch (Exception ex)
 				{
-					// Unlike the other fallbacks, this one is assembled at run time: string.Format
-					// fills {0} with the integer 0 before the second sentence is appended. The
-					// translated branch instead returns the raw entry with its placeholder intact.
-					return string.Format("The profiles will not be saved because you don't have access to\n{0}. ", 0) +
+					// The fallback is joined from two pieces and keeps {0} for the caller to fill
+					// with the path. The translated branch likewise returns the raw entry with its
+					// placeholder intact.
+					return "The profiles will not be saved because you don't have access to\n{0}. " +
 					       "Request your IT department to update your permissions to get this feature working properly.";
 				}
 			}
