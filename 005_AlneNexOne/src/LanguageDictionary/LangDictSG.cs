@@ -709,7 +709,7 @@ namespace AlneNex.One.LanguageDictionary
                 }
                 catch (Exception)
                 {
-                    strFPrefix = "Report";
+                    strFPrefix = "Rendering";
                 }
 
                 return strFPrefix;
