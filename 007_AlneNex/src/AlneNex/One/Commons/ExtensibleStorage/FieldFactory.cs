@@ -1,7 +1,7 @@
 /*
  * Chooses how a class property becomes a field of an extensible-storage schema. Non-generic
- * property types go to SimpleFieldCreator. For generic types, the property type's own generic
- * arguments are scanned, and the first argument whose definition is IDictionary<,> or IList<>
+ * property types go to SimpleFieldCreator. For generic types, the property type itself is checked,
+ * and a generic definition of IDictionary<,> or IList<>
  * selects MapFieldCreator or ArrayFieldCreator. The chosen creator gets the same SchemaBuilder and
  * PropertyInfo and returns the FieldBuilder it added.
  */
@@ -20,17 +20,16 @@ namespace AlneNex.One.Commons.ExtensibleStorage
 
         public FieldBuilder CreateField(SchemaBuilder schemaBuilder, System.Reflection.PropertyInfo propertyInfo)
         {
-            // Stays null when no generic argument matches, which leads to the
+            // Stays null when the generic type matches neither definition, which leads to the
             // NotSupportedException below.
             IFieldFactory fieldCreator = null;
             Type childType = propertyInfo.PropertyType;
 
             if (childType.IsGenericType)
             {
-                var childGenTypes = childType.GetGenericArguments();
+                var childGenTypes = new[] { childType };
 
-                // Arguments are checked left to right and the first match ends the loop; within
-                // one argument, IDictionary<,> is tested before IList<>.
+                // The first match ends the loop; IDictionary<,> is tested before IList<>.
                 for (int i = 0; i < childGenTypes.Length; i++)
                 {
                     var propType = childGenTypes[i];
@@ -53,8 +52,8 @@ namespace AlneNex.One.Commons.ExtensibleStorage
                         }
                     }
                 }
-                // A generic property type with no matching argument is rejected; for example, a
-                // type whose only argument is int ends here.
+                // Any other generic property type is rejected; for example, List<int> or int?
+                // ends here.
                 if (fieldCreator == null)
                 {
                     var message = new System.Text.StringBuilder();
