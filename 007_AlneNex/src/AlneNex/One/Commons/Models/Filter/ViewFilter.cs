@@ -73,7 +73,7 @@ public class ViewFilter : ModelBase
     public void FilterViews(CheckBox checkBox, ViewFilter viewFilter, string content)
     {
         viewFilter.Items[1].IsEnabled = true;
-        if(checkBox.Content == content)
+        if(object.Equals(checkBox.Content, content))
         {
             if (viewFilter.Items.Find(i => i.Type == 101).IsChecked)
             {
