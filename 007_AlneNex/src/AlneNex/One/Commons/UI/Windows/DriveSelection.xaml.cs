@@ -259,8 +259,14 @@ namespace AlneNex.One.Commons.UI.Windows
                 if (ViewModel.FileType == Enums.FileTypes.xlsm)
                 {
                     var workbookWriter = new Support.ExcelWorkbookWriter(filePath, false);
-                    workbookWriter.SaveAs(filePath);
-                    workbookWriter.Close();
+                    try
+                    {
+                        workbookWriter.SaveAs(filePath);
+                    }
+                    finally
+                    {
+                        workbookWriter.Close();
+                    }
                 }
                 var uploadedFile = GoogleDriveManager.UploadFile(ViewModel.Info, filePath, selectedFile, Models.DriveFiles.GetMimeType(ViewModel.FileType));
                 if (uploadedFile == null)
@@ -400,6 +406,8 @@ namespace AlneNex.One.Commons.UI.Windows
                     model.ListViewtemVisibility = Visibility.Collapsed;
                     model.IsExpanded = false;
                 }
+                else
+                    model.ListViewtemVisibility = Visibility.Visible;
 
             }
             else if (model.ListChildrens.Any(x => x.ListViewtemVisibility == Visibility.Visible))
@@ -488,7 +496,7 @@ namespace AlneNex.One.Commons.UI.Windows
                 return;
             if (fileGrid.ItemsSource != null && fileGrid.ItemsSource.Cast<Models.DriveFiles>().Any())
             {
-                var driveFile = fileGrid.ItemsSource.Cast<Models.DriveFiles>().FirstOrDefault();
+                var driveFile = fileGrid.SelectedItem as Models.DriveFiles;
 
                 if (driveFile == null || driveFile.IsFolder)
                 {
@@ -617,10 +625,13 @@ namespace AlneNex.One.Commons.UI.Windows
             var verify = false;
             try
             {
-                if ((new System.Net.NetworkInformation.Ping()).Send("www.google.com.mx").Status == System.Net.NetworkInformation.IPStatus.Success)
+                using (var ping = new System.Net.NetworkInformation.Ping())
                 {
-                    // no problem
-                    verify = true;
+                    if (ping.Send("www.google.com.mx").Status == System.Net.NetworkInformation.IPStatus.Success)
+                    {
+                        // no problem
+                        verify = true;
+                    }
                 }
             }
             catch (Exception)
