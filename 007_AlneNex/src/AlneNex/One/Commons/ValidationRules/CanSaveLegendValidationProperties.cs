@@ -23,7 +23,7 @@ namespace AlneNex.One.Commons.ValidationRules
             (
                 "ErrorType",
                 typeof(ErrorType),
-                typeof(string),
+                typeof(CanSaveLegendValidationProperties),
                 new FrameworkPropertyMetadata(ErrorType.Error, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault)
             );
 
@@ -36,7 +36,7 @@ namespace AlneNex.One.Commons.ValidationRules
             (
                 "LegendsNames",
                 typeof(List<string>),
-                typeof(string),
+                typeof(CanSaveLegendValidationProperties),
                 new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault)
             );
 
@@ -47,7 +47,7 @@ namespace AlneNex.One.Commons.ValidationRules
             (
                 "SelectedItems",
                 typeof(Dictionary<string, object>),
-                typeof(string),
+                typeof(CanSaveLegendValidationProperties),
                 new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault)
             );
 
@@ -58,7 +58,7 @@ namespace AlneNex.One.Commons.ValidationRules
             (
                 "ButtonContent",
                 typeof(string),
-                typeof(string),
+                typeof(CanSaveLegendValidationProperties),
                 new PropertyMetadata(string.Empty, CallBackOnChanged)
             );
 
@@ -69,7 +69,7 @@ namespace AlneNex.One.Commons.ValidationRules
             (
                 "ButtonIsEnabled",
                 typeof(bool),
-                typeof(string),
+                typeof(CanSaveLegendValidationProperties),
                 new PropertyMetadata(false, IsEnabledCallBackOnChanged)
             );
 
