@@ -70,7 +70,7 @@ public class ColorRamp : INotifyPropertyChanged
     public Brush Brush
     {
         get { return _brush; }
-        set { _brush = value; OnPropertyChanged("Brush"); }
+        set { _brush = value; _startColor = default; _endColor = default; OnPropertyChanged("Brush"); }
     }
 
     [IgnoreDataMember]
@@ -83,7 +83,7 @@ public class ColorRamp : INotifyPropertyChanged
         get
         {
             // The colour is computed on the first read that finds a stop or a solid colour, and it
-            // is kept after that. A null brush or another brush type leaves the default colour.
+            // is kept until Brush is replaced. A null brush or another brush type leaves the default colour.
             if (_startColor == default)
             {
                 var brush = Brush;
