@@ -268,8 +268,8 @@ namespace AlneNex.One.Commons.Windows
         private void txtName_KeyUp(object sender, KeyEventArgs e)
         {
             // Enter calls OnOkClick directly rather than through CreateCommand, so
-            // CanExecuteOkClick is not consulted on this path.
-            if (e.Key == Key.Enter)
+            // CanExecuteOkClick is checked here as well.
+            if (e.Key == Key.Enter && CanExecuteOkClick(null))
             {
                 OnOkClick();
             }
