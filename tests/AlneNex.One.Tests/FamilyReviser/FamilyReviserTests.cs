@@ -170,6 +170,36 @@ public class FamilyReviserTests
     }
 
     [Fact]
+    public void A_rename_to_the_name_another_family_was_just_given_is_refused()
+    {
+        var model = new FamilyReviserModel();
+        var full = new FamilyTypeManager(model.UiDoc, false).GetAllFamilyTypes();
+        var current = FamilyTypeInfo.CloneAndClearCache(full);
+        var door = current.First(r => r.FamilyInfo.Name == "Door");
+        var window = current.First(r => r.FamilyInfo.Name == "Window");
+        door.ChangeFamilyName("Door", "Gate", NameModificationWays.Replace, full, full, current);
+
+        window.ChangeFamilyName("Window", "Gate", NameModificationWays.Replace, full, full, current);
+
+        Assert.Equal((UpdateStates.Error, ErrorReasons.DuplicateFamilyName), (window.FamilyChangeInfo.UpdateState, window.FamilyChangeInfo.ErrorReason));
+        Assert.Equal("Window", window.FamilyInfo.Name);
+    }
+
+    [Fact]
+    public void Replace_ignoring_case_takes_brackets_in_the_find_text_as_plain_text()
+    {
+        var model = new FamilyReviserModel();
+        model.Doc.Add(new FamilySymbol { Name = "W2 (Fire)", Family = model.Window });
+        var full = new FamilyTypeManager(model.UiDoc, false).GetAllFamilyTypes();
+        var current = FamilyTypeInfo.CloneAndClearCache(full);
+        var row = current.Single(r => r.TypeName == "W2 (Fire)");
+
+        row.ChangeTypeName("(fire)", "(EI30)", NameModificationWays.ForceReplace, full, full, current);
+
+        Assert.Equal(("W2 (EI30)", UpdateStates.Modified), (row.TypeName, row.TypeChangeInfo.UpdateState));
+    }
+
+    [Fact]
     public void A_name_typed_in_the_edit_grid_is_marked_changed_and_written_by_apply()
     {
         var model = new FamilyReviserModel();

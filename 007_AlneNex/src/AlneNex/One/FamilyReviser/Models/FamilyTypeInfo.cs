@@ -261,12 +261,12 @@ namespace AlneNex.One.FamilyReviser.Models
             }
             else if (currentWay == NameModificationWays.ForceReplace)
             {
-                // The test is a case-insensitive literal Contains, but the replacement treats
-                // textToFind as a regular-expression pattern, so characters such as '.' or '(' act
-                // as regex syntax.
+                // The test is a case-insensitive literal Contains, and the replacement also matches
+                // textToFind literally, ignoring case, so characters such as '.' or '(' are plain
+                // text.
                 if (currentName.ToLower().Contains(textToFind.ToLower()))
                 {
-                    newName = Regex.Replace(currentName, textToFind, textToReplace, RegexOptions.IgnoreCase);
+                    newName = Regex.Replace(currentName, Regex.Escape(textToFind), textToReplace, RegexOptions.IgnoreCase);
                 }
             }
             else if (currentWay == NameModificationWays.Prefix)
@@ -307,7 +307,7 @@ namespace AlneNex.One.FamilyReviser.Models
                 FamilyChangeInfo.Message = Resources.EndsWithEmptyCharacter;
                 FamilyChangeInfo.UpdateState = UpdateStates.Error;
             }
-            else if (!IsClash(newName, allFamilyTypes) || !IsClash(newName, currentFamilyTypes))
+            else if (!IsClash(newName, allFamilyTypes) && !IsClash(newName, currentFamilyTypes))
             {
                 FamilyChangeInfo.ErrorReason = ErrorReasons.None;
                 FamilyChangeInfo.UpdateState = UpdateStates.None;
@@ -412,7 +412,7 @@ namespace AlneNex.One.FamilyReviser.Models
                 TypeChangeInfo.Message = Resources.EndsWithEmptyCharacter;
                 TypeChangeInfo.UpdateState = UpdateStates.Error;
             }
-            else if (!IsClashType(newName, allFamilyTypes) || !IsClashType(newName, currentFamilyTypes))
+            else if (!IsClashType(newName, allFamilyTypes) && !IsClashType(newName, currentFamilyTypes))
             {
                 TypeChangeInfo.ErrorReason = ErrorReasons.None;
                 TypeChangeInfo.UpdateState = UpdateStates.None;
