@@ -23,6 +23,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
         public WorksetsCreate()
         {
             InitializeComponent();
+            Closed += (s, args) => WorksetCreateHandler.Instance.Evnet -= ModelActivedHandler;
         }
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
