@@ -231,7 +231,7 @@ namespace AlneNex.One.FamilyReviser.UI.Windows
                 if (File.Exists(rememberXmlPath))
                 {
                     var mySerializer = new XmlSerializer(typeof(AutoRemember));
-                    StreamReader reader = new StreamReader(rememberXmlPath);
+                    using StreamReader reader = new StreamReader(rememberXmlPath);
                     // Assigned only after deserializing succeeds; if it throws, the defaults from
                     // above remain.
                     AutoRemember.Instance = (AutoRemember)mySerializer.Deserialize(reader);
