@@ -328,7 +328,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         public void SaveNewRuleCommand()
         {
             SaveFileDialog dialog = new SaveFileDialog();
-            dialog.InitialDirectory = "FamilyReviser-Rules.xml";
+            dialog.FileName = "FamilyReviser-Rules.xml";
             dialog.AddExtension = true;
             dialog.Filter = "Xml File | *.xml";
             bool? result = dialog.ShowDialog();
