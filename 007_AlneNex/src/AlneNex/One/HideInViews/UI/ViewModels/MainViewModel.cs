@@ -289,6 +289,8 @@ namespace AlneNex.One.HideInViews.UI.ViewModels {
 
             // Finish and cancel both lead to TaskFinished, so either outcome enables the controls
             // again.
+            _hideInViewsProvider.TaskFinished -= TaskFinished;
+            _hideInViewsProvider.TaskCanceled -= TaskFinished;
             _hideInViewsProvider.TaskFinished += TaskFinished;
             _hideInViewsProvider.TaskCanceled += TaskFinished;
             _hideInViewsProvider.Apply(hideSettings);
