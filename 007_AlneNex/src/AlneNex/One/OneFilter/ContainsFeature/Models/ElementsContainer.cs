@@ -97,7 +97,7 @@ public class ElementsContainer : ModelBase
                     var mkTwo = paramTwo.AsString();
                     // The marks are joined with an underscore only when both are non-empty: marks
                     // "A1" and "B" give "A1_B", while "A1" and "" give "A1".
-                    m_containerElementName = $"{mkOne}{(mkOne != string.Empty && mkTwo != string.Empty ? "_" : "")}{mkTwo}";
+                    m_containerElementName = $"{mkOne}{(!string.IsNullOrEmpty(mkOne) && !string.IsNullOrEmpty(mkTwo) ? "_" : "")}{mkTwo}";
                 }
                 else if (ContainerElement is Autodesk.Revit.DB.Mechanical.Space)
                 {
