@@ -498,9 +498,9 @@ from the list !", CurrentMainWindow, 250);
         public void SetStatusCount(int total = 0)
         {
             int tmpElCount = 0;
-            // ItemsSource is enumerated without a null check, so the family grid must have a
-            // source; tmpElCount is the sum over selected rows only.
-            foreach(var item in this.selectedFamiliesGrid.ItemsSource)
+            // A family grid without a source counts as having no rows; tmpElCount is the sum
+            // over selected rows only.
+            foreach(var item in this.selectedFamiliesGrid.ItemsSource ?? Enumerable.Empty<object>())
             {
                 var eCont = (ElementsContainer)item;
                 if(eCont.IsSelected)
@@ -513,7 +513,7 @@ from the list !", CurrentMainWindow, 250);
             // status line match.
             if (total == 0)
             {
-                foreach (var item in this.selectedFamiliesGrid.ItemsSource)
+                foreach (var item in this.selectedFamiliesGrid.ItemsSource ?? Enumerable.Empty<object>())
                 {
                     var eCont = (ElementsContainer)item;
                     if (eCont.IsSelected)
