@@ -574,8 +574,12 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         ExportToExcelEnabled = false;
         IsZoomEnabled = false;
 
-        // Reapplies the linked-files checkbox: linked containers are appended again when it is
-        // checked and removed when it is not, and the container view is rebound.
+        // Reapplies the linked-files checkbox: listed linked containers are removed, then appended
+        // again when it is checked, and the container view is rebound.
+        foreach (ContainerViewModel container in Containers.Where(x => x.IsLinked).ToList())
+        {
+            Containers.Remove(container);
+        }
         OnUseLinkedFilesAction();
 
         if (MappingsCollection != null)
