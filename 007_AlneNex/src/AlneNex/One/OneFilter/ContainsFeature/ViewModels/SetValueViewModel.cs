@@ -169,12 +169,12 @@ public class SetValueViewModel : ViewModelBase
 
 
     /// <summary>
-    /// Expects at least one list; each later list is intersected with the running result under
+    /// With no lists the result is empty; each later list is intersected with the running result under
     /// comparer, so only items found in every list survive, evaluated lazily when enumerated.
     /// </summary>
     private IEnumerable<G> Intersect<G>(IList<List<G>> a, IEqualityComparer<G> comparer)
     {
-        IEnumerable<G> result = a.First();
+        IEnumerable<G> result = a.FirstOrDefault() ?? new List<G>();
 
         for (var i = 1; i < a.Count; i++)
             result = a[i].Intersect(result, comparer);
@@ -231,7 +231,7 @@ public class SetValueViewModel : ViewModelBase
                         element = sharedDic.Value.FirstOrDefault(p => !p.Category.IsProjectInfo());
                         if (element is null)
                         {
-                            wasShared = true;
+                            wasShared = false;
                             continue;
                         }
                     }
