@@ -158,11 +158,15 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
 				{
 					MParentControl.Children.Remove(this.FilterSetUIs);		
 					var mResult = UIControlExpand.Remove(this.FilterSetUIs);
-					var mResultCion = AllConditionSetViewModel.RemoveAll(m => ReferenceEquals(m, this));
+					var mResultCion = AllConditionSetViewModel.RemoveAll(m => this.FilterSetUIs.ConditionPanel.Children.OfType<ConditionSetUI>().Any(c => ReferenceEquals(c.ConditionSetViewModels, m)));
 				}
 				if (UIControlExpand.Count == 1)
 				{
 					this.IsEnableRemove = false;
+					if (UIControlExpand[0].DataContext is FilterSetViewModel mRemaining)
+					{
+						mRemaining.IsEnableRemove = false;
+					}
 				}
 			}
 			catch (Exception ex)
