@@ -63,4 +63,21 @@ public class FilterRuleTests
         Assert.Empty(types.Single(t => t.TypeElement.Id == thin.Id).GetElementIds(false, false));
         Assert.Equal(new[] { "100", "250.5", "300" }, FilterCollectionCache.GetValues(types, rule, ParameterFilterTypes.Instance));
     }
+
+    [Fact]
+    public void A_number_rule_with_no_number_typed_keeps_no_element_of_value_zero()
+    {
+        var doc = new Document("Project1");
+        var walls = Category.GetCategory(doc, BuiltInCategory.OST_Walls);
+        var type = doc.Add(new WallType { Name = "Generic 0", Category = walls });
+        var wall = doc.Add(new Element { Name = "W1", Category = walls, TypeId = type.Id });
+        wall.AddParameter(new Parameter("Width", StorageType.Double, 0.0));
+        var wallRow = Utils.InitMarkShareParameter(doc).Single(r => r.Id == walls.Id.Value);
+        var tree = Utils.CollectElementsIfCategories(doc, new List<CategoryCollection> { wallRow }, null).Single();
+        var element = CustomItem.CollectLeafItems(tree, null).Single().Children.Single();
+        var rule = new ParameterInfo { Name = "Width" };
+
+        Assert.True(element.CheckParamValue(rule, ParamValueFilters.Equals, "0"));
+        Assert.False(element.CheckParamValue(rule, ParamValueFilters.Equals, ""));
+    }
 }

@@ -469,9 +469,13 @@ namespace AlneNex.One.OneFilter.Models
                     {
                         double val;
                         // Parsing uses the invariant culture with NumberStyles.Any, so "2.5" gives
-                        // 2.5 whatever the user's locale; text that does not parse leaves val at
-                        // 0, and the comparison still runs against 0.
+                        // 2.5 whatever the user's locale; text that does not parse skips this
+                        // entry instead of being compared.
                         bool ret = double.TryParse(txtValue, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out val);
+                        if (!ret)
+                        {
+                            continue;
+                        }
 
                         return parameterInfo.CompareValue(val, pValueFilter);
                     }
