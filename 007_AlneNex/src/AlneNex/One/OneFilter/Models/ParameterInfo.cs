@@ -95,7 +95,7 @@ namespace AlneNex.One.OneFilter.Models
             }
             else if (pValueFilter == ParamValueFilters.DoesNotEqual)
             {
-                conditionResult = comparer.Compare(sourceValue, currentValue) == -1;
+                conditionResult = comparer.Compare(sourceValue, currentValue) != 0;
             }
             else if (pValueFilter == ParamValueFilters.IsGreaterThan)
             {
