@@ -72,6 +72,7 @@ public class ParamValueProvider : ISuggestionProvider
             else if (FilterType == FilterTypes.NumberFilter)
             {
                 var listOfDoubles = new List<double>();
+                var listOfUnparsed = new List<string>();
 
                 // Numeric sorting orders by value: "10", "2" and "1" become 1, 2, 10, where text
                 // order would give "1", "10", "2". Equal numbers keep only one entry.
@@ -79,6 +80,11 @@ public class ParamValueProvider : ISuggestionProvider
                 {
                     double newVal;
                     var isConverted = double.TryParse(s, NumberStyles.Any, CultureInfo.CurrentCulture, out newVal);
+                    if (!isConverted)
+                    {
+                        listOfUnparsed.Add(s);
+                        continue;
+                    }
 
                     if (!listOfDoubles.Contains(newVal))
                     {
@@ -90,7 +96,7 @@ public class ParamValueProvider : ISuggestionProvider
 
                 // The numbers are formatted back with the current culture, so a number is returned
                 // only when that text exactly equals a stored Value.
-                listOfStrings = listOfDoubles.Select(a => a.ToString(CultureInfo.CurrentCulture)).ToList();
+                listOfStrings = listOfDoubles.Select(a => a.ToString(CultureInfo.CurrentCulture)).Concat(listOfUnparsed).ToList();
             }
         }
 
