@@ -66,7 +66,7 @@ public class SavedSelectionItem : SelectionItem
     {
         // IsValidObject becomes false once the saved selection is deleted from the document, so
         // its ids are not read.
-        if (!_selectionElement.IsValidObject)
+        if (_selectionElement == null || !_selectionElement.IsValidObject)
         {
             EventAggregator.Instance.Publish<object>(new object(), Context.InvalidSelectionItem);
         }
