@@ -175,20 +175,23 @@ public class RuleFiltersViewModel : CommonViewModel
             2 => true,
             _ => false
         };
-        // Outside tab 2 the list is always rebuilt from the document and sorted by Name.
+        // Outside tab 2 the list is always rebuilt from the document and sorted by Name, and the
+        // tab-2 cache is dropped.
         if (!flag)
         {
             SelectionItems = new ObservableCollection<ISelectionItem>(from _ in new FilteredElementCollector(_document).OfClass(typeof(ParameterFilterElement)).Cast<ParameterFilterElement>()
                                select new RuleBasedFiltersItem(_uidocument, _, flag) into elem
                                orderby elem.Name
                                select elem);
+            _lastActiveViewSelectionItems = null;
         }
         else
         {
-            // On tab 2 the list is cached per active view. It is rebuilt only when the active view
-            // id differs from _lastActiveView and is otherwise reused. For example, view 300
-            // followed by view 300 reuses the list, while view 301 rebuilds it and records 301.
-            if (_lastActiveView != _document.ActiveView.Id.Value)
+            // On tab 2 the list is cached per active view. It is rebuilt when no cached list exists
+            // or the active view id differs from _lastActiveView and is otherwise reused. For
+            // example, view 300 followed by view 300 reuses the list, while view 301 rebuilds it and
+            // records 301.
+            if (_lastActiveViewSelectionItems == null || _lastActiveView != _document.ActiveView.Id.Value)
             {
                 SelectionItems = _lastActiveViewSelectionItems = new ObservableCollection<ISelectionItem>(from _ in new FilteredElementCollector(_document).OfClass(typeof(ParameterFilterElement)).Cast<ParameterFilterElement>()
                                                                    select new RuleBasedFiltersItem(_uidocument, _, flag) into elem

@@ -116,16 +116,18 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
 
             if (!viewSelectionIsEnabled)
             {
-                // Outside view-selection mode the cache is neither read nor updated, so every item
+                // Outside view-selection mode the cache is not read and is dropped, so every item
                 // is recreated from the document's SelectionFilterElements.
                 SelectionItems = new ObservableCollection<ISelectionItem>(SelectionLabels.GetCollector<SelectionFilterElement>(_document).Cast<SelectionFilterElement>().Select(x => new SavedSelectionItem(_uidocument, x, viewSelectionIsEnabled)));
+                _lastActiveViewSelectionItems = null;
             }
             else
             {
-                // In view-selection mode the list is rebuilt only when the active view id differs
-                // from the last one seen. Otherwise the same collection instance and its item
-                // objects are reused, so their state carries over between Init calls.
-                if (_lastActiveView != _document.ActiveView.Id.Value)
+                // In view-selection mode the list is rebuilt only when no cached list exists or the
+                // active view id differs from the last one seen. Otherwise the same collection
+                // instance and its item objects are reused, so their state carries over between
+                // Init calls.
+                if (_lastActiveViewSelectionItems == null || _lastActiveView != _document.ActiveView.Id.Value)
                 {
                     SelectionItems = _lastActiveViewSelectionItems = new ObservableCollection<ISelectionItem>(SelectionLabels.GetCollector<SelectionFilterElement>(_document).Cast<SelectionFilterElement>().Select(x => new SavedSelectionItem(_uidocument, x, viewSelectionIsEnabled)));
                     // The view id is recorded after the rebuild, so the next Init in the same view
