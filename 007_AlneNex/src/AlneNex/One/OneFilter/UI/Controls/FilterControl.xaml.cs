@@ -615,7 +615,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			{
 				foreach (CategoryCollection item4 in CategoryTree.Items)
 				{
-					item4.IsChecked = source.Contains(item4);
+					item4.IsChecked = item4.IsChecked && !source.Contains(item4);
 				}
 				// After a cancelled select-all, the header box is cleared so it no longer claims
 				// every category is checked.
