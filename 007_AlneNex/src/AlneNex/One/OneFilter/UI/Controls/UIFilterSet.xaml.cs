@@ -131,7 +131,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
                 foreach (var set in sets.Skip(1))
                 {
                     var control = CreateFilterSet(customItems, panel);
-                    control.LogicalConditionComboBox.SelectedItem = set.LogicalCondition;
+                    control.LogicalConditionComboBox.SelectedIndex = (int)set.LogicalCondition;
                     control._filterSet.FilterConditions = set.FilterConditions;
                 }
 
