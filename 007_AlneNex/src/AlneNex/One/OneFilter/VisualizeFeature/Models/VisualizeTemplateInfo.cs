@@ -24,12 +24,26 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Models
         public List<GroupColor> Colors { get; set; }
 
         /// <summary>
-        /// Returns this same instance rather than a copy, so any edit made through the result also
-        /// changes this profile.
+        /// Returns a copy of this profile with its own lists and colors, so edits made through the
+        /// result do not change this profile.
         /// </summary>
         public override ProfileTemplate Clone()
         {
-            return this;
+            var copy = (VisualizeTemplateInfo)MemberwiseClone();
+            copy.SelectedCategories = SelectedCategories == null ? null : new List<long>(SelectedCategories);
+            copy.Elements = Elements == null ? null : new List<long>(Elements);
+            copy.Colors = Colors == null ? null : Colors.ConvertAll(c => c == null ? null : new GroupColor
+            {
+                CategoryName = c.CategoryName,
+                CategoryId = c.CategoryId,
+                ParameterType = c.ParameterType,
+                ParameterValue = c.ParameterValue,
+                DoubleValue = c.DoubleValue,
+                FamilyName = c.FamilyName,
+                TypeName = c.TypeName,
+                Color = c.Color
+            });
+            return copy;
         }
     }
 
