@@ -29,8 +29,8 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
         /// </summary>
         private static VisualizePreferences _preferences;
         /// <summary>
-        /// These four values are copied in only when LoadPreferences finds saved preferences;
-        /// building the defaults does not set them.
+        /// These four values are copied in by LoadPreferences, from the saved preferences or from
+        /// the defaults it builds.
         /// </summary>
         private double _minLightness;
         private double _maxLightness;
@@ -134,6 +134,10 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
                     VisualizeEdges = false,
                     SelectedEdgeColorRamp = new ColorRamp(null, new SolidColorBrush(Colors.Black))
                 };
+                MinLightness = _preferences.MinLightness;
+                MaxLightness = _preferences.MaxLightness;
+                VisualizeEdges = _preferences.VisualizeEdges;
+                SelectedEdgeColorRamp = _preferences.SelectedEdgeColorRamp;
                 // Writes the defaults straight away, so the next load finds ramps in the file and
                 // takes the else branch.
                 SavePereferences(_preferences);
@@ -153,22 +157,26 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
 
         /// <summary>
         /// Replaces the shared preferences, then writes them to PreferencesDirectory combined with
-        /// PreferencesFileName. Both must already be set by LoadPreferences, since Path.Combine
-        /// throws on a null part.
+        /// PreferencesFileName. Both are set by LoadPreferences; when the directory is unset,
+        /// nothing is written.
         /// </summary>
         public void SavePereferences(VisualizePreferences preferences)
         {
             _preferences = preferences;
+            if (PreferencesDirectory == null)
+                return;
             string preferencesFileFullAddress = Path.Combine(PreferencesDirectory, PreferencesFileName);
             var result = _storageRepository.SerializeToFile(preferencesFileFullAddress, preferences);
         }
 
         /// <summary>
-        /// Returns null when the file is absent. Otherwise it returns what Read produced, after
-        /// making the edge colour ramp hold a single solid brush.
+        /// Returns null when the directory is unset or the file is absent. Otherwise it returns what
+        /// Read produced, after making the edge colour ramp hold a single solid brush.
         /// </summary>
         public VisualizePreferences? LoadSavedPreferences()
         {
+            if (PreferencesDirectory == null)
+                return null;
             string preferencesFileFullAddress = Path.Combine(PreferencesDirectory, PreferencesFileName);
                 
             if (File.Exists(preferencesFileFullAddress))
