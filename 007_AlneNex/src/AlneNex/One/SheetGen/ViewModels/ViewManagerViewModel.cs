@@ -883,8 +883,8 @@ namespace AlneNex.One.SheetGen.ViewModels
         [BindableMethod("SearchTextChanged")]
         public void SearchTextChanged(WatermarkTextBox searchBox, DataGrid dg)
         {
-            // The search text is applied only while the grid has a selected row.
-            if (dg.SelectedItem != null)
+            // The search text is applied whenever the search box is present.
+            if (searchBox != null)
             {
                 SearchText = searchBox.Text;
 

@@ -288,9 +288,8 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
        public void SearchTextChanged(WatermarkTextBox searchBox,DataGrid dg)
        {
 
-           // The search text is copied and the rows refiltered only while the grid has a selected
-           // item.
-           if (dg.SelectedItem is not null)
+           // The search text is copied and the rows refiltered whenever the search box is present.
+           if (searchBox is not null)
            {
                SearchText=searchBox.Text;
                RefreshViews();
