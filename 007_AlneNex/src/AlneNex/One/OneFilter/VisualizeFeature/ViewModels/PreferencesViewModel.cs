@@ -135,7 +135,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 // Both bounds use N2 formatting, so a minimum of 0.3 and a maximum of 0.8 give
                 // "0.30 : 0.80" in a culture that uses a period as the decimal separator.
                 this.ViewString = $"{this.MinLightness:N2} : {this.MaxLightness:N2}";
-                this.OnPropertyChanged(() => this.ViewString);
+                this.OnPropertyChanged(() => this.MinLightness);
             }
         }
 
