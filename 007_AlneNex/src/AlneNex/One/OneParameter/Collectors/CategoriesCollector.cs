@@ -54,6 +54,18 @@ public class CategoriesCollector
             .Select(a => a.a)
             .ToList();
 
+        if (inActiveViewOnly && doc.ActiveView is { } activeView)
+        {
+            var viewCategoryIds = new FilteredElementCollector(doc, activeView.Id)
+                .WhereElementIsNotElementType()
+                .Where(e => e.Category != null)
+                .Select(e => e.Category.Id)
+                .ToHashSet();
+            cat = cat.Where(c => viewCategoryIds.Contains(c.Id)
+                                 || (c.Parent != null && viewCategoryIds.Contains(c.Parent.Id)))
+                .ToList();
+        }
+
         if (doc.IsFamilyDocument)
         {
             var familyCategory = doc.OwnerFamily.FamilyCategory;
