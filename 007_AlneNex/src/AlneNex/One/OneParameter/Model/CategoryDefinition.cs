@@ -40,6 +40,6 @@ public class CategoryDefinition
 
     public override int GetHashCode()
     {
-        return $"{Name} {Id}".GetHashCode();
+        return Id.GetHashCode();
     }
 }
