@@ -115,7 +115,7 @@ namespace AlneNex.One.OneParameter.ViewModel
         internal void PrependValue(string prefix)
         {
             // Recorded so that ReplaceValue with EntireValue can rebuild the value around the replacement.
-            _prefixes.Add(prefix);
+            _prefixes.Insert(0, prefix);
             NewValue = prefix + NewValue;
         }
         internal void AppendValue(string suffix)
