@@ -381,8 +381,8 @@ public class ParameterManager
     }
 
     /// <summary>
-    /// Writes each element's view-model string to that element's type element; a type id that
-    /// resolves to no element is skipped.
+    /// Writes the view-model string of the first element of each type to that type element, once;
+    /// a row without an element and a type id that resolves to no element are skipped.
     /// </summary>
     private void ApplyTypeChanges(List<ElementVM> selectedElements)
     {
@@ -391,10 +391,11 @@ public class ParameterManager
 
         for (var i = 0; i < count; i++)
         {
-            var typeId = selectedElements[i].GetElement().GetTypeId();
+            var typeId = selectedElements[i].GetElement()?.GetTypeId();
 
-            if (!appliedTypes.Contains(typeId))
+            if (typeId is not null && !appliedTypes.Contains(typeId))
             {
+                appliedTypes.Add(typeId);
                 var type = _document.GetElement(typeId);
 
                 if (type is not null)
