@@ -200,7 +200,10 @@ namespace AlneNex.One.ParaManager.Models
 
             // EditFamily opens the family as a separate document, and its FamilyManager supplies
             // the parameters actually present in the family.
-            List<FamilyParameter> familyParameters = Family.Document.EditFamily(Family).FamilyManager.GetParameters().ToList();
+            Document familyDoc = Family.Document.EditFamily(Family);
+            List<FamilyParameter> familyParameters = familyDoc.FamilyManager.GetParameters().ToList();
+            try
+                {
 
 			int arrCounter = 0;
             while (arrCounter < rList.Count)
@@ -225,6 +228,11 @@ namespace AlneNex.One.ParaManager.Models
 
 
                 arrCounter++;
+                }
+                }
+            finally
+                {
+                familyDoc.Close(false);
                 }
 
 

@@ -72,6 +72,7 @@ namespace Support
                 var familyDocument = document.EditFamily(family);
                 var clash = familyDocument?.FamilyManager?.GetParameters()
                     .Any(p => p.Definition.Name == parameter.Name && p.IsShared && p.GUID != parameter.GUID) == true;
+                familyDocument?.Close(false);
                 if (clash)
                 {
                     return family.Name;
