@@ -914,7 +914,7 @@ namespace AlneNex.One.ParaManager.Models
             };
             if (string.Equals(parameter.ParameterName, parameter.ParameterModifiedName))
             {
-                Guid = this.GetGuid();
+                parameter.Guid = this.GetGuid();
             }
 
             // The original's checked categories are applied to the clone's own Categories list,
