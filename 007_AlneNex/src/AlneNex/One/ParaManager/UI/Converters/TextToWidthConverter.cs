@@ -25,8 +25,11 @@ namespace AlneNex.One.ParaManager.UI.Converters
 				{
                 // The measured size is passed by reference into FindMaxWidth, whose integer result
                 // becomes the column width.
-                System.Drawing.Size Measurement = TextMeasure.MeasureString(value.ToString(), new System.Drawing.Font("RalewayRegular", 11));
-                width = TextMeasure.FindMaxWidth(ref Measurement);
+                using (System.Drawing.Font measureFont = new System.Drawing.Font("RalewayRegular", 11))
+                    {
+                    System.Drawing.Size Measurement = TextMeasure.MeasureString(value.ToString(), measureFont);
+                    width = TextMeasure.FindMaxWidth(ref Measurement);
+                    }
 				}
 
 			return new GridLength(width);
