@@ -191,7 +191,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
                 // Family nodes add only category ids for the Revit selection, never grid rows.
                 foreach (var categoryElement in theFamily.NestedElements)
                 {
-                    if (treeViewFamilyItem.IsSelected)
+                    if (treeViewFamilyItem?.IsSelected != false)
                     {
                         categoryIDNames.Add(categoryElement.Category.Id);
                     }
@@ -329,7 +329,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
 
                 foreach (var categoryElement in theFamily.NestedElements)
                 {
-                    if (treeViewFamilyItem.IsSelected)
+                    if (treeViewFamilyItem?.IsSelected != false)
                     {
                         categoryIDNames.Add(categoryElement.Category.Id);
                     }
