@@ -69,6 +69,10 @@ namespace AlneNex.One.ParaManager.UI.UserControls
         /// Which grid the search box filters; the grids' selection handlers switch it.
         /// </summary>
         private TransformSearch transformSearch;
+        /// <summary>
+        /// Set while one grid's selection handler clears the other grid's selection.
+        /// </summary>
+        private bool _clearingSelection;
 
         public ObservableCollection<FamilyInfo> ExchangeFamilyParameters
         {
@@ -401,10 +405,10 @@ namespace AlneNex.One.ParaManager.UI.UserControls
                         // Matching uses FamilyInfo.Equals against the Revit Family. Setting the
                         // combo's selection raises FromFamily_SelectionChanged, which binds the
                         // parameter grid.
-                        SourceFamily = FamilyCollection.FirstOrDefault(x => x.Equals(_selectedFamily));
+                        var matchedFamily = FamilyCollection.FirstOrDefault(x => x.Equals(_selectedFamily));
 
-                        if (SourceFamily != null)
-                            fromFamilyCombo.SelectedItem = SourceFamily;
+                        if (matchedFamily != null)
+                            fromFamilyCombo.SelectedItem = matchedFamily;
                     }
                     else
                         AlertService.ShowNoSelectionMessage(App.language.SelectSourceFamilyElementInstance);
@@ -469,7 +473,10 @@ namespace AlneNex.One.ParaManager.UI.UserControls
             // family grid's selection. The text is cleared while the mode is still Family, so the
             // TextChanged it raises refreshes the family grid back to its unfiltered list before
             // the mode changes.
+            if (_clearingSelection) return;
+            _clearingSelection = true;
             this.familyGrid.SelectedItems.Clear();
+            _clearingSelection = false;
             if (TransformSearch == TransformSearch.Family)
                 searchBox.Text = string.Empty;
             TransformSearch = TransformSearch.Parameter;
@@ -484,7 +491,10 @@ namespace AlneNex.One.ParaManager.UI.UserControls
         {
             // Mirrors the parameter grid handler: leaving Parameter mode empties the search first,
             // so the parameter grid refreshes unfiltered before the switch.
+            if (_clearingSelection) return;
+            _clearingSelection = true;
             this.parameterGrid.SelectedItems.Clear();
+            _clearingSelection = false;
             if (TransformSearch == TransformSearch.Parameter)
                 searchBox.Text = string.Empty;
             TransformSearch = TransformSearch.Family;
