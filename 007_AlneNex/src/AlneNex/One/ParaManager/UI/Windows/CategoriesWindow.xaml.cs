@@ -236,6 +236,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
            
             if(selectedCats.Count == this.checkCats.Count)
             {
+                this.btnOkClicked = false;
                 foreach (var item in selectedCats)
                 {
                     if (this.checkCats.Contains(item) == false)
@@ -414,7 +415,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
             this.CategoriesGrid.Items.Filter = CategoryFilter;
                     return;
                 }
-                var selectedDiscipline = comboDiscipline.SelectedItems.Values.Cast<CategoryDiscipline>().ToList();
+                var selectedDiscipline = comboDiscipline.SelectedItems.Values.OfType<int>().Select(v => (CategoryDiscipline)v).ToList();
                 // Keeps only the categories whose discipline is among the selected values, then
                 // applies CategoryFilter on top.
                 var newviewcats = this.allCats.Where(x => selectedDiscipline.Contains(x.revitDiscipline)).ToList();
