@@ -63,10 +63,10 @@ namespace AlneNex.One.ParaManager.UI.Windows
                             if (textbox is not null)
                             {
 
-                                // Rejects the edit when some entry's GroupName, reduced with
-                                // GetCmbName, equals the edited row's current name and the
+                                // Rejects the edit when another entry's GroupName, reduced with
+                                // GetCmbName, equals the typed text reduced the same way and the
                                 // editor's Tag is "1".
-                                if (_vm.Abbreviations.Any(o => o.GroupName.GetCmbName() == oldSelectedItem.GroupName.GetCmbName() && textbox.Tag == "1"))
+                                if (_vm.Abbreviations.Any(o => !ReferenceEquals(o, oldSelectedItem) && o.GroupName.GetCmbName() == textbox.GetText().GetCmbName() && Equals(textbox.Tag, "1")))
                                 {
                                     LanguageManager.SameNameExists.ShowMessage();
                                     e.Cancel = true;
