@@ -699,13 +699,12 @@ namespace AlneNex.One.ParaManager.UI.Windows
         #endregion
 
         /// <summary>
-        /// Uses the grid's selected row, not the row being edited. Name edits are cancelled for
-        /// built-in and share-partial rows and Value edits for read-only rows; other columns are
-        /// never blocked.
+        /// Uses the row being edited. Name edits are cancelled for built-in and share-partial rows
+        /// and Value edits for read-only rows; other columns are never blocked.
         /// </summary>
         private void dgParameters_BeginningEdit(object sender, DataGridBeginningEditEventArgs e)
         {
-            var parameterInfo = (this.ParametersGrid.SelectedItem as ParameterInfo);
+            var parameterInfo = (e.Row?.Item as ParameterInfo);
             if (parameterInfo != null)
             {
                 if (e.Column.SortMemberPath == "ParameterModifiedName")

@@ -609,12 +609,12 @@ namespace AlneNex.One.ParaManager.UI.Windows
         }
 
         /// <summary>
-        /// Blocks edits to the name column when the grid's selected item is a shared parameter or a
+        /// Blocks edits to the name column when the row being edited is a shared parameter or a
         /// shared parameter definition.
         /// </summary>
         private void dgCreateParameters_BeginningEdit(object sender, DataGridBeginningEditEventArgs e)
         {
-            var m = ParametersGrid.SelectedItem as ParameterInfo;
+            var m = e.Row?.Item as ParameterInfo;
             if (e.Column.SortMemberPath == "ParameterModifiedName" && m != null)
             {
                 if (m.IsSharedParameter || m.Definition is ExternalDefinition)
