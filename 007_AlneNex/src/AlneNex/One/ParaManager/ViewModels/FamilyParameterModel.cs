@@ -165,12 +165,12 @@ namespace AlneNex.One.ParaManager.ViewModels
                 res = (int)parameterInfo.State==0 ||  parameterInfo.ID==0;
             }
             
-            // Matches on either Name or UniqueIdRef. Only the row's values are lowered, so a
-            // search text holding capitals finds nothing.
+            // Matches on either Name or UniqueIdRef. Both the row's values and the search text
+            // are lowered, so the match ignores case.
             if (res && !searchText.IsNullorWhiteSpace())
             {
-                res = parameterInfo.Name.ToLowerSafe().Contains(searchText)
-                            || parameterInfo.UniqueIdRef.ToLowerSafe().Contains(searchText);
+                res = parameterInfo.Name.ToLowerSafe().Contains(searchText.ToLowerSafe())
+                            || parameterInfo.UniqueIdRef.ToLowerSafe().Contains(searchText.ToLowerSafe());
             }
             // Storage filter: setting 1 keeps shared parameters. Otherwise setting 2 keeps only
             // family parameters, and with neither setting a row is hidden. For example, a family
@@ -456,7 +456,7 @@ namespace AlneNex.One.ParaManager.ViewModels
                 {
                     // Without name matching, a row matches on UniqueIdRef first, then on a
                     // non-zero ID. An imported row with ID 0 and no UniqueIdRef match becomes new.
-                    existedParameter = targetParameters.FirstOrDefault(a => a.UniqueIdRef == fromExcel.UniqueIdRef);
+                    existedParameter = fromExcel.UniqueIdRef.IsNullorWhiteSpace() ? null : targetParameters.FirstOrDefault(a => a.UniqueIdRef == fromExcel.UniqueIdRef);
                     if (existedParameter is null)
                     {
                         if (fromExcel.ID != 0)
