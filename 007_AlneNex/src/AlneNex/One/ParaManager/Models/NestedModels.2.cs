@@ -41,7 +41,8 @@ namespace AlneNex.One.ParaManager.Models
         /// <summary>The element whose parameter the row is.</summary>
         public Element Controller => ElementParameter?.Element;
 
-        public AssociateFamilyParameter AssociatedParameter => SelectedFamilyParameter;
+        /// <summary>The chosen host parameter; null while the NoAssociate or the blank entry is chosen.</summary>
+        public AssociateFamilyParameter AssociatedParameter => SelectedFamilyParameter?.FamilyParameter is null ? null : SelectedFamilyParameter;
 
         public AssociateFamilyParameter AssociatedFamilyParameter => SelectedFamilyParameter;
 

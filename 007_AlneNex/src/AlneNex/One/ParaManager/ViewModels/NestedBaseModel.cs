@@ -90,7 +90,7 @@ public class NestedBaseModel : ViewModelBase
 
         var matchingCount = parameters.Count(x => x.IsEditable
                                                   && x.AssociatedParameter is not null
-                                                  && x.AssociatedParameter.Name == string.Empty);
+                                                  && x.AssociatedParameter.Name != string.Empty);
 
         return Tuple.Create(shownCount, matchingCount);
     }
