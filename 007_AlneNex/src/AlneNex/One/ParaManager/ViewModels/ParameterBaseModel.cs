@@ -338,16 +338,16 @@ namespace AlneNex.One.ParaManager.ViewModels
                         // Other rows stay visible while marked ToDelete.
                         if (parameters[i].UpdateState == UpdateStates.ToCreate || parameters[i].ElementsCount == 0 || Properties.Settings.Default.OverrideInUseWarnings)
                             sourceCollection.Remove(parameters[i]);
-                        // A removed row is still marked ToDelete, but it is no longer in
-                        // sourceCollection, so the query below skips it.
-                        parameters[i].UpdateState = UpdateStates.ToDelete;
+                        // Every row except a new one is marked ToDelete, whether or not it was
+                        // removed from sourceCollection, so the query below still includes it.
+                        if (parameters[i].UpdateState != UpdateStates.ToCreate) parameters[i].UpdateState = UpdateStates.ToDelete;
                         parameters[i].IsSelected = false;
                     }
 
-                    // Only the rows still in the collection with ToDelete are sent to the model.
+                    // Only the given rows marked ToDelete are sent to the model.
                     // For example, if one new row and one in-use row are deleted, only the in-use
                     // row is sent.
-                    var deletedParameters = sourceCollection.Where(x => x.UpdateState == UpdateStates.ToDelete).ToList();
+                    var deletedParameters = parameters.Where(x => x.UpdateState == UpdateStates.ToDelete).ToList();
                     if (deletedParameters.Count > 0)
                     {
                         // The rows are removed from Parameters later, when TaskFinished runs.
