@@ -420,7 +420,7 @@ namespace AlneNex.One.ParaManager.ViewModels
                 FilteredParameters.Clear();
                 ExportEnabled = false;
                 PubVars.Groups.Clear();
-                StatusLabel.Text = "";
+                if (StatusLabel is not null) StatusLabel.Text = "";
             }
         }
 
@@ -448,7 +448,7 @@ namespace AlneNex.One.ParaManager.ViewModels
                     // prefix "A_" and suffix "_x", "A_Wall" becomes "Wall" and then "A_Wall_x".
                     // When Reset is set, stripping by the prefix's length happens whether or not
                     // the name starts with the prefix.
-                    if (!string.IsNullOrEmpty(_modifyInfo.Prefix) && param.ParameterName.StartsWith(_modifyInfo.Prefix) || _modifyInfo.Reset)
+                    if (!string.IsNullOrEmpty(_modifyInfo.Prefix) && param.ParameterName.Length >= _modifyInfo.Prefix.Length && (param.ParameterName.StartsWith(_modifyInfo.Prefix) || _modifyInfo.Reset))
                     {
                         param.ParameterName = param.ParameterName.Substring(_modifyInfo.Prefix.Length);
                     }
@@ -568,6 +568,7 @@ namespace AlneNex.One.ParaManager.ViewModels
                 if (_parameters == value) return;
                 _parameters = value;
                 FilteredParameters = new ObservableCollection<SharedParameterInfo>(_parameters);
+                _lastSearchText = null;
             }
         }
 
