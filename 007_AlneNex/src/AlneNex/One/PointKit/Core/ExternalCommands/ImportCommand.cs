@@ -124,7 +124,7 @@ namespace AlneNex.One.PointKit.Core.ExternalCommands
 
                     // If Start, Import or Commit throws, the error is logged and handled here, and
                     // isDxfImported stays false, so no success message is shown.
-                    Transaction transaction = new(_uiApplication.ActiveUIDocument.Document);
+                    using Transaction transaction = new(_uiApplication.ActiveUIDocument.Document);
                     try
                     {
                         transaction.SetName("PointKit_Import");
@@ -136,6 +136,7 @@ namespace AlneNex.One.PointKit.Core.ExternalCommands
                     }                    
                     catch (Exception ex)
                     {
+                        if (transaction.GetStatus() == TransactionStatus.Started) transaction.RollBack();
                         Description.Log(ex);
                         ExceptionHandler.Handle(Constants.FamilyName_PointKit, ex, true);
                     }
