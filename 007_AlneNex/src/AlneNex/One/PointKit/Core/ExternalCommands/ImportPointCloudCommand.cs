@@ -48,7 +48,7 @@ namespace AlneNex.One.PointKit.Core.ExternalCommands
 
             // FilterIndex is one-based, so 2 preselects the .xyz filter.
             openFileDialog.FilterIndex = 2;
-            openFileDialog.Multiselect = true;
+            openFileDialog.Multiselect = false;
 
             // Cancelling the dialog ends the command as Failed before any transaction is opened.
             if (openFileDialog.ShowDialog() != DialogResult.OK) return Result.Failed;
