@@ -1,3 +1,4 @@
+using System.Globalization;
 using AlneNex.One.PointKit;
 using AlneNex.One.PointKit.Enums;
 using AlneNex.One.PointKit.Models;
@@ -45,6 +46,28 @@ public class PointKitTests
             var reimported = model.Import(exported);
             Assert.Equal(PointKitModel.Coordinates(Scan), model.ReadInBox(reimported, Low, High));
         }
+    }
+
+    [Fact]
+    public void A_pts_export_on_a_comma_decimal_system_reads_back_as_the_same_points()
+    {
+        var model = new PointKitModel();
+        var cloud = model.Import(XyzFile());
+        model.View.SetSectionBox(new BoundingBoxXYZ { Min = Low, Max = High });
+        var points = cloud.GetPoints(RevitMSBuildEventHandlers.Instance.CreatePointCloudFilterBySection(cloud), 0.01, 90000);
+        var file = Path.Combine(PointKitModel.TempFolder(), "scan.pts");
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.True(PointKitModel.Write("WritePtsFile", file, points, cloud));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+
+        Assert.Equal(PointKitModel.Coordinates(Scan), model.ReadInBox(model.Import(file), Low, High));
     }
 
     [Fact]

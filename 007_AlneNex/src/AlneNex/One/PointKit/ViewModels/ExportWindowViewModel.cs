@@ -13,6 +13,7 @@ using Autodesk.Revit.UI;
 using AlneNex.One.PointKit.Models;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Runtime.InteropServices;
 using AlneNex.One.Commons;
@@ -238,10 +239,9 @@ namespace AlneNex.One.PointKit.ViewModels
                             bool settingBack = WpfUltility.SwitchTabToModeling(IdlePointCloudEventHandler.Instance.MainWindow);
                         }
 
-                        // Extension without the dot; for example, scan.pts gives "pts". The
-                        // comparisons below are case-sensitive, and anything other than exactly
-                        // "pts" or "dxf" goes to the XYZ writer.
-                        string fileExtension = Path.GetExtension(saveFileDialog.FileName).Replace(".", "");
+                        // Extension without the dot, in lower case; for example, scan.PTS gives
+                        // "pts". Anything other than "pts" or "dxf" goes to the XYZ writer.
+                        string fileExtension = Path.GetExtension(saveFileDialog.FileName).Replace(".", "").ToLowerInvariant();
                        
                         // A null filter from the default alignment triggers a second attempt with
                         // BoundingBoxAxisAlignment.Edge_Min. The result, null or not, is passed on
@@ -314,7 +314,7 @@ namespace AlneNex.One.PointKit.ViewModels
 
                             // The handler is configured entirely through properties on its
                             // singleton, so all of them are set before Raise. IsLocked receives
-                            // IsOpenFamilyAfterExport, which is always true inside this branch.
+                            // the configured lock setting.
                             if (IsOpenFamilyAfterExport && isExported)
                             {
                                 // Ready to open family doc and associate
@@ -323,7 +323,7 @@ namespace AlneNex.One.PointKit.ViewModels
                                 IdlePointCloudEventHandler.Instance.FileNamePath = saveFileDialog.FileName;
                                 IdlePointCloudEventHandler.Instance.AssociatedPerFamilyName = Configurations.AssociatedPerFamily;
                                 IdlePointCloudEventHandler.Instance.IsFixToCamera = Configurations.IsFixToCameras;
-                                IdlePointCloudEventHandler.Instance.IsLocked = IsOpenFamilyAfterExport;
+                                IdlePointCloudEventHandler.Instance.IsLocked = Configurations.IsLocked;
                                 IdlePointCloudEventHandler.Instance.PerFamilyTemplate = Configurations.PerFamilyTemplate;
                                 // Import point cloud in familydoc and associate with project point cloud
                                 ExternalEventRequest request = IdlePointCloudEventHandler.Instance.PointCloudExternalEventRequest.Raise();
@@ -421,7 +421,7 @@ namespace AlneNex.One.PointKit.ViewModels
                         // spaces. The coordinates are the point mapped through the instance
                         // transform from GetTransform, so they are in the model's frame rather
                         // than the cloud's own.
-                        var inputString = $"{pt.X.ToString()} {pt.Y.ToString()} {pt.Z.ToString()} {point.Color.ToString()}";
+                        var inputString = $"{pt.X.ToString(CultureInfo.InvariantCulture)} {pt.Y.ToString(CultureInfo.InvariantCulture)} {pt.Z.ToString(CultureInfo.InvariantCulture)} {point.Color.ToString(CultureInfo.InvariantCulture)}";
 
                         tw.WriteLine(inputString);
                     }
@@ -460,7 +460,7 @@ namespace AlneNex.One.PointKit.ViewModels
 
                         // Same as the PTS writer but with no count header and no colour column:
                         // just the transformed X Y Z, one point per line.
-                        var inputString = $"{pt.X.ToString()} {pt.Y.ToString()} {pt.Z.ToString()}";
+                        var inputString = $"{pt.X.ToString(CultureInfo.InvariantCulture)} {pt.Y.ToString(CultureInfo.InvariantCulture)} {pt.Z.ToString(CultureInfo.InvariantCulture)}";
 
                         tw.WriteLine(inputString);
                     }
@@ -483,6 +483,7 @@ namespace AlneNex.One.PointKit.ViewModels
         /// <param name="pts"></param>
         private unsafe bool WriteDXFFile(string filePath, Autodesk.Revit.DB.PointClouds.PointCollection pts)
         {
+            GCHandle pinnedArray = default(GCHandle);
             try
             {
                 // Points go into a block that is inserted once, while mesh triangles are added
@@ -497,7 +498,7 @@ namespace AlneNex.One.PointKit.ViewModels
                 double[] points = new double[pts.Count * 3];
                 // Pinning keeps the array at a fixed address, so the pointer passed to RemeshPoint
                 // stays valid even if the garbage collector runs.
-                GCHandle pinnedArray = GCHandle.Alloc(points, GCHandleType.Pinned);
+                pinnedArray = GCHandle.Alloc(points, GCHandleType.Pinned);
                 IntPtr pointsPtr = pinnedArray.AddrOfPinnedObject();
 
 
@@ -616,6 +617,11 @@ namespace AlneNex.One.PointKit.ViewModels
                 PluginContext.LoggerInstance.Log(exception);
                 var result = WpfUltility.ShowMessage(exception.Message);
                 return false;
+            }
+            finally
+            {
+                if (pinnedArray.IsAllocated)
+                    pinnedArray.Free();
             }
 
             return false;

@@ -156,8 +156,8 @@ namespace AlneNex.One.PointKit.ViewModels
                  
                     try
                     {
-                        // All handler inputs are set before Raise. Unlike export, IsLocked comes
-                        // from the configuration rather than from a checkbox.
+                        // All handler inputs are set before Raise. As in export, IsLocked comes
+                        // from the configuration.
                         IdlePointCloudEventHandler.Instance.FileNamePath = fileName;
                         IdlePointCloudEventHandler.Instance.AssociatedPerFamilyName = Configurations.AssociatedPerFamily;
                         IdlePointCloudEventHandler.Instance.IsFixToCamera = Configurations.IsFixToCameras;
