@@ -48,7 +48,7 @@ public class ViewInformation
             case ViewType.CeilingPlan:
                 result = "Ceiling Plans";
                 break;
-            case ViewType.EngineeringPlan:
+            case ViewType.Rendering:
                 result = "Renderings";
                 break;
         }
