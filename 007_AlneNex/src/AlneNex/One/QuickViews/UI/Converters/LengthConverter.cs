@@ -46,10 +46,10 @@ public class LengthConverter : IValueConverter
                     if (isUnitSymbolFractionalInches || isUnitSymbolFeetAndFractionalInches)
                     {
                         var units = new Units(UnitSystem.Imperial);
-                        // 0.5^8 is 1/256, so the accuracy is 0.00390625 for feet and fractional
-                        // inches, and 1/3072, about 0.000326, for fractional inches alone.
+                        // 0.5^8 is 1/256, so the accuracy is 0.00390625 for fractional inches
+                        // alone, and 1/3072, about 0.000326, for feet and fractional inches.
                         var accuracy = System.Math.Pow(0.5, 8.0);
-                        formatOptions.Accuracy = isUnitSymbolFeetAndFractionalInches ? accuracy : accuracy / 12.0;
+                        formatOptions.Accuracy = isUnitSymbolFeetAndFractionalInches ? accuracy / 12.0 : accuracy;
                         units.SetFormatOptions(unitTypeId, formatOptions);
 
                         var formatValueOptions = new FormatValueOptions();
