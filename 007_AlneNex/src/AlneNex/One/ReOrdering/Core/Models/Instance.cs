@@ -73,6 +73,7 @@ public class Instance : BaseElement, IColorable, ILegendItem
             // Null or the same parameter is ignored. The selection can't be cleared here, and
             // assigning the same parameter again adds no second handler.
             if (_selectedParameter == value || value is null) return;
+            if (_selectedParameter is not null) _selectedParameter.OnValueModifiedChange -= OnValueModified;
             _selectedParameter = value;
             // Subscribing lets later edits to this parameter's ModifiedValue switch UpdateStates
             // between Modified and Existing.
