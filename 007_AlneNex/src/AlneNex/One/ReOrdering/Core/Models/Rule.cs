@@ -121,8 +121,8 @@ public class Rule
             value.Append(str);
 
             // Example: step "3" then text "A" with separator "-" gives "3-A". An empty piece adds
-            // no separator, and the entry at index Count - 1 never does.
-            if (count != CustomValues.Count - 1)
+            // no separator, and the last entry with a non-null Value never does.
+            if (count != CustomValues.Count(c => c.Value is not null) - 1)
             {
                 if (str != "" && str != null)
                     value.Append(Separator);
