@@ -87,19 +87,19 @@ public class ReportingService : BaseReportsViewModel
     /// </summary>
     public override void ExportToExcel()
     {
-        // Only the first item's exact runtime type is compared and the whole source is cast to it;
-        // any other type exports nothing.
-        if (Reports.First().GetType() == typeof(SGReport))
+        // Only the first item's exact runtime type is compared, and only the items of that type
+        // are exported; any other type, or an empty list, exports nothing.
+        if (Reports.FirstOrDefault()?.GetType() == typeof(SGReport))
         {
-            ExcelGeneration.Generate(Reports.Cast<SGReport>());
+            ExcelGeneration.Generate(Reports.OfType<SGReport>());
         }
-        else if (Reports.First().GetType() == typeof(FailedViewReport))
+        else if (Reports.FirstOrDefault()?.GetType() == typeof(FailedViewReport))
         {
-            ExcelGeneration.Generate(Reports.Cast<FailedViewReport>());
+            ExcelGeneration.Generate(Reports.OfType<FailedViewReport>());
         }
-        else if (Reports.First().GetType() == typeof(FailedSheetReport))
+        else if (Reports.FirstOrDefault()?.GetType() == typeof(FailedSheetReport))
         {
-            ExcelGeneration.Generate(Reports.Cast<FailedSheetReport>());
+            ExcelGeneration.Generate(Reports.OfType<FailedSheetReport>());
         }
     }
 }

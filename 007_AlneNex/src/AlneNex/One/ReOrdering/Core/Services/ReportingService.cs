@@ -74,12 +74,11 @@ namespace AlneNex.One.ReOrdering.Core.Services
 
         public override void ExportToExcel()
         {
-            // Only the first report's type decides the export, and every report is then cast to
-            // FailedParameterReport. An empty list makes First throw, so at least one report is
-            // needed.
-            if (Reports.First().GetType() == typeof(FailedParameterReport))
+            // Only the first report's type decides the export, and only the FailedParameterReport
+            // entries are then exported. An empty list exports nothing.
+            if (Reports.FirstOrDefault()?.GetType() == typeof(FailedParameterReport))
             {
-                ReportExcelExporter.Export(Reports.Cast<FailedParameterReport>());
+                ReportExcelExporter.Export(Reports.OfType<FailedParameterReport>());
               
             }
 
