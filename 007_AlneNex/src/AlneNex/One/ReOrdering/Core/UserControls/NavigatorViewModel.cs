@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using AlneNex.One.Commons.Extensions;
@@ -33,6 +34,9 @@ public class NavigatorViewModel<T> : ViewModelBase where T: INavigatorItem
     /// passes.
     /// </summary>
     private string? _searchTextTemp;
+
+    private int _filterVersion;
+    private readonly object _filterLock = new();
 
     public NavigatorViewModel(ObservableCollection<T> items, Dictionary<string, object> navigatorFilter, Func<T, Dictionary<string,object>, bool> filterCriteria, bool isFilterVisible = true)
     {
@@ -255,6 +259,7 @@ public class NavigatorViewModel<T> : ViewModelBase where T: INavigatorItem
     {
         // Runs on a thread-pool thread, so the FilteredItems assignment happens off the caller's
         // thread.
+        Interlocked.Increment(ref _filterVersion);
         await Task.Run(ApplyFilter);
     }
 
@@ -263,13 +268,18 @@ public class NavigatorViewModel<T> : ViewModelBase where T: INavigatorItem
         // An item stays only if all three tests pass. The name match is case-sensitive, and a null
         // name fails whenever search text is set. The middle clause reduces to "option off, or
         // item checked".
-        FilteredItems = new ObservableCollection<T>(
+        var version = Volatile.Read(ref _filterVersion);
+        var filtered = new ObservableCollection<T>(
             Items.Where(item =>
                 ((string.IsNullOrWhiteSpace(SearchText)) || (item.Name?.Contains(SearchText) ?? false)) 
                 && ((IsHideUnCheckedChecked && item.IsChecked) || (!IsHideUnCheckedChecked))
                 && FilterAction.Invoke(item, SelectedFiltersItems)
             )
         );
+        lock (_filterLock)
+        {
+            if (version == Volatile.Read(ref _filterVersion)) FilteredItems = filtered;
+        }
     }
 
     private async Task SetIsCheckAllAsync()
