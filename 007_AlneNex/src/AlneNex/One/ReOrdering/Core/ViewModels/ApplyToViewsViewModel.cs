@@ -228,7 +228,7 @@ public class ApplyToViewsViewModel : ViewModelBase
     [BindableMethod("SearchTextChanged")]
     public void SearchTextChanged(WatermarkTextBox searchBox, DataGrid dg)
     {
-        if (dg.SelectedItem != null)
+        if (dg != null)
         {
             SearchText = searchBox.Text;
             RefreshViews();
