@@ -390,14 +390,13 @@ public partial class MainWindowViewModel : ViewModelBase
         }
 
         /// <summary>
-        /// ReferenceEquals compares object identity, not content. The result is true only when the
-        /// value read for the entry's ParameterInfo is the very object held in
-        /// TextValueHolder.Text. A string with the same characters that is a different object gives
-        /// false.
+        /// string.Equals compares content, not object identity. The result is true when the value
+        /// read for the entry's ParameterInfo has the same characters as TextValueHolder.Text, even
+        /// when the two are different objects.
         /// </summary>
         internal bool IsInstanceValueMatch(KeyValuePair<Instance, ParameterInfo> entry)
         {
-            return ReferenceEquals(InstanceHolder1384.GetValue(SecretHolder.GetValue(ref entry)), TextValueHolder.Text);
+            return string.Equals(InstanceHolder1384.GetValue(SecretHolder.GetValue(ref entry)), TextValueHolder.Text);
         }
 
         /// <summary>
