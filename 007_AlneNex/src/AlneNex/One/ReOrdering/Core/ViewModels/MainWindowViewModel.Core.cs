@@ -669,9 +669,9 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
             if (!ShowMessage.Show(LangDictRO.SureToDeleteRule, Window,
                 250d, MessageBoxButtons.YesNo)) return;
 
-            // Selection moves to the first rule before removal, and the list is saved only after
-            // the user confirms.
-            SelectedRule = Rules.First();
+            // Selection moves to the first other rule before removal, and the list is saved only
+            // after the user confirms.
+            SelectedRule = Rules.FirstOrDefault(r => !ReferenceEquals(r, rule));
 
             var removed = Rules.Remove(rule);
 
