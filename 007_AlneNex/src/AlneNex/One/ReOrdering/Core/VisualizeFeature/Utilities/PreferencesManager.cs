@@ -97,6 +97,11 @@ public class PreferencesManager
             // Gives the defaults an RGB 255, 69, 0 preview brush and turns the preview on before
             // the first save.
             Bpreferences.SetPreviewColor();
+            minLightness = Bpreferences.MinLightness;
+            maxLightness = Bpreferences.MaxLightness;
+            edges = Bpreferences.VisualizeEdges;
+            previewBrush = Bpreferences.PreviewBrush;
+            previewColor = Bpreferences.PreviewColor;
             SavePereferences(Bpreferences);
         }
         else
