@@ -215,7 +215,7 @@ namespace AlneNex.One.SheetGen.Core.Helpers
             if (_duplicateTempView == null)
                 return;
 
-            // The template copy is deleted in the same Delete call as the collected view ids.
+            // The template copy is deleted once the recorded views have been restored.
             var delete = new List<ElementId> { _duplicateTempView.Id };
             foreach (ViewTemplateInfo viewTemplateInfo in _viewTemplateInfos)
             {
@@ -228,7 +228,6 @@ namespace AlneNex.One.SheetGen.Core.Helpers
                 {
                     SetViewTemplate(_doc, viewTemplateInfoDuplicatedViewId, viewTemplateInfo, targetView);
                 }
-                delete.Add(viewId);
             }
 
             _duplicateTempView = null;
@@ -302,7 +301,7 @@ namespace AlneNex.One.SheetGen.Core.Helpers
                     && value != ViewType.CostReport
                     && value != ViewType.LoadsReport)
                 {
-                    return !value.SupportsViewTemplate();
+                    return value.SupportsViewTemplate();
                 }
             }
             return false;
