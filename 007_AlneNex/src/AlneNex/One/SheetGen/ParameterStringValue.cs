@@ -106,7 +106,8 @@ namespace AlneNex.One.SheetGen
             {
                 return false;
             }
-            return Id == (other as ParameterIdValue)!.Id;
+            var parameterIdValue = other as ParameterIdValue;
+            return parameterIdValue != null && Id == parameterIdValue.Id;
         }
         public override bool Equals(object obj)
         {
