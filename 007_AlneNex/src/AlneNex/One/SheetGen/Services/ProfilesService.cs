@@ -272,7 +272,7 @@ public class ProfilesService : ViewModelBase, IDisposable
         var openFileDialog = new OpenFileDialog
         {
             Filter           = "Xml Files (.xml)|*.xml",
-            InitialDirectory = m_settings.LastUsedProfile
+            InitialDirectory = m_settings?.LastUsedProfile
         };
 
         if (openFileDialog.ShowDialog() != true)
@@ -456,14 +456,11 @@ public class ProfilesService : ViewModelBase, IDisposable
         {
             var profile = ParametersManagerService.Instance.CreateUnselectedProfile(m_isVM);
 
-            // If the typed name equals the CustomProfile resource, the existing entry with that
-            // name is removed first; First throws if no such entry exists.
-            if (SavedProfileName == Resources.CustomProfile)
-            {
-                var select = Profiles.First(p => p.ProfileName == SavedProfileName);
+            // A saved profile already listed under the typed name is removed first, so the new
+            // one takes its place; the default profile, which has no file, stays.
+            var select = Profiles.FirstOrDefault(p => p.IsCustom && p.ProfileName == SavedProfileName);
 
-                var removed = Profiles.Remove(select);
-            }
+            var removed = Profiles.Remove(select);
 
             profile.ProfileName = SavedProfileName;
 
@@ -623,6 +620,7 @@ public class ProfilesService : ViewModelBase, IDisposable
         // Only custom profiles are recorded, and the other side's list is copied from the previous
         // settings. LastUsedPath takes the argument if it is non-empty, otherwise the previous
         // value, otherwise BasePath.
+        var stored = SerializationHelper.Deserialize<Settings>($"{DirectoryServices.Instance.WorkingDirectory}/SG_Settings.xml") ?? m_settings;
         if (m_isVM)
         {
             m_settings = new Settings
@@ -632,7 +630,7 @@ public class ProfilesService : ViewModelBase, IDisposable
                     ProfilePath = p.SavePath,
                     ProfileName = p.ProfileName
                 }).ToList(),
-                Profiles = m_settings?.Profiles,
+                Profiles = stored?.Profiles,
                 LastUsedPath = lastUsedPath != ""
                                    ? lastUsedPath
                                    : m_settings?.LastUsedPath ?? DirectoryServices.Instance.BasePath
@@ -647,7 +645,7 @@ public class ProfilesService : ViewModelBase, IDisposable
                     ProfilePath = p.SavePath,
                     ProfileName = p.ProfileName
                 }).ToList(),
-                VMProfiles = m_settings?.VMProfiles,
+                VMProfiles = stored?.VMProfiles,
                 LastUsedPath = lastUsedPath != ""
                                    ? lastUsedPath
                                    : m_settings?.LastUsedPath ?? DirectoryServices.Instance.BasePath
