@@ -97,9 +97,9 @@ public class SheetParameterServiceBase<TSheet> : ISheetParameterService<TSheet> 
             var sectionData = schedule.GetTableData().GetSectionData(SectionType.Body);
             var rows = sectionData.LastRowNumber;
             var headers = sectionData.LastColumnNumber;
-            if (rows > 1)
+            if (rows > 0)
             {
-                for (var row = 0; row < rows; ++row)
+                for (var row = 0; row <= rows; ++row)
                 {
                     var sheetNumber =
                         sheetNumberIndex >= 0 ? schedule.GetCellText(SectionType.Body, row, sheetNumberIndex) : string.Empty;
@@ -109,7 +109,7 @@ public class SheetParameterServiceBase<TSheet> : ISheetParameterService<TSheet> 
                     if (!sheetdByNumber.TryGetValue(sheetNumber, out var keyValue))
                         continue;
 
-                    for (var col = 0; col < headers; ++col)
+                    for (var col = 0; col <= headers; ++col)
                     {
                         var name = fieldNames[col];
                         if (col == nameIndex)
