@@ -308,7 +308,7 @@ namespace AlneNex.One.SheetGen.Services
             return (ViewModelBase)element.GetValue(SheetsSearchService.CurrentViewModelProperty);
         }
 
-        public static void SetTabItemCollection(DependencyObject element, ViewModelBase value)
+        public static void SetTabItemCollection(DependencyObject element, ItemCollection value)
         {
             element.SetValue(SheetsSearchService.TabItemCollectionProperty, value);
         }
