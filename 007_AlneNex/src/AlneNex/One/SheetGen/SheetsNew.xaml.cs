@@ -47,8 +47,11 @@ namespace AlneNex.One.SheetGen
 
 			// Scrolling first puts the row on screen before focus moves into it.
 			SheetsGrid.ScrollIntoView(SheetsGrid.CurrentItem);
+			SheetsGrid.UpdateLayout();
 
 			var row = (DataGridRow)SheetsGrid.ItemContainerGenerator.ContainerFromItem(SheetsGrid.CurrentItem);
+			if (row == null)
+				return;
 
 			var setFocus = row.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
 
