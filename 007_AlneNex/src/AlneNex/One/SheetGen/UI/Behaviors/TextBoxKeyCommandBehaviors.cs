@@ -83,6 +83,10 @@ namespace AlneNex.One.SheetGen.UI.Behaviors
         /// </summary>
         bool isAttached = false;
         /// <summary>
+        /// Whether the handler was added to PreviewKeyDown rather than KeyDown.
+        /// </summary>
+        bool attachedToPreview = false;
+        /// <summary>
         /// Keys that trigger the command. OnKeyDown ignores every key press while this set is
         /// empty.
         /// </summary>
@@ -112,6 +116,7 @@ namespace AlneNex.One.SheetGen.UI.Behaviors
             {
                 this.AssociatedObject.KeyDown += OnKeyDown;
             }
+            attachedToPreview = this.UsePreview;
             isAttached = true;
         }
         void DetachEvent()
@@ -120,7 +125,7 @@ namespace AlneNex.One.SheetGen.UI.Behaviors
             {
                 return;
             }
-            if (this.UsePreview)
+            if (this.attachedToPreview)
             {
                 this.AssociatedObject.PreviewKeyDown -= OnKeyDown;
             }
