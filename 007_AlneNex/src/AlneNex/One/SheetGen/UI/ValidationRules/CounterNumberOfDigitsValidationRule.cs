@@ -1,5 +1,5 @@
 /*
- * Rejects a digit-count entry that is null, empty or parses to zero, checking in that order, and
+ * Rejects a digit-count entry that is null, empty, not a valid integer or zero, checking in that order, and
  * accepts any other value with no error message.
  */
 using System.Globalization;
@@ -20,7 +20,7 @@ public class CounterNumberOfDigitsValidationRule : ValidationRule
         }
 
         // Leading zeros still count as zero: "0" and "00" both fail here.
-        if (int.Parse(s) == 0)
+        if (!int.TryParse(s, out var digits) || digits == 0)
         {
             return new ValidationResult(false, "Number of digits must be at least 1");
         }
