@@ -170,9 +170,9 @@ namespace AlneNex.One.SheetGen.ViewModels
         /// <summary>
         /// Row predicate for SheetsView. A true result keeps the sheet, and the three checks run in
         /// order on one flag. With new-only off, an unchanged or modified sheet that is not
-        /// active-print-in-revisions starts hidden. A non-empty search then sets the flag again
-        /// from the number, name or revision match. The sheet-set check runs only while the flag is
-        /// still true.
+        /// active-print-in-revisions starts hidden. A non-empty search then, only while the flag is
+        /// still true, sets it from the number, name or revision match. The sheet-set check runs
+        /// only while the flag is still true.
         /// </summary>
         public bool SearchTextFilter(object o)
         {
@@ -190,7 +190,7 @@ namespace AlneNex.One.SheetGen.ViewModels
                     }
             }
             //SheetNumberOrName or revisions
-            if (!string.IsNullOrWhiteSpace(SearchText))
+            if (b && !string.IsNullOrWhiteSpace(SearchText))
             {
                 // Number or name matches ignore case. If neither matches, the flag comes from the
                 // slower revision search.
