@@ -153,14 +153,16 @@ namespace AlneNex.One.SheetGen.ViewModels
             var show = true;
             try
             {
-                // When existing sheets are not shown, sheets whose state is Modified or Added are
-                // hidden; all other states pass.
+                // When existing sheets are not shown, only sheets whose state is Modified or Added
+                // pass; all other states are hidden.
                 if (!DocData.RevitFile.ShowExistingSheets)
                 {
                     switch (sheetInfo.UpdateState)
                     {
                         case UpdateStates.Modified:
                         case UpdateStates.Added:
+                            break;
+                        default:
                             show = false;
                             break;
                     }
@@ -284,9 +286,9 @@ namespace AlneNex.One.SheetGen.ViewModels
                 if (result == true)
                 {
                     var views = new List<string>();
-                    int c=3;
-                    // The first three columns are fixed, so only the headers from index 3 on are
-                    // exported as view names; with five columns, the headers at indexes 3 and 4
+                    int c=0;
+                    // The columns hold the view columns, so every header from index 0 on is
+                    // exported as a view name; with five columns, the headers at indexes 0 to 4
                     // are sent.
                     while (c< Columns.Count)
                     {
@@ -382,10 +384,10 @@ namespace AlneNex.One.SheetGen.ViewModels
         [BindableMethod("CheckShowExistingSheets")]
         public void CheckShowExistingSheets()
         {
-            // Refiltering comes before the templates are rebuilt; PopulateTemplates keeps the
-            // previous selection when its Guid is still in the new list.
-            OnViewListRefresh();
+            // The templates are rebuilt first; PopulateTemplates keeps the previous selection when
+            // its Guid is still in the new list. The columns and the list then follow the selection.
             PopulateTemplates();
+            SelectedTemplateChanged();
         }
 
         [BindableMethod("ViewSetClicked")]
