@@ -101,15 +101,15 @@ public sealed class ModelCategoryModel : CategoryBaseModel
         List<RevitParameter> revitParameters = ParametersModel.Parameters.Cast<RevitParameter>().ToList();
         foreach (ParamExportInfo item2 in template.SelectedParameters)
         {
-            // The match uses only the kind: it collects every available name of the saved kind and
-            // takes the first snapshot parameter with one of those names. The saved name appears
-            // only in the error report.
-            List<string> names = ParametersModel.Parameters.Where(J => J.Kind == item2.PKind).Select(J => J.Name).ToList();
-            RevitParameter revitParameter = revitParameters.FirstOrDefault(X => names.Contains(X.Name));
+            // The match uses the saved kind and name: it collects the available names of that kind
+            // equal to the saved name and takes the first snapshot parameter of that kind with one
+            // of those names.
+            List<string> names = ParametersModel.Parameters.Where(J => J.Kind == item2.PKind && J.Name == item2.PName).Select(J => J.Name).ToList();
+            RevitParameter revitParameter = revitParameters.FirstOrDefault(X => X.Kind == item2.PKind && names.Contains(X.Name));
             if (revitParameter != null)
             {
                 // Guards against adding the same snapshot parameter twice when several saved
-                // entries share a kind.
+                // entries share a kind and name.
                 if (ParametersModel.SelectedParameters.FirstOrDefault(X => X == revitParameter) == null)
                 {
                     ParametersModel.SelectedParameters.Add(revitParameter);
@@ -118,8 +118,8 @@ public sealed class ModelCategoryModel : CategoryBaseModel
             }
             else
             {
-                // One error row per saved parameter with no available parameter of its kind,
-                // naming it and the profile.
+                // One error row per saved parameter with no available parameter of its kind and
+                // name, naming it and the profile.
                 ProfileReport profileReport = new ProfileReport();
                 profileReport.Title = item2.PName;
                 profileReport.ReportState = ReportStates.Error;
