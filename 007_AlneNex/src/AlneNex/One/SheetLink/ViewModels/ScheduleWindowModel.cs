@@ -242,7 +242,11 @@ namespace AlneNex.One.SheetLink.ViewModels
             {
                 // The profile's element category filter is taken from the first schedule in the
                 // full list.
-                dataProfile.ElementsCategoryFilter = this.viewSchedules[0].GetElementsCategory();
+                if (this.viewSchedules.Count > 0)
+                {
+                    dataProfile.ElementsCategoryFilter = this.viewSchedules[0].GetElementsCategory();
+                }
+
                 List<CategoryCollection>? selectedCollections = this.scheduleList.Navigator.GetCategoryList()?
                     .Cast<CategoryCollection>().ToList();
                 // Stores the CategoryCollection Ids, which are the element id values set in
