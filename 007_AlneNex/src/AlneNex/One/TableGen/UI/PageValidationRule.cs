@@ -16,9 +16,9 @@ namespace AlneNex.One.TableGen.UI
 
 			var pageString = $"{value}";
 				
-			// Every part of the repeated group is optional, so an empty string also matches and
+			// The character class may repeat zero times, so an empty string also matches and
 			// passes.
-			var r = new Regex(@"^((\d+)*,?(-)?)+$");
+			var r = new Regex(@"^[\d,-]*$");
 
 			var isNumeric = r.IsMatch(pageString);
 
