@@ -23,8 +23,8 @@ namespace AlneNex.One.TableGen.UI
 			
 			var isNumeric = int.TryParse(fieldString, out var parsedValue);
 			
-			// Text that is not a whole number, such as 1.5 or abc, skips the range check and
-			// reaches the accepting result.
+			// Text that is not a whole number, such as 1.5 or abc, fails as invalid without
+			// reaching the range check.
 			if (isNumeric)
 			{
 				// Both ends are inclusive: 1 and 24000 pass, while 0 and 24001 fail.
@@ -32,6 +32,10 @@ namespace AlneNex.One.TableGen.UI
 				{
 						return new ValidationResult(false, TableGenStrings.Spreadsheet_scale_is_invalid);
 				}
+			}
+			else
+			{
+				return new ValidationResult(false, TableGenStrings.Spreadsheet_scale_is_invalid);
 			}
 
             return new ValidationResult(true, null);
