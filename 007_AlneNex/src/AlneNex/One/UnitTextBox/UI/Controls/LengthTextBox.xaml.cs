@@ -42,8 +42,8 @@ namespace AlneNex.One.UnitTextBox.UI.Controls
         /// </summary>
         private void LengthTextBox_Loaded(object sender, RoutedEventArgs e)
         {
-            BindingExpression bindingExpression = GetBindingExpression(TextProperty);
-            Binding binding = bindingExpression.ParentBinding;
+            BindingExpression? bindingExpression = GetBindingExpression(TextProperty);
+            Binding? binding = bindingExpression?.ParentBinding;
 
             if (binding is not null)
             {
@@ -74,8 +74,9 @@ namespace AlneNex.One.UnitTextBox.UI.Controls
                 }
 
                 BindingExpressionBase update = BindingOperations.SetBinding(this, TextProperty, newBinding);
+                bindingExpression = update as BindingExpression;
             }
-            bindingExpression.UpdateSource();
+            bindingExpression?.UpdateSource();
         }
 
         /// <summary>
@@ -203,11 +204,14 @@ namespace AlneNex.One.UnitTextBox.UI.Controls
 
                 if(!propertyName.IsNullOrEmpty() && viewModel is not null)
                 {
-                    // The change notification and UpdateTarget refresh the text from the source.
-                    // ValidateWithoutUpdate then runs the binding's rules without writing back to
-                    // it.
-                    viewModel.NotifyPropertyChanged(propertyName);
-                    expression.UpdateTarget();
+                    // When no typed text is pending, the change notification and UpdateTarget
+                    // refresh the text from the source. ValidateWithoutUpdate then runs the
+                    // binding's rules without writing back to it.
+                    if (!expression.IsDirty)
+                    {
+                        viewModel.NotifyPropertyChanged(propertyName);
+                        expression.UpdateTarget();
+                    }
                     bool isValid = expression.ValidateWithoutUpdate();
                 }
             }
