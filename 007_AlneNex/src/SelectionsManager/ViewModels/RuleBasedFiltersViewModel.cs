@@ -132,19 +132,21 @@ namespace SelectionsManager.ViewModels
         internal void OnDocumentChanged(object sender, EventArgs e)
         {
             var Filters = _doc.GetCollector<ParameterFilterElement>().Cast<ParameterFilterElement>();
-            // When the counts differ, the list is rebuilt in collector order, with no sorting and
-            // no trailing entry.
-            if (Filters.Count() != Items.Count())
+            // When the counts differ, the list is rebuilt sorted by text, with the trailing entry
+            // appended last.
+            if (Filters.Count() + 1 != Items.Count())
             {
-                this.Items = Filters.Select(r => _uidoc.CreatFilterSelection(r)).ToObservableCollection<ISelectionItem>();
+                this.Items = Filters.Select(r => _uidoc.CreatFilterSelection(r)).OrderBy(a => a.Text).ToObservableCollection<ISelectionItem>();
+                Items.Add(SelectionHandler.GetSelectionToRuleBasedFiltersViewModel());
             }
             else
             {
                 // With equal counts, the rebuild is skipped only if every item is a new-selection
-                // entry; an empty list with no filters also returns here.
+                // entry; a list holding only the trailing entry with no filters also returns here.
                 if (Items.All(r => r.SelectionTypeName == SelectionType.NewSelection.ToString()))
                     return;
-                this.Items = Filters.Select(r=>_uidoc.CreatFilterSelection(r)).ToObservableCollection<ISelectionItem>();
+                this.Items = Filters.Select(r=>_uidoc.CreatFilterSelection(r)).OrderBy(a => a.Text).ToObservableCollection<ISelectionItem>();
+                Items.Add(SelectionHandler.GetSelectionToRuleBasedFiltersViewModel());
                 
             }
            
@@ -157,13 +159,13 @@ namespace SelectionsManager.ViewModels
             {
                 // A filter with no FilterSelection of the same Id is inserted before the last
                 // item, keeping the trailing entry at the end.
-                if(!(Items.Any((r)=>r is FilterSelection && (r as FilterSelection).ParameterFilterElement.Id  == item.Id)))
+                if(!(Items.Any((r)=>r is FilterSelection && (r as FilterSelection).ParameterFilterElement.IsValidObject && (r as FilterSelection).ParameterFilterElement.Id  == item.Id)))
                 {
 ;                    Items.Insert(Items.Count - 1, _uidoc.CreatFilterSelection(item));
                 }
                 else
                 {
-                    var selectedFilterSelection = Items.FirstOrDefault((r)=>r is FilterSelection && (r as FilterSelection).ParameterFilterElement.Id == item.Id);
+                    var selectedFilterSelection = Items.FirstOrDefault((r)=>r is FilterSelection && (r as FilterSelection).ParameterFilterElement.IsValidObject && (r as FilterSelection).ParameterFilterElement.Id == item.Id);
                     // The title is refreshed only when the element's current name differs from the
                     // stored title string.
                     if(selectedFilterSelection != null && !((selectedFilterSelection as FilterSelection).FilterSelectionTitleString == item.Name))
