@@ -83,10 +83,11 @@ namespace Support
                     (AlneNex.One.ViewAligner.Data.Models.ViewInfo v) => v.Id, 
                     (AlneNex.One.ViewAligner.Data.Models.ViewInfo v) => v);
 
-            // Unlike the lookup above, ToDictionary throws ArgumentException when two target views
-            // share an Id, so the method needs unique Ids before it builds any report; the other
+            // Like the lookup above, this keeps only the first view for each Id; the other
             // four loops use this map.
             Dictionary<long, AlneNex.One.ViewAligner.Data.Models.ViewInfo> dictionary2 = TargetViews
+                .GroupBy((AlneNex.One.ViewAligner.Data.Models.ViewInfo v) => v.Id)
+                .Select(g => g.First())
                 .ToDictionary((AlneNex.One.ViewAligner.Data.Models.ViewInfo v) => v.Id, (AlneNex.One.ViewAligner.Data.Models.ViewInfo v) => v);
 
             // Only the failures of each result list are read, and a null list becomes empty,
