@@ -163,7 +163,7 @@ namespace Support
         public void Apply(UIApplication app, IEnumerable<Instance> instances, View view, int count = 1,
             int index = 1)
         {
-            var doc = app.ActiveUIDocument.Document;
+            var doc = _doc;
             var tGroupStatus = TransactionStatus.Uninitialized;
             FailureHandlingOptions failureHandlingOptions = null;
             FailurePreprocessor2 fHandler = null;
@@ -183,7 +183,7 @@ namespace Support
 
                 var tStatus = tr.Start();
 
-                var allCount = instances.Count();
+                var allCount = instances.Count(q => q.IsChecked);
                 // Progress is reported every ignoreValueRow instances. For 100 instances this is
                 // 100 / 20 = 5, which gives reports at counters 0, 5, …, 95, about 20 updates. For
                 // 7 instances it stays 7, so only counter 0 reports.
@@ -282,8 +282,8 @@ namespace Support
                     }
 
                     // The percent is worked out before counter is incremented, so the first report
-                    // is 0. allCount includes unchecked instances, so the last report can stay
-                    // well below 100.
+                    // is 0. allCount counts only checked instances, matching the instances
+                    // processed here.
                     ProgressPercent = counter * 100 / allCount;
 
                     if (counter % ignoreValueRow == 0)

@@ -80,7 +80,7 @@ namespace Support
         /// </summary>
         public void Apply(UIApplication app, IEnumerable<ElementsCollection> collections, View view, int count = 1, int index = 1)
         {
-            var uidoc = app.ActiveUIDocument;
+            var uidoc = new UIDocument(_doc);
             TransactionStatus transStatus = TransactionStatus.Uninitialized;
             Transaction t = null;
             FailurePreprocessor2 xfp = null;
