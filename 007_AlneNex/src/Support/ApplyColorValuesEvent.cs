@@ -141,14 +141,15 @@ internal partial class ApplyColorValuesEvent : ExternalEventInfo
                     }
                     else if (instance.AreaCategoryId == (long)BuiltInCategory.OST_Walls)
                     {
-                        // An empty list passes All, so First throws; the catch logs the exception
-                        // and the transaction is never committed. Mullions are added only when
+                        // An empty list is skipped, since First needs an element. Mullions are
+                        // added only when
                         // every element is a wall and the first wall is of curtain kind.
-                        if (elements.All(x => x is Wall))
+                        if (elements.Count > 0 && elements.All(x => x is Wall))
                         {
                             if ((elements.First() as Wall)!.WallType.Kind == WallKind.Curtain)
                             {
                                 var added = elements
+                                            .Where(element => (element as Wall)!.CurtainGrid is not null)
                                             .SelectMany(element => (element as Wall)!.CurtainGrid
                                                                                      .GetMullionIds()
                                                                                      .Select(doc.GetElement))
