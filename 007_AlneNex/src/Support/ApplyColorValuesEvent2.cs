@@ -102,8 +102,8 @@ namespace Support
 
                 // Count all elements.
                 int progress = 1;
-                // Total element count used as the divisor; with no collections the group loop
-                // never runs, so a zero sum is never divided by.
+                // Total element count used as the divisor; a zero sum reports 0 percent and is
+                // never divided by.
                 int sum = collections.Sum(x => x.InstanceCount);
 
                 var cat = collections.GroupBy(x => x.CategoryId).ToDictionary(x => x.Key, x => x.ToList());
@@ -115,7 +115,7 @@ namespace Support
                     // Percent is taken before this group's count is added, so it reports the start
                     // of each group: with groups of 30 and 70, the reports are 1*100/100 = 1 and
                     // then 31*100/100 = 31.
-                    int percent = progress * 100 / sum;
+                    int percent = sum > 0 ? progress * 100 / sum : 0;
                     ReadProgress?.Invoke(index, count, percent);
                     progress += item.Value.Sum(x => x.InstanceCount);
                     // Apply the colors.
@@ -136,7 +136,7 @@ namespace Support
                             elements.AddRange(structural);
                         }
                         else if (data.CategoryId == (long)BuiltInCategory.OST_Walls
-                            && elements.All(x => x is Wall)
+                            && elements.Count > 0 && elements.All(x => x is Wall)
                             && (elements.First() as Wall).WallType.Kind == WallKind.Curtain) {
                             var nested = elements.SelectMany(x => (x as Wall).GetStackedWallMemberIds().Select(y => uidoc.Document.GetElement(y))).ToList();
                             elements.AddRange(nested);
