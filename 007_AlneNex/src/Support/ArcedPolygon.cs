@@ -61,9 +61,9 @@ namespace Support
                 var newRadius = radius - offset;
                 try
                 {
-                    // Every rebuilt arc spans 0 to π on the original X and Y axes, so the original
-                    // start and end angles are not kept.
-                    Arc newArc = Arc.Create(center, newRadius, 0, Math.PI, arc.XDirection, arc.YDirection);
+                    // Every rebuilt arc keeps the original start and end angles on the original X
+                    // and Y axes.
+                    Arc newArc = Arc.Create(center, newRadius, arc.GetEndParameter(0), arc.GetEndParameter(1), arc.XDirection, arc.YDirection);
                     res.Add(newArc);
                 }
                 catch (Exception ex)
@@ -90,7 +90,7 @@ namespace Support
  
                 try
                 {
-                    Arc newArc = Arc.Create(center, radius, 0, Math.PI, arc.XDirection, arc.YDirection);
+                    Arc newArc = Arc.Create(center, radius, arc.GetEndParameter(0), arc.GetEndParameter(1), arc.XDirection, arc.YDirection);
                     res.Add(newArc);
                 }
                 catch (Exception ex)
