@@ -20,11 +20,13 @@ namespace Support
 
         public void Add(T item)
         {
+            if (this.cache == null) this.cache = this.GetAll();
             this.cache.Add(item);
         }
 
         public void Remove(T item)
         {
+            if (this.cache == null) this.cache = this.GetAll();
             this.cache.Remove(item);
         }
 
