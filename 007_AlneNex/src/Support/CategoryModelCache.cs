@@ -320,7 +320,7 @@ namespace Support
             _lastElements = elements.Where(elem => elem != null).ToList();
             // One dictionary entry per category id, each holding all given elements of that
             // category.
-            var collectorOfElemGroupByCategory = _lastElements.GroupBy(
+            var collectorOfElemGroupByCategory = _lastElements.Where(elem => elem.Category != null).GroupBy(
                                                                 elem => elem.Category.Id.Value
                                                             ).ToDictionary(
                                                                                 group => group.Key,
