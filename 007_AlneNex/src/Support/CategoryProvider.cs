@@ -128,9 +128,9 @@ internal partial class CategoryProvider
             }
         }
 
-        // Kept as a deferred query over the caller's sequence, so it is evaluated again at each
-        // later comparison.
-        lastSelectedElements = elements.Where(e => e.IsValid());
+        // Copied from the caller's sequence, so later changes to that sequence do not affect
+        // later comparisons.
+        lastSelectedElements = elements.Where(e => e.IsValid()).ToList();
 
         var collection = elements.Where(e => e.IsValidAndSupported()).GroupBy(e => e.Category, ElementIdEquality.CategoryComparer)
             .ToDictionary(e => e.Key, e => e.ToList());

@@ -43,4 +43,25 @@ public class CategoryRowsTests
         Assert.Equal(new[] { "W1" }, selection.Single().Elements.Select(e => e.Name));
         Assert.Equal(new[] { note.Category.Id }, provider.UnsupportedCategories.Select(c => c.Id));
     }
+
+    [Fact]
+    public void A_selection_left_after_one_of_its_elements_is_deleted_lists_only_the_remaining_rows()
+    {
+        var doc = new Document("Project1");
+        var wall = doc.Add(new Element { Name = "W1", Category = Category.GetCategory(doc, BuiltInCategory.OST_Walls) });
+        var door = doc.Add(new Element { Name = "D1", Category = Category.GetCategory(doc, BuiltInCategory.OST_Doors) });
+        var provider = new CategoryProvider(doc);
+        provider.Reset();
+        provider.GetCategoriesOfElements(new[] { wall, door });
+        using (var transaction = new Transaction(doc, "Delete"))
+        {
+            transaction.Start();
+            doc.Delete(door.Id);
+            transaction.Commit();
+        }
+
+        var selection = provider.GetCategoriesOfElements(new[] { wall }).Cast<CategoryViewModel>();
+
+        Assert.Equal(new[] { "W1" }, selection.SelectMany(r => r.Elements).Select(e => e.Name));
+    }
 }
