@@ -54,10 +54,9 @@ namespace Support
 
             foreach (KeyValuePair<string, List<IColorable>> grouped in items.OrderBy(x => x.SortingValue, new NameComparer(true)).ThenBy(x => x.CategoryName).GroupBy(x => x.SortingValue.ToString(), new NumericAwareStringComparer()).ToDictionary(x => x.Key, x => x.ToList()))
             {
-                // The seed is the group key's length plus the offset, e.g. key "Walls" with offset
-                // 1 gives seed 6, so the group's hue and saturation repeat for the same key length
-                // and offset.
-                Random = new Random((grouped.Key.Length) + RandomOffset);
+                // The seed is a hash of the group key's characters plus the offset, so the group's
+                // hue and saturation repeat for the same key and offset.
+                Random = new Random(unchecked(grouped.Key.Aggregate(17, (h, c) => unchecked(h * 31 + c)) + RandomOffset));
                 double Hue = Random.NextDouble() * 360;
                 double Saturation = Random.NextDouble();
                 double Lightness = getLightness(minLightness, maxLighness);
