@@ -1,6 +1,6 @@
 /*
- * Holds Revit support types. A failure preprocessor deletes error-severity messages and rolls
- * back, and two comparers sort parameter groups and parameters by name in either direction. An
+ * Holds Revit support types. A failure preprocessor deletes warnings and rolls back on errors,
+ * and two comparers sort parameter groups and parameters by name in either direction. An
  * external-event handler keeps a shared static event and instance carrying parameter lists and
  * flags for a later run.
  */
@@ -23,18 +23,22 @@ namespace Support
             IList<FailureMessageAccessor> fma = failuresAccessor
                                                 .GetFailureMessages();
 
-            // Every message is checked, but only those with Error severity are passed to
-            // DeleteWarning.
+            // Every message is checked; those with Warning severity are passed to
+            // DeleteWarning, and any other severity rolls the transaction back.
             foreach (FailureMessageAccessor x in fma)
             {
-                if (x.GetSeverity() == FailureSeverity.Error)
+                if (x.GetSeverity() == FailureSeverity.Warning)
                 {
                     failuresAccessor.DeleteWarning(x);
                 }
+                else
+                {
+                    return FailureProcessingResult.ProceedWithRollBack;
+                }
             }
 
-            // Returns ProceedWithRollBack whatever was found, so the transaction ends rolled back.
-            return FailureProcessingResult.ProceedWithRollBack;
+            // Only warnings were found and deleted, so the transaction continues.
+            return FailureProcessingResult.Continue;
         }
     }
 
