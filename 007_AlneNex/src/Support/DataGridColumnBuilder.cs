@@ -80,15 +80,9 @@ namespace Support
                 }
                 else
                 {
-                    // ProjectInformation parameters are matched against ProjectInformation, and
-                    // all others against SharedParameterElement.
-                    Type type = current_parameter.Type == SelectionParameterType.ProjectInformation
-                        ? typeof(ProjectInformation)
-                        : typeof(SharedParameterElement);
-
-                    // A column is reused only when both its header equals the parameter name and
-                    // its template child type equals the chosen type.
-                    if (existingColumns.TryGetValue((current_parameter.Name, type), out DataGridColumn matchingColumn))
+                    // A column is reused only when its header equals the parameter name and it is
+                    // a non-template column, which is keyed with a null type.
+                    if (existingColumns.TryGetValue((current_parameter.Name, (Type)null), out DataGridColumn matchingColumn))
                     {
                         matchingColumn.UpdateDataGridTextColumns(i, _window, useValueChange: true);
                         updated.Add(matchingColumn);
