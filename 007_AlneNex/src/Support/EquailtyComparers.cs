@@ -25,8 +25,8 @@ internal class DirectionComparer : IEqualityComparer<XYZ>
 
     public int GetHashCode(XYZ dir)
     {
-        var i = dir.Normalize();
-        return $"{i.X},{i.Y},{i.Z}".GetHashCode();
+        // Tolerance-based equality is not transitive, so only a constant hash keeps equal directions together.
+        return 0;
     }
 }
 
@@ -39,6 +39,7 @@ internal class PointComparer : IEqualityComparer<XYZ>
 
     public int GetHashCode(XYZ obj)
     {
-        return obj.ToString().GetHashCode();
+        // Tolerance-based equality is not transitive, so only a constant hash keeps equal points together.
+        return 0;
     }
 }
