@@ -70,15 +70,15 @@ namespace Support
 
         public void Save(string filePath = "")
         {
-            // The argument only selects the mode. If a file exists at that path, the workbook is
-            // saved in place; otherwise it is written to the path given at construction.
+            // If a file exists at the given path, the workbook is saved in place; otherwise it is
+            // written to the given path, or to the path given at construction when none is given.
             if ((!string.IsNullOrWhiteSpace(filePath)) && File.Exists(filePath))
             {
                 this.Workbook.Save();
             }
             else
             {
-                this.Workbook.SaveAs(this.workbookPath);
+                this.Workbook.SaveAs(string.IsNullOrWhiteSpace(filePath) ? this.workbookPath : filePath);
             }
         }
 
