@@ -1,6 +1,6 @@
 /*
  * Treats two spans as equal when their start points match within 0.00001 on X, Y and Z, while
- * hashing by the wrapped Line.
+ * hashing every span to one constant, since tolerance matching cannot be bucketed exactly.
  */
 using System.Collections.Generic;
 using static System.Math;
@@ -22,7 +22,7 @@ namespace Support
 
         public int GetHashCode(LineSpan obj)
         {
-            return obj.Line.GetHashCode();
+            return 0;
         }
     }
 }
