@@ -13,7 +13,7 @@ namespace Support
         {
             if (double.TryParse(p, out var value))
             {
-                return Math.Abs(value - double.Parse(q)) < 0.0001;
+                return double.TryParse(q, out var other) && Math.Abs(value - other) < 0.0001;
             }
 
             return string.Equals(p, q);
@@ -23,9 +23,8 @@ namespace Support
         {
             if (double.TryParse(obj, out var value))
             {
-                // Rounding to four places makes "2.50001" and "2.5" hash alike.
-                var rounded = Math.Round(value, 4);
-                return rounded.GetHashCode();
+                // Values within the tolerance may round differently, so every number shares one hash.
+                return 0;
             }
 
             return obj.GetHashCode();
