@@ -2,7 +2,7 @@
  * Models a closed shape as ordered corners plus the edge lines between them, and builds moved and
  * offset copies. Built from corners, it records a bound line for every side longer than about 10
  * mm. Built from lines, it keeps the lines and takes its corners from CurveOrdering. Translate
- * changes the corners in place and returns the same object without touching Lines, while the
+ * changes the corners and Lines in place and returns the same object, while the
  * Offset and OffsetAlong methods return new instances built from corners, so those get fresh
  * lines. Contains, Intersects and IsCutBy compare the XY extents and the lines of two instances.
  */
@@ -78,13 +78,19 @@ internal class OffsetPolygon : PolygonBase
 
     /// <summary>
     /// Moves every corner by converting it to a Vector3D, adding dir and converting back. The list
-    /// is edited in place and Lines keeps the old positions.
+    /// is edited in place and every entry of Lines is moved by dir as well.
     /// </summary>
     public OffsetPolygon Translate(Vector3D dir)
     {
         for (int i = 0; i < Vertices.Count; i++)
         {
             Vertices[i] = (Vertices[i].GetVector3D() + dir).GetXyz();
+        }
+
+        var shift = dir.GetXyz();
+        for (int i = 0; i < Lines.Count; i++)
+        {
+            Lines[i] = Line.CreateBound(Lines[i].GetEndPoint(0).Add(shift), Lines[i].GetEndPoint(1).Add(shift));
         }
 
         return this;
@@ -94,6 +100,11 @@ internal class OffsetPolygon : PolygonBase
         for (int i = 0; i < Vertices.Count; i++)
         {
             Vertices[i] = Vertices[i].Add(dir);
+        }
+
+        for (int i = 0; i < Lines.Count; i++)
+        {
+            Lines[i] = Line.CreateBound(Lines[i].GetEndPoint(0).Add(dir), Lines[i].GetEndPoint(1).Add(dir));
         }
 
         return this;
@@ -123,16 +134,16 @@ internal class OffsetPolygon : PolygonBase
             var vectorOn = Vertices[j] - Vertices[i];
             var normOnNull = vectorOn.Normalize();
             // The shift for a side is its unit direction scaled by delta, crossed with the vector
-            // returned by GetCenterPoint. The same vector is applied to both ends of the side.
+            // returned by GetNormal. The same vector is applied to both ends of the side.
             var shiftBefore = normOnNull.Multiply(delta)
-                .CrossProduct(GetCenterPoint());
+                .CrossProduct(GetNormal());
             var conturPointBefore = Vertices[i].Add(shiftBefore);
             var conturPointStart = Vertices[j].Add(shiftBefore);
 
 
             var vectorAfter = (Vertices[k] - Vertices[j]).Normalize();
             var shiftBAfter = vectorAfter.Multiply(delta)
-                .CrossProduct(GetCenterPoint());
+                .CrossProduct(GetNormal());
             var conturPointFin = Vertices[j].Add(shiftBAfter);
             var conturPointAfter = Vertices[k].Add(shiftBAfter);
 
@@ -176,7 +187,7 @@ internal class OffsetPolygon : PolygonBase
 
             var vectorOn = (Vertices[j] - Vertices[i]).Normalize();
             var shiftBefore = vectorOn.Multiply(d[j])
-                .CrossProduct(GetCenterPoint());
+                .CrossProduct(GetNormal());
             var conturPointBefore = Vertices[i].Add(shiftBefore);
             var conturPointStart = Vertices[j].Add(shiftBefore);
 
@@ -185,7 +196,7 @@ internal class OffsetPolygon : PolygonBase
             // Because k==0 maps to 0, this is always d[k], the same entry that side j→k receives
             // when k is the corner being processed.
             var shiftBAfter = vectorAfter.Multiply(d[k == 0 ? 0 : k])
-                .CrossProduct(GetCenterPoint());
+                .CrossProduct(GetNormal());
             var conturPointFin = Vertices[j].Add(shiftBAfter);
             var conturPointAfter = Vertices[k].Add(shiftBAfter);
 
@@ -236,14 +247,14 @@ internal class OffsetPolygon : PolygonBase
 
             var vectorOn = (Vertices[k] - Vertices[i]).Normalize();
             var shiftBefore = vectorOn.Multiply(d[j])
-                .CrossProduct(GetCenterPoint());
+                .CrossProduct(GetNormal());
             var conturPointBefore = Vertices[i].Add(shiftBefore);
             var conturPointStart = Vertices[k].Add(shiftBefore);
 
 
             var vectorAfter = (Vertices[l] - Vertices[k]).Normalize();
             var shiftBAfter = vectorAfter.Multiply(d[j+1])
-                .CrossProduct(GetCenterPoint());
+                .CrossProduct(GetNormal());
             var conturPointFin = Vertices[k].Add(shiftBAfter);
             var conturPointAfter = Vertices[l].Add(shiftBAfter);
 
