@@ -121,7 +121,7 @@ namespace Support
             };
             var exportDto = document.CollectValues(paramValueInfo, parameter);
 
-            var exportValueDto = exportDto.Values().FirstOrDefault(x => x.ExportValue() == value);
+            var exportValueDto = exportDto?.Values()?.FirstOrDefault(x => x.ExportValue() == value);
             if (exportValueDto != null)
                 return GetResult(parameter, parameterStorageType, exportValueDto, exportDto.Type());
 
