@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -47,6 +48,7 @@ namespace Support
             _stopwatch = PerformanceHelper.StartStopwatch();
             _process = PerformanceHelper.GetCurrentProcess();
             _lastAllocatedBytes = AllocHelper.GetCurrentAllocatedBytes();
+            _lastElapsedTime = 0;
 
             _lastCpuTime = PerformanceHelper.GetProcessorTime(_process).TotalMilliseconds;
 
@@ -114,11 +116,11 @@ namespace Support
 
             var rows = Enumerable.Range(0, maxLength).Select(i =>
             {
-                string operationTime = (OperationTimes != null && i < OperationTimes.Count) ? OperationTimes[i].ToString() : "0";
+                string operationTime = (OperationTimes != null && i < OperationTimes.Count) ? OperationTimes[i].ToString(CultureInfo.InvariantCulture) : "0";
                 string allocatedBytes = (AllocatedBytes != null && i < AllocatedBytes.Count) ? AllocatedBytes[i].ToString() : "0";
-                string cpuTime = (CpuTimes != null && i < CpuTimes.Count) ? CpuTimes[i].ToString() : "0";
-                string cpuTimeS = (CpuTimes != null && i < CpuTimes.Count) ? (CpuTimes[i] * 0.001).ToString() : "0";
-                string cpuTimeM = (CpuTimes != null && i < CpuTimes.Count) ? (CpuTimes[i] * 0.001 / 60).ToString() : "0";
+                string cpuTime = (CpuTimes != null && i < CpuTimes.Count) ? CpuTimes[i].ToString(CultureInfo.InvariantCulture) : "0";
+                string cpuTimeS = (CpuTimes != null && i < CpuTimes.Count) ? (CpuTimes[i] * 0.001).ToString(CultureInfo.InvariantCulture) : "0";
+                string cpuTimeM = (CpuTimes != null && i < CpuTimes.Count) ? (CpuTimes[i] * 0.001 / 60).ToString(CultureInfo.InvariantCulture) : "0";
 
                 return $"{operationTime},{allocatedBytes},{cpuTime},{cpuTimeS},{cpuTimeM}";
             });
