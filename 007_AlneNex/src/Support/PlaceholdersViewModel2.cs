@@ -294,6 +294,11 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
     /// </summary>
     private void ExecViewLoadedCmd()
     {
+        EventAggregator.Instance.Unsubscribe<PlaceholderSelection>(this);
+        EventAggregator.Instance.Unsubscribe<object>(this, Context.BuildColumns);
+        EventAggregator.Instance.Subscribe<PlaceholderSelection>(this, DuplicateSheetWindow_SheetDuplicationRequested);
+        EventAggregator.Instance.Subscribe<object>(this, BuildColumns, Context.BuildColumns);
+
         if (!_isLoaded)
         {
             _repository.ClearCache();
@@ -445,6 +450,7 @@ internal class PlaceholdersViewModel2 : ViewModelBase, IPlaceholdersViewModel
 
             // Completion is routed through DeleteSheets_ExecutionFinished, which reuses the
             // apply-changes cleanup with parametersAdded set to true.
+            _deleteSheetsEvent.ExecutionFinished -= DeleteSheets_ExecutionFinished;
             _deleteSheetsEvent.ExecutionFinished += DeleteSheets_ExecutionFinished;
             // Sets the job as the handler's pending request and raises the external event, so the
             // deletion runs later in the model's API context and not inside this call.
