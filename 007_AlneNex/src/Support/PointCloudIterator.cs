@@ -36,7 +36,7 @@ internal class PointCloudIterator : IPointSetIterator
 
         int num = PointCloudReader.GeneratePoints(access, filter, buffer, bufferSize, pointIndex);
         pointIndex += num;
-        if (num > bufferSize)
+        if (num < bufferSize)
         {
             isDone = true;
         }
