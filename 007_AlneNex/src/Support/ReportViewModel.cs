@@ -59,12 +59,12 @@ internal class ReportViewModel : BaseReportsViewModel
   }
 
   /// <summary>
-  /// Needs at least one report, since First throws on an empty list; the first report's type
+  /// Does nothing when no reports have been collected; otherwise the first report's type
   /// decides whether all are cast to OFReport and exported.
   /// </summary>
   public override void ExportToExcel()
   {
-    if (Reports.First().GetType() == typeof(OFReport))
+    if (Reports.FirstOrDefault()?.GetType() == typeof(OFReport))
       ExcelExporter.Export(Reports.Cast<OFReport>());
   }
 }
