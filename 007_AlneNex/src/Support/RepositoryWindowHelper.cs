@@ -27,9 +27,11 @@ class RepositoryWindowHelper
             if (File.Exists(text))
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(RepositorySettings));
-                StreamReader streamReader = new StreamReader(text);
-                val = (RepositorySettings) serializer.Deserialize(streamReader);
-                streamReader.Close();
+                using (StreamReader streamReader = new StreamReader(text))
+                {
+                    val = (RepositorySettings) serializer.Deserialize(streamReader);
+                    streamReader.Close();
+                }
             }
         }
         catch (Exception ex)
