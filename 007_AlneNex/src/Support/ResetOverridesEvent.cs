@@ -165,7 +165,7 @@ namespace Support
 				// preprocessor's dialog. Success is left unchanged in that case.
 				if (ts == TransactionStatus.Error || ts == TransactionStatus.RolledBack)
 				{
-					bool closed = failurePreprocessor.WindowInterceptor.WaitForClose(250d);
+					bool? closed = failurePreprocessor.WindowInterceptor?.WaitForClose(250d);
 				}
 				else if (ts == TransactionStatus.Committed)
 				{

@@ -91,7 +91,7 @@ internal class ResetOverridesEvent2 : ExternalEventInfo
         }
         finally
         {
-            if (status is TransactionStatus.Error or TransactionStatus.RolledBack) _ = failurePreprocessor.WindowInterceptor.WaitForClose(250d);
+            if (status is TransactionStatus.Error or TransactionStatus.RolledBack) _ = failurePreprocessor.WindowInterceptor?.WaitForClose(250d);
         }
         LoggerService.Info(CallerContext.Resolve());
     }
