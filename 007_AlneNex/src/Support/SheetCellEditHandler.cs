@@ -277,7 +277,7 @@ namespace Support
         {
             if (parameter?.Parameter?.IsReadOnly == true)
             {
-                return true;
+                return InstanceHolder0145.crhg(parameter) == ParameterDataType.SheetCollection;
             }
             return parameter != null && InstanceHolder0145.crhg(parameter) == ParameterDataType.SheetCollection;
         }
