@@ -19,9 +19,10 @@ namespace Support
         {
             // Example: template ids {A,B,C} and non-controlled {B,C}, with {C} selected.
             // Non-controlled becomes {B}, so A and C are applied. The set is then written back as
-            // {A,B,C}.
+            // {B,C}.
             List<ElementId> allParaIds = sourceTemplate.GetTemplateParameterIds().ToList();
             List<ElementId> notControledParameterIds = sourceTemplate.GetNonControlledTemplateParameterIds().ToList();
+            List<ElementId> originalNotControledParameterIds = notControledParameterIds.ToList();
             List<ElementId> newTemplateParaId = new List<ElementId>();
             // Selected ids that are not template parameters are ignored. They never reach
             // newTemplateParaId.
@@ -48,8 +49,8 @@ namespace Support
             }
 
             // allParaIds again holds every template parameter id, in a different order. After the
-            // call, all of them are non-controlled on the source template.
-            sourceTemplate.SetNonControlledTemplateParameterIds(allParaIds);
+            // call, the source template has its original non-controlled set again.
+            sourceTemplate.SetNonControlledTemplateParameterIds(originalNotControledParameterIds);
         }
 
         public static void IncludeAndRemoveNonControlledTemplateParameter(
@@ -57,7 +58,7 @@ namespace Support
             List<TemplateTransfer.ParameterInfo> selectParameters
         )
         {
-            List<ElementId> allParaId = destination.View.GetTemplateParameterIds().ToList();
+            List<ElementId> allParaId = destination.View.GetNonControlledTemplateParameterIds().ToList();
 
             IEnumerable<ElementId> selectedTemplateParameterId = selectParameters
                 .Where(a => a.IsControlled)
