@@ -1,5 +1,5 @@
 /*
- * Clears any temporary hide or isolate in the active view. When isIsolate is set, it then
+ * Clears any temporary hide or isolate in the active view. When isIsolate is set and the view allows it, it then
  * temporarily isolates the elements in lstEles, replacing each group with the elements
  * CategorySorting.GetTypesFromSpace returns for it. Clearing and isolating run in
  * separate transactions, so with isIsolate false the event only restores the full view. All of
@@ -58,7 +58,7 @@ namespace Support
                     }
                 }
 
-                if (this.isIsolate)
+                if (this.isIsolate && view.CanUseTemporaryVisibilityModes())
                 {
                     // The transaction is named through base.GetName rather than the GetName
                     // declared in this class.
