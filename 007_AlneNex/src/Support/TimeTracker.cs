@@ -28,6 +28,7 @@ namespace Support
         public void StartNew()
         {
             this._stopwatch = PerformanceHelper.StartStopwatch();
+            this._lastElapsedTime = 0;
             this._process = PerformanceHelper.GetCurrentProcess();
             this._lastAllocatedBytes = AllocHelper.GetCurrentAllocatedBytes();
             this._lastCpuTime = PerformanceHelper.GetProcessorTime(this._process).TotalMilliseconds;
