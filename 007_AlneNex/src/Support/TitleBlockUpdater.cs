@@ -48,7 +48,7 @@ internal partial class TitleBlockUpdater(Document doc)
         var newTitleBlockType = doc.AsElement<FamilySymbol>(newTitleBlockId);
 
         // Nothing happens when the ID does not resolve to a FamilySymbol.
-        if (newTitleBlockType is null || oldTitleBlockElement is not null && oldTitleBlockElement.Id == newTitleBlockType.Id) return;
+        if (newTitleBlockType is null || oldTitleBlockElement is not null && oldTitleBlockElement.GetTypeId() == newTitleBlockType.Id) return;
 
         ChangeTitleBlockType(doc, sheet, oldTitleBlockElement, newTitleBlockType);
     }
