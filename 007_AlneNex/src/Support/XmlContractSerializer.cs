@@ -25,7 +25,7 @@ namespace Support
 
         public bool SerializeToFile(string filePath, List<T> objectList)
         {
-            if(File.Exists(filePath))
+            if(!string.IsNullOrEmpty(filePath))
             {
                 using (Stream stream = File.Open(filePath, FileMode.Create))
                 {
@@ -41,7 +41,7 @@ namespace Support
 
         public bool SerializeToFile(string filePath, T obj)
         {
-            if (File.Exists(filePath))
+            if (!string.IsNullOrEmpty(filePath))
             {
                 using (Stream stream = File.Open(filePath, FileMode.Create))
                 {
