@@ -219,16 +219,16 @@ namespace Support
         internal System.Drawing.Color RightColor { get => rightColor; set => rightColor = value; }
 
         /// <summary>
-        /// True when any fill, font colour, bold flag or one of the four border styles is set.
+        /// False when any fill, font colour, bold flag or one of the four border styles is set.
         /// Border colours alone do not count: a red TopColor with TopStyle None and nothing else
-        /// set yields false.
+        /// set yields true.
         /// </summary>
-        internal bool IsEmpty => !Fill.IsEmpty ||
+        internal bool IsEmpty => !(!Fill.IsEmpty ||
                    !FontColor.IsEmpty ||
                    Bold.HasValue ||
                    TopStyle != ExcelLineStyle.None ||
                    BottomStyle != ExcelLineStyle.None ||
                    LeftStyle != ExcelLineStyle.None ||
-                   RightStyle != ExcelLineStyle.None;
+                   RightStyle != ExcelLineStyle.None);
     }
 }
