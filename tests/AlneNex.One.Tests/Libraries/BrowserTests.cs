@@ -72,4 +72,15 @@ public class BrowserTests
         Assert.True(service.IsViewVisibleInBrowser(views[0].Id.Value));
         Assert.False(service.IsViewVisibleInBrowser(wall.Id.Value));
     }
+
+    [Fact]
+    public void Views_outside_every_folder_follow_the_configured_sorting_order()
+    {
+        var doc = new Document();
+        var views = new[] { AddView(doc, "B"), AddView(doc, "C"), AddView(doc, "A") };
+
+        var tree = new ProjectBrowserServiceForViews(doc).GetBrowserTree(views);
+
+        Assert.Equal(new[] { "A", "B", "C" }, tree.Nodes.Select(n => n.Name));
+    }
 }

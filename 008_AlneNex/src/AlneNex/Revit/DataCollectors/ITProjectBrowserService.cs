@@ -171,7 +171,7 @@ namespace AlneNex.Revit.DataCollectors
 
             // The ties within the parameter key are broken by view name with the logical comparer,
             // in the same direction pair as that branch.
-            return this._browserOrganization.SortingOrder == SortingOrder.Descending
+            return this._browserOrganization.SortingOrder == SortingOrder.Ascending
               ? (flag
                   ? views.OrderByDescending((x) => x.get_Parameter(sortingParam).AsValueString())
                   : views.OrderBy((x) => x.get_Parameter(sortingParam).AsValueString()))
