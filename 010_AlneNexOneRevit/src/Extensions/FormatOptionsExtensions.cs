@@ -78,7 +78,7 @@ public static class FormatOptionsExtensions
 	    // space.
 	    if (unitOptions.IsInch())
 	    {
-		    str = "'" + str;
+		    str = " '" + symbol + "'";
 	    }
 		else if (unitOptions.IsFeetAndFractional)
 		{
