@@ -1,9 +1,9 @@
 /*
  * Converts family parameter values between Revit's internal units and other units, reading the
- * stored value from a given family type and using the parameter's data type id as the conversion
- * target. Both directions return zero and text data types unchanged and send every other data type
- * to UnitUtils, so ConvertToInternalUnits reverses ConvertFromInternalUnits for the same
- * parameter.
+ * stored value from a given family type and using the parameter's unit id as the conversion
+ * target. Both directions return zero and non-measurable data types unchanged and send every
+ * measurable data type to UnitUtils, so ConvertToInternalUnits reverses ConvertFromInternalUnits
+ * for the same parameter.
  */
 using System;
 using Autodesk.Revit.DB;
@@ -33,7 +33,7 @@ public static class FamilyParameterExternsions
         // Zero returns at once, before the data type is read.
         if(value == 0) return value;
         var unitId = familyParameter.GetDataType();
-        value = unitId != SpecTypeId.String.Text ? UnitUtils.ConvertFromInternalUnits(value,  unitId) : value;
+        value = UnitUtils.IsMeasurableSpec(unitId) ? UnitUtils.ConvertFromInternalUnits(value,  familyParameter.GetUnitTypeId()) : value;
         
         return value;
     }
@@ -48,7 +48,7 @@ public static class FamilyParameterExternsions
     {
         if(value == 0) return value;
         var unitId = familyParameter.GetDataType(); 
-        value = unitId != SpecTypeId.String.Text ?  UnitUtils.ConvertToInternalUnits(value,  unitId) : value;
+        value = UnitUtils.IsMeasurableSpec(unitId) ?  UnitUtils.ConvertToInternalUnits(value,  familyParameter.GetUnitTypeId()) : value;
        
         return value;
     }

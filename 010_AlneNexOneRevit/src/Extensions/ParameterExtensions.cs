@@ -172,11 +172,11 @@ namespace AlneNex.One.Revit.Extensions;
             // Zero returns before the data type is read.
             if (internalValue == 0) return internalValue;
             var unitId = parameter.Definition.GetDataType();
-            // Text parameters come back unconverted; every other data type goes to UnitUtils with
-            // the data type id.
-            if (unitId != SpecTypeId.String.Text)
+            // Non-measurable data types come back unconverted; measurable ones go to UnitUtils with
+            // the parameter's unit id.
+            if (UnitUtils.IsMeasurableSpec(unitId))
             {
-                return UnitUtils.ConvertFromInternalUnits(internalValue, unitId);
+                return UnitUtils.ConvertFromInternalUnits(internalValue, parameter.GetUnitTypeId());
             }
 
             return internalValue;
@@ -184,12 +184,12 @@ namespace AlneNex.One.Revit.Extensions;
 
         public static double ConvertToInternalUnits(this Parameter parameter, double value)
         {
-            // Mirrors ConvertFromInternalUnits: zero and text pass through unchanged.
+            // Mirrors ConvertFromInternalUnits: zero and non-measurable data types pass through unchanged.
             if (value == 0) return value;
             var unitId = parameter.Definition.GetDataType();
-            if (unitId != SpecTypeId.String.Text)
+            if (UnitUtils.IsMeasurableSpec(unitId))
             {
-                 return UnitUtils.ConvertToInternalUnits(value, unitId);
+                 return UnitUtils.ConvertToInternalUnits(value, parameter.GetUnitTypeId());
             }
 
             return value;
