@@ -3,7 +3,8 @@
  * invalid or custom types, and gives them spec labels and discipline names. The discipline lookups
  * sort a data type into three cases. Single-line and multi-line text get the general name, and a
  * fixed list of common specs gets the common name. Anything else gets an empty string from
- * GetDiscipline or, from GetAllDiscipline, the discipline that UnitUtils reports.
+ * GetDiscipline or, from GetAllDiscipline, the discipline that UnitUtils reports for a measurable
+ * spec and the common name for any other.
  * DisciplineType.GetNameFor supplies every name, from either a constant or a ForgeTypeId.
  */
 using System;
@@ -119,9 +120,13 @@ namespace AlneNex.One.Revit.Extensions;
                 // category id, which also gets the common name.
                 discipline = DisciplineType.GetNameFor(Discipline.CommonName);
             }
+            else if (!UnitUtils.IsMeasurableSpec(parameterType))
+            {
+                discipline = DisciplineType.GetNameFor(Discipline.CommonName);
+            }
             else
             {
-                // Every other spec asks UnitUtils for its discipline id and names that; Length
+                // Every other measurable spec asks UnitUtils for its discipline id and names that; Length
                 // gets the discipline UnitUtils reports for it, where GetDiscipline would give an
                 // empty string.
                 discipline = DisciplineType.GetNameFor(UnitUtils.GetDiscipline(parameterType));
