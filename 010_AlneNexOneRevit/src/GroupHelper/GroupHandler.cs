@@ -190,6 +190,9 @@ namespace AlneNex.One.Revit.GroupHelper
             {
                 Group group = document.GetElement(new ElementId(groupId)) as Group;
 
+                // A group already ungrouped earlier in this pass no longer exists.
+                if (group == null) continue;
+
                 // A group nested in another group has a non-invalid GroupId. The enclosing group
                 // is ungrouped first, recursing up the chain, before this group's own members are
                 // released.

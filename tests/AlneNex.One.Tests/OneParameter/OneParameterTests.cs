@@ -8,6 +8,7 @@ using AlneNex.One.OneParameter.Enums;
 using AlneNex.One.OneParameter.Model;
 using AlneNex.One.OneParameter.Stores;
 using AlneNex.One.OneParameter.ViewModel;
+using AlneNex.One.Revit.GroupHelper;
 using AlneNex.One.Tests.Start;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -200,5 +201,25 @@ public class OneParameterTests
 
         var values = manager.Types.Cast<FamilyType>().ToDictionary(t => t.Name, t => t.AsString(finish));
         Assert.Equal(("Walnut", "Walnut", "Steel"), (values["Small"], values["Large"], values["Bar"]));
+    }
+
+    [Fact]
+    public void A_group_and_the_group_nested_in_it_are_both_ungrouped_for_apply()
+    {
+        // The groups Apply releases when the chosen models sit in a group and in the group nested in it.
+        var nested = doc.Create.NewGroup([doorB.Id]);
+        var outer = doc.Create.NewGroup([doorA.Id, nested.Id]);
+
+        using (var transaction = new Transaction(doc, "ungroup"))
+        {
+            transaction.Start();
+            // The handler without its window (the group option dialog's owner).
+            var handler = (GroupHandler)RuntimeHelpers.GetUninitializedObject(typeof(GroupHandler));
+            handler.UnGroupElements(doc, [nested.Id.Value, outer.Id.Value]);
+            transaction.Commit();
+        }
+
+        Assert.Equal((ElementId.InvalidElementId, ElementId.InvalidElementId), (doorA.GroupId, doorB.GroupId));
+        Assert.Empty(new FilteredElementCollector(doc).OfClass(typeof(Group)));
     }
 }
