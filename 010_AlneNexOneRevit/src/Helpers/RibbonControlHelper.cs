@@ -45,6 +45,11 @@ namespace AlneNex.One.Revit.Helpers
 
             if (ribbonTab != null)
             {
+                if (GetPanels().TryGetValue(ribbonTab.Title, out var titlePanelsDict) && titlePanelsDict.TryGetValue(panelName, out var titleRibbonPanel))
+                {
+                    return titleRibbonPanel;
+                }
+
                 // The registry entry is stored under the tab's Title rather than under tabName, so
                 // the early return above finds it when callers pass that title.
                 var (ownerWindowsRibbonPanel, ownerRibbonPanel) = CreateRibbonPanel(ribbonTab.Title, panelName);
