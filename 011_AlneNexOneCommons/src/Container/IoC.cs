@@ -76,10 +76,12 @@ namespace AlneNex.One.Commons.Container
         public IoC RegisterSingleton<TService>(TService implementation)
             where TService : class
         {
-            // This descriptor takes its service type from implementation.GetType(), not from
-            // TService, so RegisterSingleton<ILog>(new FileLog()) is found by asking for FileLog
-            // but not ILog, and a null instance throws NullReferenceException here.
-            _descriptors.Add(new ServiceDescriptor(implementation, ServiceLifetime.Singleton));
+            // This descriptor takes its service type from TService, so
+            // RegisterSingleton<ILog>(new FileLog()) is found by asking for ILog, and it replaces
+            // an equal earlier registration.
+            var descriptor = new ServiceDescriptor(typeof(TService), (object)implementation, ServiceLifetime.Singleton);
+            _descriptors.Remove(descriptor);
+            _descriptors.Add(descriptor);
             return this;
         }
 
@@ -95,7 +97,9 @@ namespace AlneNex.One.Commons.Container
         {
             // Unlike the single-type overload, the key here is typeof(TService), so asking for the
             // interface returns this exact instance.
-            _descriptors.Add(new ServiceDescriptor(typeof(TService), implementation, ServiceLifetime.Singleton));
+            var descriptor = new ServiceDescriptor(typeof(TService), implementation, ServiceLifetime.Singleton);
+            _descriptors.Remove(descriptor);
+            _descriptors.Add(descriptor);
             return this;
         }
 
@@ -170,8 +174,10 @@ namespace AlneNex.One.Commons.Container
 
             // The typed factory is wrapped as Func<IoC, object>, and the comparer treats any two
             // non-null factories as equal, so a second factory for the same type and lifetime
-            // compares equal to the first.
-            _descriptors.Add(new ServiceDescriptor(typeof(TService), c => factory(c), lifetime));
+            // compares equal to the first and replaces it.
+            var descriptor = new ServiceDescriptor(typeof(TService), c => factory(c), lifetime);
+            _descriptors.Remove(descriptor);
+            _descriptors.Add(descriptor);
             return this;
         }
 
