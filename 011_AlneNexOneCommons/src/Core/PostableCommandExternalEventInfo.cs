@@ -24,8 +24,8 @@ namespace AlneNex.One.Commons.Core
 
         public override void Execute(UIApplication app)
         {
-            // The flag is set here, when the external event executes, and cleared only in the
-            // CommandEnded handler.
+            // The flag is set when the request is queued in Raise, set again here, and cleared
+            // only in the CommandEnded handler.
             IsCommandRunning = true;
             RevitCommandId revitCommand = RevitCommandId.LookupPostableCommandId(_postableCommand);
             // The monitor is subscribed to idling before the command is posted, so it can see the
@@ -57,6 +57,7 @@ namespace AlneNex.One.Commons.Core
             PostableCommandExternalEventInfo info = new PostableCommandExternalEventInfo();
             info._postableCommand = postableCommand;
             info.TaskFinised = taskFinised;
+            IsCommandRunning = true;
             
             Raise(info);
 
