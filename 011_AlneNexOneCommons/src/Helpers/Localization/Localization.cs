@@ -101,7 +101,7 @@ namespace AlneNex.One.Commons.Helpers.Localization
             }
 
             string eng = System.IO.Path.Combine(ResourcesPath, "AlneNexLang.en-US.xaml");
-            if (!string.IsNullOrEmpty(resourceFile))
+            if (!string.IsNullOrEmpty(resourceFile) && File.Exists(eng) && !File.Exists(resourceFile))
             {
                 File.Copy(eng, resourceFile);
             }
@@ -128,6 +128,7 @@ namespace AlneNex.One.Commons.Helpers.Localization
             }
             catch (Exception ex)
             {
+                IsResourceFileMissing = true;
                 new ErrorHandler().HandleException(ex);
             }
         }
@@ -180,7 +181,7 @@ namespace AlneNex.One.Commons.Helpers.Localization
                         using (var fileStream = new FileStream(path, FileMode.Open, FileAccess.Read))
                         {
                             var dictionary = (ResourceDictionary)XamlReader.Load(fileStream);
-                            switch (Path.GetFileNameWithoutExtension(path))
+                            switch (Path.GetFileNameWithoutExtension(path).Substring("AlneNexLang.".Length))
                             {
                                 #region Other languages files
                                 case "es":
@@ -224,7 +225,7 @@ namespace AlneNex.One.Commons.Helpers.Localization
             string lang = string.Empty;
             var d = GetResourceFilePath();
             if (string.IsNullOrEmpty(d)) return "en-US";
-            var resource = Path.GetFileNameWithoutExtension(d);
+            var resource = Path.GetFileNameWithoutExtension(d).Substring("AlneNexLang.".Length).Split('-')[0];
             switch (resource)
             {
                 case "en":
