@@ -32,7 +32,7 @@ namespace AlneNex.One.Commons.License
                 pnl.Children.Add(new TextBlock { Style = control.FindResource("PremiumTextBlock") as Style, Margin = new Thickness(0, 0, 5, 0) });
                 // The text is fixed at 350 px inside a 370 px tool tip. WrapWithOverflow breaks at
                 // word boundaries and lets a longer single word run past the edge.
-                pnl.Children.Add(new TextBlock { Text = e.NewValue.ToString(), Width=350, TextWrapping = System.Windows.TextWrapping.WrapWithOverflow });
+                pnl.Children.Add(new TextBlock { Text = e.NewValue?.ToString() ?? string.Empty, Width=350, TextWrapping = System.Windows.TextWrapping.WrapWithOverflow });
                 
                 toolTip.Content = pnl;
                 control.ToolTip = toolTip;
