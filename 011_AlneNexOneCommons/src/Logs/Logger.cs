@@ -64,14 +64,12 @@ namespace AlneNex.One.Commons.Logs
 
         public string GetLogFolder()
         {
-            // An existing root folder is used as is. Otherwise the result is LocalApplicationData
-            // combined with the root folder and the plugin name.
+            // An existing root folder is used as is. Otherwise the result is the Log subfolder
+            // of the path from BackupFolderPathFor.
             if (_rootFolder.IsDirectoryExists())
                 return _rootFolder;
 
-            string logFolder = _pluginName;
-
-            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), _rootFolder, logFolder);
+            return Path.Combine(this.BackupFolderPathFor(), "Log");
         }
 
         private string SetLogDirectoryPath()
