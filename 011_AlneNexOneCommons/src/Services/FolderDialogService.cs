@@ -17,6 +17,7 @@ namespace AlneNex.One.Commons.Services
         public static string Show(FolderDiaglogOptions folderDiaglogOptions, ICustomLogger logger = null)
         {
             var result = string.Empty;
+            object commonFileDialogObj = null;
             try
             {
                 //load assembly
@@ -24,7 +25,7 @@ namespace AlneNex.One.Commons.Services
                 // get dialog type
                 var commonFileDialog = asm.GetType("Microsoft.WindowsAPICodePack.Dialogs.CommonOpenFileDialog");
                 // create a new instance dialog
-                var commonFileDialogObj = Activator.CreateInstance(commonFileDialog);
+                commonFileDialogObj = Activator.CreateInstance(commonFileDialog);
 
                 var isFolderPickerProperty = commonFileDialog.GetProperty("IsFolderPicker");
                 // The null-conditional skips the property silently if the type has no
@@ -54,6 +55,10 @@ namespace AlneNex.One.Commons.Services
             catch (Exception e)
             {
                 logger?.LogMethodCallingException(e);
+            }
+            finally
+            {
+                (commonFileDialogObj as IDisposable)?.Dispose();
             }
             return result;
         }
