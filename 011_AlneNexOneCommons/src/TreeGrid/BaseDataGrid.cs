@@ -9,6 +9,7 @@
  */
 using System;
 using System.Collections;
+using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
@@ -58,9 +59,14 @@ namespace AlneNex.One.Commons.TreeGrid
                 SetResourceReference(StyleProperty, typeof(DataGrid));
             }
             base.OnApplyTemplate();
-            // Gives every row a distinct alternation index, using the item count at the time the
-            // template is applied; for example, 5 items give AlternationCount 5 and indexes 0 to
-            // 4.
+            // Gives every row a distinct alternation index, using the current item count, which
+            // OnItemsChanged keeps up to date; for example, 5 items give AlternationCount 5 and
+            // indexes 0 to 4.
+            SetCurrentValue(AlternationCountProperty, Items.Count);
+        }
+        protected override void OnItemsChanged(NotifyCollectionChangedEventArgs e)
+        {
+            base.OnItemsChanged(e);
             SetCurrentValue(AlternationCountProperty, Items.Count);
         }
         protected override void OnSelectionChanged(SelectionChangedEventArgs e)
@@ -90,13 +96,13 @@ namespace AlneNex.One.Commons.TreeGrid
         public static readonly DependencyProperty SelectedItemsListProperty;
         /// <summary>
         /// Acts only on outside assignments (_fromCode is false) whose new value differs from the
-        /// current one. A list is pushed into the grid's selection, and a null or non-list value is
+        /// previous one. A list is pushed into the grid's selection, and a null or non-list value is
         /// replaced by writing the current value back.
         /// </summary>
         private static void SelectedItemsListCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var baseDataGrid = d as BaseDataGrid;
-            if (baseDataGrid != null && baseDataGrid.SelectedItemsList != e.NewValue && !baseDataGrid._fromCode)
+            if (baseDataGrid != null && e.OldValue != e.NewValue && !baseDataGrid._fromCode)
             {
                 
                 var selItems = e.NewValue as IList;
@@ -154,7 +160,7 @@ namespace AlneNex.One.Commons.TreeGrid
 
         protected void ManipulateSelectedItems(System.Action action)
         {
-            if (!CheckAccess())
+            if (CheckAccess())
             {
                 BeginInit();
                 try
