@@ -159,7 +159,7 @@ namespace AlneNex.One.Commons.TreeGrid
 
         private bool IsItemVisible()
         {
-            return Manager.AddFilteredItem(this);
+            return Manager == null || Manager.AddFilteredItem(this);
         }
 
         private void UpdateVisibleProperty(ref bool? visibleBacking, bool? value)
@@ -169,6 +169,7 @@ namespace AlneNex.One.Commons.TreeGrid
             if (value != null && value == false)
             {
                 visibleBacking = value;
+                NotifyPropertyChanged(nameof(IsVisible));
                 foreach (var child in Children)
                 {
                     child.IsVisible = value;
@@ -176,6 +177,7 @@ namespace AlneNex.One.Commons.TreeGrid
                 return;
             }
             visibleBacking = value;
+            NotifyPropertyChanged(nameof(IsVisible));
         }
         /// <summary>
         /// Changes the check state without starting propagation. The propagation helpers use it so
