@@ -112,7 +112,7 @@ namespace AlneNex.One.Commons.TreeGrid
         /// <returns></returns>
         public static IEnumerable<T> Flatten<T>(this IEnumerable<T> rootItems, Predicate<T> condition = null) where T : ITreeItem
         {
-            return rootItems.Flatten(child => child.Children.OfType<T>(), condition);
+            return rootItems.Flatten(child => child.Children?.OfType<T>(), condition);
         }
 
         /// <summary>
