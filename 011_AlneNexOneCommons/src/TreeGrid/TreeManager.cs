@@ -152,9 +152,9 @@ namespace AlneNex.One.Commons.TreeGrid
             get { return _rootItems; }
             set
             {
-                // Passes RefreshView to SetProperty; the cached flattened list and the view object
-                // are rebuilt only by ResetView.
-                SetProperty(ref _rootItems, value, RefreshView);
+                // Assigns the manager to the new roots, rebuilds the cached flattened list and the
+                // view through ResetView, then refreshes the view.
+                SetProperty(ref _rootItems, value, () => { AssignManager(_rootItems); ResetView(); RefreshView(); });
             }
         }
         /// <summary>
@@ -231,8 +231,8 @@ namespace AlneNex.One.Commons.TreeGrid
             }
             set
             {
-                // ExpandAll receives the stored _allExpanded as a plain bool.
-                SetProperty(ref _allExpanded, value, () => ExpandAll((bool)_allExpanded));
+                // ExpandAll receives the stored _allExpanded as a plain bool when it has a value.
+                SetProperty(ref _allExpanded, value, () => { if (_allExpanded.HasValue) ExpandAll(_allExpanded.Value); });
             }
         }
         /// <summary>
@@ -518,7 +518,7 @@ namespace AlneNex.One.Commons.TreeGrid
             // changes, so every change made by SetChecked is recorded.
             ClearChecked(RootItems);
             SetChecked(check, RootItems);
-            CheckedItemsChanged?.Invoke(this, new CheckedItemChangedEventArgs(_checkedItems, _unCheckedItems));
+            _checkedItemsChanged?.Invoke(this, new CheckedItemChangedEventArgs(_checkedItems, _unCheckedItems));
         }
         /// <summary>
         /// Check or uncheck the selected items and their children
@@ -556,7 +556,7 @@ namespace AlneNex.One.Commons.TreeGrid
                 treeItem.Update(true);
             }
 
-            CheckedItemsChanged?.Invoke(this, new CheckedItemChangedEventArgs(_checkedItems, _unCheckedItems));
+            _checkedItemsChanged?.Invoke(this, new CheckedItemChangedEventArgs(_checkedItems, _unCheckedItems));
         }
         /// <summary>
         /// Check or uncheck all items provided.
@@ -646,6 +646,7 @@ namespace AlneNex.One.Commons.TreeGrid
             // subscribing each item.
             foreach (var item in TreeItemExtensions.Flatten(items, x => x.IsVisible == true).ToHashSet())
             {
+                item.PropertyChanged -= Item_PropertyChanged;
                 item.PropertyChanged += Item_PropertyChanged;
             }
         }
