@@ -58,7 +58,7 @@ namespace AlneNex.One.Commons.UI.UserControls
         public static readonly DependencyProperty ButtonContentProperty =
             DependencyProperty.Register("ButtonContent", typeof(string), typeof(LeftImageToggleButton));
         public static readonly DependencyProperty IsCheckedProperty =
-            DependencyProperty.Register("IsChecked", typeof(bool), typeof(LeftImageToggleButton));
+            DependencyProperty.Register("IsChecked", typeof(bool?), typeof(LeftImageToggleButton), new PropertyMetadata((bool?)false));
 
         private void btnWithImage_Click(object sender, RoutedEventArgs e)
         {
