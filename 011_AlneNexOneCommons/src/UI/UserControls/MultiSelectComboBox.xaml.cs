@@ -69,8 +69,8 @@ namespace AlneNex.One.Commons.UI.UserControls
 
         /// <summary>
         /// Separator written after each name when IsFirstNodeSelectAll is false; the constructor
-        /// sets it to a comma. DisplayText turns it into a char with Convert.ToChar to strip it
-        /// from the end of the summary.
+        /// sets it to a comma. DisplayText strips its characters from the end of the summary, and
+        /// strips nothing when it is empty.
         /// </summary>
         public string AppendText
         {
@@ -192,9 +192,9 @@ namespace AlneNex.One.Commons.UI.UserControls
 
         public static readonly DependencyProperty CornerRadiusProperty =
             DependencyProperty.Register(
-                "MCCornerRadius",
+                "CornerRadius",
                 typeof(string),
-                typeof(WatermarkTextBox));
+                typeof(MultiSelectComboBox));
         #endregion
 
         #endregion
@@ -362,8 +362,8 @@ namespace AlneNex.One.Commons.UI.UserControls
         private void LoadItems()
         {
             // ItemsSource wins over Items. Each key becomes both Code and Name, so displayed names
-            // and SelectedItems keys are the same strings. Only the Items path refreshes the
-            // summary here.
+            // and SelectedItems keys are the same strings. The ItemsSource path reapplies
+            // SelectedItems before refreshing the summary; the Items path refreshes it directly.
             items.Clear();
             if (ItemsSource != null)
             {
@@ -374,6 +374,8 @@ namespace AlneNex.One.Commons.UI.UserControls
                     enumInfo.Name = sourceItem.Key;
                     items.Add(enumInfo);
                 }
+                SyncSelectedItems();
+                DisplayText();
             }
             else if (Items != null)
             {
@@ -439,7 +441,7 @@ namespace AlneNex.One.Commons.UI.UserControls
                 // without the first enumerated pair; otherwise it returns SelectedItems itself.
                 if (IsFirstNodeSelectAll)
                 {
-                    if (SelectedItems.ContainsKey("All"))
+                    if (SelectedItems != null && SelectedItems.ContainsKey("All"))
                         return SelectedItems.Skip(1).ToDictionary(k => k.Key, v => v.Value);
                 }
                 return SelectedItems;
@@ -452,16 +454,16 @@ namespace AlneNex.One.Commons.UI.UserControls
         /// </summary>
         private void UpdateSelectedItems()
         {
-            if (SelectedItems == null)
-            {
-                SelectedItems = new Dictionary<string, object>();
-            }
+            Dictionary<string, object> selectedItems = SelectedItems ?? new Dictionary<string, object>();
             // Clearing happens before the ItemsSource check, so a list built from Items always
             // leaves SelectedItems empty.
-            SelectedItems.Clear();
+            selectedItems.Clear();
 
             if (ItemsSource == null || ItemsSource.Count == 0)
+            {
+                SelectedItems = selectedItems;
                 return;
+            }
 
             foreach (EnumInfo item in items)
             {
@@ -469,9 +471,10 @@ namespace AlneNex.One.Commons.UI.UserControls
                 {
                     // Name equals the ItemsSource key set in LoadItems, so the lookup finds the
                     // value; a ticked select-all row is added like any other.
-                    SelectedItems.Add(item.Name, ItemsSource[item.Name]);
+                    selectedItems.Add(item.Name, ItemsSource[item.Name]);
                 }
             }
+            SelectedItems = selectedItems;
 
         }
 
@@ -522,7 +525,7 @@ namespace AlneNex.One.Commons.UI.UserControls
                 }
             }
             // TrimEnd removes every trailing separator character, turning "A,C," into "A,C".
-            this.Text = selectTexts.ToString().TrimEnd(Convert.ToChar(this.AppendText));
+            this.Text = string.IsNullOrEmpty(this.AppendText) ? selectTexts.ToString() : selectTexts.ToString().TrimEnd(this.AppendText.ToCharArray());
             if (string.IsNullOrEmpty(this.Text))
             {
                 this.Text = this.DefaultText;
