@@ -279,7 +279,7 @@ namespace AlneNex.One.Commons.UI.Windows
 
         private void Hyperlink_RequestNavigate(object sender, RequestNavigateEventArgs e)
         {
-            RunURL("support@vendor.example");
+            RunURL("mailto:support@vendor.example");
 
             e.Handled = true;
         }
