@@ -60,7 +60,9 @@ namespace AlneNex.One.Commons.WindowControl
             {
                 // The handler delegate is created on first use and cached, so every control shares
                 // one instance.
-                element.MouseDoubleClick += DoubleClickHandlerCache.doubleClickHandler ?? (DoubleClickHandlerCache.doubleClickHandler = new MouseButtonEventHandler(OnMouseDoubleClick));
+                var handler = DoubleClickHandlerCache.doubleClickHandler ?? (DoubleClickHandlerCache.doubleClickHandler = new MouseButtonEventHandler(OnMouseDoubleClick));
+                element.MouseDoubleClick -= handler;
+                element.MouseDoubleClick += handler;
             }
         }
 
@@ -73,7 +75,7 @@ namespace AlneNex.One.Commons.WindowControl
 
                 // CanExecute receives the mouse event args, while Execute receives the stored
                 // window parameter.
-                if (command.CanExecute(ee))
+                if (command != null && command.CanExecute(ee))
                 {
                     command.Execute(parameter);
                 }
