@@ -24,7 +24,7 @@ namespace AlneNex.One.Commons.CommonEvents.SignInEvent
         public void Execute(object parameter)
         {
             // Subscribers run first, so the refreshed message reflects whatever they changed.
-            SignInEvent.Invoke();
+            SignInEvent?.Invoke();
             AlneNex.One.Foundation.Utilities.Authorization.InitializeSignInMessage();
         }
     }
