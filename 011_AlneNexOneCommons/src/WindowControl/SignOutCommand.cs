@@ -26,7 +26,7 @@ namespace AlneNex.One.Commons.CommonEvents.SignOutEvent
 
         public void Execute(object parameter)
         {
-            SignOutEvent.Invoke();
+            SignOutEvent?.Invoke();
             AlneNex.One.Foundation.Utilities.Authorization.InitializeSignInMessage();
         }
     }
