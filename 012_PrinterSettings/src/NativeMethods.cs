@@ -65,7 +65,7 @@ namespace PrinterSettings
 
             PrinterDefaults defaults = new()
             {
-                DesiredAccess = PrinterAccess.PrinterAdmin,
+                DesiredAccess = PrinterAccess.ServerAdmin,
             };
             _ = OpenPrinter(",XcvMonitor " + configurationType, out var printerHandle, ref defaults);
             try
