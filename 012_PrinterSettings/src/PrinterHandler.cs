@@ -34,7 +34,7 @@ namespace PrinterSettings
                     Path = ManagementPath.DefaultPath
                 };
                 scope.Connect();
-                ManagementClass printerClass = new("Win32_Printer");
+                ManagementClass printerClass = new(scope, new ManagementPath("Win32_Printer"), null);
                 foreach (ManagementObject printer in printerClass.GetInstances())
                 {
                     if (printer.Properties["Name"].Value.ToString() == "alnenex.prosheets")
@@ -95,7 +95,7 @@ namespace PrinterSettings
                 UseShellExecute = false,
                 CreateNoWindow = true
             };
-            Process process = Process.Start(startInfo);
+            using Process process = Process.Start(startInfo);
             process.WaitForExit();
         }
 
@@ -153,6 +153,7 @@ namespace PrinterSettings
                     productKey = sKey;
                     break;
                 }
+                sKey.Close();
             }
             return productKey;
         }
@@ -178,17 +179,23 @@ namespace PrinterSettings
             }
         }
 
+        private static bool SubKeyExists(RegistryKey registry, string path)
+        {
+            using RegistryKey key = registry.OpenSubKey(path, true);
+            return key != null;
+        }
+
         private static void ApplySetting(RegistryKey registry, string rootNode)
         {
-            if (registry.OpenSubKey(rootNode, true) == null)
+            if (!SubKeyExists(registry, rootNode))
             {
                 registry.CreateSubKey(rootNode).Close();
             }
-            if (registry.OpenSubKey(rootNode + "\\Services", true) == null)
+            if (!SubKeyExists(registry, rootNode + "\\Services"))
             {
                 registry.CreateSubKey(rootNode + "\\Services").Close();
             }
-            if (registry.OpenSubKey(rootNode + "\\Services\\alnenex.prosheets", true) == null)
+            if (!SubKeyExists(registry, rootNode + "\\Services\\alnenex.prosheets"))
             {
                 registry.CreateSubKey(rootNode + "\\Services\\alnenex.prosheets").Close();
             }
