@@ -29,7 +29,7 @@ namespace PrinterSettings
             Path.Combine(LauncherDeployDir, "AlneNex.ProSheets.Scheduler.Launcher.exe");
 
         private static string LauncherIconDir =>
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), LocalAppDataSchedulerDir);
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), ProgramDataSchedulerDir);
 
         private static string IconPath =>
             Path.Combine(LauncherIconDir, "ProSheetsScheduler.ico");
@@ -45,8 +45,9 @@ namespace PrinterSettings
                 var launcherPath = DefaultLauncherPath;
                 if (!File.Exists(launcherPath))
                 {
+                    // Only this action is skipped: the rest of the install goes on.
                     session.Log($"Launcher executable not found at: {launcherPath}");
-                    return ActionResult.SkipRemainingActions;
+                    return ActionResult.Success;
                 }
 
                 var iconPath = WriteIcon(session);

@@ -27,7 +27,7 @@ namespace AlneNex.CustomActions.Tests
                 "ProSheets", "Scheduler Launcher", "AlneNex.ProSheets.Scheduler.Launcher.exe");
             Assert.False(File.Exists(launcher));
 
-            Assert.Equal(ActionResult.SkipRemainingActions, SchedulerSetupCustomActions.InstallSchedulerToastIdentity(session));
+            Assert.Equal(ActionResult.Success, SchedulerSetupCustomActions.InstallSchedulerToastIdentity(session));
             Assert.Contains(session.LogLines, line => line.Contains(launcher));
         }
     }
