@@ -1,8 +1,0 @@
-namespace AlneNex.License.ErrorTemplate;
-
-public enum ErrorType
-{
-    Error,
-    Warning,
-    Info
-}

@@ -1,6 +1,0 @@
-namespace AlneNex.Licensing.UI.Commands;
-
-public interface IBaseCommandHelper
-{
-    Task ExecuteAsync(IBaseCommand baseCommand, object parameter);
-}
