@@ -1,8 +1,0 @@
-using AlneNex.One.Commons.ViewModels;
-
-namespace AlneNex.One.ReOrdering.Core.ViewModels
-{
-    public partial class MainWindowViewModel : ViewModelBase
-    {
-    }
-}
