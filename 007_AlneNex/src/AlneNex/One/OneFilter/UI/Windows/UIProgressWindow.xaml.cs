@@ -110,7 +110,7 @@ namespace AlneNex.One.OneFilter.UI.Windows
                 // Progress goes through the shared ProgressViewModelHolder rather than a
                 // window-owned view model. No cancellation check follows, so the trees are rebuilt
                 // from whatever the collection returns.
-                List<CustomItem> itemCustomItems = Utils.CollectElementsIfCategories(_doc, _categoryCollections, SharedInstance145.ProgressViewModelHolder);
+                List<CustomItem> itemCustomItems = Utils.CollectElementsIfCategories(_doc, _categoryCollections, ProgressViewModelHolder.ProgressViewModelInstance);
                 ConcurrentBag<CustomItem> collectedCustomItems = new ConcurrentBag<CustomItem>();
                 Parallel.ForEach(itemCustomItems, categoryItem =>
                 {

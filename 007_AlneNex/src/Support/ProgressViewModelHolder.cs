@@ -5,8 +5,8 @@
  */
 namespace Support
 {
-	internal sealed class SharedInstance145
+	internal sealed class ProgressViewModelHolder
 	{
-		internal static AlneNex.One.OneFilter.ViewModels.ProgressViewModel ProgressViewModelHolder;
+		internal static AlneNex.One.OneFilter.ViewModels.ProgressViewModel ProgressViewModelInstance;
 	}
 }
