@@ -5,7 +5,7 @@ using AlneNex.One.Commons.Logs;
 
 namespace Support;
 
-internal static class LoggerHolder3
+internal static class SheetGenLoggerHolder
 {
     internal static Logger LoggerInstance { get; set; } = new Logger("AlneNexOne", "SheetGen");
 }
