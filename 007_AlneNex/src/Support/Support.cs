@@ -18,7 +18,7 @@ namespace Support
 		internal static UserCredential Credential;
 	}
 
-	internal sealed class MainWindowHolder2
+	internal sealed class FamilyReviserMainWindowHolder
 	{
 		internal static MainWindow Window;
 	}
