@@ -241,7 +241,7 @@ namespace Support
     }
 
     /// <summary>The parameter an import merges into, when none has been found.</summary>
-    internal sealed class ParameterInfoHolder2
+    internal sealed class ImportTargetParameterHolder
     {
         internal static ParameterInfo Parameter;
     }

@@ -260,7 +260,7 @@ public class ModelParameterModel : ParameterBaseModel
         var parametersToBeAdded = new List<ParameterInfo>();
         foreach (var importParameter in importingParameters)
         {
-            ParameterInfo targetParameter = Support.ParameterInfoHolder2.Parameter;
+            ParameterInfo targetParameter = Support.ImportTargetParameterHolder.Parameter;
             if (isSharedParameters) // If isSharedParameters is true then find es parameter by Guid
             {
                 // Existing entries whose Guid text does not parse are skipped by TryParse. A match
