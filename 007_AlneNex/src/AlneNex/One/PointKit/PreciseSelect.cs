@@ -2,7 +2,7 @@
  * Gathers the point cloud instances visible in the active view and, in a project document, passes
  * them to CreateNewPointCloud, then selects the returned instance through SelectionState. An
  * invalid document or an empty view shows a message and cancels. A family document or a null
- * result cancels without a message. TreeHolder.Start runs first, and InstanceHolder33.Finish runs
+ * result cancels without a message. SubFeatureStartTracker.Start runs first, and SubFeatureFinishTracker.Finish runs
  * only on success.
  */
 using System.Collections.Generic;
@@ -39,7 +39,7 @@ namespace AlneNex.One.PointKit
         {
             UIDocument uiDoc = _uiApp.ActiveUIDocument;
 
-            TreeHolder.Start(SubFeatureIdentifiers.PointKit);
+            SubFeatureStartTracker.Start(SubFeatureIdentifiers.PointKit);
 
             Document doc = uiDoc.Document;
 
@@ -87,7 +87,7 @@ namespace AlneNex.One.PointKit
 
             // Reached only after the new cloud is selected; every cancelled path returns before
             // this call.
-            InstanceHolder33.Finish(SubFeatureIdentifiers.PointKit);
+            SubFeatureFinishTracker.Finish(SubFeatureIdentifiers.PointKit);
 
             return Result.Succeeded;
         }

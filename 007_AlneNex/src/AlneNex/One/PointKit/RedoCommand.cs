@@ -1,6 +1,6 @@
 /*
- * Command that passes the active document to SelectionState.Redo between TreeHolder.Start and
- * InstanceHolder33.Finish. It does no document validity check before the call.
+ * Command that passes the active document to SelectionState.Redo between SubFeatureStartTracker.Start and
+ * SubFeatureFinishTracker.Finish. It does no document validity check before the call.
  */
 using AlneNex.One.Commons.Core.Base;
 using AlneNex.One.Commons.Defines;
@@ -29,7 +29,7 @@ namespace AlneNex.One.PointKit
         {
             UIDocument uiDoc = _uiApp.ActiveUIDocument;
 
-            TreeHolder.Start(SubFeatureIdentifiers.PointKit);
+            SubFeatureStartTracker.Start(SubFeatureIdentifiers.PointKit);
 
             Document doc = uiDoc.Document;
 
@@ -37,7 +37,7 @@ namespace AlneNex.One.PointKit
             // throw.
             SelectionState.Redo(doc);
 
-            InstanceHolder33.Finish(SubFeatureIdentifiers.PointKit);
+            SubFeatureFinishTracker.Finish(SubFeatureIdentifiers.PointKit);
 
             return Result.Succeeded;
         }

@@ -36,7 +36,7 @@ namespace AlneNex.One.SheetLink
         }
         public override global::Autodesk.Revit.UI.Result Execute()
         {
-            TreeHolder.Start(SharedInstance104.azqs());
+            SubFeatureStartTracker.Start(SharedInstance104.azqs());
             var uid = _uiApp.ActiveUIDocument;
             // The second check runs only when the first returns true, and its false result is the
             // only path that returns Failed.
@@ -64,7 +64,7 @@ namespace AlneNex.One.SheetLink
                 MainWindow.Instance.Activate();
             }
 
-            InstanceHolder33.Finish(SharedInstance104.azqs());
+            SubFeatureFinishTracker.Finish(SharedInstance104.azqs());
             return global::Autodesk.Revit.UI.Result.Succeeded;
         }
 

@@ -1,7 +1,7 @@
 /*
  * The start and end marks that the ribbon commands put around their work, all recorded by the
  * usage tracker (a stand-in, see stubs/AlneNex.Tracker): UsageTracker.StartCommand/EndCommand by name,
- * the PointKit marks TreeHolder.Start and InstanceHolder33.Finish by sub-feature, and
+ * the PointKit marks SubFeatureStartTracker.Start and SubFeatureFinishTracker.Finish by sub-feature, and
  * ModuleTracker.PushMethodStart/End by command id. FeatureIdentifiers name the features.
  */
 using AlneNex.Tracker;
@@ -19,12 +19,12 @@ namespace Support
             new AlneNexTracker(new TrackerConfig { Application = "Revit", ParentPlugin = plugin });
     }
 
-    public static class TreeHolder
+    public static class SubFeatureStartTracker
     {
         public static void Start(string subFeature) => UsageTracker.StartCommand(subFeature);
     }
 
-    public static class InstanceHolder33
+    public static class SubFeatureFinishTracker
     {
         public static void Finish(string subFeature) => UsageTracker.EndCommand(subFeature);
     }
