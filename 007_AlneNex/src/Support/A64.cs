@@ -16,7 +16,7 @@ namespace Support
         internal static System.IO.FileStream Stream;
     }
 
-    internal sealed class NullValueProvider
+    internal sealed class EventAggregatorHolder
     {
 
         internal static EventAggregator Aggregator;
