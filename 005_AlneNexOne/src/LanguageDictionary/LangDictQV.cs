@@ -1,9 +1,9 @@
 /*
  * Exposes the quick-views tool's texts as static read-only string properties. Each getter passes a
- * fixed key and an English default text to Formatter.ff and returns what that call gives back.
+ * fixed key and an English default text to Formatter.GetResourceByKey and returns what that call gives back.
  * Nothing is cached here, so every read repeats the call. Some default texts hold {0} or {1}
  * placeholders that the caller fills with string.Format. The others are shown as they stand.
- * GetResourceByKey at the end takes any key and default and sends them to FlagSet.fo, the call
+ * GetResourceByKey at the end takes any key and default and sends them to FlagSet.GetTextOrDefault, the call
  * LangDictReport uses.
  */
 using App.Metadata;
@@ -28,7 +28,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-CallOutSaveConfigTransition", "RoomPro_Save Callout Configuration");
+                return Formatter.GetResourceByKey("QV-CallOutSaveConfigTransition", "RoomPro_Save Callout Configuration");
             }
         }
 
@@ -40,7 +40,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-ValueCanBeNeg", "Value can't be negative");
+                return Formatter.GetResourceByKey("QV-ValueCanBeNeg", "Value can't be negative");
             }
         }
 
@@ -52,7 +52,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-CanNotContains", "Cannot contain any of the following Characters:");
+                return Formatter.GetResourceByKey("QV-CanNotContains", "Cannot contain any of the following Characters:");
             }
         }
 
@@ -64,7 +64,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-CanNotBeAlphanumeric", "Cannot be an alphanumeric character or any of the following Characters:");
+                return Formatter.GetResourceByKey("QV-CanNotBeAlphanumeric", "Cannot be an alphanumeric character or any of the following Characters:");
             }
         }
 
@@ -76,7 +76,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-CallOutStatus", "Callout Status");
+                return Formatter.GetResourceByKey("QV-CallOutStatus", "Callout Status");
             }
         }
 
@@ -84,7 +84,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-SectionElevationStatus", "Section/Elevation Status");
+                return Formatter.GetResourceByKey("QV-SectionElevationStatus", "Section/Elevation Status");
             }
         }
 
@@ -95,7 +95,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-Multiple", "Multiple");
+                return Formatter.GetResourceByKey("QV-Multiple", "Multiple");
             }
         }
 
@@ -103,7 +103,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-NotCreated", "Not Created");
+                return Formatter.GetResourceByKey("QV-NotCreated", "Not Created");
             }
         }
 
@@ -111,7 +111,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-Created", "Created");
+                return Formatter.GetResourceByKey("QV-Created", "Created");
             }
         }
 
@@ -119,7 +119,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-Changed", "Changed");
+                return Formatter.GetResourceByKey("QV-Changed", "Changed");
             }
         }
 
@@ -127,7 +127,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-Categories", "Categories");
+                return Formatter.GetResourceByKey("QV-Categories", "Categories");
             }
         }
 
@@ -139,7 +139,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-Spaces", "Spaces");
+                return Formatter.GetResourceByKey("QV-Spaces", "Spaces");
             }
         }
 
@@ -147,7 +147,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-Rooms", "Rooms");
+                return Formatter.GetResourceByKey("QV-Rooms", "Rooms");
             }
         }
 
@@ -155,7 +155,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-None", "None");
+                return Formatter.GetResourceByKey("QV-None", "None");
             }
         }
 
@@ -168,7 +168,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-Status", "Found Items: {0} | Selected Items: {1}");
+                return Formatter.GetResourceByKey("QV-Status", "Found Items: {0} | Selected Items: {1}");
             }
         }
 
@@ -176,7 +176,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-SelectingTransition", "AlneNex_ selecting room and spaces");
+                return Formatter.GetResourceByKey("QV-SelectingTransition", "AlneNex_ selecting room and spaces");
             }
         }
 
@@ -188,7 +188,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-OnlyNumericCharacters", "Only numeric Characters are allowed.");
+                return Formatter.GetResourceByKey("QV-OnlyNumericCharacters", "Only numeric Characters are allowed.");
             }
         }
 
@@ -196,7 +196,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-OnlyAlphabeticCharacters", "Only alphabetic Characters are allowed.");
+                return Formatter.GetResourceByKey("QV-OnlyAlphabeticCharacters", "Only alphabetic Characters are allowed.");
             }
         }
 
@@ -204,7 +204,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-SectionElevationSaveConfigTransition", "RoomPro_Save Section And Elevation Configuration");
+                return Formatter.GetResourceByKey("QV-SectionElevationSaveConfigTransition", "RoomPro_Save Section And Elevation Configuration");
             }
         }
         /// <summary>
@@ -215,14 +215,14 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-ErrorMessage", "Please enter a value less than 10 m.");
+                return Formatter.GetResourceByKey("QV-ErrorMessage", "Please enter a value less than 10 m.");
             }
         }
         public static string ValueCantZero
         {
             get
             {
-                return Formatter.ff("QV-ValueCantZero", "Value can't be 0");
+                return Formatter.GetResourceByKey("QV-ValueCantZero", "Value can't be 0");
             }
         }
         /// <summary>
@@ -234,14 +234,14 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-ValueEqGreater", "Please enter a value equal or greater than 1 cm.");
+                return Formatter.GetResourceByKey("QV-ValueEqGreater", "Please enter a value equal or greater than 1 cm.");
             }
         }
         public static string ValueLessGreater
         {
             get
             {
-                return Formatter.ff("QV-ValueLessGreater", "Please enter a value less than 10 m.");
+                return Formatter.GetResourceByKey("QV-ValueLessGreater", "Please enter a value less than 10 m.");
             }
         }
 
@@ -253,7 +253,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-Callout", "Callout");
+                return Formatter.GetResourceByKey("QV-Callout", "Callout");
             }
         }
 
@@ -266,7 +266,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-CallOutWarring", "Can't Allign with room boundary due to the shape of the room or the offset value.");
+                return Formatter.GetResourceByKey("QV-CallOutWarring", "Can't Allign with room boundary due to the shape of the room or the offset value.");
             }
         }
 
@@ -278,7 +278,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-ElevationWarring", "Can't use one marker.");
+                return Formatter.GetResourceByKey("QV-ElevationWarring", "Can't use one marker.");
             }
         }
 
@@ -286,7 +286,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-ElevationSingleMarkerFallback", "Can't use one marker: room boundaries are not rectangular. Separate elevation markers were created instead.");
+                return Formatter.GetResourceByKey("QV-ElevationSingleMarkerFallback", "Can't use one marker: room boundaries are not rectangular. Separate elevation markers were created instead.");
             }
         }
 
@@ -298,7 +298,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-Elevation", "Elevation");
+                return Formatter.GetResourceByKey("QV-Elevation", "Elevation");
             }
         }
 
@@ -306,7 +306,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-ElevationViews", "Elevation Views");
+                return Formatter.GetResourceByKey("QV-ElevationViews", "Elevation Views");
             }
         }
 
@@ -314,7 +314,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-Section", "Section");
+                return Formatter.GetResourceByKey("QV-Section", "Section");
             }
         }
 
@@ -322,7 +322,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-SectionViews", "Section Views");
+                return Formatter.GetResourceByKey("QV-SectionViews", "Section Views");
             }
         }
 
@@ -333,7 +333,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-CreateTransition", "AlneNex.QuickViews_CreateViews"); 
+                return Formatter.GetResourceByKey("QV-CreateTransition", "AlneNex.QuickViews_CreateViews"); 
             }
         }
 
@@ -341,7 +341,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-CreateSuccess", "Created Successfully."); 
+                return Formatter.GetResourceByKey("QV-CreateSuccess", "Created Successfully."); 
             }
         }
 
@@ -353,7 +353,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-ParameterDelete", "The {0} parameter might be deleted.");
+                return Formatter.GetResourceByKey("QV-ParameterDelete", "The {0} parameter might be deleted.");
             }
         }
 
@@ -365,7 +365,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-ParameterNotAssign", "Can't assign {0} Parameter value.Please check if the View Template is overriding the Parameter.");
+                return Formatter.GetResourceByKey("QV-ParameterNotAssign", "Can't assign {0} Parameter value.Please check if the View Template is overriding the Parameter.");
             }
         }
 
@@ -377,7 +377,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-CantCreateViews", "Can't create Views. Boundary break tolerance is too big.");
+                return Formatter.GetResourceByKey("QV-CantCreateViews", "Can't create Views. Boundary break tolerance is too big.");
             }
         }
 
@@ -385,7 +385,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-CreateCallOut", "Create CallOut");
+                return Formatter.GetResourceByKey("QV-CreateCallOut", "Create CallOut");
             }
         }
 
@@ -397,7 +397,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-ExternalException", "Exception in External command Action");
+                return Formatter.GetResourceByKey("QV-ExternalException", "Exception in External command Action");
             }
         }
 
@@ -405,7 +405,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-SelectMessage", "Please select rooms or spaces.");
+                return Formatter.GetResourceByKey("QV-SelectMessage", "Please select rooms or spaces.");
             }
         }
 
@@ -413,7 +413,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-UpdateTransition", "TorreVo_QuickViews_UpdateViews");
+                return Formatter.GetResourceByKey("QV-UpdateTransition", "TorreVo_QuickViews_UpdateViews");
             }
         }
 
@@ -421,7 +421,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-UpdateSuccess", "Updated Successfully.");
+                return Formatter.GetResourceByKey("QV-UpdateSuccess", "Updated Successfully.");
             }
         }
 
@@ -433,7 +433,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-Clockwise", "Clockwise");
+                return Formatter.GetResourceByKey("QV-Clockwise", "Clockwise");
             }
         }
 
@@ -441,7 +441,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-Anticlockwise", "Anticlockwise");
+                return Formatter.GetResourceByKey("QV-Anticlockwise", "Anticlockwise");
             }
         }
 
@@ -449,7 +449,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-Number", "Number");
+                return Formatter.GetResourceByKey("QV-Number", "Number");
             }
         }
 
@@ -457,7 +457,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-Alphabet", "Alphabet");
+                return Formatter.GetResourceByKey("QV-Alphabet", "Alphabet");
             }
         }
 
@@ -469,7 +469,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-CardinalDirections", "Cardinal Directions");
+                return Formatter.GetResourceByKey("QV-CardinalDirections", "Cardinal Directions");
             }
         }
 
@@ -477,7 +477,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-IncludeIntercardinalDirections", "Include intercardinal directions");
+                return Formatter.GetResourceByKey("QV-IncludeIntercardinalDirections", "Include intercardinal directions");
             }
         }
 
@@ -489,7 +489,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-CardinalValues", "Cardinal Values:");
+                return Formatter.GetResourceByKey("QV-CardinalValues", "Cardinal Values:");
             }
         }
 
@@ -497,7 +497,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-IntercardinalValues", "Intercardinal Values:");
+                return Formatter.GetResourceByKey("QV-IntercardinalValues", "Intercardinal Values:");
             }
         }
 
@@ -505,7 +505,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-Absolute", "Absolute");
+                return Formatter.GetResourceByKey("QV-Absolute", "Absolute");
             }
         }
 
@@ -513,7 +513,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-FromInstance", "From Instance");
+                return Formatter.GetResourceByKey("QV-FromInstance", "From Instance");
             }
         }
 
@@ -526,7 +526,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-North", "North");
+                return Formatter.GetResourceByKey("QV-North", "North");
             }
         }
 
@@ -534,7 +534,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-East", "East");
+                return Formatter.GetResourceByKey("QV-East", "East");
             }
         }
 
@@ -542,7 +542,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-South", "South");
+                return Formatter.GetResourceByKey("QV-South", "South");
             }
         }
 
@@ -550,7 +550,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-West", "West");
+                return Formatter.GetResourceByKey("QV-West", "West");
             }
         }
 
@@ -558,7 +558,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-NorthEast", "Northeast");
+                return Formatter.GetResourceByKey("QV-NorthEast", "Northeast");
             }
         }
 
@@ -566,7 +566,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-SouthEast", "Southeast");
+                return Formatter.GetResourceByKey("QV-SouthEast", "Southeast");
             }
         }
 
@@ -574,7 +574,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-SouthWest", "Southwest");
+                return Formatter.GetResourceByKey("QV-SouthWest", "Southwest");
             }
         }
 
@@ -582,7 +582,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-NorthWest", "Northwest");
+                return Formatter.GetResourceByKey("QV-NorthWest", "Northwest");
             }
         }
 
@@ -594,7 +594,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-NorthAbbreviation", "N");
+                return Formatter.GetResourceByKey("QV-NorthAbbreviation", "N");
             }
         }
 
@@ -602,7 +602,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-EastAbbreviation", "E");
+                return Formatter.GetResourceByKey("QV-EastAbbreviation", "E");
             }
         }
 
@@ -610,7 +610,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-SouthAbbreviation", "S");
+                return Formatter.GetResourceByKey("QV-SouthAbbreviation", "S");
             }
         }
 
@@ -618,7 +618,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-WestAbbreviation", "W");
+                return Formatter.GetResourceByKey("QV-WestAbbreviation", "W");
             }
         }
 
@@ -626,7 +626,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-NorthEastAbbreviation", "NE");
+                return Formatter.GetResourceByKey("QV-NorthEastAbbreviation", "NE");
             }
         }
 
@@ -634,7 +634,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-SouthEastAbbreviation", "SE");
+                return Formatter.GetResourceByKey("QV-SouthEastAbbreviation", "SE");
             }
         }
 
@@ -642,7 +642,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-SouthWestAbbreviation", "SW");
+                return Formatter.GetResourceByKey("QV-SouthWestAbbreviation", "SW");
             }
         }
 
@@ -650,7 +650,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-NorthWestAbbreviation", "NW");
+                return Formatter.GetResourceByKey("QV-NorthWestAbbreviation", "NW");
             }
         }
 
@@ -658,7 +658,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-Rectangle", "Rectangle");
+                return Formatter.GetResourceByKey("QV-Rectangle", "Rectangle");
             }
         }
 
@@ -666,7 +666,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-AlignedWithRoomBoundary", "Aligned With RoomBoundary");
+                return Formatter.GetResourceByKey("QV-AlignedWithRoomBoundary", "Aligned With RoomBoundary");
             }
         }
         /// <summary>
@@ -677,7 +677,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-CanNotCreateCallOut", "The tool couldn't find a suitable view plan to create the callout.");
+                return Formatter.GetResourceByKey("QV-CanNotCreateCallOut", "The tool couldn't find a suitable view plan to create the callout.");
             }
         }
 
@@ -685,7 +685,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-ViewCount", "View Count");
+                return Formatter.GetResourceByKey("QV-ViewCount", "View Count");
             }
         }
 
@@ -696,7 +696,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-RevitMinimumLineLength", "Value can't be smaller than Revit's minimum line length:");
+                return Formatter.GetResourceByKey("QV-RevitMinimumLineLength", "Value can't be smaller than Revit's minimum line length:");
             }
         }
 
@@ -707,7 +707,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("TG-Updating", "Updating");
+                return Formatter.GetResourceByKey("TG-Updating", "Updating");
             }
         }
 
@@ -715,7 +715,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-ToolTip", "Quickly create Views for Rooms and Spaces");
+                return Formatter.GetResourceByKey("QV-ToolTip", "Quickly create Views for Rooms and Spaces");
             }
         }
         /// <summary>
@@ -727,7 +727,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-OnlyActiveViewIsOpen", "The active View cannot be deleted because its the only opened View.");
+                return Formatter.GetResourceByKey("QV-OnlyActiveViewIsOpen", "The active View cannot be deleted because its the only opened View.");
             }
         }
 
@@ -735,14 +735,14 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-ActiveViewIsOpen", "The active View will be closed and deleted.");
+                return Formatter.GetResourceByKey("QV-ActiveViewIsOpen", "The active View will be closed and deleted.");
             }
         }
         public static string DoUWantProceed
         {
             get
             {
-                return Formatter.ff("QV-DoUWantProceed", "Do you want to proceed?");
+                return Formatter.GetResourceByKey("QV-DoUWantProceed", "Do you want to proceed?");
             }
         }
 
@@ -750,7 +750,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-OperationIsCancelled", "The operation was cancelled.");
+                return Formatter.GetResourceByKey("QV-OperationIsCancelled", "The operation was cancelled.");
             }
         }
 
@@ -761,26 +761,26 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.ff("QV-OpenAll", "Open All");
+                return Formatter.GetResourceByKey("QV-OpenAll", "Open All");
             }
         }
         public static string DeleteAll
         {
             get
             {
-                return Formatter.ff("QV-DeleteAll", "Delete All");
+                return Formatter.GetResourceByKey("QV-DeleteAll", "Delete All");
             }
         }
         #region Method(s)
 
         /// <summary>
-        /// Passes key and defaultValue unchanged to FlagSet.fo and returns its result. This lets
+        /// Passes key and defaultValue unchanged to FlagSet.GetTextOrDefault and returns its result. This lets
         /// callers fetch a text that has no property here; it uses a different call from the
         /// properties above.
         /// </summary>
         public static string GetResourceByKey(string key, string defaultValue)
         {
-           return FlagSet.fo(key, defaultValue);
+           return FlagSet.GetTextOrDefault(key, defaultValue);
         }
         #endregion
     }

@@ -12,46 +12,46 @@ namespace App.Metadata
 {
     public static class CultureProvider
     {
-        public static Dictionary fb() => Manager.Current;
+        public static Dictionary CurrentDictionary() => Manager.Current;
         public static Dictionary GetCulture() => Manager.Current;
         public static Dictionary GetCurrent() => Manager.Current;
     }
 
     public static class ItemCache
     {
-        public static bool ep(Dictionary dictionary, string key) => dictionary.ContainsKey(key);
+        public static bool ContainsKey(Dictionary dictionary, string key) => dictionary.ContainsKey(key);
     }
 
     public static class KeyLocator
     {
-        public static object fh(Dictionary dictionary, string key) => dictionary[key];
+        public static object GetEntry(Dictionary dictionary, string key) => dictionary[key];
         public static object GKeyString(Dictionary dictionary, string key) => dictionary[key];
         public static object Locate(Dictionary dictionary, string key) => dictionary[key];
     }
 
     public static class ValueReader
     {
-        public static string eg(object value) => value?.ToString();
+        public static string ToText(object value) => value?.ToString();
         public static string GetValue(object value) => value?.ToString();
         public static string Read(object value) => value?.ToString();
     }
 
     public static class TextResources
     {
-        public static string fl(string key) => ResourceUtility.GetResourceByKey(key);
+        public static string GetResourceByKey(string key) => ResourceUtility.GetResourceByKey(key);
         public static string Get(string key) => ResourceUtility.GetResourceByKey(key);
         public static string GetText(string key) => ResourceUtility.GetResourceByKey(key);
     }
 
     public static class FlagSet
     {
-        public static string fo(string key, string defaultValue) => ResourceUtility.GetResourceByKey(key, defaultValue);
+        public static string GetTextOrDefault(string key, string defaultValue) => ResourceUtility.GetResourceByKey(key, defaultValue);
         public static string GetValue(string key, string defaultValue) => ResourceUtility.GetResourceByKey(key, defaultValue);
         public static string GetResourceByKey(string key, string defaultValue) => ResourceUtility.GetResourceByKey(key, defaultValue);
     }
 
     public static class Formatter
     {
-        public static string ff(string key, string defaultValue) => ResourceUtility.GetResourceByKey(key, defaultValue);
+        public static string GetResourceByKey(string key, string defaultValue) => ResourceUtility.GetResourceByKey(key, defaultValue);
     }
 }

@@ -10,10 +10,10 @@ public static class ResourceUtility
 {
     public static string GetResourceByKey(string key)
     {
-        // A null CultureProvider.fb() result, a false ItemCache.ep check, or a null lookup or read
+        // A null CultureProvider.CurrentDictionary() result, a false ItemCache.ContainsKey check, or a null lookup or read
         // result all give empty text.
-        if (CultureProvider.fb() is { } resourceDictionary && ItemCache.ep(resourceDictionary, key))
-            return (KeyLocator.fh(CultureProvider.fb(), key) is { } value ? ValueReader.eg(value) : null)
+        if (CultureProvider.CurrentDictionary() is { } resourceDictionary && ItemCache.ContainsKey(resourceDictionary, key))
+            return (KeyLocator.GetEntry(CultureProvider.CurrentDictionary(), key) is { } value ? ValueReader.ToText(value) : null)
                    ?? string.Empty;
 
         return string.Empty;
@@ -22,8 +22,8 @@ public static class ResourceUtility
     public static string GetResourceByKey(string key, string defaultValue)
     {
         // Same steps as above, but every failure gives defaultValue.
-        if (CultureProvider.fb() is { } resourceDictionary && ItemCache.ep(resourceDictionary, key))
-            return (KeyLocator.fh(CultureProvider.fb(), key) is { } value ? ValueReader.eg(value) : null) ??
+        if (CultureProvider.CurrentDictionary() is { } resourceDictionary && ItemCache.ContainsKey(resourceDictionary, key))
+            return (KeyLocator.GetEntry(CultureProvider.CurrentDictionary(), key) is { } value ? ValueReader.ToText(value) : null) ??
                    defaultValue;
 
         return defaultValue;
