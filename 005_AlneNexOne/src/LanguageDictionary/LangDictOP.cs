@@ -1,7 +1,7 @@
 /*
  * Returns the user-facing text for the bulk parameter editing tools. Every property passes a
  * resource key and an English default to one shared helper. That helper forwards both to
- * FlagSet.GetResourceByKey from App.Metadata, which this using directive brings into scope. Any
+ * ResourceWithDefault.GetResourceByKey from App.Metadata, which this using directive brings into scope. Any
  * lookup, fallback or caching rules live in that method rather than here. The properties hold no
  * state and recompute their text on each read.
  */
@@ -220,8 +220,8 @@ namespace AlneNex.One.LanguageDictionary
         {
             // Passes key and defaultValue through unchanged and adds no try/catch, trimming or
             // null handling of its own. What comes back for a missing key, a null key or a thrown
-            // error is therefore whatever FlagSet.GetResourceByKey returns or throws.
-            return FlagSet.GetResourceByKey(key, defaultValue);
+            // error is therefore whatever ResourceWithDefault.GetResourceByKey returns or throws.
+            return ResourceWithDefault.GetResourceByKey(key, defaultValue);
         }
 
 

@@ -1,9 +1,9 @@
 /*
  * Exposes the quick-views tool's texts as static read-only string properties. Each getter passes a
- * fixed key and an English default text to Formatter.GetResourceByKey and returns what that call gives back.
+ * fixed key and an English default text to TextWithDefault.GetResourceByKey and returns what that call gives back.
  * Nothing is cached here, so every read repeats the call. Some default texts hold {0} or {1}
  * placeholders that the caller fills with string.Format. The others are shown as they stand.
- * GetResourceByKey at the end takes any key and default and sends them to FlagSet.GetTextOrDefault, the call
+ * GetResourceByKey at the end takes any key and default and sends them to ResourceWithDefault.GetTextOrDefault, the call
  * LangDictReport uses.
  */
 using App.Metadata;
@@ -28,7 +28,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-CallOutSaveConfigTransition", "RoomPro_Save Callout Configuration");
+                return TextWithDefault.GetResourceByKey("QV-CallOutSaveConfigTransition", "RoomPro_Save Callout Configuration");
             }
         }
 
@@ -40,7 +40,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-ValueCanBeNeg", "Value can't be negative");
+                return TextWithDefault.GetResourceByKey("QV-ValueCanBeNeg", "Value can't be negative");
             }
         }
 
@@ -52,7 +52,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-CanNotContains", "Cannot contain any of the following Characters:");
+                return TextWithDefault.GetResourceByKey("QV-CanNotContains", "Cannot contain any of the following Characters:");
             }
         }
 
@@ -64,7 +64,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-CanNotBeAlphanumeric", "Cannot be an alphanumeric character or any of the following Characters:");
+                return TextWithDefault.GetResourceByKey("QV-CanNotBeAlphanumeric", "Cannot be an alphanumeric character or any of the following Characters:");
             }
         }
 
@@ -76,7 +76,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-CallOutStatus", "Callout Status");
+                return TextWithDefault.GetResourceByKey("QV-CallOutStatus", "Callout Status");
             }
         }
 
@@ -84,7 +84,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-SectionElevationStatus", "Section/Elevation Status");
+                return TextWithDefault.GetResourceByKey("QV-SectionElevationStatus", "Section/Elevation Status");
             }
         }
 
@@ -95,7 +95,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-Multiple", "Multiple");
+                return TextWithDefault.GetResourceByKey("QV-Multiple", "Multiple");
             }
         }
 
@@ -103,7 +103,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-NotCreated", "Not Created");
+                return TextWithDefault.GetResourceByKey("QV-NotCreated", "Not Created");
             }
         }
 
@@ -111,7 +111,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-Created", "Created");
+                return TextWithDefault.GetResourceByKey("QV-Created", "Created");
             }
         }
 
@@ -119,7 +119,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-Changed", "Changed");
+                return TextWithDefault.GetResourceByKey("QV-Changed", "Changed");
             }
         }
 
@@ -127,7 +127,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-Categories", "Categories");
+                return TextWithDefault.GetResourceByKey("QV-Categories", "Categories");
             }
         }
 
@@ -139,7 +139,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-Spaces", "Spaces");
+                return TextWithDefault.GetResourceByKey("QV-Spaces", "Spaces");
             }
         }
 
@@ -147,7 +147,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-Rooms", "Rooms");
+                return TextWithDefault.GetResourceByKey("QV-Rooms", "Rooms");
             }
         }
 
@@ -155,7 +155,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-None", "None");
+                return TextWithDefault.GetResourceByKey("QV-None", "None");
             }
         }
 
@@ -168,7 +168,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-Status", "Found Items: {0} | Selected Items: {1}");
+                return TextWithDefault.GetResourceByKey("QV-Status", "Found Items: {0} | Selected Items: {1}");
             }
         }
 
@@ -176,7 +176,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-SelectingTransition", "AlneNex_ selecting room and spaces");
+                return TextWithDefault.GetResourceByKey("QV-SelectingTransition", "AlneNex_ selecting room and spaces");
             }
         }
 
@@ -188,7 +188,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-OnlyNumericCharacters", "Only numeric Characters are allowed.");
+                return TextWithDefault.GetResourceByKey("QV-OnlyNumericCharacters", "Only numeric Characters are allowed.");
             }
         }
 
@@ -196,7 +196,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-OnlyAlphabeticCharacters", "Only alphabetic Characters are allowed.");
+                return TextWithDefault.GetResourceByKey("QV-OnlyAlphabeticCharacters", "Only alphabetic Characters are allowed.");
             }
         }
 
@@ -204,7 +204,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-SectionElevationSaveConfigTransition", "RoomPro_Save Section And Elevation Configuration");
+                return TextWithDefault.GetResourceByKey("QV-SectionElevationSaveConfigTransition", "RoomPro_Save Section And Elevation Configuration");
             }
         }
         /// <summary>
@@ -215,14 +215,14 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-ErrorMessage", "Please enter a value less than 10 m.");
+                return TextWithDefault.GetResourceByKey("QV-ErrorMessage", "Please enter a value less than 10 m.");
             }
         }
         public static string ValueCantZero
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-ValueCantZero", "Value can't be 0");
+                return TextWithDefault.GetResourceByKey("QV-ValueCantZero", "Value can't be 0");
             }
         }
         /// <summary>
@@ -234,14 +234,14 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-ValueEqGreater", "Please enter a value equal or greater than 1 cm.");
+                return TextWithDefault.GetResourceByKey("QV-ValueEqGreater", "Please enter a value equal or greater than 1 cm.");
             }
         }
         public static string ValueLessGreater
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-ValueLessGreater", "Please enter a value less than 10 m.");
+                return TextWithDefault.GetResourceByKey("QV-ValueLessGreater", "Please enter a value less than 10 m.");
             }
         }
 
@@ -253,7 +253,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-Callout", "Callout");
+                return TextWithDefault.GetResourceByKey("QV-Callout", "Callout");
             }
         }
 
@@ -266,7 +266,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-CallOutWarring", "Can't Allign with room boundary due to the shape of the room or the offset value.");
+                return TextWithDefault.GetResourceByKey("QV-CallOutWarring", "Can't Allign with room boundary due to the shape of the room or the offset value.");
             }
         }
 
@@ -278,7 +278,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-ElevationWarring", "Can't use one marker.");
+                return TextWithDefault.GetResourceByKey("QV-ElevationWarring", "Can't use one marker.");
             }
         }
 
@@ -286,7 +286,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-ElevationSingleMarkerFallback", "Can't use one marker: room boundaries are not rectangular. Separate elevation markers were created instead.");
+                return TextWithDefault.GetResourceByKey("QV-ElevationSingleMarkerFallback", "Can't use one marker: room boundaries are not rectangular. Separate elevation markers were created instead.");
             }
         }
 
@@ -298,7 +298,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-Elevation", "Elevation");
+                return TextWithDefault.GetResourceByKey("QV-Elevation", "Elevation");
             }
         }
 
@@ -306,7 +306,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-ElevationViews", "Elevation Views");
+                return TextWithDefault.GetResourceByKey("QV-ElevationViews", "Elevation Views");
             }
         }
 
@@ -314,7 +314,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-Section", "Section");
+                return TextWithDefault.GetResourceByKey("QV-Section", "Section");
             }
         }
 
@@ -322,7 +322,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-SectionViews", "Section Views");
+                return TextWithDefault.GetResourceByKey("QV-SectionViews", "Section Views");
             }
         }
 
@@ -333,7 +333,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-CreateTransition", "AlneNex.QuickViews_CreateViews"); 
+                return TextWithDefault.GetResourceByKey("QV-CreateTransition", "AlneNex.QuickViews_CreateViews"); 
             }
         }
 
@@ -341,7 +341,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-CreateSuccess", "Created Successfully."); 
+                return TextWithDefault.GetResourceByKey("QV-CreateSuccess", "Created Successfully."); 
             }
         }
 
@@ -353,7 +353,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-ParameterDelete", "The {0} parameter might be deleted.");
+                return TextWithDefault.GetResourceByKey("QV-ParameterDelete", "The {0} parameter might be deleted.");
             }
         }
 
@@ -365,7 +365,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-ParameterNotAssign", "Can't assign {0} Parameter value.Please check if the View Template is overriding the Parameter.");
+                return TextWithDefault.GetResourceByKey("QV-ParameterNotAssign", "Can't assign {0} Parameter value.Please check if the View Template is overriding the Parameter.");
             }
         }
 
@@ -377,7 +377,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-CantCreateViews", "Can't create Views. Boundary break tolerance is too big.");
+                return TextWithDefault.GetResourceByKey("QV-CantCreateViews", "Can't create Views. Boundary break tolerance is too big.");
             }
         }
 
@@ -385,7 +385,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-CreateCallOut", "Create CallOut");
+                return TextWithDefault.GetResourceByKey("QV-CreateCallOut", "Create CallOut");
             }
         }
 
@@ -397,7 +397,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-ExternalException", "Exception in External command Action");
+                return TextWithDefault.GetResourceByKey("QV-ExternalException", "Exception in External command Action");
             }
         }
 
@@ -405,7 +405,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-SelectMessage", "Please select rooms or spaces.");
+                return TextWithDefault.GetResourceByKey("QV-SelectMessage", "Please select rooms or spaces.");
             }
         }
 
@@ -413,7 +413,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-UpdateTransition", "TorreVo_QuickViews_UpdateViews");
+                return TextWithDefault.GetResourceByKey("QV-UpdateTransition", "TorreVo_QuickViews_UpdateViews");
             }
         }
 
@@ -421,7 +421,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-UpdateSuccess", "Updated Successfully.");
+                return TextWithDefault.GetResourceByKey("QV-UpdateSuccess", "Updated Successfully.");
             }
         }
 
@@ -433,7 +433,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-Clockwise", "Clockwise");
+                return TextWithDefault.GetResourceByKey("QV-Clockwise", "Clockwise");
             }
         }
 
@@ -441,7 +441,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-Anticlockwise", "Anticlockwise");
+                return TextWithDefault.GetResourceByKey("QV-Anticlockwise", "Anticlockwise");
             }
         }
 
@@ -449,7 +449,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-Number", "Number");
+                return TextWithDefault.GetResourceByKey("QV-Number", "Number");
             }
         }
 
@@ -457,7 +457,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-Alphabet", "Alphabet");
+                return TextWithDefault.GetResourceByKey("QV-Alphabet", "Alphabet");
             }
         }
 
@@ -469,7 +469,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-CardinalDirections", "Cardinal Directions");
+                return TextWithDefault.GetResourceByKey("QV-CardinalDirections", "Cardinal Directions");
             }
         }
 
@@ -477,7 +477,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-IncludeIntercardinalDirections", "Include intercardinal directions");
+                return TextWithDefault.GetResourceByKey("QV-IncludeIntercardinalDirections", "Include intercardinal directions");
             }
         }
 
@@ -489,7 +489,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-CardinalValues", "Cardinal Values:");
+                return TextWithDefault.GetResourceByKey("QV-CardinalValues", "Cardinal Values:");
             }
         }
 
@@ -497,7 +497,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-IntercardinalValues", "Intercardinal Values:");
+                return TextWithDefault.GetResourceByKey("QV-IntercardinalValues", "Intercardinal Values:");
             }
         }
 
@@ -505,7 +505,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-Absolute", "Absolute");
+                return TextWithDefault.GetResourceByKey("QV-Absolute", "Absolute");
             }
         }
 
@@ -513,7 +513,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-FromInstance", "From Instance");
+                return TextWithDefault.GetResourceByKey("QV-FromInstance", "From Instance");
             }
         }
 
@@ -526,7 +526,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-North", "North");
+                return TextWithDefault.GetResourceByKey("QV-North", "North");
             }
         }
 
@@ -534,7 +534,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-East", "East");
+                return TextWithDefault.GetResourceByKey("QV-East", "East");
             }
         }
 
@@ -542,7 +542,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-South", "South");
+                return TextWithDefault.GetResourceByKey("QV-South", "South");
             }
         }
 
@@ -550,7 +550,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-West", "West");
+                return TextWithDefault.GetResourceByKey("QV-West", "West");
             }
         }
 
@@ -558,7 +558,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-NorthEast", "Northeast");
+                return TextWithDefault.GetResourceByKey("QV-NorthEast", "Northeast");
             }
         }
 
@@ -566,7 +566,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-SouthEast", "Southeast");
+                return TextWithDefault.GetResourceByKey("QV-SouthEast", "Southeast");
             }
         }
 
@@ -574,7 +574,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-SouthWest", "Southwest");
+                return TextWithDefault.GetResourceByKey("QV-SouthWest", "Southwest");
             }
         }
 
@@ -582,7 +582,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-NorthWest", "Northwest");
+                return TextWithDefault.GetResourceByKey("QV-NorthWest", "Northwest");
             }
         }
 
@@ -594,7 +594,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-NorthAbbreviation", "N");
+                return TextWithDefault.GetResourceByKey("QV-NorthAbbreviation", "N");
             }
         }
 
@@ -602,7 +602,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-EastAbbreviation", "E");
+                return TextWithDefault.GetResourceByKey("QV-EastAbbreviation", "E");
             }
         }
 
@@ -610,7 +610,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-SouthAbbreviation", "S");
+                return TextWithDefault.GetResourceByKey("QV-SouthAbbreviation", "S");
             }
         }
 
@@ -618,7 +618,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-WestAbbreviation", "W");
+                return TextWithDefault.GetResourceByKey("QV-WestAbbreviation", "W");
             }
         }
 
@@ -626,7 +626,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-NorthEastAbbreviation", "NE");
+                return TextWithDefault.GetResourceByKey("QV-NorthEastAbbreviation", "NE");
             }
         }
 
@@ -634,7 +634,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-SouthEastAbbreviation", "SE");
+                return TextWithDefault.GetResourceByKey("QV-SouthEastAbbreviation", "SE");
             }
         }
 
@@ -642,7 +642,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-SouthWestAbbreviation", "SW");
+                return TextWithDefault.GetResourceByKey("QV-SouthWestAbbreviation", "SW");
             }
         }
 
@@ -650,7 +650,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-NorthWestAbbreviation", "NW");
+                return TextWithDefault.GetResourceByKey("QV-NorthWestAbbreviation", "NW");
             }
         }
 
@@ -658,7 +658,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-Rectangle", "Rectangle");
+                return TextWithDefault.GetResourceByKey("QV-Rectangle", "Rectangle");
             }
         }
 
@@ -666,7 +666,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-AlignedWithRoomBoundary", "Aligned With RoomBoundary");
+                return TextWithDefault.GetResourceByKey("QV-AlignedWithRoomBoundary", "Aligned With RoomBoundary");
             }
         }
         /// <summary>
@@ -677,7 +677,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-CanNotCreateCallOut", "The tool couldn't find a suitable view plan to create the callout.");
+                return TextWithDefault.GetResourceByKey("QV-CanNotCreateCallOut", "The tool couldn't find a suitable view plan to create the callout.");
             }
         }
 
@@ -685,7 +685,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-ViewCount", "View Count");
+                return TextWithDefault.GetResourceByKey("QV-ViewCount", "View Count");
             }
         }
 
@@ -696,7 +696,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-RevitMinimumLineLength", "Value can't be smaller than Revit's minimum line length:");
+                return TextWithDefault.GetResourceByKey("QV-RevitMinimumLineLength", "Value can't be smaller than Revit's minimum line length:");
             }
         }
 
@@ -707,7 +707,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("TG-Updating", "Updating");
+                return TextWithDefault.GetResourceByKey("TG-Updating", "Updating");
             }
         }
 
@@ -715,7 +715,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-ToolTip", "Quickly create Views for Rooms and Spaces");
+                return TextWithDefault.GetResourceByKey("QV-ToolTip", "Quickly create Views for Rooms and Spaces");
             }
         }
         /// <summary>
@@ -727,7 +727,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-OnlyActiveViewIsOpen", "The active View cannot be deleted because its the only opened View.");
+                return TextWithDefault.GetResourceByKey("QV-OnlyActiveViewIsOpen", "The active View cannot be deleted because its the only opened View.");
             }
         }
 
@@ -735,14 +735,14 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-ActiveViewIsOpen", "The active View will be closed and deleted.");
+                return TextWithDefault.GetResourceByKey("QV-ActiveViewIsOpen", "The active View will be closed and deleted.");
             }
         }
         public static string DoUWantProceed
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-DoUWantProceed", "Do you want to proceed?");
+                return TextWithDefault.GetResourceByKey("QV-DoUWantProceed", "Do you want to proceed?");
             }
         }
 
@@ -750,7 +750,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-OperationIsCancelled", "The operation was cancelled.");
+                return TextWithDefault.GetResourceByKey("QV-OperationIsCancelled", "The operation was cancelled.");
             }
         }
 
@@ -761,26 +761,26 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-OpenAll", "Open All");
+                return TextWithDefault.GetResourceByKey("QV-OpenAll", "Open All");
             }
         }
         public static string DeleteAll
         {
             get
             {
-                return Formatter.GetResourceByKey("QV-DeleteAll", "Delete All");
+                return TextWithDefault.GetResourceByKey("QV-DeleteAll", "Delete All");
             }
         }
         #region Method(s)
 
         /// <summary>
-        /// Passes key and defaultValue unchanged to FlagSet.GetTextOrDefault and returns its result. This lets
+        /// Passes key and defaultValue unchanged to ResourceWithDefault.GetTextOrDefault and returns its result. This lets
         /// callers fetch a text that has no property here; it uses a different call from the
         /// properties above.
         /// </summary>
         public static string GetResourceByKey(string key, string defaultValue)
         {
-           return FlagSet.GetTextOrDefault(key, defaultValue);
+           return ResourceWithDefault.GetTextOrDefault(key, defaultValue);
         }
         #endregion
     }

@@ -2,7 +2,7 @@
  * Supplies report texts: column headings such as Family Name and Element Id, label lines, and
  * error and warning messages about profiles, spatial elements, zones and parameters. Every
  * property is a static getter that passes a fixed key and an English default text straight to
- * FlagSet.GetTextOrDefault, with no caching. Keys use Common-, OF- and Report- prefixes, and these do not follow
+ * ResourceWithDefault.GetTextOrDefault, with no caching. Keys use Common-, OF- and Report- prefixes, and these do not follow
  * the property names. Default texts with {0} or {1} need string.Format, with arguments in
  * placeholder order.
  */
@@ -27,7 +27,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Common-ErrorMessages", "Error Messages");
+                return ResourceWithDefault.GetTextOrDefault("Common-ErrorMessages", "Error Messages");
             }
         }
 
@@ -40,7 +40,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("OF-ProfileCategoryNotFound", "{0} category that is saved in the loaded profile doesn't exist in the model.");
+                return ResourceWithDefault.GetTextOrDefault("OF-ProfileCategoryNotFound", "{0} category that is saved in the loaded profile doesn't exist in the model.");
             }
         }
 
@@ -53,7 +53,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("OF-ProfileParameterNotFound", "'{0}' parameter of type {1} that is saved in the loaded profile doesn't exist in the model.");
+                return ResourceWithDefault.GetTextOrDefault("OF-ProfileParameterNotFound", "'{0}' parameter of type {1} that is saved in the loaded profile doesn't exist in the model.");
             }
         }
 
@@ -61,7 +61,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("OF-ProfileViewNotFound", "{0} view that is saved in the loaded profile doesn't exist in the model.");
+                return ResourceWithDefault.GetTextOrDefault("OF-ProfileViewNotFound", "{0} view that is saved in the loaded profile doesn't exist in the model.");
             }
         }
 
@@ -69,7 +69,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("OF-ProfileVisualizationGoupNotFound", "Visualization group {0} that is saved in the loaded profile doesn't exist in the model.");
+                return ResourceWithDefault.GetTextOrDefault("OF-ProfileVisualizationGoupNotFound", "Visualization group {0} that is saved in the loaded profile doesn't exist in the model.");
             }
         }
 
@@ -77,7 +77,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("OF-ProfileElementNotFound", "Element with Id {0} that is saved in the loaded profile doesn't exist in the model.");
+                return ResourceWithDefault.GetTextOrDefault("OF-ProfileElementNotFound", "Element with Id {0} that is saved in the loaded profile doesn't exist in the model.");
             }
         }
 
@@ -88,7 +88,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("OF-CategoryVisualizeIssue", "{0} Category can't be visualized");
+                return ResourceWithDefault.GetTextOrDefault("OF-CategoryVisualizeIssue", "{0} Category can't be visualized");
             }
         }
 
@@ -100,7 +100,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("OF-ReportSelectionMode", "Selection Mode: {0}");
+                return ResourceWithDefault.GetTextOrDefault("OF-ReportSelectionMode", "Selection Mode: {0}");
             }
         }
 
@@ -108,7 +108,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("OF-ReportViewName", "View Name: {0}");
+                return ResourceWithDefault.GetTextOrDefault("OF-ReportViewName", "View Name: {0}");
             }
         }
 
@@ -119,7 +119,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-FamilyName", "Family Name");
+                return ResourceWithDefault.GetTextOrDefault("Report-FamilyName", "Family Name");
             }
         }
 
@@ -127,7 +127,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-CategoryName", "Category Name");
+                return ResourceWithDefault.GetTextOrDefault("Report-CategoryName", "Category Name");
             }
         }
 
@@ -135,7 +135,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-TypeName", "Type Name");
+                return ResourceWithDefault.GetTextOrDefault("Report-TypeName", "Type Name");
             }
         }
 
@@ -143,7 +143,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-InsideElement", "Inside Element");
+                return ResourceWithDefault.GetTextOrDefault("Report-InsideElement", "Inside Element");
             }
         }
 
@@ -151,7 +151,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-Count", "Count");
+                return ResourceWithDefault.GetTextOrDefault("Report-Count", "Count");
             }
         }
 
@@ -159,7 +159,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-ElementId", "Element Id");
+                return ResourceWithDefault.GetTextOrDefault("Report-ElementId", "Element Id");
             }
         }
 
@@ -167,7 +167,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-Status", "Status");
+                return ResourceWithDefault.GetTextOrDefault("Report-Status", "Status");
             }
         }
 
@@ -175,7 +175,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-ElementName", "Element Name");
+                return ResourceWithDefault.GetTextOrDefault("Report-ElementName", "Element Name");
             }
         }
 
@@ -183,7 +183,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-ErrorMessage", "Error Message");
+                return ResourceWithDefault.GetTextOrDefault("Report-ErrorMessage", "Error Message");
             }
         }
 
@@ -191,7 +191,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-ParameterValue", "Parameter Value");
+                return ResourceWithDefault.GetTextOrDefault("Report-ParameterValue", "Parameter Value");
             }
         }
 
@@ -199,7 +199,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-Color", "Color");
+                return ResourceWithDefault.GetTextOrDefault("Report-Color", "Color");
             }
         }
 
@@ -212,7 +212,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("OF-SpatialElementNotProperlyEnclosed", "Spatial Element is not in a properly enclosed region.");
+                return ResourceWithDefault.GetTextOrDefault("OF-SpatialElementNotProperlyEnclosed", "Spatial Element is not in a properly enclosed region.");
             }
         }
 
@@ -220,7 +220,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("OF-UnableTogetAreaPlan", "Can't get the Area Plan associated with Area element.");
+                return ResourceWithDefault.GetTextOrDefault("OF-UnableTogetAreaPlan", "Can't get the Area Plan associated with Area element.");
             }
         }
 
@@ -228,7 +228,7 @@ namespace AlneNex.One.LanguageDictionary
             {
             get
             {
-                return FlagSet.GetTextOrDefault("OF-SpatialElementNotHaveBoundingBox", "Spatial Elements doesn't have a valid bounding box.");
+                return ResourceWithDefault.GetTextOrDefault("OF-SpatialElementNotHaveBoundingBox", "Spatial Elements doesn't have a valid bounding box.");
             }
         }
 
@@ -236,7 +236,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("OF-MassInstanceNotHaveBoundingBox", "Mass instance doesn't have a valid bounding box and have been skipped.");
+                return ResourceWithDefault.GetTextOrDefault("OF-MassInstanceNotHaveBoundingBox", "Mass instance doesn't have a valid bounding box and have been skipped.");
             }
         }
 
@@ -244,7 +244,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("OF-ZoneNotHaveSpaces", "Zone does not have spaces.");
+                return ResourceWithDefault.GetTextOrDefault("OF-ZoneNotHaveSpaces", "Zone does not have spaces.");
             }
         }
 
@@ -255,7 +255,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("OF-ZoneNotProperlyEnclosed", "Space in Zone {0} is not in a properly enclosed region.");
+                return ResourceWithDefault.GetTextOrDefault("OF-ZoneNotProperlyEnclosed", "Space in Zone {0} is not in a properly enclosed region.");
             }
         }
 
@@ -267,7 +267,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("OF-SpaceNotHaveBoundingBox", "Space in {0} does not have valid bounding box.");
+                return ResourceWithDefault.GetTextOrDefault("OF-SpaceNotHaveBoundingBox", "Space in {0} does not have valid bounding box.");
             }
         }
 
@@ -279,14 +279,14 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("OF-GroupElementEditWarning", "Can't set parameters of a grouped element before ungrouping.");
+                return ResourceWithDefault.GetTextOrDefault("OF-GroupElementEditWarning", "Can't set parameters of a grouped element before ungrouping.");
             }
         }
         public static string StackedWallEditWarning
         {
             get
             {
-                return FlagSet.GetTextOrDefault("OF-StackedWallEditWarning", "Parameters of a stacked wall members are read-only.");
+                return ResourceWithDefault.GetTextOrDefault("OF-StackedWallEditWarning", "Parameters of a stacked wall members are read-only.");
             }
         }
 
@@ -299,7 +299,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-ParameterNotFoundInProfile", "Parameter '{0}' from profile '{1}' doesn't exist in the model.");
+                return ResourceWithDefault.GetTextOrDefault("Report-ParameterNotFoundInProfile", "Parameter '{0}' from profile '{1}' doesn't exist in the model.");
             }
         }
 
@@ -310,7 +310,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-ParameterName", "Parameter Name");
+                return ResourceWithDefault.GetTextOrDefault("Report-ParameterName", "Parameter Name");
             }
         }
 
@@ -318,7 +318,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-ParameterType", "Parameter Type");
+                return ResourceWithDefault.GetTextOrDefault("Report-ParameterType", "Parameter Type");
             }
         }
 
@@ -330,7 +330,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-ParameterNotFound", "Parameter not found: {0}.");
+                return ResourceWithDefault.GetTextOrDefault("Report-ParameterNotFound", "Parameter not found: {0}.");
             }
         }
 
@@ -338,7 +338,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-ParameterIsReadOnly", "Parameter {0} is readonly.");
+                return ResourceWithDefault.GetTextOrDefault("Report-ParameterIsReadOnly", "Parameter {0} is readonly.");
             }
         }
 
@@ -346,7 +346,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-ProjectInfoParameter", "Project Information Parameters are not supported: {0}.");
+                return ResourceWithDefault.GetTextOrDefault("Report-ProjectInfoParameter", "Project Information Parameters are not supported: {0}.");
             }
         }
 
@@ -358,7 +358,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-SheetNumber", "Sheet Number");
+                return ResourceWithDefault.GetTextOrDefault("Report-SheetNumber", "Sheet Number");
             }
         }
 
@@ -366,7 +366,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-SheetName", "Sheet Name");
+                return ResourceWithDefault.GetTextOrDefault("Report-SheetName", "Sheet Name");
             }
         }
 
@@ -374,7 +374,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-ViewType", "View Type");
+                return ResourceWithDefault.GetTextOrDefault("Report-ViewType", "View Type");
             }
         }
 
@@ -382,7 +382,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             get
             {
-                return FlagSet.GetTextOrDefault("Report-Action", "Action");
+                return ResourceWithDefault.GetTextOrDefault("Report-Action", "Action");
             }
         }
     }

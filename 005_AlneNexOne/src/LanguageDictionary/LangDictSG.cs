@@ -4,7 +4,7 @@
  * by side. The try/catch getters get the current culture from CultureProvider, pass it with a key
  * to KeyLocator.Locate, read the located entry with ValueReader.Read, and return a built-in
  * English literal if any of those steps throws. The expression-bodied getters pass a key and an
- * English default to FlagSet.GetValue in one call. No field is kept, so the properties share no
+ * English default to ResourceWithDefault.GetValue in one call. No field is kept, so the properties share no
  * state and can be read in any order.
  */
 using App.Metadata;
@@ -108,10 +108,10 @@ namespace AlneNex.One.LanguageDictionary
         /// </summary>
         public static string SheetNumberDuplicateOverwrite2
         {
-            // Here the key and the English default go together to FlagSet.GetValue, with no
+            // Here the key and the English default go together to ResourceWithDefault.GetValue, with no
             // try/catch in this getter, so the getter alone does not settle what comes back when
             // the key is missing; the default uses "\r\n" as its line break.
-            get => FlagSet.GetValue("SG-SheetNumberDuplicateOverwrite2", 
+            get => ResourceWithDefault.GetValue("SG-SheetNumberDuplicateOverwrite2", 
                                     "Some sheet numbers already exist in the document and may be overwritten.\r\nDo you want to proceed?");
         }
 
@@ -243,7 +243,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             // Default role label, looked up with "SG-DefaultDesigner"; the approver, checker and
             // author labels below follow the same pattern with their own keys.
-            get => FlagSet.GetValue("SG-DefaultDesigner", "Designer");
+            get => ResourceWithDefault.GetValue("SG-DefaultDesigner", "Designer");
         }
 
         /// <summary>
@@ -251,7 +251,7 @@ namespace AlneNex.One.LanguageDictionary
         /// </summary>
         public static string DefaultApprover
         {
-            get => FlagSet.GetValue("SG-DefaultApprover", "Approver");
+            get => ResourceWithDefault.GetValue("SG-DefaultApprover", "Approver");
         }
 
         /// <summary>
@@ -259,16 +259,16 @@ namespace AlneNex.One.LanguageDictionary
         /// </summary>
         public static string DefaultChecker
         {
-            get => FlagSet.GetValue("SG-DefaultChecker", "Checker");
+            get => ResourceWithDefault.GetValue("SG-DefaultChecker", "Checker");
         }
 
         /// <summary>
-        /// Default author label, resolved through FlagSet.GetValue with the key "SG-DefaultAuthor"
+        /// Default author label, resolved through ResourceWithDefault.GetValue with the key "SG-DefaultAuthor"
         /// and "Author" as the English default.
         /// </summary>
         public static string DefaultAuthor
         {
-            get => FlagSet.GetValue("SG-DefaultAuthor", "Author");
+            get => ResourceWithDefault.GetValue("SG-DefaultAuthor", "Author");
         }
 
         #region [Common]
@@ -772,7 +772,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             // Confirmation text before cached sheet data is cleared; "SG-" keys belong to the
             // sheet tool.
-            get => FlagSet.GetValue("SG-SureToClearCaching", "Are you sure you want to clear cached data?");
+            get => ResourceWithDefault.GetValue("SG-SureToClearCaching", "Are you sure you want to clear cached data?");
         }
 
         /// <summary>
@@ -782,7 +782,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             // "VR-" keys belong to the view-range texts; this one asks for confirmation before a
             // view range is changed.
-            get => FlagSet.GetValue("VR-ConfirmationToSet", "Are you sure, you want to change view range.");
+            get => ResourceWithDefault.GetValue("VR-ConfirmationToSet", "Are you sure, you want to change view range.");
         }
 
         /// <summary>
@@ -791,7 +791,7 @@ namespace AlneNex.One.LanguageDictionary
         public static string ProgressBarText
         {
             // Short progress-bar label shown while view ranges are being changed.
-            get => FlagSet.GetValue("VR-ProgressBar", "Changing...");
+            get => ResourceWithDefault.GetValue("VR-ProgressBar", "Changing...");
         }
 
         /// <summary>
@@ -801,7 +801,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             // Together with the next three messages, names a plane-order case the texts report:
             // top below cut, cut below bottom, bottom below depth, and depth below top.
-            get => FlagSet.GetValue("VR-TopPlaneSetBelowCutplane", "Top clip plane is set below the cut plane.");
+            get => ResourceWithDefault.GetValue("VR-TopPlaneSetBelowCutplane", "Top clip plane is set below the cut plane.");
         }
 
         /// <summary>
@@ -810,7 +810,7 @@ namespace AlneNex.One.LanguageDictionary
         public static string CutPlaneBelowBottomPlane
         {
             // Reported when the cut plane lies below the bottom plane.
-            get => FlagSet.GetValue("VR-CutSetBelowBottomplane", "Cut clip plane is set below the Bottom plane.");
+            get => ResourceWithDefault.GetValue("VR-CutSetBelowBottomplane", "Cut clip plane is set below the Bottom plane.");
         }
 
         /// <summary>
@@ -819,7 +819,7 @@ namespace AlneNex.One.LanguageDictionary
         public static string BottomPlaneBelowDepthPlane
         {
             // Reported when the bottom plane lies below the view depth plane.
-            get => FlagSet.GetValue("VR-BottomPlaneSetBelowDepthplane", "Bottom clip plane is set below the View Depth plane.");
+            get => ResourceWithDefault.GetValue("VR-BottomPlaneSetBelowDepthplane", "Bottom clip plane is set below the View Depth plane.");
         }
 
         /// <summary>
@@ -828,7 +828,7 @@ namespace AlneNex.One.LanguageDictionary
         public static string MiscellaneousIssue
         {
             // Generic message for a view-range problem that matches none of the plane-order cases.
-            get => FlagSet.GetValue("VR-MiscellaneousIssue", "Miscellaneous Issue.");
+            get => ResourceWithDefault.GetValue("VR-MiscellaneousIssue", "Miscellaneous Issue.");
         }
 
         /// <summary>
@@ -837,7 +837,7 @@ namespace AlneNex.One.LanguageDictionary
         public static string Confirmation
         {
             // Success text after a view range has been changed.
-            get => FlagSet.GetValue("VR-Confirmation", "View Range is Changed.");
+            get => ResourceWithDefault.GetValue("VR-Confirmation", "View Range is Changed.");
         }
 
         /// <summary>
@@ -847,7 +847,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             // Level choices for view-range planes: the associated level, the level above or below,
             // unlimited, or keeping the default.
-            get => FlagSet.GetValue("VR-AssociatedLevel", "Associated Level");
+            get => ResourceWithDefault.GetValue("VR-AssociatedLevel", "Associated Level");
         }
 
         /// <summary>
@@ -855,7 +855,7 @@ namespace AlneNex.One.LanguageDictionary
         /// </summary>
         public static string LevelAbove
         {
-            get => FlagSet.GetValue("VR-LevelAbove", "Level Above");
+            get => ResourceWithDefault.GetValue("VR-LevelAbove", "Level Above");
         }
 
         /// <summary>
@@ -863,7 +863,7 @@ namespace AlneNex.One.LanguageDictionary
         /// </summary>
         public static string LevelBelow
         {
-            get => FlagSet.GetValue("VR-LevelBelow", "Level Below");
+            get => ResourceWithDefault.GetValue("VR-LevelBelow", "Level Below");
         }
 
         /// <summary>
@@ -871,7 +871,7 @@ namespace AlneNex.One.LanguageDictionary
         /// </summary>
         public static string Unlimited
         {
-            get => FlagSet.GetValue("VR-Unlimited", "Unlimited");
+            get => ResourceWithDefault.GetValue("VR-Unlimited", "Unlimited");
         }
 
         /// <summary>
@@ -881,7 +881,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             // The property name starts in lower case, unlike its neighbours, so callers must use
             // it exactly as spelled.
-            get => FlagSet.GetValue("VR-Keepdefault", "Keep Default");
+            get => ResourceWithDefault.GetValue("VR-Keepdefault", "Keep Default");
         }
 
         /// <summary>
@@ -890,7 +890,7 @@ namespace AlneNex.One.LanguageDictionary
         public static string TopLevel
         {
             // The key is "VR-TolLevel" as written, and the resource entry must use that exact key.
-            get => FlagSet.GetValue("VR-TolLevel", "Top Level");
+            get => ResourceWithDefault.GetValue("VR-TolLevel", "Top Level");
         }
 
         /// <summary>
@@ -900,7 +900,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             // Labels for the bottom, depth and cut plane level pickers use "VR-" keys named after
             // each plane.
-            get => FlagSet.GetValue("VR-BottomLevel", "Bottom Level");
+            get => ResourceWithDefault.GetValue("VR-BottomLevel", "Bottom Level");
         }
 
         /// <summary>
@@ -908,7 +908,7 @@ namespace AlneNex.One.LanguageDictionary
         /// </summary>
         public static string DepthLevel
         {
-            get => FlagSet.GetValue("VR-DepthLevel", "Depth Level");
+            get => ResourceWithDefault.GetValue("VR-DepthLevel", "Depth Level");
         }
 
         /// <summary>
@@ -916,7 +916,7 @@ namespace AlneNex.One.LanguageDictionary
         /// </summary>
         public static string CutLevel
         {
-            get => FlagSet.GetValue("VR-CutLevel", "Cut Plane Level");
+            get => ResourceWithDefault.GetValue("VR-CutLevel", "Cut Plane Level");
         }
 
         /// <summary>
@@ -926,7 +926,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             // "VT-" keys hold view-template filter labels; this is the filter entry that covers
             // every discipline.
-            get => FlagSet.GetValue("VT-AllDiscipline", "All Discipline");
+            get => ResourceWithDefault.GetValue("VT-AllDiscipline", "All Discipline");
         }
 
         /// <summary>
@@ -935,7 +935,7 @@ namespace AlneNex.One.LanguageDictionary
         public static string AllViewType
         {
             // Filter entry that covers every view type.
-            get => FlagSet.GetValue("VT-AllViewType", "All View Type");
+            get => ResourceWithDefault.GetValue("VT-AllViewType", "All View Type");
         }
 
         /// <summary>
@@ -945,7 +945,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             // Count labels shared between view and template lists use "Common-" keys; the template
             // keys are shortened to TViewTemplate and SViewTemplate.
-            get => FlagSet.GetValue("Common-TotalViews", "Total Views");
+            get => ResourceWithDefault.GetValue("Common-TotalViews", "Total Views");
         }
 
         /// <summary>
@@ -953,7 +953,7 @@ namespace AlneNex.One.LanguageDictionary
         /// </summary>
         public static string SelectViews
         {
-            get => FlagSet.GetValue("Common-SelectViews", "Selected Views");
+            get => ResourceWithDefault.GetValue("Common-SelectViews", "Selected Views");
         }
 
         /// <summary>
@@ -961,7 +961,7 @@ namespace AlneNex.One.LanguageDictionary
         /// </summary>
         public static string TotalViewTemplate
         {
-            get => FlagSet.GetValue("Common-TViewTemplate", "Total View Templates");
+            get => ResourceWithDefault.GetValue("Common-TViewTemplate", "Total View Templates");
         }
 
         /// <summary>
@@ -969,7 +969,7 @@ namespace AlneNex.One.LanguageDictionary
         /// </summary>
         public static string SelectViewsTemplate
         {
-            get => FlagSet.GetValue("Common-SViewTemplate", "Selected View Templates");
+            get => ResourceWithDefault.GetValue("Common-SViewTemplate", "Selected View Templates");
         }
 
         /// <summary>
@@ -978,7 +978,7 @@ namespace AlneNex.One.LanguageDictionary
         public static string Multiple
         {
             // Single word shown where the selected items hold differing values.
-            get => FlagSet.GetValue("Common-Multiple", "Multiple");
+            get => ResourceWithDefault.GetValue("Common-Multiple", "Multiple");
         }
 
         /// <summary>
@@ -987,7 +987,7 @@ namespace AlneNex.One.LanguageDictionary
         public static string DepthPlaneBelowTopPlane
         {
             // Fourth plane-order message, for a view depth plane below the top clip plane.
-            get => FlagSet.GetValue("VR-DepthPlaneBelowTopPlane", "View Depth plane is set below the Top clip plane.");
+            get => ResourceWithDefault.GetValue("VR-DepthPlaneBelowTopPlane", "View Depth plane is set below the Top clip plane.");
         }
 
         /// <summary>
@@ -996,7 +996,7 @@ namespace AlneNex.One.LanguageDictionary
         public static string StructuralPlan
         {
             // Label for structural plan views in the view-range list.
-            get => FlagSet.GetValue("VR-StructuralPlan", "Structural Plan");
+            get => ResourceWithDefault.GetValue("VR-StructuralPlan", "Structural Plan");
         }
 
         /// <summary>
@@ -1008,7 +1008,7 @@ namespace AlneNex.One.LanguageDictionary
             // template count and {1} the number of views using the chosen origin template, e.g. 12
             // and 4 give "Total View Templates: 12 | Number of views assigned to selected origin
             // View Template: 4".
-            get => FlagSet.GetValue("TT-StatusMessage", "Total View Templates: {0} | Number of views assigned to selected origin View Template: {1}");
+            get => ResourceWithDefault.GetValue("TT-StatusMessage", "Total View Templates: {0} | Number of views assigned to selected origin View Template: {1}");
         }
 
         /// <summary>
@@ -1017,7 +1017,7 @@ namespace AlneNex.One.LanguageDictionary
         public static string TTWarringOrigin
         {
             // {0} is the parameter name missing from the origin template.
-            get => FlagSet.GetValue("TT-ParaNotExistInOrigin", "The Parameter {0} doesn't exist in Origin View Template");
+            get => ResourceWithDefault.GetValue("TT-ParaNotExistInOrigin", "The Parameter {0} doesn't exist in Origin View Template");
         }
 
         /// <summary>
@@ -1027,7 +1027,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             // Two placeholders: {0} is the parameter name and {1} the destination template name,
             // so both values must be passed in that order.
-            get => FlagSet.GetValue("TT-ParaNotExistInDestination", "The Parameter {0} doesn't exist in Destination View Template {1}");
+            get => ResourceWithDefault.GetValue("TT-ParaNotExistInDestination", "The Parameter {0} doesn't exist in Destination View Template {1}");
         }
 
         /// <summary>
@@ -1036,7 +1036,7 @@ namespace AlneNex.One.LanguageDictionary
         public static string TTSuccesMesasage
         {
             // Success text after properties have been transferred to the destination templates.
-            get => FlagSet.GetValue("TT-SucussMesasage", "Properties transferred successfully");
+            get => ResourceWithDefault.GetValue("TT-SucussMesasage", "Properties transferred successfully");
         }
 
         /// <summary>
@@ -1046,7 +1046,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             // A single word with no sentence around it, so any joining with other texts happens
             // wherever it is used.
-            get => FlagSet.GetValue("Common-Please", "Please");
+            get => ResourceWithDefault.GetValue("Common-Please", "Please");
         }
 
         /// <summary>
@@ -1056,7 +1056,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             // Prompts for the three selections the transfer needs: origin template, origin
             // properties and destination template.
-            get => FlagSet.GetValue("TT-OriginTemplate", "Select Origin Template");
+            get => ResourceWithDefault.GetValue("TT-OriginTemplate", "Select Origin Template");
         }
 
         /// <summary>
@@ -1064,7 +1064,7 @@ namespace AlneNex.One.LanguageDictionary
         /// </summary>
         public static string TTSelectOriginProp
         {
-            get => FlagSet.GetValue("TT-Properites", "Select Origin Properties");
+            get => ResourceWithDefault.GetValue("TT-Properites", "Select Origin Properties");
         }
 
         /// <summary>
@@ -1072,7 +1072,7 @@ namespace AlneNex.One.LanguageDictionary
         /// </summary>
         public static string TTSelectDestinationTemplate
         {
-            get => FlagSet.GetValue("TT-DestinationTemplate", "Select Destination Template");
+            get => ResourceWithDefault.GetValue("TT-DestinationTemplate", "Select Destination Template");
         }
 
         /// <summary>
@@ -1081,7 +1081,7 @@ namespace AlneNex.One.LanguageDictionary
         public static string TTDestinationTemplate
         {
             // Column or group headings for the destination template and the properties.
-            get => FlagSet.GetValue("TT-DTemplate", "Destination Template");
+            get => ResourceWithDefault.GetValue("TT-DTemplate", "Destination Template");
         }
 
         /// <summary>
@@ -1089,7 +1089,7 @@ namespace AlneNex.One.LanguageDictionary
         /// </summary>
         public static string TTProperties
         {
-            get => FlagSet.GetValue("TT-Prop", "Properties");
+            get => ResourceWithDefault.GetValue("TT-Prop", "Properties");
         }
 
         /// <summary>
@@ -1098,7 +1098,7 @@ namespace AlneNex.One.LanguageDictionary
         public static string And
         {
             // The conjunction is in lower case so that it can sit mid-sentence.
-            get => FlagSet.GetValue("Common-And", "and");
+            get => ResourceWithDefault.GetValue("Common-And", "and");
         }
 
         /// <summary>
@@ -1107,7 +1107,7 @@ namespace AlneNex.One.LanguageDictionary
         public static string SheetEmptyViewWarning
         {
             // Warning shown when a sheet's view list would contain an empty entry.
-            get => FlagSet.GetValue("SG-SheetEmptyViewWarning", "Sheet views cannot contain empty view.");
+            get => ResourceWithDefault.GetValue("SG-SheetEmptyViewWarning", "Sheet views cannot contain empty view.");
         }
 
         /// <summary>
@@ -1138,7 +1138,7 @@ namespace AlneNex.One.LanguageDictionary
             // {0} takes the collection name inside escaped double quotes; for example "Phase 1"
             // gives "...already exists in the \"Phase 1\" collection." as displayed text with real
             // quotes.
-            get => FlagSet.GetValue("SG-SheetNumberDuplicateInCollection", "A sheet with the same number already exists in the \"{0}\" collection.");
+            get => ResourceWithDefault.GetValue("SG-SheetNumberDuplicateInCollection", "A sheet with the same number already exists in the \"{0}\" collection.");
         }
     }
 }

@@ -3,7 +3,7 @@
  * static string properties that are resolved again on every read. Try/catch getters chain
  * CultureProvider.GetCurrent, KeyLocator.Locate and ValueReader.Read and return a built-in English
  * literal when any step throws. Expression-bodied getters pass a key with an English default to
- * FlagSet.GetValue. Two getters pass only a key to TextResources.GetText. Nothing is stored, so
+ * ResourceWithDefault.GetValue. Two getters pass only a key to TextResources.GetText. Nothing is stored, so
  * reads need no order.
  */
 using App.Metadata;
@@ -248,7 +248,7 @@ namespace AlneNex.One.LanguageDictionary
         public static string ProgressExcelWorkSheet
         {
             // {0} is the current sheet and {1} the total; for example 2 and 5 give "[2/5 sheets]".
-            get => FlagSet.GetValue("SL-ProgressExcelWorkSheet", "[{0}/{1} sheets]");
+            get => ResourceWithDefault.GetValue("SL-ProgressExcelWorkSheet", "[{0}/{1} sheets]");
         }
 
         /// <summary>
@@ -257,7 +257,7 @@ namespace AlneNex.One.LanguageDictionary
         public static string ProgressCollectingChanges
         {
             // {0} takes a leading label, and the progress text reads "… collecting changes".
-            get => FlagSet.GetValue("SL-ProgressCollectingChanges", "{0} collecting changes");
+            get => ResourceWithDefault.GetValue("SL-ProgressCollectingChanges", "{0} collecting changes");
         }
 
         /// <summary>
@@ -265,7 +265,7 @@ namespace AlneNex.One.LanguageDictionary
         /// </summary>
         public static string ProgressUpdatingChanges
         {
-            get => FlagSet.GetValue("SL-ProgressUpdatingChanges", "{0} updating changes");
+            get => ResourceWithDefault.GetValue("SL-ProgressUpdatingChanges", "{0} updating changes");
         }
 
         /// <summary>
@@ -275,7 +275,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             // Three placeholders: a label, the current element and the element count, e.g.
             // "Walls", 40, 120 give "Walls updating changes [40/120 elements]".
-            get => FlagSet.GetValue("SL-ProgressUpdatingChangeInElements", "{0} updating changes [{1}/{2} elements]");
+            get => ResourceWithDefault.GetValue("SL-ProgressUpdatingChangeInElements", "{0} updating changes [{1}/{2} elements]");
         }
 
         /// <summary>
@@ -285,7 +285,7 @@ namespace AlneNex.One.LanguageDictionary
         {
             // Same pattern for categories: a label, then the current and total counts, e.g.
             // "Reading", 3, 10 give "Reading [3/10 categories]".
-            get => FlagSet.GetValue("SL-ProgressReadingValueInCategories", "{0} [{1}/{2} categories]");
+            get => ResourceWithDefault.GetValue("SL-ProgressReadingValueInCategories", "{0} [{1}/{2} categories]");
         }
 
         /// <summary>
@@ -293,7 +293,7 @@ namespace AlneNex.One.LanguageDictionary
         /// </summary>
         public static string ProgressReadingValueInElements
         {
-            get => FlagSet.GetValue("SL-ProgressReadingValueInElements", "{0} [{1}/{2} elements]");
+            get => ResourceWithDefault.GetValue("SL-ProgressReadingValueInElements", "{0} [{1}/{2} elements]");
         }
 
         /// <summary>
@@ -321,8 +321,8 @@ namespace AlneNex.One.LanguageDictionary
         public static string Drafting
         {
             // Short labels that tell drafting content apart from model content, each with its
-            // English default passed to FlagSet.GetValue.
-            get => FlagSet.GetValue("SL-Drafting", "Drafting");
+            // English default passed to ResourceWithDefault.GetValue.
+            get => ResourceWithDefault.GetValue("SL-Drafting", "Drafting");
         }
 
         /// <summary>
@@ -330,7 +330,7 @@ namespace AlneNex.One.LanguageDictionary
         /// </summary>
         public static string Model
         {
-            get => FlagSet.GetValue("SL-Model", "Model");
+            get => ResourceWithDefault.GetValue("SL-Model", "Model");
         }
 
     }

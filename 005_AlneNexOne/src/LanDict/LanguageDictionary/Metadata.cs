@@ -1,8 +1,8 @@
 /*
  * The lookup steps the text holders call: the current language dictionary (CultureProvider), a
- * key's presence in it (ItemCache), its entry (KeyLocator, which throws for a missing key), the
- * entry's text (ValueReader), and the key-only (TextResources) and key-with-default (FlagSet,
- * Formatter) lookups, which are ResourceUtility's.
+ * key's presence in it (KeyCheck), its entry (KeyLocator, which throws for a missing key), the
+ * entry's text (ValueReader), and the key-only (TextResources) and key-with-default (ResourceWithDefault,
+ * TextWithDefault) lookups, which are ResourceUtility's.
  */
 using AlneNex.One.LanDict.LanguageDictionary;
 using Dictionary = AlneNex.One.LanguageDictionary.LanguageDictionary;
@@ -17,7 +17,7 @@ namespace App.Metadata
         public static Dictionary GetCurrent() => Manager.Current;
     }
 
-    public static class ItemCache
+    public static class KeyCheck
     {
         public static bool ContainsKey(Dictionary dictionary, string key) => dictionary.ContainsKey(key);
     }
@@ -43,14 +43,14 @@ namespace App.Metadata
         public static string GetText(string key) => ResourceUtility.GetResourceByKey(key);
     }
 
-    public static class FlagSet
+    public static class ResourceWithDefault
     {
         public static string GetTextOrDefault(string key, string defaultValue) => ResourceUtility.GetResourceByKey(key, defaultValue);
         public static string GetValue(string key, string defaultValue) => ResourceUtility.GetResourceByKey(key, defaultValue);
         public static string GetResourceByKey(string key, string defaultValue) => ResourceUtility.GetResourceByKey(key, defaultValue);
     }
 
-    public static class Formatter
+    public static class TextWithDefault
     {
         public static string GetResourceByKey(string key, string defaultValue) => ResourceUtility.GetResourceByKey(key, defaultValue);
     }

@@ -10,9 +10,9 @@ public static class ResourceUtility
 {
     public static string GetResourceByKey(string key)
     {
-        // A null CultureProvider.CurrentDictionary() result, a false ItemCache.ContainsKey check, or a null lookup or read
+        // A null CultureProvider.CurrentDictionary() result, a false KeyCheck.ContainsKey check, or a null lookup or read
         // result all give empty text.
-        if (CultureProvider.CurrentDictionary() is { } resourceDictionary && ItemCache.ContainsKey(resourceDictionary, key))
+        if (CultureProvider.CurrentDictionary() is { } resourceDictionary && KeyCheck.ContainsKey(resourceDictionary, key))
             return (KeyLocator.GetEntry(CultureProvider.CurrentDictionary(), key) is { } value ? ValueReader.ToText(value) : null)
                    ?? string.Empty;
 
@@ -22,7 +22,7 @@ public static class ResourceUtility
     public static string GetResourceByKey(string key, string defaultValue)
     {
         // Same steps as above, but every failure gives defaultValue.
-        if (CultureProvider.CurrentDictionary() is { } resourceDictionary && ItemCache.ContainsKey(resourceDictionary, key))
+        if (CultureProvider.CurrentDictionary() is { } resourceDictionary && KeyCheck.ContainsKey(resourceDictionary, key))
             return (KeyLocator.GetEntry(CultureProvider.CurrentDictionary(), key) is { } value ? ValueReader.ToText(value) : null) ??
                    defaultValue;
 
