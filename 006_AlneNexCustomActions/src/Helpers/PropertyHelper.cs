@@ -15,8 +15,7 @@ namespace AlneNex.CustomActions.Helpers
     {
         public static string GetProductName(this Session session)
         {
-            var val = session[Constants.ProductName];
-            return val;
+            return session[Constants.ProductName];
         }
         
         public static string GetCAProductName(this Session session)
@@ -26,26 +25,22 @@ namespace AlneNex.CustomActions.Helpers
         
         public static string GetAddInFileName(this Session session)
         {
-            var val = session[Constants.AddInFileName];
-            return val;
+            return session[Constants.AddInFileName];
         }
         
         public static string GetAddInFolderName(this Session session)
         {
-            var val = session[Constants.AddInFolderName];
-            return val;
+            return session[Constants.AddInFolderName];
         }
 
         public static string GetProductVersion(this Session session)
         {
-            var val = session[Constants.ProductVersion];
-            return val;
+            return session[Constants.ProductVersion];
         }
 
         public static string GetManufacturer(this Session session)
         {
-            var val = session[Constants.Manufacturer];
-            return val;
+            return session[Constants.Manufacturer];
         }
 
         /// <summary>
@@ -77,8 +72,7 @@ namespace AlneNex.CustomActions.Helpers
 
         public static string GetAddinFolderPath(this Session session)
         {
-            var val = session[Constants.AddinFolder];
-            return val;
+            return session[Constants.AddinFolder];
         }
         
         /// <summary>
