@@ -156,7 +156,7 @@ namespace Support
                             AlneNex.One.ParaManager.Models.ParameterInfo pi = parametersToCreate[i];
                             // Progress is reported before the item is attempted, so items that are
                             // skipped or that fail still advance lastCount.
-                            int percent = (int)(100 * lastCount / totalCount);
+                            int percent = 100 * lastCount / totalCount;
                             ProgressReported?.Invoke(percent, pi.State, pi.Instance, pi.Name);
                             lastCount++;
 
@@ -297,7 +297,7 @@ namespace Support
                         for (int i = 0; i < parametersToModify.Count; i++)
                         {
                             AlneNex.One.ParaManager.Models.ParameterInfo pi = parametersToModify[i];
-                            int percent = (int)(100 * lastCount / totalCount);
+                            int percent = 100 * lastCount / totalCount;
                             ProgressReported?.Invoke(percent, pi.State, pi.Instance, pi.Name);
                             lastCount++;
 
@@ -359,7 +359,7 @@ namespace Support
                         {
                             AlneNex.One.ParaManager.Models.ParameterInfo pi = parametersToDelete[i];
 
-                            int percent = (int)(100 * lastCount / totalCount);
+                            int percent = 100 * lastCount / totalCount;
                             ProgressReported?.Invoke(percent, pi.State, pi.Instance, pi.Name);
                             lastCount++;
 

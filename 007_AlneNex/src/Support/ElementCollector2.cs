@@ -129,9 +129,9 @@ namespace Support
                 str = element.Category.Name;
             if (string.IsNullOrWhiteSpace(str))
             {
-                if ((long)categoryId == -2008090L)
+                if (categoryId == -2008090L)
                     str = "Analytical Surfaces";
-                else if ((long)categoryId == -2000096L)
+                else if (categoryId == -2000096L)
                     str = "Detail Groups";
             }
             return str;

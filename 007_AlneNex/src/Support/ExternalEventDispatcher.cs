@@ -87,7 +87,7 @@ namespace Support
 			EventHandler<Exception> eventHandler = exceptionRaised;
             if (eventHandler != null)
             {
-                ((EventHandler<Exception>)eventHandler)(this, ex);
+                eventHandler(this, ex);
             }
             // Subscribers are dropped after each run and must subscribe again before the next
             // raise.

@@ -31,8 +31,8 @@ namespace Support
         }
         public int Compare(RepositoryInfo x, RepositoryInfo y)
         {
-            return (_direction ? 1 : -1) * (((RepositoryInfo)x).RepositoryName
-                               .CompareTo(((RepositoryInfo)y).RepositoryName));
+            return (_direction ? 1 : -1) * (x.RepositoryName
+                               .CompareTo(y.RepositoryName));
         }
     }
     internal class FamilyTypeInfoComparer : IComparer, IComparer<FamilyTypeInfo>
@@ -55,8 +55,8 @@ namespace Support
         }
         public int Compare(FamilyTypeInfo x, FamilyTypeInfo y)
         {
-            return (_direction ? 1 : -1) * (((FamilyTypeInfo)x).FamilyInfo.Name
-                               .CompareTo(((FamilyTypeInfo)y).FamilyInfo.Name));
+            return (_direction ? 1 : -1) * (x.FamilyInfo.Name
+                               .CompareTo(y.FamilyInfo.Name));
         }
     }
 }

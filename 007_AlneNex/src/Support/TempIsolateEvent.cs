@@ -42,7 +42,7 @@ namespace Support
         {
             UIDocument uidoc = app.ActiveUIDocument;
             Document doc = uidoc.Document;
-            View view = doc.ActiveView as View;
+            View view = doc.ActiveView;
 
             // With the setting off, the event changes nothing and TaskFinished is not raised, so
             // listeners cannot wait on it here.
