@@ -73,8 +73,8 @@ namespace SelectionsManager.ViewModels
                 .ToObservableCollection<ISelectionItem>();
             // Added after the sort so that this entry stays last.
             Items.Add(SelectionHandler.GetSelectionToRuleBasedFiltersViewModel());
-            RuleBasedFiltersItemViewModel.FB();
-            RuleBasedFiltersItemViewModel.M+= DeleteSelection;
+            RuleBasedFiltersItemViewModel.ClearDeleteRequested();
+            RuleBasedFiltersItemViewModel.DeleteRequested+= DeleteSelection;
             // Subscribed last because the handler reads _uidoc, which is set above.
             SubscribeNewRules();
         }

@@ -1,7 +1,7 @@
 /*
  * The pane row of a rule-based filter (written from the pane's list view model). A row asks to be
- * taken off the list through the shared M event, which the list view model handles; FB drops the
- * handlers of an earlier list before a new list subscribes.
+ * taken off the list through the shared DeleteRequested event, which the list view model handles;
+ * ClearDeleteRequested drops the handlers of an earlier list before a new list subscribes.
  */
 using System;
 using Autodesk.Revit.DB;
@@ -12,7 +12,7 @@ namespace SelectionsManager.ViewModels.Base
 {
     public class RuleBasedFiltersItemViewModel : FilterSelection
     {
-        public static event Action<ISelectionItem> M;
+        public static event Action<ISelectionItem> DeleteRequested;
 
         public RuleBasedFiltersItemViewModel(UIDocument uiDocument, ParameterFilterElement element)
             : base(element)
@@ -22,9 +22,9 @@ namespace SelectionsManager.ViewModels.Base
 
         public UIDocument UIDocument { get; }
 
-        public static void FB()
+        public static void ClearDeleteRequested()
         {
-            M = null;
+            DeleteRequested = null;
         }
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace SelectionsManager.ViewModels.Base
         /// </summary>
         public void Delete()
         {
-            M?.Invoke(this);
+            DeleteRequested?.Invoke(this);
         }
     }
 
