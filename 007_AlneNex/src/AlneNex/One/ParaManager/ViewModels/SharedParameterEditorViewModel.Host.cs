@@ -94,7 +94,7 @@ namespace AlneNex.One.ParaManager.ViewModels
         internal static string NbEntriesFromSPSelected => nameof(NbEntriesFromSPSelected);
     }
 
-    internal static class IL
+    internal static class DefaultNames
     {
         internal static string NEW_PARAM => LangDictPM.NewParameter;
     }

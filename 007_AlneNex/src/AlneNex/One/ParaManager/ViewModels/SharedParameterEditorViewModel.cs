@@ -824,7 +824,7 @@ namespace AlneNex.One.ParaManager.ViewModels
             int j = 1;
             // With IsFirst false, the name is the base name plus " 001", moving up past names
             // already in use.
-            DuplicateSharedParameter(sharedParameterInfo, j, IL.NEW_PARAM, false);
+            DuplicateSharedParameter(sharedParameterInfo, j, DefaultNames.NEW_PARAM, false);
             _onAddNewParameter?.Invoke(sharedParameterInfo);
             // Runs after naming, so both the callback and this call see the final name and an
             // entry that is already in both lists.
