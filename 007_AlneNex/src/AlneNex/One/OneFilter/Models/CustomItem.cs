@@ -352,8 +352,7 @@ namespace AlneNex.One.OneFilter.Models
             // Works on this node's Children, not on the node itself. For example, three children
             // where one is disabled and one has IsInActiveView false give a single result when
             // isActiveView is true.
-            List<CustomItem> filteredItems = Children;
-            List<CustomItem> results = filteredItems.Where(a => a.IsEnabled).ToList();
+            List<CustomItem> results = Children.Where(a => a.IsEnabled).ToList();
             // The active view takes precedence: when both arguments are true, only IsInActiveView
             // is tested and the selection flag is ignored.
             if (isActiveView)

@@ -73,8 +73,7 @@ public class ModelParameterModel : ParameterBaseModel
     /// </summary>
     public ParameterInfo AddParameter()
     {
-        var param = base.AddParameter(true);
-        return param;
+        return base.AddParameter(true);
     }
 
     /// <summary>

@@ -105,10 +105,9 @@ public class RuleFiltersViewModel : CommonViewModel
         if (_document is null || !_document.IsValidObject)
             return;
 
-        int num1 = ElementsOption;
         // True only for tab index 2; index 1 and every other index give false. The flag is passed
         // to each new row, and Init uses the same mapping.
-        bool flag = num1 switch
+        bool flag = ElementsOption switch
         {
             1 => false,
             2 => true,
@@ -168,8 +167,7 @@ public class RuleFiltersViewModel : CommonViewModel
     public override void Init()
     {
         base.Init();
-        int num1 = ElementsOption;
-        bool flag = num1 switch
+        bool flag = ElementsOption switch
         {
             1 => false,
             2 => true,

@@ -197,9 +197,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
                 // present always comes back with a brush.
                 if (selectedEdgeColorRamp != null && selectedEdgeColorRamp.Brush == null)
                 {
-                    var selectedEdgeColor1 = Colors.Black;
-                    Brush brush = new SolidColorBrush(selectedEdgeColor1);
-                    selectedEdgeColorRamp.Brush = brush;
+                    selectedEdgeColorRamp.Brush = new SolidColorBrush(Colors.Black);
                 }
 
                 return preferences;

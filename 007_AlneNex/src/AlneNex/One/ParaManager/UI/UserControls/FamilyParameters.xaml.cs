@@ -56,9 +56,7 @@ namespace AlneNex.One.ParaManager.UI.UserControls
             // The primary box lists the batch actions and the secondary box lists the source
             // actions, both as `CmbBase` items.
             var SourceActions = BatchAction.GetSourceActions();
-            var BatchActionsx = BatchAction.GetBatchActions();
-            var LeftBoxItems = BatchActionsx.Cast<CmbBase>().ToList();
-            PrimaryComboBox.ItemsSource = LeftBoxItems;
+            PrimaryComboBox.ItemsSource = BatchAction.GetBatchActions().Cast<CmbBase>().ToList();
             SecondaryComboBox.ItemsSource = SourceActions.Cast<CmbBase>().ToList();
         }
 

@@ -57,8 +57,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
         internal static bool? OpenDialog(List<CategoryInfo> categories)
         {
             CategoriesWindow wnd = new CategoriesWindow(categories);
-            var result = wnd.ShowDialog();
-            return result;
+            return wnd.ShowDialog();
         }
 
         public CategoriesWindow(List<CategoryInfo> categories)
