@@ -376,7 +376,7 @@ namespace AlneNex.One.ParaManager.Models
         }
 
         /// <summary>The category of a family type row (the window's accessor pair).</summary>
-        public CategoryInfo SetCategoryInfo() => SelectedCategory;
+        public CategoryInfo GetCategoryInfo() => SelectedCategory;
 
         public void SetCategoryInfo(CategoryInfo category) => SelectedCategory = category;
 

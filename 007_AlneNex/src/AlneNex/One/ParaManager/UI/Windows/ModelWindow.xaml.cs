@@ -512,7 +512,7 @@ namespace AlneNex.One.ParaManager.UI.Windows
                                 item.SetCategoryInfo(familyTypeCategoriesWindow.GetSelectedCategory());
                                 // The category's ElementCategoryId is cast to BuiltInCategory to
                                 // fetch the Revit Category whose list is stored on the row.
-                                item.SetInsList(_doc.Settings.Categories.get_Item((BuiltInCategory)item.SetCategoryInfo().ElementCategoryId));
+                                item.SetInsList(_doc.Settings.Categories.get_Item((BuiltInCategory)item.GetCategoryInfo().ElementCategoryId));
                             }
                         }
                         else
@@ -522,10 +522,10 @@ namespace AlneNex.One.ParaManager.UI.Windows
                             // selection.
                             foreach (var item in parameterTypeParameters)
                             {
-                                if (item.SetCategoryInfo() == null)
+                                if (item.GetCategoryInfo() == null)
                                 {
                                     item.SetCategoryInfo(familyTypeCategoriesWindow.GetSelectedCategory());
-                                    item.SetInsList(_doc.Settings.Categories.get_Item((BuiltInCategory)item.SetCategoryInfo().ElementCategoryId));
+                                    item.SetInsList(_doc.Settings.Categories.get_Item((BuiltInCategory)item.GetCategoryInfo().ElementCategoryId));
                                 }
                             }
                         }
@@ -576,11 +576,11 @@ namespace AlneNex.One.ParaManager.UI.Windows
                                 var typeInfo = ParameterTypeInfo.GetParameterTypes().FirstOrDefault(o => o.Key == cmbDataType.Key);
                                 if (typeInfo?.IsParamType == true)
                                 {
-                                    if (gg.SetCategoryInfo() == null)
+                                    if (gg.GetCategoryInfo() == null)
                                     {
                                         var cat = _doc.Settings.Categories.GenerateCategoryInfos()?.FirstOrDefault();
                                         gg.SetCategoryInfo(cat);
-                                        gg.SetInsList(_doc.Settings.Categories.get_Item((BuiltInCategory)gg.SetCategoryInfo().ElementCategoryId));
+                                        gg.SetInsList(_doc.Settings.Categories.get_Item((BuiltInCategory)gg.GetCategoryInfo().ElementCategoryId));
                                     }
                                 }
                                 InitializeScreen();
