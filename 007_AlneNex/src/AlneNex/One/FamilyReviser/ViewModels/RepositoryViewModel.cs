@@ -290,14 +290,14 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         [BindableMethod("OnOpenFolder")]
         public void OnOpenFolder()
         {
-            RepositoryInfo cc = (RepositoryInfo)SelectedItems[0];
-            string gg = cc.Location;
-            var Atest = Directory.Exists(gg);
+            RepositoryInfo repository = (RepositoryInfo)SelectedItems[0];
+            string folder = repository.Location;
+            var Atest = Directory.Exists(folder);
             if (Atest)
             {
                 // Quoting the path keeps a folder name with spaces as a single argument to
                 // Explorer.
-                Process.Start("explorer.exe", "\"" + gg + "\"");
+                Process.Start("explorer.exe", "\"" + folder + "\"");
             }
             else
             {

@@ -565,8 +565,8 @@ namespace AlneNex.One.ParaManager.UI.Windows
                 {
                     if (!cmb.IsFocused)
                     {
-                        ParameterInfo gg = cmb.DataContext as ParameterInfo;
-                        if (gg != null)
+                        ParameterInfo parameterInfo = cmb.DataContext as ParameterInfo;
+                        if (parameterInfo != null)
                         {
                             var cmbDataType = cmb.SelectedItem as ParameterTypeInfo;
                             if (cmbDataType != null)
@@ -576,11 +576,11 @@ namespace AlneNex.One.ParaManager.UI.Windows
                                 var typeInfo = ParameterTypeInfo.GetParameterTypes().FirstOrDefault(o => o.Key == cmbDataType.Key);
                                 if (typeInfo?.IsParamType == true)
                                 {
-                                    if (gg.GetCategoryInfo() == null)
+                                    if (parameterInfo.GetCategoryInfo() == null)
                                     {
                                         var cat = _doc.Settings.Categories.GenerateCategoryInfos()?.FirstOrDefault();
-                                        gg.SetCategoryInfo(cat);
-                                        gg.SetInsList(_doc.Settings.Categories.get_Item((BuiltInCategory)gg.GetCategoryInfo().ElementCategoryId));
+                                        parameterInfo.SetCategoryInfo(cat);
+                                        parameterInfo.SetInsList(_doc.Settings.Categories.get_Item((BuiltInCategory)parameterInfo.GetCategoryInfo().ElementCategoryId));
                                     }
                                 }
                                 InitializeScreen();
