@@ -132,8 +132,7 @@ public partial class Repository
         {
             illegal = true;
         }
-        var xx = illegal & showMessage;
-        if (xx)
+        if (illegal & showMessage)
         {
             var bl = FamilyReviserModeless.MessageBoxShow(LangDictFR.MsgNameContainsInvalidPathCharacters, null, MessageBoxButton.OK, MessageBoxImage.Warning);
         }
