@@ -86,8 +86,8 @@ public class LanguageFileTests
     private static IEnumerable<string> BuiltXamlFiles()
     {
         var folder = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!File.Exists(Path.Combine(folder.FullName, "007_AlneNex", "AlneNex.One.csproj"))) folder = folder.Parent!;
-        var projectFolder = Path.Combine(folder.FullName, "007_AlneNex");
+        while (!File.Exists(Path.Combine(folder.FullName, "AlneNex.One", "AlneNex.One.csproj"))) folder = folder.Parent!;
+        var projectFolder = Path.Combine(folder.FullName, "AlneNex.One");
         string FullPath(string item) => Path.GetFullPath(Path.Combine(projectFolder, item.Replace('\\', '/')));
         var pages = XDocument.Load(Path.Combine(projectFolder, "AlneNex.One.csproj")).Descendants("Page").ToList();
         var removed = pages.Select(p => (string?)p.Attribute("Remove")).OfType<string>().Select(FullPath).ToList();

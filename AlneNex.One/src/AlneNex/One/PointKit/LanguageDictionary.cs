@@ -1,5 +1,5 @@
 /*
- * PointKit's message texts in the current language: those 005's LangDictPK holds come from there,
+ * PointKit's message texts in the current language: those AlneNex.One.LanguageDictionary's LangDictPK holds come from there,
  * the others are looked up under their "PK-" key with the English text as the default.
  */
 using AlneNex.One.LanguageDictionary;
