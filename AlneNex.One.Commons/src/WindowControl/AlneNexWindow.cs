@@ -768,7 +768,7 @@ namespace AlneNex.One.Commons.WindowControl
             // focus is requested in either case.
             if (this.WindowState == WindowState.Minimized)
                 this.WindowState = WindowState.Normal;
-            var x = this.Focus();
+            this.Focus();
         }
         /// <summary>
         /// Check for uncaught exceptions from plugins UI thread.

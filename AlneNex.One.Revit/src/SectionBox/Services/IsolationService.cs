@@ -19,10 +19,10 @@ public static class IsolationService
 			if (elementIds != null && elementIds.Count > 0)
 			{
 				using Transaction tx = new(uiDoc.Document);
-				TransactionStatus transactionStatus = tx.Start($"{transactionNamePrefix}IsolateSelection");
+				tx.Start($"{transactionNamePrefix}IsolateSelection");
 				activeView.IsolateElementsTemporary(elementIds);
 				uiDoc.RefreshActiveView();
-				TransactionStatus transactionStatus2 = tx.Commit();
+				tx.Commit();
 			}
 			return;
 		}
@@ -31,9 +31,9 @@ public static class IsolationService
 		if (activeView.IsInTemporaryViewMode(TemporaryViewMode.TemporaryHideIsolate))
 		{
 			using Transaction transaction = new(uiDoc.Document);
-			TransactionStatus transactionStatus3 = transaction.Start($"{transactionNamePrefix}UnisolateSelection");
+			transaction.Start($"{transactionNamePrefix}UnisolateSelection");
 			activeView.DisableTemporaryViewMode(TemporaryViewMode.TemporaryHideIsolate);
-			TransactionStatus transactionStatus4 = transaction.Commit();
+			transaction.Commit();
 		}
 	}
 }

@@ -22,7 +22,7 @@ public class SectionBoxToggleService
     {
         View3D threed = (View3D)doc.ActiveView;
         using Transaction transaction = new(doc.Document, "Toggle SectionBox");
-        TransactionStatus status = transaction.Start();
+        transaction.Start();
         Parameter parameter = threed.get_Parameter(BuiltInParameter.VIEWER_BOUND_ACTIVE);
         int state = parameter.AsInteger();
         switch (state)
@@ -34,13 +34,13 @@ public class SectionBoxToggleService
                 threed.SetSectionBox(boundingBox);
                 break;
             case 1:
-                bool flag = parameter.Set(0);
+                parameter.Set(0);
                 break;
             default:
                 // Any other value throws, and the transaction is disposed without Commit, so it
                 // rolls back.
                 throw new InvalidOperationException(state.ToString());
         }
-        TransactionStatus commit = transaction.Commit();
+        transaction.Commit();
     }
 }

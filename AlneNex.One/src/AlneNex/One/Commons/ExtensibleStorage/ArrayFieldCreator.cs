@@ -29,7 +29,7 @@ namespace AlneNex.One.Commons.ExtensibleStorage
             {
                 field = schemaBuilder.AddArrayField(propertyInfo.Name, typeof(System.String));
                 SchemaAttribute SchemaAttribute = new AttributeReader<SchemaAttribute>().GetAttribute(parentType);
-                var o = field.SetSubSchemaGUID(SchemaAttribute.GUID);
+                field.SetSubSchemaGUID(SchemaAttribute.GUID);
             }
             else
             {

@@ -57,8 +57,8 @@ namespace AlneNex.One.Commons.ExtensibleStorage
                 if (fieldCreator == null)
                 {
                     var message = new System.Text.StringBuilder();
-                    var message1 = message.Append(string.Format("Type {0} does not supported.", childType));
-                    var message2 = message.Append($"Only IList<T> and IDictionary<TKey, TValue> generic types are supproted");
+                    message.Append(string.Format("Type {0} does not supported.", childType));
+                    message.Append($"Only IList<T> and IDictionary<TKey, TValue> generic types are supproted");
                     throw new NotSupportedException(message.ToString());
                 }
             }

@@ -33,13 +33,13 @@ namespace AlneNex.One.Commons.ExtensibleStorage
 
                 SchemaAttribute SchemaAttribute = new AttributeReader<SchemaAttribute>().GetAttribute(valueType);
 
-                var o = field.SetSubSchemaGUID(SchemaAttribute.GUID);
+                field.SetSubSchemaGUID(SchemaAttribute.GUID);
             }
             else
             {
                 field = schemaBuilder.AddMapField(propertyInfo.Name, keyType, valueType);
             }
-            bool yy = field.NeedsUnits();
+            field.NeedsUnits();
             return field;
 
         }

@@ -29,7 +29,7 @@ namespace AlneNex.One.Commons.ExtensibleStorage
 
                 SchemaAttribute SchemaAttribute = attributeReader.GetAttribute(propertyInfo.PropertyType);
 
-                var o = field.SetSubSchemaGUID(SchemaAttribute.GUID);
+                field.SetSubSchemaGUID(SchemaAttribute.GUID);
             }
             else
             {

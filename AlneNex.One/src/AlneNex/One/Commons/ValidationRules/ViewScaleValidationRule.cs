@@ -37,7 +37,7 @@ namespace AlneNex.One.Commons.ValidationRules
 
             // A failed parse leaves viewScale at 0, so the next check rejects text like "abc"
             // together with zero and negative numbers.
-            bool flag = int.TryParse(value.ToString(), out int viewScale);
+            int.TryParse(value.ToString(), out int viewScale);
             if (viewScale <= 0)
                 return new ValidationResult(false, "Unable to parse given view scale to integer or it is equal to zero");
 
