@@ -48,10 +48,10 @@ namespace AssemblyLoading.Internals
 
         public Assembly Resolve(string assemblyName)
         {
-            var targetAssemblyName = this.baseAssembly.GetName();
+            var baseAssemblyName = this.baseAssembly.GetName();
             // Accepts either the short name or the full display name, ignoring case.
-            if (string.Equals(assemblyName, targetAssemblyName.Name, StringComparison.OrdinalIgnoreCase) ||
-                string.Equals(assemblyName, targetAssemblyName.FullName, StringComparison.OrdinalIgnoreCase))
+            if (string.Equals(assemblyName, baseAssemblyName.Name, StringComparison.OrdinalIgnoreCase) ||
+                string.Equals(assemblyName, baseAssemblyName.FullName, StringComparison.OrdinalIgnoreCase))
             {
                 return this.baseAssembly;
             }
@@ -72,10 +72,10 @@ namespace AssemblyLoading.Internals
             }
 
             // Order matters: a .dll is tried before an .exe of the same name.
-            string[] array = new string[2] { "dll", "exe" };
-            foreach (string item in array)
+            string[] extensions = new string[2] { "dll", "exe" };
+            foreach (string extension in extensions)
             {
-                string path = Path.Combine(directoryName.Value, unknownAssemblyName.Name + "." + item);
+                string path = Path.Combine(directoryName.Value, unknownAssemblyName.Name + "." + extension);
                 if (TryGetAssemblyOrRedirectToReferenced(path, version, culture, publicKeyToken, out var resultAssembly))
                 {
                     return resultAssembly;

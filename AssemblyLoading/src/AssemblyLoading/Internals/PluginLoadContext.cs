@@ -37,10 +37,10 @@ namespace AssemblyLoading.Internals
 
         protected override Assembly Load(AssemblyName assemblyName)
         {
-            var name = SingleInstanceAssemblyHelper.ResolveIfSingleInstanceAssembly(assemblyName, _resolver);
-            if (name != null)
+            var sharedAssembly = SingleInstanceAssemblyHelper.ResolveIfSingleInstanceAssembly(assemblyName, _resolver);
+            if (sharedAssembly != null)
             {
-                return name;
+                return sharedAssembly;
             }
 
             // The full name must match exactly, including version and token, so a different

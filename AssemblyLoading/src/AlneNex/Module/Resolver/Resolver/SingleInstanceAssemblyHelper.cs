@@ -68,10 +68,10 @@ public static class SingleInstanceAssemblyHelper
 
             // The path comes from the add-in's dependency file, but the load goes into the default
             // context, so later add-ins find the same copy in the loop above.
-            var text = resolver.ResolveAssemblyToPath(assemblyName);
-            if (text != null)
+            var assemblyPath = resolver.ResolveAssemblyToPath(assemblyName);
+            if (assemblyPath != null)
             {
-                assembly = AssemblyLoadContext.Default.LoadFromAssemblyPath(text);
+                assembly = AssemblyLoadContext.Default.LoadFromAssemblyPath(assemblyPath);
                 if (assembly != null)
                 {
                     return assembly;
