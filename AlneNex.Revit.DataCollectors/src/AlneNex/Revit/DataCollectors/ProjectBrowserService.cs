@@ -137,14 +137,14 @@ namespace AlneNex.Revit.DataCollectors
 
             // Only depth-0 folders become roots; deeper ones are reached through their parents'
             // Children lists.
-            var list1 = folders.Where(x => x.Key.Order == 0).OrderBy(x => x.Key.Name, this._comparer).Select(x => x.Value).ToList();
+            var rootFolders = folders.Where(x => x.Key.Order == 0).OrderBy(x => x.Key.Name, this._comparer).Select(x => x.Value).ToList();
 
-            foreach (var folderNode in list1)
+            foreach (var folderNode in rootFolders)
             {
                 AddSublevel(folderNode);
             }
 
-            return new BrowserTree(folders.Where(x => x.Key.Order == -1).SelectMany(x => x.Value.Children).ToList().Concat(list1).ToList());
+            return new BrowserTree(folders.Where(x => x.Key.Order == -1).SelectMany(x => x.Value.Children).ToList().Concat(rootFolders).ToList());
         }
 
         /// <summary>
@@ -167,17 +167,17 @@ namespace AlneNex.Revit.DataCollectors
             var sortingParam = (BuiltInParameter)this._browserOrganization.SortingParameterId.Value;
             // The two listed parameter ids take the opposite direction from all other parameters
             // in both branches below.
-            var flag = (long)sortingParam == -1005150L || (long)sortingParam == -1007402L;
+            var reversesSort = (long)sortingParam == -1005150L || (long)sortingParam == -1007402L;
 
             // The ties within the parameter key are broken by view name with the logical comparer,
             // in the same direction pair as that branch.
             return this._browserOrganization.SortingOrder == SortingOrder.Ascending
-              ? (flag
+              ? (reversesSort
                   ? views.OrderByDescending((x) => x.get_Parameter(sortingParam).AsValueString())
                   : views.OrderBy((x) => x.get_Parameter(sortingParam).AsValueString()))
                   .ThenBy((x) => x.Name, this._comparer)
                   .ToList()
-              : (flag
+              : (reversesSort
                   ? views.OrderBy((x) => x.get_Parameter(sortingParam).AsValueString())
                   : views.OrderByDescending((x) => x.get_Parameter(sortingParam).AsValueString()))
                   .ThenByDescending((x) => x.Name, this._comparer)
