@@ -30,10 +30,10 @@ public static class FormatOptionsExtensions
 
 	public static int GetDecimalPlaces(this FormatOptions formatOptions)
     {
-	    var num = formatOptions.Accuracy;
+	    var accuracy = formatOptions.Accuracy;
 	    // Accuracy 0.01 gives -log10 = 2 places, 0.005 gives 2.3 truncated to 2, and 1 or more
 	    // gives 0 after the Math.Max clamp; zero or negative accuracy also gives 0.
-	    return num <= 0 ? 0 : (int) Math.Max(0, -Math.Log10(num));
+	    return accuracy <= 0 ? 0 : (int) Math.Max(0, -Math.Log10(accuracy));
     }
 
     public static string GetDigitGroupingSymbol(this Document doc)
@@ -63,28 +63,28 @@ public static class FormatOptionsExtensions
 		    symbol = "";
 	    }
 	    
-	    var value1 = unitOptions.UseDigitGrouping ? "#,##0" : "0";
+	    var integerPattern = unitOptions.UseDigitGrouping ? "#,##0" : "0";
 
 	    if (string.IsNullOrEmpty(symbol))
 	    {
-		    return unitOptions.DecimalPlaces > 0 ? $"{value1}.{new string('0', unitOptions.DecimalPlaces)}" : value1;
+		    return unitOptions.DecimalPlaces > 0 ? $"{integerPattern}.{new string('0', unitOptions.DecimalPlaces)}" : integerPattern;
 	    }
 
 	    // The symbol goes in double quotes, a literal in .NET format strings, after a space;
 	    // grouping, 2 places and symbol m give #,##0.00 "m".
-	    var str = " \"" + symbol + "\"";
+	    var symbolSuffix = " \"" + symbol + "\"";
 	    // The inch test runs first, so an inch symbol never reaches the feet-and-fractional
 	    // branch, which swaps the quoted form for the symbol escaped by a backslash, with no
 	    // space.
 	    if (unitOptions.IsInch())
 	    {
-		    str = " '" + symbol + "'";
+		    symbolSuffix = " '" + symbol + "'";
 	    }
 		else if (unitOptions.IsFeetAndFractional)
 		{
-			str = "\\" + symbol;
+			symbolSuffix = "\\" + symbol;
 		}
 	    
-	    return unitOptions.DecimalPlaces <= 0 ? value1 + str : value1 + "." + new string('0', unitOptions.DecimalPlaces) + str;
+	    return unitOptions.DecimalPlaces <= 0 ? integerPattern + symbolSuffix : integerPattern + "." + new string('0', unitOptions.DecimalPlaces) + symbolSuffix;
     }
 }

@@ -34,13 +34,13 @@ public static class SelectionExtensions
         var _selectionIds = selection.GetElementIds();
         // Because the method uses yield, even the selection ids are read only when enumeration
         // starts, not when GetElements is called.
-        foreach (var id1 in _selectionIds)
+        foreach (var selectedId in _selectionIds)
         {
-            var _element = document.GetElement(id1);
+            var _element = document.GetElement(selectedId);
             // IMPORTANT: Note the groupMode parameter
             if (groupMode == GroupSelectionMode.ExpandMembers && _element is Group _group)
             {
-                var _children = _group.GetMemberIds().Select(id2 => document.GetElement(id2));
+                var _children = _group.GetMemberIds().Select(memberId => document.GetElement(memberId));
                 foreach (var _child in _children)
                 {
                     // Only direct members are checked: a nested group is yielded when T matches

@@ -20,18 +20,18 @@ public class SectionBoxToggleService
 
     private static void ProcessOperation(UIDocument doc)
     {
-        View3D threed = (View3D)doc.ActiveView;
+        View3D view3D = (View3D)doc.ActiveView;
         using Transaction transaction = new(doc.Document, "Toggle SectionBox");
         transaction.Start();
-        Parameter parameter = threed.get_Parameter(BuiltInParameter.VIEWER_BOUND_ACTIVE);
+        Parameter parameter = view3D.get_Parameter(BuiltInParameter.VIEWER_BOUND_ACTIVE);
         int state = parameter.AsInteger();
         switch (state)
         {
             case 0:
                 // Value 0 takes this branch: the box stored on the view is read and set back
                 // unchanged.
-                BoundingBoxXYZ boundingBox = threed.GetSectionBox();
-                threed.SetSectionBox(boundingBox);
+                BoundingBoxXYZ boundingBox = view3D.GetSectionBox();
+                view3D.SetSectionBox(boundingBox);
                 break;
             case 1:
                 parameter.Set(0);
