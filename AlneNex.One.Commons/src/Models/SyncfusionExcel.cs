@@ -53,31 +53,31 @@ namespace AlneNex.One.Commons.Models
                         var application = excelEngine.Excel;
                         application.DefaultVersion = ExcelVersion.Excel2013;
                         //A new workbook is created
-                        var definedStyles = new List<string>();
-                        definedStyles.AddRange(dWorkbook.Worksheets.Select(d => d.Name));
+                        var sheetNames = new List<string>();
+                        sheetNames.AddRange(dWorkbook.Worksheets.Select(d => d.Name));
                         // Sheets are created up front in model order, so the index counter below
                         // pairs the nth Syncfusion sheet with the nth model worksheet.
-                        var twbTitle = application.Workbooks.Create(definedStyles.ToArray());
+                        var excelWorkbook = application.Workbooks.Create(sheetNames.ToArray());
 
-                        var style = twbTitle.Styles.Add("Default Style");
-                        SyncfusionBaseStyle.CreateStyles(twbTitle);
+                        var style = excelWorkbook.Styles.Add("Default Style");
+                        SyncfusionBaseStyle.CreateStyles(excelWorkbook);
                         var sheetIndex = 0;
-                        foreach (Worksheet dw in dWorkbook.Worksheets)
+                        foreach (Worksheet dWorksheet in dWorkbook.Worksheets)
                         {
-                            var worksheet = twbTitle.Worksheets[sheetIndex];
+                            var worksheet = excelWorkbook.Worksheets[sheetIndex];
                             sheetIndex++;
-                            EditWorkSheet(worksheet, dw);
+                            EditWorkSheet(worksheet, dWorksheet);
                         }
 
                         // Without a file name the built workbook is closed unsaved, so no file is
                         // produced for it.
                         if (!string.IsNullOrEmpty(dWorkbook.FilePath))
                         {
-                            twbTitle.SaveAs(dWorkbook.FilePath);
+                            excelWorkbook.SaveAs(dWorkbook.FilePath);
                         }
                         else
                         {
-                            twbTitle.Close();
+                            excelWorkbook.Close();
                         }
                     }
                 }
@@ -113,21 +113,21 @@ namespace AlneNex.One.Commons.Models
             // style is applied even when the cell gets no content.
             for (int i = 1; i <= dWorksheet.Cells.Count; i++)
             {
-                var twrkCellHdr = dWorksheet.Cells[i - 1];
-                var tRange = worksheet.Range[twrkCellHdr.RowIndex, twrkCellHdr.ColumnIndex];
-                tRange.CellStyleName = twrkCellHdr.StyleName;
+                var dCell = dWorksheet.Cells[i - 1];
+                var tRange = worksheet.Range[dCell.RowIndex, dCell.ColumnIndex];
+                tRange.CellStyleName = dCell.StyleName;
                 // A non-empty Value wins over a hyperlink, and a cell with neither keeps only its
                 // style.
-                if (!string.IsNullOrEmpty(twrkCellHdr.Value))
+                if (!string.IsNullOrEmpty(dCell.Value))
                 {
-                    tRange.Text = twrkCellHdr.Value;
+                    tRange.Text = dCell.Value;
                 }
-                else if (twrkCellHdr.Hyperlink != null)
+                else if (dCell.Hyperlink != null)
                 {
                     var hyperlink = worksheet.HyperLinks.Add(tRange);
                     hyperlink.Type = HyperLinkType.Url;
-                    hyperlink.Address = twrkCellHdr.Hyperlink.Address;
-                    hyperlink.TextToDisplay = twrkCellHdr.Hyperlink.TextToDisplay;
+                    hyperlink.Address = dCell.Hyperlink.Address;
+                    hyperlink.TextToDisplay = dCell.Hyperlink.TextToDisplay;
                 }
             }
 
