@@ -102,8 +102,7 @@ namespace AlneNex.One.Commons.Models
         /// <inheritdoc />
         public void AddWorkSheet(IWorkbook workbook, Worksheet dWorksheet)
         {
-            var tworkSheetTitle = workbook.Worksheets.Create(dWorksheet.Name);
-            EditWorkSheet(tworkSheetTitle, dWorksheet);
+            EditWorkSheet(workbook.Worksheets.Create(dWorksheet.Name), dWorksheet);
         }
 
         /// <inheritdoc />

@@ -29,8 +29,7 @@ public class CategoryComparer : IEqualityComparer<Category>
 
     public int GetHashCode(Category obj)
     {
-        var hCode = (obj.Id.GetValue());
-        return hCode.GetHashCode();
+        return obj.Id.GetValue().GetHashCode();
     }
 
     #endregion

@@ -30,8 +30,7 @@ public class ElementComparer : IEqualityComparer<Element>
     {
         // Hashes the same value that Equals compares, so equal elements share a bucket; a null obj
         // throws because its Id is read.
-        var hCode = (obj.Id.GetValue());
-        return hCode.GetHashCode();
+        return obj.Id.GetValue().GetHashCode();
     }
 
     #endregion

@@ -29,8 +29,7 @@ public class ElementIdComparer : IEqualityComparer<ElementId>
 
     public int GetHashCode(ElementId obj)
     {
-        var hCode = (obj.GetValue());
-        return hCode.GetHashCode();
+        return obj.GetValue().GetHashCode();
     }
 
     #endregion

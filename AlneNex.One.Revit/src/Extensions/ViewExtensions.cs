@@ -27,8 +27,7 @@ public static class ViewExtensions
 
     public static bool IsPressureLossReport(this ViewType viewType)
     {
-        var b = viewType == ViewType.PresureLossReport;
-        return b;
+        return viewType == ViewType.PresureLossReport;
     }
 
 

@@ -17,8 +17,7 @@ namespace AlneNex.One.Commons.UI.Converters
     {
         if (value != null)
         {
-            bool retValue = System.Convert.ToBoolean(value) == false;
-            return retValue;
+            return System.Convert.ToBoolean(value) == false;
         }
         return false;
     }

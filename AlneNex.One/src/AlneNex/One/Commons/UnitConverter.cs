@@ -16,8 +16,7 @@ namespace AlneNex.One.Commons
         /// <param name="value">Value retrieved from Revit</param>
         public double ConvertFromInternalUnits(double value)
         {
-            double result = Autodesk.Revit.DB.UnitUtils.ConvertFromInternalUnits(value, unitId);
-            return result;
+            return Autodesk.Revit.DB.UnitUtils.ConvertFromInternalUnits(value, unitId);
         }
 
         /// <summary>
@@ -26,8 +25,7 @@ namespace AlneNex.One.Commons
         /// <param name="value">Received user input value</param>
         public double ConvertToInternalUnits(double value)
         {
-            double result = Autodesk.Revit.DB.UnitUtils.ConvertToInternalUnits(value, unitId);
-            return result;
+            return Autodesk.Revit.DB.UnitUtils.ConvertToInternalUnits(value, unitId);
         }
     }
 }
