@@ -26,25 +26,25 @@ namespace AlneNex.One.GeometryLibrary
 
             // Points occurring once among all endpoints are the free ends; the query is lazy and
             // reruns on every Count, Any and Select below.
-            var onlyStarts = start
+            var freeEnds = start
                 .Concat(end)
                 .GroupBy(v => v, new BasePointComparer(0.0001))
                 .Where(gr => gr.Count() == 1);
 
             // Only exactly two free ends pass these checks: more means branches or separate
             // pieces, none means every endpoint is shared as in a loop.
-            if (onlyStarts.Count() > 2)
+            if (freeEnds.Count() > 2)
                 throw new UnconnectedShapeException("Lines have multiple start and end");
 
-            if (!onlyStarts.Any())
+            if (!freeEnds.Any())
                 throw new ClosedShapeException("Lines are forming closed shape");
 
-            if (onlyStarts.Count() == 1)
+            if (freeEnds.Count() == 1)
                 throw new UnconnectedShapeException("Lines have one start and no end");
 
             // Contains uses exact equality, so if neither free end is exactly some segment's start
             // or end point the result is null.
-            BasePoint startPoint = onlyStarts.Select(gr => gr.First()).FirstOrDefault(p => start.Contains(p) || end.Contains(p));
+            BasePoint startPoint = freeEnds.Select(gr => gr.First()).FirstOrDefault(p => start.Contains(p) || end.Contains(p));
             if (startPoint == null)
                 throw new NullStartPointException("Lines have no start point");
 

@@ -66,7 +66,7 @@ namespace AlneNex.One.Commons.WindowControl
             }
         }
 
-        private static void OnMouseDoubleClick(object sender, MouseButtonEventArgs ee)
+        private static void OnMouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             if (sender is Control element)
             {
@@ -75,7 +75,7 @@ namespace AlneNex.One.Commons.WindowControl
 
                 // CanExecute receives the mouse event args, while Execute receives the stored
                 // window parameter.
-                if (command != null && command.CanExecute(ee))
+                if (command != null && command.CanExecute(e))
                 {
                     command.Execute(parameter);
                 }
