@@ -49,7 +49,7 @@ namespace AlneNex.One.GeometryLibrary.Point
             return new Point3D(this.X / Magnitude, this.Y / Magnitude, this.Z / Magnitude);
         }
 
-        public bool IsPrepTo(BasePoint vec2, double tolerance = 0)
+        public bool IsPerpendicularTo(BasePoint vec2, double tolerance = 0)
         {
             // Inputs are not normalized, so the tolerance scales with their lengths.
             return Math.Abs(this.DotProduct(vec2)) <= tolerance;
