@@ -110,11 +110,11 @@ namespace AlneNex.One.Commons.Helpers.Localization
             LoadSubLanguageDictionary();
         }
 
-        private static void LoadLanguageDictionary(string d = "")
+        private static void LoadLanguageDictionary(string filePath = "")
         {
             try
             {
-                var resourceFilePath = !string.IsNullOrEmpty(d) ? d : GetResourceFilePath();
+                var resourceFilePath = !string.IsNullOrEmpty(filePath) ? filePath : GetResourceFilePath();
                 if (string.IsNullOrEmpty(resourceFilePath))
                 {
                     IsResourceFileMissing = true; return;
@@ -157,8 +157,8 @@ namespace AlneNex.One.Commons.Helpers.Localization
         {
             var xamlDir = new DirectoryInfo(ResourcesPath).Parent;
             var fileNames = xamlDir.GetFiles("*.xaml", SearchOption.AllDirectories);
-            var f = fileNames.FirstOrDefault(fi => fi.Name.StartsWith("AlneNexLang.", StringComparison.InvariantCultureIgnoreCase));
-            return (f != null) ? f.FullName : null;
+            var languageFile = fileNames.FirstOrDefault(fi => fi.Name.StartsWith("AlneNexLang.", StringComparison.InvariantCultureIgnoreCase));
+            return (languageFile != null) ? languageFile.FullName : null;
         }
 
         static void LoadSubLanguageDictionary()
@@ -223,9 +223,9 @@ namespace AlneNex.One.Commons.Helpers.Localization
         public static string GetLanguageCode()
         {
             string lang = string.Empty;
-            var d = GetResourceFilePath();
-            if (string.IsNullOrEmpty(d)) return "en-US";
-            var resource = Path.GetFileNameWithoutExtension(d).Substring("AlneNexLang.".Length).Split('-')[0];
+            var resourceFilePath = GetResourceFilePath();
+            if (string.IsNullOrEmpty(resourceFilePath)) return "en-US";
+            var resource = Path.GetFileNameWithoutExtension(resourceFilePath).Substring("AlneNexLang.".Length).Split('-')[0];
             switch (resource)
             {
                 case "en":
