@@ -98,8 +98,7 @@ namespace AlneNex.One.Commons.VisualizeFeature.UI.Windows
             legendCopier.ReadProgress += UpdateUI;
             legendCopier.TaskFinished += () =>
             {
-                var s = ExternalEvent.Create(new LegendExportationTask());
-                s.Raise();
+                ExternalEvent.Create(new LegendExportationTask()).Raise();
                 Close();
             };
             GeneralFunction.RaiseEvent(RevitApplication.EventHandler, legendCopier);
