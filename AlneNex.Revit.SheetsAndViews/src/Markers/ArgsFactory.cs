@@ -17,48 +17,48 @@ namespace Markers
         public static IReadOnlyDictionary<String, Object> CreateArgs(IPlaceViewContext viewOnSheetInfo)
         {
             // Requires View to be set on the context; a null View throws when its Id is read.
-            Dictionary<String, Object> argps = new Dictionary<String, Object>
+            Dictionary<String, Object> args = new Dictionary<String, Object>
             {
                 { "PortId", viewOnSheetInfo.PortElementId },
                 { "ViewId", viewOnSheetInfo.View.Id.Value },
                 { "ViewName", viewOnSheetInfo.View.Name },
             };
 
-            return argps;
+            return args;
         }
 
         public static IReadOnlyDictionary<String, Object> CreateArgs(Viewport viewport)
         {
-            Dictionary<String, Object> argps = new Dictionary<String, Object>
+            Dictionary<String, Object> args = new Dictionary<String, Object>
             {
                 { "Id", viewport.Id.Value },
             };
 
-            return argps;
+            return args;
         }
 
         public static IReadOnlyDictionary<String, Object> CreateArgs(View target)
         {
-            Dictionary<String, Object> argps = new Dictionary<String, Object>
+            Dictionary<String, Object> args = new Dictionary<String, Object>
             {
                 { "Id", target.Id.Value },
                 { "ViewName", target.Name },
             };
 
-            return argps;
+            return args;
         }
 
         public static IReadOnlyDictionary<String, Object> CreateArgs(CreateSheetSettings createSheetOpt)
         {
             // Keys come from nameof, giving "SheetNumber" and "SheetName"; the values are null if
             // the settings were never filled in.
-            Dictionary<String, Object> argps = new Dictionary<String, Object>
+            Dictionary<String, Object> args = new Dictionary<String, Object>
             {
                 { nameof(createSheetOpt.SheetNumber), createSheetOpt.SheetNumber },
                 { nameof(createSheetOpt.SheetName), createSheetOpt.SheetName },
             };
 
-            return argps;
+            return args;
         }
     }
 }

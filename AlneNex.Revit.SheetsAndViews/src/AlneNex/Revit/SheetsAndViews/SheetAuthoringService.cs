@@ -101,9 +101,9 @@ public class SheetAuthoringService : ISheetAuthoringService
 
         // The snapshot is taken before any copying, so the duplicate reflects the reference sheet
         // as it was when this call started.
-        var id = _sheetDataCollector.Create(referenceSheet!);
+        var referenceSheetModel = _sheetDataCollector.Create(referenceSheet!);
 
-        return DuplicateSheetWithOptions(id, settings);
+        return DuplicateSheetWithOptions(referenceSheetModel, settings);
     }
 
     public OperationResultList<NewSheetResult> MultipleDuplicateSheet(long referenceSheetId, IEnumerable<DuplicateSheetSettings> settingsList, Action<string>? onSheetDuplicated = null, CancellationToken? token = null)
@@ -211,45 +211,45 @@ public class SheetAuthoringService : ISheetAuthoringService
     /// Chooses between the native and rebuild routes, and turns any exception from either,
     /// including a failed option parse, into an Unexpected failure with sheet id -1.
     /// </summary>
-    private OperationResult<NewSheetResult> DuplicateSheetWithOptions(SheetModel c,
-       Models.DuplicateSheetSettings u)
+    private OperationResult<NewSheetResult> DuplicateSheetWithOptions(SheetModel referenceSheet,
+       Models.DuplicateSheetSettings settings)
     {
         try
         {
             var duplicateSheetOption =
-                ElementExtensions.Parse<SheetDuplicateOption>(u.DuplicateOption);
+                ElementExtensions.Parse<SheetDuplicateOption>(settings.DuplicateOption);
 
             // When Revit refuses the native duplicate for this option, the sheet is rebuilt
             // element by element instead.
-            if (!c.Sheet.CanBeDuplicated(duplicateSheetOption))
+            if (!referenceSheet.Sheet.CanBeDuplicated(duplicateSheetOption))
             {
-                return DuplicateSheet(c, u);
+                return DuplicateSheet(referenceSheet, settings);
             }
 
-            return DuplicateSheetOnSameSheetGridWithAllOptions(c, u);
+            return DuplicateSheetOnSameSheetGridWithAllOptions(referenceSheet, settings);
         }
         catch (Exception exception)
         {
             return OperationResult<NewSheetResult>.FailWithException(
-                new NewSheetResult(-1, u.SheetName, u.SheetNumber),
-                u.Id,
+                new NewSheetResult(-1, settings.SheetName, settings.SheetNumber),
+                settings.Id,
                 ErrorCode.Unexpected, exception, NoDetails);
         }
     }
 
-    private OperationResult<NewSheetResult> DuplicateSheet(SheetModel c,
-       Models.DuplicateSheetSettings u)
+    private OperationResult<NewSheetResult> DuplicateSheet(SheetModel referenceSheet,
+       Models.DuplicateSheetSettings settings)
     {
         // Empty and detailing options stop before views. Every other option goes through the full
         // rebuild, which maps it to a view duplicate option.
-        switch (u.DuplicateOption)
+        switch (settings.DuplicateOption)
         {
             case DuplicateSheetOption.DuplicateEmptySheet:
-                return DuplicateEmptySheet(c, u);
+                return DuplicateEmptySheet(referenceSheet, settings);
             case DuplicateSheetOption.DuplicateSheetWithDetailing:
-                return DuplicateSheetWithDetailingOption(c, u);
+                return DuplicateSheetWithDetailingOption(referenceSheet, settings);
             default:
-                return DuplicateSheetWithAllOptions(c, u);
+                return DuplicateSheetWithAllOptions(referenceSheet, settings);
         }
     }
 
@@ -268,30 +268,30 @@ public class SheetAuthoringService : ISheetAuthoringService
         }
     }
 
-    private OperationResult<NewSheetResult> DuplicateEmptySheet(SheetModel c,
-        Models.DuplicateSheetSettings u)
+    private OperationResult<NewSheetResult> DuplicateEmptySheet(SheetModel referenceSheet,
+        Models.DuplicateSheetSettings settings)
     {
         // The rebuilt sheet reuses the reference's title block type and its location snapshot.
         var createSheetSettings = new CreateSheetSettings
         {
-            SheetName = u.SheetName,
-            SheetNumber = u.SheetNumber,
-            TitleBlockTypeId = c.TitleBlockTypeId.Value,
-            TitleBlockCenter = c.TitleBlockCenter
+            SheetName = settings.SheetName,
+            SheetNumber = settings.SheetNumber,
+            TitleBlockTypeId = referenceSheet.TitleBlockTypeId.Value,
+            TitleBlockCenter = referenceSheet.TitleBlockCenter
         };
 
         var duplicatedSheetResult = CreateSheet(createSheetSettings);
         // The CreateSheetSettings above carry their own Id, so the caller's request id is written back
         // onto the result.
-        duplicatedSheetResult.CorrelationId = u.Id;
+        duplicatedSheetResult.CorrelationId = settings.Id;
 
         return duplicatedSheetResult;
     }
 
-    private OperationResult<NewSheetResult> DuplicateSheetWithDetailingOption(SheetModel c,
-        Models.DuplicateSheetSettings u)
+    private OperationResult<NewSheetResult> DuplicateSheetWithDetailingOption(SheetModel referenceSheet,
+        Models.DuplicateSheetSettings settings)
     {
-        var duplicatedSheetResult = DuplicateEmptySheet(c, u);
+        var duplicatedSheetResult = DuplicateEmptySheet(referenceSheet, settings);
 
         if (!duplicatedSheetResult.IsSuccess)
         {
@@ -302,12 +302,12 @@ public class SheetAuthoringService : ISheetAuthoringService
         var duplicateSheet = _document.GetElement(new ElementId(duplicateSheetId)) as ViewSheet;
 
         // The &= below means one failed copy is enough to mark the whole sheet.
-        var copySucceed = c.Sheet.CopyElementsToView(c.DetailElements, duplicateSheet);
+        var copySucceed = referenceSheet.Sheet.CopyElementsToView(referenceSheet.DetailElements, duplicateSheet);
 
-        if (!u.SkipTitleBlock)
+        if (!settings.SkipTitleBlock)
         {
-            IList<ElementId> titleBlockIds = c.Sheet.GetTitleBlockIds().ToList();
-            copySucceed &= c.Sheet.CopyElementsToView(titleBlockIds, duplicateSheet);
+            IList<ElementId> titleBlockIds = referenceSheet.Sheet.GetTitleBlockIds().ToList();
+            copySucceed &= referenceSheet.Sheet.CopyElementsToView(titleBlockIds, duplicateSheet);
         }
 
         if (!copySucceed)
@@ -322,10 +322,10 @@ public class SheetAuthoringService : ISheetAuthoringService
         return duplicatedSheetResult;
     }
 
-    private OperationResult<NewSheetResult> DuplicateSheetWithAllOptions(SheetModel c,
-        Models.DuplicateSheetSettings u)
+    private OperationResult<NewSheetResult> DuplicateSheetWithAllOptions(SheetModel referenceSheet,
+        Models.DuplicateSheetSettings settings)
     {
-        var duplicatedSheetResult = DuplicateSheetWithDetailingOption(c, u);
+        var duplicatedSheetResult = DuplicateSheetWithDetailingOption(referenceSheet, settings);
 
         if (!duplicatedSheetResult.IsSuccess)
         {
@@ -338,8 +338,8 @@ public class SheetAuthoringService : ISheetAuthoringService
         // option, and the names come from the sheet settings' view name generator.
         var duplicateViewOption = new DuplicateViewSettings
         {
-            DuplicateOption = ToDuplicateViewOption(u.DuplicateOption),
-            NameGenerator = u.DuplicateViewNameGenerator
+            DuplicateOption = ToDuplicateViewOption(settings.DuplicateOption),
+            NameGenerator = settings.DuplicateViewNameGenerator
         };
 
         List<OperationResult<PlaceViewResult>> duplicatedViewResult;
@@ -349,10 +349,10 @@ public class SheetAuthoringService : ISheetAuthoringService
 
         // When views are duplicated as dependents, legend viewports are left out of the rebuilt
         // sheet.
-        if (u.DuplicateOption == Models.DuplicateSheetOption.DuplicateSheetWithViewsAsDependent)
+        if (settings.DuplicateOption == Models.DuplicateSheetOption.DuplicateSheetWithViewsAsDependent)
         {
             var filteredViewports = new List<Autodesk.Revit.DB.Viewport>();
-            filteredViewports.AddRange(c.PlacedViewports.Where(t =>
+            filteredViewports.AddRange(referenceSheet.PlacedViewports.Where(t =>
                 (_document.GetElement(t.ViewId) as View).ViewType != ViewType.Legend));
 
             scheduleViewports = filteredViewports;
@@ -360,7 +360,7 @@ public class SheetAuthoringService : ISheetAuthoringService
         }
         else
         {
-            viewports = c.PlacedViewports;
+            viewports = referenceSheet.PlacedViewports;
         }
 
         duplicatedViewResult = new List<OperationResult<PlaceViewResult>>();
@@ -394,22 +394,22 @@ public class SheetAuthoringService : ISheetAuthoringService
         return duplicatedSheetResult;
     }
 
-    private OperationResult<NewSheetResult> DuplicateSheetOnSameSheetGridWithAllOptions(SheetModel c,
-        Models.DuplicateSheetSettings u)
+    private OperationResult<NewSheetResult> DuplicateSheetOnSameSheetGridWithAllOptions(SheetModel referenceSheet,
+        Models.DuplicateSheetSettings settings)
     {
         var duplicateSheetOption =
-            ElementExtensions.Parse<SheetDuplicateOption>(u.DuplicateOption);
+            ElementExtensions.Parse<SheetDuplicateOption>(settings.DuplicateOption);
 
         // Revit creates the copy natively. The adjustments below align its contents with what the
         // rebuild route would produce.
-        var duplicateSheetId = c.Sheet.Duplicate(duplicateSheetOption);
+        var duplicateSheetId = referenceSheet.Sheet.Duplicate(duplicateSheetOption);
         var sheet = _document.GetElement(duplicateSheetId) as ViewSheet;
 
         if (duplicateSheetOption.HasDetailing())
         {
             // The native copy brings the title blocks along with the detailing, so they are
             // deleted afterwards when the caller asked to skip them.
-            if (u.SkipTitleBlock)
+            if (settings.SkipTitleBlock)
             {
                 using var titleBlocks = sheet.GetTitleBlockIds().GetEnumerator();
 
@@ -426,7 +426,7 @@ public class SheetAuthoringService : ISheetAuthoringService
         {
             // Legend viewports are removed from a dependent duplicate, matching the filter in the
             // rebuild route.
-            if (u.DuplicateOption == Models.DuplicateSheetOption.DuplicateSheetWithViewsAsDependent)
+            if (settings.DuplicateOption == Models.DuplicateSheetOption.DuplicateSheetWithViewsAsDependent)
             {
                 var viewports = sheet.CollectViewportsBySheet()
                     .Where(t =>
@@ -441,10 +441,10 @@ public class SheetAuthoringService : ISheetAuthoringService
 
         // Number and name are applied last, over whatever values Revit gave the copy, and the Set
         // results do not affect the returned status.
-        var usingNewSheetNumber = sheet.get_Parameter(BuiltInParameter.SHEET_NUMBER)?.Set(u.SheetNumber) ?? false;
-        var usingNewSheetName = sheet.get_Parameter(BuiltInParameter.SHEET_NAME)?.Set(u.SheetName) ?? false;
+        var usingNewSheetNumber = sheet.get_Parameter(BuiltInParameter.SHEET_NUMBER)?.Set(settings.SheetNumber) ?? false;
+        var usingNewSheetName = sheet.get_Parameter(BuiltInParameter.SHEET_NAME)?.Set(settings.SheetName) ?? false;
 
         return OperationResult<NewSheetResult>.Succeed(
-            SheetResultFactory.CreateNewSheetResult(sheet), u.Id);
+            SheetResultFactory.CreateNewSheetResult(sheet), settings.Id);
     }
 }
