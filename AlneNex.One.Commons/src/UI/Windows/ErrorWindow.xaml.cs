@@ -196,8 +196,8 @@ namespace AlneNex.One.Commons.UI.Windows
                 // The mail client is created late-bound through COM and driven through dynamic. If
                 // nothing is registered under the ProgID, the null type makes CreateInstance throw
                 // and the catch below takes over.
-                var outlookObj = Type.GetTypeFromProgID("Outlook.Application");
-                var o = Activator.CreateInstance(outlookObj);
+                var outlookType = Type.GetTypeFromProgID("Outlook.Application");
+                var o = Activator.CreateInstance(outlookType);
 
                 dynamic outlook = o;
                 dynamic mail = outlook.CreateItem(0);

@@ -161,17 +161,17 @@ namespace AlneNex.One.Commons.UI.Windows
 
         public static bool Show(string content, DependencyObject window)
         {
-            ShowMessage window1 = new ShowMessage(content, MessageBoxButtons.OK);
+            ShowMessage dialog = new ShowMessage(content, MessageBoxButtons.OK);
             // The owner is set before ShowDialog, which blocks until the dialog closes.
-            window1.SetParentWindow(window);
-            return window1.ShowDialog().Value;
+            dialog.SetParentWindow(window);
+            return dialog.ShowDialog().Value;
         }
 
         public static bool Show(string content, DependencyObject window, MessageBoxButtons messageBoxButton)
         {
-            ShowMessage window1 = new ShowMessage(content, messageBoxButton);
-            window1.SetParentWindow(window);
-            return window1.ShowDialog().Value;
+            ShowMessage dialog = new ShowMessage(content, messageBoxButton);
+            dialog.SetParentWindow(window);
+            return dialog.ShowDialog().Value;
         }
         public static bool Show(string content, DependencyObject window, double width)
         {
@@ -181,9 +181,9 @@ namespace AlneNex.One.Commons.UI.Windows
         }
         public static bool Show(string content, DependencyObject window, double width, MessageBoxButtons messageBoxButton)
         {
-            ShowMessage window1 = new ShowMessage(content, width, messageBoxButton);
-            window1.SetParentWindow(window);
-            return window1.ShowDialog().Value;
+            ShowMessage dialog = new ShowMessage(content, width, messageBoxButton);
+            dialog.SetParentWindow(window);
+            return dialog.ShowDialog().Value;
         }
         public static bool Show(string content, string buttonContent, double width)
         {
@@ -202,9 +202,9 @@ namespace AlneNex.One.Commons.UI.Windows
 
         public static bool Show(string content, string buttonContent, DependencyObject window, double width, MessageBoxButtons messageBoxButton)
         {
-            ShowMessage window1 = new ShowMessage(content, buttonContent, width, messageBoxButton);
-            window1.SetParentWindow(window);
-            return window1.ShowDialog().Value;
+            ShowMessage dialog = new ShowMessage(content, buttonContent, width, messageBoxButton);
+            dialog.SetParentWindow(window);
+            return dialog.ShowDialog().Value;
         }
     }
 }
