@@ -197,9 +197,7 @@ namespace AlneNex.One.Commons.UI.Windows
                 // nothing is registered under the ProgID, the null type makes CreateInstance throw
                 // and the catch below takes over.
                 var outlookType = Type.GetTypeFromProgID("Outlook.Application");
-                var o = Activator.CreateInstance(outlookType);
-
-                dynamic outlook = o;
+                dynamic outlook = Activator.CreateInstance(outlookType);
                 dynamic mail = outlook.CreateItem(0);
                 mail.To = "support@vendor.example";
                 mail.Subject = subject;
