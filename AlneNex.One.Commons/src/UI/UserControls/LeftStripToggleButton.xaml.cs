@@ -79,8 +79,7 @@ namespace AlneNex.One.Commons.UI.UserControls
             get { return (bool?)GetValue(IsCheckedProperty); }
             set
             {
-                bool? b = value;
-                SetValue(IsCheckedProperty, b);
+                SetValue(IsCheckedProperty, value);
             }
         }
 
