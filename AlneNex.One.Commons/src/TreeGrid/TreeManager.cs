@@ -687,20 +687,20 @@ namespace AlneNex.One.Commons.TreeGrid
                 // Starts from the first root's state and collapses to null on the first null or
                 // differing root. Example: roots true,true give true; true,false give null; any
                 // null root gives null.
-                bool? def = source.First().IsChecked;
-                foreach (var item in source.Select(d => d.IsChecked))
+                bool? sharedState = source.First().IsChecked;
+                foreach (var rootState in source.Select(d => d.IsChecked))
                 {
-                    if (item == null || item != def)
+                    if (rootState == null || rootState != sharedState)
                     {
-                        def = null;
+                        sharedState = null;
                         break;
                     }
                 }
-                if (def != AllChecked)
+                if (sharedState != AllChecked)
                 {
                     // Writes the backing field instead of the setter so that CheckAll is not
                     // triggered; with no roots AllChecked keeps its old value.
-                    _allChecked = def;
+                    _allChecked = sharedState;
                     OnPropertyChanged("AllChecked");
                 }
             }
