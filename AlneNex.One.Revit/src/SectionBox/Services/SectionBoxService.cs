@@ -82,14 +82,14 @@ public class SectionBoxService
         }
 
         using Transaction transaction = new(uiDoc!.Document, $"Duplicate View - {name}");
-        TransactionStatus status = transaction.Start();
+        transaction.Start();
         ElementId duplicateViewId = sectionBox.SelectedView.Duplicate(ViewDuplicateOption.Duplicate);
         View3D duplicatedView = (View3D)uiDoc.Document.GetElement(duplicateViewId);
         duplicatedView.Name = name;
         // Retargeting SelectedView makes every later step (the box, activation and zoom) act on
         // the copy.
         sectionBox.SelectedView = duplicatedView;
-        TransactionStatus commit = transaction.Commit();
+        transaction.Commit();
     }
 
     private void ProcessOperation(Document doc)
@@ -123,10 +123,10 @@ public class SectionBoxService
         }
 
         using Transaction transaction = new(doc, "Create Section Box");
-        TransactionStatus status = transaction.Start();
+        transaction.Start();
         sectionBox.SelectedView!.IsSectionBoxActive = true;
         sectionBox.SelectedView.SetSectionBox(boundingBox);
-        TransactionStatus commit = transaction.Commit();
+        transaction.Commit();
 
         sectionBox.IsEnabeled = true;
         uiDoc!.ActiveGraphicalView = sectionBox.SelectedView;
