@@ -340,7 +340,7 @@ namespace AlneNex.One.Commons.UI.Windows
         }
 
         /// <summary>
-        /// Root folders are items with the folder MIME type and no parent; the other overload
+        /// Root folders are items with the folder MIME type and no parent; AddFolder
         /// attaches each root's subfolders recursively.
         /// </summary>
         private void LoadSharedDriveFoldersByFormClass(List<Models.DriveFiles> labels)
@@ -368,7 +368,7 @@ namespace AlneNex.One.Commons.UI.Windows
         public bool FolderListFilter(object o)
         {
             var model = (Models.DriveFiles)o;
-            AddFolder(model, folderSearchBox.Text);
+            ApplyFolderSearch(model, folderSearchBox.Text);
             return true;
         }
 
@@ -379,7 +379,7 @@ namespace AlneNex.One.Commons.UI.Windows
         /// so Plans is visible and expanded. With search "x": Site collapses, and Plans also
         /// collapses and closes because its label has no "x".
         /// </summary>
-        private void AddFolder(Models.DriveFiles model, string folderSearched)
+        private void ApplyFolderSearch(Models.DriveFiles model, string folderSearched)
         {
             var childrenForModel = model.ListChildrens;
             childrenForModel.ForEach(x =>
@@ -394,7 +394,7 @@ namespace AlneNex.One.Commons.UI.Windows
                     driveFiles.ListViewtemVisibility = Visibility.Collapsed;
                 }
                 else if (driveFiles.ListChildrens.Count > 0)
-                    AddFolder(driveFiles, folderSearched);
+                    ApplyFolderSearch(driveFiles, folderSearched);
             }
 
             // All is true for an empty list, so a node with no children collapses whenever its own
