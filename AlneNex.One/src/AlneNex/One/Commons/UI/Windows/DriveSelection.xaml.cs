@@ -422,13 +422,13 @@ namespace AlneNex.One.Commons.UI.Windows
         /// <summary>
         /// Only folders are attached as children, depth first, so files never appear in the tree.
         /// </summary>
-        private void AddFolder(List<Models.DriveFiles> blockSearcheView, Models.DriveFiles labels, string parentId)
+        private void AddFolder(List<Models.DriveFiles> allFiles, Models.DriveFiles parentFolder, string parentId)
         {
-            List<Models.DriveFiles> search = blockSearcheView.Where(s => s.ParentID == parentId).ToList();
+            List<Models.DriveFiles> search = allFiles.Where(s => s.ParentID == parentId).ToList();
             foreach (Models.DriveFiles searchResult in search.Where(s => s.IsFolder))
             {
-                labels.ListChildrens.Add(searchResult);
-                AddFolder(blockSearcheView, searchResult, searchResult.ID);
+                parentFolder.ListChildrens.Add(searchResult);
+                AddFolder(allFiles, searchResult, searchResult.ID);
             }
         }
 
