@@ -74,8 +74,8 @@ public class ValueBuilderViewModel : ViewModelBase
             var paramList = new List<Parameter>();
             // Only the first element of each document is inspected. A parameter counts as common
             // when it exists on that element in every document group.
-            var elm1 = elm.Value.First();
-            foreach (Parameter p in elm1.GetAllParameters(true))
+            var firstElement = elm.Value.First();
+            foreach (Parameter p in firstElement.GetAllParameters(true))
             {
                 if (p.StorageType == StorageType.None) continue;
                 paramList.Add(p);

@@ -107,7 +107,7 @@ public class RuleFiltersViewModel : CommonViewModel
 
         // True only for tab index 2; index 1 and every other index give false. The flag is passed
         // to each new row, and Init uses the same mapping.
-        bool flag = ElementsOption switch
+        bool isActiveView = ElementsOption switch
         {
             1 => false,
             2 => true,
@@ -121,21 +121,21 @@ public class RuleFiltersViewModel : CommonViewModel
         {
             while (enumerator.MoveNext())
             {
-                ParameterFilterElement elem2 = enumerator.Current;
+                ParameterFilterElement filterElement = enumerator.Current;
                 // Matches on the integer id, so a filter that is already listed is not added
                 // twice. Only new filters are built and announced through NewRuleFilterCreated.
                 // For example, if ids 10 and 12 are listed and the document holds 10, 11 and 12,
                 // only 11 is added.
-                if (!SelectionItems.Any((item) => item.Id == elem2.Id.Value))
+                if (!SelectionItems.Any((item) => item.Id == filterElement.Id.Value))
                 {
-                    SelectionItems.Add(new RuleBasedFiltersItem(_uidocument, elem2, flag));
-                    EventAggregator.Instance.Publish<ParameterFilterElement>(elem2, Context.NewRuleFilterCreated);
+                    SelectionItems.Add(new RuleBasedFiltersItem(_uidocument, filterElement, isActiveView));
+                    EventAggregator.Instance.Publish<ParameterFilterElement>(filterElement, Context.NewRuleFilterCreated);
                 }
             }
         }
         finally { enumerator?.Dispose(); }
 
-        bool flag1 = false;
+        bool anyRemoved = false;
         // Works on a ToList snapshot, because removing from SelectionItems while enumerating it
         // directly would invalidate the enumerator.
         IEnumerator<RuleBasedFiltersItem> enumerator1 = SelectionItems.OfType<RuleBasedFiltersItem>().ToList().GetEnumerator();
@@ -149,14 +149,14 @@ public class RuleFiltersViewModel : CommonViewModel
                 if (!selectionsItem.FilterElement.IsValidObject)
                 {
                     SelectionItems.Remove(selectionsItem);
-                    flag1 = true;
+                    anyRemoved = true;
                 }
             }
         }
         finally { enumerator1?.Dispose(); }
 
         // The isolate button is disabled only when at least one item was removed.
-        if (flag1)
+        if (anyRemoved)
             IsolateEnabled = false;
 
         // The counter is refreshed on every valid change, even when nothing was added or removed.
@@ -167,7 +167,7 @@ public class RuleFiltersViewModel : CommonViewModel
     public override void Init()
     {
         base.Init();
-        bool flag = ElementsOption switch
+        bool isActiveView = ElementsOption switch
         {
             1 => false,
             2 => true,
@@ -175,10 +175,10 @@ public class RuleFiltersViewModel : CommonViewModel
         };
         // Outside tab 2 the list is always rebuilt from the document and sorted by Name, and the
         // tab-2 cache is dropped.
-        if (!flag)
+        if (!isActiveView)
         {
             SelectionItems = new ObservableCollection<ISelectionItem>(from _ in new FilteredElementCollector(_document).OfClass(typeof(ParameterFilterElement)).Cast<ParameterFilterElement>()
-                               select new RuleBasedFiltersItem(_uidocument, _, flag) into elem
+                               select new RuleBasedFiltersItem(_uidocument, _, isActiveView) into elem
                                orderby elem.Name
                                select elem);
             _lastActiveViewSelectionItems = null;
@@ -192,7 +192,7 @@ public class RuleFiltersViewModel : CommonViewModel
             if (_lastActiveViewSelectionItems == null || _lastActiveView != _document.ActiveView.Id.Value)
             {
                 SelectionItems = _lastActiveViewSelectionItems = new ObservableCollection<ISelectionItem>(from _ in new FilteredElementCollector(_document).OfClass(typeof(ParameterFilterElement)).Cast<ParameterFilterElement>()
-                                                                   select new RuleBasedFiltersItem(_uidocument, _, flag) into elem
+                                                                   select new RuleBasedFiltersItem(_uidocument, _, isActiveView) into elem
                                                                    orderby elem.Name
                                                                    select elem);
                 // Recorded after the rebuild, so the next Init compares against this view.

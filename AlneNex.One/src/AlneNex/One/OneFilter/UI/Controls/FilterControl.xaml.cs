@@ -427,24 +427,24 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			{
 				filters.Add(value.ToString());
 			}
-			bool flag1 = fil.Tags.Any((string tag) => filters.Contains(tag));
-			if (flag1 && ActiveViewRadio.IsChecked.GetValueOrDefault())
+			bool isVisible = fil.Tags.Any((string tag) => filters.Contains(tag));
+			if (isVisible && ActiveViewRadio.IsChecked.GetValueOrDefault())
 			{
-				flag1 = fil.CurrentFilter.IsInActiveView;
+				isVisible = fil.CurrentFilter.IsInActiveView;
 			}
-			if (flag1 && CurrentSelectionRadio.IsChecked.GetValueOrDefault())
+			if (isVisible && CurrentSelectionRadio.IsChecked.GetValueOrDefault())
 			{
-				flag1 = fil.CurrentFilter.IsSelectedInView;
+				isVisible = fil.CurrentFilter.IsSelectedInView;
 			}
-			if (flag1 && !string.IsNullOrWhiteSpace(CategorySearchBox.Text))
+			if (isVisible && !string.IsNullOrWhiteSpace(CategorySearchBox.Text))
 			{
-				flag1 = fil.ColCategoryName.ContainsIgnoreCase(CategorySearchBox.Text);
+				isVisible = fil.ColCategoryName.ContainsIgnoreCase(CategorySearchBox.Text);
 			}
-			if (flag1 && HideExistingCategoriesCheck.IsChecked.GetValueOrDefault())
+			if (isVisible && HideExistingCategoriesCheck.IsChecked.GetValueOrDefault())
 			{
-				flag1 = fil.IsChecked;
+				isVisible = fil.IsChecked;
 			}
-			return flag1;
+			return isVisible;
 		}
 
 		private void rdWholeModel_Checked(object sender, RoutedEventArgs e)
@@ -580,10 +580,10 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			List<CustomItem> checkAllCats = [];
 			// Deferred query: it is evaluated after the progress window runs, so categories that
 			// gained a CustomItem during loading are included as well.
-			IEnumerable<CategoryCollection> source2 = checkedCategories.Where((CategoryCollection c) => c.CustomItem != null);
+			IEnumerable<CategoryCollection> loadedCategories = checkedCategories.Where((CategoryCollection c) => c.CustomItem != null);
 			if (!result)
 			{
-				foreach (CategoryCollection item in source2)
+				foreach (CategoryCollection item in loadedCategories)
 				{
 					CustomItem.CollectLeafItems(item.CustomItem, checkAllCats, false);
 				}
@@ -593,9 +593,9 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			checkAllCats = checkAllCats.OrderBy((CustomItem o) => o.ParentName).ThenBy((CustomItem o) => o.Name).ToList();
 			if (cat != null)
 			{
-				foreach (CustomItem item2 in checkAllCats.Where((CustomItem p) => p.ParentName == cat.ColCategoryName))
+				foreach (CustomItem leafItem in checkAllCats.Where((CustomItem p) => p.ParentName == cat.ColCategoryName))
 				{
-					item2.IsChecked = true;
+					leafItem.IsChecked = true;
 				}
 			}
 			else if (isChecked)
@@ -605,17 +605,17 @@ namespace AlneNex.One.OneFilter.UI.Controls
 					p.IsChecked = true;
 				});
 			}
-			foreach (CategoryCollection item3 in source2)
+			foreach (CategoryCollection loadedCategory in loadedCategories)
 			{
 				// Every loaded category is marked included again, which undoes an earlier
 				// ApplyFilters exclusion on the category node.
-				item3.CustomItem.IsIncluded = true;
+				loadedCategory.CustomItem.IsIncluded = true;
 			}
 			if (result)
 			{
-				foreach (CategoryCollection item4 in CategoryTree.Items)
+				foreach (CategoryCollection treeCategory in CategoryTree.Items)
 				{
-					item4.IsChecked = item4.IsChecked && !source.Contains(item4);
+					treeCategory.IsChecked = treeCategory.IsChecked && !source.Contains(treeCategory);
 				}
 				// After a cancelled select-all, the header box is cleared so it no longer claims
 				// every category is checked.
@@ -774,14 +774,14 @@ namespace AlneNex.One.OneFilter.UI.Controls
 		/// </summary>
 		internal void SetCountForCategory()
 		{
-			int num = 0;
+			int totalCount = 0;
 			foreach (CustomItem customItem in ElementsGrid.Items)
 			{
 				List<CustomItem> childItems = customItem.GetChildItems(ActiveViewRadio.IsChecked.GetValueOrDefault(), CurrentSelectionRadio.IsChecked.GetValueOrDefault());
 				customItem.ElementsCount = childItems.Count;
-				num += customItem.ElementsCount;
+				totalCount += customItem.ElementsCount;
 			}
-			selectedElementsCount = num;
+			selectedElementsCount = totalCount;
 			SetCountForSelectedCategory();
 		}
 
@@ -791,15 +791,15 @@ namespace AlneNex.One.OneFilter.UI.Controls
 		/// </summary>
 		private void SetCountForSelectedCategory()
 		{
-			int num2 = 0;
+			int checkedCount = 0;
 			foreach (CustomItem customItem in ElementsGrid.Items)
 			{
 				if (customItem.IsChecked)
 				{
-					num2 += customItem.ElementsCount;
+					checkedCount += customItem.ElementsCount;
 				}
 			}
-			(DataContext as FilterControlViewModel).IsolateButtonText = string.Format(Extensions.StringExtension.MultiLanguageResource("btnIsolateElements"), selectedElementsCount, num2);
+			(DataContext as FilterControlViewModel).IsolateButtonText = string.Format(Extensions.StringExtension.MultiLanguageResource("btnIsolateElements"), selectedElementsCount, checkedCount);
 		}
 
 		/// <summary>
@@ -852,7 +852,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 				parameterInfo.IsMatched = true;
 			}
 			ParameterFilterTypes selectedParameterFilter = (ParameterFilterTypes)ParameterTypeCombo.SelectedItem;
-			List<CustomItem> list2 = [];
+			List<CustomItem> matchingItems = [];
 			foreach (CustomItem item in list)
 			{
 				// The value condition applies only for a value-filter type with a real parameter
@@ -865,9 +865,9 @@ namespace AlneNex.One.OneFilter.UI.Controls
 						continue;
 					}
 				}
-				list2.Add(item);
+				matchingItems.Add(item);
 			}
-			list = list2;
+			list = matchingItems;
 			list.ForEach(delegate(CustomItem p)
 			{
 				p.IsMatched = true;
@@ -1076,22 +1076,22 @@ namespace AlneNex.One.OneFilter.UI.Controls
 		/// </summary>
 		private List<CustomItem> ApplyFilters(CustomItem parameter)
 		{
-			bool flag = true;
-			ParameterFilterTypes selectedItem = (ParameterFilterTypes)ParameterTypeCombo.SelectedItem;
-			ParameterInfo selectedItem2 = (ParameterInfo)ParameterNameCombo.SelectedItem;
+			bool matchesCondition = true;
+			ParameterFilterTypes selectedFilterType = (ParameterFilterTypes)ParameterTypeCombo.SelectedItem;
+			ParameterInfo selectedParameterInfo = (ParameterInfo)ParameterNameCombo.SelectedItem;
 			if (ParameterNameCombo.SelectedIndex > 0)
 			{
-				flag = false;
-				if (FilterCollectionCache.ContainsIn(selectedItem))
+				matchesCondition = false;
+				if (FilterCollectionCache.ContainsIn(selectedFilterType))
 				{
-					if (parameter.CheckParameterName(selectedItem2))
+					if (parameter.CheckParameterName(selectedParameterInfo))
 					{
-						flag = parameter.ParsFilterValues(selectedItem2, (ParamValueFilters)ParameterValueCombo.SelectedValue, ValueSearchBox.Text);
+						matchesCondition = parameter.ParsFilterValues(selectedParameterInfo, (ParamValueFilters)ParameterValueCombo.SelectedValue, ValueSearchBox.Text);
 					}
 				}
 			}
 			List<CustomItem> list = [];
-			if (selectedItem != ParameterFilterTypes.None)
+			if (selectedFilterType != ParameterFilterTypes.None)
 			{
 				list = FindElements(parameter);
 			}
@@ -1100,7 +1100,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 				parameter.IsMatched = true;
 				return list;
 			}
-			if (flag)
+			if (matchesCondition)
 			{
 				list = parameter.GetAllChildren();
 				parameter.IsMatched = true;

@@ -1323,11 +1323,11 @@ namespace AlneNex.One.OneFilter.UI.Controls
                         }
                         else
                         {
-                            var report1 = ReportViewModel.Instance.Reports;
+                            var reports = ReportViewModel.Instance.Reports;
                             OFReport oFReport = new OFReport();
                             oFReport.State = ReportStates.Warning;
                             oFReport.Message = string.Format(Texts.CATEGORY_X_DOES_NOT_EXIST_IN_THE_CURRENT_DOCUMENT_HENCE_SKIPPING_THE_CATEGORY, (BuiltInCategory)builtInCategoryId);
-                            report1.Add(oFReport);
+                            reports.Add(oFReport);
                         }
                     }
                     CurrentTemPlateInfo = templateInfo;

@@ -264,10 +264,10 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             this.ParameterTypes = types;
             // Copied so that SelectedParameterTypes can be narrowed without changing
             // ParameterTypes. Initially every type is allowed.
-            Dictionary<string, object> parameterTypes1 = new Dictionary<string, object>();
+            Dictionary<string, object> selectedTypes = new Dictionary<string, object>();
             foreach (KeyValuePair<string, object> keyValuePair in this.ParameterTypes)
-                parameterTypes1.Add(keyValuePair.Key, keyValuePair.Value);
-            this.SelectedParameterTypes = parameterTypes1;
+                selectedTypes.Add(keyValuePair.Key, keyValuePair.Value);
+            this.SelectedParameterTypes = selectedTypes;
         }
 
         [BindableMethod("RefreshParams")]

@@ -170,8 +170,8 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
         /// </summary>
         internal bool ShouldShowItem(object item)
         {
-            ICategoryViewModel categoryViewModel1 = item as ICategoryViewModel;
-            if (categoryViewModel1 == null)
+            ICategoryViewModel category = item as ICategoryViewModel;
+            if (category == null)
                 return false;
             List<string> SearchTerms = new List<string>();
             List<object> typeText = this.CategoryFilterComboBox.SelectedItems.Values.ToList<object>();
@@ -179,19 +179,19 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
                 typeText.Remove((object) "All");
             foreach (object obj in typeText)
                 SearchTerms.Add(Convert.ToInt32(obj).ToString());
-            bool flag = false;
-            if (((IEnumerable<string>) categoryViewModel1.CategoryType).Any<string>((Func<string, bool>) (path => SearchTerms.Contains(path))))
-                flag = true;
-            if (flag && !string.IsNullOrWhiteSpace(this.SearchTextBox.Text))
-                flag = categoryViewModel1.Name.Contains(this.SearchTextBox.Text);
-            if (flag)
+            bool isVisible = false;
+            if (((IEnumerable<string>) category.CategoryType).Any<string>((Func<string, bool>) (path => SearchTerms.Contains(path))))
+                isVisible = true;
+            if (isVisible && !string.IsNullOrWhiteSpace(this.SearchTextBox.Text))
+                isVisible = category.Name.Contains(this.SearchTextBox.Text);
+            if (isVisible)
             {
                 bool? isChecked = this.HideExistingCheckBox.IsChecked;
                 if (isChecked.GetValueOrDefault())
-                    flag = !categoryViewModel1.IsExisted;
+                    isVisible = !category.IsExisted;
             }
-            categoryViewModel1.IsVisible = flag;
-            return flag;
+            category.IsVisible = isVisible;
+            return isVisible;
         }
 
         /// <summary>
