@@ -74,8 +74,8 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         /// </summary>
         public ObservableCollection<InstanceCategory> InstanceCategories
         {
-            get => categories2;
-            set => categories2 = value;
+            get => instanceCategories;
+            set => instanceCategories = value;
         }
         /// <summary>
         /// Assigning a different collection clears every category check through

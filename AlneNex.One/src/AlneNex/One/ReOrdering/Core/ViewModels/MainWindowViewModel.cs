@@ -88,7 +88,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         private ObservableCollection<InstanceCategory> categories;
         private ObservableCollection<InstanceFamily> families;
         private ObservableCollection<InstanceType> types;
-        private ObservableCollection<InstanceCategory> categories2;
+        private ObservableCollection<InstanceCategory> instanceCategories;
         private bool isLoading;
         private string lastSearchText;
         private string lastSelectedValue;
