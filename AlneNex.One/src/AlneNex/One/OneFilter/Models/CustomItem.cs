@@ -667,8 +667,7 @@ namespace AlneNex.One.OneFilter.Models
             List<CustomItem> lstNewSelected = new List<CustomItem>();
             foreach (var item in items)
             {
-                CustomItem ci = new CustomItem(item);
-                lstNewSelected.Add(ci);
+                lstNewSelected.Add(new CustomItem(item));
             }
             return lstNewSelected;
         }

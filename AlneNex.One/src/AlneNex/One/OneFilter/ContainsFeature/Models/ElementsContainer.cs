@@ -169,8 +169,7 @@ public class ElementsContainer : ModelBase
     {
         // The new element has only an id, no names, and does not list this container among its
         // Containers.
-        ContainedElement cElement = new(elementId);
-        AddContainedElement(cElement);
+        AddContainedElement(new ContainedElement(elementId));
     }
 
     public void AddContainedElement(ContainedElement cElement)
@@ -227,8 +226,7 @@ public class ElementsContainer : ModelBase
         if (ContainerElement.IsValidObject)
         {
             var typeIdString = ContainerElement.Id.Value.ToString();
-            var categoryId = CategoryId;
-            return $"{typeIdString}{categoryId}{TypeName}{FamilyName}".GetHashCode();
+            return $"{typeIdString}{CategoryId}{TypeName}{FamilyName}".GetHashCode();
         }
         return 0;
     }

@@ -486,8 +486,7 @@ public partial class ContainsControlViewModel : AlneNex.One.OneFilter.CommonLibr
         // stored elements are flattened from all entries.
         ElementsOption = passedElements.First().Key;
 
-        CategoryCollector collector = _ContainerTypeSelector;
-        List<AlneNex.One.OneFilter.CommonLibrary.UI.Controls.ICategoryViewModel> categories = new List<AlneNex.One.OneFilter.CommonLibrary.UI.Controls.ICategoryViewModel>(collector.GetCategoriesOfElements(passedElements.First().Value));
+        List<AlneNex.One.OneFilter.CommonLibrary.UI.Controls.ICategoryViewModel> categories = new List<AlneNex.One.OneFilter.CommonLibrary.UI.Controls.ICategoryViewModel>(_ContainerTypeSelector.GetCategoriesOfElements(passedElements.First().Value));
         categories.ForEach(category => category.IsSelected = true);
 
         IEnumerable<ContainerViewModel> containers = null;

@@ -102,8 +102,7 @@ public class LevelsFeatureViewModel : VisualizeControlViewModel
         Categories = new ObservableCollection<ICategoryViewModel>(categories.OrderBy<ICategoryViewModel, string>(category => category.Name));
         CategoriesView = CollectionViewSource.GetDefaultView(Categories);
 
-        var categoriesFilter = CategoriesView;
-        categoriesFilter.Filter += CategoriesFilter;
+        CategoriesView.Filter += CategoriesFilter;
         CategoriesView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
     }
 

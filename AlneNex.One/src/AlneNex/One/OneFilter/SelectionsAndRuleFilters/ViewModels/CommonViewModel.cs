@@ -443,8 +443,7 @@ public partial class CommonViewModel : ControlViewModel
         var filterItems = new ObservableCollection<DropDownItemViewModel>();
         filterItems.Add(new DropDownItemViewModel(FilterElementsValue.BySelectedCategories));
         filterItems.Add(new DropDownItemViewModel(FilterElementsValue.ByCheckedSelectionItems));
-        var filterItemsSource = filterItems;
-        FilterItemsFilterSource = filterItemsSource;
+        FilterItemsFilterSource = filterItems;
         SelectedFilter = FilterItemsFilterSource.First();
     }
 
@@ -967,8 +966,7 @@ public partial class CommonViewModel : ControlViewModel
         CategoriesFilterSource = disciplines;
         // The selected items start as a copy of the full source, so every discipline is selected
         // at first.
-        var res = new Dictionary<string, object>(disciplines);
-        CategoriesFilterSelectedItems = res;
+        CategoriesFilterSelectedItems = new Dictionary<string, object>(disciplines);
     }
 
     /// <summary>

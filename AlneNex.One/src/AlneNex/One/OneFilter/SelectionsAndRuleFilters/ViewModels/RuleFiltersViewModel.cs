@@ -205,9 +205,8 @@ public class RuleFiltersViewModel : CommonViewModel
         }
 
         SelectionItemsView = CollectionViewSource.GetDefaultView(SelectionItems);
-        ICollectionView _collectionViewSource = SelectionItemsView;
         // Attaches SelectionItemsFilter so the list view shows only the items that pass it.
-        _collectionViewSource.Filter += SelectionItemsFilter;
+        SelectionItemsView.Filter += SelectionItemsFilter;
     }
 
     [BindableMethod("CategoryUnselected")]
@@ -216,11 +215,9 @@ public class RuleFiltersViewModel : CommonViewModel
         // Keeps in cat the collections that belong to it; the collections are then rebuilt
         // without them.
         cat.Collections = ElementsCollections.Where((elementsBundle) => elementsBundle.CategoryId == cat.CategoryId);
-        IEnumerable<ElementsCollection> _allSelection = ElementsCollections.Except(cat.Collections);
-        ElementsCollections = new ObservableCollection<ElementsCollection>(_allSelection);
+        ElementsCollections = new ObservableCollection<ElementsCollection>(ElementsCollections.Except(cat.Collections));
         Collections = CollectionViewSource.GetDefaultView(ElementsCollections);
-        ICollectionView _collectionViewSource = Collections;
-        _collectionViewSource.Filter += MatchesElementsSearch;
+        Collections.Filter += MatchesElementsSearch;
         ToggleSelectionControls();
         // The visualized count restarts at 0 after any category change.
         SetStatusCount(0);
@@ -242,8 +239,7 @@ public class RuleFiltersViewModel : CommonViewModel
         // Sorts by category, then family, then type.
         ElementsCollections = new ObservableCollection<ElementsCollection>(ElementsCollections.OrderBy((ElementsCollection x) => x.CategoryName).ThenBy((ElementsCollection x) => x.FamilyName).ThenBy((ElementsCollection x) => x.TypeName));
         Collections = CollectionViewSource.GetDefaultView(ElementsCollections);
-        ICollectionView _collectionViewSource = Collections;
-        _collectionViewSource.Filter += MatchesElementsSearch;
+        Collections.Filter += MatchesElementsSearch;
         ToggleSelectionControls();
         SetStatusCount(0);
     }
@@ -306,8 +302,7 @@ public class RuleFiltersViewModel : CommonViewModel
         // Only categories that contain at least one element are shown.
         Categories = new ObservableCollection<CategoryViewModel>(_dynamicCategoriesDictionary.Values.Where((category) => category.Elements.Any()));
         CategoriesView = CollectionViewSource.GetDefaultView(Categories);
-        ICollectionView _collectionViewSource = CategoriesView;
-        _collectionViewSource.Filter += MatchesCategorySearch;
+        CategoriesView.Filter += MatchesCategorySearch;
         // Sorts the category view by Name, ascending.
         CategoriesView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
         ToggleSelectionControls();
@@ -322,8 +317,7 @@ public class RuleFiltersViewModel : CommonViewModel
         PopulateItem(item);
         Categories = new ObservableCollection<CategoryViewModel>(_dynamicCategoriesDictionary.Values.Where((category) => category.Elements.Any()));
         CategoriesView = CollectionViewSource.GetDefaultView(Categories);
-        ICollectionView _collectionViewSource = CategoriesView;
-        _collectionViewSource.Filter += MatchesCategorySearch;
+        CategoriesView.Filter += MatchesCategorySearch;
         CategoriesView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
         ToggleSelectionControls();
     }

@@ -144,8 +144,7 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
             // the filter is attached to whichever instance is now current.
             SelectionItemsView = CollectionViewSource.GetDefaultView(SelectionItems);
 
-            var col = SelectionItemsView;
-            col.Filter += SelectionItemsFilter;
+            SelectionItemsView.Filter += SelectionItemsFilter;
         }
 
         /// <summary>
@@ -207,10 +206,9 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
 
             Collections = CollectionViewSource.GetDefaultView(ElementsCollections);
 
-            ICollectionView viewCollection = Collections;
             // The new instance has its own default view, so the search filter must be attached
             // again.
-            viewCollection.Filter += MatchesElementsSearch;
+            Collections.Filter += MatchesElementsSearch;
 
             ToggleSelectionControls();
             // Both category handlers end with these same two notifications.
@@ -231,8 +229,7 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
 
             Collections = CollectionViewSource.GetDefaultView(ElementsCollections);
 
-            ICollectionView viewCollection = Collections;
-            viewCollection.Filter += MatchesElementsSearch;
+            Collections.Filter += MatchesElementsSearch;
 
             ToggleSelectionControls();
             SetStatusCount(0);
@@ -387,8 +384,7 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
 
             CategoriesView = CollectionViewSource.GetDefaultView(Categories);
 
-            ICollectionView viewCollection = CategoriesView;
-            viewCollection.Filter += MatchesCategorySearch;
+            CategoriesView.Filter += MatchesCategorySearch;
             // The view shows the collections in ascending Name order.
             CategoriesView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
 
@@ -435,8 +431,7 @@ namespace AlneNex.One.OneFilter.SelectionsAndRuleFilters.ViewModels
 
             CategoriesView = CollectionViewSource.GetDefaultView(Categories);
 
-            ICollectionView viewCollection = CategoriesView;
-            viewCollection.Filter += MatchesCategorySearch;
+            CategoriesView.Filter += MatchesCategorySearch;
             CategoriesView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
 
             ToggleSelectionControls();

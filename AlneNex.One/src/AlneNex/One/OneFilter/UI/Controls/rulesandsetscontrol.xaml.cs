@@ -1332,8 +1332,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
                     }
                     CurrentTemPlateInfo = templateInfo;
                     FilterCollectionCache.RefreshCategoryListView(CategoryFilterComboBox);
-                    SelectionTypes selectionTypes = CurrentTemPlateInfo.SelectionType;
-                    switch (selectionTypes)
+                    switch (CurrentTemPlateInfo.SelectionType)
                     {
                         case SelectionTypes.WholeModel:
                             // The radio is unchecked first when it is already checked, so setting

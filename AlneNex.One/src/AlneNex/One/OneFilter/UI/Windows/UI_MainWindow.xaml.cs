@@ -113,8 +113,7 @@ public partial class UI_MainWindow : AlneNexWindow
             DataContext = new ViewModels.MainWindowViewModel(this,uiDoc);
             this.Resources.MergedDictionaries.Add(CommonResources.GetMergedDictionaryResource());
             this.Title = string.Concat(AlneNexApplication.GetVersion() ?? "");
-            List<ElementId> elements2  = selectedTabIndex==0?elements:new List<ElementId>();
-            FilterControl = new FilterControl(uiDoc, elements2, this);
+            FilterControl = new FilterControl(uiDoc, selectedTabIndex==0?elements:new List<ElementId>(), this);
             FilterTab.Content = FilterControl;
             RulesAndSetsControl = new RulesAndSetsControl(uiDoc, this);
             RulesTab.Content = RulesAndSetsControl;

@@ -225,8 +225,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             // Parameters, the displayed list also empties.
             ICollection<ParameterViewModel> parameters = Parameters;
             if (parameters != null) parameters.Clear();
-            ICollectionView collectionView = ParametersCollection;
-            collectionView?.Refresh();
+            ParametersCollection?.Refresh();
         }
 
         private void SetParameterTypes()

@@ -239,8 +239,7 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
                 }
             }
             this.CategoryFilterComboBox.ItemsSource = dictionary;
-            Dictionary<string, object> checkedItems = new Dictionary<string, object>((IDictionary<string, object>) dictionary);
-            this.CategoryFilterComboBox.SelectedItems = checkedItems;
+            this.CategoryFilterComboBox.SelectedItems = new Dictionary<string, object>((IDictionary<string, object>) dictionary);
         }
 
         /// <summary>
