@@ -321,8 +321,7 @@ public class ApplyToViewsViewModel : ViewModelBase
                 if (!ShowMessage.Show(LangDictRO.ConfirmTakeLongTime, Window, 260, MessageBoxButtons.YesNo))
                     return;
 
-            var selectedViews = SelectedViews;
-            foreach (var item in selectedViews)
+            foreach (var item in SelectedViews)
             {
                 // Rows without a View are skipped. Each remaining row gets its own view-change
                 // request on P.

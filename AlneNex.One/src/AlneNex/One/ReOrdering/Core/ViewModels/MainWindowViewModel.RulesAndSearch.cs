@@ -373,8 +373,7 @@ public partial class MainWindowViewModel : ViewModelBase
     {
         InstancesView.Refresh();
 
-        var instance = Instances;
-        if (instance.All(x => !x.Element.Pinned))
+        if (Instances.All(x => !x.Element.Pinned))
         {
             var myResult = ShowMessage.Show(TranslationKeys.ELEMENTSHAVEBASEDONTOPOGRAPHY, Window, 250d, MessageBoxButtons.OK);
         }
@@ -408,8 +407,7 @@ public partial class MainWindowViewModel : ViewModelBase
     {
         InstancesView.Refresh();
 
-        var instance = Instances;
-        if (instance.All(x => !x.HasError))
+        if (Instances.All(x => !x.HasError))
         {
             var myResult = ShowMessage.Show(TranslationKeys.ELEMENTSHAVEBASEDONTOPOGRAPHY, Window, 250d, MessageBoxButtons.OK);
         }

@@ -232,8 +232,7 @@ public class ColorHandler
 		using IEnumerator<IColorable> colorables = items.GetEnumerator();
 		while (colorables.MoveNext())
 		{
-			IColorable colorable = colorables.Current;
-			colorable.Color = transparentColor;
+			colorables.Current.Color = transparentColor;
 		}
 
 		// The list keeps its length, with one white entry per old entry, so a replay with the same
