@@ -47,19 +47,19 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
         public System.Collections.ObjectModel.ObservableCollection<ICategoryViewModel> CategoriesSource
         {
             get => (System.Collections.ObjectModel.ObservableCollection<ICategoryViewModel>) this.GetValue(CategoriesSourceProperty);
-            set => this.SetValue(CategoriesSourceProperty, (object) value);
+            set => this.SetValue(CategoriesSourceProperty, value);
         }
 
         public System.Collections.ObjectModel.ObservableCollection<ICategoryViewModel> SelectedCategories
         {
             get => (System.Collections.ObjectModel.ObservableCollection<ICategoryViewModel>) this.GetValue(SelectedCategoriesProperty);
-            set => this.SetValue(SelectedCategoriesProperty, (object) value);
+            set => this.SetValue(SelectedCategoriesProperty, value);
         }
 
         public bool AllCategoriesSelected
         {
             get => (bool) this.GetValue(AllCategoriesSelectedProperty);
-            set => this.SetValue(AllCategoriesSelectedProperty, (object) value);
+            set => this.SetValue(AllCategoriesSelectedProperty, value);
         }
 
         /// <summary>
@@ -74,9 +74,9 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
         {
             if (!(d is CategoryNavigator categoryNavigator))
                 return;
-            ICollectionView defaultView = CollectionViewSource.GetDefaultView((object) categoryNavigator.CategoriesSource);
+            ICollectionView defaultView = CollectionViewSource.GetDefaultView(categoryNavigator.CategoriesSource);
             defaultView.Filter = new Predicate<object>(categoryNavigator.ShouldShowItem);
-            categoryNavigator.CategoryTree.ItemsSource = (System.Collections.IEnumerable) defaultView;
+            categoryNavigator.CategoryTree.ItemsSource = defaultView;
         }
 
         private void txtSearchCategory_TextChanged(object sender, TextChangedEventArgs e)
@@ -86,7 +86,7 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
             CollectionViewSource.GetDefaultView(this.CategoryTree.ItemsSource).Refresh();
             if (this.CategorySelected == null)
                 return;
-            this.CategorySelected((object) this, new EventArgs());
+            this.CategorySelected(this, new EventArgs());
         }
 
         /// <summary>
@@ -110,10 +110,10 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
                 }
                 // Assigns a new collection instead of editing the old one; the IsVisible values it
                 // reads were set by the last filter run.
-                this.SelectedCategories = new System.Collections.ObjectModel.ObservableCollection<ICategoryViewModel>((IEnumerable<ICategoryViewModel>) this.CategoriesSource.Where<ICategoryViewModel>((Func<ICategoryViewModel, bool>) (a => a.IsVisible && a.IsSelected)));
+                this.SelectedCategories = new System.Collections.ObjectModel.ObservableCollection<ICategoryViewModel>(this.CategoriesSource.Where<ICategoryViewModel>(a => a.IsVisible && a.IsSelected));
                 if (this.CategorySelected == null)
                     return;
-                this.CategorySelected((object) this, new EventArgs());
+                this.CategorySelected(this, new EventArgs());
             }
         }
 
@@ -132,7 +132,7 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
             CollectionViewSource.GetDefaultView(this.CategoryTree.ItemsSource).Refresh();
             if (this.CategorySelected == null)
                 return;
-            this.CategorySelected((object) this, new EventArgs());
+            this.CategorySelected(this, new EventArgs());
         }
 
         /// <summary>
@@ -141,10 +141,10 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
         /// </summary>
         private void CheckBox_Click(object sender, RoutedEventArgs e)
         {
-            this.SelectedCategories = new System.Collections.ObjectModel.ObservableCollection<ICategoryViewModel>((IEnumerable<ICategoryViewModel>) this.CategoriesSource.Where<ICategoryViewModel>((Func<ICategoryViewModel, bool>) (a => a.IsVisible && a.IsSelected)));
+            this.SelectedCategories = new System.Collections.ObjectModel.ObservableCollection<ICategoryViewModel>(this.CategoriesSource.Where<ICategoryViewModel>(a => a.IsVisible && a.IsSelected));
             if (this.CategorySelected == null)
                 return;
-            this.CategorySelected((object) this, new EventArgs());
+            this.CategorySelected(this, new EventArgs());
         }
 
         /// <summary>
@@ -175,12 +175,12 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
                 return false;
             List<string> SearchTerms = new List<string>();
             List<object> typeText = this.CategoryFilterComboBox.SelectedItems.Values.ToList<object>();
-            if (typeText.Contains((object) "All"))
-                typeText.Remove((object) "All");
+            if (typeText.Contains("All"))
+                typeText.Remove("All");
             foreach (object obj in typeText)
                 SearchTerms.Add(Convert.ToInt32(obj).ToString());
             bool isVisible = false;
-            if (((IEnumerable<string>) category.CategoryType).Any<string>((Func<string, bool>) (path => SearchTerms.Contains(path))))
+            if (category.CategoryType.Any<string>(path => SearchTerms.Contains(path)))
                 isVisible = true;
             if (isVisible && !string.IsNullOrWhiteSpace(this.SearchTextBox.Text))
                 isVisible = category.Name.Contains(this.SearchTextBox.Text);
@@ -206,40 +206,40 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
             {
                 {
                     AlneNex.One.OneFilter.CommonLibrary.RevitLocalization.RevitLocalization.Instance.AnnotationSymbolsValue,
-                    (object) "All"
+                    "All"
                 }
             };
-            foreach (Disciplines disciplines in Enumerable.Cast<Disciplines>((System.Collections.IEnumerable) Disciplines.GetValues(typeof (Disciplines))).ToList<Disciplines>())
+            foreach (Disciplines disciplines in Enumerable.Cast<Disciplines>(Disciplines.GetValues(typeof (Disciplines))).ToList<Disciplines>())
             {
                 switch (disciplines)
                 {
                     case Disciplines.General:
-                        dictionary.Add("General", (object) (int) disciplines);
+                        dictionary.Add("General", (int) disciplines);
                         continue;
                     case Disciplines.Structure:
-                        dictionary.Add("Structural", (object) (int) disciplines);
+                        dictionary.Add("Structural", (int) disciplines);
                         continue;
                     case Disciplines.Architecture:
-                        dictionary.Add("Architectural", (object) (int) disciplines);
+                        dictionary.Add("Architectural", (int) disciplines);
                         continue;
                     case Disciplines.Mechanical:
-                        dictionary.Add("Mechanical", (object) (int) disciplines);
+                        dictionary.Add("Mechanical", (int) disciplines);
                         continue;
                     case Disciplines.Electrical:
-                        dictionary.Add("Electrical", (object) (int) disciplines);
+                        dictionary.Add("Electrical", (int) disciplines);
                         continue;
                     case Disciplines.Piping:
-                        dictionary.Add("Plumbing", (object) (int) disciplines);
+                        dictionary.Add("Plumbing", (int) disciplines);
                         continue;
                     case Disciplines.Infrastructure:
-                        dictionary.Add("Infrastructure", (object) (int) disciplines);
+                        dictionary.Add("Infrastructure", (int) disciplines);
                         continue;
                     default:
                         continue;
                 }
             }
             this.CategoryFilterComboBox.ItemsSource = dictionary;
-            this.CategoryFilterComboBox.SelectedItems = new Dictionary<string, object>((IDictionary<string, object>) dictionary);
+            this.CategoryFilterComboBox.SelectedItems = new Dictionary<string, object>(dictionary);
         }
 
         /// <summary>
