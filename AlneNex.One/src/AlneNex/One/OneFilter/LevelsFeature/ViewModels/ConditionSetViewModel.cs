@@ -246,7 +246,7 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
             }
             var newConditionSetUI = new ConditionSetUI(items, mParentControl);
             UIControlExpand.Add(newConditionSetUI);
-          int xx =  mParentControl.Children.Add(newConditionSetUI);
+            mParentControl.Children.Add(newConditionSetUI);
             return newConditionSetUI;
         }
 
@@ -265,7 +265,7 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
             {
                 var newConditionSetUI = new ConditionSetUI(items, mParentControl, item);
                 UIControlExpand.Add(newConditionSetUI);
-                var xx = mParentControl.Children.Add(newConditionSetUI);
+                mParentControl.Children.Add(newConditionSetUI);
             }
         }
         /// <summary>
@@ -368,8 +368,8 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
             try
             {
                 ConditionSetExpand.RemoveConditionSet(MParentControl.Children, ConditionSetUI);
-                bool xx = UIControlExpand.Remove(ConditionSetUI);
-                bool yy = ConditionSetUI.MCollapseExpand().Remove(this);
+                UIControlExpand.Remove(ConditionSetUI);
+                ConditionSetUI.MCollapseExpand().Remove(this);
             }
             catch (Exception ex)
             {
