@@ -32,12 +32,12 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels;
 
 public class ApplyToViewsViewModel : ViewModelBase
 {
-    private readonly Autodesk.Revit.DB.Document M;
-    private readonly UIDocument P;
+    private readonly Autodesk.Revit.DB.Document _document;
+    private readonly UIDocument _uiDocument;
     /// <summary>
     /// Instances given to the constructor, passed unchanged to the progress window in Apply.
     /// </summary>
-    private readonly IEnumerable<Instance> IS;
+    private readonly IEnumerable<Instance> _instances;
     private ICollectionView _viewsView;
     private ObservableCollection<ViewElement> _views;
     private ObservableCollection<SelectionNamedItem> _viewTypes;
@@ -48,14 +48,14 @@ public class ApplyToViewsViewModel : ViewModelBase
     private bool _hideUnselectedViews;
 
     /// <summary>
-    /// P and M must be set before Init, which reads the views from M.
+    /// _uiDocument and _document must be set before Init, which reads the views from _document.
     /// </summary>
     public ApplyToViewsViewModel(IEnumerable<Instance> instances, Window window)
     {
         Window = window;
-        P = AppState.ActiveUIDocument;
-        M = P.Document;
-        IS = instances;
+        _uiDocument = AppState.ActiveUIDocument;
+        _document = _uiDocument.Document;
+        _instances = instances;
         Init();
     }
 
@@ -156,7 +156,7 @@ public class ApplyToViewsViewModel : ViewModelBase
     private void Init()
     {
         ReOrderingManager.Logger.Enter();
-        var viewsFromDb = CategorySorting.GetViews(M)
+        var viewsFromDb = CategorySorting.GetViews(_document)
             .Select(G => new ViewElement(G))
             .ToList();
 
@@ -190,7 +190,7 @@ public class ApplyToViewsViewModel : ViewModelBase
         {
 
             var colorApplyProgress = ContainerHolder.Container.GetService<IApplyColorToViewsProgress>(false);
-            colorApplyProgress.Instances = IS;
+            colorApplyProgress.Instances = _instances;
             colorApplyProgress.Views = Views
                 .Where(G => G.IsSelected)
                 .ToList();
@@ -324,9 +324,9 @@ public class ApplyToViewsViewModel : ViewModelBase
             foreach (var item in SelectedViews)
             {
                 // Rows without a View are skipped. Each remaining row gets its own view-change
-                // request on P.
+                // request on _uiDocument.
                 if (item.Element != null)
-                    P.RequestViewChange(item.Element);
+                    _uiDocument.RequestViewChange(item.Element);
             }
         }
     }
