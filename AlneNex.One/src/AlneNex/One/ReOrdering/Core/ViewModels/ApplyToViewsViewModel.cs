@@ -157,13 +157,13 @@ public class ApplyToViewsViewModel : ViewModelBase
     {
         ReOrderingManager.Logger.Enter();
         var viewsFromDb = CategorySorting.GetViews(_document)
-            .Select(G => new ViewElement(G))
+            .Select(view => new ViewElement(view))
             .ToList();
 
         // The ordinal sort fixes the order of the underlying list. The SortDescription added below
         // sorts the displayed rows by Name again.
         viewsFromDb.Sort((a, b) => String.CompareOrdinal(a.Name, b.Name));
-        var viewTypes = viewsFromDb.Select(G => new SelectionNamedItem(G.ViewTypeString)).Distinct(new SelectionItemComparer2()).ToList();
+        var viewTypes = viewsFromDb.Select(view => new SelectionNamedItem(view.ViewTypeString)).Distinct(new SelectionItemComparer2()).ToList();
         viewTypes.Sort((a, b) => String.CompareOrdinal(a.Name, b.Name));
         // The all option is inserted after sorting, so it always sits first and becomes the
         // initial selection.
@@ -186,13 +186,13 @@ public class ApplyToViewsViewModel : ViewModelBase
     {
         ReOrderingManager.Logger.Enter();
         // When no row is ticked, the user only sees a message and nothing is sent.
-        if (Views.Any(G => G.IsSelected))
+        if (Views.Any(view => view.IsSelected))
         {
 
             var colorApplyProgress = ContainerHolder.Container.GetService<IApplyColorToViewsProgress>(false);
             colorApplyProgress.Instances = _instances;
             colorApplyProgress.Views = Views
-                .Where(G => G.IsSelected)
+                .Where(view => view.IsSelected)
                 .ToList();
             // This dialog closes before the progress window shows, so the progress window takes
             // this dialog's owner and centres on it.
@@ -217,7 +217,7 @@ public class ApplyToViewsViewModel : ViewModelBase
     /// </summary>
     public void SelectAllViews(bool ischecked)
     {
-        foreach (var item in Views.Where(G => G != null && G.PassedFilter))
+        foreach (var item in Views.Where(view => view != null && view.PassedFilter))
         {
             item.IsSelected = ischecked;
         }
@@ -256,8 +256,8 @@ public class ApplyToViewsViewModel : ViewModelBase
             // The view yields only rows that pass the filter, so both counts cover visible rows,
             // for example 12 shown with 4 ticked.
             var visible = ViewsView.Cast<ViewElement>();
-            var isSelected = visible.Count(G => G.IsSelected);
-            StatusText = string.Format(LangDictRO.TotalNumberViewsNSelected, visible.Count(), isSelected);
+            var selectedCount = visible.Count(view => view.IsSelected);
+            StatusText = string.Format(LangDictRO.TotalNumberViewsNSelected, visible.Count(), selectedCount);
         }
     }
 

@@ -70,7 +70,7 @@ public class ColorizeRowViewModel : ViewModelBase
         {
             var dbColor = Color;
             // Every instance receives the same colour value.
-            _collections.ForEach(G => G.Color = dbColor);
+            _collections.ForEach(instance => instance.Color = dbColor);
         }
 
         // The window closes even when there is no list to update.

@@ -245,24 +245,24 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
         }
 
         /// <summary>
-        /// Flattens the families of the selected categories that pass G into a new collection,
+        /// Flattens the families of the selected categories that pass predicate into a new collection,
         /// keeping category order.
         /// </summary>
-        private ObservableCollection<InstanceFamily> FilterFamilies(Func<InstanceFamily, bool> G)
+        private ObservableCollection<InstanceFamily> FilterFamilies(Func<InstanceFamily, bool> predicate)
         {
             return new ObservableCollection<InstanceFamily>(FilteredInstanceCategories
                 .Where(c => c.IsChecked)
-                .SelectMany(s => s.Families.Where(G))
+                .SelectMany(s => s.Families.Where(predicate))
                 .Cast<InstanceFamily>());
         }
         /// <summary>
-        /// Same flattening one level down: the types of the selected families that pass G.
+        /// Same flattening one level down: the types of the selected families that pass predicate.
         /// </summary>
-        private ObservableCollection<InstanceType> FilterTypes(Func<InstanceType, bool> G)
+        private ObservableCollection<InstanceType> FilterTypes(Func<InstanceType, bool> predicate)
         {
             return new ObservableCollection<InstanceType>(InstanceFamilies
                 .Where(f => f.IsChecked)
-                .SelectMany(s => s.InstanceTypes.Where(G))
+                .SelectMany(s => s.InstanceTypes.Where(predicate))
                 .Cast<InstanceType>());
         }
         /// <summary>
