@@ -529,9 +529,9 @@ namespace AlneNex.One.OneParameter.ViewModel
       private void SearchingAndProcessingTypeInformationElements(string parameterValue, StringComparison stringComparison)
       {
          ParameterDefinition parameterDefinition = CurrentParameterInformation.ParameterDefinition;
-         FamilyManager doc = PluginContext2.ActiveDocument.FamilyManager;
+         FamilyManager familyManager = PluginContext2.ActiveDocument.FamilyManager;
          var processor =
-          new FamilyParameterExternalEvent(doc, parameterDefinition,
+          new FamilyParameterExternalEvent(familyManager, parameterDefinition,
                                            parameterValue, stringComparison,
                                            SelectedSearchOption);
 
