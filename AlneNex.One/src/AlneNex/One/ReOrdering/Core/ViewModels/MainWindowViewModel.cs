@@ -261,7 +261,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                     if (excelPseudonym.Any(t => t.Key == "CategoriesParameterValue"))
                     {
                         var item = excelPseudonym.FirstOrDefault(t => t.Key == "CategoriesParameterValue");
-                        var res = excelPseudonym.Remove(item);
+                        excelPseudonym.Remove(item);
                         excelPseudonym.Add(new KeyValuePair<string, object>("SortingValue", "SortingValue"));
                     }
 

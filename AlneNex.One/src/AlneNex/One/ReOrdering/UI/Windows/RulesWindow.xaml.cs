@@ -31,13 +31,13 @@ namespace AlneNex.One.ReOrdering.UI.Windows
 
             // Both bindings carry only a path and no source, so they fill only once SetViewModel
             // supplies a context exposing SelectedUsedParams and SelectedAvailableParams.
-            var b1 = BindingOperations.SetBinding(
+            BindingOperations.SetBinding(
                 usedParametersItemsBehavior,
                 ParametersListBoxSelectionBehavior<CustomValue>.SelectedItemsProperty,
                 new Binding("SelectedUsedParams")
             );
 
-            var b2 = BindingOperations.SetBinding(
+            BindingOperations.SetBinding(
                 availableParametersItemsBehavior,
                 ParametersListBoxSelectionBehavior<CustomValue>.SelectedItemsProperty,
                 new Binding("SelectedAvailableParams")
