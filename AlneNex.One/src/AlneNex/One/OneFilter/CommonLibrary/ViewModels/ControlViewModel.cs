@@ -213,7 +213,7 @@ public class ControlViewModel : ViewModelBase
       // Reached when no isolable elements remain, including an empty input, where only the
       // element-type notice appears. IsolateChecked stays true although nothing was isolated.
       warningMessage = $"{warningMessage} {Labels.ELEMENT_TYPE_ISOLATION}";
-      var result1 = ShowMessage.Show(warningMessage, owner, 250);
+      ShowMessage.Show(warningMessage, owner, 250);
 
       IsolateChecked = true;
 
