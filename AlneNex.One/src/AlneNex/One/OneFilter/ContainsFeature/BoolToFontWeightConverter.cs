@@ -18,8 +18,7 @@ namespace AlneNex.One.OneFilter.ContainsFeature
             {
                 // A value that is not null and not a bool throws InvalidCastException at this
                 // cast.
-                bool flag = (bool)value;
-                return flag ? FontWeights.Bold : FontWeights.Regular;
+                return (bool)value ? FontWeights.Bold : FontWeights.Regular;
             }
             return FontWeights.Regular;
         }
