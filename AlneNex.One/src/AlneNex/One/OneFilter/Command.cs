@@ -26,9 +26,8 @@ public class Command
 {
     public Command()
     {
-        var p = this;
-        p._pluginInfo = new PluginInfo();
-        p._pluginInfo.SetName(OneFilter.Core.Config.Application.Name)
+        _pluginInfo = new PluginInfo();
+        _pluginInfo.SetName(OneFilter.Core.Config.Application.Name)
             .SetCommandId(OneFilter.Core.Config.Application.CommandGuid);
     }
 

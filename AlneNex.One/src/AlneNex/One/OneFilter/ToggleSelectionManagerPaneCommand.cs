@@ -21,9 +21,8 @@ public class ToggleSelectionManagerPaneCommand
 {
     public ToggleSelectionManagerPaneCommand()
     {
-        var p = this;
-        p._pluginInfo = new PluginInfo();
-        p._pluginInfo.SetName(OneFilter.Core.Config.Application.Name)
+        _pluginInfo = new PluginInfo();
+        _pluginInfo.SetName(OneFilter.Core.Config.Application.Name)
             .SetCommandId(OneFilter.Core.Config.Application.CommandGuid);
     }
 

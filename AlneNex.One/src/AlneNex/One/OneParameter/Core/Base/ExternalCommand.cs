@@ -28,9 +28,8 @@ public class ExternalCommand
 {
     public ExternalCommand()
     {
-        var p = this;
-        p._pluginInfo = new PluginInfo();
-        p._pluginInfo.SetName(Config.Application.Name).SetCommandId(Config.Application.CommandGuid);
+        _pluginInfo = new PluginInfo();
+        _pluginInfo.SetName(Config.Application.Name).SetCommandId(Config.Application.CommandGuid);
     }
 
     public override Result Execute()
