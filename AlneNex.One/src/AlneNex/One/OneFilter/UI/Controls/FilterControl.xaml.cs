@@ -559,21 +559,21 @@ namespace AlneNex.One.OneFilter.UI.Controls
 		private void ItemsFiltering(CategoryCollection cat = null, bool isChecked = false)
 		{
 			List<CategoryCollection> checkedCategories = GetChildsAndRoot();
-			bool result = false;
-			List<CategoryCollection> source = checkedCategories.Where((CategoryCollection c) => c.CustomItem == null).ToList();
-			if (source.Count != 0)
+			bool cancelled = false;
+			List<CategoryCollection> categoriesToLoad = checkedCategories.Where((CategoryCollection c) => c.CustomItem == null).ToList();
+			if (categoriesToLoad.Count != 0)
 			{
-				ProgressWindow progressWindow = new(uidoc, source, false);
+				ProgressWindow progressWindow = new(uidoc, categoriesToLoad, false);
 				progressWindow.Owner = mainWindow;
 				progressWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
 				progressWindow.SelectAll = isChecked;
 				progressWindow.ShowDialog();
-				result = progressWindow.IsCancelled;
-				if (!result)
+				cancelled = progressWindow.IsCancelled;
+				if (!cancelled)
 				{
 					// Only categories that have a CustomItem after the dialog get their selection
 					// blocks initialised, with both view and selection treated as changed.
-					List<CustomItem> cats = source.Where((CategoryCollection c) => c.CustomItem != null).Select((CategoryCollection c) => c.CustomItem).ToList();
+					List<CustomItem> cats = categoriesToLoad.Where((CategoryCollection c) => c.CustomItem != null).Select((CategoryCollection c) => c.CustomItem).ToList();
 					CategoryFilters.InitSelectionBlocksForCategories(uidoc, cats, CurrentListOfSelectedElements, true, true, null);
 				}
 			}
@@ -581,7 +581,7 @@ namespace AlneNex.One.OneFilter.UI.Controls
 			// Deferred query: it is evaluated after the progress window runs, so categories that
 			// gained a CustomItem during loading are included as well.
 			IEnumerable<CategoryCollection> loadedCategories = checkedCategories.Where((CategoryCollection c) => c.CustomItem != null);
-			if (!result)
+			if (!cancelled)
 			{
 				foreach (CategoryCollection item in loadedCategories)
 				{
@@ -611,11 +611,11 @@ namespace AlneNex.One.OneFilter.UI.Controls
 				// ApplyFilters exclusion on the category node.
 				loadedCategory.CustomItem.IsIncluded = true;
 			}
-			if (result)
+			if (cancelled)
 			{
 				foreach (CategoryCollection treeCategory in CategoryTree.Items)
 				{
-					treeCategory.IsChecked = treeCategory.IsChecked && !source.Contains(treeCategory);
+					treeCategory.IsChecked = treeCategory.IsChecked && !categoriesToLoad.Contains(treeCategory);
 				}
 				// After a cancelled select-all, the header box is cleared so it no longer claims
 				// every category is checked.
