@@ -320,11 +320,11 @@ namespace AlneNex.One.SheetGen
                         {
                             // An id that is not listed, or an unset id, falls back to the first
                             // cached entry.
-                            var text3 = ParameterValuesCacheService
+                            var idValues = ParameterValuesCacheService
                                 .GetCachedValues(ParameterTypeHelper.ParametersType(Parameter))
                                 .OfType<ParameterIdValue>();
-                            this.Value = text3.FirstOrDefault(a => a.Id == param.AsElementId().Value) ??
-                                         text3.ElementAt(0);
+                            this.Value = idValues.FirstOrDefault(a => a.Id == param.AsElementId().Value) ??
+                                         idValues.ElementAt(0);
                         }
                     }
                     else if (Parameter.IsViewTemplate())

@@ -180,16 +180,16 @@ namespace AlneNex.One.SheetGen.ViewModels
 
             // One entry per view type found among the templates, with the type's integer value as
             // Id. The comparer drops repeats, and the list is then sorted by Id.
-            var viewTemplatesTypes1 = viewTemplatesList
+            var viewTypeItems = viewTemplatesList
                 .Select(x => new SelectionNamedItem((int)x.ViewType, x.ViewTypeName))
                 .Distinct(new SelectionItemComparer())
                 .ToList();
 
-            viewTemplatesTypes1.Sort((a, b) => a.EnumValue.CompareTo(b.EnumValue));
+            viewTypeItems.Sort((a, b) => a.EnumValue.CompareTo(b.EnumValue));
 
             // Discipline entries skip templates whose Discipline is 0, so that value gets no entry
             // of its own.
-            var viewTemplatesTypes2 = viewTemplatesList
+            var disciplineItems = viewTemplatesList
                         .Where(p => p.Discipline != 0)
                         .Select(x => new SelectionNamedItem((int)x.Discipline, x.Discipline.ToString()))
                         .Distinct(new SelectionItemComparer())
@@ -197,9 +197,9 @@ namespace AlneNex.One.SheetGen.ViewModels
 
             ViewDiscipline = new ViewFilters();
             // Each filter is loaded with its entries and the matching All label.
-            ViewDiscipline.OnBeginLoad(ViewDiscipline, viewTemplatesTypes2, Resources.StringsCommon.All);
+            ViewDiscipline.OnBeginLoad(ViewDiscipline, disciplineItems, Resources.StringsCommon.All);
             ViewFilterType = new ViewFilters();
-            ViewFilterType.OnBeginLoad(ViewFilterType, viewTemplatesTypes1, Resources.StringsCommon.AllTypes);
+            ViewFilterType.OnBeginLoad(ViewFilterType, viewTypeItems, Resources.StringsCommon.AllTypes);
 
             ViewTemplates = new ObservableCollection<ViewManagerView>(viewTemplatesList);
             // The grid shows the collection's default view; setting Filter here makes every

@@ -1446,20 +1446,20 @@ namespace AlneNex.One.SheetGen.ViewModels
             // rest Updated gives 10, 7, 2, 1, 3.
             List<ViewManagerView> views = ViewsView.SourceCollection.Cast<ViewManagerView>().ToList();
             int viewcount = views.Count;
-            int p1 = views.Count(x => x.CurrentState == UpdateStates.Updated);
-            int p2 = views.Count(x => x.CurrentState == UpdateStates.Modified || x.CurrentState == UpdateStates.NameModified);
-            int p3 = views.Count(x => x.CurrentState == UpdateStates.ToAdd || x.CurrentState == UpdateStates.ToDuplicate);
-            int p4 = views.Count(x => x.IsChecked);
-            this.Status = string.Format(Resources.StringsCommon.ItemsCountStatus, viewcount, p1, p2, p3, p4);
+            int updatedViewCount = views.Count(x => x.CurrentState == UpdateStates.Updated);
+            int modifiedViewCount = views.Count(x => x.CurrentState == UpdateStates.Modified || x.CurrentState == UpdateStates.NameModified);
+            int addedViewCount = views.Count(x => x.CurrentState == UpdateStates.ToAdd || x.CurrentState == UpdateStates.ToDuplicate);
+            int checkedViewCount = views.Count(x => x.IsChecked);
+            this.Status = string.Format(Resources.StringsCommon.ItemsCountStatus, viewcount, updatedViewCount, modifiedViewCount, addedViewCount, checkedViewCount);
 
             // The same five counts for the templates go to TotalViews.
             List<ViewManagerView> templates = ViewTemplatesView.SourceCollection.Cast<ViewManagerView>().ToList();
             int templateCount = templates.Count;
-            int t1 = templates.Count(x => x.CurrentState == UpdateStates.Updated);
-            int t2 = templates.Count(x => x.CurrentState == UpdateStates.Modified || x.CurrentState == UpdateStates.NameModified);
-            int t3 = templates.Count(x => x.CurrentState == UpdateStates.ToAdd || x.CurrentState == UpdateStates.ToDuplicate);
-            int t4 = templates.Count(x => x.IsChecked);
-            this.TotalViews = string.Format(Resources.StringsCommon.ItemsCountStatus, templateCount, t1, t2, t3, t4);
+            int updatedTemplateCount = templates.Count(x => x.CurrentState == UpdateStates.Updated);
+            int modifiedTemplateCount = templates.Count(x => x.CurrentState == UpdateStates.Modified || x.CurrentState == UpdateStates.NameModified);
+            int addedTemplateCount = templates.Count(x => x.CurrentState == UpdateStates.ToAdd || x.CurrentState == UpdateStates.ToDuplicate);
+            int checkedTemplateCount = templates.Count(x => x.IsChecked);
+            this.TotalViews = string.Format(Resources.StringsCommon.ItemsCountStatus, templateCount, updatedTemplateCount, modifiedTemplateCount, addedTemplateCount, checkedTemplateCount);
         }
 
         #region Private Methods
@@ -1612,10 +1612,10 @@ namespace AlneNex.One.SheetGen.ViewModels
         private void DuplicateView(ViewManagerView view1, ViewDuplicateOption dupOption)
         {
             if (view1 is null) return;
-            var val1 = view1.ViewName;
+            var viewName = view1.ViewName;
             // Characters from RemoveIllegalChars' set are stripped before the copy is named.
-            val1 = RemoveIllegalChars(val1);
-            ViewManagerView newView = CreateDuplicate(view1, dupOption, val1);
+            viewName = RemoveIllegalChars(viewName);
+            ViewManagerView newView = CreateDuplicate(view1, dupOption, viewName);
             AssignUniqueName(newView);
             CommitViewToCollection(view1, newView);
         }
