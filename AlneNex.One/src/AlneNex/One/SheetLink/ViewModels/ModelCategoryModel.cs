@@ -99,13 +99,13 @@ public sealed class ModelCategoryModel : CategoryBaseModel
         // This snapshot is taken before the loop, so a parameter moved out of Parameters can still
         // be found again later in the loop.
         List<RevitParameter> revitParameters = ParametersModel.Parameters.Cast<RevitParameter>().ToList();
-        foreach (ParamExportInfo item2 in template.SelectedParameters)
+        foreach (ParamExportInfo savedParameter in template.SelectedParameters)
         {
             // The match uses the saved kind and name: it collects the available names of that kind
             // equal to the saved name and takes the first snapshot parameter of that kind with one
             // of those names.
-            List<string> names = ParametersModel.Parameters.Where(J => J.Kind == item2.PKind && J.Name == item2.PName).Select(J => J.Name).ToList();
-            RevitParameter revitParameter = revitParameters.FirstOrDefault(X => X.Kind == item2.PKind && names.Contains(X.Name));
+            List<string> names = ParametersModel.Parameters.Where(J => J.Kind == savedParameter.PKind && J.Name == savedParameter.PName).Select(J => J.Name).ToList();
+            RevitParameter revitParameter = revitParameters.FirstOrDefault(X => X.Kind == savedParameter.PKind && names.Contains(X.Name));
             if (revitParameter != null)
             {
                 // Guards against adding the same snapshot parameter twice when several saved
@@ -121,9 +121,9 @@ public sealed class ModelCategoryModel : CategoryBaseModel
                 // One error row per saved parameter with no available parameter of its kind and
                 // name, naming it and the profile.
                 ProfileReport profileReport = new ProfileReport();
-                profileReport.Title = item2.PName;
+                profileReport.Title = savedParameter.PName;
                 profileReport.ReportState = ReportStates.Error;
-                profileReport.Info = string.Format(Localization.ParameterNotFoundMessage, item2.PName, profile.Name);
+                profileReport.Info = string.Format(Localization.ParameterNotFoundMessage, savedParameter.PName, profile.Name);
                 list.Add(profileReport);
             }
         }
