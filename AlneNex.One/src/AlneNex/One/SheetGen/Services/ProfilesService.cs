@@ -47,7 +47,7 @@ public class ProfilesService : ViewModelBase, IDisposable
     /// Profile that was loaded before the last LoadedProfile assignment; LoadedProfileChanged
     /// compares against it and clears it after publishing, so each change is announced once.
     /// </summary>
-    private          Profile                  m_vsgOldLoaded;
+    private          Profile                  m_previousLoadedProfile;
     private          Profile                  m_loadedProfile;
     private          Settings                 m_settings;
     private          ObservableCollection<BatchAction> m_saveItems;
@@ -187,7 +187,7 @@ public class ProfilesService : ViewModelBase, IDisposable
 
             // The previous value is recorded before the swap so LoadedProfileChanged can detect
             // that a change happened.
-            m_vsgOldLoaded  = m_loadedProfile;
+            m_previousLoadedProfile = m_loadedProfile;
             m_loadedProfile = value;
             // This must run after m_loadedProfile is assigned, because it flags that field as
             // selected.
@@ -359,9 +359,9 @@ public class ProfilesService : ViewModelBase, IDisposable
         // Publishes only when a previous profile was recorded, it differs from the current one,
         // and the current one is not null; clearing the field afterwards makes repeated calls
         // without a new assignment do nothing.
-        if (m_vsgOldLoaded != null)
+        if (m_previousLoadedProfile != null)
         {
-            if (m_vsgOldLoaded != LoadedProfile)
+            if (m_previousLoadedProfile != LoadedProfile)
             {
                 if (LoadedProfile != null)
                 {
@@ -374,7 +374,7 @@ public class ProfilesService : ViewModelBase, IDisposable
                         EventAggregator.Instance.Publish<object>(new object(), Context.ProfileLoaded);
                     }
 
-                    m_vsgOldLoaded = null;
+                    m_previousLoadedProfile = null;
                 }
             }
         }
