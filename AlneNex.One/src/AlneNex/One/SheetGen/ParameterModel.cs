@@ -526,8 +526,8 @@ namespace AlneNex.One.SheetGen
                 var items = ParameterValuesCacheService.GetCachedValues(ParameterTypeHelper.ParametersType(Parameter)).OfType<ParameterIdValue>();
                 // Matches on DisplayValue, which for grouped id entries is GroupName, a colon and
                 // StringValue, for example "G: S", and falls back to the first entry.
-                var i = items.FirstOrDefault(a => a.DisplayValue == paramValue);
-                Value = i ?? items.First();
+                var match = items.FirstOrDefault(a => a.DisplayValue == paramValue);
+                Value = match ?? items.First();
                 return;
             }
          
@@ -570,15 +570,15 @@ namespace AlneNex.One.SheetGen
         {
             if (Type != ParameterDataType.Other)
             {
-                var vt = ParameterValuesCacheService.GetCachedValues(Type).FirstOrDefault(a => a.StringValue == paramSource.Value?.StringValue);
-                if (vt != null)
+                var cachedValue = ParameterValuesCacheService.GetCachedValues(Type).FirstOrDefault(a => a.StringValue == paramSource.Value?.StringValue);
+                if (cachedValue != null)
                 {
                     if (Type == ParameterDataType.ViewTemplate && !isViewTemplateEnabled)
                         return;
                     if (Type == ParameterDataType.ScopeBox && !isScopeBoxEnabled)
                         return;
-                    _val = vt;
-                    _oldval = vt;
+                    _val = cachedValue;
+                    _oldval = cachedValue;
                     return;
                 }
             }
@@ -626,8 +626,8 @@ namespace AlneNex.One.SheetGen
         {
             if (Type != ParameterDataType.Other)
             {
-                var vt = ParameterValuesCacheService.GetCachedValues(Type).FirstOrDefault(a => a.StringValue == value);
-                if (vt != null)
+                var cachedValue = ParameterValuesCacheService.GetCachedValues(Type).FirstOrDefault(a => a.StringValue == value);
+                if (cachedValue != null)
                 {
                     if (Type == ParameterDataType.ViewTemplate)
                     {
@@ -642,7 +642,7 @@ namespace AlneNex.One.SheetGen
 
                     if (value != Value?.StringValue)
                     {
-                        Value = vt;
+                        Value = cachedValue;
                         if (view.CurrentState == UpdateStates.Updated)
                         {
                             view.CurrentState = UpdateStates.Modified;

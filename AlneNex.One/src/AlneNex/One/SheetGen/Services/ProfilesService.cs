@@ -582,12 +582,12 @@ public class ProfilesService : ViewModelBase, IDisposable
         {
             if (LoadedProfile.IsCustom)
             {
-                var d = ContainerHolder.SecondaryContainer.GetService<IYesNoDialog>(false);
+                var dialog = ContainerHolder.SecondaryContainer.GetService<IYesNoDialog>(false);
 
-                d.Message = string.Format(Resources.ConfirmationDeleteMessage, LoadedProfile.ProfileName);
-                d.WindowStartupLocation        = WindowStartupLocation.CenterScreen;
+                dialog.Message = string.Format(Resources.ConfirmationDeleteMessage, LoadedProfile.ProfileName);
+                dialog.WindowStartupLocation        = WindowStartupLocation.CenterScreen;
 
-                var isOk = d.ShowDialog();
+                var isOk = dialog.ShowDialog();
 
                 if (isOk == true)
                 {
