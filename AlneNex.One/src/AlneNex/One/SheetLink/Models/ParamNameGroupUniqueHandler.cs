@@ -31,7 +31,7 @@ namespace AlneNex.One.SheetLink.Models
         public string FieldType { get => fieldType; set => fieldType = value; }
         public int ParamNameGroupIndex { get => paramNameGroupIndex; set => paramNameGroupIndex = value; }
 
-        internal static void AssignUniqueNames(ParameterManagerBase _this, List<RevitParameter> to_be_added_params)
+        internal static void AssignUniqueNames(ParameterManagerBase manager, List<RevitParameter> to_be_added_params)
         {
             foreach (var row in to_be_added_params)
             {
@@ -46,53 +46,53 @@ namespace AlneNex.One.SheetLink.Models
                 };
                 // ExportedOtherParameterNames lives on the manager, so entries recorded in earlier
                 // calls still affect this one.
-                if (!_this.ExportedOtherParameterNames.Contains(param, new GroupUniqueComparer()))
+                if (!manager.ExportedOtherParameterNames.Contains(param, new GroupUniqueComparer()))
                 {
-                    _this.ExportedOtherParameterNames.Add(param);
+                    manager.ExportedOtherParameterNames.Add(param);
                 }
                 else
                 {
                     // Find matches by Name alone and takes the first cached entry; if none has
                     // that name, the row keeps its own index.
-                    var v = _this.ExportedOtherParameterNames.Find(x => x.Name == param.Name);
-                    if (v != null)
+                    var cachedEntry = manager.ExportedOtherParameterNames.Find(x => x.Name == param.Name);
+                    if (cachedEntry != null)
                     {
-                        param.ParamNameGroupIndex = v.ParamNameGroupIndex;
-                        row.DisplayNameIndex = v.ParamNameGroupIndex;
+                        param.ParamNameGroupIndex = cachedEntry.ParamNameGroupIndex;
+                        row.DisplayNameIndex = cachedEntry.ParamNameGroupIndex;
                     }
                 }
 
 
             }
 
-            var q = to_be_added_params.GroupBy(x => x.DisplayName).ToDictionary(x => x.Key, y => y.ToList());
-            foreach (var row in q)
+            var rowsByDisplayName = to_be_added_params.GroupBy(x => x.DisplayName).ToDictionary(x => x.Key, y => y.ToList());
+            foreach (var row in rowsByDisplayName)
             {
                 int paramNameID = 1;
-                var p = row.Value;
+                var rows = row.Value;
                 // Example: three rows named Area with indices 0, 0 and 2 give a maximum of 2, so
                 // numbering starts at 3. A single row always starts at 1.
-                if (p.Count > 1)
+                if (rows.Count > 1)
                 {
-                    p = row.Value.OrderBy(x => x.DisplayNameIndex).ToList();
-                    paramNameID = p.Max(x => x.DisplayNameIndex);
+                    rows = row.Value.OrderBy(x => x.DisplayNameIndex).ToList();
+                    paramNameID = rows.Max(x => x.DisplayNameIndex);
                     paramNameID++;
                 }
 
                 // Rows that already carry a nonzero index keep it; in the example, the two zero
                 // rows become 3 and 4.
-                p = p.Where(x => x.DisplayNameIndex == 0).ToList();
+                rows = rows.Where(x => x.DisplayNameIndex == 0).ToList();
 
-                foreach (var innerRow in p)
+                foreach (var innerRow in rows)
                 {
                     innerRow.DisplayNameIndex = paramNameID;
                     // When several rows share a name, this first matching entry is overwritten
                     // each time, so it ends up holding the last number assigned.
-                    var k = _this.ExportedOtherParameterNames.Find(x => x.Name == innerRow.DisplayName);
+                    var cachedEntry = manager.ExportedOtherParameterNames.Find(x => x.Name == innerRow.DisplayName);
 
-                    if (k != null)
+                    if (cachedEntry != null)
                     {
-                        k.ParamNameGroupIndex = innerRow.DisplayNameIndex;
+                        cachedEntry.ParamNameGroupIndex = innerRow.DisplayNameIndex;
                     }
                     paramNameID++;
                 }
