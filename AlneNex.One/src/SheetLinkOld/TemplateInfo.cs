@@ -14,8 +14,7 @@ namespace SheetLinkOld
         {
             try
             {
-                var temPlateInfo = Support.XMLUtility.DeserialiseInfo<TemPlateInfo>(IndividualSheetsTemplateXMLPath);
-                if (temPlateInfo != null)
+                if (Support.XMLUtility.DeserialiseInfo<TemPlateInfo>(IndividualSheetsTemplateXMLPath) != null)
                 {
                     return true;
                 }

@@ -16,8 +16,7 @@ namespace SheetLinkOldV1
         {
             try
             {
-                var oldSheetLinkTemplateInfo = Support.XMLUtility.DeserialiseInfo<TemplateInfo>(IndividualSheetsTemplateXMLPath);
-                if (oldSheetLinkTemplateInfo != null)
+                if (Support.XMLUtility.DeserialiseInfo<TemplateInfo>(IndividualSheetsTemplateXMLPath) != null)
                 {
                     return true;
                 }

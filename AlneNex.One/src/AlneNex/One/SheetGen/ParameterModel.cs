@@ -736,8 +736,7 @@ namespace AlneNex.One.SheetGen
         private void ApplyTitleBlockValue(string titleBlockName)
         {
             // Matches on DisplayValue, with the first title block entry as the fallback.
-            ParameterIdValue toModified = ParameterValuesCacheService.TitleBlockValues.FirstOrDefault(a => a.DisplayValue == titleBlockName) ?? ParameterValuesCacheService.TitleBlockValues.First();
-            Value = toModified;
+            Value = ParameterValuesCacheService.TitleBlockValues.FirstOrDefault(a => a.DisplayValue == titleBlockName) ?? ParameterValuesCacheService.TitleBlockValues.First();
         }
         /// <summary>
         /// Two parameters are equal by built-in id, or by name when this side has no built-in

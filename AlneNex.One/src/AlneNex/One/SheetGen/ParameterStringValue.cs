@@ -120,8 +120,7 @@ namespace AlneNex.One.SheetGen
         }
         public override int GetHashCode()
         {
-            var num = this.Id;
-            return num.GetHashCode();
+            return this.Id.GetHashCode();
         }
     }
     /// <summary>

@@ -871,8 +871,7 @@ namespace AlneNex.One.SheetGen.ViewModels
             // Starts in the saved export location, or in the document's folder when none is saved.
             // Only .xlsm files are offered.
             importDialog.InitialDirectory = Settings.Load(SettingsStorage.Current).ExportLocation ?? Path.GetDirectoryName(SettingsStorage.DocumentPath);
-            var importRes = importDialog.ShowDialog();
-            if (importRes == true)
+            if (importDialog.ShowDialog() == true)
             {
                 // The chosen file is not read here. The path goes into an ImportFileRequest whose
                 // Callback, ImportFromExcel, does the reading once the request is raised.

@@ -49,8 +49,7 @@ namespace AlneNex.One.SheetLink.Models
 			// HasSameInformation treats null as a different value from an empty string.
 			if (ChangedColumn.Param != null)
 			{
-				var paramId = ChangedColumn.Param.Id.GetValue();
-				ParamId = paramId.ToString();
+				ParamId = ChangedColumn.Param.Id.GetValue().ToString();
 			}
 		}
 
