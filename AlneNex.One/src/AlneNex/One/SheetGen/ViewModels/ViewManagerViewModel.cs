@@ -918,7 +918,7 @@ namespace AlneNex.One.SheetGen.ViewModels
         /// <returns></returns>
         public bool SearchTextFilter(object o)
         {
-            ViewManagerView v = o as ViewManagerView;
+            ViewManagerView view = o as ViewManagerView;
             bool result = true;
             string search = this.SearchText;
 
@@ -926,9 +926,9 @@ namespace AlneNex.One.SheetGen.ViewModels
             // whose ViewType has that integer value pass.
             if (SelectedViewType?.EnumValue != 0)
             {
-                int t = (int)v.ViewType;
-                int? i = SelectedViewType?.EnumValue;
-                result = t == i;
+                int viewTypeValue = (int)view.ViewType;
+                int? selectedTypeValue = SelectedViewType?.EnumValue;
+                result = viewTypeValue == selectedTypeValue;
             }
 
             if (result)
@@ -937,8 +937,8 @@ namespace AlneNex.One.SheetGen.ViewModels
                 {
                     // Matches the search text in the view name or in any parameter value converted
                     // to text.
-                    result = v.ViewName.ContainsIgnoreCase(this.SearchText)
-                        || v.Parameters.Any(x => Convert.ToString(x.Value).ContainsIgnoreCase(search));
+                    result = view.ViewName.ContainsIgnoreCase(this.SearchText)
+                        || view.Parameters.Any(x => Convert.ToString(x.Value).ContainsIgnoreCase(search));
                 }
             }
 
@@ -953,14 +953,14 @@ namespace AlneNex.One.SheetGen.ViewModels
                     var checkedSets = this.ViewSets.Skip(2).Where(n => n.IsChecked).ToList();
                     if (checkedSets.Count > 0)
                     {
-                        result = checkedSets.Any(n => n.Items.Select(x => x.Item.Id.Value).Contains(v.Id));
+                        result = checkedSets.Any(n => n.Items.Select(x => x.Item.Id.Value).Contains(view.Id));
                     }
                 }
             }
 
             // The result is also stored on the row; SelectAllViews reads it to act on visible rows
             // only.
-            v.IsVisible = result;
+            view.IsVisible = result;
             return result;
         }
         #endregion
