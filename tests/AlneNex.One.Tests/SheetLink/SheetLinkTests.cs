@@ -40,7 +40,7 @@ public sealed class SheetLinkTests : IDisposable
     public SheetLinkTests()
     {
         app.OpenDocument(doc);
-        EventArgsHandler.SetApplication(app);
+        SheetLinkContext.SetApplication(app);
         var walls = Category.GetCategory(doc, BuiltInCategory.OST_Walls);
         var type = doc.Add(new ElementType { Name = "Generic 200", Category = walls });
         type.AddParameter(new Parameter(BuiltInParameter.ALL_MODEL_TYPE_COMMENTS, StorageType.String, "Block"));

@@ -54,7 +54,7 @@ namespace AlneNex.One.SheetLink
             {
                 new MainWindow(uid, ScheduleImportOption.csza());
                 SelectionCache.CatColl.Clear();
-                EventArgsHandler.SetApplication(uid.Application);
+                SheetLinkContext.SetApplication(uid.Application);
                 this.SetOwner(MainWindow.Instance);
                 MainWindow.Instance.Show();
 

@@ -19,7 +19,7 @@ namespace AlneNex.One.Revit.Events.Selection
 
         public static void SubscribeSelectionChanged(this Window window, EventHandler handler)
         {
-            var application = EventArgsHandler.GetApplication();
+            var application = SheetLinkContext.GetApplication();
             if (application == null || Relays.ContainsKey((window, handler))) return;
             EventHandler<SelectionChangedEventArgs> relay = (sender, args) => handler(sender, args);
             Relays[(window, handler)] = relay;
@@ -31,7 +31,7 @@ namespace AlneNex.One.Revit.Events.Selection
         {
             if (!Relays.TryGetValue((window, handler), out var relay)) return;
             Relays.Remove((window, handler));
-            var application = EventArgsHandler.GetApplication();
+            var application = SheetLinkContext.GetApplication();
             if (application != null) application.SelectionChanged -= relay;
         }
     }

@@ -12,7 +12,7 @@ using AlneNex.One.Commons.Interfaces;
 
 namespace AlneNex.One.SheetLink
 {
-    public static class EventArgsHandler
+    public static class SheetLinkContext
     {
         private static UIApplication _application;
 

@@ -64,7 +64,7 @@ namespace AlneNex.One.SheetLink.Models
 
         public long GetElementIdValue() => Id;
 
-        public List<Element> GetElements() => _elements ??= ReadElements(EventArgsHandler.GetActiveDocument()?.Document);
+        public List<Element> GetElements() => _elements ??= ReadElements(SheetLinkContext.GetActiveDocument()?.Document);
 
         public void SetElements(IEnumerable<Element> elements) => _elements = elements?.ToList();
 

@@ -49,7 +49,7 @@ namespace AlneNex.One.SheetLink.Models
             }
             catch (System.Exception ex)
             {
-                ExceptionLogger.LogException(EventArgsHandler.GetApplication(), ex);
+                ExceptionLogger.LogException(SheetLinkContext.GetApplication(), ex);
 
             }
             return null;

@@ -122,7 +122,7 @@ namespace AlneNex.One.SheetLink.ViewModels
 
         public Window GetCurrentWindow() => (Window)_parent;
 
-        public UIApplication GetApplication() => EventArgsHandler.GetApplication() ?? ActiveDocument?.Application;
+        public UIApplication GetApplication() => SheetLinkContext.GetApplication() ?? ActiveDocument?.Application;
 
         public abstract void SetStatus();
 
@@ -230,7 +230,7 @@ namespace AlneNex.One.SheetLink.ViewModels
             if (!WorkbookWriter.Write(ExcelSettingsFactory.Create(series, false, true), args.FilesPaths[0])) return;
             foreach (var path in args.FilesPaths)
             {
-                GoogleDriveManager.Upload(EventArgsHandler.PluginInfo, path, null, true, GoogleDriveManager.WorkbookMimeType);
+                GoogleDriveManager.Upload(SheetLinkContext.PluginInfo, path, null, true, GoogleDriveManager.WorkbookMimeType);
             }
 
             ShowMessage.Show(string.Format(RevitPublicResources.ExportFinished, "Google Drive"), GetCurrentWindow());

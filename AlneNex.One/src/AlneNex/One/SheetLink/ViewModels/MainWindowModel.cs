@@ -52,7 +52,7 @@ namespace AlneNex.One.SheetLink.ViewModels
             {
                 // Read from the active document on every access, with nothing cached. Project
                 // documents show the tab and family documents collapse it.
-                if (!EventArgsHandler.GetActiveDocument().Document.IsFamilyDocument)
+                if (!SheetLinkContext.GetActiveDocument().Document.IsFamilyDocument)
                 {
                     return Visibility.Visible;
                 }

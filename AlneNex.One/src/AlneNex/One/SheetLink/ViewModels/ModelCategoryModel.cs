@@ -61,7 +61,7 @@ public sealed class ModelCategoryModel : CategoryBaseModel
 
     public void ProfileChanged(ProfileUserControl profileControl)
     {
-        ExceptionLogger.LogMethodEntry(EventArgsHandler.GetApplication());
+        ExceptionLogger.LogMethodEntry(SheetLinkContext.GetApplication());
         // Clearing first keeps parameters from an earlier profile out of the newly loaded
         // selection.
         ParametersModel.ResetValue();
@@ -71,12 +71,12 @@ public sealed class ModelCategoryModel : CategoryBaseModel
         OnlyVisibleValue = style.OnlyVisibleValue;
         AddSelectedCategoryAndParams(profileControl.SelectedProfile, style);
         categoriesControl.CategoriesList.UpdateControls();
-        ExceptionLogger.LogMethodExit(EventArgsHandler.GetApplication());
+        ExceptionLogger.LogMethodExit(SheetLinkContext.GetApplication());
     }
 
     private void AddSelectedCategoryAndParams(Profile.Profile profile, TemplateInfo template)
     {
-        ExceptionLogger.LogMethodEntry(EventArgsHandler.GetApplication());
+        ExceptionLogger.LogMethodEntry(SheetLinkContext.GetApplication());
         // ModelCategories is rebuilt from the template, so categories picked by hand before the
         // load are dropped.
         categoriesControl.CategoriesList.ModelCategories?.Clear();
@@ -129,7 +129,7 @@ public sealed class ModelCategoryModel : CategoryBaseModel
         }
         EnableIsolateElements();
         ShowReport(list);
-        ExceptionLogger.LogMethodExit(EventArgsHandler.GetApplication());
+        ExceptionLogger.LogMethodExit(SheetLinkContext.GetApplication());
     }
 
     /// <summary>
@@ -188,7 +188,7 @@ public sealed class ModelCategoryModel : CategoryBaseModel
 
     public override void ExportToExcel(IExportOption exportOption)
     {
-        ExceptionLogger.LogMethodEntry(EventArgsHandler.GetApplication());
+        ExceptionLogger.LogMethodEntry(SheetLinkContext.GetApplication());
         // With no category list, nothing is exported and the option is left unchanged.
         if (categoriesControl.CategoriesList.ModelCategories != null)
         {
@@ -198,19 +198,19 @@ public sealed class ModelCategoryModel : CategoryBaseModel
             exportOption.ExcelSettings = ExcelSettingsFactory.Create(GetExportableSeries(categories), false, true);
             WriteSelectedData(categories.Cast<CategoryCollection>().ToList(), exportOption);
         }
-        ExceptionLogger.LogMethodExit(EventArgsHandler.GetApplication());
+        ExceptionLogger.LogMethodExit(SheetLinkContext.GetApplication());
     }
 
     public override void ExportToDrive(IExportOption exportOption)
     {
-        ExceptionLogger.LogMethodEntry(EventArgsHandler.GetApplication());
+        ExceptionLogger.LogMethodEntry(SheetLinkContext.GetApplication());
         if (categoriesControl.CategoriesList.ModelCategories != null)
         {
             List<ICategoryModel> categories = categoriesControl.CategoriesList.ModelCategories.ToList();
             exportOption.ExportableSeries = GetExportableSeries(categories);
             ExportToDrive(categories.Cast<CategoryCollection>().ToList(), exportOption);
         }
-        ExceptionLogger.LogMethodExit(EventArgsHandler.GetApplication());
+        ExceptionLogger.LogMethodExit(SheetLinkContext.GetApplication());
     }
 
     public override void ExportToMorta(IExportOption exportOption)

@@ -73,7 +73,7 @@ namespace AlneNex.One.SheetLink.ViewModels
             {
                 // The exception is logged with the value used as the plugin version and is not
                 // rethrown, so the caller sees RunProcess return normally.
-                ExceptionLogger.LogException(EventArgsHandler.GetApplication(), ex);
+                ExceptionLogger.LogException(SheetLinkContext.GetApplication(), ex);
             }
         }
     }

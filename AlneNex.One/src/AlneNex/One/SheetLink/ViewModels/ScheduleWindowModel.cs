@@ -137,7 +137,7 @@ namespace AlneNex.One.SheetLink.ViewModels
             {
                 // Failures are logged and swallowed. If the switch throws, Items keeps its
                 // previous value; if the status update throws, Items has already been replaced.
-                ExceptionLogger.LogException(EventArgsHandler.GetApplication(), ex);
+                ExceptionLogger.LogException(SheetLinkContext.GetApplication(), ex);
             }
         }
 
@@ -342,7 +342,7 @@ namespace AlneNex.One.SheetLink.ViewModels
         /// <inheritdoc/>
         public override void ExportToExcel(IExportOption exportOption)
         {
-            ExceptionLogger.LogMethodEntry(EventArgsHandler.GetApplication());
+            ExceptionLogger.LogMethodEntry(SheetLinkContext.GetApplication());
 
             if (this.scheduleList.Navigator.GetCategoryList() is not null)
             {
@@ -383,7 +383,7 @@ namespace AlneNex.One.SheetLink.ViewModels
                 }
             }
 
-            ExceptionLogger.LogMethodExit(EventArgsHandler.GetApplication());
+            ExceptionLogger.LogMethodExit(SheetLinkContext.GetApplication());
         }
 
         private bool IsOverWriteSchIfExist(List<CategoryCollection>? allHeader)

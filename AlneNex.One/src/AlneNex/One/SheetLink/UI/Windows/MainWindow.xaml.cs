@@ -25,8 +25,8 @@ namespace AlneNex.One.SheetLink.UI.Windows
         public MainWindow(UIDocument uidoc, string productName)
         {
             Instance = this;
-            EventArgsHandler.SetApplication(uidoc.Application);
-            EventArgsHandler.PluginInfo = new Commons.Models.PluginInfo { Name = productName, ProductName = productName };
+            SheetLinkContext.SetApplication(uidoc.Application);
+            SheetLinkContext.PluginInfo = new Commons.Models.PluginInfo { Name = productName, ProductName = productName };
             InitializeComponent();
             PluginName = productName;
             DataContext = MainWindowModel.Instance = new MainWindowModel();
