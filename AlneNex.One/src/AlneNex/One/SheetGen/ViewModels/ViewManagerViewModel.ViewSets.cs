@@ -282,13 +282,13 @@ namespace AlneNex.One.SheetGen.ViewModels
                 // longer resolve to a View are skipped.
                 foreach (var view in Views.Where(n => n.IsChecked))
                 {
-                    var v = dbDoc.GetElement(new ElementId(view.Id)) as Autodesk.Revit.DB.View;
-                    if (v is null) continue;
-                    views.Insert(v);
+                    var revitView = dbDoc.GetElement(new ElementId(view.Id)) as Autodesk.Revit.DB.View;
+                    if (revitView is null) continue;
+                    views.Insert(revitView);
 
                     // Any schedule, column schedule or panel schedule sets the flag, which is
                     // passed on to OnViewSheetSetTaskFinished.
-                    if (v.ViewType == ViewType.Schedule || v.ViewType == ViewType.ColumnSchedule || v.ViewType == ViewType.PanelSchedule)
+                    if (revitView.ViewType == ViewType.Schedule || revitView.ViewType == ViewType.ColumnSchedule || revitView.ViewType == ViewType.PanelSchedule)
                     {
                         hasSchedules = true;
                     }

@@ -1471,27 +1471,27 @@ namespace AlneNex.One.SheetGen.ViewModels
             GeneralFunction.GetService<ICustomLogger>()?.Enter();
             // Each view gets a model for every used parameter it lacks, of the project information
             // or the view kind. A view with no document element keeps that model without a value.
-            foreach (ViewManagerView view1 in Views)
+            foreach (ViewManagerView view in Views)
             {
-                Autodesk.Revit.DB.View viewDoc = view1.View;
+                Autodesk.Revit.DB.View viewDoc = view.View;
                 List<Parameter> entries = ParameterCollector.GetParameters(viewDoc, false);
 
-                foreach (SelectionParameter @object in ParametersManagerService.Instance.SelectedParameters)
+                foreach (SelectionParameter selectedParameter in ParametersManagerService.Instance.SelectedParameters)
                 {
-                    bool isProjectInfo = @object.Type == SelectionParameterType.ProjectInformation;
-                    if (view1.GetParameter(@object, isProjectInfo) == null)
+                    bool isProjectInfo = selectedParameter.Type == SelectionParameterType.ProjectInformation;
+                    if (view.GetParameter(selectedParameter, isProjectInfo) == null)
                     {
-                        ParameterModel result;
+                        ParameterModel parameterModel;
                         if (isProjectInfo)
                         {
-                            result = new ProjectInformationParameterModel(@object);
+                            parameterModel = new ProjectInformationParameterModel(selectedParameter);
                         }
                         else
                         {
-                            result = new ViewParameterModel(@object);
+                            parameterModel = new ViewParameterModel(selectedParameter);
                         }
 
-                        view1.AddParameter(result);
+                        view.AddParameter(parameterModel);
 
                         if (viewDoc is null)
                         {
@@ -1500,17 +1500,17 @@ namespace AlneNex.One.SheetGen.ViewModels
 
                         // The value comes from the element parameter that FindParameter matches to
                         // the new model.
-                        Parameter p = result.Find(entries);
+                        Parameter p = parameterModel.Find(entries);
 
-                        result.SetValue(p, @object, view1);
+                        parameterModel.SetValue(p, selectedParameter, view);
                     }
                 }
 
                 // Runs for every view, also when no model was added.
-                view1.PopulateViewParametersExternal(ParametersManagerService.Instance.SelectedParameters);
+                view.PopulateViewParametersExternal(ParametersManagerService.Instance.SelectedParameters);
             }
 
-            List<DataGridColumn> row = new List<DataGridColumn>();
+            List<DataGridColumn> columns = new List<DataGridColumn>();
             // indx counts every used parameter, so a column's index equals the parameter's
             // position in SelectedParameters.
             int indx = 0;
@@ -1534,7 +1534,7 @@ namespace AlneNex.One.SheetGen.ViewModels
                         column.Item2.SetValue(UIElement.IsEnabledProperty, new System.Windows.Data.Binding("IsScopeBoxEnabled"));
                     }
 
-                    row.Add(column.Item1);
+                    columns.Add(column.Item1);
                 }
                 else
                 {
@@ -1545,18 +1545,18 @@ namespace AlneNex.One.SheetGen.ViewModels
                     if (existingColumn is not null)
                     {
                         Functions.UpdateInlineColumn(existingColumn, indx, View, true, true);
-                        row.Add(existingColumn);
+                        columns.Add(existingColumn);
                     }
                     else
                     {
                         DataGridTextColumn element = Functions.ConstructTextColumn(indx, selectedItem, View, true, true);
-                        row.Add(element);
+                        columns.Add(element);
                     }
                 }
                 indx++;
             }
             // The whole column list is replaced, and then the filter re-runs.
-            ColumnCollection = new ObservableCollection<DataGridColumn>(row);
+            ColumnCollection = new ObservableCollection<DataGridColumn>(columns);
             RefreshViews();
             GeneralFunction.GetService<ICustomLogger>()?.Exit();
         }
