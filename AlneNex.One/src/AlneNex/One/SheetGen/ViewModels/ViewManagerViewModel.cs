@@ -1500,9 +1500,7 @@ namespace AlneNex.One.SheetGen.ViewModels
 
                         // The value comes from the element parameter that FindParameter matches to
                         // the new model.
-                        Parameter p = parameterModel.Find(entries);
-
-                        parameterModel.SetValue(p, selectedParameter, view);
+                        parameterModel.SetValue(parameterModel.Find(entries), selectedParameter, view);
                     }
                 }
 
