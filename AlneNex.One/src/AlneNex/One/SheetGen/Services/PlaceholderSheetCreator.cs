@@ -114,12 +114,12 @@ namespace AlneNex.One.SheetGen.Services
         {
             foreach (ParameterModel current in target.Parameters)
             {
-                ParameterModel val = ((SheetModelBase)source).FindParameter(current.Parameter, current is ProjectInformationParameterModel);
-                if (val == null)
+                ParameterModel sourceParameter = ((SheetModelBase)source).FindParameter(current.Parameter, current is ProjectInformationParameterModel);
+                if (sourceParameter == null)
                 {
                     continue;
                 }
-                current.SetValue(val.Value);
+                current.SetValue(sourceParameter.Value);
             }
         }
     }

@@ -155,14 +155,14 @@ namespace AlneNex.One.SheetGen.Services
         {
             foreach (var item in Instance.TabItems.Cast<TabItem>().Where(x => x != null))
             {
-                var temp = item.Content as FrameworkElement;
-                var containingSearchableDataGrid = (temp == null ? null : temp.DataContext) as IContainingSearchableDataGrid;
+                var content = item.Content as FrameworkElement;
+                var containingSearchableDataGrid = (content == null ? null : content.DataContext) as IContainingSearchableDataGrid;
 
                 if (containingSearchableDataGrid is not null && containingSearchableDataGrid.SheetsView != null && Instance.CurrentViewModel != null)
                 {
                     // A tab whose edit could not be committed keeps its old filter, its search
                     // text and the user's pending edit.
-                    if (!TryRefreshGroup(temp, containingSearchableDataGrid))
+                    if (!TryRefreshGroup(content, containingSearchableDataGrid))
                         continue;
 
                     try

@@ -1607,20 +1607,20 @@ namespace AlneNex.One.SheetGen.ViewModels
         #endregion
 
         #region Duplicate-Views Processing
-        private void DuplicateView(ViewManagerView view1, ViewDuplicateOption dupOption)
+        private void DuplicateView(ViewManagerView sourceView, ViewDuplicateOption dupOption)
         {
-            if (view1 is null) return;
-            var viewName = view1.ViewName;
+            if (sourceView is null) return;
+            var viewName = sourceView.ViewName;
             // Characters from RemoveIllegalChars' set are stripped before the copy is named.
             viewName = RemoveIllegalChars(viewName);
-            ViewManagerView newView = CreateDuplicate(view1, dupOption, viewName);
+            ViewManagerView newView = CreateDuplicate(sourceView, dupOption, viewName);
             AssignUniqueName(newView);
-            CommitViewToCollection(view1, newView);
+            CommitViewToCollection(sourceView, newView);
         }
 
-        private void CommitViewToCollection(ViewManagerView view1, ViewManagerView newView)
+        private void CommitViewToCollection(ViewManagerView sourceView, ViewManagerView newView)
         {
-            if (view1.IsTemplate)
+            if (sourceView.IsTemplate)
             {
                 ViewTemplates.Add(newView);
                 return;
@@ -1629,10 +1629,10 @@ namespace AlneNex.One.SheetGen.ViewModels
             // A view copy keeps the source's assigned template and copies each parameter value
             // that has a match among the source's parameters. Template copies are added without
             // this step.
-            newView.AssignedViewTemplate = view1.AssignedViewTemplate;
+            newView.AssignedViewTemplate = sourceView.AssignedViewTemplate;
             foreach (ParameterModel param in newView.Parameters)
             {
-                ParameterModel source = view1.Parameters.FirstOrDefault(p => p.Equals(param));
+                ParameterModel source = sourceView.Parameters.FirstOrDefault(p => p.Equals(param));
                 if (source != null)
                 {
                     param.SetValue(source, newView.IsViewTemplateControlEnabled(), newView.IsScopeBoxControlEnabled());
