@@ -74,20 +74,19 @@ namespace AlneNex.One.SheetGen.Services
             placeholderSheet.SheetNumber = sheetNumber;
             placeholderSheet.Name = sheetNumber;
             placeholderSheet.UpdateState = UpdateStates.ToAdd;
-            PlaceholderSheet val = placeholderSheet;
             if (source != null)
             {
-                val.TemplateSheetId = source.SheetId;
-                val.OriginalNumber = source.SheetNumber;
-                val.Name = source.Name;
-                val.OriginalName = source.Name;
+                placeholderSheet.TemplateSheetId = source.SheetId;
+                placeholderSheet.OriginalNumber = source.SheetNumber;
+                placeholderSheet.Name = source.Name;
+                placeholderSheet.OriginalName = source.Name;
             }
             else
             {
-                val.Name = "Unnamed";
-                val.OriginalName = "Unnamed";
+                placeholderSheet.Name = "Unnamed";
+                placeholderSheet.OriginalName = "Unnamed";
             }
-            return val;
+            return placeholderSheet;
         }
 
         /// <summary>

@@ -327,7 +327,7 @@ public class ProfilesService : ViewModelBase, IDisposable
 
             if (isOK == true)
             {
-                var res = Profiles.Remove(existingProfile);
+                Profiles.Remove(existingProfile);
             }
             else
             {
@@ -591,7 +591,7 @@ public class ProfilesService : ViewModelBase, IDisposable
 
                 if (isOk == true)
                 {
-                    var res = Profiles.Remove(LoadedProfile);
+                    Profiles.Remove(LoadedProfile);
                     WarningText = "";
 
                     // Falls back to the default profile at index 0, and the setter rewrites all
