@@ -37,10 +37,10 @@ namespace AlneNex.One.SheetLink
         public override global::Autodesk.Revit.UI.Result Execute()
         {
             SubFeatureStartTracker.Start(SharedInstance104.azqs());
-            var uid = _uiApp.ActiveUIDocument;
+            var uiDocument = _uiApp.ActiveUIDocument;
             // The second check runs only when the first returns true, and its false result is the
             // only path that returns Failed.
-            if (uid.Document.IsFamilyDocument)
+            if (uiDocument.Document.IsFamilyDocument)
             {
                 if (!this.CheckPreExecUpdate())
                 {
@@ -52,9 +52,9 @@ namespace AlneNex.One.SheetLink
             // returned type.
             if ((object)MainWindow.Instance == null)
             {
-                new MainWindow(uid, ScheduleImportOption.csza());
+                new MainWindow(uiDocument, ScheduleImportOption.csza());
                 SelectionCache.CatColl.Clear();
-                SheetLinkContext.SetApplication(uid.Application);
+                SheetLinkContext.SetApplication(uiDocument.Application);
                 this.SetOwner(MainWindow.Instance);
                 MainWindow.Instance.Show();
 
