@@ -28,7 +28,7 @@ internal static partial class HostBridge
     {
         lock (LifetimeLock)
         {
-            if (!ReferenceEquals(_addinAssembly, AssemblyCache.LoadedAssembly))
+            if (!ReferenceEquals(_addinAssembly, AssemblyLookup.NotFound))
             {
                 return;
             }

@@ -84,10 +84,10 @@ internal static partial class HostBridge
         try
         {
             var state = new ShutdownState();
-            // Compares _addinAssembly by reference against the AssemblyCache.LoadedAssembly
+            // Compares _addinAssembly by reference against the AssemblyLookup.NotFound
             // sentinel. When they match, shutdown returns Succeeded without resolving, creating or
             // calling anything.
-            if (ReferenceEquals(_addinAssembly, AssemblyCache.LoadedAssembly))
+            if (ReferenceEquals(_addinAssembly, AssemblyLookup.NotFound))
             {
                 return Result.Succeeded;
             }

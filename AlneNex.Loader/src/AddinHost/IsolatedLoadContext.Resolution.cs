@@ -25,22 +25,22 @@ internal sealed partial class IsolatedLoadContext
     {
         if (IsHostAssembly(assemblyName))
         {
-            return AssemblyCache.LoadedAssembly;
+            return AssemblyLookup.NotFound;
         }
 
         var path = addinAssemblyDependencyResolver.ResolveAssemblyToPath(assemblyName);
-        return path is not null && File.Exists(path) ? LoadFromAssemblyPath(path) : AssemblyCache.LoadedAssembly;
+        return path is not null && File.Exists(path) ? LoadFromAssemblyPath(path) : AssemblyLookup.NotFound;
     }
 
     private Assembly? TryLoadFromIsolatedDependencies(AssemblyName assemblyName)
     {
         if (IsHostAssembly(assemblyName) || assemblyName.Name is null)
         {
-            return AssemblyCache.LoadedAssembly;
+            return AssemblyLookup.NotFound;
         }
 
         var path = isolatedManagedDependencyPaths.GetOrAdd(assemblyName.Name, name => Path.Combine(isolatedRootDirectory, name + ".dll"));
-        return File.Exists(path) ? LoadFromAssemblyPath(path) : AssemblyCache.LoadedAssembly;
+        return File.Exists(path) ? LoadFromAssemblyPath(path) : AssemblyLookup.NotFound;
     }
 
     /// <summary>

@@ -1,7 +1,7 @@
 /*
  * Defines the non-collectible load context that keeps the add-in's assemblies apart from the
  * host's. A managed load tries three stages in order: the add-in's dependency resolver, then the
- * isolated dependencies folder, then an isolated probe path. AssemblyCache.LoadedAssembly serves
+ * isolated dependencies folder, then an isolated probe path. AssemblyLookup.NotFound serves
  * as the "not found" marker between stages. Native libraries go through a single path lookup.
  * Anything none of these finds falls back to the runtime's default context and then to the two
  * resolve handlers attached in the constructor.
@@ -77,13 +77,13 @@ internal sealed partial class IsolatedLoadContext : AssemblyLoadContext
     {
         // Each later stage runs only when the previous one returned the sentinel.
         var resolvedFromAddinContext = TryLoadFromAddinAssemblyResolver(assemblyName);
-        if (!ReferenceEquals(resolvedFromAddinContext, AssemblyCache.LoadedAssembly))
+        if (!ReferenceEquals(resolvedFromAddinContext, AssemblyLookup.NotFound))
         {
             return resolvedFromAddinContext;
         }
 
         var resolvedFromIsolatedFolder = TryLoadFromIsolatedDependencies(assemblyName);
-        if (!ReferenceEquals(resolvedFromIsolatedFolder, AssemblyCache.LoadedAssembly))
+        if (!ReferenceEquals(resolvedFromIsolatedFolder, AssemblyLookup.NotFound))
         {
             return resolvedFromIsolatedFolder;
         }

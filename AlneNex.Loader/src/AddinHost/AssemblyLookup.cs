@@ -5,7 +5,7 @@ namespace AddinHost;
 /// <summary>
 /// The "nothing loaded / not found" marker that the load stages and the shutdown path compare against.
 /// </summary>
-internal static class AssemblyCache
+internal static class AssemblyLookup
 {
-    public static readonly Assembly? LoadedAssembly = null;
+    public static readonly Assembly? NotFound = null;
 }
