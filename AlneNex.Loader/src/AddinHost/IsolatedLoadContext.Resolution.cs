@@ -18,7 +18,7 @@ internal sealed partial class IsolatedLoadContext
     /// <summary>Revit's own assemblies always come from the host.</summary>
     private bool IsHostAssembly(AssemblyName assemblyName)
     {
-        return Matches(assemblyName.Name, hostRevitAssemblyNameSwapPatterns);
+        return Matches(assemblyName.Name, hostAssemblyNamePatterns);
     }
 
     private Assembly? TryLoadFromAddinAssemblyResolver(AssemblyName assemblyName)

@@ -41,7 +41,7 @@ internal sealed partial class IsolatedLoadContext : AssemblyLoadContext
 
     private readonly IEnumerable<string> additionalAssemblyNamePatterns = [];
 
-    private readonly IEnumerable<string> hostRevitAssemblyNameSwapPatterns =
+    private readonly IEnumerable<string> hostAssemblyNamePatterns =
         [
         "Autodesk.*",
         "Revit*",
