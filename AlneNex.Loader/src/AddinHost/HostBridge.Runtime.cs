@@ -97,28 +97,28 @@ internal static partial class HostBridge
 
     private sealed partial class StartupState
     {
-        public object CreateInstance() => Activator.CreateInstance(ProxyType)!;
+        public object CreateInstance() => Activator.CreateInstance(AddinType)!;
     }
 
     private sealed partial class ShutdownState
     {
-        public object CreateInstance() => Activator.CreateInstance(ProxyType)!;
+        public object CreateInstance() => Activator.CreateInstance(AddinType)!;
     }
 
     private sealed partial class ExecutionState
     {
-        public object CreateInstance() => Activator.CreateInstance(ProxyType)!;
+        public object CreateInstance() => Activator.CreateInstance(AddinType)!;
 
         public Result InvokeExecute() =>
-            (Result)typeof(IExternalCommand).GetMethod(nameof(IExternalCommand.Execute))!.Invoke(ProxyInstance, Arguments)!;
+            (Result)typeof(IExternalCommand).GetMethod(nameof(IExternalCommand.Execute))!.Invoke(AddinInstance, Arguments)!;
     }
 
     private sealed partial class AvailabilityState
     {
-        public object CreateInstance() => Activator.CreateInstance(ProxyType)!;
+        public object CreateInstance() => Activator.CreateInstance(AddinType)!;
 
         public bool InvokeIsCommandAvailable() =>
-            (bool)ProxyType.GetMethod(nameof(IExternalCommandAvailability.IsCommandAvailable))!
-                .Invoke(ProxyInstance, new object[] { UiApplication, SelectedCategories })!;
+            (bool)AddinType.GetMethod(nameof(IExternalCommandAvailability.IsCommandAvailable))!
+                .Invoke(AddinInstance, new object[] { UiApplication, SelectedCategories })!;
     }
 }

@@ -59,10 +59,10 @@ internal static partial class HostBridge
         {
             var state = new StartupState();
             EnsureAddinLoaded();
-            state.ProxyType = ResolveApplicationType();
-            // The ??= keeps an instance that already exists. ProxyType is set on the state before
+            state.AddinType = ResolveApplicationType();
+            // The ??= keeps an instance that already exists. AddinType is set on the state before
             // its CreateInstance is handed to RunInAddinContext.
-            _addinEntryPointInstance ??= RunInAddinContext<object>(state.ProxyType, state.CreateInstance);
+            _addinEntryPointInstance ??= RunInAddinContext<object>(state.AddinType, state.CreateInstance);
 
             return InvokeApplicationEntryPoint(nameof(IExternalApplication.OnStartup), application);
         }
@@ -92,11 +92,11 @@ internal static partial class HostBridge
                 return Result.Succeeded;
             }
 
-            state.ProxyType = ResolveApplicationType();
+            state.AddinType = ResolveApplicationType();
             // Creates the entry point only if startup never did, for example when startup failed
             // before creating it. Otherwise OnShutdown runs on the same object that handled
             // OnStartup.
-            _addinEntryPointInstance ??= RunInAddinContext<object>(state.ProxyType, state.CreateInstance);
+            _addinEntryPointInstance ??= RunInAddinContext<object>(state.AddinType, state.CreateInstance);
 
             return InvokeApplicationEntryPoint(nameof(IExternalApplication.OnShutdown), application);
         }
@@ -129,16 +129,16 @@ internal static partial class HostBridge
             ArgumentNullException.ThrowIfNull(proxyCommandType);
             var proxyFullName = proxyCommandType.FullName
                                 ?? throw new ArgumentException("Proxy command type must have a FullName.", nameof(proxyCommandType));
-            state.ProxyType = LoadAddinRevitCommandType(proxyFullName, proxyCommandType);
+            state.AddinType = LoadAddinRevitCommandType(proxyFullName, proxyCommandType);
             // A new add-in command instance is created on every run; nothing here keeps it between
             // executions.
-            state.ProxyInstance = RunInAddinContext<object>(state.ProxyType, state.CreateInstance);
+            state.AddinInstance = RunInAddinContext<object>(state.AddinType, state.CreateInstance);
 
             // Index 1 holds message, matching the order of the Execute parameters: commandData,
             // message, elements.
             state.Arguments = new object[] { commandData, message, elements };
 
-            var result = RunInAddinContext<Result>(state.ProxyType, state.InvokeExecute);
+            var result = RunInAddinContext<Result>(state.AddinType, state.InvokeExecute);
 
             // Copies back whatever sits in slot 1 after the call; null or a non-string becomes an
             // empty string. For example, if the add-in leaves "Wall not found" there, Revit
@@ -175,12 +175,12 @@ internal static partial class HostBridge
                                 ?? throw new ArgumentException(
                                     "Proxy availability type must have a FullName.",
                                     nameof(proxyAvailabilityType));
-            state.ProxyType = LoadAddinRevitCommandType(proxyFullName, proxyAvailabilityType);
-            state.ProxyInstance = RunInAddinContext<object>(state.ProxyType, state.CreateInstance);
+            state.AddinType = LoadAddinRevitCommandType(proxyFullName, proxyAvailabilityType);
+            state.AddinInstance = RunInAddinContext<object>(state.AddinType, state.CreateInstance);
 
             // The add-in's answer is returned unchanged, and a fresh instance is queried on every
             // check.
-            return RunInAddinContext<bool>(state.ProxyType, state.InvokeIsCommandAvailable);
+            return RunInAddinContext<bool>(state.AddinType, state.InvokeIsCommandAvailable);
         }
         catch (Exception exception)
         {
@@ -193,24 +193,24 @@ internal static partial class HostBridge
     {
         public UIApplication UiApplication;
         public CategorySet SelectedCategories;
-        public Type ProxyType;
-        public object ProxyInstance;
+        public Type AddinType;
+        public object AddinInstance;
     }
 
     private sealed partial class StartupState
     {
-        public Type ProxyType;
+        public Type AddinType;
     }
 
     private sealed partial class ShutdownState
     {
-        public Type ProxyType;
+        public Type AddinType;
     }
 
     private sealed partial class ExecutionState
     {
-        public Type ProxyType;
-        public object ProxyInstance;
+        public Type AddinType;
+        public object AddinInstance;
         public object[] Arguments;
     }
 }
