@@ -15,15 +15,15 @@ public static class ExternalCommandHelper
     /// <summary>
     /// A missing key throws during type initialisation, so every first use of the class fails.
     /// </summary>
-    private static readonly string LoaderAssemblyNameKey = LoadMetadataValue("LoaderAssemblyName");
+    private static readonly string LoaderAssemblyName = LoadMetadataValue("LoaderAssemblyName");
     public static string GetLocation(string addinAssemblyLocation = null)
     {
         addinAssemblyLocation ??= System.IO.Path.GetDirectoryName(typeof(ExternalCommandHelper).Assembly.Location);
         // A match also needs the type AlneNex.Loader.Main, checked case-sensitively without
         // throwing.
-        var addinASsembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name.Equals(LoaderAssemblyNameKey, StringComparison.OrdinalIgnoreCase) && (a.GetType("AlneNex.Loader.Main", false, false) != null));
-        var addinDirectory = addinASsembly != null ? Path.GetDirectoryName(addinASsembly.Location) : string.Empty;
-        return !string.IsNullOrWhiteSpace(addinDirectory) ? addinDirectory : addinAssemblyLocation;
+        var loaderAssembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name.Equals(LoaderAssemblyName, StringComparison.OrdinalIgnoreCase) && (a.GetType("AlneNex.Loader.Main", false, false) != null));
+        var loaderDirectory = loaderAssembly != null ? Path.GetDirectoryName(loaderAssembly.Location) : string.Empty;
+        return !string.IsNullOrWhiteSpace(loaderDirectory) ? loaderDirectory : addinAssemblyLocation;
     }
 
     /// <summary>
@@ -31,16 +31,16 @@ public static class ExternalCommandHelper
     /// </summary>
     public static string GetLoaderAssemblyPath()
     {
-        return Path.Combine(GetLocation(), LoaderAssemblyNameKey + ".dll");
+        return Path.Combine(GetLocation(), LoaderAssemblyName + ".dll");
     }
 
     private static string LoadMetadataValue(string key)
     {
-        var attribute = typeof(ExternalCommandHelper).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().FirstOrDefault(a => a.Key == key)?.Value;
+        var value = typeof(ExternalCommandHelper).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().FirstOrDefault(a => a.Key == key)?.Value;
 
-        if (string.IsNullOrWhiteSpace(attribute))
+        if (string.IsNullOrWhiteSpace(value))
             throw new InvalidOperationException($"Assembly metadata '{key}' is missing; ensure it is baked into the project which implements {nameof(ExternalCommandHelper)}.");
 
-        return attribute;
+        return value;
     }
 }
