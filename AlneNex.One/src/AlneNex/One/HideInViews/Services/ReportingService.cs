@@ -38,11 +38,11 @@ namespace AlneNex.One.HideInViews.Services
             string fullName = ex.GetType().FullName;
             // The error window's inner-exception fields are filled from the message of
             // the exception itself and of its inner exception. Each falls back to an empty string.
-            string innerException = ex.Message ?? string.Empty;
-            string innerStackTrace = ex.InnerException?.Message ?? string.Empty;
+            string message = ex.Message ?? string.Empty;
+            string innerMessage = ex.InnerException?.Message ?? string.Empty;
             string stackTrace = ex.StackTrace ?? string.Empty;
 
-            var dialog = new ErrorWindow(title, fullName, innerException, innerStackTrace, stackTrace, pluginName);
+            var dialog = new ErrorWindow(title, fullName, message, innerMessage, stackTrace, pluginName);
             dialog.Owner = window;
             dialog.ShowDialog();
         }

@@ -43,37 +43,37 @@ public class ReportingService : IReportingService
 	{
 		string message = ex.Message;
 		string stackTrace = ex.StackTrace;
-		string value;
+		string innerMessage;
 		if (ex.InnerException == null)
 		{
-			value = "";
+			innerMessage = "";
 		}
 		else
 		{
-			value = ex.InnerException.Message;
+			innerMessage = ex.InnerException.Message;
 		}
 		
-		string value2;
+		string secondInnerMessage;
 		if (ex.InnerException?.InnerException == null)
 		{
-			value2 = "";
+			secondInnerMessage = "";
 		}
 		else
 		{
-			value2 = ex.InnerException.InnerException.Message;
+			secondInnerMessage = ex.InnerException.InnerException.Message;
 		}
 		
-		string value3;
+		string thirdInnerMessage;
 		if (ex.InnerException?.InnerException?.InnerException == null)
 		{
-			value3 = "";
+			thirdInnerMessage = "";
 		}
 		else
 		{
-			value3 = ex.InnerException.InnerException.InnerException.Message;
+			thirdInnerMessage = ex.InnerException.InnerException.InnerException.Message;
 		}
 		
-		ErrorWindow errorWindow = new ErrorWindow(ex.GetType().Name, ex.GetType().FullName, message, string.Join(Environment.NewLine, value, value2, value3).Trim(), stackTrace, pluginName);
+		ErrorWindow errorWindow = new ErrorWindow(ex.GetType().Name, ex.GetType().FullName, message, string.Join(Environment.NewLine, innerMessage, secondInnerMessage, thirdInnerMessage).Trim(), stackTrace, pluginName);
 		errorWindow.Owner = ownerWindow;
 		bool? dialogResult = errorWindow.ShowDialog();
 	}
