@@ -42,7 +42,7 @@ namespace AlneNex.One.HideInViews.Services
         {
             // A new handler is built for every request, so each one carries its own settings and
             // its own subscription.
-            var vm = new HideInViewsExternalEvent(_progressWindowService, _reportingService)
+            var hideEvent = new HideInViewsExternalEvent(_progressWindowService, _reportingService)
             {
                 Settings = settings,
                 Logger = _customLogger
@@ -50,10 +50,10 @@ namespace AlneNex.One.HideInViews.Services
 
             // The subscription is made before the event is raised, so the finish signal cannot be
             // missed.
-            vm.TaskFinished += OnRevitTaskFinished;
-            vm.TaskCanceled += () => TaskCanceled?.Invoke();
+            hideEvent.TaskFinished += OnRevitTaskFinished;
+            hideEvent.TaskCanceled += () => TaskCanceled?.Invoke();
 
-            RevitController.Instance.ExternalEventManager.AddRequest(vm);
+            RevitController.Instance.ExternalEventManager.AddRequest(hideEvent);
             var er = RevitController.Instance.ExternalEvent.Raise();
         }
 

@@ -49,10 +49,10 @@ public class ViewAlignProvider : IViewAlignProvider
 		ViewAuthorizingService viewAuthorizingService = new ViewAuthorizingService(documentContext.Document);
 		SheetLayoutService sheetLayoutService = new SheetLayoutService(documentContext.Document, viewAuthorizingService);
 		CropViewService cropViewService = new CropViewService(documentContext.Document);
-		ViewAlignEvent value = new ViewAlignEvent(sheetLayoutService, cropViewService, reportingService, progressWindowService);
-		value.Settings = alignSettings;
-		value.Logger = customLogger;
-		ViewAlignEvent df = value;
+		ViewAlignEvent alignEvent = new ViewAlignEvent(sheetLayoutService, cropViewService, reportingService, progressWindowService);
+		alignEvent.Settings = alignSettings;
+		alignEvent.Logger = customLogger;
+		ViewAlignEvent df = alignEvent;
 		df.TaskFinished += OnTaskFinished;
 		DocumentController.Instance.SetHandler(df);
 		ExternalEventRequest val = DocumentController.ExternalEvent.Raise();
