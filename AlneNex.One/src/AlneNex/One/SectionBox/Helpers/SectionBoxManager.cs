@@ -60,10 +60,10 @@ public static class SectionBoxManager
         else
         {
             UIApplication uiApplication = uiDoc.Application;
-            var wih = GeneralFunction.Container.GetService<ActiveDocumentHandler>(false);
-            if (wih != null)
+            var activeDocumentHandler = GeneralFunction.Container.GetService<ActiveDocumentHandler>(false);
+            if (activeDocumentHandler != null)
             {
-                wih.SetWindow(uiApplication, _instance, uiDoc.Document);
+                activeDocumentHandler.SetWindow(uiApplication, _instance, uiDoc.Document);
             }
             WindowInteropHelper hwndHelper = new WindowInteropHelper(_instance);
             hwndHelper.Owner = uiApplication.MainWindowHandle;
