@@ -23,12 +23,12 @@ public class LengthConverter : IValueConverter
         var doc = ApplicationAgent.Instance.Document;
         if (value is not null)
         {
-            var valueInt = (double)value;
+            var internalValue = (double)value;
             var unitTypeId = SpecTypeId.Length;
             var formatOptions = doc.GetUnits().GetFormatOptions(unitTypeId);
             var unitSymbolTypeId = formatOptions.GetUnitTypeId();
-            var valueString = UnitFormatUtils.Format(doc.GetUnits(), unitTypeId, valueInt, false);
-            var valueToDouble = UnitUtils.ConvertFromInternalUnits(valueInt, unitSymbolTypeId);
+            var valueString = UnitFormatUtils.Format(doc.GetUnits(), unitTypeId, internalValue, false);
+            var valueToDouble = UnitUtils.ConvertFromInternalUnits(internalValue, unitSymbolTypeId);
 
             var isUnitSymbolFeetAndFractionalInches = unitSymbolTypeId == UnitTypeId.FeetFractionalInches;
             var isUnitSymbolFractionalInches = unitSymbolTypeId == UnitTypeId.FractionalInches;
@@ -37,7 +37,7 @@ public class LengthConverter : IValueConverter
             // that tolerance.
             if (UnitFormatUtils.TryParse(doc.GetUnits(), unitTypeId, valueString, out var parsed))
             {
-                if (System.Math.Abs(valueInt - parsed) < doc.Application.ShortCurveTolerance)
+                if (System.Math.Abs(internalValue - parsed) < doc.Application.ShortCurveTolerance)
                 {
                     return (object)valueString;
                 }
@@ -54,7 +54,7 @@ public class LengthConverter : IValueConverter
 
                         var formatValueOptions = new FormatValueOptions();
                         formatValueOptions.SetFormatOptions(formatOptions);
-                        var quickViewsString = UnitFormatUtils.Format(units, unitTypeId, valueInt, true, formatValueOptions);
+                        var quickViewsString = UnitFormatUtils.Format(units, unitTypeId, internalValue, true, formatValueOptions);
                         valueString = quickViewsString;
                         return valueString;
                     }
@@ -84,11 +84,11 @@ public class LengthConverter : IValueConverter
         {
             // A null value returns null, and text that does not parse returns Binding.DoNothing so
             // the source keeps its value; parsed values are in internal units.
-            if (!UnitFormatUtils.TryParse(doc.GetUnits(), SpecTypeId.Length, valueString, out var valueInt))
+            if (!UnitFormatUtils.TryParse(doc.GetUnits(), SpecTypeId.Length, valueString, out var internalValue))
             {
                 return Binding.DoNothing;
             }
-            return valueInt;
+            return internalValue;
         }
     }
 }
