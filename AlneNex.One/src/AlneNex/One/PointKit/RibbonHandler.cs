@@ -119,12 +119,12 @@ public class RibbonHandler
 
         // The AdWindows items exist only after AddStackedItems, so they are looked up afterwards
         // to hide their text and make them large.
-        var Imp1 = GetButton(tabName, panelName, "Undo");
-        Imp1.ShowText = false;
-        Imp1.Size = Autodesk.Windows.RibbonItemSize.Large;
-        var Imp = GetButton(tabName, panelName, "Reset");
-        Imp.ShowText = false;
-        Imp.Size = Autodesk.Windows.RibbonItemSize.Large;
+        var undoButton = GetButton(tabName, panelName, "Undo");
+        undoButton.ShowText = false;
+        undoButton.Size = Autodesk.Windows.RibbonItemSize.Large;
+        var resetButton = GetButton(tabName, panelName, "Reset");
+        resetButton.ShowText = false;
+        resetButton.Size = Autodesk.Windows.RibbonItemSize.Large;
 
         PushButtonData redoData = GetPushButtonData(panel, "Redo", Resources.redofinal, typeof(RedoCommand), assemblyLocation);
         redoData.ToolTip = Resources.RedoToolTip;
@@ -140,12 +140,12 @@ public class RibbonHandler
 
         IList<RibbonItem> RedoShowHidePusuButtons = panel.AddStackedItems(redoData, showHideData);
 
-        var Imp2 = GetButton(tabName, panelName, "Redo");
-        Imp2.ShowText = false;
-        Imp2.Size = Autodesk.Windows.RibbonItemSize.Large;
-        var Imp3 = GetButton(tabName, panelName, "Show/Hide");
-        Imp3.ShowText = false;
-        Imp3.Size = Autodesk.Windows.RibbonItemSize.Large;
+        var redoButton = GetButton(tabName, panelName, "Redo");
+        redoButton.ShowText = false;
+        redoButton.Size = Autodesk.Windows.RibbonItemSize.Large;
+        var showHideButton = GetButton(tabName, panelName, "Show/Hide");
+        showHideButton.ShowText = false;
+        showHideButton.Size = Autodesk.Windows.RibbonItemSize.Large;
 
 
     }
@@ -300,18 +300,18 @@ public class RibbonHandler
             {
                 // Both lookups happen before any entry is added below, so an entry created in this
                 // call for the previous title is not seen here.
-                var savedSelections = RibbonHandler.AllSavedSelections.FirstOrDefault(d => d.Item1 == currentDocName);
-                var savedSelectionTUs = RibbonHandler.AllSavedSelections.FirstOrDefault(d => d.Item1 == _previousDocName);
+                var currentDocSelections = RibbonHandler.AllSavedSelections.FirstOrDefault(d => d.Item1 == currentDocName);
+                var previousDocSelections = RibbonHandler.AllSavedSelections.FirstOrDefault(d => d.Item1 == _previousDocName);
                 // Updates the existing entry in place with Clear and AddRange, so the tuple itself
                 // (which is immutable) is kept.
-                if (savedSelectionTUs != null)
+                if (previousDocSelections != null)
                 {
-                    savedSelectionTUs.Item2.Clear();
-                    savedSelectionTUs.Item2.AddRange(SelectionState.AllSelectionsOperations);
-                    savedSelectionTUs.Item3.Clear();
-                    savedSelectionTUs.Item3.AddRange(SelectionState.SavedSelections);
-                    savedSelectionTUs.Item4.Clear();
-                    savedSelectionTUs.Item4.AddRange(SelectionState.RedoSelections);
+                    previousDocSelections.Item2.Clear();
+                    previousDocSelections.Item2.AddRange(SelectionState.AllSelectionsOperations);
+                    previousDocSelections.Item3.Clear();
+                    previousDocSelections.Item3.AddRange(SelectionState.SavedSelections);
+                    previousDocSelections.Item4.Clear();
+                    previousDocSelections.Item4.AddRange(SelectionState.RedoSelections);
                     SelectionState.ClearSelection();
                 }
                 else
@@ -331,11 +331,11 @@ public class RibbonHandler
 
                 // The restored lists are new copies, so later edits to the live lists do not
                 // change the stored entry until it is saved again.
-                if (savedSelections != null)
+                if (currentDocSelections != null)
                 {
-                    SelectionState.AllSelectionsOperations = new List<SelectionInfo>(savedSelections.Item2);
-                    SelectionState.SavedSelections = new List<SelectionInfo>(savedSelections.Item3);
-                    SelectionState.RedoSelections = new List<SelectionInfo>(savedSelections.Item4);
+                    SelectionState.AllSelectionsOperations = new List<SelectionInfo>(currentDocSelections.Item2);
+                    SelectionState.SavedSelections = new List<SelectionInfo>(currentDocSelections.Item3);
+                    SelectionState.RedoSelections = new List<SelectionInfo>(currentDocSelections.Item4);
                 }
                 else
                 {
