@@ -52,9 +52,8 @@ public class ViewAlignProvider : IViewAlignProvider
 		ViewAlignEvent alignEvent = new ViewAlignEvent(sheetLayoutService, cropViewService, reportingService, progressWindowService);
 		alignEvent.Settings = alignSettings;
 		alignEvent.Logger = customLogger;
-		ViewAlignEvent df = alignEvent;
-		df.TaskFinished += OnTaskFinished;
-		DocumentController.Instance.SetHandler(df);
+		alignEvent.TaskFinished += OnTaskFinished;
+		DocumentController.Instance.SetHandler(alignEvent);
 		ExternalEventRequest val = DocumentController.ExternalEvent.Raise();
 	}
 

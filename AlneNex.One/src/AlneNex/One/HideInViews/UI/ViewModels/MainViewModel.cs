@@ -285,7 +285,6 @@ namespace AlneNex.One.HideInViews.UI.ViewModels {
             hideInViewsSettings.SelectedCategoryIds =
                 HideMode == HideMode.Category ? _categoryIds : new List<long>();
             hideInViewsSettings.ViewInfos = finalViewInfos;
-            var hideSettings = hideInViewsSettings;
 
             // Finish and cancel both lead to TaskFinished, so either outcome enables the controls
             // again.
@@ -293,7 +292,7 @@ namespace AlneNex.One.HideInViews.UI.ViewModels {
             _hideInViewsProvider.TaskCanceled -= TaskFinished;
             _hideInViewsProvider.TaskFinished += TaskFinished;
             _hideInViewsProvider.TaskCanceled += TaskFinished;
-            _hideInViewsProvider.Apply(hideSettings);
+            _hideInViewsProvider.Apply(hideInViewsSettings);
         }
 
         private void TaskFinished() {
