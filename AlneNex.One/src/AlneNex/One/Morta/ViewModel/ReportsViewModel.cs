@@ -14,7 +14,7 @@ namespace AlneNex.One.Morta.ViewModel
     public class ReportsViewModel:BaseReportsViewModel
     {
         public ReportsViewModel(List<Report> reports,  System.Type type,int width=1005 ):base( reports, type) {
-            this.Width = (double)width;  
+            this.Width = width;  
         }
         public override void ExportToExcel() {
             var dialog = new Microsoft.Win32.SaveFileDialog { FileName = "Morta_Warnings", DefaultExt = ".xlsx", Filter = "Excel (*.xlsx)|*.xlsx" };

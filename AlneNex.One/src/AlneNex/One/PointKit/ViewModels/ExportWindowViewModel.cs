@@ -128,7 +128,7 @@ namespace AlneNex.One.PointKit.ViewModels
             {
                 // Compares by reference, so assigning a different object with equal contents still
                 // raises PropertyChanged.
-                if ((object)this._configurations == (object)value)
+                if (this._configurations == value)
                 {
                     return;
                 }

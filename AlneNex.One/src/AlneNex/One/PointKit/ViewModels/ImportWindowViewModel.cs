@@ -82,7 +82,7 @@ namespace AlneNex.One.PointKit.ViewModels
             get => _configurations;
             set
             {
-                if ((object)this._configurations == (object)value)
+                if (this._configurations == value)
                 {
                     return;
                 }

@@ -39,7 +39,7 @@ public class LengthConverter : IValueConverter
             {
                 if (System.Math.Abs(internalValue - parsed) < doc.Application.ShortCurveTolerance)
                 {
-                    return (object)valueString;
+                    return valueString;
                 }
                 else
                 {
