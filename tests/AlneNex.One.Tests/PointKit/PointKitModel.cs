@@ -100,8 +100,8 @@ internal sealed class PointKitModel
     public List<(float X, float Y, float Z)> ReadInBox(PointCloudInstance pointCloud, XYZ min, XYZ max)
     {
         View.SetSectionBox(new BoundingBoxXYZ { Min = min, Max = max });
-        var filter = RevitMSBuildEventHandlers.Instance.CreatePointCloudFilterBySection(pointCloud);
-        return Coordinates(RevitMSBuildEventHandlers.Instance.GetPoints(pointCloud, filter, 0.01, 90000));
+        var filter = ExportPointReader.Instance.CreatePointCloudFilterBySection(pointCloud);
+        return Coordinates(ExportPointReader.Instance.GetPoints(pointCloud, filter, 0.01, 90000));
     }
 
     public static List<(float X, float Y, float Z)> Coordinates(IEnumerable<CloudPoint> points) =>

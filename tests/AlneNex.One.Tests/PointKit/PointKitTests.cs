@@ -40,7 +40,7 @@ public class PointKitTests
 
             var exported = Path.Combine(PointKitModel.TempFolder(), "export" + extension);
             model.View.SetSectionBox(new BoundingBoxXYZ { Min = Low, Max = High });
-            var points = RevitMSBuildEventHandlers.Instance.GetPoints(cloud, RevitMSBuildEventHandlers.Instance.CreatePointCloudFilterBySection(cloud), 0.01, 90000);
+            var points = ExportPointReader.Instance.GetPoints(cloud, ExportPointReader.Instance.CreatePointCloudFilterBySection(cloud), 0.01, 90000);
             Assert.True(PointKitModel.Write(writer, exported, points, cloud));
 
             var reimported = model.Import(exported);
@@ -54,7 +54,7 @@ public class PointKitTests
         var model = new PointKitModel();
         var cloud = model.Import(XyzFile());
         model.View.SetSectionBox(new BoundingBoxXYZ { Min = Low, Max = High });
-        var points = cloud.GetPoints(RevitMSBuildEventHandlers.Instance.CreatePointCloudFilterBySection(cloud), 0.01, 90000);
+        var points = cloud.GetPoints(ExportPointReader.Instance.CreatePointCloudFilterBySection(cloud), 0.01, 90000);
         var file = Path.Combine(PointKitModel.TempFolder(), "scan.pts");
         var culture = CultureInfo.CurrentCulture;
         CultureInfo.CurrentCulture = new CultureInfo("de-DE");
@@ -78,7 +78,7 @@ public class PointKitTests
             .Concat(Scan.Select(p => $"{PointKitModel.Number(p.X)} {PointKitModel.Number(p.Y)} {PointKitModel.Number(p.Z)} 10 20 30")).ToArray()));
 
         var inside = model.ReadInBox(cloud, new XYZ(1, 0, 0), new XYZ(5, 5, 7));
-        var points = cloud.GetPoints(RevitMSBuildEventHandlers.Instance.CreatePointCloudFilterBySection(cloud), 0.01, 100);
+        var points = cloud.GetPoints(ExportPointReader.Instance.CreatePointCloudFilterBySection(cloud), 0.01, 100);
 
         Assert.Equal(PointKitModel.Coordinates((1.5f, 2f, 3f), (4.25f, 0.5f, 6f)), inside);
         Assert.All(points, p => Assert.Equal(System.Drawing.Color.FromArgb(10, 20, 30), AutoCad.ToColor(p.Color)));
@@ -90,7 +90,7 @@ public class PointKitTests
         var model = new PointKitModel();
         var cloud = model.Import(XyzFile());
         model.View.SetSectionBox(new BoundingBoxXYZ { Min = Low, Max = High });
-        var points = cloud.GetPoints(RevitMSBuildEventHandlers.Instance.CreatePointCloudFilterBySection(cloud), 0.01, 90000);
+        var points = cloud.GetPoints(ExportPointReader.Instance.CreatePointCloudFilterBySection(cloud), 0.01, 90000);
         var file = Path.Combine(PointKitModel.TempFolder(), "scan.dxf");
 
         Assert.True(PointKitModel.Write("WriteDXFFile", file, points, cloud, exportMesh: true));

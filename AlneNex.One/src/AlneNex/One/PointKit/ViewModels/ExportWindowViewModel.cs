@@ -246,11 +246,11 @@ namespace AlneNex.One.PointKit.ViewModels
                         // A null filter from the default alignment triggers a second attempt with
                         // BoundingBoxAxisAlignment.Edge_Min. The result, null or not, is passed on
                         // to GetPoints.
-                        PointCloudFilter filter = RevitMSBuildEventHandlers.Instance
+                        PointCloudFilter filter = ExportPointReader.Instance
                             .CreatePointCloudFilterBySection(_iPointCloudInstance);
                         if (filter == null)
                         {
-                            filter = RevitMSBuildEventHandlers.Instance
+                            filter = ExportPointReader.Instance
                                 .CreatePointCloudFilterBySection(_iPointCloudInstance, BoundingBoxAxisAlignment.Edge_Min);
                         }
 
@@ -261,15 +261,15 @@ namespace AlneNex.One.PointKit.ViewModels
                         // differ only in the last one.
                         if (SelectedExportPointDensityOptions == PointDensityOptions.High)
                         {
-                            pts = RevitMSBuildEventHandlers.Instance.GetPoints(_iPointCloudInstance, filter, 0.01, 90000);
+                            pts = ExportPointReader.Instance.GetPoints(_iPointCloudInstance, filter, 0.01, 90000);
                         }
                         else if (SelectedExportPointDensityOptions == PointDensityOptions.Medium)
                         {
-                            pts = RevitMSBuildEventHandlers.Instance.GetPoints(_iPointCloudInstance, filter, 0.01, 250000);
+                            pts = ExportPointReader.Instance.GetPoints(_iPointCloudInstance, filter, 0.01, 250000);
                         }
                         else if (SelectedExportPointDensityOptions == PointDensityOptions.Low)
                         {
-                            pts = RevitMSBuildEventHandlers.Instance.GetPoints(_iPointCloudInstance, filter, 0.01, 999999);
+                            pts = ExportPointReader.Instance.GetPoints(_iPointCloudInstance, filter, 0.01, 999999);
                         }
 
                         // A null collection, because no density matched or GetPoints returned

@@ -17,9 +17,9 @@ namespace AlneNex.One.PointKit
         Edge_Min
     }
 
-    internal class RevitMSBuildEventHandlers
+    internal class ExportPointReader
     {
-        internal static RevitMSBuildEventHandlers Instance { get; } = new RevitMSBuildEventHandlers();
+        internal static ExportPointReader Instance { get; } = new ExportPointReader();
 
         /// <summary>
         /// Null when there is no such box: the active view is no 3D view with its section box on,
