@@ -295,7 +295,7 @@ public class SectionBoxViewModel : ViewModelBase
 
         // The name clash check runs only when duplicating, and a clash stops Apply before the
         // provider is called.
-        if (IsDuplicate && DuplicateViewImmediate())
+        if (IsDuplicate && DuplicateNameExists())
         {
             bool? result = WindowCommands.Show(StringResources.DuplicateViewTitleExist, window, 250);
             logger.Exit();
@@ -307,12 +307,12 @@ public class SectionBoxViewModel : ViewModelBase
         logger.Exit();
     }
 
-    private bool DuplicateViewImmediate()
+    private bool DuplicateNameExists()
     {
         // This is an exact, case-sensitive match against every view name.
-        foreach (ViewInfo vii in Views)
+        foreach (ViewInfo viewInfo in Views)
         {
-            if (vii.Name.Equals(DuplicateName))
+            if (viewInfo.Name.Equals(DuplicateName))
             {
                 return true;
             }
