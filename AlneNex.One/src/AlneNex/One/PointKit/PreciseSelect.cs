@@ -51,12 +51,12 @@ namespace AlneNex.One.PointKit
             }
 
             //Get elements from Pointcloud
-            List<Element> result = new FilteredElementCollector(doc, doc.ActiveView.Id)
+            List<Element> pointClouds = new FilteredElementCollector(doc, doc.ActiveView.Id)
                 .OfClass(typeof(PointCloudInstance))
                 .ToList();
 
             //Putting PointCloud in ActiveDocument function
-            if (result.Count != 0)
+            if (pointClouds.Count != 0)
             {
                 //Hide Input window
                 UIApplication uiApp = this._uiApp;
@@ -68,7 +68,7 @@ namespace AlneNex.One.PointKit
                 {
                     // Receives every collected instance, even when the view holds only one; a null
                     // return cancels before the selection is touched.
-                    PointCloudInstance newPointCloud = doc.CreateNewPointCloud(uiApp, result);
+                    PointCloudInstance newPointCloud = doc.CreateNewPointCloud(uiApp, pointClouds);
                     if (newPointCloud is null)
                         return Result.Cancelled;
 

@@ -540,16 +540,16 @@ public class RibbonHandler
     internal static bool HasOpenDocument(UIApplication application)
     {
 
-        List<Element> allPoints = [];
+        List<Element> pointClouds = [];
         if (application.ActiveUIDocument?.Document != null)
         {
             if (!application.ActiveUIDocument.Document.IsFamilyDocument)
             {
-                allPoints = new FilteredElementCollector(application.ActiveUIDocument.Document, application.ActiveUIDocument.Document.ActiveView.Id).OfClass(typeof(PointCloudInstance)).ToList();
+                pointClouds = new FilteredElementCollector(application.ActiveUIDocument.Document, application.ActiveUIDocument.Document.ActiveView.Id).OfClass(typeof(PointCloudInstance)).ToList();
             }
         }
 
-        return allPoints.Where(p => p.CanBeHidden(application.ActiveUIDocument.Document.ActiveView)).ToList().Count > 0;
+        return pointClouds.Where(p => p.CanBeHidden(application.ActiveUIDocument.Document.ActiveView)).ToList().Count > 0;
 
     }
 

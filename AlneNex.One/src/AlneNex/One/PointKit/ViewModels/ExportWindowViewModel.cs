@@ -421,9 +421,9 @@ namespace AlneNex.One.PointKit.ViewModels
                         // spaces. The coordinates are the point mapped through the instance
                         // transform from GetTransform, so they are in the model's frame rather
                         // than the cloud's own.
-                        var inputString = $"{pt.X.ToString(CultureInfo.InvariantCulture)} {pt.Y.ToString(CultureInfo.InvariantCulture)} {pt.Z.ToString(CultureInfo.InvariantCulture)} {point.Color.ToString(CultureInfo.InvariantCulture)}";
+                        var line = $"{pt.X.ToString(CultureInfo.InvariantCulture)} {pt.Y.ToString(CultureInfo.InvariantCulture)} {pt.Z.ToString(CultureInfo.InvariantCulture)} {point.Color.ToString(CultureInfo.InvariantCulture)}";
 
-                        tw.WriteLine(inputString);
+                        tw.WriteLine(line);
                     }
                 }
             }
@@ -460,9 +460,9 @@ namespace AlneNex.One.PointKit.ViewModels
 
                         // Same as the PTS writer but with no count header and no colour column:
                         // just the transformed X Y Z, one point per line.
-                        var inputString = $"{pt.X.ToString(CultureInfo.InvariantCulture)} {pt.Y.ToString(CultureInfo.InvariantCulture)} {pt.Z.ToString(CultureInfo.InvariantCulture)}";
+                        var line = $"{pt.X.ToString(CultureInfo.InvariantCulture)} {pt.Y.ToString(CultureInfo.InvariantCulture)} {pt.Z.ToString(CultureInfo.InvariantCulture)}";
 
-                        tw.WriteLine(inputString);
+                        tw.WriteLine(line);
                     }
                 }
             }
