@@ -16,14 +16,14 @@ namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
 {
     public static class AddInstanceCommandBase
     {
-        internal static void AddInstance(Document doc, string instanceName, string path3RC, PointCloudInstance prevInstance, out PointCloudInstance createdInstance, bool needToApplyUnits = true)
+        internal static void AddInstance(Document doc, string engineIdentifier, string fileIdentifier, PointCloudInstance prevInstance, out PointCloudInstance createdInstance, bool needToApplyUnits = true)
         {
             createdInstance = null;
             try
             {
                 PointCloudAccessBase.NeedToApplyUnits = needToApplyUnits;
 
-                PointCloudType ptCloudType = PointCloudType.Create(doc, instanceName, path3RC);
+                PointCloudType ptCloudType = PointCloudType.Create(doc, engineIdentifier, fileIdentifier);
                 // If prevInstance is null, GetTransform throws; the catch then leaves
                 // createdInstance null, so callers must check it.
                 createdInstance = PointCloudInstance.Create(doc, ptCloudType.Id, prevInstance.GetTransform());
@@ -35,13 +35,13 @@ namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
             }
         }
 
-        internal static void AddInstance(Document doc, string instanceName, string path3RC, Transform transform, bool needToApplyUnits = true)
+        internal static void AddInstance(Document doc, string engineIdentifier, string fileIdentifier, Transform transform, bool needToApplyUnits = true)
         {
             try
             {
                 PointCloudAccessBase.NeedToApplyUnits = needToApplyUnits;
 
-                PointCloudType ptCloudType = PointCloudType.Create(doc, instanceName, path3RC);
+                PointCloudType ptCloudType = PointCloudType.Create(doc, engineIdentifier, fileIdentifier);
                 PointCloudInstance pointCloudInstanceNew = PointCloudInstance.Create(doc, ptCloudType.Id, transform);
 
             }
