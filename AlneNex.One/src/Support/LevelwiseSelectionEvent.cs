@@ -70,7 +70,7 @@ namespace Support
             // Both levels must be set, and only their Offset values (the level elevations) are used,
             // together with the offsets and the clouds' min and max elevation. A null or empty
             // result skips the transaction entirely.
-            var levelsFilterPlaneFromSelectedLevels = DerivativeProvider.ComputeLevelwisePlanes(FirstLevel!.Offset, NextLevel!.Offset, FirstLevelOffset, NextLevelOffset, PointCloudMinElevation, PointCloudMaxElevation);
+            var levelsFilterPlaneFromSelectedLevels = DerivativeProvider.ComputeLevelwisePlanes(FirstLevel!.Elevation, NextLevel!.Elevation, FirstLevelOffset, NextLevelOffset, PointCloudMinElevation, PointCloudMaxElevation);
             if (levelsFilterPlaneFromSelectedLevels != null && levelsFilterPlaneFromSelectedLevels.Count > 0)
             {
                 IsSelectionDone = true;

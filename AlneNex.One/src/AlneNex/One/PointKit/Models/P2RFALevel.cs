@@ -1,5 +1,5 @@
 /*
- * Plain data holder for a level: its element id, an offset and a name. LevelId starts as
+ * Plain data holder for a level: its element id, an elevation and a name. LevelId starts as
  * Constants.InvalidElementId, so an unset level can be told apart from a real one.
  */
 using Autodesk.Revit.DB;
@@ -9,7 +9,7 @@ namespace AlneNex.One.PointKit.Models
 {
     public class P2RFALevel
     {
-        private double offset;
+        private double elevation;
         private string name;
         private ElementId levelId = Constants.InvalidElementId;
 
@@ -24,10 +24,10 @@ namespace AlneNex.One.PointKit.Models
             set => levelId = value;
         }
 
-        public double Offset
+        public double Elevation
         {
-            get => offset;
-            set => offset = value;
+            get => elevation;
+            set => elevation = value;
         }
 
         public string Name

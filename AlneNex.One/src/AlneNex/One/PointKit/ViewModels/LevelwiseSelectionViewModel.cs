@@ -37,7 +37,7 @@ namespace AlneNex.One.PointKit.ViewModels
                 .OfClass(typeof(Level))
                 .Cast<Level>()
                 .OrderBy(l => l.Elevation)
-                .Select(l => new P2RFALevel { LevelId = l.Id, Name = l.Name, Offset = l.Elevation })
+                .Select(l => new P2RFALevel { LevelId = l.Id, Name = l.Name, Elevation = l.Elevation })
                 .ToList();
             _firstLevel = Levels.FirstOrDefault();
             _nextLevel = Levels.Skip(1).FirstOrDefault() ?? _firstLevel;
@@ -79,7 +79,7 @@ namespace AlneNex.One.PointKit.ViewModels
         {
             if (FirstLevel == null || NextLevel == null) return;
 
-            if (Math.Abs(FirstLevel.Offset + FirstLevelOffset - (NextLevel.Offset + NextLevelOffset)) < 1e-9)
+            if (Math.Abs(FirstLevel.Elevation + FirstLevelOffset - (NextLevel.Elevation + NextLevelOffset)) < 1e-9)
             {
                 Notifier.ShowMessage(LangDictPK.PleaseChooseDifferentOffset);
                 return;
