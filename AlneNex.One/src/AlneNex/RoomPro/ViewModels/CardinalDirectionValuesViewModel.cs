@@ -195,11 +195,9 @@ namespace AlneNex.RoomPro.ViewModels
         {
             get
             {
-                IReadOnlyList<DirectionValueViewModel> directionViewModels =
-                    _cardinalDirections;
                 // Any error on one of the four main labels makes the result true whatever the
                 // diagonal flag says.
-                if (directionViewModels.Any(x => x.HasErrors))
+                if (_cardinalDirections.Any(x => x.HasErrors))
                 {
                     return true;
                 }
