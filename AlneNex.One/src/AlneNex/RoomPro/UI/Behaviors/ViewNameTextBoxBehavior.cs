@@ -47,13 +47,13 @@ namespace AlneNex.RoomPro.UI.Behaviors
             textBox.PreviewTextInput -= OnPreviewTextInput;
             // Removing first keeps setting true twice from subscribing twice, and lets false leave
             // no handlers behind.
-            DataObject.RemovePastingHandler(textBox, OnPreviewExecuted);
+            DataObject.RemovePastingHandler(textBox, OnPasting);
 
             if ((bool)e.NewValue)
             {
                 // Attach handlers to block invalid characters
                 textBox.PreviewTextInput += OnPreviewTextInput;
-                DataObject.AddPastingHandler(textBox, OnPreviewExecuted);
+                DataObject.AddPastingHandler(textBox, OnPasting);
             }
         }
 
@@ -64,7 +64,7 @@ namespace AlneNex.RoomPro.UI.Behaviors
             e.Handled = ContainsInvalidViewNameChar(e.Text);
         }
 
-        private static void OnPreviewExecuted(object sender, DataObjectPastingEventArgs e)
+        private static void OnPasting(object sender, DataObjectPastingEventArgs e)
         {
             // Paste data with no text format is let through unchecked.
             if (!e.DataObject.GetDataPresent(DataFormats.Text))

@@ -25,7 +25,7 @@ namespace AlneNex.RoomPro.UI.Windows
         {
             #region UPDATE_ERRORSREPORTWINDOW
 
-            var cols = new ObservableCollection<MessageModel>(
+            var messages = new ObservableCollection<MessageModel>(
                 from i in reportItems
                 select new MessageModel {Number = i.Item1, Message = i.Item2});
 
@@ -34,7 +34,7 @@ namespace AlneNex.RoomPro.UI.Windows
 
             // ReportGrid only exists once InitializeComponent has run, so the items are bound
             // after it.
-            ReportGrid.ItemsSource = cols;
+            ReportGrid.ItemsSource = messages;
 
             #endregion
         }
