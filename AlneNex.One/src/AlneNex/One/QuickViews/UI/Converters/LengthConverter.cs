@@ -54,9 +54,7 @@ public class LengthConverter : IValueConverter
 
                         var formatValueOptions = new FormatValueOptions();
                         formatValueOptions.SetFormatOptions(formatOptions);
-                        var quickViewsString = UnitFormatUtils.Format(units, unitTypeId, internalValue, true, formatValueOptions);
-                        valueString = quickViewsString;
-                        return valueString;
+                        return UnitFormatUtils.Format(units, unitTypeId, internalValue, true, formatValueOptions);
                     }
                     else
                     {

@@ -40,9 +40,7 @@ public partial class SectionBoxWindow
         if (sender is not TextBox textBox) return;
         if (DataContext is not SectionBoxViewModel viewModel) return;
 
-        string current = textBox.Text;
-
-        if (!viewModel.TryAddFormulaPrefix(current, out string candidate))
+        if (!viewModel.TryAddFormulaPrefix(textBox.Text, out string candidate))
         {
             return;
         }
