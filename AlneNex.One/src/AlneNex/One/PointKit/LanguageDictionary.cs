@@ -8,15 +8,15 @@ namespace AlneNex.One.PointKit
 {
     internal static class LanguageDictionary
     {
-        internal static string TaskDialogTaskDialogMessageNoPointCloudSelected => LangDictPK.PleaseSelectPointCloudInstance;
+        internal static string TaskDialogMessageNoPointCloudSelected => LangDictPK.PleaseSelectPointCloudInstance;
 
-        internal static string TaskDialogTaskDialogMessageNoPointCloudInView => LangDictPK.PleaseInsertPointCloud;
+        internal static string TaskDialogMessageNoPointCloudInView => LangDictPK.PleaseInsertPointCloud;
 
-        internal static string TaskDialogTaskDialogMessageNotAvailableInFamilyDocument => LangDictPK.PleaseCloseTheFamilyEditor;
+        internal static string TaskDialogMessageNotAvailableInFamilyDocument => LangDictPK.PleaseCloseTheFamilyEditor;
 
-        internal static string TaskDialogTaskDialogMessageImportSuccessful => LangCore.GetLangstr("PK-TaskDialogMessageImportSuccessful", "The drawing was imported.");
+        internal static string TaskDialogMessageImportSuccessful => LangCore.GetLangstr("PK-TaskDialogMessageImportSuccessful", "The drawing was imported.");
 
-        internal static string TaskDialogTaskDialogMessageInvalidFamilyTemplate => LangCore.GetLangstr("PK-TaskDialogMessageInvalidFamilyTemplate", "The family template could not be found.");
+        internal static string TaskDialogMessageInvalidFamilyTemplate => LangCore.GetLangstr("PK-TaskDialogMessageInvalidFamilyTemplate", "The family template could not be found.");
 
         internal static string IMPORTFAMILYNOTEMPLATEPATH => LangCore.GetLangstr("PK-ImportFamilyNoTemplatePath", "The chosen folder holds no family template (.rft).");
     }

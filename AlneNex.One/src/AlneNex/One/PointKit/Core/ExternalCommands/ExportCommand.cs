@@ -54,7 +54,7 @@ namespace AlneNex.One.PointKit.Core.ExternalCommands
                 PointCloudInstance pointCloud = DerivativeProvider.GetSelectedPointCloud(doc, uiApp, pointClouds);
                 if (pointCloud == null)
                 {
-                    bool result = Notifier.ShowMessageModeless(LanguageDictionary.TaskDialogTaskDialogMessageNoPointCloudSelected, Utilities.ActiveWindow);
+                    bool result = Notifier.ShowMessageModeless(LanguageDictionary.TaskDialogMessageNoPointCloudSelected, Utilities.ActiveWindow);
                     return Result.Failed;
                 }
 
@@ -73,7 +73,7 @@ namespace AlneNex.One.PointKit.Core.ExternalCommands
             }
             else
             {
-                bool result = Notifier.ShowMessageModeless(LanguageDictionary.TaskDialogTaskDialogMessageNoPointCloudInView, Utilities.ActiveWindow);
+                bool result = Notifier.ShowMessageModeless(LanguageDictionary.TaskDialogMessageNoPointCloudInView, Utilities.ActiveWindow);
                 return Result.Failed;
             }
 

@@ -38,7 +38,7 @@ namespace AlneNex.One.PointKit.Core.ExternalCommands
 
             if (doc.IsFamilyDocument)
             {
-                bool result = Notifier.ShowMessageModeless(LanguageDictionary.TaskDialogTaskDialogMessageNotAvailableInFamilyDocument, Utilities.ActiveWindow);
+                bool result = Notifier.ShowMessageModeless(LanguageDictionary.TaskDialogMessageNotAvailableInFamilyDocument, Utilities.ActiveWindow);
                 return Result.Failed;
             }
 
@@ -91,7 +91,7 @@ namespace AlneNex.One.PointKit.Core.ExternalCommands
             }
             else
             {
-                bool result = Notifier.ShowMessageModeless(LanguageDictionary.TaskDialogTaskDialogMessageNoPointCloudInView, Utilities.ActiveWindow);
+                bool result = Notifier.ShowMessageModeless(LanguageDictionary.TaskDialogMessageNoPointCloudInView, Utilities.ActiveWindow);
                 return Result.Failed;
             }
 

@@ -145,7 +145,7 @@ namespace AlneNex.One.PointKit.Core.ExternalCommands
                     {
                         // The success message is modeless and owned by Utilities.ActiveWindow, so
                         // it does not block.
-                        bool result = Notifier.ShowMessageModeless(LanguageDictionary.TaskDialogTaskDialogMessageImportSuccessful, Utilities.ActiveWindow);
+                        bool result = Notifier.ShowMessageModeless(LanguageDictionary.TaskDialogMessageImportSuccessful, Utilities.ActiveWindow);
                     }
                 }                
             }
@@ -231,13 +231,13 @@ namespace AlneNex.One.PointKit.Core.ExternalCommands
                     }
                     else 
                     {
-                        bool result = Notifier.ShowMessage(LanguageDictionary.TaskDialogTaskDialogMessageInvalidFamilyTemplate);
+                        bool result = Notifier.ShowMessage(LanguageDictionary.TaskDialogMessageInvalidFamilyTemplate);
                         return false;
                     }
                 }
                 else
                 {
-                    bool result = Notifier.ShowMessage(LanguageDictionary.TaskDialogTaskDialogMessageInvalidFamilyTemplate);
+                    bool result = Notifier.ShowMessage(LanguageDictionary.TaskDialogMessageInvalidFamilyTemplate);
                     return false;
                 }
             }
