@@ -59,7 +59,7 @@ namespace AlneNex.One.PointKit.ViewModels
         /// <summary>
         /// Point cloud to export
         /// </summary>
-        private readonly PointCloudInstance _iPointCloudInstance;
+        private readonly PointCloudInstance _pointCloudInstance;
         
         /// <summary>
         /// Cancel event
@@ -80,7 +80,7 @@ namespace AlneNex.One.PointKit.ViewModels
 
         public ExportWindowViewModel(PointCloudInstance pointCloudInstance)
         {
-            this._iPointCloudInstance = pointCloudInstance;
+            this._pointCloudInstance = pointCloudInstance;
             // If this yields null, Init below replaces it with defaults, so Configurations is
             // non-null once the constructor returns.
             this.Configurations = XMLUtility.DeserialiseInfo<ImportConfigurations>(Path.Combine(AppSettings.ConfigurationFolder, "PointKitConfiguration.xml"));
@@ -204,7 +204,7 @@ namespace AlneNex.One.PointKit.ViewModels
             try
             {
                 PluginContext.LoggerInstance.Log("Start OnExport");
-                if (this._iPointCloudInstance != null)
+                if (this._pointCloudInstance != null)
                 {
                     var saveFileDialog = new System.Windows.Forms.SaveFileDialog();
                     // Points only: the three-entry filter applies, and FilterIndex 2 (one-based)
@@ -247,11 +247,11 @@ namespace AlneNex.One.PointKit.ViewModels
                         // BoundingBoxAxisAlignment.Edge_Min. The result, null or not, is passed on
                         // to GetPoints.
                         PointCloudFilter filter = ExportPointReader.Instance
-                            .CreatePointCloudFilterBySection(_iPointCloudInstance);
+                            .CreatePointCloudFilterBySection(_pointCloudInstance);
                         if (filter == null)
                         {
                             filter = ExportPointReader.Instance
-                                .CreatePointCloudFilterBySection(_iPointCloudInstance, BoundingBoxAxisAlignment.Edge_Min);
+                                .CreatePointCloudFilterBySection(_pointCloudInstance, BoundingBoxAxisAlignment.Edge_Min);
                         }
 
                         PointCollection pts = null;
@@ -261,15 +261,15 @@ namespace AlneNex.One.PointKit.ViewModels
                         // differ only in the last one.
                         if (SelectedExportPointDensityOptions == PointDensityOptions.High)
                         {
-                            pts = ExportPointReader.Instance.GetPoints(_iPointCloudInstance, filter, 0.01, 90000);
+                            pts = ExportPointReader.Instance.GetPoints(_pointCloudInstance, filter, 0.01, 90000);
                         }
                         else if (SelectedExportPointDensityOptions == PointDensityOptions.Medium)
                         {
-                            pts = ExportPointReader.Instance.GetPoints(_iPointCloudInstance, filter, 0.01, 250000);
+                            pts = ExportPointReader.Instance.GetPoints(_pointCloudInstance, filter, 0.01, 250000);
                         }
                         else if (SelectedExportPointDensityOptions == PointDensityOptions.Low)
                         {
-                            pts = ExportPointReader.Instance.GetPoints(_iPointCloudInstance, filter, 0.01, 999999);
+                            pts = ExportPointReader.Instance.GetPoints(_pointCloudInstance, filter, 0.01, 999999);
                         }
 
                         // A null collection, because no density matched or GetPoints returned
@@ -284,7 +284,7 @@ namespace AlneNex.One.PointKit.ViewModels
                                 // too.
                                 IsOpenFamilyAfterExport = false;
                                 // Write File
-                                isExported = WritePtsFile(saveFileDialog.FileName, pts, _iPointCloudInstance.GetTransform());
+                                isExported = WritePtsFile(saveFileDialog.FileName, pts, _pointCloudInstance.GetTransform());
 
                             }
                             else if (fileExtension == "dxf")
@@ -296,7 +296,7 @@ namespace AlneNex.One.PointKit.ViewModels
                                 // XYZ output is treated like PTS: family opening is forced off
                                 // before writing.
                                 IsOpenFamilyAfterExport = false;
-                                isExported = WriteXYZFile(saveFileDialog.FileName, pts, _iPointCloudInstance.GetTransform());
+                                isExported = WriteXYZFile(saveFileDialog.FileName, pts, _pointCloudInstance.GetTransform());
                             }
 
 
