@@ -275,7 +275,7 @@ public class PointKitTests
         var dxf = Path.Combine(PointKitModel.TempFolder(), "survey.dxf");
         drawing.Save(dxf);
 
-        AlneNex.One.PointKit.Core.Helpers.EventsManager.ImportPointCloud(model.Doc);
+        AlneNex.One.PointKit.Core.Helpers.EventsManager.PrepareImport(model.Doc);
         var import = IdlePointCloudEventHandler.Instance;
         import.FileNamePath = dxf;
         import.AssociatedPerFamilyName = "Metric Generic Model";

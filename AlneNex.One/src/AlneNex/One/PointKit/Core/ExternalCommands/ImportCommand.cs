@@ -56,7 +56,7 @@ namespace AlneNex.One.PointKit.Core.ExternalCommands
             if (doc.IsFamilyDocument)
             {
                 ImporterEvent.HandlerParameter();
-                EventsManager.ImportPointCloud(doc);
+                EventsManager.PrepareImport(doc);
 
                 //open ImportCommandWindow
                 ImportCommandWindowCustom window = new();
@@ -71,7 +71,7 @@ namespace AlneNex.One.PointKit.Core.ExternalCommands
             {
                 ImporterEvent.HandlerParameter();
 
-                EventsManager.ImportPointCloud(doc);
+                EventsManager.PrepareImport(doc);
 
                 //open ImportCommandWindow
                 ImportWindow window = new();

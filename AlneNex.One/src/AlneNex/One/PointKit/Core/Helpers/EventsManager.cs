@@ -8,7 +8,7 @@ namespace AlneNex.One.PointKit.Core.Helpers
 {
     internal static class EventsManager
     {
-        internal static void ImportPointCloud(Document doc)
+        internal static void PrepareImport(Document doc)
         {
             IdlePointCloudEventHandler.Instance.OpenFamilyDoc = !doc.IsFamilyDocument;
         }
