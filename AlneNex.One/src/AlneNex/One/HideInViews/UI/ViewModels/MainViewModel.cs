@@ -112,17 +112,17 @@ namespace AlneNex.One.HideInViews.UI.ViewModels {
         public void Reload() {
             // Collects the ticked view ids before Views is replaced, so a reload keeps the ticks
             // of views that still exist; on the first call Views is null and the set is empty.
-            var allVisibleViewIds = Views?
+            var checkedViewIds = Views?
                                         .Where(v => v.IsChecked)
                                         .Select(v => v.ViewId)
                                     ?? Enumerable.Empty<long>();
-            var initHashedVisViewIds = new HashSet<long>(allVisibleViewIds);
+            var previouslyCheckedViewIds = new HashSet<long>(checkedViewIds);
 
             var initViewTypeFilterVal = SelectedViewTypeFilter?.Value;
 
             Views = _dataService.GetSupportedViews();
 
-            foreach (var viewInfo in Views.Where(v => initHashedVisViewIds.Contains(v.ViewId))) {
+            foreach (var viewInfo in Views.Where(v => previouslyCheckedViewIds.Contains(v.ViewId))) {
                 viewInfo.IsChecked = true;
             }
 
