@@ -40,7 +40,7 @@ namespace Support
             // committed at the end.
             using (Transaction trans = new Transaction(document))
             {
-                var xx = trans.Start(GetName());
+                trans.Start(GetName());
 
                 // An existing filter is reused when Id resolves to a
                 // SelectionFilterElement. A missing element, or one of another type, leads to a
@@ -67,7 +67,7 @@ namespace Support
                     FilterSetManager.AddUpdateSelectionFilter(CurrentSelectionInfo, SelectedElements);
 
                 }
-                var yy = trans.Commit();
+                trans.Commit();
             }
         }
     }
