@@ -143,8 +143,8 @@ namespace Support
                         }
                         else if (data.CategoryId == (long)BuiltInCategory.OST_IOSModelGroups) {
                             List<Element> realShared = new List<Element>();
-                            foreach (var item1 in elements) {
-                                realShared.AddRange(item1 is Group group ? group.GetMemberIds().Select(y => uidoc.Document.GetElement(y)) : new List<Element> { item1 });
+                            foreach (var groupOrElement in elements) {
+                                realShared.AddRange(groupOrElement is Group group ? group.GetMemberIds().Select(y => uidoc.Document.GetElement(y)) : new List<Element> { groupOrElement });
                             }
                             // For model groups, each listed group is replaced by its members.
                             elements = realShared;

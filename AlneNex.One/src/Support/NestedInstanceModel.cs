@@ -124,13 +124,13 @@ internal class NestedInstanceModel : NestedBaseModel
         foreach (var item in selectedElements)
         {
             // Selected items that are not NestedElement are skipped and are not counted.
-            var item1 = item as NestedElement;
+            var nestedElement = item as NestedElement;
 
-            if (item1 is not null)
+            if (nestedElement is not null)
             {
                 selectedItemsCount++;
 
-                nestedParameters.AddRange(item1.Parameters);
+                nestedParameters.AddRange(nestedElement.Parameters);
 
             }
         }

@@ -305,16 +305,16 @@ internal class NestedTypeModel : NestedBaseModel
 
         var nestedParameters = new List<NestedElementParameter>();
 
-        foreach (var item1 in NestedFamilies)
+        foreach (var nestedFamily in NestedFamilies)
         {
 
             // This counts families flagged IsHighLighted, not the items in SelectedItems.
-            if (item1.IsHighLighted)
+            if (nestedFamily.IsHighLighted)
             {
 
                 selectedItemsCount++;
 
-                nestedParameters.AddRange(item1.Parameters);
+                nestedParameters.AddRange(nestedFamily.Parameters);
 
 
             }
