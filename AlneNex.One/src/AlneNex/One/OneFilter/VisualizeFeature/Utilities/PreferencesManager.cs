@@ -134,10 +134,6 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
                     VisualizeEdges = false,
                     SelectedEdgeColorRamp = new ColorRamp(null, new SolidColorBrush(Colors.Black))
                 };
-                MinLightness = _preferences.MinLightness;
-                MaxLightness = _preferences.MaxLightness;
-                VisualizeEdges = _preferences.VisualizeEdges;
-                SelectedEdgeColorRamp = _preferences.SelectedEdgeColorRamp;
                 // Writes the defaults straight away, so the next load finds ramps in the file and
                 // takes the else branch.
                 SavePereferences(_preferences);
@@ -146,11 +142,11 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.Utilities
             else
             {
                 _preferences = savedPreferences;
-                MinLightness = savedPreferences.MinLightness;
-                MaxLightness = savedPreferences.MaxLightness;
-                VisualizeEdges = savedPreferences.VisualizeEdges;
-                SelectedEdgeColorRamp = savedPreferences.SelectedEdgeColorRamp;
             }
+            MinLightness = _preferences.MinLightness;
+            MaxLightness = _preferences.MaxLightness;
+            VisualizeEdges = _preferences.VisualizeEdges;
+            SelectedEdgeColorRamp = _preferences.SelectedEdgeColorRamp;
 
             return _preferences;
         }

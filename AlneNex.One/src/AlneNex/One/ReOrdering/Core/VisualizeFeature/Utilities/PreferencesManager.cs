@@ -97,24 +97,19 @@ public class PreferencesManager
             // Gives the defaults an RGB 255, 69, 0 preview brush and turns the preview on before
             // the first save.
             Bpreferences.SetPreviewColor();
-            minLightness = Bpreferences.MinLightness;
-            maxLightness = Bpreferences.MaxLightness;
-            edges = Bpreferences.VisualizeEdges;
-            previewBrush = Bpreferences.PreviewBrush;
-            previewColor = Bpreferences.PreviewColor;
             SavePereferences(Bpreferences);
         }
         else
         {
             Bpreferences = result;
-            // Copies the loaded values into the fields behind the public lightness, edge and
-            // preview properties.
-            minLightness = result.MinLightness;
-            maxLightness = result.MaxLightness;
-            edges = result.VisualizeEdges;
-            previewBrush = result.PreviewBrush;
-            previewColor = result.PreviewColor;
         }
+        // Copies the loaded or default values into the fields behind the public lightness, edge
+        // and preview properties.
+        minLightness = Bpreferences.MinLightness;
+        maxLightness = Bpreferences.MaxLightness;
+        edges = Bpreferences.VisualizeEdges;
+        previewBrush = Bpreferences.PreviewBrush;
+        previewColor = Bpreferences.PreviewColor;
         return Bpreferences;
     }
 
