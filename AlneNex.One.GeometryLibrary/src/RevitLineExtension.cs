@@ -24,11 +24,13 @@ namespace AlneNex.One.GeometryLibrary
             IEnumerable<Point3D> end = lines.Select(l => l.EndPoint);
             IEnumerable<Point3D> start = lines.Select(l => l.StartPoint);
 
+            var pointComparer = new BasePointComparer(0.0001);
+
             // Points occurring once among all endpoints are the free ends; the query is lazy and
             // reruns on every Count, Any and Select below.
             var freeEnds = start
                 .Concat(end)
-                .GroupBy(v => v, new BasePointComparer(0.0001))
+                .GroupBy(v => v, pointComparer)
                 .Where(gr => gr.Count() == 1);
 
             // Only exactly two free ends pass these checks: more means branches or separate
@@ -80,10 +82,10 @@ namespace AlneNex.One.GeometryLibrary
                 // Continuing the example, nothing starts at (1,0) but B ends there, so B is taken,
                 // currentPoint becomes its start (2,0), and B keeps its original direction in
                 // output.
-                currentLine = remainingLines.FirstOrDefault(l => new BasePointComparer(0.0001).Equals(l.StartPoint, currentPoint));
+                currentLine = remainingLines.FirstOrDefault(l => pointComparer.Equals(l.StartPoint, currentPoint));
                 if (currentLine == null)
                 {
-                    currentLine = remainingLines.FirstOrDefault(l => new BasePointComparer(0.0001).Equals(l.EndPoint, currentPoint));
+                    currentLine = remainingLines.FirstOrDefault(l => pointComparer.Equals(l.EndPoint, currentPoint));
 
                     if (currentLine == null)
                         throw new ClosedShapeException("Lines are not connected");
