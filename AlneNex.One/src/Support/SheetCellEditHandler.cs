@@ -275,10 +275,6 @@ namespace Support
 
         private static bool IsSheetCollectionParameter(ParameterModel parameter)
         {
-            if (parameter?.Parameter?.IsReadOnly == true)
-            {
-                return InstanceHolder0145.crhg(parameter) == ParameterDataType.SheetCollection;
-            }
             return parameter != null && InstanceHolder0145.crhg(parameter) == ParameterDataType.SheetCollection;
         }
 
