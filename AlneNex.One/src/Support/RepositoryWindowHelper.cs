@@ -30,7 +30,6 @@ class RepositoryWindowHelper
                 using (StreamReader streamReader = new StreamReader(text))
                 {
                     val = (RepositorySettings) serializer.Deserialize(streamReader);
-                    streamReader.Close();
                 }
             }
         }
