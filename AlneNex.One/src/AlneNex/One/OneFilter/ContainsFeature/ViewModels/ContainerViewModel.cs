@@ -28,10 +28,10 @@ namespace AlneNex.One.OneFilter.ContainsFeature.ViewModels
         {
             ContainerElement = cElement;
             Document = document;
-            // Any element with a category takes this branch, so the HostObject and FamilyInstance
-            // branches run only for elements without one. A missing parameter yields an empty
-            // string.
-            if (cElement?.Category != null)
+            // Rooms, areas and spaces are labelled by name and number, hosts by their mark, and
+            // family instances and other elements by their string form. A missing parameter yields
+            // an empty string.
+            if (cElement is SpatialElement)
             {
                 Name = cElement?.get_Parameter(BuiltInParameter.ROOM_NAME)?.AsString() ?? string.Empty;
                 CustomParameter = cElement?.get_Parameter(BuiltInParameter.ROOM_NUMBER)?.AsString() ?? string.Empty;
