@@ -1392,6 +1392,8 @@ namespace AlneNex.One.OneFilter.UI.Controls
                     // or the previous rows when restoring was skipped.
                     ApplyFilter();
                     FamiliesDataGrid.Items.Cast<CustomItem>().ToList().ForEach(p => p.IsChecked = true);
+                    CalculateSelectedInstances();
+                    ToggleSelectionControls();
 
                     var reps = ReportViewModel.Instance.Reports;
                     // A null report list counts as no reports.
