@@ -2115,7 +2115,8 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                     bool switchView = false;
 
                     // Active-view scope asks the user when the saved view is missing or differs. A
-                    // None result aborts, Yes switches views, and No keeps the current view.
+                    // None result aborts (the activation handler is attached again and tracking
+                    // ends), Yes switches views, and No keeps the current view.
                     if (elementsOption == 2)
                     {
                         View activeView = _uidocument.ActiveView;
@@ -2129,6 +2130,8 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
 
                             if (message.MessageResult == MessageBoxResult.None)
                             {
+                                Owner.Activated += OnOwnerActivated;
+                                AlneNex.One.Utility.Tracker.ModuleTracker.PushMethodEnd("OneFilter");
                                 return;
                             }
 
