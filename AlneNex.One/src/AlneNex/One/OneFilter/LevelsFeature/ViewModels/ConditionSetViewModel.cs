@@ -207,7 +207,7 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
         #endregion
 
         /// <summary>
-        /// Appends to the item lists rather than replacing them. Both halves get the same list
+        /// Fills the item lists in place rather than replacing them. Both halves get the same list
         /// instances, with levels as the upper source and reference planes as the lower source.
         /// </summary>
         private void GeneralInit()
@@ -389,12 +389,12 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
                .OfCategory(BuiltInCategory.OST_Levels).ToElements().Cast<Level>().ToList().ForEach(PopulateLevelsListFromRevit);
         }
         /// <summary>
-        /// Collects every ReferencePlane in the active document and hands each one to
-        /// PopualteRPListFromRevit, which appends it to RefPlaneFilterItemsView; the list is not
-        /// cleared first.
+        /// Empties RefPlaneFilterItemsView, then collects every ReferencePlane in the active
+        /// document and hands each one to PopualteRPListFromRevit, which appends it to the list.
         /// </summary>
         private void GetReferencePlanesFromRevitDocument()
         {
+            RefPlaneFilterItemsView.Clear();
             //Collect All Reference Plane From Revit Document
             new FilteredElementCollector(RevitService.CurrentUIApplication.ActiveUIDocument.Document)
                .OfClass(typeof(ReferencePlane)).ToElements().Cast<ReferencePlane>().ToList().ForEach(PopualteRPListFromRevit);
