@@ -5,7 +5,8 @@
  * ends, then closes. This happens only while Utils.ListCategoryFilter is still null. A window
  * built with categories and the fromFilter flag starts a BackgroundWorker at once, and the
  * worker's completion activates and closes the window. DoWork fills Utils.ListCategoryFilter and
- * Constant.SelectedTreeForSetting, which CollectElementInCategory later reads.
+ * Constant.SelectedTreeForSetting, which CollectElementInCategory later reads; its document read
+ * is handed back to the window's thread, which the pumping serves.
  */
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.Enums;
@@ -80,9 +81,10 @@ namespace AlneNex.One.OneFilter.UI.Windows
         {
             try
             {
-                // If InitMarkShareParameter throws, the field stays null and the next window opening
-                // runs the load again.
-                Utils.ListCategoryFilter = Utils.InitMarkShareParameter(_doc);
+                // The document is read on the window's own thread, where the host API may be
+                // called. If InitMarkShareParameter throws, the field stays null and the next
+                // window opening runs the load again.
+                Utils.ListCategoryFilter = Dispatcher.Invoke(() => Utils.InitMarkShareParameter(_doc));
 
                 ConcurrentBag<CategoryCollection> parallelCate = new ConcurrentBag<CategoryCollection>();
 
