@@ -41,6 +41,7 @@ namespace AlneNex.One.OneFilter.UI.Windows
             SetValues(Utils.AppContext);
             ButtonState = ButtonStates.CloseOnly;
             _doc = doc;
+            InitializeComponent();
         }
         public UIProgressWindow(Document doc, List<CategoryCollection> categoryCollections, bool fromFilter)
         {
