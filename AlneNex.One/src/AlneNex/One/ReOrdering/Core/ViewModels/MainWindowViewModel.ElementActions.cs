@@ -357,7 +357,7 @@ namespace AlneNex.One.ReOrdering.Core.ViewModels
                     return;
                 }
                 expanderText = value;
-                OnPropertyChanged(() => DataGridVisibility);
+                OnPropertyChanged(() => ExpanderLabel);
             }
         }
 
