@@ -232,6 +232,19 @@ public class SheetGenDocumentTests : IDisposable
     }
 
     [Fact]
+    public void A_revision_unticked_on_a_sheet_row_is_listed_for_confirmation_when_the_document_has_no_revision_clouds()
+    {
+        var held = Revision.Create(doc);
+        template.SetAdditionalRevisionIds([held.Id]);
+        SheetsRepository.Load(doc);
+        Row("A101").RevisionInfo.SelectedRevisions[0].IsSelected = false;
+
+        RevisionCloudInfo.AssignRevisionCloudsToSheets(doc, SheetsRepository.Sheets);
+
+        Assert.Equal([held.Id], Row("A101").RevisionInfo.Add);
+    }
+
+    [Fact]
     public void Checked_sheets_saved_as_a_new_sheet_set_become_a_set_of_the_document()
     {
         var views = new ViewSet();

@@ -90,15 +90,11 @@ namespace AlneNex.One.SheetGen.Core.Models
             return infos;
         }
         /// <summary>
-        /// Sheets that do not resolve to a ViewSheet keep their previous Add value, and so does
-        /// every sheet when the document has no clouds.
+        /// Sheets that do not resolve to a ViewSheet keep their previous Add value.
         /// </summary>
         internal static void AssignRevisionCloudsToSheets(Document doc, IEnumerable<SheetInfo> sheetInfos)
         {
             List<RevisionCloudInfo> fullCloudInfos = RevisionCloudInfo.CollectRevisionClouds(doc);
-            //no revisions on board exit;
-            if (fullCloudInfos.Count == 0)
-                return;
             // Keyed by OwnerViewId, the view a cloud is drawn in, so a sheet finds its own clouds
             // and those of its placed views with one lookup each.
             Dictionary<long, List<RevisionCloudInfo>> revisionsInSheetsBulid =
