@@ -11,8 +11,8 @@ namespace AlneNex.One.UnitTextBox.UI.Validation
     {
         /// <summary>
         /// With the default ValidationStep, value is the raw text before any converter runs. A null
-        /// or non-string value fails with the shared invalid-length message, and a parse failure
-        /// carries the converter's own error text. The parsed number is discarded.
+        /// or non-string value and a zero length fail with the shared invalid-length message, and a
+        /// parse failure carries the converter's own error text.
         /// </summary>
         public override ValidationResult Validate(object value, System.Globalization.CultureInfo cultureInfo) 
         {
@@ -22,8 +22,12 @@ namespace AlneNex.One.UnitTextBox.UI.Validation
                     false,
                     new ErrorObject(StringTable.LengthStringInValid, ErrorType.Error));
 
-            if (LengthStringConverter.TryConvertText(LengthStringConverter.CurrentDoc, LengthStringConverter.DocumentUnits, valueStr, out double _, out string error))
-                return new ValidationResult(true,null);
+            if (LengthStringConverter.TryConvertText(LengthStringConverter.CurrentDoc, LengthStringConverter.DocumentUnits, valueStr, out double length, out string error))
+                return length != 0
+                    ? new ValidationResult(true,null)
+                    : new ValidationResult(
+                        false,
+                        new ErrorObject(StringTable.LengthStringInValid, ErrorType.Error));
             else 
                 return new ValidationResult(
                     false, 
@@ -31,8 +35,7 @@ namespace AlneNex.One.UnitTextBox.UI.Validation
         }
     }
     /// <summary>
-    /// Runs the same null check and conversion as LengthBoxValidation, so both rules accept and
-    /// reject the same input.
+    /// Runs the same null check and conversion as LengthBoxValidation, but accepts a zero length.
     /// </summary>
     public class LengthBoxValidationAcceptZero : ValidationRule
     {
