@@ -99,7 +99,7 @@ internal abstract class SheetDeleterBase<T>(global::Autodesk.Revit.DB.Document d
             {
                 // The exception message goes into the result and the model's update state is
                 // restored.
-                deletionResult = sheet.ToDeletionResult(exception.Message, ReportStates.Successful);
+                deletionResult = sheet.ToDeletionResult(exception.Message, ReportStates.Error);
                 RevertSheetState(sheet);
             }
         );
@@ -113,8 +113,7 @@ internal abstract class SheetDeleterBase<T>(global::Autodesk.Revit.DB.Document d
             return deletionResult;
 
         // Only a commit counts as a deletion: the state is restored and the warnings the
-        // preprocessor gathered go into the result. An exception result that still reports success
-        // also reaches this switch and is replaced. Every other status gives the default result.
+        // preprocessor gathered go into the result. Every other status gives the default result.
         switch (transaction)
         {
             // Handle transaction result

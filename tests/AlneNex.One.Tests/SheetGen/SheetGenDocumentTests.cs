@@ -282,4 +282,18 @@ public class SheetGenDocumentTests : IDisposable
         Assert.DoesNotContain(doc.AllElements.OfType<ViewSheet>(), s => s.SheetNumber == "A101");
         Assert.DoesNotContain(row, SheetsRepository.Sheets);
     }
+
+    [Fact]
+    public void A_sheet_the_document_refuses_to_delete_fails_with_the_reason()
+    {
+        doc.IsReadOnly = true;
+        var row = Row("A101");
+        row.UpdateState = UpdateStates.ToTrash;
+        var deleter = ContainerHolder.SecondaryContainer.GetService<SheetDeletionService>();
+
+        var result = Assert.Single(deleter.DeleteSheets([row], null).Results);
+
+        Assert.Equal((false, "The document is read-only."), (result.Success, result.Error));
+        Assert.NotNull(doc.GetElement(template.Id));
+    }
 }
