@@ -7,6 +7,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using AlneNex.One.SheetGen;
@@ -99,7 +100,7 @@ internal partial class SheetCreationTracker
             $"Use Api Sheet Duplication: {_directDuplicateEnabled}",
             $"Total time: {Math.Round(totalSeconds, 0)} s",
             $"Sheets: {sheetCount}",
-            $"Avg time per sheet: {Math.Round(GetAverage(totalSeconds, sheetCount), 3)} s",
+            FormattableString.Invariant($"Avg time per sheet: {Math.Round(GetAverage(totalSeconds, sheetCount), 3)} s"),
             string.Empty,
             string.Empty
         };
@@ -107,9 +108,9 @@ internal partial class SheetCreationTracker
         lines.AddRange(new[]
         {
             "Method Name,Total Time (s),Avg Time/Sheet (s), % of total time",
-            $"Initialization,{Math.Round(initSeconds, 3)},{Math.Round(GetAverage(initSeconds, sheetCount), 3)},{Math.Round(initSeconds / totalSeconds * 100d, 2)}%",
-            $"Sheet Creation,{Math.Round(createSeconds, 3)},{Math.Round(GetAverage(createSeconds, sheetCount), 3)},{Math.Round(createSeconds / totalSeconds * 100d, 2)}%",
-            $"View Repositioning,{Math.Round(repositionSeconds, 3)},{Math.Round(GetAverage(repositionSeconds, sheetCount), 3)},{Math.Round(repositionSeconds / totalSeconds * 100d, 2)}%",
+            FormattableString.Invariant($"Initialization,{Math.Round(initSeconds, 3)},{Math.Round(GetAverage(initSeconds, sheetCount), 3)},{Math.Round(initSeconds / totalSeconds * 100d, 2)}%"),
+            FormattableString.Invariant($"Sheet Creation,{Math.Round(createSeconds, 3)},{Math.Round(GetAverage(createSeconds, sheetCount), 3)},{Math.Round(createSeconds / totalSeconds * 100d, 2)}%"),
+            FormattableString.Invariant($"View Repositioning,{Math.Round(repositionSeconds, 3)},{Math.Round(GetAverage(repositionSeconds, sheetCount), 3)},{Math.Round(repositionSeconds / totalSeconds * 100d, 2)}%"),
             string.Empty,
             string.Empty
         });
@@ -119,7 +120,7 @@ internal partial class SheetCreationTracker
         // Each step row ends with its time in seconds rounded to 3 places, so 1534 becomes 1.534.
         // With no creation tracker, only the headers are written.
         IEnumerable<string> stepLines = _createTracker?.OperationTimes
-            .Select(step => string.Join(",", step.Description, Math.Round(step.Value / 1000d, 3)))
+            .Select(step => string.Join(",", step.Description, Math.Round(step.Value / 1000d, 3).ToString(CultureInfo.InvariantCulture)))
             ?? Array.Empty<string>();
 
         lines = lines.Concat(stepLines).ToList();

@@ -7,6 +7,7 @@ using AlneNex.One.SheetGen.Data;
 using AlneNex.One.SheetGen.Models;
 using AlneNex.One.SheetGen.Services;
 using AlneNex.One.Tests.Start;
+using System.Globalization;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Support;
@@ -295,5 +296,34 @@ public class SheetGenDocumentTests : IDisposable
 
         Assert.Equal((false, "The document is read-only."), (result.Success, result.Error));
         Assert.NotNull(doc.GetElement(template.Id));
+    }
+
+    [Fact]
+    public void The_sheet_creation_timing_report_keeps_each_number_in_its_own_column_where_the_decimal_separator_is_a_comma()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        var name = "sheetgen-timing-" + Guid.NewGuid().ToString("N");
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            var tracker = new SheetCreationTracker(true, false);
+            tracker.StartTrackingInitProcess();
+            Thread.Sleep(20);
+            tracker.StopTrackingInitProcess();
+            tracker.StartTrackingCreateProcess();
+            Thread.Sleep(20);
+            tracker.TrackCreateProcess(new SheetCreationResult<SheetInfo>(Row("A101")) { CreatedSheetId = template.Id, CreationMethod = CreationMethod.DirectDuplicate });
+            tracker.StopTrackingCreateProcess();
+
+            tracker.ExportLoggedData(name);
+
+            var lines = File.ReadAllLines(Path.Combine(Path.GetTempPath(), name + ".csv"));
+            Assert.All(lines.Where(line => line.Contains(',')), line => Assert.Equal(4, line.Split(',').Length));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+            File.Delete(Path.Combine(Path.GetTempPath(), name + ".csv"));
+        }
     }
 }
