@@ -298,6 +298,20 @@ public class SheetGenDocumentTests : IDisposable
     }
 
     [Fact]
+    public void Placeholders_deleted_from_the_placeholders_tab_leave_the_document()
+    {
+        (bool success, ICollection<FailedSheetReport> reports) finished = default;
+        var job = ContainerHolder.SecondaryContainer.GetService<DeleteSheetsEvent<PlaceholderSheet>>();
+        job.Set([new PlaceholderSheet { SheetId = placeholder.Id.Value, SheetNumber = "P201", Name = "Details" }]);
+        job.ExecutionFinished += (success, reports) => finished = (success, reports);
+        GeneralFunction.RaiseEvent(SharedEvent.EventHandler, job);
+        SharedEvent.EventHandler.Raise();
+
+        Assert.Equal((true, 0), (finished.success, finished.reports?.Count));
+        Assert.Null(doc.GetElement(placeholder.Id));
+    }
+
+    [Fact]
     public void A_sheet_the_document_refuses_to_delete_fails_with_the_reason()
     {
         doc.IsReadOnly = true;

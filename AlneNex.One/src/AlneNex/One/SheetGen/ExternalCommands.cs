@@ -59,8 +59,8 @@ namespace AlneNex.One.SheetGen
                     SheetGenServices.Register(ContainerHolder.SecondaryContainer, DocumentAccessProvider.Instance.CurrentDocument);
 
                     CheckLicense();
-                    // Passing false lets GetService return null, so the external event is raised
-                    // only when the service resolves.
+                    // Passing false makes GetService throw when the service is not registered;
+                    // SheetGenServices registers it with the jobs.
                     ICancellationManagerService cancellationManager = ContainerHolder.SecondaryContainer.GetService<ICancellationManagerService>(false);
                     if (cancellationManager != null)
                         GenericExternalEventInfo.Raise(_ => cancellationManager.Reset());

@@ -61,6 +61,7 @@ public static class SheetGenServices
         container.RegisterSingleton<UserSelectionContext>();
 
         // The jobs that change the document.
+        container.RegisterSingleton<ICancellationManagerService, CancellationManagerService>();
         container.RegisterSingleton<ISheetCreationOptions, SheetInfoCreator2>();
         container.RegisterSingleton<ISheetFactory<PlaceholderSheet>, Support.PlaceholderSheetCreator>();
         container.RegisterSingleton<SheetDeletionService, SheetInfoDeleter>();
