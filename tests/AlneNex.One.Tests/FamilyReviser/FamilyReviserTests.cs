@@ -200,6 +200,26 @@ public class FamilyReviserTests
     }
 
     [Fact]
+    public void The_import_tab_searches_take_brackets_as_plain_text()
+    {
+        var folder = Path.Combine(FamilyReviserModel.TempFolder(), "Doors (old)");
+        Directory.CreateDirectory(folder);
+        File.WriteAllText(Path.Combine(folder, "Door (Fire).rfa"), "");
+        var repository = new RepositorySettings { RepoList = { new RepositoryInfo(true, "Doors (old)", folder) } }.GetRepositoryByDepth().Single();
+        var importTab = (ImportViewModel)RuntimeHelpers.GetUninitializedObject(typeof(ImportViewModel));
+        var file = importTab.GetFamily(repository).Single();
+        // The filters the tab hands to the repository tree's and the file grid's views.
+        Predicate<object> Filter(string name) => (Predicate<object>)Delegate.CreateDelegate(typeof(Predicate<object>), importTab,
+            typeof(ImportViewModel).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic)!);
+
+        importTab.TextSearchRepo = "Doors (";
+        importTab.TextSearch = "Door (";
+
+        Assert.True(Filter("CheckMyRepoItem")(repository));
+        Assert.True(Filter("CheckImportItem")(file));
+    }
+
+    [Fact]
     public void A_name_typed_in_the_edit_grid_is_marked_changed_and_written_by_apply()
     {
         var model = new FamilyReviserModel();

@@ -232,8 +232,8 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         #region Repository Tab
 
         /// <summary>
-        /// Filter for the repository view. A repository is shown when its name matches the search
-        /// regex and, if HideUncheckedItems is on, it is checked. It is also shown whenever any
+        /// Filter for the repository view. A repository is shown when its name contains the search
+        /// text and, if HideUncheckedItems is on, it is checked. It is also shown whenever any
         /// sub-repository stays visible, so matching folders keep their ancestors on screen.
         /// </summary>
         private bool CheckMyRepoItem(object item)
@@ -244,7 +244,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             string searchString = TextSearchRepo;
             if (!string.IsNullOrWhiteSpace(TextSearchRepo))
             {
-                checkStatus = Regex.IsMatch(repo.RepositoryName, searchString);
+                checkStatus = Regex.IsMatch(repo.RepositoryName, Regex.Escape(searchString));
             }
 
             if (checkStatus)
@@ -309,7 +309,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                     var checkStatus2 = true;
                     if (!string.IsNullOrWhiteSpace(text))
                     {
-                        checkStatus2 = Regex.IsMatch(r.RepositoryName, text);
+                        checkStatus2 = Regex.IsMatch(r.RepositoryName, Regex.Escape(text));
                     }
 
                     // Recurses before deciding on r itself, so r's grandchildren already have
@@ -343,7 +343,7 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 var checkStatus = true;
                 if (!string.IsNullOrWhiteSpace(text))
                 {
-                    checkStatus = Regex.IsMatch(repo.RepositoryName, text);
+                    checkStatus = Regex.IsMatch(repo.RepositoryName, Regex.Escape(text));
                 }
 
                 if (checkStatus)
@@ -536,8 +536,8 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         }
 
         /// <summary>
-        /// Filter for the import list. With search text, a file passes when the regex matches its
-        /// category, file name or path. An empty or whitespace search lets every file pass.
+        /// Filter for the import list. With search text, a file passes when its category, file name
+        /// or path contains the text. An empty or whitespace search lets every file pass.
         /// </summary>
         private bool CheckImportItem(object item)
         {
@@ -546,8 +546,8 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             var checkStatus = false;
             if (!string.IsNullOrWhiteSpace(TextSearch))
             {
-                checkStatus = Regex.IsMatch(fileItem.Category, TextSearch) || Regex.IsMatch(fileItem.FamilyName, TextSearch) ||
-                              Regex.IsMatch(fileItem.FilePath, TextSearch);
+                checkStatus = Regex.IsMatch(fileItem.Category, Regex.Escape(TextSearch)) || Regex.IsMatch(fileItem.FamilyName, Regex.Escape(TextSearch)) ||
+                              Regex.IsMatch(fileItem.FilePath, Regex.Escape(TextSearch));
             }
             else
                 checkStatus = true;
