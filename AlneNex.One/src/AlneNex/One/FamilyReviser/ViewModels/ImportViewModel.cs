@@ -187,12 +187,13 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         public void Init()
         {
             LogHelper.Logger.Info("Begin initializing data.");
-            // On the first call only the filtered view is created. On later calls the repositories
-            // are reloaded and the user's check marks are carried over.
+            // On the first call only the filtered view and an empty import list are created. On
+            // later calls the repositories are reloaded and the user's check marks are carried over.
             if (RepoCollection == null)
             {
                 RepoCollection = CollectionViewSource.GetDefaultView(_repositoryHelper.GetSetting().GetRepositoryByDepth());
                 RepoCollection.Filter = CheckMyRepoItem;
+                ImportList = new ObservableCollection<ImportFileInfo>();
             }
             else
             {
