@@ -266,9 +266,9 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             // Trimming a trailing separator first keeps the last folder segment, so
             // "C:\Fam\Doors\" gives "Doors" rather than an empty name.
             string name = Path.GetFileName(dir.TrimEnd(Path.DirectorySeparatorChar));
-            // Every row in the grid's Items with a non-null Path is given the chosen folder and
+            // Every selected row in the grid with a non-null Path is given the chosen folder and
             // that name.
-            foreach (RepositoryInfo item in dg.Items)
+            foreach (RepositoryInfo item in dg.SelectedItems)
             {
                 if (item.Location != null)
                 {
