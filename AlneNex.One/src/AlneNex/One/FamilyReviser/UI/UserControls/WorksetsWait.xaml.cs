@@ -1,16 +1,18 @@
 /*
- * Runs a background pass over a list of family type entries while a small progress window is
- * shown, and edits that list in place. Once the window loads, a worker thread groups every placed
- * instance by type id. For each entry it works out which known workset the instances share,
- * records the instance ids and whether any of them lie in the active view, and flags entries it
- * cannot place. It then appends an entry for each model group on a known workset and removes the
- * flagged entries. Progress updates and the final close go through the Dispatcher, and closing the
- * window early sets the cancel flag that the worker checks between items.
+ * Runs a pass over a list of family type entries while a small progress window is shown, and
+ * edits that list in place. Once the window has drawn, the pass runs on the window's thread, where
+ * the document may be read, and groups every placed instance by type id. For each entry it works
+ * out which known workset the instances share, records the instance ids and whether any of them
+ * lie in the active view, and flags entries it cannot place. It then appends an entry for each
+ * model group on a known workset and removes the flagged entries. Each progress update lets the
+ * window repaint, and closing the window early sets the cancel flag that the pass checks between
+ * items.
  */
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using System.Windows.Threading;
 using Autodesk.Revit.DB;
 using AlneNex.One.Commons.WindowControl;
 using AlneNex.One.FamilyReviser.Enums;
@@ -30,8 +32,8 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
         /// </summary>
         private bool completed;
         /// <summary>
-        /// Read by the worker thread before each entry, instance and group, and set from the UI
-        /// thread when the window closes before the work is done.
+        /// Read by the pass before each entry, instance and group, and set when the window closes
+        /// before the work is done.
         /// </summary>
         private bool isCancelled;
         private List<FamilyTypeInfo> familyTypeInfos;
@@ -64,9 +66,9 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
         private void Window_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
             percentLabel.Content = LangDictFR.GatheringAllModelInstancesMsg + " 0%";
-            // The work runs on its own thread so the window keeps drawing. That thread reaches the
-            // controls only through Dispatcher.Invoke.
-            new System.Threading.Thread(DoWork).Start();
+            // The document may only be read on this thread, so the work is queued behind the
+            // window's first drawing instead of running on a thread of its own.
+            Dispatcher.BeginInvoke(new Action(DoWork), DispatcherPriority.Background);
         }
         #endregion
 
@@ -217,10 +219,11 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
                     processed++;
                     if (processed % step == 0 || processed == total)
                     {
-                        // With total 25 and processed 10, percent is 10 * 100 / 25 = 40. Invoke
-                        // blocks the worker until the UI thread has set the bar.
+                        // With total 25 and processed 10, percent is 10 * 100 / 25 = 40. The empty
+                        // call at Render priority lets the set bar repaint before the pass goes on.
                         int percent = processed * 100 / total;
                         this.Dispatcher.Invoke(() => UpdateProgress(percent));
+                        this.Dispatcher.Invoke(DispatcherPriority.Render, new Action(delegate { }));
                     }
                 }
             }
@@ -310,7 +313,7 @@ namespace AlneNex.One.FamilyReviser.UI.UserControls
         }
         private void AlneNexWindow_Closed(object sender, EventArgs e)
         {
-            // Any close before the worker finishes asks it to stop at its next check. The step in
+            // Any close before the pass finishes asks it to stop at its next check. The step in
             // progress is not interrupted.
             if (!completed)
                 IsCancelled = true;
