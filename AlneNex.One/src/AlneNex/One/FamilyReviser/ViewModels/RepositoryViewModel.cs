@@ -290,8 +290,10 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         [BindableMethod("OnOpenFolder")]
         public void OnOpenFolder()
         {
-            RepositoryInfo repository = (RepositoryInfo)SelectedItems[0];
-            string folder = repository.Location;
+            // With no selected row the folder is null, Directory.Exists returns false, and the
+            // alert is shown.
+            RepositoryInfo repository = SelectedItems != null && SelectedItems.Count > 0 ? SelectedItems[0] : null;
+            string folder = repository?.Location;
             var Atest = Directory.Exists(folder);
             if (Atest)
             {
