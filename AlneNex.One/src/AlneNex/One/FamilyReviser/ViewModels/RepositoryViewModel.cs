@@ -266,9 +266,9 @@ namespace AlneNex.One.FamilyReviser.ViewModels
             // Trimming a trailing separator first keeps the last folder segment, so
             // "C:\Fam\Doors\" gives "Doors" rather than an empty name.
             string name = Path.GetFileName(dir.TrimEnd(Path.DirectorySeparatorChar));
-            // Every row in the grid's Items with a non-null Path is given the chosen folder and
+            // Every selected row in the grid with a non-null Path is given the chosen folder and
             // that name.
-            foreach (RepositoryInfo item in dg.Items)
+            foreach (RepositoryInfo item in dg.SelectedItems)
             {
                 if (item.Location != null)
                 {
@@ -290,8 +290,10 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         [BindableMethod("OnOpenFolder")]
         public void OnOpenFolder()
         {
-            RepositoryInfo repository = (RepositoryInfo)SelectedItems[0];
-            string folder = repository.Location;
+            // With no selected row the folder is null, Directory.Exists returns false, and the
+            // alert is shown.
+            RepositoryInfo repository = SelectedItems != null && SelectedItems.Count > 0 ? SelectedItems[0] : null;
+            string folder = repository?.Location;
             var Atest = Directory.Exists(folder);
             if (Atest)
             {
