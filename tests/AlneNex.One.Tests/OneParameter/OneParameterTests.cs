@@ -151,6 +151,23 @@ public class OneParameterTests
     }
 
     [Fact]
+    public void Show_elements_before_any_search_leaves_the_selection_and_after_a_search_selects_the_found_elements()
+    {
+        var viewModel = ViewModel(Definition("Comments"), doc);
+        viewModel.uIDocument = PluginContext2.CurrentUIDocument;
+        viewModel.uIDocument.Selection.SetElementIds([wall.Id]);
+        // The handler of the window's show-elements button (ShowElementsCmd).
+        var show = typeof(ViewModelOneParameter).GetMethod("ShowElements", BindingFlags.Instance | BindingFlags.NonPublic)!;
+
+        show.Invoke(viewModel, null);
+        Assert.Equal([wall.Id], viewModel.uIDocument.Selection.GetElementIds());
+
+        viewModel.MatchingElements = Find(viewModel, "door", SearchOption.Contains);
+        show.Invoke(viewModel, null);
+        Assert.Equal([doorA.Id, doorB.Id], viewModel.uIDocument.Selection.GetElementIds());
+    }
+
+    [Fact]
     public void A_read_only_parameter_is_left_as_it_is_while_the_other_elements_take_the_new_value()
     {
         doc.GetElement(doorB.GetTypeId()).LookupParameter("Type Comments").IsReadOnly = true;

@@ -404,7 +404,8 @@ namespace AlneNex.One.OneParameter.ViewModel
          new(SuffixCommand);
       private void ShowElements()
       {
-         // Throws if no search has filled MatchingElements yet, since the list starts as null.
+         // Nothing to show before a search or clear has filled MatchingElements, which starts as null.
+         if (MatchingElements is null) return;
          var elementIds = MatchingElements.Select(s => new ElementId(s.Id)).ToList();
          uIDocument.ShowElements(elementIds);
          uIDocument.Selection.SetElementIds(elementIds);
