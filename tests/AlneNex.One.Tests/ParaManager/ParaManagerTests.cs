@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using AlneNex.Loader;
+using AlneNex.One.LanDict;
 using AlneNex.One.ParaManager;
 using AlneNex.One.ParaManager.Core.Models.Enums;
 using AlneNex.One.ParaManager.Core.Models;
@@ -181,6 +182,23 @@ public class ParaManagerTests
 
         Assert.All(rows, r => Assert.Same(area, r.SelectedDataType));
         Assert.All(rows, r => Assert.Same(group, r.SelectedGroup));
+    }
+
+    [Fact]
+    public void The_summary_counts_new_and_duplicated_rows_as_created_and_modified_rows_also_as_existing()
+    {
+        Open(new Document("Project1"));
+        // The model's constructor takes its window (WPF); the summary reads nothing else of it.
+        var model = (ModelParameterModel)RuntimeHelpers.GetUninitializedObject(typeof(ModelParameterModel));
+        model.Parameters = new([NewRow("Rating", true), NewRow("Cost Code", true), NewRow("Width", false), NewRow("Depth", false), NewRow("Mark", true)]);
+        model.Parameters[1].State = UpdateStates.ToDuplicate;
+        model.Parameters[2].State = UpdateStates.Modified;
+        model.Parameters[3].State = UpdateStates.Existing;
+        model.Parameters[4].State = UpdateStates.Existing;
+
+        model.UpdateStatus(); // what the model window runs after each edit (ModelWindow.InitializeScreen)
+
+        Assert.Equal($"{LanDictLang.Database.Total} 5 | {LanDictLang.ParameterWindow.Created} 2 | {LanDictLang.ParameterWindow.Modified} 1 | {LanDictLang.ParameterWindow.Existing} 3 ", model.TotalStatus);
     }
 
     [Fact]

@@ -26,9 +26,9 @@ namespace AlneNex.One.LanDict
 
         public static class ParameterWindow
         {
-            public static string ToDelete => LangDictPM.ToDelete;
-            public static string ToDuplicate => nameof(ToDuplicate);
-            public static string ToCreate => nameof(ToCreate);
+            public static string Created => nameof(Created);
+            public static string Modified => nameof(Modified);
+            public static string Existing => nameof(Existing);
             public static string Mandatory => nameof(Mandatory);
             public static string Comment => LangDictPM.Description;
             public static string UserModifiable => LangDictPM.UserModifiable;

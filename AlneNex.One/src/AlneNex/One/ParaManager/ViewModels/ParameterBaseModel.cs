@@ -161,7 +161,7 @@ namespace AlneNex.One.ParaManager.ViewModels
         {
             Parameters = [];
             ProgressStatus = $"{LanDictLang.DeploySources.Updating} 0%";
-            TotalStatus = $"{LanDictLang.Database.Total} 0 | " + $"{LanDictLang.ParameterWindow.ToDelete} 0 | " + $"{LanDictLang.ParameterWindow.ToDuplicate} 0 | " + $"{LanDictLang.ParameterWindow.ToCreate} 0";
+            TotalStatus = $"{LanDictLang.Database.Total} 0 | " + $"{LanDictLang.ParameterWindow.Created} 0 | " + $"{LanDictLang.ParameterWindow.Modified} 0 | " + $"{LanDictLang.ParameterWindow.Existing} 0";
 
             // Initialize Columns
             columns =
@@ -590,7 +590,7 @@ namespace AlneNex.One.ParaManager.ViewModels
             int createdCount = Parameters.Count(x => x.UpdateState == UpdateStates.ToCreate || x.UpdateState == UpdateStates.ToDuplicate);
             int modifiedCount = Parameters.Count(x => x.UpdateState == UpdateStates.Modified);
             int existingCount = Parameters.Count(x => x.UpdateState == UpdateStates.Existing) + modifiedCount;
-            TotalStatus = $"{LanDictLang.Database.Total} {totalCount} | " + $"{LanDictLang.ParameterWindow.ToDelete} {createdCount} | " + $"{LanDictLang.ParameterWindow.ToDuplicate} {modifiedCount} | " + $"{LanDictLang.ParameterWindow.ToCreate} {existingCount} ";
+            TotalStatus = $"{LanDictLang.Database.Total} {totalCount} | " + $"{LanDictLang.ParameterWindow.Created} {createdCount} | " + $"{LanDictLang.ParameterWindow.Modified} {modifiedCount} | " + $"{LanDictLang.ParameterWindow.Existing} {existingCount} ";
         }
         #endregion
 
