@@ -253,4 +253,32 @@ public class ParaManagerTests
         Assert.Equal(new[] { ["Cost Code", "Rating"], ["Cost Code", "Rating"], new string[0] }, written);
         Assert.IsType<FileNotFoundException>(stop);
     }
+
+    [Fact]
+    public void Modify_in_the_family_parameters_panel_writes_the_parameters_only_to_the_ticked_families()
+    {
+        var doc = Open(new Document("Project1"));
+        var families = new[] { "Chair", "Desk", "Lamp" }.Select(name => doc.Add(new Family { Name = name })).ToList();
+        var rows = new[] { NewRow("Rating", false), NewRow("Cost Code", true) };
+        foreach (var row in rows) row.IsSharedParameter = true;
+        // The panel's model is made by its window (WPF) and filters through WPF views: built here without them.
+        var panel = (TransferParameterModel)RuntimeHelpers.GetUninitializedObject(typeof(TransferParameterModel));
+        panel.Parameters = new(rows);
+        panel.FamiliesByInstance = new(ParameterFilters.GetFamiliesByParameters(doc, []));
+        panel.ModelParameterModel = (ModelParameterModel)RuntimeHelpers.GetUninitializedObject(typeof(ModelParameterModel));
+        panel.AssignSharedParameter(false); // the model window's family parameters tab
+
+        panel.Commands["SetAllParametersStatus"].Execute(true); // the header tick
+        panel.FamiliesByInstance.Where(f => f.Name != "Lamp").ToList().ForEach(f => f.IsChecked = true);
+        // As in the test above: the run is queued, the window's handlers (WPF) taken off, then the event runs.
+        ExternalEvent.Application = null;
+        panel.ModifyCommand.Execute(null); // the panel's Modify button (FamilyParameters.xaml)
+        panel.RemoveEvent();
+        ExternalEvent.Application = uiApp;
+        var stop = Record.Exception(() => TransformParameterHandler.HandlerEvent.Raise());
+
+        var written = families.Select(f => doc.EditFamily(f).FamilyManager.GetParameters().Select(p => p.Definition.Name).OrderBy(n => n).ToArray());
+        Assert.Equal(new[] { ["Cost Code", "Rating"], ["Cost Code", "Rating"], new string[0] }, written);
+        Assert.IsType<FileNotFoundException>(stop);
+    }
 }

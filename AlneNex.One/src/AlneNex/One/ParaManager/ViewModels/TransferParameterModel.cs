@@ -369,12 +369,12 @@ namespace AlneNex.One.ParaManager.ViewModels
 		}
 
 		/// <summary>
-		/// Passes every loaded family, not only checked ones, and the whole Parameters list.
-		/// ModifedFamily keeps only the checked parameters.
+		/// Passes the checked families and the whole Parameters list. ModifedFamily keeps only the
+		/// checked parameters.
 		/// </summary>
 		private void Modify()
 		{
-			ModifedFamily(FamiliesByInstance.ToList(), Parameters.ToList());
+			ModifedFamily(FamiliesByInstance.Where(f => f.IsChecked).ToList(), Parameters.ToList());
 			UpdateStatus();
 		}
 
