@@ -1,6 +1,7 @@
 using AlneNex.Loader;
 using AlneNex.One.Commons.Core;
 using AlneNex.One.LanguageDictionary;
+using AlneNex.One.QuickViews.Models;
 using AlneNex.One.QuickViews.Models.Profile;
 using AlneNex.One.Tests.Start;
 using AlneNex.RoomPro;
@@ -273,5 +274,18 @@ public class RoomProTests
         Assert.Equal(LangDictQV.ElevationSingleMarkerFallback, Assert.Single(reported).Item2);
         Assert.Equal(4, doc.AllElements.OfType<ElevationMarker>().Count());
         Assert.Equal(4, Views(ViewType.Elevation).Count);
+    }
+
+    [Fact]
+    public void A_view_filter_whose_ticked_items_count_nothing_selects_item_three_by_item_and_by_index()
+    {
+        var filter = new ViewFilters();
+        filter.OnBeginLoad(filter, [new(1, "Architectural"), new(2, "Structural"), new(3, "Mechanical")], "All");
+
+        filter.ChangeInFilter(filter);
+
+        Assert.Same(filter.Items[3], filter.SelectedItem);
+        Assert.Same(filter.SelectedItem, filter.Items[filter.SelectedIndex]);
+        Assert.False(filter.Items[0].IsEnabled);
     }
 }

@@ -52,7 +52,7 @@ public class ViewFilters : ViewFilter
         {
             viewFilter.SelectedItem = viewFilter.Items[3];
             viewFilter.Items[0].IsEnabled = false;
-            viewFilter.SelectedIndex = 0;
+            viewFilter.SelectedIndex = 3;
         }
     }
 }
