@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using AlneNex.Loader;
+using AlneNex.One.LanDict;
 using AlneNex.One.ParaManager;
 using AlneNex.One.ParaManager.Core.Models.Enums;
 using AlneNex.One.ParaManager.Core.Models;
@@ -184,6 +185,23 @@ public class ParaManagerTests
     }
 
     [Fact]
+    public void The_summary_counts_new_and_duplicated_rows_as_created_and_modified_rows_also_as_existing()
+    {
+        Open(new Document("Project1"));
+        // The model's constructor takes its window (WPF); the summary reads nothing else of it.
+        var model = (ModelParameterModel)RuntimeHelpers.GetUninitializedObject(typeof(ModelParameterModel));
+        model.Parameters = new([NewRow("Rating", true), NewRow("Cost Code", true), NewRow("Width", false), NewRow("Depth", false), NewRow("Mark", true)]);
+        model.Parameters[1].State = UpdateStates.ToDuplicate;
+        model.Parameters[2].State = UpdateStates.Modified;
+        model.Parameters[3].State = UpdateStates.Existing;
+        model.Parameters[4].State = UpdateStates.Existing;
+
+        model.UpdateStatus(); // what the model window runs after each edit (ModelWindow.InitializeScreen)
+
+        Assert.Equal($"{LanDictLang.Database.Total} 5 | {LanDictLang.ParameterWindow.Created} 2 | {LanDictLang.ParameterWindow.Modified} 1 | {LanDictLang.ParameterWindow.Existing} 3 ", model.TotalStatus);
+    }
+
+    [Fact]
     public void A_new_group_shows_in_the_groups_dialog_list()
     {
         var model = (GroupsSettingViewModel)RuntimeHelpers.GetUninitializedObject(typeof(GroupsSettingViewModel));
@@ -229,6 +247,34 @@ public class ParaManagerTests
         panel.RemoveEvent();
         ExternalEvent.Application = uiApp;
         // The reports go to the report window, which is WPF: here the run stops there.
+        var stop = Record.Exception(() => TransformParameterHandler.HandlerEvent.Raise());
+
+        var written = families.Select(f => doc.EditFamily(f).FamilyManager.GetParameters().Select(p => p.Definition.Name).OrderBy(n => n).ToArray());
+        Assert.Equal(new[] { ["Cost Code", "Rating"], ["Cost Code", "Rating"], new string[0] }, written);
+        Assert.IsType<FileNotFoundException>(stop);
+    }
+
+    [Fact]
+    public void Modify_in_the_family_parameters_panel_writes_the_parameters_only_to_the_ticked_families()
+    {
+        var doc = Open(new Document("Project1"));
+        var families = new[] { "Chair", "Desk", "Lamp" }.Select(name => doc.Add(new Family { Name = name })).ToList();
+        var rows = new[] { NewRow("Rating", false), NewRow("Cost Code", true) };
+        foreach (var row in rows) row.IsSharedParameter = true;
+        // The panel's model is made by its window (WPF) and filters through WPF views: built here without them.
+        var panel = (TransferParameterModel)RuntimeHelpers.GetUninitializedObject(typeof(TransferParameterModel));
+        panel.Parameters = new(rows);
+        panel.FamiliesByInstance = new(ParameterFilters.GetFamiliesByParameters(doc, []));
+        panel.ModelParameterModel = (ModelParameterModel)RuntimeHelpers.GetUninitializedObject(typeof(ModelParameterModel));
+        panel.AssignSharedParameter(false); // the model window's family parameters tab
+
+        panel.Commands["SetAllParametersStatus"].Execute(true); // the header tick
+        panel.FamiliesByInstance.Where(f => f.Name != "Lamp").ToList().ForEach(f => f.IsChecked = true);
+        // As in the test above: the run is queued, the window's handlers (WPF) taken off, then the event runs.
+        ExternalEvent.Application = null;
+        panel.ModifyCommand.Execute(null); // the panel's Modify button (FamilyParameters.xaml)
+        panel.RemoveEvent();
+        ExternalEvent.Application = uiApp;
         var stop = Record.Exception(() => TransformParameterHandler.HandlerEvent.Raise());
 
         var written = families.Select(f => doc.EditFamily(f).FamilyManager.GetParameters().Select(p => p.Definition.Name).OrderBy(n => n).ToArray());
