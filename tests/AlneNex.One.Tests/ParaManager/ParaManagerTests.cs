@@ -167,6 +167,47 @@ public class ParaManagerTests
     }
 
     [Fact]
+    public void A_row_added_with_the_new_parameter_button_and_named_is_created_in_the_family_on_apply()
+    {
+        var doc = Chair();
+        // The family window's model is made by the window (WPF): built here without it.
+        var model = (FamilyParameterModel)RuntimeHelpers.GetUninitializedObject(typeof(FamilyParameterModel));
+        model.Parameters = [];
+        model.CancelDatagridCellEdit = () => { }; // the window's hook ends the grid's cell edit (WPF)
+
+        var row = model.AddParameter(); // the new-parameter button (FamilyWindow.btnNewParameter_Click)
+        row.ParameterModifiedName = "Rating"; // typed into the name column
+        row.SelectedDataType = row.DataTypes.First(t => t.Key == SpecTypeId.String.Text); // picked in the type column
+        // Apply on the parameters tab (FamilyWindow.btnApply_Click) sends the rows that are not Existing.
+        var parameters = model.ParameterDataModelBase.Where(pm => pm.UpdateState != UpdateStates.Existing).ToList();
+        parameters.ForEach(parameter => parameter.OldName = parameter.Name);
+        Apply([.. parameters]); // a report would open the report window (WPF) and stop the run here
+
+        Assert.NotNull(doc.FamilyManager.get_Parameter("Rating"));
+        Assert.Equal(UpdateStates.Existing, row.State);
+    }
+
+    [Fact]
+    public void A_row_added_with_the_new_parameter_button_named_and_given_a_category_is_created_in_the_project_on_apply()
+    {
+        var doc = Open(new Document("Project1"));
+        // The model window's model is made by the window (WPF): built here without it.
+        var model = (ModelParameterModel)RuntimeHelpers.GetUninitializedObject(typeof(ModelParameterModel));
+        model.Parameters = [];
+        model.CancelDatagridCellEdit = () => { }; // the window's hook ends the grid's cell edit (WPF)
+
+        var row = model.AddParameter(); // the new-parameter button (ModelWindow.btnNewParameter_Click)
+        row.ParameterModifiedName = "Rating"; // typed into the name column
+        row.SelectedDataType = row.DataTypes.First(t => t.Key == SpecTypeId.String.Text); // picked in the type column
+        row.CheckForCategoriesChanges(row.Categories.Where(c => c.BuiltInCategory == BuiltInCategory.OST_Walls).ToList()); // ticked in the categories column
+        // Apply (ModelWindow.btnApply_Click) sends every row.
+        Apply([.. model.Parameters]); // a report would open the report window (WPF) and stop the run here
+
+        Assert.Contains(ParameterFilters.GetParameters(doc), p => p.Name == "Rating" && p.AssignedCategories == "Walls");
+        Assert.Equal(UpdateStates.Existing, row.State);
+    }
+
+    [Fact]
     public void A_choice_copied_to_three_selected_rows_sets_all_three()
     {
         Open(new Document("Project1"));

@@ -310,10 +310,10 @@ namespace AlneNex.One.ParaManager.Models
                 if (!_parameterModifiedName.Equals(_parameterName, StringComparison.OrdinalIgnoreCase))
                 {
                     // A name that differs from ParameterName marks the parameter Modified unless
-                    // it is Missed or ToDuplicate.
+                    // it is Missed, ToDuplicate or ToCreate (a new row is still to be created).
                     if (UpdateStates != UpdateStates.Missed)
                     {
-                        if (UpdateStates != UpdateStates.ToDuplicate)
+                        if (UpdateStates != UpdateStates.ToDuplicate && UpdateStates != UpdateStates.ToCreate)
                         {
                             UpdateStates = UpdateStates.Modified;
                         }
@@ -887,7 +887,7 @@ namespace AlneNex.One.ParaManager.Models
         {
             // Initializer assignments run through the setters in the order written, so each one
             // can move UpdateStates. ToCreate is set partway through. ParameterModifiedName comes
-            // last and sets the final state: Modified if it differs from ParameterName, otherwise
+            // last and sets the final state: ToCreate if it differs from ParameterName, otherwise
             // ToCreate or Existing. The selected items, Definition and ExportGroups are assigned
             // by reference, so the clone and the original refer to the same objects.
             var parameter = new ParameterInfo
