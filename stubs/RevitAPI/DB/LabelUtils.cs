@@ -20,7 +20,8 @@ namespace Autodesk.Revit.DB
         }
 
         public static string GetLabelForGroup(ForgeTypeId groupTypeId) => Label(groupTypeId);
-        public static string GetLabelForSpec(ForgeTypeId specTypeId) => Label(specTypeId);
+        // Text is the one spec whose label is not its identifier's word ("spec.string").
+        public static string GetLabelForSpec(ForgeTypeId specTypeId) => specTypeId == SpecTypeId.String.Text ? "Text" : Label(specTypeId);
         public static string GetLabelForUnit(ForgeTypeId unitTypeId) => Label(unitTypeId);
         public static string GetLabelForDiscipline(ForgeTypeId disciplineTypeId) => Label(disciplineTypeId);
         public static string GetLabelForBuiltInParameter(ForgeTypeId parameterTypeId) => Label(parameterTypeId);
