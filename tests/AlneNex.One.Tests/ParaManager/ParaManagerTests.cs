@@ -258,9 +258,10 @@ public class ParaManagerTests
     }
 
     [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void Tick_all_in_the_family_parameters_panel_then_the_transfer_writes_the_parameters_to_the_ticked_families(bool madeWithAdd)
+    [InlineData(false, false)]
+    [InlineData(true, false)]
+    [InlineData(false, true)]
+    public void Tick_all_in_the_family_parameters_panel_then_the_transfer_writes_the_parameters_to_the_ticked_families(bool madeWithAdd, bool modify)
     {
         var doc = Open(new Document("Project1"));
         var families = new[] { "Chair", "Desk", "Lamp" }.Select(name => doc.Add(new Family { Name = name })).ToList();
@@ -281,41 +282,14 @@ public class ParaManagerTests
 
         panel.Commands["SetAllParametersStatus"].Execute(true); // the header tick
         panel.FamiliesByInstance.Where(f => f.Name != "Lamp").ToList().ForEach(f => f.IsChecked = true);
-        // Revit runs a raised event later; the stand-in runs it at once unless no session is set. So Apply
+        // Revit runs a raised event later; the stand-in runs it at once unless no session is set. So Apply or Modify
         // queues it here, the window's progress and finish handlers (WPF) are taken off, then the event runs.
         ExternalEvent.Application = null;
-        panel.RaiseExternalEvent(); // Apply on that tab
+        if (modify) panel.ModifyCommand.Execute(null); // the panel's Modify button (FamilyParameters.xaml)
+        else panel.RaiseExternalEvent(); // Apply on that tab
         panel.RemoveEvent();
         ExternalEvent.Application = uiApp;
         // The reports go to the report window, which is WPF: here the run stops there.
-        var stop = Record.Exception(() => TransformParameterHandler.HandlerEvent.Raise());
-
-        var written = families.Select(f => doc.EditFamily(f).FamilyManager.GetParameters().Select(p => p.Definition.Name).OrderBy(n => n).ToArray());
-        Assert.Equal(new[] { ["Cost Code", "Rating"], ["Cost Code", "Rating"], new string[0] }, written);
-        Assert.IsType<FileNotFoundException>(stop);
-    }
-
-    [Fact]
-    public void Modify_in_the_family_parameters_panel_writes_the_parameters_only_to_the_ticked_families()
-    {
-        var doc = Open(new Document("Project1"));
-        var families = new[] { "Chair", "Desk", "Lamp" }.Select(name => doc.Add(new Family { Name = name })).ToList();
-        var rows = new[] { NewRow("Rating", false), NewRow("Cost Code", true) };
-        foreach (var row in rows) row.IsSharedParameter = true;
-        // The panel's model is made by its window (WPF) and filters through WPF views: built here without them.
-        var panel = (TransferParameterModel)RuntimeHelpers.GetUninitializedObject(typeof(TransferParameterModel));
-        panel.Parameters = new(rows);
-        panel.FamiliesByInstance = new(ParameterFilters.GetFamiliesByParameters(doc, []));
-        panel.ModelParameterModel = (ModelParameterModel)RuntimeHelpers.GetUninitializedObject(typeof(ModelParameterModel));
-        panel.AssignSharedParameter(false); // the model window's family parameters tab
-
-        panel.Commands["SetAllParametersStatus"].Execute(true); // the header tick
-        panel.FamiliesByInstance.Where(f => f.Name != "Lamp").ToList().ForEach(f => f.IsChecked = true);
-        // As in the test above: the run is queued, the window's handlers (WPF) taken off, then the event runs.
-        ExternalEvent.Application = null;
-        panel.ModifyCommand.Execute(null); // the panel's Modify button (FamilyParameters.xaml)
-        panel.RemoveEvent();
-        ExternalEvent.Application = uiApp;
         var stop = Record.Exception(() => TransformParameterHandler.HandlerEvent.Raise());
 
         var written = families.Select(f => doc.EditFamily(f).FamilyManager.GetParameters().Select(p => p.Definition.Name).OrderBy(n => n).ToArray());
