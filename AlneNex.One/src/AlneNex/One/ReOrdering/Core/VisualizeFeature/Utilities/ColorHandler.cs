@@ -193,17 +193,18 @@ public class ColorHandler
 
 		int groupCount = colorables.Count();
 
-		// The step is the absolute channel difference split over groupCount - 1 intervals, or over
-		// 1 for a single group. For example, three groups with start R 0 and end R 200 give a step
-		// of 100 and the values 0, 100 and 200.
+		// The step is the signed channel difference split over groupCount - 1 intervals, or over
+		// 1 for a single group, so a channel falls when the end is lower. For example, three groups
+		// with start R 0 and end R 200 give a step of 100 and the values 0, 100 and 200, and start
+		// R 200 and end R 0 give -100 and the values 200, 100 and 0.
 		double redStep =
-			Math.Abs(startColor.R - endColor.R) / (double) (groupCount - 1 == 0 ? 1 : groupCount - 1);
+			(endColor.R - startColor.R) / (double) (groupCount - 1 == 0 ? 1 : groupCount - 1);
 		double greenStep =
-			Math.Abs(startColor.G - endColor.G) / (double) (groupCount - 1 == 0 ? 1 : groupCount - 1);
+			(endColor.G - startColor.G) / (double) (groupCount - 1 == 0 ? 1 : groupCount - 1);
 		double blueStep =
-			Math.Abs(startColor.B - endColor.B) / (double) (groupCount - 1 == 0 ? 1 : groupCount - 1);
+			(endColor.B - startColor.B) / (double) (groupCount - 1 == 0 ? 1 : groupCount - 1);
 		double alphaStep =
-			Math.Abs(startColor.A - endColor.A) / (double) (groupCount - 1 == 0 ? 1 : groupCount - 1);
+			(endColor.A - startColor.A) / (double) (groupCount - 1 == 0 ? 1 : groupCount - 1);
 
 		foreach (KeyValuePair<object, List<IColorable>> group in colorables)
 		{
