@@ -94,9 +94,8 @@ namespace Support
                     double newLightness = 0;
                     if (lightnessChanged)
                     {
-                        // One new lightness per group, written back only to the entry at the
-                        // group's first index; every item in the group then uses it, and their own
-                        // stored entries keep the old lightness.
+                        // One new lightness per group; every item in the group then uses it and
+                        // writes it back to its own stored entry, so a later reapply shows it too.
                         newLightness = getLightness(PreferencesManager.Instance.MinLightness, PreferencesManager.Instance.MaxLightness);
                         HslColor hslColor = HslColors.ElementAt(i);
                         hslColor.Lighness = newLightness;
@@ -110,6 +109,8 @@ namespace Support
                         s = HslColors.ElementAt(i).Saturation;
                         if (!lightnessChanged)
                             newLightness = HslColors.ElementAt(i).Lighness;
+                        else
+                            HslColors[i] = new HslColor(h, s, newLightness);
                         item.Color = ConvertHslToRgb(h, s, newLightness);
                         i++;
                     }

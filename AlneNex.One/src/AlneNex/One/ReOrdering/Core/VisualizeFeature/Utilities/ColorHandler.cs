@@ -108,8 +108,8 @@ public class ColorHandler
 			{
 				double lightness = 0;
 
-				// The new lightness is drawn once per group and stored in the entry of the group's
-				// first item. Every item in the group is then coloured with it.
+				// The new lightness is drawn once per group. Every item in the group is then
+				// coloured with it and stores it in its own entry, so a later replay shows it too.
 				if (lightnessChanged)
 				{
 					lightness = RandomRange(PreferencesManager.Instance.MinLightness,
@@ -144,6 +144,11 @@ public class ColorHandler
 							.ElementAt(
 								colorableIndex);
 						lightness = hsl.Lighness;
+					}
+					else
+					{
+						hsl.Lighness = lightness;
+						__hslColors[colorableIndex] = hsl;
 					}
 
 					colorable.Color = ConvertHslToRgb(hue, saturation, lightness);
