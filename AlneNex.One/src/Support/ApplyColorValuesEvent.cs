@@ -4,8 +4,8 @@
  * Apply and then raises TaskFinished. Apply groups the instances by phase name and raises
  * ReadProgress once per group. It widens each instance's element list with curtain-panel hosted
  * elements or curtain-wall mullions before writing the overrides. A failures preprocessor that
- * shares this object's window interceptor is attached to the transaction, and Success is set only
- * when the commit succeeds.
+ * shares this object's window interceptor is attached to the transaction, and Success is true only
+ * when the run's commit succeeds.
  */
 using System.Diagnostics;
 using Autodesk.Revit.DB;
@@ -71,8 +71,9 @@ internal partial class ApplyColorValuesEvent : ExternalEventInfo
         var doc = uidoc.Document;
 
         // Stays Uninitialized if an exception is thrown before Commit, so the finally block then
-        // does nothing and Success keeps its previous value.
+        // does nothing and Success stays false.
         var transactionStatus = TransactionStatus.Uninitialized;
+        Success = false;
         FailurePreprocessor2? olm = null;
 
         try
@@ -195,8 +196,8 @@ internal partial class ApplyColorValuesEvent : ExternalEventInfo
         finally
         {
             // olm is never null here, because transactionStatus only changes after olm has been
-            // created. Statuses not listed, such as Uninitialized, leave both the interceptor and
-            // Success untouched.
+            // created. Statuses not listed, such as Uninitialized, leave the interceptor untouched
+            // and Success false.
             switch (transactionStatus)
             {
                 case TransactionStatus.Error:
