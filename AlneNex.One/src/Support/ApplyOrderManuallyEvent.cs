@@ -145,10 +145,10 @@ namespace Support
                                     continue;
                                 if (GroupRules.ApplyOnSheet(document, viewport, instance, value, this.Instances, TransactionName, (this.TotalValue, this.Multiplier, this.Prefix, this.Suffix)))
                                 {
-                                    // ApplyOnSheet may renumber the other viewports, so every
-                                    // viewport instance except the picked one is queued to have
-                                    // its value saved after the group commits.
-                                    var updatedShader = this.Instances.Where(i => i.Element is Viewport && i.Element.Id != element.Id);
+                                    // ApplyOnSheet writes the picked viewport and may renumber
+                                    // the others, so every viewport instance, the picked one too,
+                                    // is queued to have its value saved after the group commits.
+                                    var updatedShader = this.Instances.Where(i => i.Element is Viewport);
                                     foreach (var update in updatedShader)
                                     {
                                         // Skips instances already queued, compared by element id,
