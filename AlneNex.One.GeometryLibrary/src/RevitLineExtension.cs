@@ -3,7 +3,8 @@
  * 0.0001 tolerance to find the chain's two free ends; the walk then starts from a free end that is
  * exactly some segment's start or end and repeatedly takes a remaining segment touching the
  * current point within 0.0001, at its start or, reversed, at its end. Segments come back in walk
- * order but keep their original direction, and ToVertices lists each one's start point.
+ * order and direction (one taken at its end comes back as a reversed copy), and ToVertices lists
+ * each one's start point.
  */
 using System;
 using System.Collections.Generic;
@@ -51,7 +52,8 @@ namespace AlneNex.One.GeometryLibrary
                 throw new NullStartPointException("Lines have no start point");
 
             // Example: A (0,0)->(1,0) and B (2,0)->(1,0) give free ends (0,0) and (2,0); (0,0)
-            // starts A, so the walk begins at A with currentPoint (1,0).
+            // starts A, so the walk begins at A with currentPoint (1,0). A free end that only ends
+            // a segment starts the walk on that segment reversed.
             var currentLine = lines.FirstOrDefault(l => l.StartPoint.Equals(startPoint));
             Point3D currentPoint;
             if (currentLine == null)
@@ -60,7 +62,10 @@ namespace AlneNex.One.GeometryLibrary
                 if (currentLine == null)
                     throw new ClosedShapeException("Lines are not connected");
                 else
+                {
                     currentPoint = currentLine.StartPoint;
+                    currentLine = new Line(currentLine.EndPoint, currentPoint);
+                }
             }
             else
             {
@@ -79,9 +84,8 @@ namespace AlneNex.One.GeometryLibrary
                 if (remainingLines.Count == 0)
                     break;
 
-                // Continuing the example, nothing starts at (1,0) but B ends there, so B is taken,
-                // currentPoint becomes its start (2,0), and B keeps its original direction in
-                // output.
+                // Continuing the example, nothing starts at (1,0) but B ends there, so B is taken
+                // reversed as (1,0)->(2,0) and currentPoint becomes (2,0).
                 currentLine = remainingLines.FirstOrDefault(l => pointComparer.Equals(l.StartPoint, currentPoint));
                 if (currentLine == null)
                 {
@@ -90,7 +94,10 @@ namespace AlneNex.One.GeometryLibrary
                     if (currentLine == null)
                         throw new ClosedShapeException("Lines are not connected");
                     else
+                    {
                         currentPoint = currentLine.StartPoint;
+                        currentLine = new Line(currentLine.EndPoint, currentPoint);
+                    }
                 }
                 else
                 {

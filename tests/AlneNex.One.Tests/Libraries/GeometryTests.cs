@@ -9,6 +9,7 @@ namespace AlneNex.One.Tests.Libraries;
 public class GeometryTests
 {
     private static Line L(double x1, double y1, double x2, double y2) => new(new Point3D(x1, y1, 0), new Point3D(x2, y2, 0));
+    private static (double, double, double, double) Ends(Line l) => (l.StartPoint.X, l.StartPoint.Y, l.EndPoint.X, l.EndPoint.Y);
 
     [Fact]
     public void Unordered_segments_come_back_as_one_chain_from_a_free_start()
@@ -19,9 +20,9 @@ public class GeometryTests
 
         var ordered = new[] { c, b, a }.GetOrderedOpenConnectedLines().ToList();
 
-        Assert.Equal(new[] { a, b, c }, ordered);
+        Assert.Equal(new[] { (0d, 0d, 1d, 0d), (1d, 0d, 2d, 0d), (2d, 0d, 2d, 1d) }, ordered.Select(Ends));
         var polygon = new Polygon2D { BoundingLines = ordered };
-        Assert.Equal(new[] { (0d, 0d), (2d, 0d), (2d, 0d) }, polygon.GetVertices().Select(p => (p.X, p.Y)));
+        Assert.Equal(new[] { (0d, 0d), (1d, 0d), (2d, 0d) }, polygon.GetVertices().Select(p => (p.X, p.Y)));
     }
 
     [Fact]
@@ -48,7 +49,7 @@ public class GeometryTests
     {
         var lines = new[] { L(1, 0, 0, 0), L(1, 0, 2, 0) };
 
-        Assert.Equal(lines, lines.GetOrderedOpenConnectedLines());
+        Assert.Equal(new[] { (0d, 0d, 1d, 0d), (1d, 0d, 2d, 0d) }, lines.GetOrderedOpenConnectedLines().Select(Ends));
     }
 
     [Fact]
