@@ -81,6 +81,7 @@ public class PointKitTests
         var points = cloud.GetPoints(ExportPointReader.Instance.CreatePointCloudFilterBySection(cloud), 0.01, 100);
 
         Assert.Equal(PointKitModel.Coordinates((1.5f, 2f, 3f), (4.25f, 0.5f, 6f)), inside);
+        Assert.All(points, p => Assert.Equal(10 | 20 << 8 | 30 << 16, p.Color));
         Assert.All(points, p => Assert.Equal(System.Drawing.Color.FromArgb(10, 20, 30), AutoCad.ToColor(p.Color)));
     }
 

@@ -1,6 +1,6 @@
 /*
  * Colours of a point cloud as AutoCAD drawings take them. A cloud point's colour holds red in bits
- * 8-15, green in bits 16-23 and blue in bits 24-31, as PointCloudAccessBase packs it.
+ * 0-7, green in bits 8-15 and blue in bits 16-23, as PointCloudAccessBase packs it.
  */
 using System.Drawing;
 
@@ -10,7 +10,7 @@ namespace AlneNex.One.PointKit
     {
         internal static Color ToColor(int color)
         {
-            return Color.FromArgb((color >> 8) & 0xFF, (color >> 16) & 0xFF, (color >> 24) & 0xFF);
+            return Color.FromArgb(color & 0xFF, (color >> 8) & 0xFF, (color >> 16) & 0xFF);
         }
     }
 }

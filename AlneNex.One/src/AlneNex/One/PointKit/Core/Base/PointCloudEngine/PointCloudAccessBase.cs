@@ -359,10 +359,10 @@ namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
         }
 
         /// <summary>
-        /// Casts each channel to a byte, dropping fractions, and packs red into bits 8-15, green
-        /// into 16-23 and blue into 24-31, leaving the low byte 0. Example: (255, 0, 0) gives
-        /// 0xFF00 = 65280, and (1, 1, 1) gives 16843008. A blue value of 128 or more sets the sign
-        /// bit, so the result is negative.
+        /// Casts each channel to a byte, dropping fractions, and packs red into bits 0-7, green
+        /// into 8-15 and blue into 16-23, leaving the alpha byte 0, as the ABGR encoding that
+        /// GetColorEncoding declares reads it. Example: (255, 0, 0) gives 0xFF = 255, and (1, 1, 1)
+        /// gives 65793.
         /// </summary>
         private int GetRgbValue(float _red, float _green, float _blue)
         {
@@ -376,9 +376,9 @@ namespace AlneNex.One.PointKit.Core.Base.PointCloudEngine
             var rgb
                 = intensity |
                   alpha |
-                  (red << 8) |
-                  (green << 16) |
-                  (blue << 24);
+                  red |
+                  (green << 8) |
+                  (blue << 16);
 
             return rgb;
         }
