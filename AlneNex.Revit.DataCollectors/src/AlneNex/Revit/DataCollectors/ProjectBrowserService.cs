@@ -197,8 +197,9 @@ namespace AlneNex.Revit.DataCollectors
                 AddSublevel(node);
             }
 
-            // When no visible child remains, the existing list is left as it was.
-            if (list.Count == 0)
+            // A node without children has no list to rebuild; otherwise the hidden children are
+            // dropped, even when no visible one remains.
+            if (x.Children.Count == 0)
             {
                 return;
             }
