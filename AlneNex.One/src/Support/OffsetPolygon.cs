@@ -382,14 +382,15 @@ internal class OffsetPolygon : PolygonBase
         var maxSx = other.Vertices.Max(v => v.X);
         var maxSy = other.Vertices.Max(v => v.Y);
 
-        // The comparisons are strict, so a point lying exactly on an edge of the other shape's
-        // extents does not count as inside.
-        if (p1.X > minSx && p1.X < maxSx && p1.Y > minSy && p1.Y < maxSy)
+        // The leftmost point gives a shape's smallest X, and all its extents must lie inside the
+        // other shape's. The comparisons are strict, so extents touching an edge of the other
+        // shape's extents do not count as inside.
+        if (p1.X > minSx && maxFx < maxSx && minFy > minSy && maxFy < maxSy)
         {
             return true;
         }
 
-        if (p2.X > minFx && p2.X < maxFx && p2.Y > minFy && p2.Y < maxFy)
+        if (p2.X > minFx && maxSx < maxFx && minSy > minFy && maxSy < maxFy)
         {
             return true;
         }
