@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using AlneNex.One.OneFilter.CommonLibrary.Messaging;
 using AlneNex.One.OneFilter.CommonLibrary.UI.Controls;
@@ -53,6 +54,17 @@ public class LevelsFilterTests
         Assert.Equal(new List<ElementId> { inside.Id }, FilterExternalEvent.CollectElements(doc, rows, new List<FilterScheme> { new() { FilterCriteria = { between } } }));
         Assert.Equal(new List<ElementId> { inside.Id, below.Id }, FilterExternalEvent.CollectElements(doc, rows, new List<FilterScheme> { new() { LogicalCondition = LogicalConditions.Or, FilterCriteria = { between, underFloor } } }));
         Assert.Empty(FilterExternalEvent.CollectElements(doc, rows, new List<FilterScheme> { new() { FilterCriteria = { between, underFloor } } }));
+        // The row restored from the saved criterion (its constructor's fill of each half, on the lists its start reads)
+        // shows the level and the plane again, each found in the list its title names.
+        var restored = (ConditionSetViewModel)RuntimeHelpers.GetUninitializedObject(typeof(ConditionSetViewModel));
+        var fill = typeof(ConditionSetViewModel).GetMethod("FillUIData", BindingFlags.Instance | BindingFlags.NonPublic)!;
+        foreach (var (half, saved) in new[] { (new ConditionInformation(), between.Filter1), (new ConditionInformation(), between.Filter2) })
+        {
+            half.LevelInformation.Add(Listed(floor1));
+            half.RpInformation.Add(Listed(plane));
+            fill.Invoke(restored, new object[] { half, saved });
+            Assert.Same(saved.SelectionTye == 0 ? floor1 : plane, half.SelectedInformation?.Element);
+        }
     }
 
     // The tab's category list: a ticked row runs its LevelsCategorySelected, which hands the row to the tab's view

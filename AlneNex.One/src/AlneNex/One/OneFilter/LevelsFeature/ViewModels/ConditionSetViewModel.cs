@@ -78,8 +78,8 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
 
         /// <summary>
         /// Rebuilds a row from a saved criterion. GeneralInit must run before FillUIData, because
-        /// FillUIData searches the loaded level list for the saved element id. The items list is
-        /// copied, so later changes to the caller's list do not reach LevelRpName.
+        /// FillUIData searches the loaded level or reference-plane list for the saved element id.
+        /// The items list is copied, so later changes to the caller's list do not reach LevelRpName.
         /// </summary>
         public ConditionSetViewModel(List<string> items, ConditionSetUI conditionSetUI, StackPanel stackPanel,
                                     FilterCriterion filterCriterion)
@@ -222,14 +222,15 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
 
         /// <summary>
         /// Restores one half. The title and condition indices come straight from the saved filter.
-        /// The selected title item is the level-list entry whose Id equals SelectedElementId, and
-        /// when none matches, Find gives null and the title stays empty.
+        /// The selected title item is the entry of the list that title shows (levels or reference
+        /// planes) whose Id equals SelectedElementId, and when none matches, Find gives null and
+        /// the title stays empty.
         /// </summary>
         private void FillUIData(ConditionInformation conditionInformation, Filter conditionFilter)
         {
             conditionInformation.SelectedTitle = conditionFilter.SelectionTye;
             conditionInformation.LevelCondition = (int)conditionFilter.Condition;
-            conditionInformation.SelectedInformation = conditionInformation.LevelInformation.Find(e => e.Id == conditionFilter.SelectedElementId);
+            conditionInformation.SelectedInformation = conditionInformation.Information.Find(e => e.Id == conditionFilter.SelectedElementId);
         }
 
 
