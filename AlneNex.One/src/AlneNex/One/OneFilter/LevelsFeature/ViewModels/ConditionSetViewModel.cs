@@ -86,6 +86,7 @@ namespace AlneNex.One.OneFilter.LevelsFeature.ViewModels
         {
             MParentControl = stackPanel;
             this.ConditionSetUI = conditionSetUI;
+            this.FilterCriterion = filterCriterion;
             GeneralInit();
 
             LevelRpName = new List<string>(items);
