@@ -159,6 +159,9 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
             CategoriesView.Filter += CategoriesFilter;
             CategoriesView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
 
+            // The rows start empty, as EmptyCategories leaves them, until a parameter is chosen.
+            ClearStatusMode(null);
+
             // The first entry is a no-op default; SelectedResetOverrideActionChanged returns to it
             // after each run, so choosing the same reset again still counts as a change.
             ResetOverridesActions = new ObservableCollection<DropDownItemViewModel>
@@ -199,7 +202,7 @@ namespace AlneNex.One.OneFilter.VisualizeFeature.ViewModels
                 SelectedColorRamp = ColorRamps.First();
             }
 
-            // Collections is still null here, so setting GradientColorsChecked does not touch
+            // Collections is still empty here, so setting GradientColorsChecked does not touch
             // RandomizeEnabled.
             PreviewColorsChecked = true;
             GradientColorsChecked = false;
