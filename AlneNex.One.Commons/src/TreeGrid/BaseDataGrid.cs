@@ -71,14 +71,14 @@ namespace AlneNex.One.Commons.TreeGrid
         }
         protected override void OnSelectionChanged(SelectionChangedEventArgs e)
         {
-            // When automation listeners exist but no automation peer has been made for this grid,
-            // the method returns before the base handling and before SelectedItemsList is
-            // refreshed.
+            // When automation listeners exist, the grid's automation peer is made if it is not yet,
+            // so the base handling raises the selection events through it; a grid always gets a
+            // peer, so the base handling and the SelectedItemsList refresh still run.
             if (AutomationPeer.ListenerExists(AutomationEvents.SelectionItemPatternOnElementSelected) ||
                 AutomationPeer.ListenerExists(AutomationEvents.SelectionItemPatternOnElementAddedToSelection) ||
                 AutomationPeer.ListenerExists(AutomationEvents.SelectionItemPatternOnElementRemovedFromSelection))
             {
-                if (UIElementAutomationPeer.FromElement(this) == null)
+                if (UIElementAutomationPeer.CreatePeerForElement(this) == null)
                 {
                     return;
                 }
