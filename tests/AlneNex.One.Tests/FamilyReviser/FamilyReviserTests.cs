@@ -96,6 +96,27 @@ public class FamilyReviserTests
         Assert.Equal(new[] { "Door.rfa" }, Directory.GetFiles(folder).Select(Path.GetFileName));
     }
 
+    [Fact]
+    public void A_row_whose_repository_is_gone_from_the_settings_is_exported_to_its_default_folder()
+    {
+        var model = new FamilyReviserModel();
+        var defaultFolder = FamilyReviserModel.TempFolder();
+        var exportTab = new ExportViewModel();
+        SetField(exportTab, "exportHelper", new ExportTabHelper(model.UiDoc));
+        SetField(exportTab, "repositoryHelper", new RepositoryWindowHelper());
+        var rows = new ExportTabHelper(model.UiDoc).GetListFamilyTypeInfo(model.UiDoc, true).SelectMany(c => c.Children).Where(r => r.Name == "Door").ToList();
+        var removed = new RepositoryInfo(true, "Removed", FamilyReviserModel.TempFolder());
+        rows.ForEach(r => (r.ToExport, r.Repositories, r.SelectedRepository) = (true, new() { new RepositoryInfo(true, "Default", defaultFolder), removed }, removed));
+        exportTab.DataGridSource = rows;
+
+        // The settings here list no repository, as after the row's one was removed in the preferences.
+        ExportViewModel.IsRepositoryChanged = true;
+        exportTab.RefreshTab();
+
+        Assert.True(exportTab.ExportTicked(rows));
+        Assert.Equal(new[] { "Door.rfa" }, Directory.GetFiles(defaultFolder).Select(Path.GetFileName));
+    }
+
     private static void SetField(object target, string name, object value) =>
         target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic)!.SetValue(target, value);
 

@@ -848,9 +848,10 @@ namespace AlneNex.One.FamilyReviser.ViewModels
         /// default entry if it has none, followed by the configured repositories. The
         /// RepositoryInfo objects are shared with _repositories, not copied. A row with no
         /// selection takes the first repository whose Categories contain the row's Category, or
-        /// else the first entry. A row with a selection keeps the entry with the same name, or null
-        /// if that name is gone. Example: configured R1 (Doors) and R2, and a Doors row: the list
-        /// becomes [Default, R1, R2] and R1 is picked unless the first entry also lists Doors.
+        /// else the first entry. A row with a selection keeps the entry with the same name, or
+        /// picks as a row with no selection does if that name is gone. Example: configured R1
+        /// (Doors) and R2, and a Doors row: the list becomes [Default, R1, R2] and R1 is picked
+        /// unless the first entry also lists Doors.
         /// </summary>
         private void AssignRepositories(List<TreeViewInfo> items)
         {
@@ -874,7 +875,9 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 else
                 {
                     treeItem.SelectedRepository =
-                        treeItem.Repositories.FirstOrDefault(r => r.RepositoryName == currentRepository.RepositoryName);
+                        treeItem.Repositories.FirstOrDefault(r => r.RepositoryName == currentRepository.RepositoryName)
+                        ?? treeItem.Repositories.FirstOrDefault(r => r.Categories.Any(c => c == treeItem.CategoryName))
+                        ?? treeItem.Repositories.FirstOrDefault();
                 }
             }
         }
