@@ -278,11 +278,11 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 }
             }
 
-            if (repo.Children.Count > 0)
+            if (repo.Children.Count > 0 && HideUncheckedItems)
             {
-                // Second pass, after checkStatus has been fixed. It sets sub-repository visibility
-                // from checked state and HideUncheckedItems alone, so this repository's return
-                // value is already decided when it runs.
+                // Second pass, after checkStatus has been fixed, only while unchecked items are
+                // hidden. It sets sub-repository visibility from checked state alone, so this
+                // repository's return value is already decided when it runs.
                 RecreateFilterForRepo(repo);
             }
             return checkStatus;
