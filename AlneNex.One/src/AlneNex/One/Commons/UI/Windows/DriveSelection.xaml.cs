@@ -4,9 +4,9 @@
  * the selected folder. Reset fetches the shared items once into _driveFiles, and that list is the
  * cache the tree, the grid and uploads all read and update; signing out clears it. Folder search
  * works by rewriting each tree node's visibility inside a filter callback, while the grid is a
- * filtered view of the selected folder's non-folder children. Saving needs a selected folder, then
- * an optional confirmed replacement target, then uploads every path in FilesPaths, and each button
- * first checks that the network can be reached.
+ * filtered view of the selected folder's non-folder children. Saving needs a selected folder, then,
+ * for a single file, an optional confirmed replacement target, then uploads every path in
+ * FilesPaths, and each button first checks that the network can be reached.
  */
 using AlneNex.One.Commons.Constants;
 using AlneNex.One.Commons.Extensions;
@@ -210,8 +210,9 @@ namespace AlneNex.One.Commons.UI.Windows
             //Verifica existencia del archivo en directorio destino
             Models.DriveFiles selectedFile = null;
             // VerifyDestinationPath may point selectedFile at an existing file the user agreed to
-            // replace, or return false when the user declines.
-            if (ViewModel.IsExport)
+            // replace, or return false when the user declines. Several files each go into the
+            // folder under their own names, so none of them replaces a file.
+            if (ViewModel.IsExport && FilesPaths.Count == 1)
             {
                 if (!VerifyDestinationPath(ref selectedFile)) return;
             }
@@ -301,13 +302,14 @@ namespace AlneNex.One.Commons.UI.Windows
         /// <summary>
         /// In export mode the file is copied next to the original under the chosen name and the
         /// current type's extension. For example "C:\tmp\x.xlsx" with TxtName " Report " becomes
-        /// "C:\tmp\Report" plus that extension. Outside export mode the path is returned as is.
+        /// "C:\tmp\Report" plus that extension. With several files each keeps its own name. Outside
+        /// export mode the path is returned as is.
         /// </summary>
         private string GetFilePath(string file)
         {
             if (ViewModel.IsExport)
             {
-                var fileName = ViewModel.TxtName.Trim();
+                var fileName = FilesPaths.Count == 1 ? ViewModel.TxtName.Trim() : Path.GetFileNameWithoutExtension(file);
                 var filePath = Path.Combine(Path.GetDirectoryName(file) ?? Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), fileName + Models.DriveFiles.GetFileExtension(ViewModel.FileType));
                 // When the new path resolves to the source itself, no delete or copy is done, so
                 // the source is never removed before it is copied.
