@@ -387,6 +387,8 @@ public partial class SharedParameterInfo : ModelBase, ICloneable
         IsHideWhenNoValue = _backup.IsHideWhenNoValue;
         ParameterType = _backup.ParameterType;
         SharedGroup = SharedGroups.FirstOrDefault(IsBackupGroup);
+        DataCategory = _backup.DataCategory;
+        SelectedCategory = _backup.SelectedCategory;
         Guid = _backup.Guid;
         IsChecked = _backup.IsChecked;
         if (UpdateState != UpdateStates.New)
