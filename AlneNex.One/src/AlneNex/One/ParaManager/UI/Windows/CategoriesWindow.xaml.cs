@@ -51,13 +51,14 @@ namespace AlneNex.One.ParaManager.UI.Windows
         public bool btnOkClicked { get; set; }
 
         /// <summary>
-        /// Blocks until the window closes and returns its dialog result; the ticks are on the
-        /// items passed in.
+        /// Blocks until the window closes and returns btnOkClicked (OK pressed and the ticked set
+        /// changed); the ticks are on the items passed in.
         /// </summary>
         internal static bool? OpenDialog(List<CategoryInfo> categories)
         {
             CategoriesWindow wnd = new CategoriesWindow(categories);
-            return wnd.ShowDialog();
+            wnd.ShowDialog();
+            return wnd.btnOkClicked;
         }
 
         public CategoriesWindow(List<CategoryInfo> categories)
