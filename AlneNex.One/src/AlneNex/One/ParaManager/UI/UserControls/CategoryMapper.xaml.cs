@@ -164,10 +164,10 @@ namespace AlneNex.One.ParaManager.UI.UserControls
                     }
                     else
                     {
-                        var unSelectedCategoryInfo = categoryNdIAndSelectedBooleanList.Value.FirstOrDefault();
                         // Null marks a category that is checked on some of the selected parameters
-                        // but not on all of them; the first entry of the group is changed directly
-                        // rather than a copy.
+                        // but not on all of them; it is set on a copy of the group's first entry, so
+                        // the first parameter's own entry keeps its state.
+                        var unSelectedCategoryInfo = CategoryInfo.CopyCategories(categoryNdIAndSelectedBooleanList.Value.Take(1).ToList())[0];
                         unSelectedCategoryInfo.IsSelected = null;
                         uniqueCategoriesListWithIsSelectedNullableBool.Add(unSelectedCategoryInfo);
                     }
