@@ -176,11 +176,14 @@ namespace AlneNex.One.ParaManager.UI.UserControls
 
                 if (CategoriesWindow.OpenDialog(uniqueCategoriesListWithIsSelectedNullableBool) == true)
                 {
-                    // Only entries left strictly true are kept, so an entry still null after the
-                    // dialog is not in this list and ends up cleared on every parameter.
+                    // Entries left strictly true are checked on every parameter; an entry still
+                    // null after the dialog (a mixed category left untouched) keeps each
+                    // parameter's own state.
                     var selectedCategoryIdList = uniqueCategoriesListWithIsSelectedNullableBool.Where(c => c.IsSelected == true).Select(ci => ci.Id).ToList();
+                    var mixedCategoryIdList = uniqueCategoriesListWithIsSelectedNullableBool.Where(c => c.IsSelected == null).Select(ci => ci.Id).ToList();
                     foreach (var parameterInfo in parameters)
                     {
+                        var keptCategoryIdList = parameterInfo.Categories.Where(ci => ci.IsSelected == true && mixedCategoryIdList.Contains(ci.Id)).Select(ci => ci.Id).ToList();
                         parameterInfo.Categories.ForEach(ci => ci.IsSelected = true);
                         // Only Existing moves to Modified; any other state is kept as it is.
                         if (parameterInfo.UpdateState == UpdateStates.Existing)
@@ -188,9 +191,9 @@ namespace AlneNex.One.ParaManager.UI.UserControls
                             parameterInfo.UpdateState = UpdateStates.Modified;
                         }
                         parameterInfo.Categories.ForEach(ci => ci.IsSelected = false);
-                        // Each parameter ends up with exactly the categories checked in the
-                        // dialog, whatever it held before.
-                        parameterInfo.Categories.Where(ci => selectedCategoryIdList.Contains(ci.Id)).ToList().ForEach(ci => ci.IsSelected = true);
+                        // Each parameter ends up with the categories checked in the dialog, plus
+                        // the mixed ones it held before.
+                        parameterInfo.Categories.Where(ci => selectedCategoryIdList.Contains(ci.Id) || keptCategoryIdList.Contains(ci.Id)).ToList().ForEach(ci => ci.IsSelected = true);
                         parameterInfo.RefreshAssignedCategories();
                     }
                 }
