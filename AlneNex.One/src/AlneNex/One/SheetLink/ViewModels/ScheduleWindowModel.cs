@@ -206,6 +206,27 @@ namespace AlneNex.One.SheetLink.ViewModels
             }
 
             this.SetElementsCategoryStatus(this.scheduleList.Navigator.GetCategoryList());
+
+            // The saved parameter choices are applied, by name, to the fields the profile's
+            // schedules offer; a field the profile does not name keeps its default.
+            foreach (ParamExportInfo savedParameter in currentTemplate.SelectedParameters!)
+            {
+                var parameter = this.ParametersModel.GetSharedParamGuids().FirstOrDefault(x => x.Name == savedParameter.ParameterName);
+                if (parameter is null)
+                {
+                    continue;
+                }
+
+                if (savedParameter.ShouldAssigned)
+                {
+                    this.ParametersModel.Select(parameter);
+                }
+                else
+                {
+                    this.ParametersModel.Unselect(parameter);
+                }
+            }
+
             this.SetStatus();
         }
 
