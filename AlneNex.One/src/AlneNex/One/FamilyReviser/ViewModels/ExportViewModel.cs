@@ -866,19 +866,10 @@ namespace AlneNex.One.FamilyReviser.ViewModels
                 tmpList.Insert(0, tmpRepositoryInfo);
                 var currentRepository = treeItem.SelectedRepository;
                 treeItem.Repositories = new(tmpList);
-                if (currentRepository == null)
-                {
-                    treeItem.SelectedRepository =
-                        treeItem.Repositories.FirstOrDefault(r => r.Categories.Any(c => c == treeItem.CategoryName))
-                        ?? treeItem.Repositories.FirstOrDefault();
-                }
-                else
-                {
-                    treeItem.SelectedRepository =
-                        treeItem.Repositories.FirstOrDefault(r => r.RepositoryName == currentRepository.RepositoryName)
-                        ?? treeItem.Repositories.FirstOrDefault(r => r.Categories.Any(c => c == treeItem.CategoryName))
-                        ?? treeItem.Repositories.FirstOrDefault();
-                }
+                treeItem.SelectedRepository =
+                    (currentRepository == null ? null : treeItem.Repositories.FirstOrDefault(r => r.RepositoryName == currentRepository.RepositoryName))
+                    ?? treeItem.Repositories.FirstOrDefault(r => r.Categories.Any(c => c == treeItem.CategoryName))
+                    ?? treeItem.Repositories.FirstOrDefault();
             }
         }
 
