@@ -51,8 +51,8 @@ namespace AlneNex.One.SheetGen
                     ((MainWindow)mtdServiceProvider.GetService<IMainWindow>()).BringIntoView();
                 else
                 {
-                    // Subscribed before PopulateData and the cancellation event so warnings they
-                    // raise are deleted; the finally block removes it again.
+                    // Subscribed before the document data loads and the cancellation event so the
+                    // warnings they raise are deleted; the finally block removes it again.
                     _uiApp.Application.FailuresProcessing += FilterFailureMessages;
                     DocumentAccessProvider.Instance.Init(_uiApp);
                     SheetsRepository.Load(DocumentAccessProvider.Instance.CurrentDocument);

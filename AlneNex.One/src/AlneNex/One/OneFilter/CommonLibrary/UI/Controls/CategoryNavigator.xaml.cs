@@ -161,11 +161,11 @@ namespace AlneNex.One.OneFilter.CommonLibrary.UI.Controls
         }
 
         /// <summary>
-        /// An item passes only if one of its TreePaths equals the integer text of a ticked
-        /// discipline. If search text is present, its Caption must also contain that text, compared
+        /// An item passes only if one of its CategoryType entries equals the integer text of a ticked
+        /// discipline. If search text is present, its Name must also contain that text, compared
         /// ordinally and case-sensitively. If hide-existing is ticked, IsExisted must be false.
         /// When no discipline is ticked, nothing passes. Example: ticked values "All" and 2 give
-        /// the terms ["2"], so a category with TreePaths ["2","5"] and caption "Walls" passes for
+        /// the terms ["2"], so a category with CategoryType ["2","5"] and name "Walls" passes for
         /// the search "Wal" but not for "wal".
         /// </summary>
         internal bool ShouldShowItem(object item)
